@@ -1,0 +1,19 @@
+namespace Lorsavo.Sdl.SdlClientLibrary.Utils
+{
+    public static class Crc
+    {
+        public static ushort Crc16(byte[] data)
+        {
+            ushort crc = 0xFFFF;
+            foreach (var b in data)
+            {
+                crc = (ushort)(crc >> 8 | crc << 8);
+                crc ^= b;
+                crc ^= (ushort) ((crc & 0xf0) >> 4);
+                crc ^= (ushort) (crc << 12);
+                crc ^= (ushort)((crc & 0xff) << 5);
+            }
+            return crc;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.Devices.IoLink;
+
+/// <summary>
+/// NotConnected is the zero value and therefore the default.
+/// </summary>
+public enum IoLinkPortState
+{
+    NotConnected,
+    Operational
+}

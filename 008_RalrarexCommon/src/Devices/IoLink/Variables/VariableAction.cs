@@ -1,0 +1,11 @@
+namespace Ralrarex.Common.Devices.IoLink.Variables
+{
+    /// <summary>
+    /// Direction of a variable access on the device.
+    /// </summary>
+    public enum VariableAction
+    {
+        Read,
+        Write
+    }
+}

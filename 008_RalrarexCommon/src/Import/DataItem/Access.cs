@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace Ralrarex.Common.Import.DataItem;
+
+/// <summary>
+/// Unknown is zero, so an unset value reads as Unknown. The descriptions are the display texts.
+/// </summary>
+public enum Access
+{
+    [Description("Unknown")]
+    Unknown = 0,
+    [Description("Constant")]
+    Constant,
+    [Description("Read-only")]
+    ReadOnly,
+    [Description("Write-only")]
+    WriteOnly,
+    [Description("Read/Write")]
+    ReadWrite
+}

@@ -1,0 +1,9 @@
+namespace Ralrarex.Common.Interfaces;
+
+/// <summary>
+/// Reports whether the implementer can be offered right now.
+/// </summary>
+public interface IConditionallyAvailable
+{
+    bool IsAvailable();
+}

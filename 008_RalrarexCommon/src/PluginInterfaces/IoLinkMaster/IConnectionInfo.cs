@@ -1,0 +1,25 @@
+namespace Ralrarex.Common.PluginInterfaces.IoLinkMaster
+{
+    /// <summary>
+    /// Physical link to a master.
+    /// </summary>
+    public enum ConnectionType
+    {
+        Unknown,
+        Ethernet,
+        USB,
+        Wireless,
+    }
+
+    /// <summary>
+    /// Describes one connection by type, name and info text.
+    /// </summary>
+    public interface IConnectionInfo
+    {
+        ConnectionType ConnectionType { get; }
+
+        string Name { get; }
+
+        string Info { get; }
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+{
+    /// <summary>
+    /// Sends a fixed value to a variable as a command, then refreshes the parameters it affects.
+    /// </summary>
+    public sealed class DeviceCommand : IDeviceCommand
+    {
+        public DeviceCommand(string title, ulong value, string variableId)
+        {
+            Title = title;
+            Value = value;
+            VariableId = variableId;
+        }
+
+        public List<IDeviceParameter> DependentParameters { get; } = new List<IDeviceParameter>();
+        public ISensorVariable<ulong?> Variable { get; private set; }
+        public string VariableId { get; }
+        public ulong Value { get; }
+        public string Title { get; }
+
+        public void UnAssignDevice()
+        {
+            IsDeviceAssigned = false;
+        }
+
+        public bool IsDeviceAssigned { get; private set; }
+
+        public void AssignDevice(IIoLinkSensor sensor)
+        {
+            // A command variable always uses subindex 0.
+            Variable = sensor?.GetVariable<ISensorVariable<ulong?>>(VariableId, 0);
+            if (Variable == null)
+            {
+                throw new InvalidDeviceModelException($"Variable {VariableId}: not found for sensor device");
+            }
+
+            IsDeviceAssigned = true;
+        }
+
+        public bool SendCommand()
+        {
+            if (Variable == null)
+            {
+                return false;
+            }
+
+            // The value is written every time, with no change check, because a command is an
+            // action, not a state.
+            Variable.Value = Value;
+            Variable.WriteToDevice();
+
+            // Dependent parameters are refreshed only after the write, so they read the state that
+            // follows the command.
+            UpdateDependentParameters();
+            return true;
+        }
+
+        public async Task SendCommandAsync()
+        {
+            // Runs the synchronous send on the thread pool; its bool result is dropped.
+            await Task.Run(this.SendCommand);
+        }
+
+        private void UpdateDependentParameters()
+        {
+            foreach (var dependentParameter in DependentParameters)
+            {
+                dependentParameter.ForceUpdate();
+            }
+        }
+    }
+}

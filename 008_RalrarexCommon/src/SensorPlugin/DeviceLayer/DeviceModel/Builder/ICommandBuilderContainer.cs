@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
+{
+    public interface ICommandBuilderContainer
+    {
+        /// <summary>
+        /// Looks up the command builder registered for command type T.
+        /// </summary>
+        IDeviceCommandBuilder GetCommandBuilder<T>() where T : IDeviceCommand;
+}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
+{
+    /// <summary>
+    /// Builder for parameters that take one of a fixed list of states.
+    /// </summary>
+    public interface IStateParameterBuilder : IDeviceParameterBuilder, IHaveTitle
+    {
+        List<DeviceState> States { get; set; }
+}
+}

@@ -1,0 +1,48 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using System.ComponentModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogSetting
+{
+    /// <summary>
+    /// Analog output type, stored at sub-index 2 of the same analog setting variable that the
+    /// dropout behaviour uses.
+    /// </summary>
+    public class OutputTypeParameter : StateParameterDecoratorBase, IOutputTypeParameter
+    {
+        public OutputTypeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// The Description attributes hold the display text for each output range.
+        /// </summary>
+        public enum States
+        {
+            [Description("4-20 mA")]
+            Analog4To20mA,
+
+            [Description("2-10 mA")]
+            Analog2To10mA,
+
+            [Description("0-5 V")]
+            Analog0To5V,
+
+            [Description("0-10 V")]
+            Analog0To10V
+        }
+
+        /// <summary>
+        /// No states are added here, so the enum members are not mapped to raw device values in
+        /// this builder.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<OutputTypeParameter>
+            {
+                Id = "V_AnalogSetting",
+                SubIndex = 2,
+                Title = "Output type"
+            };
+        }
+    }
+}

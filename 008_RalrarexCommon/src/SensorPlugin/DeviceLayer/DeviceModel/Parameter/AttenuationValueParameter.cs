@@ -1,0 +1,43 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enum;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTransferObjects.DeviceData.Parameters;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    /// <summary>
+    /// Decorator over a LongParameter; every member passes through to the wrapped instance, so this
+    /// type adds only the builder's fixed settings.
+    /// </summary>
+    public class AttenuationValueParameter : LongParameterDecoratorBase, IAttenuationValueParameter
+    {
+        #region Ctor
+
+        public AttenuationValueParameter(LongParameter parameter)
+            : base(parameter)
+        {
+            
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Shares variable and sub-index 1 with the intensity parameter, so both read the same
+            // slot; limits here are 0 to 32767.
+            return new LongParameterBuilder<AttenuationValueParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(1)
+                .WithTitle("Attenuation value")
+                .WithUnit(Unit.None)
+                .WithMinLimit(0)
+                .WithMaxLimit(32767);
+        }
+
+        #endregion
+    }
+}

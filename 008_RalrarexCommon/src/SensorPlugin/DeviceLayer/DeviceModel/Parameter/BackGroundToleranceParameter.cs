@@ -1,0 +1,40 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enum;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTransferObjects.DeviceData.Parameters;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    /// <summary>
+    /// Decorator over a LongParameter that only contributes its builder settings.
+    /// </summary>
+    public class BackGroundToleranceParameter : LongParameterDecoratorBase, IBackGroundToleranceParameter
+    {
+        #region Ctor
+
+        public BackGroundToleranceParameter(LongParameter parameter)
+            : base(parameter)
+        {
+            
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // No limits are set here, so any range comes from the builder's defaults or from a
+            // limiter supplied later; the unit is a percentage.
+            return new LongParameterBuilder<BackGroundToleranceParameter>()
+                .WithVariableId("V_BackgroundTolerance")
+                .WithSubIndex(1)
+                .WithTitle("Background tolerance")
+                .WithUnit(Unit.Percentage);
+        }
+
+        #endregion
+    }
+}

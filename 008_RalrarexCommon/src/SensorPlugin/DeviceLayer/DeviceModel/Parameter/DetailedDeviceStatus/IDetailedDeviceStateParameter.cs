@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus
+{
+    /// <summary>
+    /// Status held as a byte array whose entries map to status descriptions.
+    /// </summary>
+    public interface IDetailedDeviceStateParameter : IArrayParameter<byte[]>
+    {
+        IEnumerable<DetailedDeviceStatusDescription> DetailedDeviceStatusDescriptions { get; set; }
+
+        /// <summary>
+        /// Returns only the descriptions whose status is currently set.
+        /// </summary>
+        IEnumerable<DetailedDeviceStatusDescription> GetActiveStatusDescriptions();
+    }
+}

@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ExposureReserve
+{
+    /// <summary>
+    /// Exposure reserve shown in percent and refreshed every 1000 ms, at sub-index 1 of the same
+    /// variable as the quality level.
+    /// </summary>
+    public class ExposureReserveParameter : LongParameterDecoratorBase, IExposureReserveParameter
+    {
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<ExposureReserveParameter>()
+                .WithVariableId("V_ExposureReserve")
+                .WithSubIndex(1)
+                .WithUnit(Unit.Percentage)
+                .WithTitle("Exposure reserve")
+                .WithUpdateIntervalMs(1000);
+        }
+
+        public ExposureReserveParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.HysteresisSettings
+{
+    /// <summary>
+    /// Hysteresis value kept as a float at sub-index 1 of the hysteresis settings variable.
+    /// </summary>
+    public class HysteresisValueParameter : FloatParameterDecoratorBase, IHysteresisValueParameter
+    {
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<HysteresisValueParameter>
+            {
+                Id = "V_SSC_HysteresisSettings",
+                SubIndex = 1,
+                Title = "Hysteresis value"
+            };
+        }
+
+        public HysteresisValueParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public interface ICanSetFactorProvidingParameter
+{
+    /// <summary>
+    /// Selects which parameter type supplies the scale factor.
+    /// </summary>
+    void SetFactorProvidingParameter<TScaleFactorParameterType>() where TScaleFactorParameterType : IFactorProvidingParameter;
+}
+}

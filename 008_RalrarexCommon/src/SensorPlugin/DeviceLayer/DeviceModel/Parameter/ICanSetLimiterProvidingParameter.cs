@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public interface ICanSetLimiterProvidingParameter
+    {
+        /// <summary>
+        /// Selects which parameter type supplies the value limits.
+        /// </summary>
+        void SetLimiterProvidingParameter<TRangeParameterType>() where TRangeParameterType : ILimiterProvidingParameter;
+    }
+}

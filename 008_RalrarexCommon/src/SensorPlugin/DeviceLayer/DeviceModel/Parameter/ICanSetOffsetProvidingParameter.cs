@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public interface ICanSetOffsetProvidingParameter
+{
+    /// <summary>
+    /// Selects which parameter type supplies the offset.
+    /// </summary>
+    void SetOffsetProvidingParameter<TOffsetParameterType>() where TOffsetParameterType : IOffsetProvidingParameter;
+}
+}

@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public interface IHaveOffsetProvidingParameter
+    {
+        /// <summary>
+        /// Parameter that supplies the offset value.
+        /// </summary>
+        IOffsetProvidingParameter OffsetProvidingParameter { get; set; }
+}
+}

@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public interface IHaveRangeProvidingParameter
+{
+    /// <summary>
+    /// Parameter that supplies the limits, exposed under the range name.
+    /// </summary>
+    ILimiterProvidingParameter LimiterProvidingParameter { get; set; }
+}
+}

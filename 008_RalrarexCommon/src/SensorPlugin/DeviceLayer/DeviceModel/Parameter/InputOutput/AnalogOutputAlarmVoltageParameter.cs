@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    public class AnalogOutputAlarmVoltageParameter : FloatParameterDecoratorBase, IAnalogOutputAlarmVoltageParameter
+    {
+        public AnalogOutputAlarmVoltageParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Sub-index 3 of V_AnalogOutputSettings is the alarm voltage, and sub-index 4 of the
+            // same variable is the alarm mode.
+            return new FloatParameterBuilder<AnalogOutputAlarmVoltageParameter>()
+                .WithVariableId("V_AnalogOutputSettings")
+                .WithSubIndex(3)
+                .WithTitle("Alarm")
+                .WithUnit(Unit.Volt);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// Wiring of digital output 1 (subindex 1 of the input/output settings variable). Only
+    /// push-pull is declared as a state.
+    /// </summary>
+    public class DigitalOutput1CircuitParameter : DigitalOutputCircuitParameterBase, IDigitalOutput1CircuitParameter
+    {
+        public DigitalOutput1CircuitParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Device value 1 maps to PushPull, whose enum number is 0. No PNP or NPN state is declared
+        /// here.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1CircuitParameter>()
+                                                                   .WithVariableId("V_InputOutputSettings")
+                                                                   .WithSubIndex(1)
+                                                                   .WithState(new DeviceState(1, States.PushPull));
+    }
+}

@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// Switching logic of digital output 1, stored in subindex 3 of the input/output settings
+    /// variable.
+    /// </summary>
+    public class DigitalOutput1LogicParameter : DigitalOutputLogicParameterBase, IDigitalOutput1LogicParameter
+    {
+        public DigitalOutput1LogicParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Device values start at 1: value 1 is Normal and value 2 is Inverted, one above their
+        /// enum numbers.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1LogicParameter>()
+                                                                   .WithVariableId("V_InputOutputSettings")
+                                                                   .WithSubIndex(3)
+                                                                   .WithState(new DeviceState(1, States.Normal))
+                                                                   .WithState(new DeviceState(2, States.Inverted));
+    }
+}

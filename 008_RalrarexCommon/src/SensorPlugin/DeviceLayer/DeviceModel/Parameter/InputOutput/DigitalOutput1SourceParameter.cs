@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// Source of digital output 1, in subindex 2. No explicit states are declared, so the shared
+    /// enum numbers serve as the device values.
+    /// </summary>
+    public class DigitalOutput1SourceParameter : DigitalOutputSourceParameterBase, IDigitalOutput1SourceParameter
+    {
+        public DigitalOutput1SourceParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1SourceParameter>()
+                                                                   .WithVariableId("V_InputOutputSettings")
+                                                                   .WithSubIndex(2)
+                                                                   .WithTitle("Digital output source");
+    }
+}

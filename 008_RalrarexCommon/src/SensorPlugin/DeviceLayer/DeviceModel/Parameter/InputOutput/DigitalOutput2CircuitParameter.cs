@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// Wiring of digital output 2, in subindex 11 of the same variable as output 1. Only push-pull
+    /// is declared as a state.
+    /// </summary>
+    public class DigitalOutput2CircuitParameter : DigitalOutputCircuitParameterBase, IDigitalOutput2CircuitParameter
+    {
+        public DigitalOutput2CircuitParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// As for output 1, device value 1 maps to PushPull.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput2CircuitParameter>()
+                                                                   .WithVariableId("V_InputOutputSettings")
+                                                                   .WithSubIndex(11)
+                                                                   .WithState(new DeviceState(1, States.PushPull));
+    }
+}

@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// Source of digital output 2, in subindex 12. Unlike output 1, it sets no title.
+    /// </summary>
+    public class DigitalOutput2SourceParameter : DigitalOutputSourceParameterBase, IDigitalOutput2SourceParameter
+    {
+        public DigitalOutput2SourceParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// No states are declared, so the device values follow the shared States enum numbers 0 to
+        /// 9.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput2SourceParameter>()
+                                                                   .WithVariableId("V_InputOutputSettings")
+                                                                   .WithSubIndex(12);
+    }
+}

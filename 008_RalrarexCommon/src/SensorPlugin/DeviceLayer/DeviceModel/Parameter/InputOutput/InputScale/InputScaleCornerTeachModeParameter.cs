@@ -1,0 +1,38 @@
+using System;
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale
+{
+    /// <summary>
+    /// Teach mode for the scaling corners, at sub-index 1 of the scaler teach variable, next to the
+    /// teach status.
+    /// </summary>
+    public class InputScaleCornerTeachModeParameter : StateParameterDecoratorBase, IInputScaleCornerTeachModeParameter
+    {
+        public enum States
+        {
+            [Description("Single point")]
+            SinglePoint,
+
+            [Description("Fixed slope gradient")]
+            FixedSlopeGradient
+        }
+
+        /// <summary>
+        /// No device codes are mapped for these states here, so how device values reach them is
+        /// decided outside this builder.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<InputScaleCornerTeachModeParameter>()
+                .WithVariableId("V_PV_2PointScalerTeach")
+                .WithSubIndex(1);
+        }
+
+        public InputScaleCornerTeachModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale
+{
+    /// <summary>
+    /// Turns two-point input scaling on or off; it shares the scaler variable with the four corner
+    /// values at sub-index 1.
+    /// </summary>
+    public class InputScaleEnableParameter : StateParameterDecoratorBase, IInputScaleEnableParameter
+    {
+        public enum States
+        {
+            Enabled,
+            Disabled
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<InputScaleEnableParameter>()
+                .WithVariableId("V_PV_2PointScaler")
+                .WithSubIndex(1)
+                .WithState(new DeviceState(1, States.Enabled))
+                .WithState(new DeviceState(0, States.Disabled));
+        }
+
+        public InputScaleEnableParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    /// <summary>
+    /// First flow switch point of the second output, measured in meters per second.
+    /// </summary>
+    public class Output2FlowSetPoint1Parameter : LongParameterDecoratorBase, IOutput2FlowSetPoint1Parameter
+    {
+        public Output2FlowSetPoint1Parameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 625 is the same as the first output's temperature switch point 1. The variable
+        /// id tells them apart.
+        /// </summary>
+        public static Builder.IDeviceParameterBuilder GetBuilder()
+        {
+            return new Builder.LongParameterBuilder<Output2FlowSetPoint1Parameter>()
+                .WithVariableId("V_A2_SP1_Flow")
+                .WithSubIndex(625)
+                .WithUnit(Unit.MeterPerSecond)
+                .WithTitle("Switch point 1");
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+{
+    public class OutputTemperatureAtLrvParameter : FloatParameterDecoratorBase, IOutputTemperatureAtLrvParameter
+    {
+        public OutputTemperatureAtLrvParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+        
+        public static Builder.IDeviceParameterBuilder GetBuilder()
+        {
+            // This float parameter shares "V_Analog_Output_Scale" with the current limits.
+            // Sub-index 2 gives the temperature at the lower end of the current range.
+            return new Builder.FloatParameterBuilder<OutputTemperatureAtLrvParameter>()
+                .WithVariableId("V_Analog_Output_Scale")
+                .WithSubIndex(2)
+                .WithTitle("Temperature at LRV")
+                .WithUnit(Unit.Celsius);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enum;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTransferObjects.DeviceData.Parameters;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    /// <summary>
+    /// Decorator over a LongParameter adding only builder settings.
+    /// </summary>
+    public class IntensityValueParameter : LongParameterDecoratorBase, IIntensityValueParameter
+    {
+        #region Ctor
+
+        public IntensityValueParameter(LongParameter parameter)
+            : base(parameter)
+        {
+            
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Same variable and sub-index 1 as the attenuation parameter; no unit or limits are
+            // set here.
+            return new LongParameterBuilder<IntensityValueParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(1)
+                .WithTitle("Intensity value");
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPassFilter
+{
+    public class InputLowPassFilterEnableParameter : StateParameterDecoratorBase, IInputLowPassFilterEnableParameter
+    {
+        public InputLowPassFilterEnableParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Shares the V_PV_FIRFilter variable with the cut-off frequency parameter, and the
+            // sub-index selects the field: 1 is the on/off state and 2 is the frequency.
+            return new StateParameterBuilder<InputLowPassFilterEnableParameter>().WithVariableId("V_PV_FIRFilter")
+                .WithSubIndex(1)
+                .WithTitle("State")
+                .WithState(new DeviceState(1, States.Enabled))
+                .WithState(new DeviceState(0, States.Disabled));
+        }
+
+        public enum States
+        {
+            Disabled,
+
+            Enabled
+        }
+    }
+}

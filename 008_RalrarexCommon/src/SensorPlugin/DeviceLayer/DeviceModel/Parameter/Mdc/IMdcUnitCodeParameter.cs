@@ -1,0 +1,17 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+{
+    /// <summary>
+    /// Unit code parameter that can supply unit, factor, offset and limits to others.
+    /// </summary>
+    public interface IMdcUnitCodeParameter
+        : ILongParameter, IHaveUnitProvidingParameter, IHaveFactorProvidingParameter, IHaveOffsetProvidingParameter, IHaveRangeProvidingParameter
+{
+    /// <summary>
+    /// Unit that matches the currently selected code.
+    /// </summary>
+    Unit ActualUnit { get; }
+}
+}

@@ -1,0 +1,14 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+{
+    /// <summary>
+    /// Upper limit of the channel descriptor, at sub-index 2; the lower limit is sub-index 1.
+    /// </summary>
+    public class MdcMaxRangeParameter : LongParameterDecoratorBase, IMdcMaxRangeParameter
+    {
+        public MdcMaxRangeParameter(LongParameter parameter) : base(parameter) { }
+        public static IDeviceParameterBuilder GetBuilder() { return new LongParameterBuilder<MdcMaxRangeParameter>().WithVariableId("V_MdcDescriptor").WithSubIndex(2).WithTitle("Upper limit"); }
+    }
+}

@@ -1,0 +1,14 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+{
+    /// <summary>
+    /// Lower limit of the channel descriptor, at sub-index 1; the upper limit is sub-index 2.
+    /// </summary>
+    public class MdcMinRangeParameter : LongParameterDecoratorBase, IMdcMinRangeParameter
+    {
+        public MdcMinRangeParameter(LongParameter parameter) : base(parameter) { }
+        public static IDeviceParameterBuilder GetBuilder() { return new LongParameterBuilder<MdcMinRangeParameter>().WithVariableId("V_MdcDescriptor").WithSubIndex(1).WithTitle("Lower limit"); }
+    }
+}

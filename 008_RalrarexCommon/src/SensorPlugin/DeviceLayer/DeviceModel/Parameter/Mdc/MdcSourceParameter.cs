@@ -1,0 +1,96 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using System.ComponentModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+{
+    /// <summary>
+    /// Chooses which source feeds the process-data channel. It lives in its own selection variable,
+    /// not in the descriptor variable that holds the limits, unit code and exponent.
+    /// </summary>
+    public class MdcSourceParameter : StateParameterDecoratorBase, IMdcSourceParameter
+    {
+        /// <summary>
+        /// Enum values from 0 to 17 are the raw selection values, so renumbering an entry changes
+        /// which source it names.
+        /// </summary>
+        public enum States
+        {
+            [Title("SSC 1 Switch Counter")]          [Description("SSC 1 switch counter")]                   Ssc1SwitchCounter = 0,
+            [Title("SSC 2 Switch Counter")]          [Description("SSC 2 switch counter")]                   Ssc2SwitchCounter = 1,
+            [Title("SSC 3 Switch Counter")]          [Description("SSC 3 switch counter")]                   Ssc3SwitchCounter = 2,
+            [Title("SSC 4 Switch Counter")]          [Description("SSC 4 switch counter")]                   Ssc4SwitchCounter = 3,
+            [Title("Process Temperature")]           [Description("Process temperature")]                    ProcessTemperature = 4,
+            [Title("Quality Value")]                 [Description("Quality value")]                          QualityValue = 5,
+            [Title("Intensity Value")]               [Description("Intensity value")]                        IntensityValue = 6,
+            [Title("Attenuation Value")]             [Description("Attenuation value")]                      AttenuationValue = 7,
+            [Title("Process Value")]                 [Description("Process value")]                          ProcessValue = 8,
+            [Title("Min. Process Value")]            [Description("Min. process value")]                     MinProcessValue = 9,
+            [Title("Max. Process Value")]            [Description("Max. process value")]                     MaxProcessValue = 10,
+            [Title("Peak-Peak Process Value")]       [Description("Peak-Peak process value")]                PeakPeakProcessValue = 11,
+            [Title("S&H Process Value")]             [Description("S&H process value")]                      SampleAndHoldProcessValue = 12,
+            [Title("S&H Delta Process Value")]       [Description("S&H Delta process value")]                SampleAndHoldDeltaProcessValue = 13,   
+            /// <summary>
+            /// These four entries carry no title or description attributes, unlike the entries
+            /// above them.
+            /// </summary>
+            Level = 14,
+            Distance = 15,
+            Frequency = 16,
+            Pressure = 17
+        }
+
+        public MdcSourceParameter(StateParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Every check below asks whether one enum entry is the active state, so each source maps
+        /// to exactly one method.
+        /// </summary>
+        public bool IsLevelActive() { return IsStateActive(States.Level); }
+
+        public bool IsDistanceActive() { return IsStateActive(States.Distance); }
+
+        public bool IsFrequencyActive() { return IsStateActive(States.Frequency); }
+
+        public bool IsSsc1Active() { return IsStateActive(States.Ssc1SwitchCounter); }
+
+        public bool IsSsc2Active() { return IsStateActive(States.Ssc2SwitchCounter); }
+
+        public bool IsSsc3Active() { return IsStateActive(States.Ssc3SwitchCounter); }
+
+        public bool IsSsc4Active() { return IsStateActive(States.Ssc4SwitchCounter); }
+
+        public bool IsQualityValueActive() { return IsStateActive(States.QualityValue); }
+
+        public bool IsIntensityValueActive() { return IsStateActive(States.IntensityValue); }
+
+        public bool IsAttenuationValueActive() { return IsStateActive(States.AttenuationValue); }
+
+        public bool IsProcessValueActive() { return IsStateActive(States.ProcessValue); }
+
+        public bool IsMinProcessValueActive() { return IsStateActive(States.MinProcessValue); }
+
+        public bool IsMaxProcessValueActive() { return IsStateActive(States.MaxProcessValue); }
+
+        public bool IsPeakPeakProcessValueActive() { return IsStateActive(States.PeakPeakProcessValue); }
+
+        public bool IsSampleAndHoldProcessValueActive() { return IsStateActive(States.SampleAndHoldProcessValue); }
+
+        public bool IsSampleAndHoldDeltaProcessValueActive() { return IsStateActive(States.SampleAndHoldDeltaProcessValue); }
+
+        /// <summary>
+        /// Pressure and process temperature are checked after the others, but their order here has
+        /// no effect because each method is independent.
+        /// </summary>
+        public bool IsPressureActive() { return IsStateActive(States.Pressure); }
+
+        public bool IsProcessTemperatureActive() { return IsStateActive(States.ProcessTemperature); }
+
+        /// <summary>
+        /// The builder registers no states, so the enum entries above are the only source of the
+        /// state mapping shown in this file.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() { return new StateParameterBuilder<MdcSourceParameter>().WithVariableId("V_PdiProcessValueSelection").WithSubIndex(1).WithTitle("MDC source selection"); }
+    }
+}

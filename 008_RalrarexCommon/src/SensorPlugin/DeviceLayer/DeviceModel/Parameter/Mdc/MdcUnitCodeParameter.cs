@@ -1,0 +1,23 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+{
+    /// <summary>
+    /// Unit code of the channel descriptor, at sub-index 3.
+    /// </summary>
+    public class MdcUnitCodeParameter : LongParameterDecoratorBase, IMdcUnitCodeParameter
+    {
+        public MdcUnitCodeParameter(LongParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Unit.None is returned when no state flag is active, so callers always get a unit value
+        /// and never null.
+        /// </summary>
+        public Unit ActualUnit => ActualStateFlag?.ToUnit() ?? Unit.None;
+
+        public static IDeviceParameterBuilder GetBuilder() { return new LongParameterBuilder<MdcUnitCodeParameter>().WithVariableId("V_MdcDescriptor").WithSubIndex(3).WithTitle("Unit code"); }
+    }
+}

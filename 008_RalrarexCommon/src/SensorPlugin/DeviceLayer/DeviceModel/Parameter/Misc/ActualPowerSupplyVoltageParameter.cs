@@ -1,0 +1,39 @@
+using System.Diagnostics.CodeAnalysis;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Read-only style measurement. It is polled every 2000 ms and shown in volts with one decimal,
+    /// so 12.34 displays as 12.3.
+    /// </summary>
+    public class ActualPowerSupplyVoltageParameter
+        : FloatParameterDecoratorBase, IActualPowerSupplyParameter
+    {
+        public ActualPowerSupplyVoltageParameter(FloatParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// UpdateIntervalMs sets the polling period. The Unit and NumberFormat settings only affect
+        /// display.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new FloatParameterBuilder<ActualPowerSupplyVoltageParameter>
+                {
+                    Id = "V_PowerSupplyVoltage",
+                    SubIndex = 1,
+                    UpdateIntervalMs = 2000,
+                    Title = "Power supply voltage",
+                    Unit = Unit.Volt,
+                    NumberFormat = NumberFormat.OneDecimal,
+                }
+                ;
+            return builder;
+        }
+    }
+}

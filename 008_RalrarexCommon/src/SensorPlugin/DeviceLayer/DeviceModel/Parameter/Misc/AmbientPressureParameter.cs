@@ -1,0 +1,34 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Ambient pressure in pascals, polled every 2000 ms. No NumberFormat is set, so display
+    /// follows the builder default.
+    /// </summary>
+    public class AmbientPressureParameter :
+        FloatParameterDecoratorBase,
+        IAmbientPressureParameter
+    {
+        public AmbientPressureParameter(FloatParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new FloatParameterBuilder<AmbientPressureParameter>
+            {
+                Id = "V_AmbientPressure",
+                Title = "Ambient pressure",
+                SubIndex = 1,
+                UpdateIntervalMs = 2000,
+                Unit = Unit.Pascal,
+                    
+            };
+            return builder;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using static Ralrarex.Common.Utils.Unit;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Sub-index 5 of V_MeasurementValues. Amplitude uses sub-index 4 of the same variable, so the
+    /// two indices must not collide.
+    /// </summary>
+    public class AmplitudeOffsetParameter : LongParameterDecoratorBase,
+        IAmplitudeOffsetParameter
+    {
+
+        public AmplitudeOffsetParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Fluent form of the same settings that the object initializers set elsewhere. It is
+        /// polled every 2000 ms.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new LongParameterBuilder<AmplitudeOffsetParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(5)
+                .WithTitle("Amplitude offset")
+                .WithUpdateIntervalMs(2000);
+            return builder;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using static Ralrarex.Common.Utils.Unit;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Sub-index 4 of V_MeasurementValues, next to the amplitude offset at 5. Both are polled every
+    /// 2000 ms.
+    /// </summary>
+    public class AmplitudeParameter : LongParameterDecoratorBase,
+        IAmplitudeParameter
+    {
+
+        public AmplitudeParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new LongParameterBuilder<AmplitudeParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(4)
+                .WithTitle("Amplitude")
+                .WithUpdateIntervalMs(2000);
+            return builder;
+        }
+    }
+}

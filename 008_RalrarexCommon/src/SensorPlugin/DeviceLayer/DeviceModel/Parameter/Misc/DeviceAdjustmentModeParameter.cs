@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.DeviceAdjustmentModeParameter.DeviceAdjustmentModes;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Remote or local adjustment at sub-index 65 of V_DeviceAdjustmentMode.
+    /// </summary>
+    public class DeviceAdjustmentModeParameter : StateParameterDecoratorBase, IDeviceAdjustmentModeParameter
+    {
+        public DeviceAdjustmentModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // WithOverwritingStates replaces any states already on the builder rather than adding
+            // to them. Only raw values 0 and 1 map to a state.
+            var builder =
+                new StateParameterBuilder<DeviceAdjustmentModeParameter>()
+                    .WithVariableId("V_DeviceAdjustmentMode")
+                    .WithSubIndex(65)
+                    .WithOverwritingStates(
+                        new List<DeviceState>
+                        {
+                            new DeviceState(0, Remote, "Remote"),
+                            new DeviceState(1, Local, "Local"),
+                        });
+
+            return builder;
+        }
+
+        /// <summary>
+        /// Here the enum values match the raw device values, unlike the averaging mode table.
+        /// </summary>
+        public enum DeviceAdjustmentModes
+        {
+            Remote = 0,
+            Local = 1,
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.DeviceStateParameter.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Device status polled every 1000 ms, with no sub-index set.
+    /// </summary>
+    public class DeviceStateParameter : StateParameterDecoratorBase, IDeviceStateParameter
+    {
+        public DeviceStateParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Only raw values 0 to 4 are registered as states. Enum members 5 to 12 get no mapping
+            // from this builder.
+            var builder =
+                new StateParameterBuilder<DeviceStateParameter>()
+                    .WithVariableId("V_DeviceStatus")
+                    .WithTitle("Device status")
+                    .WithUpdateIntervalMs(1000)
+                    .WithState(new DeviceState(0, DeviceIsOk))
+                    .WithState(new DeviceState(1, MaintenanceRequired))
+                    .WithState(new DeviceState(2, OutOfSpecification))
+                    .WithState(new DeviceState(3, FunctionalCheck))
+                    .WithState(new DeviceState(4, Failure));
+
+            return builder;
+        }
+
+        /// <summary>
+        /// Values 0 to 4 are the status categories registered above. Values 5 to 12 name masks and
+        /// alarms and are absent from this parameter's state list.
+        /// </summary>
+        public enum States
+        {
+            [Description("Device is OK")]
+            DeviceIsOk = 0,
+            [Description("Maintenance required")]
+            MaintenanceRequired = 1,
+            [Description("Out of specification")]
+            OutOfSpecification = 2,
+            [Description("Functional check")]
+            FunctionalCheck = 3,
+            [Description("Failure")]
+            Failure = 4,
+            [Description("Warning mask")]
+            WarningMask = 5,
+            [Description("Alarm mask")]
+            AlarmMask = 6,
+            [Description("Alarm signal quality")]
+            AlarmSignalQuality = 7,
+            [Description("Alarm short circuit out 1")]
+            AlarmShortCircuitOut1 = 8,
+            [Description("Alarm short circuit out 2")]
+            AlarmShortCircuitOut2 = 9,
+            [Description("Alarm EEPROM write error")]
+            AlarmEepromWriteError = 10,
+            [Description("Alarm ASIC write error")]
+            AlarmAsicWriteError = 11,
+            [Description("System alarm")]
+            SystemAlarm = 12,
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Decorator;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Long-valued filter setting that also exposes device states.
+    /// </summary>
+    public interface IFilterParameter : ILongParameter, IHaveDeviceStates
+    {
+    }
+
+    public class FilterParameter : LongParameterDecoratorBase, IFilterParameter
+    {
+        public FilterParameter(LongParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Sub-index 208 of V_Filter, titled Filter, with no unit or update interval, so both are
+        /// left to the builder's defaults.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new LongParameterBuilder<FilterParameter>()
+            {
+                Id = "V_Filter",
+                SubIndex = 208,
+                Title = "Filter"
+            };
+            return builder;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Decorator;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public interface IFrequencyParameter : IFloatParameter
+    {
+    }
+
+    /// <summary>
+    /// Frequency shares V_MeasurementValues with the distance parameter but reads a different
+    /// sub-index.
+    /// </summary>
+    public class FrequencyParameter : FloatParameterDecoratorBase, IFrequencyParameter
+    {
+        public FrequencyParameter(FloatParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Sub-index 3 of V_MeasurementValues as a float in hertz, refreshed every second; no
+        /// number format is given, so the builder default applies.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<FrequencyParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(3)
+                .WithTitle("Frequency")
+                .WithUnit(Unit.Hertz)
+                .WithUpdateIntervalMs(1000);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Decorator;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public interface IHistogramFrequencyLifeTimeRangeEndParameter : IFloatParameter
+    {
+    }
+
+    public class HistogramFrequencyLifeTimeRangeEndParameter : FloatParameterDecoratorBase, IHistogramFrequencyLifeTimeRangeEndParameter
+    {
+        public HistogramFrequencyLifeTimeRangeEndParameter(FloatParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Sub-index 4 of V_ProcessValue2ResetableHistogram, the end counterpart of the start value
+        /// at sub-index 3; only the variable and sub-index are configured.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<HistogramFrequencyLifeTimeRangeEndParameter>()
+                .WithVariableId("V_ProcessValue2ResetableHistogram")
+                .WithSubIndex(4);
+        }
+    }
+}

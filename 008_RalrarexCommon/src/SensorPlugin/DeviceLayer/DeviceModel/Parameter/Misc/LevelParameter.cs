@@ -1,0 +1,26 @@
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Exposes the live level reading, polled once per second from sub-index 1 of the measurement
+    /// values variable, with no unit.
+    /// </summary>
+    public class LevelParameter : LongParameterDecoratorBase, ILevelParameter
+    {
+        public LevelParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<LevelParameter>
+            {
+                Id = Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_MeasurementValues,
+                SubIndex = 1,
+                UpdateIntervalMs = 1000,
+                Title = "Level",
+                Unit = Unit.None,
+            };
+    }
+}

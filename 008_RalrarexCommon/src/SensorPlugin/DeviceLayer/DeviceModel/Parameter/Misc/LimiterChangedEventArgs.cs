@@ -1,0 +1,17 @@
+using System;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class LimiterChangedEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Carries the limiter that changed; the reference is stored as given, including null.
+        /// </summary>
+        public LimiterChangedEventArgs(INumericLimiter limiter)
+        {
+            Limiter = limiter;
+        }
+
+        public INumericLimiter Limiter { get; }
+    }
+}

@@ -1,0 +1,23 @@
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class LowEdgeParameter : LongParameterDecoratorBase, ILowEdgeParameter
+    {
+        public LowEdgeParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Low edge of the three-point graph, sub-index 1 of that variable, in percent and
+        /// refreshed every two seconds.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<LowEdgeParameter>()
+                .WithVariableId(VariableIdentifier.V_3PointGraph).WithSubIndex(1)
+                .WithTitle("Low edge")
+                .WithUnit(Unit.Percentage)
+                .WithUpdateIntervalMs(2000);
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Maximum of the first process value, taken from sub-index 3; the minimum and peak-peak
+    /// readings share this variable.
+    /// </summary>
+    public class MaxProcessValueParameter : LongParameterDecoratorBase, IMaxProcessValueParameter
+    {
+        public MaxProcessValueParameter(LongParameter parameter)
+            : base(parameter) { }
+
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<MaxProcessValueParameter>()
+                .WithVariableId(Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_PV1)
+                .WithSubIndex(3)
+                .WithUpdateIntervalMs(1000)
+                .WithTitle("Max. process value");
+    }
+}

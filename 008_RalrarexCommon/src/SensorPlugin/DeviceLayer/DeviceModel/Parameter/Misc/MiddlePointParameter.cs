@@ -1,0 +1,23 @@
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class MiddlePointParameter : LongParameterDecoratorBase, IMiddlePointParameter
+    {
+        public MiddlePointParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+        /// <summary>
+        /// Middle point of the three-point graph sits at sub-index 3, shown in percent and
+        /// refreshed every two seconds like the low edge.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<MiddlePointParameter>()
+                .WithVariableId(Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_3PointGraph)
+                .WithSubIndex(3)
+                .WithTitle("Middle point")
+                .WithUnit(Unit.Percentage)
+                .WithUpdateIntervalMs(2000);
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Minimum of the first process value, from sub-index 2 of the variable that also holds max and
+    /// peak-peak values.
+    /// </summary>
+    public class MinProcessValueParameter : LongParameterDecoratorBase, IMinProcessValueParameter
+    {
+        public MinProcessValueParameter(LongParameter parameter)
+            : base(parameter) { }
+
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<MinProcessValueParameter>()
+                .WithVariableId(Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_PV1)
+                .WithSubIndex(2)
+                .WithUpdateIntervalMs(1000)
+                .WithTitle("Min. process value");
+    }
+}

@@ -1,0 +1,23 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Write access lock flag at sub-index 1 of the access-locks variable, alongside the local
+    /// parametrization and user interface locks.
+    /// </summary>
+    public class ParameterWriteAccessLockParameter : BooleanParameterDecoratorBase, IParameterWriteAccessLockParameter
+    {
+        public ParameterWriteAccessLockParameter(BooleanParameter parameter)
+            : base(parameter)
+        {
+
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new BoolParameterBuilder<ParameterWriteAccessLockParameter>()
+                .WithVariableId(Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_DeviceAccessLocks)
+                .WithSubIndex(1)
+                .WithTitle("Write access lock");
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class PeakPeakProcessValueParameter : LongParameterDecoratorBase, IPeakPeakProcessValueParameter
+    {
+        public PeakPeakProcessValueParameter(LongParameter parameter)
+            : base(parameter) { }
+
+        /// <summary>
+        /// Peak-peak of the first process value, read from sub-index 6 and refreshed once per
+        /// second with min and max.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<PeakPeakProcessValueParameter>()
+                .WithVariableId(Common.SensorPlugin.DeviceLayer.DeviceModel.VariableIdentifier.V_PV1)
+                .WithSubIndex(6)
+                .WithUpdateIntervalMs(1000)
+                .WithTitle("Peak-peak process value");
+    }
+}

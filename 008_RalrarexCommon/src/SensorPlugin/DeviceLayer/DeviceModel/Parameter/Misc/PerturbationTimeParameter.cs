@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class PerturbationTimeParameter : LongParameterDecoratorBase, IPerturbationTimeParameter
+    {
+        public PerturbationTimeParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Builds the descriptor for sub-index 2 of V_PV_DisruptionFilter, read as a long value; no
+        /// unit, number format or refresh interval is set, so the builder defaults apply.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<PerturbationTimeParameter>
+            {
+                Id = "V_PV_DisruptionFilter",
+                SubIndex = 2,
+                Title = "Max. perturbation time"
+            };
+        }
+    }
+}

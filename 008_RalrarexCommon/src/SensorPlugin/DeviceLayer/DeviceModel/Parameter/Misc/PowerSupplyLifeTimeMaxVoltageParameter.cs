@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class PowerSupplyLifeTimeMaxVoltageParameter : FloatParameterDecoratorBase, IPowerSupplyLifeTimeMaxVoltageParameter
+    {
+        public PowerSupplyLifeTimeMaxVoltageParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 5 of V_PowerSupplyVoltage, refreshed every 2000 ms in volts with one decimal;
+        /// the title "Maximum" is shared with the resettable maximum, so labels alone cannot tell
+        /// them apart.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<PowerSupplyLifeTimeMaxVoltageParameter>
+            {
+                Id = "V_PowerSupplyVoltage",
+                SubIndex = 5,
+                UpdateIntervalMs = 2000,
+                Title = "Maximum",
+                NumberFormat = NumberFormat.OneDecimal,
+                Unit = Unit.Volt
+            };
+        }
+    }
+}

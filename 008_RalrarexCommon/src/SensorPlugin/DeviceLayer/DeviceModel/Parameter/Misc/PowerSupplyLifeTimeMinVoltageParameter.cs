@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class PowerSupplyLifeTimeMinVoltageParameter : FloatParameterDecoratorBase, IPowerSupplyLifeTimeMinVoltageParameter
+    {
+        public PowerSupplyLifeTimeMinVoltageParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 4 of V_PowerSupplyVoltage, refreshed every 2000 ms in volts with one decimal;
+        /// the title "Minimum" is shared with the resettable minimum, so only the sub-index
+        /// separates them.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<PowerSupplyLifeTimeMinVoltageParameter>
+            {
+                Id = "V_PowerSupplyVoltage",
+                SubIndex = 4,
+                UpdateIntervalMs = 2000,
+                Title = "Minimum",
+                NumberFormat = NumberFormat.OneDecimal,
+                Unit = Unit.Volt
+            };
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    public class ProcessValueOffsetParameter : LongParameterDecoratorBase, IProcessValueOffsetParameter
+    {
+        public ProcessValueOffsetParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 3 of V_TaringSettings in parts per thousand; sub-index 1 of the same variable
+        /// is the enable switch in ProcessValueSensitivityEnableParameter.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<ProcessValueOffsetParameter>
+            {
+                Id = "V_TaringSettings",
+                SubIndex = 3,
+                Title = "Offset",
+                Unit = Unit.PartsPerThousand
+            };
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Decorates a long device parameter that reads sub-index 4 of the taring settings variable and
+    /// shows it in parts per thousand. It adds no behaviour of its own beyond the builder metadata.
+    /// </summary>
+    public class ProcessValueSensitivityParameter : LongParameterDecoratorBase,
+        IProcessValueSensitivityParameter
+    {
+        public ProcessValueSensitivityParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// The builder carries the variable id, sub-index, title and unit; the decorator is created
+        /// around the long parameter it produces.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<ProcessValueSensitivityParameter>
+            {
+                Id = "V_TaringSettings",
+                SubIndex = 4,
+                Title = "Process value",
+                Unit = Unit.PartsPerThousand
+            };
+        }
+    }
+}

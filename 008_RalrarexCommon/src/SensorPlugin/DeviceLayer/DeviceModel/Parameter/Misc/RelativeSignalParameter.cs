@@ -1,0 +1,35 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Long parameter showing the current signal reduction as a percentage under the title Relative
+    /// signal.
+    /// </summary>
+    public class RelativeSignalParameter : LongParameterDecoratorBase,
+        IRelativeSignalParameter
+    {
+        public RelativeSignalParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// No sub-index is set, so the builder's default sub-index applies to this variable.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<RelativeSignalParameter>()
+                .WithVariableId("V_CurrentSignalReduction")
+                .WithUnit(Unit.Percentage)
+                .WithTitle("Relative signal");
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Long parameter showing the relative signal strength as a percentage.
+    /// </summary>
+    public class RelativeSignalStrengthParameter : LongParameterDecoratorBase,
+        IRelativeSignalStrengthParameter
+    {
+        public RelativeSignalStrengthParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// No sub-index is set, so the builder's default sub-index applies; no limits are set
+        /// either.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<RelativeSignalStrengthParameter>()
+                .WithVariableId("V_RelativeSignalStrength")
+                .WithUnit(Unit.Percentage)
+                .WithTitle("Relative signal strength");
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Long parameter for sub-index 3 of the revolution count, refreshed once per second.
+    /// </summary>
+    public class RevolutionsCountTimeLifeTimeParameter : LongParameterDecoratorBase,
+        IRevolutionsCountTimeLifeTimeParameter
+    {
+        public RevolutionsCountTimeLifeTimeParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// The 1000 ms update interval makes this a polled reading rather than a value read only
+        /// once.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<RevolutionsCountTimeLifeTimeParameter>()
+                .WithVariableId("V_RevolutionCount")
+                .WithSubIndex(3)
+                .WithUpdateIntervalMs(1000);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Long parameter for the sample and hold process value at sub-index 7 of the measurement
+    /// values.
+    /// </summary>
+    public class SampleAndHoldProcessValueParameter : LongParameterDecoratorBase,
+        ISampleAndHoldProcessValueParameter
+    {
+        public SampleAndHoldProcessValueParameter(LongParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Refreshed every 1000 ms; sub-index 7 sits next to the delta value at sub-index 8 in the
+        /// same variable.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<SampleAndHoldProcessValueParameter>()
+                .WithVariableId("V_MeasurementValues")
+                .WithSubIndex(7)
+                .WithUpdateIntervalMs(1000)
+                .WithTitle("S&H process value")
+                .WithToolTip("Sample & hold process value");
+        }
+    }
+}

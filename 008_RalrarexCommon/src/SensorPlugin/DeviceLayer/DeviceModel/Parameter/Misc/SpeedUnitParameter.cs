@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// State parameter selecting the speed unit, which other code can read as a Unit.
+    /// </summary>
+    public class SpeedUnitParameter : StateParameterDecoratorBase, ISpeedUnitParameter
+    {
+        public SpeedUnitParameter(StateParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// With no current state flag this yields Unit.None instead of throwing.
+        /// </summary>
+        public Unit ActualUnit => ActualStateFlag?.ToUnit() ?? Unit.None;
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Overwriting states replace any states the builder would otherwise hold; raw 1085
+            // maps to rounds per minute and 1997 to steps per second.
+            return new StateParameterBuilder<SpeedUnitParameter>()
+                .WithVariableId("V_UnitSelection")
+                .WithSubIndex(7)
+                .WithOverwritingStates(new List<DeviceState>
+                {
+                    new DeviceState(1085, Unit.RoundsPerMin),
+                    new DeviceState(1997, Unit.StepsPerSec),
+                });
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Float parameter for the highest lifetime device temperature, shown with one decimal.
+    /// </summary>
+    public class TemperatureLifeTimeMaxParameter : FloatParameterDecoratorBase,
+        ITemperatureLifeTimeMaxParameter
+    {
+        public TemperatureLifeTimeMaxParameter(FloatParameter parameter)
+            : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 5 holds the maximum and is refreshed every 2000 ms; the minimum sits at
+        /// sub-index 4 of the same variable.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<TemperatureLifeTimeMaxParameter>
+            {
+                Id = "V_DeviceTemperature",
+                SubIndex = 5,
+                UpdateIntervalMs = 2000,
+                Title = "Maximum",
+                NumberFormat = Ralrarex.Common.Utils.NumberFormat.OneDecimal
+            };
+        }
+    }
+}

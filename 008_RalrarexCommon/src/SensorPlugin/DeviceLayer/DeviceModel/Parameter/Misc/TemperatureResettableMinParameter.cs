@@ -1,0 +1,29 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Minimum device temperature read from sub-index 2 of the shared temperature variable; the
+    /// maximum sits beside it at sub-index 3.
+    /// </summary>
+    public class TemperatureResettableMinParameter : FloatParameterDecoratorBase, ITemperatureResettableMinParameter
+    {  
+        public TemperatureResettableMinParameter(FloatParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Polled every 2000 ms and shown with one decimal place.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new FloatParameterBuilder<TemperatureResettableMinParameter>
+            {
+                Id = "V_DeviceTemperature",
+                SubIndex = 2,
+                UpdateIntervalMs = 2000,
+                Title = "Minimum",
+                NumberFormat = NumberFormat.OneDecimal
+            };
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Wire-break current in milliamperes, at sub-index 3 of the variable that also holds the
+    /// detect switch at sub-index 4.
+    /// </summary>
+    public class WireBreakCurrentParameter : LongParameterDecoratorBase, IWireBreakCurrentParameter
+    {
+        public WireBreakCurrentParameter(LongParameter parameter) : base(parameter) { }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<WireBreakCurrentParameter>()
+                   .WithVariableId("V_Wire_Break_Detect")
+                   .WithSubIndex(3)
+                   .WithTitle("Wire break current")
+                   .WithUnit(Unit.Milliampere);
+        }
+    }
+}

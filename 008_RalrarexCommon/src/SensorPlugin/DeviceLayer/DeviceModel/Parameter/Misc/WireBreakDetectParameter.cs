@@ -1,0 +1,37 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using System.ComponentModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+{
+    /// <summary>
+    /// Switch for wire-break detection, sharing its variable with the wire-break current.
+    /// </summary>
+    public class WireBreakDetectParameter : StateParameterDecoratorBase, IWireBreakDetectParameter
+    {
+        /// <summary>
+        /// Enum values match the raw device values registered in the builder, 0 and 1.
+        /// </summary>
+        public enum States
+        {
+            [Description("Disabled")]       Disabled = 0,
+            [Description("Enabled")]        Enabled = 1
+        }
+
+        public WireBreakDetectParameter(StateParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Only raw values 0 and 1 are registered as states, so no other raw value maps to one of
+        /// these entries.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<WireBreakDetectParameter>()
+                   .WithVariableId("V_Wire_Break_Detect")
+                   .WithSubIndex(4)
+                   .WithTitle("Wire break detect")
+                   .WithState(new DeviceState(0, States.Disabled, "Disabled"))
+                   .WithState(new DeviceState(1, States.Enabled, "Enabled"));
+        }
+    }
+}

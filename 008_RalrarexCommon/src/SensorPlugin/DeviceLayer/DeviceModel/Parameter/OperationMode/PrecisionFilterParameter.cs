@@ -1,0 +1,47 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.OperationMode
+{
+    /// <summary>
+    /// Decorator for sub-index 1 of V_OperationMode. Sampling mode (3) and sampling time (4) share
+    /// the same variable, so each sub-index must stay unique.
+    /// </summary>
+    public class PrecisionFilterParameter : StateParameterDecoratorBase, IPrecisionFilterParameter
+    {
+
+        public PrecisionFilterParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Builds the state parameter that the decorator wraps. Id plus SubIndex is the device
+        /// address.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new StateParameterBuilder<PrecisionFilterParameter>
+            {
+                Id = "V_OperationMode",
+                SubIndex = 1,
+                Title = "Precision filter",
+            };
+            return builder;
+        }
+
+        /// <summary>
+        /// The enum values are the labels for the filter setting. The Description text is what a
+        /// user sees for VeryHigh.
+        /// </summary>
+        public enum States
+        {
+            [Description("Very high")]
+            VeryHigh = 0,
+            Standard = 1,
+            High = 2,
+            Highest = 3,
+            Custom = 4,
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.OperationMode
+{
+    /// <summary>
+    /// Sub-index 3 of V_OperationMode, which sits beside the precision filter (1) and the sampling
+    /// time (4).
+    /// </summary>
+    public class SamplingModeParameter : StateParameterDecoratorBase, ISamplingModeParameter
+    {
+        public SamplingModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            var builder = new StateParameterBuilder<SamplingModeParameter>()
+            {
+                Id = "V_OperationMode",
+                SubIndex = 3,
+                Title = "Sampling mode",
+            };
+
+            return builder;
+        }
+
+        /// <summary>
+        /// Two modes. Value 0 is free running and value 1 is the interval mode, which goes with the
+        /// sampling time parameter.
+        /// </summary>
+        public enum States
+        {
+            [Description("Free running")]
+            FreeRunning = 0,
+            Interval = 1,
+        }
+    }
+}

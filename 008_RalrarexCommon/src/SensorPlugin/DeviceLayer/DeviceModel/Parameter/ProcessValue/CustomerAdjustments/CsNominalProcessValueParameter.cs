@@ -1,0 +1,26 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueProcessing;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModelFactory.Directory;
+using Ralrarex.Common.SensorPlugin.Utils;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ProcessValue.CustomerAdjustments {
+    /// <summary>
+    /// Customer nominal process value, mirroring the factory one but read from the custom settings
+    /// variable.
+    /// </summary>
+    public class CsNominalProcessValueParameter : LongParameterDecoratorBase, ICsNominalProcessValueParameter {
+        public static IDeviceParameterBuilder GetBuilder () {
+            // Same sub index layout as the factory calibration, so sub index 1 is again the
+            // nominal value.
+            return new LongParameterBuilder<CsNominalProcessValueParameter> () {
+                Id = "V_FS_TransducerCustomSettings", SubIndex = 1, Title = "Nominal process value", Unit = Unit.PartsPerThousand
+            };
+        }
+
+        public CsNominalProcessValueParameter (LongParameter parameter) : base (parameter) {
+        }
+    }
+}

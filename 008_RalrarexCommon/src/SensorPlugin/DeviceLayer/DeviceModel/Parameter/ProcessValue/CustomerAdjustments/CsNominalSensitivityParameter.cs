@@ -1,0 +1,30 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueProcessing;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModelFactory.Directory;
+using Ralrarex.Common.SensorPlugin.Utils;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ProcessValue.CustomerAdjustments {
+    /// <summary>
+    /// Customer nominal sensitivity in millivolts per volt, polled at its own update interval
+    /// unlike the factory value.
+    /// </summary>
+    public class CsNominalSensitivityParameter : FloatParameterDecoratorBase, ICsNominalSensitivityParameter {
+        public static IDeviceParameterBuilder GetBuilder () {
+            // UpdateIntervalMs of 1_000 asks for a refresh once per second; the factory
+            // counterpart sets no interval.
+            return new FloatParameterBuilder<CsNominalSensitivityParameter> () {
+                Id = "V_FS_TransducerCustomSettings",
+                    SubIndex = 2,
+                    Title = "Nominal sensitivity",
+                    Unit = Unit.MilliVoltPerVolt,
+                    UpdateIntervalMs = 1_000
+            };
+        }
+
+        public CsNominalSensitivityParameter (FloatParameter parameter) : base (parameter) {
+        }
+    }
+}

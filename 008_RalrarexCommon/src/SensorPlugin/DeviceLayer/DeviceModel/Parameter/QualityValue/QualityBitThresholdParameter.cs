@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.QualityValue
+{
+    /// <summary>
+    /// Threshold for the quality bit, a plain integer with no unit.
+    /// </summary>
+    public class QualityBitThresholdParameter : LongParameterDecoratorBase, IQualityBitThresholdParameter
+    {
+        public QualityBitThresholdParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // No minimum or maximum limit is set, so range checking is left to the parameter type
+            // or the device.
+            return new LongParameterBuilder<QualityBitThresholdParameter>().WithVariableId("V_QualityBitThreshold")
+                                                                           .WithSubIndex(1)
+                                                                           .WithTitle("Threshold")
+                                                                           .WithUnit(Unit.None)
+                                                                           .WithNumberFormat(NumberFormat.Integer);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing
+{
+    /// <summary>
+    /// Measurement mode stored at sub-index 1 of V_OperationModes.
+    /// </summary>
+    public class MeasurementModeParameter : StateParameterDecoratorBase, IMeasurementModeParameter
+    {
+        public MeasurementModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // No states are mapped in this builder, so the enum values are bound to device codes
+            // somewhere else.
+            return new StateParameterBuilder<MeasurementModeParameter>().WithVariableId("V_OperationModes")
+                                                                        .WithSubIndex(1)
+                                                                        .WithTitle("Measurement mode");
+        }
+
+        /// <summary>
+        /// Descriptions supply the display text for the members that have them.
+        /// </summary>
+        public enum States
+        {
+            [Description("High speed")]
+            HighSpeed,
+
+            [Description("High power")]
+            HighPower,
+
+            [Description("High accuracy")]
+            HighAccuracy,
+
+            [Description("High pass filter")]
+            HighPassFilter,
+            Standard,
+            Robust
+        }
+    }
+}

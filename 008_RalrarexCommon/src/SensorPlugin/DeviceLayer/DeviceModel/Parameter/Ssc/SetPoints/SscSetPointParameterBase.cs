@@ -1,0 +1,12 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SetPoints
+{
+    /// <summary>
+    /// Common base that marks a long-valued switch point as an ISscSetPointParameter.
+    /// </summary>
+    public abstract class SscSetPointParameterBase : LongParameterDecoratorBase, ISscSetPointParameter
+    {
+        protected SscSetPointParameterBase(LongParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

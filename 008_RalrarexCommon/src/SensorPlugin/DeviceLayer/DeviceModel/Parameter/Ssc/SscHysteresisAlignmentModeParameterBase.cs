@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
+{
+    /// <summary>
+    /// Shared states for hysteresis alignment. Derived classes supply the device-value mapping.
+    /// </summary>
+    public abstract class SscHysteresisAlignmentModeParameterBase : StateParameterDecoratorBase, ISscHysteresisAlignmentModeParameter
+    {
+        public enum States
+        {
+            [Description("Left aligned")]
+            LeftAligned = 0,
+
+            [Description("Right aligned")]
+            RightAligned = 1,
+
+            [Description("Center aligned")]
+            CenterAligned = 2,
+
+            None = 3
+        }
+
+        protected SscHysteresisAlignmentModeParameterBase(StateParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
+{
+    /// <summary>
+    /// Wraps the on/off state of the release delay. The device-value mapping comes from elsewhere.
+    /// </summary>
+    public class SscReleaseDelayEnabledParameterBase : StateParameterDecoratorBase, ISscReleaseDelayEnabledParameter
+    {
+        public enum States
+        {
+            Enabled = 0,
+
+            Disabled = 1
+        }
+
+        public SscReleaseDelayEnabledParameterBase(StateParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

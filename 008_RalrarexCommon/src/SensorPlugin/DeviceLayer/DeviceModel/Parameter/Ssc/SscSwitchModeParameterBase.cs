@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
+{
+    /// <summary>
+    /// Shared switch-mode states, plus helpers that group them by how many setpoints each mode
+    /// uses.
+    /// </summary>
+    public abstract class SscSwitchModeParameterBase : StateParameterDecoratorBase, ISscSwitchModeParameter
+    {
+        public enum States
+        {
+            [Description("Single point")]
+            SinglePoint = 0,
+
+            [Description("Two point")]
+            TwoPoint = 1,
+
+            Disabled = 2,
+
+            Window = 3
+        }
+
+        /// <summary>
+        /// Window and TwoPoint use two setpoints. Add any new two-point mode here as well.
+        /// </summary>
+        public IEnumerable<System.Enum> GetStatesWhereTwoPointsAreSupported()
+        {
+            return new List<System.Enum>
+            {
+                States.Window,
+                States.TwoPoint
+            };
+        }
+
+        public IEnumerable<System.Enum> GetStatesWhereOnlyOnePointIsSupported()
+        {
+            return new List<System.Enum>
+            {
+                States.SinglePoint
+            };
+        }
+
+        /// <summary>
+        /// Returns every enum member except Disabled, in enum order, so a mode added to States
+        /// appears here automatically.
+        /// </summary>
+        public IEnumerable<System.Enum> GetEachStateExceptDisabled()
+        {
+            return System
+                .Enum
+                .GetValues(typeof(States))
+                .Cast<States>()
+                .Except(new[] { States.Disabled })
+                .Cast<System.Enum>();
+        }
+
+        protected SscSwitchModeParameterBase(StateParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter
+{
+    public class BdcReleaseDelayFilterParameter : LongParameterDecoratorBase, IBdcReleaseDelayFilterParameter
+    {
+        public BdcReleaseDelayFilterParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Shares V_DelayFilters with the response delay filter. Sub-index 2 is what makes this the
+        /// release value, so keep the two sub-indexes distinct.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<BdcReleaseDelayFilterParameter>()
+                .WithVariableId("V_DelayFilters")
+                .WithSubIndex(2)
+                .WithUnit(Unit.Millisecond)
+                .WithTitle("Release delay filter");
+        }
+    }
+}

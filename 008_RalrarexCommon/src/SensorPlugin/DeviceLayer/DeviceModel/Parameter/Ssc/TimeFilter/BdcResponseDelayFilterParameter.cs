@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter
+{
+    public class BdcResponseDelayFilterParameter : LongParameterDecoratorBase, IBdcResponseDelayFilterParameter
+    {
+        public BdcResponseDelayFilterParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 1 of V_DelayFilters. The release filter uses sub-index 2 of the same variable.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<BdcResponseDelayFilterParameter>()
+                .WithVariableId("V_DelayFilters")
+                .WithSubIndex(1)
+                .WithTitle("Response delay filter")
+                .WithUnit(Unit.Millisecond);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter
+{
+    /// <summary>
+    /// Shared base for the release delay values, held as long.
+    /// </summary>
+    public abstract class SscReleaseDelayParameterBase : LongParameterDecoratorBase, ISscReleaseDelayParameter
+    {
+        protected SscReleaseDelayParameterBase(LongParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

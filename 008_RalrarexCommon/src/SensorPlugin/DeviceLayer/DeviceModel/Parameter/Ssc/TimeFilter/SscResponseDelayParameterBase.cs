@@ -1,0 +1,12 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter
+{
+    /// <summary>
+    /// Shared base for the response delay values, held as long.
+    /// </summary>
+    public abstract class SscResponseDelayParameterBase : LongParameterDecoratorBase, ISscResponseDelayParameter
+    {
+        protected SscResponseDelayParameterBase(LongParameter parameter) : base(parameter)
+        {
+        }
+    }
+}

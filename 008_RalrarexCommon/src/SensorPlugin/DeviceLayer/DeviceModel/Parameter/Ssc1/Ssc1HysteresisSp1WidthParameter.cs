@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc1
+{
+    /// <summary>
+    /// Hysteresis width for switch point 1 of SSC1.
+    /// </summary>
+    public class Ssc1HysteresisSp1WidthParameter : LongParameterDecoratorBase, ISsc1HysteresisWidthParameter
+    {
+        public Ssc1HysteresisSp1WidthParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 2 of the hysteresis settings variable is also used by the SSC2 width.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc1HysteresisSp1WidthParameter>()
+        .WithVariableId("V_SSC_HysteresisSettings")
+        .WithSubIndex(2)
+        .WithTitle("Switch point 1 width");
+    }
+}

@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2
+{
+    /// <summary>
+    /// Analog output setting as a float, read from sub-index 3 of "V_AnalogOutputSettings".
+    /// </summary>
+    public class Ssc2AnalogOutputParameter : FloatParameterDecoratorBase, ISsc2AnalogOutputParameter
+    {
+        public Ssc2AnalogOutputParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Only Id and SubIndex are set; no title or refresh interval is given.
+            return new FloatParameterBuilder<Ssc2AnalogOutputParameter>
+            {
+                Id = "V_AnalogOutputSettings",
+                SubIndex = 3,
+            };
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2
+{
+    /// <summary>
+    /// Numeric hysteresis width for SSC2.
+    /// </summary>
+    public class Ssc2HysteresisWidthParameter : LongParameterDecoratorBase, ISsc2HysteresisWidthParameter
+    {
+        public Ssc2HysteresisWidthParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 2 of the hysteresis settings variable is also used by the SSC1 switch point 1
+        /// width.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2HysteresisWidthParameter>()
+            .WithVariableId("V_SSC_HysteresisSettings")
+            .WithSubIndex(2)
+            .WithTitle("Width");
+    }
+}

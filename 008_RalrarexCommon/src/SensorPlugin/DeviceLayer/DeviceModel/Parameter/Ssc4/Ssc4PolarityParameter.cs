@@ -1,0 +1,28 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4
+{
+    /// <summary>
+    /// Polarity of SSC 4, sub-index 1 of "V_SSC4_Config"; switch mode uses sub-index 2 of the same
+    /// variable.
+    /// </summary>
+    public class Ssc4PolarityParameter : PolarityParameterBase, ISsc4PolarityParameter
+    {
+        public Ssc4PolarityParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Raw 0 maps to Normal and 1 to Inverted, the same mapping SSC 3 uses.
+            return new StateParameterBuilder<Ssc4PolarityParameter>()
+                .WithVariableId("V_SSC4_Config")
+                .WithSubIndex(1)
+                .WithTitle("Polarity")
+                .WithState(0L, States.Normal)
+                .WithState(1L, States.Inverted);
+        }
+    }
+}

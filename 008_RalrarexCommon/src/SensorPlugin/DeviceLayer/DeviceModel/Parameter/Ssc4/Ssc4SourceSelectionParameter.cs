@@ -1,0 +1,61 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4
+{
+    /// <summary>
+    /// Picks which switch counter feeds SSC 4, stored at sub-index 31 of
+    /// "V_SSC_ProcessValueSettings".
+    /// </summary>
+    public class Ssc4SourceSelectionParameter : StateParameterDecoratorBase, ISsc4SourceSelectionParameter
+    {
+        /// <summary>
+        /// Description attributes hold the display text of each choice.
+        /// </summary>
+        public enum States
+        {
+            [Description("Disabled")]
+            Disabled,
+
+            [Description("SSC 1 switch counter")]
+            Ssc1SwitchCounter,
+
+            [Description("SSC 2 switch counter")]
+            Ssc2SwitchCounter,
+        }
+
+        public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Each query checks exactly one state, so at most one of these three returns true at a
+        /// time.
+        /// </summary>
+        public bool IsDisabled()
+        {
+            return IsStateActive(States.Disabled);
+        }
+
+        public bool IsSsc1SwitchCounterActive()
+        {
+            return IsStateActive(States.Ssc1SwitchCounter);
+        }
+
+        public bool IsSsc2SwitchCounterActive()
+        {
+            return IsStateActive(States.Ssc2SwitchCounter);
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // No WithState calls here, so the raw-value-to-state mapping is not declared in this
+            // builder.
+            return new StateParameterBuilder<Ssc4SourceSelectionParameter>()
+                .WithVariableId("V_SSC_ProcessValueSettings")
+                .WithSubIndex(31)
+                .WithTitle("Source selection");
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.IoLink.Variables;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    /// <summary>
+    /// Forwards every member to the wrapped parameter. It keeps the reference as IStringParameter,
+    /// while the constructor accepts only the concrete StringParameter.
+    /// </summary>
+    public class StringParameterDecoratorBase : IStringParameter
+    {
+        private readonly IStringParameter _parameter;
+
+        public StringParameterDecoratorBase(StringParameter parameter)
+        {
+            _parameter = parameter;
+        }
+
+        /// <summary>
+        /// Implemented explicitly, so the event is reachable only through an IDeviceParameter
+        /// reference. Handlers are attached to the wrapped parameter.
+        /// </summary>
+        event EventHandler<ValueChangedEventArgs<object>> IDeviceParameter.ValueChanged
+        {
+            add => _parameter.ValueChanged += value;
+            remove => _parameter.ValueChanged -= value;
+        }
+
+        public string Title
+        {
+            get => _parameter.Title;
+            set => _parameter.Title = value;
+        }
+
+        public string TitleToolTip
+        {
+            get => _parameter.TitleToolTip;
+            set => _parameter.TitleToolTip = value;
+        }
+
+        public bool IsDeviceAssigned => _parameter.IsDeviceAssigned;
+        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public bool IsPersistent => _parameter.IsPersistent;
+
+        public object ValueObject
+        {
+            get => _parameter.ValueObject;
+            set => _parameter.ValueObject = value;
+        }
+
+        public VariableState VariableState => _parameter.VariableState;
+        public ulong CyclicUpdateTimeMs => _parameter.CyclicUpdateTimeMs;
+
+        public string Value
+        {
+            get => _parameter.Value;
+            set => _parameter.Value = value;
+        }
+
+        /// <summary>
+        /// The length limit belongs to the wrapped parameter. This class does not check Value
+        /// against it.
+        /// </summary>
+        public int GetMaxLength()
+        {
+            return _parameter.GetMaxLength();
+        }
+
+        public void AssignDevice(IIoLinkSensor sensor)
+        {
+            _parameter.AssignDevice(sensor);
+        }
+
+        public void UnAssignDevice()
+        {
+            _parameter.UnAssignDevice();
+        }
+
+        /// <summary>
+        /// Not virtual, unlike the state decorator, so subclasses cannot add their own cleanup
+        /// here.
+        /// </summary>
+        public void Dispose()
+        {
+            _parameter.Dispose();
+        }
+
+        public void SetSyncEngine(IVariableSyncEngine syncEngine)
+        {
+            _parameter.SetSyncEngine(syncEngine);
+        }
+
+        public void StartCyclicUpdate()
+        {
+            _parameter.StartCyclicUpdate();
+        }
+
+        public void StopCyclicUpdate()
+        {
+            _parameter.StopCyclicUpdate();
+        }
+
+        public void AddDependentParameter(IDeviceParameter parameter)
+        {
+            _parameter.AddDependentParameter(parameter);
+        }
+
+        public void UpdateIfNecessary()
+        {
+            _parameter.UpdateIfNecessary();
+        }
+
+        public void ForceUpdate()
+        {
+            _parameter.ForceUpdate();
+        }
+    }
+}

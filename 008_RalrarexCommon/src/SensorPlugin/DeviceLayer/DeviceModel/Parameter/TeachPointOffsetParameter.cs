@@ -1,0 +1,30 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+{
+    public class
+        TeachPointOffsetParameter : LongParameterDecoratorBase, ITeachPointOffsetParameter
+    {
+        public TeachPointOffsetParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// The limits -32768 and +32767 are exactly the range of a signed 16-bit value. Values
+        /// outside them fall outside the configured range, and the unit shown is percent.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new
+                    LongParameterBuilder<TeachPointOffsetParameter>()
+                .WithVariableId("V_TeachPointOffset")
+                .WithSubIndex(1)
+                .WithTitle("Teach point offset")
+                .WithUnit(Unit.Percentage)
+                .WithMinLimit(-32768)
+                .WithMaxLimit(+32767);
+        }
+    }
+}

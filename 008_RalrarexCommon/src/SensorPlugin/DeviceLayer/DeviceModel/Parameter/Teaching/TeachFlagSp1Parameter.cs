@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching
+{
+    public class TeachFlagSp1Parameter : BooleanParameterDecoratorBase, ITeachFlagSp1Parameter
+    {
+        public TeachFlagSp1Parameter(BooleanParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Reads sub-index 2 of V_TeachStatus, the same address as TeachFlagSp1Tp1Parameter. No
+        /// title is set.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new BoolParameterBuilder<TeachFlagSp1Parameter>
+            {
+                Id = "V_TeachStatus",
+                SubIndex = 2
+            };
+        }
+    }
+}

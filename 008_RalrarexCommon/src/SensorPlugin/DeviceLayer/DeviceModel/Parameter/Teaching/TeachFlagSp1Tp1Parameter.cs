@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching
+{
+    public class TeachFlagSp1Tp1Parameter : BooleanParameterDecoratorBase, ITeachFlagSp1Tp1Parameter
+    {
+        public TeachFlagSp1Tp1Parameter(BooleanParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Reads sub-index 2 of V_TeachStatus, the same variable and sub-index as
+        /// TeachFlagSp1Parameter. No title is set.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new BoolParameterBuilder<TeachFlagSp1Tp1Parameter>
+            {
+                Id = "V_TeachStatus",
+                SubIndex = 2
+            };
+        }
+    }
+}

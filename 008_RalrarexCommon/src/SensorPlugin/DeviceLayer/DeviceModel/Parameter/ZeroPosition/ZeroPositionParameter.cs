@@ -1,0 +1,29 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ZeroPosition
+{
+    public class ZeroPositionParameter : LongParameterDecoratorBase, IZeroPositionParameter
+    {
+        public ZeroPositionParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Configured through object-initializer properties instead of the fluent With methods. No
+        /// limits are set here, and the three-decimal format shows a value as millimetres with
+        /// three decimal places.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<ZeroPositionParameter>
+            {
+                Id = "V_ZeroPosition",
+                SubIndex = 1,
+                Title = "Zero position",
+                Unit = Unit.Millimeter,
+                NumberFormat = NumberFormat.ThreeDecimal
+            };
+        }
+    }
+}

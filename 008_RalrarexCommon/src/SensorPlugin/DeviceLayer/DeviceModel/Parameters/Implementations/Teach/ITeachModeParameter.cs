@@ -1,0 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
+
+public interface ITeachModeParameter : ILongParameter
+{
+    /// <summary>
+    /// Queries on the current teach mode; the combined check exists because two-point and window
+    /// teach are handled alike.
+    /// </summary>
+    bool IsDisabled();
+    bool SinglePointIsActive();
+    bool WindowIsActive();
+    bool TwoPointIsActive();
+    bool TwoPointOrWindowIsActive();
+}

@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Boolean alarm state mapped to process-data-in subindex 7.
+    /// </summary>
+    public class AlarmStateSignal : StateSignalBase, IAlarmStateSignal
+    {
+        public AlarmStateSignal(StateSignal stateSignal) : base(stateSignal) { }
+
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            // Shares its id with the accumulated switch 2 value, so the two are not meant for the
+            // same device.
+            return new StateSignalBuilder<AlarmStateSignal>()
+                       .WithId("PI_ProcessDataIn_SubIndex7")
+                       .WithTitle("Alarm");
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Boolean binary output state at process-data-in subindex 1.
+    /// </summary>
+    public class BinaryOutStateSignal : StateSignalBase, IBinaryOutStateSignal
+    {
+        public BinaryOutStateSignal(StateSignal stateSignal) : base(stateSignal) { }
+
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            // Subindex 1 is reused by several signals; the device model picks which one applies.
+            return new StateSignalBuilder<BinaryOutStateSignal>()
+                       .WithId("PI_ProcessDataIn_SubIndex1")
+                       .WithTitle("Binary out");
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric concentration value with a title only.
+    /// </summary>
+    public class ConcentrationSignal : NumericSignalBase, IConcentrationSignal
+    {
+        public ConcentrationSignal(NumericSignal signal) : base(signal) { }
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            // No id is set here, so the caller must supply one before the signal can bind to
+            // process data.
+            return new NumericSignalBuilder<ConcentrationSignal>().WithTitle("Concentration");
+        }
+    }
+}

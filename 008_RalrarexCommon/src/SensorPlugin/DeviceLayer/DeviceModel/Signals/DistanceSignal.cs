@@ -1,0 +1,20 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric distance value read from process-data-in subindex 9.
+    /// </summary>
+    public class DistanceSignal : NumericSignalBase, IDistanceSignal
+    {
+        public DistanceSignal(NumericSignal numericSignal) : base(numericSignal) { }
+
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            // Same title as the distance value signal but a different subindex, so the device
+            // model decides which one is used.
+            return new NumericSignalBuilder<DistanceSignal>().WithTitle("Distance").WithId("PI_ProcessDataIn_SubIndex9");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric flow speed read from subindex 4 of the process-data block named by the id.
+    /// </summary>
+    public class FlowSpeedSignal : NumericSignalBase, IFlowSpeedSignal
+    {
+        public FlowSpeedSignal(NumericSignal signal) : base(signal) { }
+
+        /// <summary>
+        /// Object-initializer form yields the numeric builder interface rather than the generic
+        /// device builder.
+        /// </summary>
+        public static INumericSignalBuilder GetBuilder() => new NumericSignalBuilder<FlowSpeedSignal>()
+        {
+            Title = "Flow speed",
+            Id = "V_PD_InT_C_SubIndex4"
+        };
+    }
+}

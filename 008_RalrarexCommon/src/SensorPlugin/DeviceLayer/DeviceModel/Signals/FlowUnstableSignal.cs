@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Boolean flag from subindex 3 of the same process-data block as flow speed.
+    /// </summary>
+    public class FlowUnstableSignal : StateSignalBase, IFlowUnstableSignal, IStateSignal
+    {
+        public FlowUnstableSignal(StateSignal stateSignal) : base(stateSignal) { }
+
+        /// <summary>
+        /// Object-initializer form yields the state builder interface rather than the generic
+        /// device builder.
+        /// </summary>
+        public static IStateSignalBuilder GetBuilder() => new StateSignalBuilder<FlowUnstableSignal>()
+        {
+            Title = "Flow unstable",
+            Id = "V_PD_InT_C_SubIndex3"
+        };
+    }
+}

@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric measurement read from process-data-in subindex 5.
+    /// </summary>
+    public class MeasurementNumericSignal : NumericSignalBase, IMeasurementNumericSignal
+    {
+        public MeasurementNumericSignal(NumericSignal signal) : base(signal) { }
+
+        /// <summary>
+        /// Object-initializer form yields the numeric builder interface rather than the generic
+        /// device builder.
+        /// </summary>
+        public static INumericSignalBuilder GetBuilder() => new NumericSignalBuilder<MeasurementNumericSignal>()
+        {
+            Title = "Measurement",
+            Id = "PI_ProcessDataIn_SubIndex5"
+        };
+    }
+}

@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Boolean state of switch 1 at process-data-in subindex 1.
+    /// </summary>
+    public class Output1Signal : StateSignalBase, IOutput1Signal
+    {
+        public Output1Signal(StateSignal stateSignal) : base(stateSignal) { }
+
+        /// <summary>
+        /// Same id as switch 2, so the two states come from one process-data entry.
+        /// </summary>
+        public static IStateSignalBuilder GetBuilder() => new StateSignalBuilder<Output1Signal>()
+        {
+            Title = "Switch 1 output",
+            Id = "PI_ProcessDataIn_SubIndex1"
+        };
+    }
+}

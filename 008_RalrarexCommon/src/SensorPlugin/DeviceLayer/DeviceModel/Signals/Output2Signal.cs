@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Boolean state of switch 2 at process-data-in subindex 1.
+    /// </summary>
+    public class Output2Signal : StateSignalBase, IOutput2Signal
+    {
+        public Output2Signal(StateSignal stateSignal) : base(stateSignal) { }
+
+        /// <summary>
+        /// Same id as switch 1, so the two states come from one process-data entry.
+        /// </summary>
+        public static IStateSignalBuilder GetBuilder() => new StateSignalBuilder<Output2Signal>()
+        {
+            Title = "Switch 2 output",
+            Id = "PI_ProcessDataIn_SubIndex1"
+        };
+    }
+}

@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric output current read from process-data-in subindex 6.
+    /// </summary>
+    public class OutputCurrentSignal : NumericSignalBase, IOutputCurrentSignal
+    {
+        public OutputCurrentSignal(NumericSignal numericSignal) : base(numericSignal) { }
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            // Subindex 6 is shared with the accumulated switch 1 value, so only one of the two
+            // fits a given device.
+            return new NumericSignalBuilder<OutputCurrentSignal>()
+                       .WithId("PI_ProcessDataIn_SubIndex6")
+                       .WithTitle("Output current");
+        }
+    }
+}

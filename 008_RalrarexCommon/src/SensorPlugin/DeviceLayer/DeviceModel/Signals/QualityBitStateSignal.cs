@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Binary process input signal for the quality bit.
+    /// </summary>
+    public class QualityBitStateSignal : StateSignalBase, IQualityBitStateSignal
+    {
+        public QualityBitStateSignal(StateSignal stateSignal) : base(stateSignal)
+        {
+        }
+
+        /// <summary>
+        /// Each state signal kind uses a distinct process data sub-index as its id.
+        /// </summary>
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            return new StateSignalBuilder<QualityBitStateSignal>()
+                .WithId("PI_ProcessDataIn_SubIndex8")
+                .WithTitle("Quality");
+        }
+    }
+}

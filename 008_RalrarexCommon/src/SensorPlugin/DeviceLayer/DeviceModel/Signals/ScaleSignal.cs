@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Numeric process input signal, with the title "Transmitter".
+    /// </summary>
+    public class ScaleSignal : NumericSignalBase, IScaleSignal
+    {
+        public ScaleSignal(NumericSignal numericSignal) : base(numericSignal)
+        {
+        }
+
+        /// <summary>
+        /// This id is also used by StabilityStateSignal; the two differ only in builder type.
+        /// </summary>
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            return new NumericSignalBuilder<ScaleSignal>()
+                .WithId("PI_ProcessDataIn_SubIndex2")
+                .WithTitle("Transmitter");
+        }
+    }
+}

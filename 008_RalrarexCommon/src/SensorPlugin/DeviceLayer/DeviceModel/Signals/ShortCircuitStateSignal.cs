@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+{
+    /// <summary>
+    /// Binary process input signal for the short circuit state.
+    /// </summary>
+    public class ShortCircuitStateSignal : StateSignalBase, IShortCircuitStateSignal
+    {
+        public ShortCircuitStateSignal(StateSignal stateSignal) : base(stateSignal)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 1 of the process data input is read as a state.
+        /// </summary>
+        public static IDeviceSignalBuilder GetBuilder()
+        {
+            return new StateSignalBuilder<ShortCircuitStateSignal>()
+                .WithId("PI_ProcessDataIn_SubIndex1")
+                .WithTitle("Short circuit");
+        }
+    }
+}

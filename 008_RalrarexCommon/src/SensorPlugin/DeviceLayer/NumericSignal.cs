@@ -1,0 +1,119 @@
+using System;
+using System.Reactive;
+using System.Reactive.Linq;
+using Ralrarex.Common.Signals;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+{
+    /// <summary>
+    /// Exposes a sampled numeric device signal, scaled by Factor and passed through an optional
+    /// out-of-range mapping before being raised as Signaled.
+    /// </summary>
+    public class NumericSignal : DeviceSignal, INumericSignal
+    {
+        private readonly Func<double, double> _setNaNIfOutOfRangeFunc;
+
+        public NumericSignal(string title, string signalId, double interval, Func<double, double> setNaNIfOutOfRangeFunc = null)
+            : base(title, signalId, interval)
+        {
+            // Without a mapping the value passes through unchanged, so the sampling callback never
+            // has to check for null.
+            _setNaNIfOutOfRangeFunc = setNaNIfOutOfRangeFunc ?? (value => value);
+        }
+        
+        public NumericSignal(DeviceSignalDescriptor signalDescriptor, Func<double, double> setNaNIfOutOfRangeFunc = null) : base(signalDescriptor)
+        {
+            _setNaNIfOutOfRangeFunc = setNaNIfOutOfRangeFunc ?? (value => value);
+        }
+
+        public event EventHandler<NumericSignaledEventArgs> Signaled;
+        
+        public event EventHandler<UnitChangedEventArgs> UnitChanged;
+
+        public double Factor { get; set; } = 1;
+
+        public event EventHandler<FactorChangedEventArgs> FactorChanged;
+        
+        public Unit Unit { get; set; }
+        
+        public NumberFormat NumberFormat { get; set; }
+
+        public void SubscribeBaseSignal()
+        {
+            // The cast assumes AssignBaseSignal already wrapped the raw signal as a double signal;
+            // Sample raises at most one value per Interval milliseconds, e.g. 100 ms gives at most
+            // ten events per second.
+            Subscription = ((Signal<double>)BaseSignal).Sample(TimeSpan.FromMilliseconds(Interval)).Subscribe(
+                new AnonymousObserver<Sample<double>>(sample => SignalChanged(_setNaNIfOutOfRangeFunc(sample.Value), sample.AcquisitionTime))
+            );
+        }
+
+        public void UnsubscribeBaseSignal()
+        {
+            Subscription?.Dispose();
+            Subscription = null;
+        }
+
+        public override void AssignBaseSignal(ISignal signal)
+        {
+            // The old subscription is released first so the replaced signal cannot keep raising
+            // events.
+            UnsubscribeBaseSignal();
+            // Only int, uint and float sources are accepted; each is wrapped so values are scaled
+            // before they reach subscribers.
+            BaseSignal = signal is Signal<int> signalInt
+                ? CreateScaledSignal(signalInt)
+                : signal is Signal<uint> signalUnsignedInt
+                ? CreateScaledSignal(signalUnsignedInt)
+                : signal is Signal<float> signalFloat
+                ? CreateScaledSignal(signalFloat)
+                : throw new InvalidDeviceModelException("Proper signal for device not found");
+            SubscribeBaseSignal();
+        }
+        
+        protected override IDeviceSignalDescription UpdateBaseSignalProperties()
+        {
+            if (!(base.UpdateBaseSignalProperties() is NumericSignalDescription numericDescription))
+            {
+                throw new InvalidCastException(nameof(IDeviceSignalDescription));
+            }
+
+            // Factor is read at each scaling call, so a new factor also applies to a signal that
+            // is already assigned.
+            Factor = numericDescription.Factor;
+            return numericDescription;
+        }
+
+        private void SignalChanged(double value, DateTime acquisitionTime)
+        {
+            Signaled?.Invoke(this, new NumericSignaledEventArgs(value, acquisitionTime));
+        }
+        
+        private ISignal CreateScaledSignal(Signal<int> signal)
+        {
+            return new ScaledSignal<int>(Title, signal, value => ScaleAndCutOnThreshold(value, int.MaxValue - 10));
+        }
+        private ISignal CreateScaledSignal(Signal<uint> signal)
+        {
+            return new ScaledSignal<uint>(Title, signal, value => ScaleAndCutOnThreshold(value, uint.MaxValue - 10));
+        }
+        private ISignal CreateScaledSignal(Signal<float> signal)
+        {
+            // For float the margin of 1 is far below float precision near float.MaxValue, so in
+            // effect only larger values such as positive infinity become NaN.
+            return new ScaledSignal<float>(Title, signal, value => ScaleAndCutOnThreshold(value, float.MaxValue - 1));
+        }
+
+        /// <summary>
+        /// Values above the threshold become NaN instead of being scaled. For example, with Factor
+        /// 0.1, 250 becomes 25, while int.MaxValue - 5 becomes NaN.
+        /// </summary>
+        private double ScaleAndCutOnThreshold(double value, double threshold)
+        {
+            return value > threshold ? double.NaN : value * Factor;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Ralrarex.Common.Signals
+{
+    public interface IHaveMetaData
+    {
+        /// <summary>
+        /// Metadata attached to this object.
+        /// </summary>
+        ICollection<IMetaData> MetaData { get; }
+    }
+}

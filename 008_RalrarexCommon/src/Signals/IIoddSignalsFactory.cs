@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Ralrarex.Common.Signals
+{
+    public interface IIoddSignalsFactory
+    {
+        IEnumerable<ISignal> Create();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralrarex.Common.Signals
+{
+    public interface ITypeAdapter<TSource, TTarget>
+    {
+        /// <summary>
+        /// Converts in both directions.
+        /// </summary>
+        TTarget Convert(TSource source);
+        TSource Convert(TTarget target);
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Threading;
+
+namespace Ralrarex.Common.Utils
+{
+    /// <summary>
+    /// A timer whose interval is in milliseconds.
+    /// </summary>
+    public interface ITimer : IDisposable
+    {
+        event EventHandler<ElapsedEventArgs> Elapsed;
+        double IntervalMs { get; set; }
+        bool IsEnabled { get; }
+        void Start();
+        void Stop();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralrarex.Common.Utils
+{
+    public enum LogicalOperator
+    {
+        /// <summary>
+        /// Logical operator for combining conditions.
+        /// </summary>
+        And,
+        Or
+    }
+}

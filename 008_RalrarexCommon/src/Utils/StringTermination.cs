@@ -1,0 +1,14 @@
+namespace Ralrarex.Common.Utils
+{
+    /// <summary>
+    ///     Terminations for strings.
+    /// </summary>
+    public enum StringTermination
+    {
+        /// <summary>
+        /// ProtocolDefault leaves termination to the protocol's own rule.
+        /// </summary>
+        ProtocolDefault,
+        NullTerminated
+    }
+}

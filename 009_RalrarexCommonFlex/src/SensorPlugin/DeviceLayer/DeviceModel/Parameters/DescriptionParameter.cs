@@ -1,0 +1,20 @@
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+
+public class DescriptionParameter : StringParameterDecoratorBase, IDescriptionParameter
+{
+    public DescriptionParameter(StringParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new StringParameterBuilder<DescriptionParameter>()
+            .WithVariableId("Description")
+            .WithTitle("Description");
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralrarex.Common.Import.Sdl.Loader.V1;
+
+using System.Xml.Serialization;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+public enum options_x_axisMode
+{
+    
+    all,
+    
+    interval,
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Ralrarex.Common.Devices.Variables;
+using Ralrarex.Common.Flex.Protocol.Application.ConfigBus;
+using Ralrarex.Common.MetaData;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric;
+
+namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex.RawDataAccessors;
+
+/// <summary>
+/// Raw slot access over the config bus; bytes are displayed as received and reversed for numeric
+/// formats on write.
+/// </summary>
+public class ConfigBusParameterAccessor : IParameterAccessor
+{
+    private readonly IConfigBusApplicationLayer _configBusApplicationLayer;
+    private readonly IEnumerable<ISensorVariable> _sensorVariables;
+
+    public ConfigBusParameterAccessor(IConfigBusApplicationLayer configBusApplicationLayer, IEnumerable<ISensorVariable> sensorVariables)
+    {
+        _configBusApplicationLayer = configBusApplicationLayer;
+        _sensorVariables = sensorVariables;
+    }
+
+    public async Task WriteParameter(int index, int subIndex, byte[] dataBytes)
+    {
+        await Task.Run(() => _configBusApplicationLayer.WriteSlot(index, (ushort)dataBytes.Length, dataBytes));
+    }
+
+    public async Task<byte[]> ReadParameter(int index, int subIndex)
+    {
+        return await Task.Run(() =>
+        {
+            // The read length comes from the variable whose address matches the slot, not from the
+            // caller.
+            var byteCount = GetParameterByteCount(index);
+            return _configBusApplicationLayer.ReadSlot((byte)index, byteCount).ToArray();
+        });
+    }
+
+    public byte[] OrderBytesForDisplay(byte[] bytes, DataFormatType dataFormatType)
+    {
+        return dataFormatType switch
+        {
+            DataFormatType.Integer => bytes,
+            DataFormatType.UInteger => bytes,
+            DataFormatType.Float => bytes,
+            DataFormatType.Hex => bytes,
+            DataFormatType.Binary => bytes,
+            DataFormatType.String => bytes,
+            _ => throw new ArgumentOutOfRangeException(nameof(dataFormatType), dataFormatType, null)
+        };
+    }
+
+    public byte[] OrderBytesForWrite(byte[] bytes, DataFormatType dataFormatType)
+    {
+        // Integer, unsigned and float values are reversed before writing, while display keeps
+        // device order, so a round trip of 0x12 0x34 writes 0x34 0x12.
+        return dataFormatType switch
+        {
+            DataFormatType.Integer => bytes.Reverse().ToArray(),
+            DataFormatType.UInteger => bytes.Reverse().ToArray(),
+            DataFormatType.Float => bytes.Reverse().ToArray(),
+            DataFormatType.Hex => bytes,
+            DataFormatType.Binary => bytes,
+            DataFormatType.String => bytes,
+            _ => throw new ArgumentOutOfRangeException(nameof(dataFormatType), dataFormatType, null)
+        };
+    }
+
+    //Byte Length of SlotIndex is returned. FirstOrDefault is used but index is a pk.
+    private ushort GetParameterByteCount(int slotIndex)
+    {
+        // Only the first variable with a matching address is used; later duplicates are ignored.
+        var firstOrDefault = _sensorVariables.FirstOrDefault(v=>v.Item.GetValue<AddressMetaData, int>() == slotIndex);
+        // An unknown slot reads one byte; a 12-bit variable gives 12 / 8 = 1 byte, so partial
+        // bytes are dropped.
+        return firstOrDefault == null ? (ushort)1 : (ushort)(firstOrDefault.Item.BitLength / 8);
+    }
+}

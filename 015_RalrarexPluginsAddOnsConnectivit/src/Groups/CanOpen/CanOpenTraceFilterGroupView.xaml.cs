@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen;
+public partial class CanOpenTraceFilterGroupView : UserControl
+{
+    public CanOpenTraceFilterGroupView()
+    {
+        // Loads this view's XAML layout; named elements stay null until it runs.
+        InitializeComponent();
+    }
+}

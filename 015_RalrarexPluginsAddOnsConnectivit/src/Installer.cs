@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using Ralrarex.Backend.Client;
+using Ralrarex.Common.App;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Database;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Extensions;
+using Ralrarex.Common.FeatureToggles;
+using Ralrarex.Common.J1939;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.Annotations;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.PluginInterfaces.Connectivity;
+using Ralrarex.Common.Services.ConnectionHistory;
+using Ralrarex.Common.Sysl;
+using Ralrarex.Common.Utils;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Interfaces;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.IoDevice;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.J1939;
+using Ralrarex.Plugins.AddOns.Connectivity.Exporter.ConnectionHistory;
+using Ralrarex.Plugins.AddOns.Connectivity.FeatureToggles;
+using Ralrarex.Plugins.AddOns.Connectivity.Groups;
+using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
+using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.Devices;
+using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.History;
+using Ralrarex.Plugins.AddOns.Connectivity.JobFactory;
+using Ralrarex.Plugins.AddOns.Connectivity.JobFactory.Device;
+using Ralrarex.Plugins.AddOns.Connectivity.JobFactory.J1939;
+using Ralrarex.Plugins.AddOns.Connectivity.LogoUpgrader;
+using Ralrarex.Plugins.AddOns.Connectivity.Modules;
+using Ralrarex.Plugins.AddOns.Connectivity.Pages;
+using Ralrarex.Visuals.Infrastructure.Docking;
+using Ralrarex.Visuals.Infrastructure.ItemGroup;
+using Ralrarex.Visuals.Infrastructure.ItemModels;
+
+namespace Ralrarex.Plugins.AddOns.Connectivity
+{
+	public class Installer : PluginInstaller
+	{
+        /// <summary>
+        /// Registers a connection view model and two group contents for each connection page, each
+        /// bound to that page type.
+        /// </summary>
+        private void RegisterConnectionComponents(ContainerBuilder builder)
+        {
+            // Each page type maps to a predicate that picks the device factories whose description
+            // tags fit it; ManageConnectionsPage takes factories tagged All.
+            var types = new Dictionary<Type, Func<IDeviceFactory, bool>>
+            {
+	            { typeof(ManageConnectionsPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.All) },
+	            { typeof(IoLinkConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.IoLink) },
+	            { typeof(CanConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.Can) },
+	            { typeof(FlexConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.Flex) },
+	            { typeof(DirectConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.Direct) }
+            };
+
+            // Each pass adds one more registration per service, so IGroupContentViewModel and
+            // IDocViewModel end up with five implementations each.
+            foreach (var (type, predicate) in types)
+            {
+				// Only the connection view model is SingleInstance, one per page type; the group
+				// contents get a new instance on every resolve.
+				builder.RegisterType<ManageConnectionsGenericViewModel>().WithParameter("associatedPageType", type).As<IDocViewModel>().SingleInstance();
+				builder.RegisterType<DeviceCreationGroupViewModel>().As<IGroupContentViewModel>().WithParameter("associatedPageType", type).WithParameter("selectorFunc", predicate);
+				// Only the ManageConnectionsPage group shows the disconnect-all button.
+				builder.RegisterType<AutoConnectionViewModel>().As<IGroupContentViewModel>().WithParameter("associatedPageType", type).WithParameter("selectorFunc", predicate).WithParameter("showDisconnectAllButton", type == typeof(ManageConnectionsPage));
+            }
+        }
+	}
+}

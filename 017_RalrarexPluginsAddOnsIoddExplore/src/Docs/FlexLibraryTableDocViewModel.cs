@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using Ralrarex.Common.Devices.Variables;
+using Ralrarex.Common.Flex.DeviceDescription;
+using Ralrarex.Common.Flex.Import.Accessors;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.Utils;
+using Ralrarex.Plugins.AddOns.IoddExplorer.Pages;
+using Ralrarex.Visuals.UserControls.Flex;
+using Ralrarex.Common.Flex.Devices;
+
+namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
+{
+    public class FlexLibraryTableDocViewModel : FlexTableDocBaseViewModel
+    {
+        private FlexDeviceDescription _deviceDescription;
+        
+        public FlexLibraryTableDocViewModel(IClipboard clipboard) : base(clipboard)
+        {
+        }
+
+        /// <summary>
+        /// The library shows descriptions only, so no device is ever attached to this document.
+        /// </summary>
+        public override bool HasDevice => false;
+        
+        public override bool IsAssociatedWithItem(IAssociableItem item) => item is FddInfoPage;
+
+        protected override RefreshNeeded HandleCurrentItemChanged(IItemSelectorItemViewModel item)
+        {
+            // Returning None when the same description is selected again skips rebuilding the
+            // whole variable list; selections without a description also leave the table
+            // unchanged.
+            if (!(item?.ItemModel is FlexDeviceDescription deviceDescription) || _deviceDescription == deviceDescription)
+            {
+                return RefreshNeeded.None;
+            }
+            
+            _deviceDescription = deviceDescription;
+            return RefreshNeeded.EntireList;
+        }
+
+        protected override IEnumerable<ISensorVariable> GetVariables()
+        {
+            // Each protocol needs its own pair of data item and sensor variable factories, chosen
+            // from the description's protocol type.
+            var (dataItemFactory, sensorVariableFactory) = GetVariableFactory(_deviceDescription);
+            // With no connected device, every variable gets an accessor that reads empty data and
+            // discards writes, so the table can be shown offline.
+            IFlexAccessor flexAccessor = new NullFlexAccessor();
+            foreach (var flexVariable in _deviceDescription.Variables)
+            {
+                var dataItem = dataItemFactory.CreateDataItem(flexVariable, _deviceDescription);
+                yield return sensorVariableFactory.Create(dataItem, flexAccessor);
+            }
+        }
+
+        protected override FlexDeviceDescription GetDescription() => _deviceDescription;
+
+        private (IDataItemFactory dataItemFactory, IFlexSensorVariableFactory sensorVariableFactory)
+            GetVariableFactory(FlexDeviceDescription deviceDescription)
+            
+        {
+            // Any protocol type without a case here ends in an ArgumentOutOfRangeException, which
+            // stops the variable enumeration.
+            switch (deviceDescription.ProtocolType)
+            {
+                case FlexProtocolType.FlexCom:
+                    return (new Ralrarex.Common.Flex.Devices.FlexCom.DataItemFactory(), new Ralrarex.Common.Flex.Devices.FlexCom.SensorVariableFactory(deviceDescription));
+                case FlexProtocolType.ConfigBus:
+                    return (new Ralrarex.Common.Flex.Devices.ConfigBus.DataItemFactory(), new Ralrarex.Common.Flex.Devices.ConfigBus.SensorVariableFactory());
+                case FlexProtocolType.Slim:
+                    return (new Ralrarex.Common.Flex.Devices.Slim.DataItemFactory(), new Ralrarex.Common.Flex.Devices.Slim.SensorVariableFactory(deviceDescription));
+                case FlexProtocolType.ModBus:
+                    return (new Ralrarex.Common.Flex.Devices.ModBus.DataItemFactory(), new Ralrarex.Common.Flex.Devices.ModBus.SensorVariableFactory());
+                case FlexProtocolType.Cpx:
+                    return (new Ralrarex.Common.Flex.Devices.Cpx.DataItemFactory(), new Ralrarex.Common.Flex.Devices.Cpx.SensorVariableFactory());
+            }
+
+            throw new ArgumentOutOfRangeException();
+        }
+    }
+}

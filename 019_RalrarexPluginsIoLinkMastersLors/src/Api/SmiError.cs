@@ -1,0 +1,24 @@
+namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
+{
+    /// <summary>
+    /// Codes as CheckResponse reads them, big-endian, from a job error block. The 0xFFFF that
+    /// CheckResponse returns when no reply arrives is not listed here.
+    /// </summary>
+    public class SmiError
+    {
+        public const ushort NoError = 0x0;
+        public const ushort CommunicationError = 0x1000;
+        public const ushort ArgblockNotSupported        = 0x4001;
+        public const ushort ArgblockInconsistent         = 0x4002;
+        public const ushort DeviceNotAccessible	         = 0x4003;
+        public const ushort ServiceNotSupported	         = 0x4004;
+        public const ushort DeviceNotInOperate		     = 0x4005;
+        public const ushort MemoryOverrun		         = 0x4006;
+
+        public const ushort PortNumInvalid               = 0x4011;
+
+        public const ushort ArgblockLengthInvalid        = 0x4034;
+
+        public const ushort ServiceTempUnavailable       = 0x4036;
+    }
+}

@@ -1,0 +1,34 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters
+{
+    /// <summary>
+    /// Upper limit for sub-index 0x3; the X0 to X3 classes share the variable
+    /// V_UpperWarningTreshold and differ only by sub-index.
+    /// </summary>
+    public class UpperWarningThresholdX2Parameter(LongParameter parameter) : LongParameterDecoratorBase(parameter), IUpperWarningThresholdX2Parameter
+    {
+        #region Methods
+
+        /// <summary>
+        /// Provide the <see cref="UpperWarningThresholdX2Parameter"/> builder
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return GetParameterBuilder();
+            
+            // The sub-index must differ from the other upper limits, or two parameters would
+            // address the same slot.
+            static IDeviceParameterBuilder GetParameterBuilder()
+            {
+                return new LongParameterBuilder<UpperWarningThresholdX2Parameter>()
+                    .WithVariableId("V_UpperWarningTreshold")
+                    .WithTitle("Max. temperature")
+                    .WithSubIndex(0x3);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
+
+namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
+
+/// <summary>
+/// Production month read on its own, used when no combined day-and-month value exists.
+/// </summary>
+public class ProductionDateMonthParameter : LongParameterDecoratorBase, IProductionDateMonthParameter
+{
+    public ProductionDateMonthParameter(LongParameter parameter)
+        : base(parameter)
+    {
+    }
+
+    /// <summary>
+    /// The "ProductionMonth" id links this parameter to the device variable.
+    /// </summary>
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<ProductionDateMonthParameter>()
+            .WithTitle("Month")
+            .WithVariableId("ProductionMonth");
+    }
+}

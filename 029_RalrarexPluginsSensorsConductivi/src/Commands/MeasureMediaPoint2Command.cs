@@ -1,0 +1,28 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.Drivers.Interfaces;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Commands
+{
+	/// <summary>
+	/// Thin wrapper around a device command; the interface lets callers find it by type for media
+	/// point 2.
+	/// </summary>
+	public class MeasureMediaPoint2Command : CommandDecoratorBase, IMeasureMediaPoint2Command
+	{
+		public MeasureMediaPoint2Command(IDeviceCommand command) : base(command) { }
+
+		public static IDeviceCommandBuilder GetBuilder()
+		{
+			// Media points use 163 to 165 in order; this value must stay unique on the shared
+			// V_SystemCommand variable.
+			return ((IDeviceCommandBuilder)new DeviceCommandBuilder<MeasureMediaPoint2Command>())
+				   .WithVariableId("V_SystemCommand")
+				   .WithValue(164ul)
+				   .WithTitle("Measure media pt 2")
+				   .WithUserNotify();
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+{
+    /// <summary>
+    /// How long the display menu stays open without input, held as a plain long in minutes with no
+    /// range set here.
+    /// </summary>
+    public class DisplayMenuTimeoutParameter : LongParameterDecoratorBase, IDisplayMenuTimeoutParameter
+    {
+        public DisplayMenuTimeoutParameter(LongParameter parameter) : base(parameter)
+        { }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Sub index 3 of the menu settings variable.
+            return new LongParameterBuilder<DisplayMenuTimeoutParameter>()
+                .WithVariableId("V_Display_Menu_Settings")
+                .WithSubIndex(3)
+                .WithUnit(Unit.Minutes)
+                .WithTitle("Display menu timeout");
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+{
+    /// <summary>
+    /// Switches passkey protection of the display on or off.
+    /// </summary>
+    public class DisplayPassKeyEnableParameter : StateParameterDecoratorBase, IDisplayPassKeyEnableParameter
+    {
+        public enum States
+        {
+            Disable = 0,
+            Enable = 1
+        }
+        
+        public DisplayPassKeyEnableParameter(StateParameter parameter) : base(parameter)
+        { }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Sub index 1 of the access control variable; the passkey itself is sub index 2 of the
+            // same variable.
+            return new StateParameterBuilder<DisplayPassKeyEnableParameter>()
+                .WithVariableId("V_Display_Access_Control")
+                .WithSubIndex(1)
+                .WithTitle("Passkey enable")
+                .WithState((long) States.Disable, States.Disable)
+                .WithState((long) States.Enable, States.Enable);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+{
+    using Ralrarex.Common.SensorPlugin.DeviceLayer;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+    /// <summary>
+    /// Float decorator for the upper display warning limit. The constructor only passes the wrapped
+    /// parameter to the base.
+    /// </summary>
+    public class DisplayWarningHighLimitParameter :
+        FloatParameterDecoratorBase,
+        IDisplayWarningHighLimitParameter
+    {
+        public DisplayWarningHighLimitParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Shares variable V_Display_Warning_Indication with the low limit (sub-index 2) and
+            // the enable flag (sub-index 1). Sub-index 3 tells the three apart, so it must stay
+            // unique within that variable.
+            return new FloatParameterBuilder<DisplayWarningHighLimitParameter>()
+                .WithVariableId("V_Display_Warning_Indication")
+                .WithSubIndex(3)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.NF20)
+                .WithTitle("Warning high limit");
+        }
+    }
+}

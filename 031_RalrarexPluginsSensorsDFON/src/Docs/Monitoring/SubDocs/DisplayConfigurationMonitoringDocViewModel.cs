@@ -1,0 +1,55 @@
+using Ralrarex.Common.Interfaces;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.DFON.Docs.Bases;
+using Ralrarex.Visuals.ChartArea;
+using Ralrarex.Visuals.HelpTip.Service;
+using Ralrarex.Visuals.SensorPlugin.Docs;
+using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
+
+namespace Ralrarex.Plugins.Sensors.DFON.Docs.Monitoring.SubDocs
+{
+    /// <summary>
+    /// Read-only display page for the monitoring tab; while attached to a group it blocks device
+    /// access.
+    /// </summary>
+    public class DisplayConfigurationMonitoringDocViewModel : DisplayDocViewModelBase, IGroupAware<IHaveDeviceAccessRestriction>, IGroupAware
+    {
+        public DisplayConfigurationMonitoringDocViewModel(
+            IDeviceModelManager deviceModelManager, IChartAreaFactory chartAreaFactory,
+            IHelpTipServiceAllocator helpTipServiceAllocator)
+            : base(deviceModelManager, chartAreaFactory, helpTipServiceAllocator)
+        {
+            this.DisplayName = DocTitles.DisplayConfiguration;
+            // Marks the base as monitoring so the page is shown as a view rather than for editing.
+            IsMonitoring = true;
+        }
+
+        public override int SortingIndex => 1;
+        /// <summary>
+        /// Blocks device access while this page is in the group; a null instance is ignored.
+        /// </summary>
+        public void Attach(IHaveDeviceAccessRestriction instance)
+        {
+            instance?.RestrictDeviceAccess(true);
+        }
+
+        /// <summary>
+        /// Lifts the restriction set in Attach; a null instance is ignored.
+        /// </summary>
+        public void Detach(IHaveDeviceAccessRestriction instance)
+        {
+            instance?.RestrictDeviceAccess(false);
+        }
+
+        public override bool IsAssociatedWithItem(IAssociableItem item)
+        {
+            return item is MonitoringTabbedDocViewModel;
+        }
+
+        protected override void InitializeDeviceDocComponents()
+        {
+            InitializeMeasurementValueChart(ChartKeys.MeasurementSettings);
+        }
+    }
+}

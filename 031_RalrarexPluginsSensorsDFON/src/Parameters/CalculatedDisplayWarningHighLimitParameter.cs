@@ -1,0 +1,30 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
+
+public interface ICalculatedDisplayWarningHighLimitParameter : ILongParameter
+{
+}
+
+/// <summary>
+/// Scaled warning high limit; it is calculated rather than read from a device variable, so no
+/// variable ID is set.
+/// </summary>
+public class CalculatedDisplayWarningHighLimitParameter : DisplayLimitScaledParameterBase, ICalculatedDisplayWarningHighLimitParameter
+{
+	public CalculatedDisplayWarningHighLimitParameter(CalculatedLongParameter parameter) : base(parameter)
+	{
+	}
+
+	public static IDeviceParameterBuilder GetBuilder()
+	{
+		// The title matches the error high limit, so only the group it sits in tells the two apart
+		// on screen.
+		return new CalculatedLongParameterBuilder<CalculatedDisplayWarningHighLimitParameter>()
+			.WithTitle("High limit (scaled)");
+
+	}
+}

@@ -1,0 +1,29 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
+{
+    // -1902	0x226A	1	SENSOR_CURRENT_RO_PAR	Sensor current read-out	f	mA	--			
+
+    public class CurrentReadOutParameter : FloatParameterDecoratorBase
+    {
+        public CurrentReadOutParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Builds the descriptor for the measured loop current. It has no min or max limits
+            // because it is a read-out value from the device, not a user setting.
+            return new FloatParameterBuilder<CurrentReadOutParameter>()
+                .WithVariableId("Current_ReadOut")
+                .WithUnit(Unit.Electric_Current)
+                .WithTitle("Current")
+                .WithFactor(0.001)
+                .WithNumberFormat(NumberFormat.Short);
+        }
+    }
+}

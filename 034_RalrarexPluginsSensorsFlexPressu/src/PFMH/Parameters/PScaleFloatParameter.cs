@@ -1,0 +1,9 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
+
+/// <summary>
+/// Passes true to the base, which enables scaling of the underlying calculated value.
+/// </summary>
+public class PScaleFloatParameter(CalculatedFloatParameter parameter) : PScaleFloatParameterBase(parameter, true);

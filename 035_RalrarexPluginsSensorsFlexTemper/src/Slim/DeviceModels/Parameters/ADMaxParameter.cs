@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
+{
+    /// <summary>
+    /// Raw long parameter bound to device variable "AD_Max", with no title, unit or limits.
+    /// </summary>
+    public class ADMaxParameter : LongParameterDecoratorBase
+    {
+        public ADMaxParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<ADMaxParameter>()
+                .WithVariableId("AD_Max");
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Attributes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Channel
+{
+    /// <summary>
+    /// Marker interface with no members of its own, so this channel's configuration can be
+    /// requested as a distinct type.
+    /// </summary>
+    public interface IDioChannelConfigurationParameter11 : ILongParameter
+    {
+    }
+
+    /// <summary>
+    /// S20.D1 = 'V_ChannelConfig' - Pin 4 (CH05).
+    /// </summary>
+    public class DioChannelConfigurationParameter11 : IDioChannelConfigurationParameterBase, IDioChannelConfigurationParameter11
+    {
+        /// <summary>
+        /// The wrapped long parameter is handed to the shared channel-configuration base unchanged.
+        /// </summary>
+        public DioChannelConfigurationParameter11(LongParameter parameter) : base(parameter) { }
+
+        /// <summary>
+        /// Sub-index 11 selects this channel within V_ChannelConfig; the CH number in the title
+        /// does not follow the sub-index.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DioChannelConfigurationParameter11>().WithVariableId("V_ChannelConfig").WithSubIndex(11).WithStates<States>().WithTitle("Pin 4 (CH05)");
+    }
+}

@@ -1,0 +1,26 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Boolean;
+
+namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Input;
+
+/// <summary>
+/// Boolean setting at sub-index 13 of V_InvertInput, titled pin 4 channel CH06; title and index
+/// must be edited together.
+/// </summary>
+public class InvertInputLogicParameter13 : BooleanParameterDecoratorBase, IInvertInputLogicParameter13
+{
+    public InvertInputLogicParameter13(BooleanParameter parameter) : base(parameter)
+    {
+    }
+
+    /// <summary>
+    /// Several parameter classes share V_InvertInput, so the sub-index alone tells them apart;
+    /// reusing one would make two classes address one slot.
+    /// </summary>
+    public static IDeviceParameterBuilder GetBuilder()
+        => new BoolParameterBuilder<InvertInputLogicParameter13>()
+            .WithVariableId("V_InvertInput")
+            .WithSubIndex(13)
+            .WithTitle("Pin 4 (CH06)");
+}

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Boolean;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Output;
+
+/// <summary>
+/// Boolean decorator for sub-index 13 of V_SCRecoveryBehavior. Each sub-index gets its own class
+/// and interface so it can be resolved separately.
+/// </summary>
+public class OutputRecoveryBehaviorParameter13(BooleanParameter parameter)
+    : BooleanParameterDecoratorBase(parameter), IOutputRecoveryBehaviorParameter13
+{
+    /// <summary>
+    /// Keep the sub-index and pin/channel title in step. The title has the same form as GetTitle(4,
+    /// 6) produces.
+    /// </summary>
+    public static IDeviceParameterBuilder GetBuilder() =>
+        new BoolParameterBuilder<OutputRecoveryBehaviorParameter13>()
+            .WithVariableId("V_SCRecoveryBehavior")
+            .WithSubIndex(13)
+            .WithTitle(
+                "Pin 4 (CH06)");
+}

@@ -1,0 +1,18 @@
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.PluginInterfaces.Texts;
+using Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations;
+
+namespace Ralrarex.Plugins.Sensors.HOGxxx
+{
+    /// <summary>
+    /// Supplies the sidebar texts for sensors served by models derived from the HOGxxx base.
+    /// </summary>
+    public class HOGxxxPluginTexts : PluginTextsBase<HOGxxxDeviceModelBase>
+    {
+        public override string GetSidebarTitle(ISensor sensor)
+        {
+            // Returns the same fixed title no matter which sensor is given.
+            return "HOG Add-on";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
+
+using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+/// <summary>
+/// Speed 1 upper limit; its range rule comes entirely from the shared upper-limit base class.
+/// </summary>
+public class CalculatedUpperLimitSpeed1Parameter : CalculatedUpperLimitParameterBase
+{
+    public CalculatedUpperLimitSpeed1Parameter(CalculatedFloatParameter parameter) : base(parameter)
+    { }
+
+    public static IDeviceParameterBuilder GetBuilder() => new CalculatedFloatParameterBuilder<CalculatedUpperLimitSpeed1Parameter>();
+}

@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
+{
+    /// <summary>
+    /// A long-valued parameter that can also report a clockwise direction.
+    /// </summary>
+    public interface IDirectionParameter : ILongParameter
+    {
+        bool DirectionIsCw();
+    }
+}

@@ -1,0 +1,17 @@
+using Ralrarex.Plugins.Sensors.O200.Docs.Bases.SwitchingSignalChannels;
+using Ralrarex.Visuals.ChartArea;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+namespace Ralrarex.Plugins.Sensors.O200.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs;
+
+/// <summary>
+/// Parametrization page built on Ssc4DocViewModelBase; it adds no behavior and only forwards its
+/// dependencies.
+/// </summary>
+public sealed class Ssc4ParametrizationDocViewModel : Ssc4DocViewModelBase
+{
+    public Ssc4ParametrizationDocViewModel(IDeviceModelManager deviceModelManager, IChartAreaFactory chartAreaFactory)
+        : base(deviceModelManager, chartAreaFactory)
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.O500.Docs.Bases.SwitchingSignalChannels;
+using Ralrarex.Visuals.ChartArea;
+
+namespace Ralrarex.Plugins.Sensors.O500.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs;
+
+/// <summary>
+/// Parametrization screen over Ssc1DocViewModelBase; adds no members and only forwards the device
+/// model manager and chart area factory.
+/// </summary>
+public sealed class Ssc1ParametrizationDocViewModel : Ssc1DocViewModelBase
+{
+    public Ssc1ParametrizationDocViewModel(IDeviceModelManager deviceModelManager, IChartAreaFactory chartAreaFactory) : base(deviceModelManager, chartAreaFactory)
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace Ralrarex.Plugins.Sensors.PADxx.Docs.Parametrization.SubDocs.Switches.SubDocs;
+
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.PADxx.Docs.Bases;
+using Ralrarex.Visuals.ChartArea;
+
+/// <summary>
+/// Parametrization document view-model.
+/// </summary>
+public sealed class Switch2ParametrizationDocViewModel : Switch2DocViewModelBase
+{
+    /// <summary>
+    /// Initializes a new instance of the <see cref="Switch2ParametrizationDocViewModel"/> class.
+    /// </summary>
+    /// <param name="deviceModelManager">Device model manager.</param>
+    /// <param name="chartAreaFactory">Chart area factory.</param>
+    public Switch2ParametrizationDocViewModel(
+        IDeviceModelManager deviceModelManager,
+        IChartAreaFactory chartAreaFactory)
+            : base(
+                deviceModelManager,
+                chartAreaFactory)
+    {
+    }
+}

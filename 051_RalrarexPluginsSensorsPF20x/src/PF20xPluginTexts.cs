@@ -1,0 +1,9 @@
+namespace Ralrarex.Plugins.Sensors.PF20x
+{
+    using Ralrarex.Common.PluginInterfaces.Texts;
+
+    /// <inheritdoc />
+    public class PF20xPluginTexts : PluginTextsBase<PF20xDeviceModelBase>
+    {
+    }
+}

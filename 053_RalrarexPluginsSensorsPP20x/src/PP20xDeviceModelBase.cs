@@ -1,0 +1,24 @@
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+
+namespace Ralrarex.Plugins.Sensors.PP20x
+{
+    /// <summary>
+    /// Shared root of the analog and digital-interface variants; it overrides nothing, so all
+    /// attached signals and parameters are declared in derived classes.
+    /// </summary>
+    public abstract class PP20xDeviceModelBase : DeviceModelBase
+    {
+        protected PP20xDeviceModelBase(
+            ISensor sensor,
+            IVariableSyncManager variableSyncManager,
+            IDeviceCommandFactory deviceCommandFactory,
+            IBuilderContainer builderContainer)
+            : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.PTxx.Parameters
+{
+    public class RtdBaseValueParameter : LongParameterDecoratorBase, IRtdBaseValueParameter
+    {
+        public RtdBaseValueParameter(ILongParameter parameter)
+            : base(parameter)
+        {}
+
+        /// <summary>
+        /// Builds the decorated long parameter bound to the device variable "RTD Base Value"; the
+        /// id string must match the device's variable name exactly.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+            => new LongParameterBuilder<RtdBaseValueParameter>()
+                .WithVariableId("RTD Base Value");
+    }
+}

@@ -1,0 +1,33 @@
+using Ralrarex.Common.Constants.Enums;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
+{
+  /// <summary>
+  /// Defines the <see cref="CustomCalibrationCalibratedValuesP2Parameter" />
+  /// </summary>
+  public class CustomCalibrationCalibratedValuesP2Parameter : FloatParameterDecoratorBase, ICustomCalibrationCalibratedValuesP2Parameter
+  {
+    /// <summary>
+    /// Initializes a new instance of the <see cref="CustomCalibrationCalibratedValuesP2Parameter"/> class.
+    /// </summary>
+    /// <param name="parameter">The <see cref="FloatParameter"/></param>
+    public CustomCalibrationCalibratedValuesP2Parameter(FloatParameter parameter)
+      : base(parameter)
+    {
+    }
+
+    /// <summary>
+    /// The GetBuilder
+    /// </summary>
+    /// <returns>The <see cref="IDeviceParameterBuilder"/></returns>
+    public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<CustomCalibrationCalibratedValuesP2Parameter>()
+      .WithTitle("Calibrated value at point 2")
+      .WithVariableId("V_PV1_Custom_Calibration_Calibrated_Values")
+      .WithSubIndex(2)
+      .WithNumberFormat(NumberFormat.F);
+  }
+}

@@ -1,0 +1,29 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Plugins.Sensors.R600V.Parameters.Led
+{
+    /// <summary>
+    /// Blue LED duty cycle in percent, limited to 0 to 100 inclusive.
+    /// </summary>
+    public class LedDutyCycleBlueParameter : LongParameterDecoratorBase
+    {
+        public LedDutyCycleBlueParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// The variable id must match the device name exactly, including case and spacing; the
+        /// title is shared with the other colours.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() =>
+            new LongParameterBuilder<LedDutyCycleBlueParameter>()
+                .WithVariableId("LED Blue duty cycle")
+                .WithTitle("Duty cycle")
+                .WithMaxLimit(100)
+                .WithMinLimit(0)
+                .WithUnit(Unit.Percent);
+    }
+}

@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Plugins.Sensors.R600V.Signals;
+
+/// <summary>
+/// Wraps the numeric signal with id "Obj_Dist_Msg_Dist5" so it can be handled as an
+/// IDistanceSignal.
+/// </summary>
+public class DistanceObject5Signal(NumericSignal numericSignal) : NumericSignalDecoratorBase(numericSignal), IDistanceSignal
+{
+    /// <summary>
+    /// The factor 0.001 takes the raw millimetre reading to metres, so a raw 1200 shows as 1.2 m.
+    /// </summary>
+    public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject5Signal>()
+        .WithId("Obj_Dist_Msg_Dist5")
+        .WithNumberFormat(NumberFormat.Good)
+        .WithUnit(Unit.Meter)
+        .WithTitle("Object5")
+        .WithFactor(0.001);
+}

@@ -1,0 +1,33 @@
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Plugins.Sensors.Uxxx.Bases;
+
+namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UF200
+{
+  /// <summary>
+  /// Adds nothing of its own, so its feature set is exactly what
+  /// UxxxTeachModeSettingsAndDeviceStateNoneDeviceModelBase provides.
+  /// </summary>
+  public sealed class UxxxDeviceModel3061 : UxxxTeachModeSettingsAndDeviceStateNoneDeviceModelBase
+  {
+    /// <summary>
+    /// Internal, so only this assembly can create the model without a sensor.
+    /// </summary>
+    internal UxxxDeviceModel3061(
+      IVariableSyncManager variableSyncManager,
+      IDeviceCommandFactory deviceCommandFactory,
+      IBuilderContainer builderContainer)
+      : base(variableSyncManager, deviceCommandFactory, builderContainer)
+    { }
+
+    public UxxxDeviceModel3061(
+      ISensor sensor,
+      IVariableSyncManager variableSyncManager,
+      IDeviceCommandFactory deviceCommandFactory,
+      IBuilderContainer builderContainer)
+      : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
+    { }
+  }
+}

@@ -1,0 +1,33 @@
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Plugins.Sensors.Uxxx.Bases;
+
+namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UF200
+{
+  /// <summary>
+  /// Identical in features to UxxxTeachModeSettingsAndNoPointScalerDeviceModelBase. Base changes
+  /// also reach UxxxDeviceModel3073 and UxxxDeviceModel3075.
+  /// </summary>
+  public sealed class UxxxDeviceModel3077 : UxxxTeachModeSettingsAndNoPointScalerDeviceModelBase
+  {
+    /// <summary>
+    /// Sensor-less construction is internal to this assembly.
+    /// </summary>
+    internal UxxxDeviceModel3077(
+      IVariableSyncManager variableSyncManager,
+      IDeviceCommandFactory deviceCommandFactory,
+      IBuilderContainer builderContainer)
+      : base(variableSyncManager, deviceCommandFactory, builderContainer)
+    { }
+
+    public UxxxDeviceModel3077(
+      ISensor sensor,
+      IVariableSyncManager variableSyncManager,
+      IDeviceCommandFactory deviceCommandFactory,
+      IBuilderContainer builderContainer)
+      : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
+    { }
+  }
+}

@@ -1,0 +1,84 @@
+using Ralrarex.Visuals.SensorPlugin.Groups;
+using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using Ralrarex.Visuals.HelpTip.Service;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Visuals.SensorPlugin;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.Devices.IoLink;
+
+namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
+{
+    /// <summary>
+    /// Settings for digital output 1 on sensors that carry the DigitalOutput2Addition; sensors
+    /// without it use DigitalOutputGroupViewModel instead.
+    /// </summary>
+    public class DigitalOutput1GroupViewModel : DeviceGroupBaseViewModel<UxxxDeviceModelBase>
+    {
+        #region Fields
+        /// <summary>
+        /// Kept so association can look up the device model of any item before this group is bound
+        /// to one.
+        /// </summary>
+        private readonly IDeviceModelManager _deviceModelManager;
+        #endregion
+
+        #region Constructors
+        public DigitalOutput1GroupViewModel(IDeviceModelManager deviceModelManager, IHelpTipServiceAllocator helpTipServiceAllocator)
+            : base(deviceModelManager)
+        {
+            _deviceModelManager = deviceModelManager;
+        }
+        #endregion
+
+        #region Non-public overrides
+        protected override void InitializeDeviceGroupComponents()
+        {
+            // Each section is added only when its parameter is attached, so a variant lacking both
+            // shows an empty group.
+            if (DeviceModel.IsParameterAttached<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1CircuitParameter>())
+            {
+                var modeSection = AddSection(new DeviceGroupSectionViewModel("Circuit"));
+                var ioMode = new DeviceGroupRadioButtonsViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1CircuitParameter>());
+                modeSection.AddComponent(ioMode);
+            }
+
+            if (DeviceModel.IsParameterAttached<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1SourceParameter>())
+            {
+                var sourceSection = AddSection(new DeviceGroupSectionViewModel("Source Selection"));
+                var sourceType = new DeviceGroupRadioButtonsViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1SourceParameter>());
+                sourceSection.AddComponent(sourceType);
+            }
+        }
+        #endregion
+
+        #region Public overrides
+        public override string DisplayName => GroupTitles.DigitalOutput1;
+
+        /// <summary>
+        /// Sorts ahead of digital output 2, which uses index 1.
+        /// </summary>
+        public override int SortingIndex => 0;
+
+        /// <summary>
+        /// True only for the first input/output document of a sensor whose device model has the
+        /// DigitalOutput2Addition; a null item, a non IO-Link item or an unknown model gives false.
+        /// </summary>
+        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        {
+            if (!(doc is Docs.Bases.InputOutput.InputOutputDoc1ViewModelBase) || item == null)
+                return false;
+
+            if(item.ItemModel is IIoLinkSensor sensor)
+            {
+                if(_deviceModelManager.GetDeviceModelFor(sensor) is DeviceModelBase deviceModel)
+                {
+                    return deviceModel.HasAddition<Plugins.Sensors.Uxxx.DeviceModelAdditions.DigitalOutput2Addition>();
+                }
+            }
+            return false;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,34 @@
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Plugins.Sensors.Uxxx.Bases;
+
+namespace Ralrarex.Plugins.Sensors.Uxxx
+{
+    /// <summary>Представляет модель устройства для Uxxx с кодом изделия "30.91" с поддержкой Режима Обучения и настройкой Two-Point teach</summary>
+    public sealed class UxxxDeviceModel3091 : UxxxTeachModeSettingsAndTwoPointTeachDeviceModelBase
+    {
+        /// <summary>
+        /// Same as the public constructor but without a sensor. Being internal, only code in this
+        /// assembly can build a model this way. The class adds no members, so teach mode and
+        /// two-point teach come entirely from the base class.
+        /// </summary>
+        internal UxxxDeviceModel3091(IVariableSyncManager variableSyncManager, IDeviceCommandFactory deviceCommandFactory,
+            IBuilderContainer builderContainer)
+            : base(variableSyncManager, deviceCommandFactory, builderContainer)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="UxxxDeviceModel3091"/> class.</summary>
+        /// <param name="sensor">The sensor.</param>
+        /// <param name="variableSyncManager">The variable synchronize manager.</param>
+        /// <param name="deviceCommandFactory">The device's commands factory.</param>
+        /// <param name="builderContainer">The builders' container.</param>
+        public UxxxDeviceModel3091(ISensor sensor, IVariableSyncManager variableSyncManager, IDeviceCommandFactory deviceCommandFactory,
+            IBuilderContainer builderContainer)
+            : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
+        {
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace Ralrarex.Visuals.Converters
+{
+  [ValueConversion(typeof(IEnumerable), typeof(Visibility))]
+  public class CollectionNotEmptyToCollapsedConverter : IValueConverter
+  {
+    /// <summary>
+    /// An ICollection with items or a positive int collapses; null, empty and non-positive counts
+    /// stay visible.
+    /// </summary>
+    public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+      if (value is ICollection valueList && valueList.Count > 0)
+        return Visibility.Collapsed;
+
+      if (value is int count)
+      {
+        if (count > 0)
+          return Visibility.Collapsed;
+      }
+
+      return Visibility.Visible;
+    }
+
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+      throw new NotImplementedException();
+    }
+  }
+}

@@ -1,0 +1,76 @@
+using Caliburn.Micro;
+
+using Microsoft.Xaml.Behaviors;
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace Ralrarex.Visuals.Ex
+{
+    /// <summary>
+    /// Swaps the text box foreground to InValidForeGroundBrush while the DataContext reports
+    /// invalid input, and back to the foreground captured at attach time otherwise.
+    /// </summary>
+    public class TextBoxValidationBehavior : Behavior<TextBox>
+    {
+        public static readonly DependencyProperty InValidForeGroundBrushProperty =
+            DependencyProperty.Register(nameof(InValidForeGroundBrush), typeof(Brush),
+                typeof(TextBoxValidationBehavior), new PropertyMetadata(default));
+
+        public Brush InValidForeGroundBrush
+        {
+            get => (Brush)GetValue(InValidForeGroundBrushProperty);
+            set => SetValue(InValidForeGroundBrushProperty, value);
+        }
+
+        private Brush _origForeGround;
+
+        private void UpdateValidation(bool isValid)
+        {
+            if (isValid)
+            {
+                AssociatedObject.Foreground = _origForeGround;
+            }
+            else
+            {
+                AssociatedObject.Foreground = InValidForeGroundBrush;
+            }
+        }
+
+        protected override void OnAttached()
+        {
+            // Captured once on attach, so a foreground set on the text box later is not what valid
+            // input restores.
+            _origForeGround = AssociatedObject.Foreground;
+
+            // The DataContext is read only once here; a DataContext assigned after attaching is
+            // never inspected.
+            var model = AssociatedObject.DataContext;
+
+            if (model is IInputValidator vm)
+            {
+                UpdateValidation(vm.IsInputValid);
+
+                // Live updates need a PropertyChangedBase; any other IInputValidator only gets the
+                // colour for its state at attach time.
+                if (vm is PropertyChangedBase m)
+                {
+                    m.PropertyChanged += (sender, args) =>
+                    {
+                        if (args.PropertyName == nameof(vm.IsInputValid))
+                        {
+                            UpdateValidation(vm.IsInputValid);
+                        }
+                    };
+                }
+            }
+            base.OnAttached();
+        }
+
+        protected override void OnDetaching()
+        {
+            base.OnDetaching();
+        }
+    }
+}

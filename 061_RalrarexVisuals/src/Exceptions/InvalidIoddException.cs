@@ -1,0 +1,15 @@
+using System;
+
+namespace Ralrarex.Visuals.Exceptions
+{
+  [Serializable]
+  public class InvalidIoddException : Exception
+  {
+    /// <summary>
+    /// Signals an invalid IODD.
+    /// </summary>
+    public InvalidIoddException(string message)
+      : base(message)
+    { }
+  }
+}

@@ -1,0 +1,13 @@
+namespace Ralrarex.Visuals.SensorPlugin.Groups
+{
+    /// <summary>
+    /// Interaction logic for DeviceGroupThreeColumnGridView.xaml
+    /// </summary>
+    public partial class DeviceGroupThreeColumnGridView
+    {
+        public DeviceGroupThreeColumnGridView()
+        {
+            InitializeComponent();
+        }
+    }
+}

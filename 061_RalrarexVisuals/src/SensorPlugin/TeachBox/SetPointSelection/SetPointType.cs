@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Visuals.SensorPlugin.TeachBox.SetPointSelection
+{
+    /// <summary>
+    /// Title holds the long label and Description the short one.
+    /// </summary>
+    public enum SetPointType
+    {
+        [Title("Set Point 1")] [Description("SP 1")]
+        SetPoint1,
+        [Title("Set Point 2")] [Description("SP 2")]
+        SetPoint2
+    }
+}

@@ -1,0 +1,15 @@
+namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors
+{
+    /// <summary>
+    /// Where the current value came from or whether it is invalid.
+    /// </summary>
+    public enum ItemState
+    {
+        Empty,
+        DefaultValue,
+        SyncWithDevice,
+        LocallyChanged,
+        LoadedFromFile,
+        Error
+    }
+}

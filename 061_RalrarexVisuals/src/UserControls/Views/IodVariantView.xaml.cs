@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Visuals.UserControls.Views
+{
+    public partial class IodVariantView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only loads the XAML; the view holds no logic.
+        /// </summary>
+        public IodVariantView()
+        {
+            InitializeComponent();
+        }
+    }
+}

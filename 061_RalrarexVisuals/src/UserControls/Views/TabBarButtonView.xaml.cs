@@ -1,0 +1,11 @@
+namespace Ralrarex.Visuals.UserControls.Views
+{
+    public partial class TabBarButtonView
+    {
+        public TabBarButtonView()
+        {
+            // Loads the paired XAML; this file adds no other members.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralrarex.Visuals.UserControls.Views
+{
+    public partial class ToastView
+    {
+        public ToastView()
+        {
+            // Loads the paired XAML; this file adds no other members.
+            InitializeComponent();
+        }
+    }
+}

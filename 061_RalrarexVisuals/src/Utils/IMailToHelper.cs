@@ -1,0 +1,7 @@
+namespace Ralrarex.Visuals.Utils
+{
+    public interface IMailToHelper
+    {
+        void SendWithDefaultMailProgram(string receiver, string subject, string body);
+    }
+}
