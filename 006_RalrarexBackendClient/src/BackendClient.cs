@@ -287,8 +287,8 @@ namespace Ralrarex.Backend.Client
             HttpClient client = await GetHttpClient().ConfigureAwait(false);
             using (var cancellationTokenSource = new CancellationTokenSource(_defaultTimeout))
             {
-                // accountName is appended without escaping; reserved characters alter the query.
-                HttpResponseMessage resp = await client.GetAsync("api/DeleteAccount?accountName=" + accountName, cancellationTokenSource.Token).ConfigureAwait(false);
+                // accountName is escaped, so a '+' or '&' in an e-mail address stays in the value.
+                HttpResponseMessage resp = await client.GetAsync("api/DeleteAccount?accountName=" + Uri.EscapeDataString(accountName ?? string.Empty), cancellationTokenSource.Token).ConfigureAwait(false);
                 if (resp.IsSuccessStatusCode)
                 {
                     var responseLorsavoMedia = await resp.Content.ReadAsAsync<LorsavoMedia<bool>>(cancellationTokenSource.Token).ConfigureAwait(false);
