@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using System.Text;
 using System.Text.RegularExpressions;
-using Ralrarex.Plugin.IoLinkMasters.TmgServer.Internals;
-using Ralrarex.Plugin.IoLinkMasters.TmgServer.Protos;
 using Google.Protobuf;
 using Grpc.Core;
 using JALVARIO;

@@ -6,11 +6,12 @@ namespace JALVARIO
     class clsTMGIOLUSBIF20_DLL
     {
         /// <summary>
-        /// VBByRefStr marshals the string as an in/out ANSI buffer, so the native side may write
-        /// back into Device and the caller sees the changed string after the call.
+        /// The StringBuilder marshals as an in/out ANSI buffer, so the native side may write back
+        /// into Device and the caller sees the changed string after the call (VBByRefStr did the
+        /// same but marshals on Windows only).
         /// </summary>
         [DllImport("TMGIOLUSBIF20_9.DLL", EntryPoint = "IOL_Create", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true)]
-        public static extern int IOL_Create([MarshalAs(UnmanagedType.VBByRefStr)] ref string Device);
+        public static extern int IOL_Create(System.Text.StringBuilder Device);
 
         [DllImport("TMGIOLUSBIF20_9.DLL", EntryPoint = "IOL_Destroy", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = true)]
         public static extern int IOL_Destroy(int Handle);
