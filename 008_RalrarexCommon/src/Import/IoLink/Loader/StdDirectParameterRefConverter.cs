@@ -1,5 +1,5 @@
 using AutoMapper;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_0;
+using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using AbstractValueT = Ralrarex.Common.Import.IoLink.Loader.V1_0_1.AbstractValueT;
 
 namespace Ralrarex.Common.Import.IoLink.Loader

@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_0
+namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 
-namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_0
+namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 {
     /// <remarks/>
     [Serializable]

@@ -1,4 +1,4 @@
-namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_0
+namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 {
     using System.Xml.Serialization;
 

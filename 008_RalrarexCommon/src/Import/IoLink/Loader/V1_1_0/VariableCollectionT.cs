@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_0
+namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]

@@ -3,7 +3,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using IoLinkV110 = Ralrarex.Common.Import.IoLink.Loader.V1_1_0;
+using IoLinkV110 = Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 
 namespace Ralrarex.Common.Import.Iodd.Loader.V1_1_0
 {
