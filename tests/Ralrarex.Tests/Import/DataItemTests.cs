@@ -27,22 +27,17 @@ namespace Ralrarex.Tests.Import
             => Path.Combine(Path.GetDirectoryName(source)!, "TestDevice-IODD1.1.xml");
 
         [Fact]
-        public void BuildsDataItemsOfIoddVariablesAndProcessData()
+        public void ImportsIoddFileIntoDataItems()
         {
-            IODevice device;
+            var loader = new IoddLoader();
+            IoddInfo info;
             using (var stream = File.OpenRead(TestFile()))
             {
-                device = new IoddLoader().LoadIoDevice(stream, IoddVersion.V11);
+                info = loader.CreateSourceInfo(stream, IoddFileType.Xml, TestFile());
             }
 
-            var function = device.ProfileBody.DeviceFunction;
-            var factory = new DataItemFactory(new TextRefTable(device.ExternalTextCollection.PrimaryLanguage.Text), new NoStandardValues());
-            foreach (var datatype in function.DatatypeCollection.Datatype)
-            {
-                factory.AddDataType(datatype);
-            }
-
-            var items = function.VariableCollection.Variable.Select(factory.CreateVariableItem).ToDictionary(i => i.Id);
+            var iodd = Iodd.CreateInstance(info, new NoStandardValues(), null, loader);
+            var items = iodd.Variables.Enumerate().ToDictionary(i => i.Id);
 
             var setpoint = Assert.IsType<UIntegerItem>(items["V_Setpoint"]);
             Assert.Equal(("Setpoint", 64, 16, Access.ReadWrite, "100"), (setpoint.Name, setpoint.Index, setpoint.BitLength, setpoint.AccessRights, setpoint.DefaultValue));
@@ -60,14 +55,19 @@ namespace Ralrarex.Tests.Import
             Assert.All(levels.Items, i => Assert.Equal((68, Access.ReadWrite, levels), (i.Index, i.AccessRights, i.ParentItem)));
             Assert.Equal("Levels [2]", levels.Items[1].Name);
 
-            var processData = function.ProcessDataCollection.ProcessData[0];
-            var processDataIn = Assert.IsType<RecordItem>(factory.CreateProcessVariableItem(processData.ProcessDataIn, processData.Condition));
+            // Process data layout: record items keep the bit offsets of the file.
+            var processDataIn = Assert.IsType<RecordItem>(Assert.Single(iodd.ProcessDataIn.Enumerate()));
             Assert.Equal(("Process data in", 24), (processDataIn.Name, processDataIn.BitLength));
             Assert.Equal(new[] { ("Distance", 8, Access.Unknown), ("Switch", 0, Access.ReadOnly) },
                 processDataIn.Items.Select(i => (i.Name, (int)i.RecordInfo.BitOffset, i.AccessRights)));
+            Assert.Equal(8, Assert.Single(iodd.ProcessDataOut.Enumerate()).BitLength);
 
+            Assert.Equal(EventSeverity.Warning, iodd.GetEventDescription(36000).Severity);
+            Assert.Null(iodd.GetEventDescription(1));
+            Assert.Equal("td-icon.png", iodd.GetDeviceVariant("TD-100").deviceIcon);
+            Assert.Equal(("Standard variant", "[TI_None]"), (iodd.ReadValue(new TextRefT { textId = "TI_VariantDesc" }), iodd.ReadValue(new TextRefT { textId = "TI_None" })));
+            var factory = new DataItemFactory(new TextRefTable(Array.Empty<TextDefinitionT>()), new NoStandardValues());
             Assert.IsType<UnknownItem>(factory.CreateDataItem("V_Missing", new DatatypeRefT { datatypeId = "DT_None" }));
-            Assert.Equal(EventSeverity.Warning, factory.CreateEventDescription(function.EventCollection.Event[0]).Severity);
         }
 
         [Theory]
