@@ -1,6 +1,7 @@
 using Lorsavo.Common.Logging.Communication;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Lorsavo.Sdl.SdlClientLibrary.Utils;
+using Lorsavo.Common.Utils.Endianness;
 
 namespace Lorsavo.Sdl.SdlClientLibrary.FirmwareUpdate;
 

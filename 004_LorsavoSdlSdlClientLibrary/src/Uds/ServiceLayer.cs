@@ -2,6 +2,7 @@ using Lorsavo.Common.Logging.Communication;
 using Lorsavo.Sdl.SdlClientLibrary.Hardware;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Lorsavo.Sdl.SdlClientLibrary.Utils;
+using Lorsavo.Common.Utils.Endianness;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -279,7 +280,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             ThrowIfFunctionalAddress( targetAddress );
 
             List<byte> data = new();
-            data.Add( (byte) RoutineControlType.StartRoutine );
+            data.Add( (byte) RoutineControlType.Start );
             data.AddRange( _bitConverter.GetBytes( routineId ) );
             // A null option record sends only the control type and routine id, three bytes in all.
             if( routineOptionRecord != null )
@@ -302,7 +303,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             ThrowIfFunctionalAddress( targetAddress );
 
             List<byte> data = new();
-            data.Add( (byte) RoutineControlType.StopRoutine );
+            data.Add( (byte) RoutineControlType.Stop );
             data.AddRange( _bitConverter.GetBytes( routineId ) );
             if( routineOptionRecord != null )
             {
@@ -322,7 +323,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             ThrowIfFunctionalAddress( targetAddress );
 
             List<byte> payload = new();
-            payload.Add( (byte) RoutineControlType.RequestRoutineResults );
+            payload.Add( (byte) RoutineControlType.RequestResults );
             payload.AddRange( _bitConverter.GetBytes( routineId ) );
 
             var data = ExecuteRequestInternal( targetAddress,
@@ -346,7 +347,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             ThrowIfFunctionalAddress( targetAddress );
 
             List<byte> data = new();
-            data.Add( (byte) DefineByIdentifierType.DefineDataIdentifier );
+            data.Add( (byte) DynamicDefinedIdSubFunctions.DefineByIdentifier );
             data.AddRange( _bitConverter.GetBytes( identifier ) );
             data.AddRange( _bitConverter.GetBytes( sourceDataIdentifier ) );
             data.Add( positionInSourceDataRecord );
@@ -363,7 +364,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             ThrowIfFunctionalAddress( targetAddress );
 
             List<byte> data = new();
-            data.Add( (byte) DefineByIdentifierType.ClearDynamicDataIdentifier );
+            data.Add( (byte) DynamicDefinedIdSubFunctions.ClearDynamicallyDefinedDataIdentifier );
             data.AddRange( _bitConverter.GetBytes( identifier ) );
 
             ExecuteRequestInternal( targetAddress,
@@ -378,7 +379,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
             List<byte> data = new();
             // Only the sub-function is sent, with no identifier. This differs from clearing a
             // single identifier.
-            data.Add( (byte) DefineByIdentifierType.ClearDynamicDataIdentifier );
+            data.Add( (byte) DynamicDefinedIdSubFunctions.ClearDynamicallyDefinedDataIdentifier );
 
             ExecuteRequestInternal( targetAddress,
                                     ServiceIdentifier.DynamicallyDefineDataIdentifier,
@@ -552,7 +553,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
 
             List<byte> data = new();
             byte formatIdentifier;
-            data.Add( (byte) DefineByIdentifierType.DefineDataByMemoryAddress );
+            data.Add( (byte) DynamicDefinedIdSubFunctions.DefineByMemoryAddress );
             data.AddRange( _bitConverter.GetBytes( identifier ) );
             // Convert.ToUInt32 throws OverflowException for addresses above uint.MaxValue.
             formatIdentifier = FormatIdentifierHelper.GetFormatIdentifier( Convert.ToUInt32( memoryAddress ), memorySize, 1 );

@@ -25,7 +25,7 @@ public class SerialPortAutoReconnectDecorator : ISerialPort
     /// <summary>
     /// Events are forwarded straight to the inner port, so handlers see the inner port as sender.
     /// </summary>
-    event EventHandler<SerialDataReceivedEventArgs> ISerialPort.SerialDataReceived
+    event EventHandler<Lorsavo.Common.IO.SerialPorts.SerialDataReceivedEventArgs> ISerialPort.SerialDataReceived
     {
         add => _serialPort.SerialDataReceived += value;
         remove => _serialPort.SerialDataReceived -= value;

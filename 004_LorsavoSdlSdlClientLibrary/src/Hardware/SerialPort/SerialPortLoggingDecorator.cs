@@ -19,7 +19,7 @@ public class SerialPortLoggingDecorator : ISerialPort
         _serialPort = serialPort;
     }
 
-    event EventHandler<SerialDataReceivedEventArgs> ISerialPort.SerialDataReceived
+    event EventHandler<Lorsavo.Common.IO.SerialPorts.SerialDataReceivedEventArgs> ISerialPort.SerialDataReceived
     {
         add => _serialPort.SerialDataReceived += value;
         remove => _serialPort.SerialDataReceived -= value;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace Lorsavo.Sdl.SdlClientLibrary.Utils
+namespace Lorsavo.Common.Utils.Endianness
 {
     public class LittleEndianConverter : IBitConverter
     {

@@ -1,0 +1,14 @@
+namespace Lorsavo.Sdl.SdlClientLibrary.Utils
+{
+    /// <summary>
+    /// A stopwatch that tests can replace.
+    /// </summary>
+    public interface IStopwatch
+    {
+        long ElapsedMilliseconds { get; }
+        void Start();
+        void Stop();
+        void Reset();
+        void Restart();
+    }
+}
