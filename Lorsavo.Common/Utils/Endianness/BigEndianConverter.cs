@@ -45,6 +45,12 @@ namespace Lorsavo.Common.Utils.Endianness
             return BitConverter.ToUInt64(value.Skip(startIndex).Take(8).Reverse().ToArray(), 0);
         }
 
+        public byte[] GetBytes(bool value)
+        {
+            // One byte, so the byte order does not matter.
+            return BitConverter.GetBytes(value);
+        }
+
         public byte[] GetBytes(short value)
         {
             return BitConverter.GetBytes(value).Reverse().ToArray();

@@ -13,6 +13,7 @@ namespace Lorsavo.Common.Utils.Endianness
         uint ToUInt32(byte[] value, int startIndex);
         long ToInt64(byte[] value, int startIndex);
         ulong ToUInt64(byte[] value, int startIndex);
+        byte[] GetBytes(bool value);
         byte[] GetBytes(short value);
         byte[] GetBytes(ushort value);
         byte[] GetBytes(int value);
