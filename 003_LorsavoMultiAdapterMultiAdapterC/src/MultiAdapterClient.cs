@@ -1,6 +1,7 @@
 using Lorsavo.Sdl.SdlClientLibrary;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Lorsavo.Sdl.SdlClientLibrary.Utils;
+using Lorsavo.Common.Utils.Endianness;
 using System.Text;
 
 namespace Lorsavo.MultiAdapter.MultiAdapterClientLibrary
