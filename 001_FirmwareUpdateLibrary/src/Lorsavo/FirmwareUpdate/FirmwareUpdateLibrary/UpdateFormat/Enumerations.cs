@@ -22,6 +22,13 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateFormat
         USB,
         RS485,
         CAN,
+        // The adapter set-up and the service layer factory name the link by these.
+        NotSpecified,
+        Uart,
+        Kwp,
+        PowerOnly,
+        Rs485Multi,
+        Rs485Single,
     }
 
     public enum SecurityLevel

@@ -1,3 +1,4 @@
+using Lorsavo.Common.Utils.Endianness;
 using Lorsavo.Sdl.SdlClientLibrary.Utils;
 using System;
 using System.Collections.Generic;

@@ -8,5 +8,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         Mandatory,
         Optional,
         NotUsed,
+        // Names the DID specifications use for the same two cases.
+        Available = Mandatory,
+        NotAvailable = NotUsed,
     }
 }

@@ -1,6 +1,6 @@
 namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
 {
-    public interface IPowerCycle
+    public interface IPowerCycle : IAdapter
     {
         /// <summary>
         /// Duration is in milliseconds.

@@ -1,10 +1,8 @@
 using Lorsavo.Common;
-using Lorsavo.Common.Contract;
 using Lorsavo.Common.IO.SerialPorts;
 using Lorsavo.Sdl.SdlClientLibrary;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateFormat;
-using Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.Utilities;
 using Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary;
 using Lorsavo.Common.Logging.Communication;
 

@@ -1,8 +1,6 @@
 using Lorsavo.Common;
-using Lorsavo.Common.Contract;
 using Lorsavo.Sdl.SdlClientLibrary;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
-using Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.Utilities;
 
 namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess;
 
