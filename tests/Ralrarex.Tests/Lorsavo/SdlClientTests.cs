@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Lorsavo.Common.Logging.Communication;
+using Lorsavo.Sdl.SdlClientLibrary;
+using Lorsavo.Sdl.SdlClientLibrary.Datalink.Uart;
+using Lorsavo.Sdl.SdlClientLibrary.FirmwareUpdate;
+using Lorsavo.Sdl.SdlClientLibrary.Uds;
+using LorsavoDevice;
+using Xunit;
+
+namespace Ralrarex.Tests.Lorsavo;
+
+public class SdlClientTests
+{
+    private const ushort Node = 0x10;
+
+    [Fact]
+    public void UartClientRunsUdsServicesAndFirmwareDownloadOnDevice()
+    {
+        var device = new SdlUartDevice(Node);
+        device.Server.KeyFromSeed = seed => seed.Select(b => (byte)~b).ToArray();
+        using var client = SdlClientBuilder.Create()
+            .WithCustomSerialPortImplementation((_, _) => device)
+            .WithUartTp20("COM-test")
+            .Build();
+
+        Assert.Equal(50, client.SessionControl(Node, DiagnosticSession.ExtendedDiagnostic));
+        var serial = Enumerable.Range(0, 100).Select(i => (byte)(i * 7)).ToArray(); // segmented both ways
+        client.WriteDataByIdentifier(Node, 0xF18C, serial);
+        Assert.Equal(serial, client.ReadDataByIdentifier(Node, 0xF18C));
+        var seed = client.SecurityAccess_RequestSeed(Node, 1);
+        client.SecurityAccess_SendKey(Node, 1, seed.Select(b => (byte)~b).ToArray());
+        Assert.True(device.Server.Unlocked);
+        client.TesterPresent(Node);
+
+        var file = Path.GetTempFileName();
+        var firmware = Enumerable.Range(0, 600).Select(i => (byte)(i % 251)).ToArray();
+        File.WriteAllBytes(file, firmware);
+        new FirmwareDownload(Node, client, new FirmwareDownloadConfigurationV3 { LogicalBlockNumber = 2, PathToFirmwareFile = file }, null).Run();
+        File.Delete(file);
+        Assert.Equal(firmware, device.Server.Memory[2]);
+        Assert.Equal(0x01, device.Server.Session);
+    }
+
+    [Fact]
+    public void KLineClientReadsWhatItWrote()
+    {
+        var device = new KLineDevice(0x01);
+        using var client = SdlClientBuilder.Create()
+            .WithCustomSerialPortImplementation((_, _) => device)
+            .WithUartKLine("COM-test")
+            .Build();
+
+        client.WriteDataByIdentifier(0x01, 0x0101, new byte[] { 1, 2, 3 });
+        Assert.Equal(new byte[] { 1, 2, 3 }, client.ReadDataByIdentifier(0x01, 0x0101));
+    }
+
+    [Fact]
+    public void NegativeResponsesAndSilenceBecomeErrors()
+    {
+        var device = new SdlUartDevice(Node);
+        using var client = SdlClientBuilder.Create()
+            .WithCustomSerialPortImplementation((_, _) => device)
+            .WithUartTp20("COM-test")
+            .WithRequestTimeout(300).WithP2ServerMax(200).WithRetryCount(0)
+            .Build();
+
+        var unknown = Assert.Throws<ServiceException>(() => client.ReadDataByIdentifier(Node, 0x1234));
+        Assert.Equal(NegativeResponseCode.Request_Out_Of_Range, unknown.Nrc);
+        var notProgramming = Assert.Throws<ServiceException>(() => client.RequestDownload(Node, 0, 1, 0, 16));
+        Assert.Equal(NegativeResponseCode.Conditions_Not_Correct, notProgramming.Nrc);
+        client.SecurityAccess_RequestSeed(Node, 1);
+        var wrongKey = Assert.Throws<ServiceException>(() => client.SecurityAccess_SendKey(Node, 1, new byte[] { 1 }));
+        Assert.Equal(NegativeResponseCode.Invalid_Key, wrongKey.Nrc);
+        Assert.Throws<TimeoutException>(() => client.TesterPresent(0x22)); // nobody at 0x22
+        Assert.Throws<ArgumentException>(() => client.ReadDataByIdentifier(0, 0xF186));
+    }
+
+    [Fact]
+    public void UartFramesAreEscapedAndCheckedByCrc()
+    {
+        var line = new RawLine();
+        line.Open();
+        using var link = new UartDataLink(line, new CommunicationLogger());
+        var received = new System.Collections.Concurrent.ConcurrentQueue<byte[]>();
+        link.FrameReceived += (_, e) => received.Enqueue(e.Frame);
+
+        var payload = new byte[] { 0x01, 0x89, 0x76, 0x02 };
+        link.Transmit(payload);
+        var frame = line.Written.ToArray();
+        Assert.Equal(new byte[] { 0x89, 0x01, 0x76, 0x74, 0x76, 0x77, 0x02 }, frame.Take(7));
+        Assert.Equal(0x89, frame[^1]);
+        Assert.DoesNotContain((byte)0x89, frame.Skip(1).Take(frame.Length - 2));
+
+        var corrupted = frame.ToArray();
+        corrupted[1] ^= 0xFF;
+        line.Push(corrupted);
+        line.Push(frame);
+        Assert.True(SpinWait.SpinUntil(() => received.Count > 0, 2000));
+        Thread.Sleep(100);
+        Assert.Single(received);
+        Assert.Equal(payload, received.Single());
+    }
+
+    /// <summary>
+    /// A line that keeps what is written and delivers what a test pushes.
+    /// </summary>
+    private class RawLine : SerialLine
+    {
+        public System.Collections.Generic.List<byte> Written { get; } = new();
+        public void Push(byte[] bytes) => Send(bytes);
+        protected override void OnReceived(byte[] bytes) => Written.AddRange(bytes);
+    }
+}
