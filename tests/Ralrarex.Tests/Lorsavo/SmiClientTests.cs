@@ -1,0 +1,61 @@
+using System.Threading;
+using Lorsavo.Common.Utils.Endianness;
+using Lorsavo.Smi.SmiClientLibrary.Application;
+using Lorsavo.Smi.SmiClientLibrary.Protocol;
+using Lorsavo.Smi.SmiClientLibrary.Transport;
+using LorsavoDevice;
+using Xunit;
+
+namespace Ralrarex.Tests.Lorsavo;
+
+public class SmiClientTests
+{
+    [Fact]
+    public void SmiConfiguresPortsAndExchangesDataWithTheMaster()
+    {
+        var master = new SmiMaster();
+        var transport = new Transport(master, new BigEndianConverter());
+        using var smi = new Smi(transport);
+        try
+        {
+            Assert.True(master.Active);
+            Assert.Equal("1.0.0", smi.SMI_AppFwInfo().Version);
+            var ident = SmiMasterIdent.ParseBytes(new SmiProtocol(transport, new BigEndianConverter()).RequestSmiService(1, 0, 0x0001).ArgBlock, new BigEndianConverter());
+            Assert.Equal(2, ident.MaxNumberOfPorts);
+
+            smi.SMI_PortConfiguration(0, SmiPortConfiguration.PortModes.IolAutostart, SmiPortConfiguration.IoBehavior.NotSupported,
+                SmiPortConfiguration.ValidationBackup.NoDeviceCheck, 10000, 0x0310, 0x123456);
+            var configuration = smi.SMI_ReadbackPortConfiguration(0);
+            Assert.Equal((10000u, (ushort)0x0310, 0x123456u), (configuration.PortCycleTime, configuration.VendorId, configuration.DeviceId));
+            var status = smi.SMI_PortStatus(0);
+            Assert.Equal(SmiPortStatus.StatusInfo.Operate, status.PortStatusInfo);
+            Assert.Equal(0x123456u, status.DeviceId);
+
+            SmiPdIn pushed = null;
+            smi.PdInValuesReceived += (_, e) => pushed = e;
+            master.SetPdIn(1, new byte[] { 7, 8 });
+            smi.SMI_PDOut(0, true, new byte[] { 1, 2, 3 });
+            var pd = smi.SMI_PDInOut(0);
+            Assert.Equal(new byte[] { 7, 8 }, pd.InputProcessData);
+            Assert.Equal(new byte[] { 1, 2, 3 }, pd.OutputProcessData);
+            Assert.True(SpinWait.SpinUntil(() => pushed != null, 2000));
+            Assert.Equal(new byte[] { 7, 8 }, pushed.InputProcessData);
+
+            smi.SMI_DeviceWrite(0, 0x0018, 0, new byte[] { 0x41, 0x42 });
+            Assert.Equal(new byte[] { 0x41, 0x42 }, smi.SMI_DeviceRead(0, 0x0018, 0).OnRequestData);
+            var missing = Assert.Throws<SmiException>(() => smi.SMI_DeviceRead(0, 0x0019, 0));
+            Assert.Equal(0x8011, missing.ErrorCode);
+
+            SmiIolEvent received = null;
+            smi.IolEventReceived += (_, e) => received = e;
+            master.RaiseEvent(1, 0xE4, 0x8CA0);
+            Assert.True(SpinWait.SpinUntil(() => master.Acknowledged.Count > 0, 2000));
+            Assert.Equal((ushort)0x8CA0, received.EventCode);
+            Assert.Equal(((byte)1, (ushort)0xA000), master.Acknowledged[0]);
+        }
+        finally
+        {
+            smi.Disconnect();
+        }
+    }
+}
