@@ -1,8 +1,7 @@
 // Stand-in for a Lorsavo device on the SDL UART link (sensor, bootloader or multi adapter): frames
 // are 0x89, escaped (payload, CRC-16/CCITT MSB, LSB), 0x89 (0x89 -> 76 74, 0x76 -> 76 77); the
 // payload is [EMTU][source][target][transport data] with 16-bit big-endian addresses; transport
-// data starts with 0x0N single frame, 0x1L LL first frame, 0x2S consecutive frame or 0x3F flow
-// control. Requests for this device's address go to its UdsServer.
+// data goes to the device's TransportServer and UdsServer.
 namespace LorsavoDevice;
 
 public class SdlUartDevice : SerialLine
@@ -13,17 +12,14 @@ public class SdlUartDevice : SerialLine
     private readonly List<byte> _line = new();
     private readonly ushort _address;
 
-    // Segmented request being received.
-    private List<byte> _request;
-    private int _requestLength;
-    // Segments of a response waiting for the program's flow control.
-    private Queue<byte[]> _pending = new();
+    private readonly TransportServer _transport;
     private byte _peerEmtu;
 
     public SdlUartDevice(ushort address, UdsServer server = null)
     {
         _address = address;
         Server = server ?? new UdsServer();
+        _transport = new TransportServer(Server, SendNet);
     }
 
     public UdsServer Server { get; }
@@ -56,41 +52,7 @@ public class SdlUartDevice : SerialLine
         ushort target = (ushort)((message[3] << 8) | message[4]);
         if (target != _address) return;
         _peerEmtu = message[0];
-        var data = message.Skip(5).ToArray();
-        switch (data[0] >> 4)
-        {
-            case 0:
-                int length = data[0] & 0x0F;
-                Answer(source, length == 0 ? data.Skip(2).Take(data[1]).ToArray() : data.Skip(1).Take(length).ToArray());
-                break;
-            case 1:
-                _requestLength = ((data[0] & 0x0F) << 8) | data[1];
-                _request = data.Skip(2).ToList();
-                SendNet(source, new byte[] { 0x30, 0x00, 0x00 });
-                break;
-            case 2:
-                _request.AddRange(data.Skip(1).Take(_requestLength - _request.Count));
-                if (_request.Count == _requestLength) Answer(source, _request.ToArray());
-                break;
-            case 3:
-                while (_pending.Count > 0) SendNet(source, _pending.Dequeue());
-                break;
-        }
-    }
-
-    private void Answer(ushort host, byte[] request)
-    {
-        var response = Server.Handle(request);
-        int mtu = 8 << Math.Min(_peerEmtu, OwnEmtu);
-        if (response.Length <= mtu - 2)
-        {
-            SendNet(host, new byte[] { 0x00, (byte)response.Length }.Concat(response).ToArray());
-            return;
-        }
-        SendNet(host, new[] { (byte)(0x10 | (response.Length >> 8)), (byte)response.Length }.Concat(response.Take(mtu - 2)).ToArray());
-        byte sequence = 1;
-        for (int offset = mtu - 2; offset < response.Length; offset += mtu - 1, sequence = (byte)((sequence + 1) & 0x0F))
-            _pending.Enqueue(new[] { (byte)(0x20 | sequence) }.Concat(response.Skip(offset).Take(mtu - 1)).ToArray());
+        _transport.Receive(source, message.Skip(5).ToArray(), 8 << Math.Min(_peerEmtu, OwnEmtu));
     }
 
     private void SendNet(ushort target, byte[] data)

@@ -4,7 +4,10 @@ using System.Linq;
 using System.Threading;
 using Lorsavo.Common.Logging.Communication;
 using Lorsavo.Sdl.SdlClientLibrary;
+using Lorsavo.Sdl.SdlClientLibrary.Datalink.Can;
 using Lorsavo.Sdl.SdlClientLibrary.Datalink.Uart;
+using Lorsavo.Sdl.SdlClientLibrary.Network.Can;
+using Lorsavo.Sdl.SdlClientLibrary.Transport.Tp20;
 using Lorsavo.Sdl.SdlClientLibrary.FirmwareUpdate;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using LorsavoDevice;
@@ -55,6 +58,19 @@ public class SdlClientTests
 
         client.WriteDataByIdentifier(0x01, 0x0101, new byte[] { 1, 2, 3 });
         Assert.Equal(new byte[] { 1, 2, 3 }, client.ReadDataByIdentifier(0x01, 0x0101));
+    }
+
+    [Fact]
+    public void CanStackCarriesUdsInEightByteFrames()
+    {
+        var bus = new CanDevice(0x10);
+        var logger = new CommunicationLogger();
+        var transport = new SdlTransport(new CanNetwork(new CanDataLink(bus, logger), 0xFE, logger), logger);
+        using var client = new ServiceLayer(0xFE, new SessionLayer(transport, logger), logger, null);
+
+        var value = Enumerable.Range(0, 20).Select(i => (byte)i).ToArray();
+        client.WriteDataByIdentifier(Node, 0x0101, value);
+        Assert.Equal(value, client.ReadDataByIdentifier(Node, 0x0101));
     }
 
     [Fact]
