@@ -23,7 +23,6 @@ public class SdlUartDevice : SerialLine
     }
 
     public UdsServer Server { get; }
-    public int CrcErrors { get; private set; }
 
     protected override void OnReceived(byte[] bytes)
     {
@@ -37,10 +36,7 @@ public class SdlUartDevice : SerialLine
                 var frame = Unescape(_line.Skip(start + 1).Take(end - start - 1).ToList());
                 _line.RemoveRange(0, end + 1);
                 if (frame.Count < 3 || Crc(frame.Take(frame.Count - 2)) != ((frame[^2] << 8) | frame[^1]))
-                {
-                    CrcErrors++;
                     continue;
-                }
                 OnNetMessage(frame.Take(frame.Count - 2).ToArray());
             }
         }

@@ -21,7 +21,6 @@ public class UdsServer
     public Dictionary<byte, List<byte>> Memory { get; } = new();
 
     public Func<byte[], byte[]> KeyFromSeed { get; set; }
-    public int TesterPresentCount { get; private set; }
 
     public byte[] Handle(byte[] request)
     {
@@ -60,7 +59,6 @@ public class UdsServer
                 Unlocked = true;
                 return new byte[] { 0x67, request[1] };
             case 0x3E:
-                TesterPresentCount++;
                 return new byte[] { 0x7E, request[1] };
             case 0x31:
                 // Routine 0xFF00 erases: its record is a logical block, or a selector with address

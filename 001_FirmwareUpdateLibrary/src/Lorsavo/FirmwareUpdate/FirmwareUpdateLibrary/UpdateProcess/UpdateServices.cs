@@ -2,11 +2,11 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
 {
     using System.Linq;
     using System.Text;
+    using Lorsavo.Common.Client;
     using Lorsavo.Sdl.SdlClientLibrary;
     using Lorsavo.Sdl.SdlClientLibrary.Datalink.Uart;
     using Lorsavo.Sdl.SdlClientLibrary.Uds;
     using Lorsavo.Sdl.SdlClientLibrary.Utils;
-    using Lorsavo.Common.Utils.Endianness;
 
     /// <summary>
     /// Wraps one service layer built lazily by the factory; every service except Connect
