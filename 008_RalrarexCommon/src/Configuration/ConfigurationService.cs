@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Ralrarex.Common.Configuration.Exceptions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Ralrarex.Common.Configuration
+{
+    /// <summary>
+    /// Keeps configuration objects as JSON files below "{data path}/Configuration", named by
+    /// <see cref="IConfigNamingConvention"/>. Errors while reading go to the
+    /// <see cref="IConfigurationErrorHandler"/> registered for the type that failed.
+    /// </summary>
+    public class ConfigurationService : IConfigurationService
+    {
+        private const string TypeIdProperty = "TypeId";
+        private const string DataProperty = "Data";
+
+        private readonly IConfigNamingConvention _namingConvention;
+        private readonly IReadOnlyList<IConfigurationErrorHandler> _errorHandlers;
+        private readonly DirectoryInfo _baseDirectory;
+        private readonly ConditionalWeakTable<IConfigurationObject, string> _filesOfConfigs = new ConditionalWeakTable<IConfigurationObject, string>();
+
+        public ConfigurationService(IPathConfiguration pathConfiguration, IConfigNamingConvention namingConvention,
+            IEnumerable<IConfigurationErrorHandler> errorHandlers)
+        {
+            _namingConvention = namingConvention;
+            _errorHandlers = errorHandlers?.ToList() ?? new List<IConfigurationErrorHandler>();
+            _baseDirectory = new DirectoryInfo(Path.Combine(pathConfiguration.DataPath, "Configuration"));
+        }
+
+        public T GetConfig<T>(string key = null) where T : class, IConfigurationObject, new()
+        {
+            var filePath = GetFilePath<T>(key);
+            var config = File.Exists(filePath)
+                ? Deserialize<T>(File.ReadAllText(filePath))
+                : Deserialize<T>("{}");
+            _filesOfConfigs.AddOrUpdate(config, filePath);
+
+            return config;
+        }
+
+        public void SetConfig<T>(T config, string key = null) where T : class, IConfigurationObject
+        {
+            var filePath = GetFilePath<T>(key);
+            Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+            File.WriteAllText(filePath, JsonConvert.SerializeObject(config, CreateSettings()));
+            _filesOfConfigs.AddOrUpdate(config, filePath);
+        }
+
+        public bool HasConfig<T>(string key = null) where T : class, IConfigurationObject
+        {
+            return File.Exists(GetFilePath<T>(key));
+        }
+
+        public void RemoveConfig(IConfigurationObject config)
+        {
+            if (config != null && _filesOfConfigs.TryGetValue(config, out var filePath))
+            {
+                File.Delete(filePath);
+                _filesOfConfigs.Remove(config);
+            }
+        }
+
+        public void Export<T>(T config, string filePath, bool withTypeId = true) where T : class, IConfigurationObject
+        {
+            var data = JObject.FromObject(config, JsonSerializer.Create(CreateSettings()));
+            var content = withTypeId
+                ? new JObject { [TypeIdProperty] = ConfigNamingConvention.GetTypeId(typeof(T)), [DataProperty] = data }
+                : data;
+            File.WriteAllText(filePath, content.ToString(Formatting.Indented));
+        }
+
+        public T Import<T>(string filePath, bool withTypeId = true) where T : class, IConfigurationObject, new()
+        {
+            var content = JObject.Parse(File.ReadAllText(filePath));
+            if (!withTypeId)
+            {
+                return Deserialize<T>(content.ToString());
+            }
+
+            var typeId = (string)content[TypeIdProperty];
+            if (!string.Equals(typeId, ConfigNamingConvention.GetTypeId(typeof(T)), StringComparison.OrdinalIgnoreCase))
+            {
+                throw new ConfigurationWrongDataTypeException($"The file {filePath} holds no {typeof(T).Name}.");
+            }
+
+            return Deserialize<T>(content[DataProperty]?.ToString() ?? "{}");
+        }
+
+        private string GetFilePath<T>(string key)
+        {
+            return _namingConvention.GetConfigFileFullName(typeof(T), _baseDirectory, key);
+        }
+
+        /// <summary>
+        /// Values missing from the text get the [DefaultValue] of their property.
+        /// </summary>
+        private T Deserialize<T>(string json) where T : new()
+        {
+            return JsonConvert.DeserializeObject<T>(json, CreateSettings()) ?? new T();
+        }
+
+        private JsonSerializerSettings CreateSettings()
+        {
+            return new JsonSerializerSettings
+            {
+                Formatting = Formatting.Indented,
+                DefaultValueHandling = DefaultValueHandling.Populate,
+                ObjectCreationHandling = ObjectCreationHandling.Replace,
+                Error = (sender, args) =>
+                {
+                    var errorObject = args.CurrentObject;
+                    var handler = errorObject == null ? null : _errorHandlers.FirstOrDefault(h => h.HandledType.IsInstanceOfType(errorObject));
+                    if (handler != null)
+                    {
+                        handler.Handle(errorObject, args.ErrorContext);
+                    }
+                }
+            };
+        }
+    }
+}
