@@ -8,6 +8,10 @@ namespace Ralrarex.Common.Notifications
         Info,
         Success,
         Warning,
-        Error
+        Error,
+        /// <summary>
+        /// A task is still running; its outcome replaces this type.
+        /// </summary>
+        Progress
     }
 }

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace Ralrarex.Common.Sampling
 {

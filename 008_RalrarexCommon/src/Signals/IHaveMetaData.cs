@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Ralrarex.Common.MetaData;
 
 namespace Ralrarex.Common.Signals
 {

@@ -1,0 +1,10 @@
+namespace Ralrarex.Common.Interfaces
+{
+    /// <summary>
+    /// An entry of a tab bar, titled by its display name.
+    /// </summary>
+    public interface ITabItem
+    {
+        string DisplayName { get; }
+    }
+}

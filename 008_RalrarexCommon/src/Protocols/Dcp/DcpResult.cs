@@ -1,0 +1,8 @@
+namespace Ralrarex.Common.Protocols.Dcp;
+
+/// <summary>
+/// A device that answered a DCP search.
+/// </summary>
+public class DcpResult
+{
+}

@@ -1,0 +1,70 @@
+using Ralrarex.Common.Notifications;
+
+namespace Ralrarex.Common.Services.BackgroundTasks
+{
+    /// <summary>
+    /// What the notification of a background task says while it runs and after it has completed,
+    /// faulted or been canceled. An outcome with no info added keeps the running texts.
+    /// </summary>
+    public class TaskOptions
+    {
+        public TaskOptions(string text, string details, IProgressType progress = null)
+        {
+            Text = text;
+            Details = details;
+            Progress = progress;
+        }
+
+        public string Text { get; }
+
+        public string Details { get; }
+
+        public IProgressType Progress { get; }
+
+        public OutcomeInfo CompletionInfo { get; private set; }
+
+        public OutcomeInfo FaultedInfo { get; private set; }
+
+        public OutcomeInfo CanceledInfo { get; private set; }
+
+        public void AddCompletionInfo(string text, string details = null, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Success)
+        {
+            CompletionInfo = new OutcomeInfo(text, details, action, notificationType);
+        }
+
+        /// <summary>
+        /// With no details, the notification shows the message of the task's exception.
+        /// </summary>
+        public void AddFaultedInfo(string text, string details = null, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Error)
+        {
+            FaultedInfo = new OutcomeInfo(text, details, action, notificationType);
+        }
+
+        public void AddCanceledInfo(string text, string details = null, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Warning)
+        {
+            CanceledInfo = new OutcomeInfo(text, details, action, notificationType);
+        }
+
+        public class OutcomeInfo
+        {
+            public OutcomeInfo(string text, string details, NotificationAction action, NotificationType notificationType)
+            {
+                Text = text;
+                Details = details;
+                Action = action;
+                NotificationType = notificationType;
+            }
+
+            public string Text { get; }
+
+            public string Details { get; }
+
+            public NotificationAction Action { get; }
+
+            public NotificationType NotificationType { get; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralrarex.Common.Services.Update
+{
+    /// <summary>
+    /// The answer of an update check: whether a newer version exists, and which.
+    /// </summary>
+    public class UpdateInfo
+    {
+        public bool UpdateAvailable { get; set; }
+
+        public string Version { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Ralrarex.Common.Utils
+{
+    public static class EnumerableEx
+    {
+        /// <summary>
+        /// True when the sequence holds no element (that matches the predicate).
+        /// </summary>
+        public static bool None<T>(this IEnumerable<T> source, Func<T, bool> predicate = null)
+        {
+            return predicate == null ? !source.Any() : !source.Any(predicate);
+        }
+    }
+}
