@@ -13,11 +13,13 @@ namespace Ralrarex.Tests.Common
     {
         private readonly List<INotification> _received = new List<INotification>();
         private readonly NotificationService _service;
+        private readonly NotificationHistory _history = new NotificationHistory();
 
         public NotificationServiceTests()
         {
             var eventAggregator = new EventAggregator();
             eventAggregator.SubscribeOnPublishedThread(this);
+            eventAggregator.SubscribeOnPublishedThread(_history);
             _service = new NotificationService(eventAggregator);
         }
 
@@ -31,8 +33,10 @@ namespace Ralrarex.Tests.Common
         public void NotificationReachesTheSinksWithItsTypeAndOptions()
         {
             _service.NotifyWarning("Disk full", "Free some space.", new DisplayOptions(false, DisplayDuration.For10Seconds));
+            _service.NotifyInfo("Saved", null);
 
-            var notification = Assert.Single(_received);
+            Assert.Equal("Saved", Assert.Single(_history.Items).Text);
+            var notification = _received[0];
             Assert.Equal(NotificationType.Warning, notification.NotificationType);
             Assert.Equal("Disk full", notification.Text);
             Assert.False(notification.AddToHistory);

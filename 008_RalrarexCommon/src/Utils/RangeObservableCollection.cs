@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+
+namespace Ralrarex.Common.Utils
+{
+    /// <summary>
+    /// An observable collection that adds or removes many items with a single Reset notification
+    /// instead of one notification per item.
+    /// </summary>
+    public class RangeObservableCollection<T> : ObservableCollection<T>
+    {
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                Items.Add(item);
+            }
+
+            RaiseReset();
+        }
+
+        public void RemoveRange(IEnumerable<T> items)
+        {
+            foreach (var item in new List<T>(items))
+            {
+                Items.Remove(item);
+            }
+
+            RaiseReset();
+        }
+
+        private void RaiseReset()
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+    }
+}
