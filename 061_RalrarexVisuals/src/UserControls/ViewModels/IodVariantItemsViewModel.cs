@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Ralrarex.Common.Import.IoLink;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_0;
+using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.Utils;
 using Caliburn.Micro;
 

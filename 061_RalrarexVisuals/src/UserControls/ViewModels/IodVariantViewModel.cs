@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Media.Imaging;
 using Ralrarex.Common.Import.IoLink;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_0;
+using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 
 namespace Ralrarex.Visuals.UserControls.ViewModels
 {

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Ralrarex.Common.Utils
+{
+    public static class IEnumerableExtensions
+    {
+        /// <summary>
+        /// The sequence itself, or an empty one for null, so optional lists iterate safely.
+        /// </summary>
+        public static IEnumerable<T> SaveIterate<T>(this IEnumerable<T> source)
+        {
+            return source ?? Enumerable.Empty<T>();
+        }
+
+        /// <summary>
+        /// Adds the item unless it is null.
+        /// </summary>
+        public static void AddIfNotNull<T>(this ICollection<T> collection, T item)
+        {
+            if (item != null)
+            {
+                collection.Add(item);
+            }
+        }
+    }
+}
