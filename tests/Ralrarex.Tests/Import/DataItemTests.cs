@@ -146,5 +146,20 @@ namespace Ralrarex.Tests.Import
             var early = IoLinkVariableDataConverter.BytesToDateTime(IoLinkVariableDataConverter.DateTimeToBytes(new DateTime(1900, 1, 1, 0, 0, 1)), 0);
             Assert.Equal(new DateTime(2036, 2, 7, 6, 28, 17), early);
         }
+
+        [Fact]
+        public void IoddTimeTextsReadBackAsWritten()
+        {
+            // A negative day part makes the time part negative too.
+            Assert.Equal(TimeSpan.FromHours(-26), TimeSpanUtils.ParseFromIoddFormat("-1 02:00:00"));
+            foreach (var span in new[] { TimeSpan.FromSeconds(10.5), TimeSpan.FromSeconds(-10.5), new TimeSpan(2, 3, 4, 5) })
+            {
+                Assert.Equal(span, TimeSpanUtils.ParseFromIoddFormat(TimeSpanUtils.ToIoddFormatString(span)));
+            }
+
+            Assert.False(TimeSpanUtils.TryParseFromIoddFormat("ten seconds", out _));
+            var time = new DateTime(2024, 1, 2, 3, 4, 5, 6);
+            Assert.Equal(time, TimeUtils.ParseFromIoddFormat(TimeUtils.ToIoddFormatString(time)));
+        }
     }
 }

@@ -1,4 +1,4 @@
-namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
+namespace Ralrarex.Common.Import.IoLink
 {
     /// <summary>
     /// Patterns that check text typed in editors for each data type. They have no anchors, so add ^
@@ -27,5 +27,10 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
         /// A span in seconds, for example PT1.5S.
         /// </summary>
         public static readonly string TimeSpan = @"PT\d+(\.\d{1,3})?S";
+        /// <summary>
+        /// A span as TimeSpanUtils writes it, with optional signed days, for example 00:00:10.500
+        /// or -1 02:00:00.
+        /// </summary>
+        public static readonly string TimeSpanFixed = @"-?(\d+ )?\d{2}:\d{2}:\d{2}(\.\d{1,3})?";
     }
 }
