@@ -3,6 +3,7 @@ using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -5,6 +5,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

@@ -5,6 +5,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions
 {
@@ -229,7 +231,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions
 
             if (builderWithLimiter.Limiter == null)
             {
-                builderWithLimiter.Limiter = new NumericLimiter(min);
+                builderWithLimiter.Limiter = new NumericLimiter { Min = min };
             }
             else
             {
@@ -252,7 +254,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions
 
             if (builderWithLimiter.Limiter == null)
             {
-                builderWithLimiter.Limiter = new NumericLimiter(max: max);
+                builderWithLimiter.Limiter = new NumericLimiter { Max = max };
             }
             else
             {

@@ -5,6 +5,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTrans
 using Ralrarex.Common.Utils;
 using System;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {

@@ -5,6 +5,7 @@ using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using System;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {

@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {

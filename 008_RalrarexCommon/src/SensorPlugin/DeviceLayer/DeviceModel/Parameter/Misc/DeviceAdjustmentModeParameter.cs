@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.DeviceAdjustmentModeParameter.DeviceAdjustmentModes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {

@@ -8,6 +8,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueProcessing;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModelFactory.Directory;
 using Ralrarex.Common.SensorPlugin.Utils;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.PropertyProviding {
     /// <summary>

@@ -3,7 +3,7 @@ using System.Windows.Media;
 using Ralrarex.Common.Utils;
 using Caliburn.Micro;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States
 {
     /// <summary>
     /// One selectable device state: the raw value written to the device, the enum flag it stands

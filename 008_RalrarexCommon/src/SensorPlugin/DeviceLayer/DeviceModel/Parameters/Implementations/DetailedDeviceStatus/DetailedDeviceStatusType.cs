@@ -1,6 +1,6 @@
 using MoreLinq;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus
 {
     /// <summary>
     /// Severity of a detailed device status entry.

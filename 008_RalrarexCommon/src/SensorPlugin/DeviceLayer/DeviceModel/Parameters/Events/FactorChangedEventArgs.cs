@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events
 {
     /// <summary>
     /// Carries the new scaling factor to handlers of a factor change; the value is fixed once

@@ -1,4 +1,4 @@
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus
 {
     /// <summary>
     /// Links a three-byte status code to its text, its condition and its type.

@@ -1,6 +1,7 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using System;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events
 {
     public class LimiterChangedEventArgs : EventArgs
     {

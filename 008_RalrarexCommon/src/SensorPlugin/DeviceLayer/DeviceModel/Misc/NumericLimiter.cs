@@ -1,6 +1,6 @@
 using Ralrarex.Common.Utils;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc
 {
     /// <inheritdoc cref="INumericLimiter" />
     public class NumericLimiter : INumericLimiter
