@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.BlobTransfer;
 using Ralrarex.Common.Logging;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -1,5 +1,6 @@
 using System;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

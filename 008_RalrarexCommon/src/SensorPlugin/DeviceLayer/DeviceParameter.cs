@@ -6,6 +6,7 @@ using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object>;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

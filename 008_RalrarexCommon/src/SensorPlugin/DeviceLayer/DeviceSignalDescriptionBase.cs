@@ -1,4 +1,5 @@
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

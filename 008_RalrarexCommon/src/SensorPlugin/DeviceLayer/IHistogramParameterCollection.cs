@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

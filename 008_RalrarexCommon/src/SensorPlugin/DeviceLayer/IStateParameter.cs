@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
     /// <summary>

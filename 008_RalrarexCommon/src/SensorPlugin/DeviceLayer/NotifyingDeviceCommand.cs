@@ -6,6 +6,8 @@ using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Services.BackgroundTasks;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
 {

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
 {
     /// <summary>

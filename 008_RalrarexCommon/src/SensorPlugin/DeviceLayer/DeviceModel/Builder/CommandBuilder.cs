@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

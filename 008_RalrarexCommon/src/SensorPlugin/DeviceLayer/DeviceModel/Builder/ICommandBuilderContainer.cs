@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {
     public interface ICommandBuilderContainer

@@ -1,4 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

@@ -8,6 +8,8 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

@@ -1,4 +1,6 @@
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

@@ -1,6 +1,8 @@
 using System;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions
 {

@@ -4,6 +4,9 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Array;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {

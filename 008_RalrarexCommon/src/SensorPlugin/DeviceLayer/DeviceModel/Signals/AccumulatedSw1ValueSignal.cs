@@ -1,13 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric integer value for switch 1, read from process-data-in subindex 6.
     /// </summary>
-    public class AccumulatedSw1ValueSignal : NumericSignalBase, IAccumulatedSw1ValueSignal
+    public class AccumulatedSw1ValueSignal : NumericSignalDecoratorBase, IAccumulatedSw1ValueSignal
     {
         public AccumulatedSw1ValueSignal(NumericSignal numericSignal) : base(numericSignal) { }
 

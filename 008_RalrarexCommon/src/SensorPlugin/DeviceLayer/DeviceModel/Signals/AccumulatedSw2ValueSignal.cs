@@ -1,13 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric integer value for switch 2, read from process-data-in subindex 7.
     /// </summary>
-    public class AccumulatedSw2ValueSignal : NumericSignalBase, IAccumulatedSw2ValueSignal
+    public class AccumulatedSw2ValueSignal : NumericSignalDecoratorBase, IAccumulatedSw2ValueSignal
     {
         public AccumulatedSw2ValueSignal(NumericSignal numericSignal) : base(numericSignal) { }
 

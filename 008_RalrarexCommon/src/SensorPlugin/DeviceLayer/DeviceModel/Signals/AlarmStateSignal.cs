@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Boolean alarm state mapped to process-data-in subindex 7.
     /// </summary>
-    public class AlarmStateSignal : StateSignalBase, IAlarmStateSignal
+    public class AlarmStateSignal : StateSignalDecoratorBase, IAlarmStateSignal
     {
         public AlarmStateSignal(StateSignal stateSignal) : base(stateSignal) { }
 

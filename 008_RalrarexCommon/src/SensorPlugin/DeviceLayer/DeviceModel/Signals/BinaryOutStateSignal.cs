@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Boolean binary output state at process-data-in subindex 1.
     /// </summary>
-    public class BinaryOutStateSignal : StateSignalBase, IBinaryOutStateSignal
+    public class BinaryOutStateSignal : StateSignalDecoratorBase, IBinaryOutStateSignal
     {
         public BinaryOutStateSignal(StateSignal stateSignal) : base(stateSignal) { }
 

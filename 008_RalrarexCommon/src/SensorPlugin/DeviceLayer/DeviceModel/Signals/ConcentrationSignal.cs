@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric concentration value with a title only.
     /// </summary>
-    public class ConcentrationSignal : NumericSignalBase, IConcentrationSignal
+    public class ConcentrationSignal : NumericSignalDecoratorBase, IConcentrationSignal
     {
         public ConcentrationSignal(NumericSignal signal) : base(signal) { }
         public static IDeviceSignalBuilder GetBuilder()

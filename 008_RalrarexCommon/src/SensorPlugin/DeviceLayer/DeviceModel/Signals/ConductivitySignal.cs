@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric conductivity value with a title only.
     /// </summary>
-    public class ConductivitySignal : NumericSignalBase, IConductivitySignal
+    public class ConductivitySignal : NumericSignalDecoratorBase, IConductivitySignal
     {
         public ConductivitySignal(NumericSignal signal) : base(signal) { }
 

@@ -1,5 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
     /// Boolean flag at process-data-in subindex 3 telling whether the device accepts its current
     /// configuration.
     /// </summary>
-    public class ConfigurationValidStateSignal : StateSignalBase, IConfigurationValidStateSignal
+    public class ConfigurationValidStateSignal : StateSignalDecoratorBase, IConfigurationValidStateSignal
     {
         public ConfigurationValidStateSignal(StateSignal stateSignal) : base(stateSignal) { }
 

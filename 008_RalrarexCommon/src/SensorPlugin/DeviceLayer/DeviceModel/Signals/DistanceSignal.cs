@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric distance value read from process-data-in subindex 9.
     /// </summary>
-    public class DistanceSignal : NumericSignalBase, IDistanceSignal
+    public class DistanceSignal : NumericSignalDecoratorBase, IDistanceSignal
     {
         public DistanceSignal(NumericSignal numericSignal) : base(numericSignal) { }
 

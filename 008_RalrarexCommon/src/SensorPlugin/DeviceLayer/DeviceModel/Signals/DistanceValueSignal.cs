@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric distance value read from process-data-in subindex 1.
     /// </summary>
-    public class DistanceValueSignal : NumericSignalBase, IDistanceValueSignal
+    public class DistanceValueSignal : NumericSignalDecoratorBase, IDistanceValueSignal
     {
         public DistanceValueSignal(NumericSignal numericSignal) : base(numericSignal) { }
 

@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric flow speed read from subindex 4 of the process-data block named by the id.
     /// </summary>
-    public class FlowSpeedSignal : NumericSignalBase, IFlowSpeedSignal
+    public class FlowSpeedSignal : NumericSignalDecoratorBase, IFlowSpeedSignal
     {
         public FlowSpeedSignal(NumericSignal signal) : base(signal) { }
 

@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Boolean flag from subindex 3 of the same process-data block as flow speed.
     /// </summary>
-    public class FlowUnstableSignal : StateSignalBase, IFlowUnstableSignal, IStateSignal
+    public class FlowUnstableSignal : StateSignalDecoratorBase, IFlowUnstableSignal, IStateSignal
     {
         public FlowUnstableSignal(StateSignal stateSignal) : base(stateSignal) { }
 

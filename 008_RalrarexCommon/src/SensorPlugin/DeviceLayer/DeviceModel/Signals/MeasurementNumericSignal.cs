@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric measurement read from process-data-in subindex 5.
     /// </summary>
-    public class MeasurementNumericSignal : NumericSignalBase, IMeasurementNumericSignal
+    public class MeasurementNumericSignal : NumericSignalDecoratorBase, IMeasurementNumericSignal
     {
         public MeasurementNumericSignal(NumericSignal signal) : base(signal) { }
 

@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric measurement value read from process-data-in subindex 1.
     /// </summary>
-    public class MeasurementValueSignal : NumericSignalBase, IMeasurementValueSignal
+    public class MeasurementValueSignal : NumericSignalDecoratorBase, IMeasurementValueSignal
     {
         public MeasurementValueSignal(NumericSignal numericSignal) : base(numericSignal) { }
 

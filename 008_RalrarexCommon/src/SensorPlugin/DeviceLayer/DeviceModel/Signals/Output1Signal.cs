@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Boolean state of switch 1 at process-data-in subindex 1.
     /// </summary>
-    public class Output1Signal : StateSignalBase, IOutput1Signal
+    public class Output1Signal : StateSignalDecoratorBase, IOutput1Signal
     {
         public Output1Signal(StateSignal stateSignal) : base(stateSignal) { }
 

@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Boolean state of switch 2 at process-data-in subindex 1.
     /// </summary>
-    public class Output2Signal : StateSignalBase, IOutput2Signal
+    public class Output2Signal : StateSignalDecoratorBase, IOutput2Signal
     {
         public Output2Signal(StateSignal stateSignal) : base(stateSignal) { }
 

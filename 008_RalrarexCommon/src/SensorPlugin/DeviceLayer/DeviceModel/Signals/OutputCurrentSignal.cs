@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric output current read from process-data-in subindex 6.
     /// </summary>
-    public class OutputCurrentSignal : NumericSignalBase, IOutputCurrentSignal
+    public class OutputCurrentSignal : NumericSignalDecoratorBase, IOutputCurrentSignal
     {
         public OutputCurrentSignal(NumericSignal numericSignal) : base(numericSignal) { }
         public static IDeviceSignalBuilder GetBuilder()

@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric process input signal for the position value.
     /// </summary>
-    public class PositionValueSignal : NumericSignalBase, IPositionValueSignal
+    public class PositionValueSignal : NumericSignalDecoratorBase, IPositionValueSignal
     {
         public PositionValueSignal(NumericSignal numericSignal) : base(numericSignal)
         {

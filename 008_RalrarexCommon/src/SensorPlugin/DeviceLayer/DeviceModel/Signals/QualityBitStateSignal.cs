@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for the quality bit.
     /// </summary>
-    public class QualityBitStateSignal : StateSignalBase, IQualityBitStateSignal
+    public class QualityBitStateSignal : StateSignalDecoratorBase, IQualityBitStateSignal
     {
         public QualityBitStateSignal(StateSignal stateSignal) : base(stateSignal)
         {

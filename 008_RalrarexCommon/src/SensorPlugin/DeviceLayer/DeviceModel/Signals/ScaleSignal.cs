@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric process input signal, with the title "Transmitter".
     /// </summary>
-    public class ScaleSignal : NumericSignalBase, IScaleSignal
+    public class ScaleSignal : NumericSignalDecoratorBase, IScaleSignal
     {
         public ScaleSignal(NumericSignal numericSignal) : base(numericSignal)
         {

@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for the short circuit state.
     /// </summary>
-    public class ShortCircuitStateSignal : StateSignalBase, IShortCircuitStateSignal
+    public class ShortCircuitStateSignal : StateSignalDecoratorBase, IShortCircuitStateSignal
     {
         public ShortCircuitStateSignal(StateSignal stateSignal) : base(stateSignal)
         {

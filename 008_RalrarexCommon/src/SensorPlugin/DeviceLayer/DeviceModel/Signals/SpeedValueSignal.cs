@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric process input signal for the speed value.
     /// </summary>
-    public class SpeedValueSignal : NumericSignalBase,ISpeedValueSignale
+    public class SpeedValueSignal : NumericSignalDecoratorBase,ISpeedValueSignale
     {
         public SpeedValueSignal(NumericSignal numericSignal) : base(numericSignal)
         {

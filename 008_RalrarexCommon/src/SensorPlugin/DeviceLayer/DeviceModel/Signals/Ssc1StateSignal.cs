@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for switching signal channel 1.
     /// </summary>
-    public class Ssc1StateSignal : StateSignalBase, ISsc1StateSignal
+    public class Ssc1StateSignal : StateSignalDecoratorBase, ISsc1StateSignal
     {
         public Ssc1StateSignal(StateSignal stateSignal) : base(stateSignal)
         {

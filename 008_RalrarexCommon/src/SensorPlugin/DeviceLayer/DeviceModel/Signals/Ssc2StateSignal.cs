@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for switching signal channel 2.
     /// </summary>
-    public class Ssc2StateSignal : StateSignalBase, ISsc2StateSignal
+    public class Ssc2StateSignal : StateSignalDecoratorBase, ISsc2StateSignal
     {
         public Ssc2StateSignal(StateSignal stateSignal) : base(stateSignal)
         {

@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for switching signal channel 3.
     /// </summary>
-    public class Ssc3StateSignal : StateSignalBase, ISsc3StateSignal
+    public class Ssc3StateSignal : StateSignalDecoratorBase, ISsc3StateSignal
     {
         public Ssc3StateSignal(StateSignal stateSignal) : base(stateSignal)
         {

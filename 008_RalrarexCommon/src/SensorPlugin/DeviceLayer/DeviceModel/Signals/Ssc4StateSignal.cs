@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for switching signal channel 4.
     /// </summary>
-    public class Ssc4StateSignal : StateSignalBase, ISsc4StateSignal
+    public class Ssc4StateSignal : StateSignalDecoratorBase, ISsc4StateSignal
     {
         public Ssc4StateSignal(StateSignal stateSignal) : base(stateSignal)
         {

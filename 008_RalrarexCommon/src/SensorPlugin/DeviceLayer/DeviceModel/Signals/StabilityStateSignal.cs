@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Binary process input signal for the stability state.
     /// </summary>
-    public class StabilityStateSignal : StateSignalBase, IStabilityStateSignal
+    public class StabilityStateSignal : StateSignalDecoratorBase, IStabilityStateSignal
     {
         public StabilityStateSignal(StateSignal stateSignal) : base(stateSignal)
         {

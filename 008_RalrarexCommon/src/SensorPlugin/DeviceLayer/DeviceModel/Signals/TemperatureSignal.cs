@@ -1,12 +1,13 @@
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// Numeric input signal for temperature.
     /// </summary>
-    public class TemperatureSignal : NumericSignalBase, ITemperatureSignal
+    public class TemperatureSignal : NumericSignalDecoratorBase, ITemperatureSignal
     {
         public TemperatureSignal(NumericSignal signal) : base(signal)
         {

@@ -1,13 +1,14 @@
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
 {
     /// <summary>
     /// State signal for the temperature unit.
     /// </summary>
-    public class TemperatureUnitSignal : StateSignalBase, ITemperatureUnitSignal
+    public class TemperatureUnitSignal : StateSignalDecoratorBase, ITemperatureUnitSignal
     {
         public TemperatureUnitSignal(StateSignal signal) : base(signal)
         {

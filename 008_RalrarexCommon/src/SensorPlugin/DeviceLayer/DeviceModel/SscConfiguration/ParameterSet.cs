@@ -1,3 +1,6 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration
 {
     /// <summary>

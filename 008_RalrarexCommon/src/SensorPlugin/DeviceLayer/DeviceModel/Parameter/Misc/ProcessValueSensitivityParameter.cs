@@ -7,6 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {

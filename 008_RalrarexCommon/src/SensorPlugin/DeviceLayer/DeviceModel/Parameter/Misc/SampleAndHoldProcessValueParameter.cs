@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {

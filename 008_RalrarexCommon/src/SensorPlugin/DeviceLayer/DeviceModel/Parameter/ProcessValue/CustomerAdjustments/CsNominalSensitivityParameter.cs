@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueProcessing;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModelFactory.Directory;
 using Ralrarex.Common.SensorPlugin.Utils;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ProcessValue.CustomerAdjustments {
     /// <summary>

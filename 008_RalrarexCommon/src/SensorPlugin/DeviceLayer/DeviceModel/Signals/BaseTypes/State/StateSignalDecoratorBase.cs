@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State
 {
     /// <summary>
     /// Read-only signal wrapper: every member forwards to one state signal, which this wrapper
     /// owns.
     /// </summary>
-    public abstract class StateSignalBase : IStateSignal
+    public abstract class StateSignalDecoratorBase : IStateSignal
     {
         #region Private Fields
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
         #endregion
 
         #region Ctors
-        protected StateSignalBase(StateSignal stateSignal)
+        protected StateSignalDecoratorBase(StateSignal stateSignal)
         {
             _signal = stateSignal;
         }

@@ -6,14 +6,16 @@ using Ralrarex.Common.Utils;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric
 {
     /// <summary>
     /// Typed wrapper over a shared numeric signal; every member forwards to it, so the wrapper adds
     /// no state of its own.
     /// </summary>
-    public abstract class NumericSignalBase : INumericSignal
+    public abstract class NumericSignalDecoratorBase : INumericSignal
     {
         /// <summary>
         /// The one source of truth for value, unit, format and factor; the wrapper never caches any
@@ -21,7 +23,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
         /// </summary>
         private readonly NumericSignal _numericSignal;
 
-        protected NumericSignalBase(NumericSignal numericSignal) => _numericSignal = numericSignal;
+        protected NumericSignalDecoratorBase(NumericSignal numericSignal) => _numericSignal = numericSignal;
 
         /// <summary>
         /// Event accessors forward subscriptions, so handlers attach to the inner signal and

@@ -1,7 +1,8 @@
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String
 {
     /// <summary>
     /// A text device parameter whose writes only happen when the value actually changes.

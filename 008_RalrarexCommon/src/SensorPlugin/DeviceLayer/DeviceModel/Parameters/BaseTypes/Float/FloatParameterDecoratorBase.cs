@@ -7,8 +7,10 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float
 {
     /// <summary>
     /// Decorator over a FloatParameter exposing value, scaling, unit, offset and limiter members by

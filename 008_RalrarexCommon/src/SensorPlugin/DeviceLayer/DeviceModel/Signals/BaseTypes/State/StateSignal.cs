@@ -2,8 +2,9 @@ using System;
 using System.Reactive;
 using System.Reactive.Linq;
 using Ralrarex.Common.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State
 {
     /// <summary>
     /// Exposes a sampled on/off or enumerated state signal as int values; bool becomes 1 or 0.
