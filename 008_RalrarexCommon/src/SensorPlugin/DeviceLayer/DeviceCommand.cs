@@ -20,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             VariableId = variableId;
         }
 
-        public List<IDeviceParameter> DependentParameters { get; } = new List<IDeviceParameter>();
+        public IList<IDeviceParameter> DependentParameters { get; } = new List<IDeviceParameter>();
         public ISensorVariable<ulong?> Variable { get; private set; }
         public string VariableId { get; }
         public ulong Value { get; }

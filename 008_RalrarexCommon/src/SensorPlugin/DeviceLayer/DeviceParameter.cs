@@ -7,6 +7,8 @@ using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object>;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
@@ -42,10 +44,19 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         /// <summary>
         /// Zero means no cyclic update; StartCyclicUpdate then does nothing.
         /// </summary>
-        public ulong CyclicUpdateTimeMs { get; }
+        public ulong CyclicUpdateTimeMs { get; private set; }
         public bool IsPersistent { get; private set; }
         public bool IsDeviceAssigned { get; private set; }
-        public List<IDeviceParameter> DependentParameters { get; set; } = new List<IDeviceParameter>();
+        public IList<IDeviceParameter> DependentParameters { get; set; } = new List<IDeviceParameter>();
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals { get; } = new List<IHistogramBinIntervals>();
+        /// <summary>
+        /// When set, values are written to the device even if they equal the stored value.
+        /// </summary>
+        public bool WriteUnchangedValues { get; set; }
+        /// <summary>
+        /// When set, the variable taken from the device is wrapped by it on AssignDevice.
+        /// </summary>
+        public IVariableDecoratorFactory VariableDecoratorFactory { get; set; }
         protected TSensorVariable Variable { get; private set; }
 
         public abstract object ValueObject { get; set; }
@@ -67,6 +78,42 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             }
 
             DependentParameters.Add(parameter);
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals)
+        {
+            if (histogramBinIntervals == null)
+            {
+                throw new ArgumentNullException(nameof(histogramBinIntervals));
+            }
+
+            if (!DependentHistogramBinIntervals.Contains(histogramBinIntervals))
+            {
+                DependentHistogramBinIntervals.Add(histogramBinIntervals);
+            }
+        }
+
+        /// <summary>
+        /// Reads the value when it changes on the device by itself (dynamic) or is not yet in sync
+        /// with the device.
+        /// </summary>
+        public void UpdateIfDynamicOrNotInSync()
+        {
+            if (Variable != null && (Variable.IsDynamic || VariableState != VariableState.SyncWithDevice))
+            {
+                ForceUpdate();
+            }
+        }
+
+        /// <summary>
+        /// Reads the value when the last access failed or it was never read from the device.
+        /// </summary>
+        public void UpdateIfErrorOrUnread()
+        {
+            if (VariableState == VariableState.Error || VariableState == VariableState.Unknown || VariableState == VariableState.DefaultValue)
+            {
+                ForceUpdate();
+            }
         }
 
         public void UpdateIfNecessary()
@@ -128,6 +175,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 throw new InvalidDeviceModelException($"Variable [{VariableId}:{SubIndex}] not found.");
             }
 
+            if (VariableDecoratorFactory != null)
+            {
+                Variable = VariableDecoratorFactory.CreateDecorator(Variable);
+            }
+
             CheckVariableType(Variable);
 
             IsDeviceAssigned = true;
@@ -179,6 +231,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 // The token is kept so that StopCyclicUpdate can end this specific update.
                 _updateToken = _syncEngine.StartCyclicUpdate(Variable, TimeSpan.FromMilliseconds(CyclicUpdateTimeMs));
             }
+        }
+
+        /// <summary>
+        /// Replaces the interval given at construction and starts the cyclic update with it.
+        /// </summary>
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs)
+        {
+            CyclicUpdateTimeMs = cyclicUpdateTimeMs;
+            StartCyclicUpdate();
         }
 
         public void StopCyclicUpdate()
@@ -242,6 +303,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             foreach (var dependentParameter in DependentParameters)
             {
                 dependentParameter.ForceUpdate();
+            }
+
+            foreach (var histogramBinIntervals in DependentHistogramBinIntervals)
+            {
+                histogramBinIntervals.ForceUpdate();
             }
         }
     }

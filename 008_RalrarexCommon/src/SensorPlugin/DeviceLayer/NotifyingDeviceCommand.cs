@@ -38,7 +38,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public ISensorVariable<ulong?> Variable => _command.Variable;
 
         /// <inheritdoc />
-        public List<IDeviceParameter> DependentParameters => _command.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _command.DependentParameters;
 
         /// <inheritdoc />
         public string Title => _command.Title;

@@ -10,6 +10,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 {

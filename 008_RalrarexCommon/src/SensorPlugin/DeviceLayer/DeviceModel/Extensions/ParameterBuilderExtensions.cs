@@ -8,6 +8,7 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions
 {

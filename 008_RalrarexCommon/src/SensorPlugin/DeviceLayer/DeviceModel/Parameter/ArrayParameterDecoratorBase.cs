@@ -7,6 +7,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Array;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {
@@ -49,7 +51,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 
         public ulong CyclicUpdateTimeMs => _parameter.CyclicUpdateTimeMs;
 
-        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
 
         public bool IsPersistent => _parameter.IsPersistent;
 
@@ -160,6 +162,33 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         {
             _parameter.StopCyclicUpdate();
         }
+
+        #endregion
+    
+
+        #region Device parameter options
+
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals => _parameter.DependentHistogramBinIntervals;
+
+        public bool WriteUnchangedValues
+        {
+            get => _parameter.WriteUnchangedValues;
+            set => _parameter.WriteUnchangedValues = value;
+        }
+
+        public IVariableDecoratorFactory VariableDecoratorFactory
+        {
+            get => _parameter.VariableDecoratorFactory;
+            set => _parameter.VariableDecoratorFactory = value;
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals) => _parameter.AddDependentHistogramBinIntervals(histogramBinIntervals);
+
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs) => _parameter.StartCyclicUpdate(cyclicUpdateTimeMs);
+
+        public void UpdateIfDynamicOrNotInSync() => _parameter.UpdateIfDynamicOrNotInSync();
+
+        public void UpdateIfErrorOrUnread() => _parameter.UpdateIfErrorOrUnread();
 
         #endregion
     }

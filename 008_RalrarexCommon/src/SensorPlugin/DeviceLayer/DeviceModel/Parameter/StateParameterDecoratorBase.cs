@@ -4,6 +4,8 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {
@@ -38,7 +40,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         /// This returns the wrapped parameter's own list, not a copy, so changes to it change the
         /// underlying parameter.
         /// </summary>
-        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
         public bool IsPersistent => _parameter.IsPersistent;
         public DeviceState ActualDeviceState => _parameter.ActualDeviceState;
         public string ActualStateTitle => _parameter.ActualStateTitle;
@@ -145,5 +147,32 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         {
             _parameter.StopCyclicUpdate();
         }
+    
+
+        #region Device parameter options
+
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals => _parameter.DependentHistogramBinIntervals;
+
+        public bool WriteUnchangedValues
+        {
+            get => _parameter.WriteUnchangedValues;
+            set => _parameter.WriteUnchangedValues = value;
+        }
+
+        public IVariableDecoratorFactory VariableDecoratorFactory
+        {
+            get => _parameter.VariableDecoratorFactory;
+            set => _parameter.VariableDecoratorFactory = value;
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals) => _parameter.AddDependentHistogramBinIntervals(histogramBinIntervals);
+
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs) => _parameter.StartCyclicUpdate(cyclicUpdateTimeMs);
+
+        public void UpdateIfDynamicOrNotInSync() => _parameter.UpdateIfDynamicOrNotInSync();
+
+        public void UpdateIfErrorOrUnread() => _parameter.UpdateIfErrorOrUnread();
+
+        #endregion
     }
 }

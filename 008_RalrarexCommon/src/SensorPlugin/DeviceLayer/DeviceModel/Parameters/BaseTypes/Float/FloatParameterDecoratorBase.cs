@@ -9,6 +9,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float
 {
@@ -77,7 +80,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
 
         public ulong CyclicUpdateTimeMs => _parameter.CyclicUpdateTimeMs;
 
-        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
 
         public bool IsPersistent => _parameter.IsPersistent;
 
@@ -237,6 +240,33 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             _parameter.StopCyclicUpdate();
         }
+
+        #endregion
+    
+
+        #region Device parameter options
+
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals => _parameter.DependentHistogramBinIntervals;
+
+        public bool WriteUnchangedValues
+        {
+            get => _parameter.WriteUnchangedValues;
+            set => _parameter.WriteUnchangedValues = value;
+        }
+
+        public IVariableDecoratorFactory VariableDecoratorFactory
+        {
+            get => _parameter.VariableDecoratorFactory;
+            set => _parameter.VariableDecoratorFactory = value;
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals) => _parameter.AddDependentHistogramBinIntervals(histogramBinIntervals);
+
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs) => _parameter.StartCyclicUpdate(cyclicUpdateTimeMs);
+
+        public void UpdateIfDynamicOrNotInSync() => _parameter.UpdateIfDynamicOrNotInSync();
+
+        public void UpdateIfErrorOrUnread() => _parameter.UpdateIfErrorOrUnread();
 
         #endregion
     }

@@ -14,6 +14,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long
 {
@@ -522,8 +523,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             {
                 // Negative values wrap to large unsigned numbers in this cast.
                 var convertedValue = (ulong) value;
-                // Writes to the device only on an actual change, avoiding redundant bus traffic.
-                if (ulongVariable.Value != convertedValue)
+                // Writes to the device only on an actual change, avoiding redundant bus traffic, unless
+                // WriteUnchangedValues is set.
+                if (WriteUnchangedValues || ulongVariable.Value != convertedValue)
                 {
                     ulongVariable.Value = convertedValue;
                     WriteToDevice();
@@ -531,7 +533,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             }
             else if (Variable is ISensorVariable<long?> longVariable)
             {
-                if (longVariable.Value != value)
+                if (WriteUnchangedValues || longVariable.Value != value)
                 {
                     longVariable.Value = value;
                     WriteToDevice();

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+/// <summary>
+/// Device model key and typed access for <see cref="FactoryResetCommand"/>.
+/// </summary>
+public interface IFactoryResetCommand : IDeviceCommand
+{
+}

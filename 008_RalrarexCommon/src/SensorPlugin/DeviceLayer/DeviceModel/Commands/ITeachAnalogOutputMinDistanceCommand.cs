@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TeachAnalogOutputMinDistanceCommand"/>.
+/// </summary>
+public interface ITeachAnalogOutputMinDistanceCommand : IDeviceCommand
+{
+}

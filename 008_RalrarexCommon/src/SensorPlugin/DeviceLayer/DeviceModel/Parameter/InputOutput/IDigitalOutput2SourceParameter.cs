@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+
+/// <summary>
+/// Device model key and typed access for <see cref="DigitalOutput2SourceParameter"/>.
+/// </summary>
+public interface IDigitalOutput2SourceParameter : IStateParameter
+{
+}

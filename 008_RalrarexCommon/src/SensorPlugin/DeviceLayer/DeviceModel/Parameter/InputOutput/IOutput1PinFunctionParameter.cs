@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Output1PinFunctionParameter"/>.
+/// </summary>
+public interface IOutput1PinFunctionParameter : IStateParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Output1TemperatureSetPoint2Parameter"/>.
+/// </summary>
+public interface IOutput1TemperatureSetPoint2Parameter : ILongParameter
+{
+}

@@ -1,0 +1,12 @@
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Output2FlowSetPoint2Parameter"/>.
+/// </summary>
+public interface IOutput2FlowSetPoint2Parameter : ILongParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Sio2FunctionSelectionParameter"/>.
+/// </summary>
+public interface ISio2FunctionSelectionParameter : IStateParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Sio2InputDelayParameter"/>.
+/// </summary>
+public interface ISio2InputDelayParameter : ILongParameter
+{
+}

@@ -1,0 +1,13 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Led;
+
+/// <summary>
+/// Device model key and typed access for <see cref="YellowLedModeParameter"/>.
+/// </summary>
+public interface IYellowLedModeParameter : IStateParameter
+{
+}

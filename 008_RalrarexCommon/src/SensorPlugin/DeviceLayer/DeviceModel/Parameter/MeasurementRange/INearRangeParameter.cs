@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementRange;
+
+/// <summary>
+/// Device model key and typed access for <see cref="NearRangeParameter"/>.
+/// </summary>
+public interface INearRangeParameter : IFloatParameter
+{
+}

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+
+/// <summary>
+/// Device model key and typed access for <see cref="MaxProcessValueParameter"/>.
+/// </summary>
+public interface IMaxProcessValueParameter : ILongParameter
+{
+}

@@ -1,0 +1,13 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+
+/// <summary>
+/// Device model key and typed access for <see cref="PowerSupplyResettableMaxVoltageParameter"/>.
+/// </summary>
+public interface IPowerSupplyResettableMaxVoltageParameter : IFloatParameter
+{
+}

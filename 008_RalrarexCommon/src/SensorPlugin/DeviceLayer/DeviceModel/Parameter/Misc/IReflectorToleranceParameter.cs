@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ReflectorToleranceParameter"/>.
+/// </summary>
+public interface IReflectorToleranceParameter : ILongParameter
+{
+}

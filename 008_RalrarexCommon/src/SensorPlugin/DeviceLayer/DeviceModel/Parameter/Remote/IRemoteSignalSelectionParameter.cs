@@ -1,0 +1,13 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote;
+
+/// <summary>
+/// Device model key and typed access for <see cref="RemoteSignalSelectionParameter"/>.
+/// </summary>
+public interface IRemoteSignalSelectionParameter : IStateParameter
+{
+}

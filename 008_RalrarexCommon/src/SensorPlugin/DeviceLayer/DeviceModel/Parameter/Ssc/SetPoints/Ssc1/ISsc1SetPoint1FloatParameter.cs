@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SetPoints.Ssc1;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Ssc1SetPoint1FloatParameter"/>.
+/// </summary>
+public interface ISsc1SetPoint1FloatParameter : IFloatParameter
+{
+}

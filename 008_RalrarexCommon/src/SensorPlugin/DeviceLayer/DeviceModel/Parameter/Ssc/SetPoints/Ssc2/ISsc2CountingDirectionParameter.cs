@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SetPoints.Ssc2;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Ssc2CountingDirectionParameter"/>.
+/// </summary>
+public interface ISsc2CountingDirectionParameter : ILongParameter
+{
+}

@@ -1,0 +1,13 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
+
+/// <summary>
+/// Device model key and typed access for <see cref="BdcResponseDelayFilterParameter"/>.
+/// </summary>
+public interface IBdcResponseDelayFilterParameter : ILongParameter
+{
+}

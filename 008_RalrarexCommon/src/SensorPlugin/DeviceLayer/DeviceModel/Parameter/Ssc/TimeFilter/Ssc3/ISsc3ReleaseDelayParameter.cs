@@ -1,0 +1,13 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter.Ssc3;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Ssc3ReleaseDelayParameter"/>.
+/// </summary>
+public interface ISsc3ReleaseDelayParameter : ILongParameter
+{
+}

@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ZeroPosition;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ZeroPositionParameter"/>.
+/// </summary>
+public interface IZeroPositionParameter : ILongParameter
+{
+}

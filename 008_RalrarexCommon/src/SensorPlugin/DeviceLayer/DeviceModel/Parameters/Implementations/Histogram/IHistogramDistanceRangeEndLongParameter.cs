@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
+
+/// <summary>
+/// Device model key and typed access for <see cref="HistogramDistanceRangeEndLongParameter"/>.
+/// </summary>
+public interface IHistogramDistanceRangeEndLongParameter : ILongParameter
+{
+}

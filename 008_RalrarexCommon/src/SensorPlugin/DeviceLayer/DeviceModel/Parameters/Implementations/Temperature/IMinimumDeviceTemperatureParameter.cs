@@ -1,0 +1,13 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+
+/// <summary>
+/// Device model key and typed access for <see cref="MinimumDeviceTemperatureParameter"/>.
+/// </summary>
+public interface IMinimumDeviceTemperatureParameter : IFloatParameter
+{
+}

@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TemperatureLifeTimeMinParameter"/>.
+/// </summary>
+public interface ITemperatureLifeTimeMinParameter : IFloatParameter
+{
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TemperatureModeParameter"/>.
+/// </summary>
+public interface ITemperatureModeParameter : ILongParameter
+{
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TemperatureMonitoringStateParameter"/>.
+/// </summary>
+public interface ITemperatureMonitoringStateParameter : ILongParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation;
+
+/// <summary>
+/// Device model key and typed access for <see cref="OperationTimeLifeTimeParameter"/>.
+/// </summary>
+public interface IOperationTimeLifeTimeParameter : ILongParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+
+/// <summary>
+/// Device model key and typed access for <see cref="MeasurementNumericSignal"/>.
+/// </summary>
+public interface IMeasurementNumericSignal : INumericSignal
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Output1Signal"/>.
+/// </summary>
+public interface IOutput1Signal : IStateSignal
+{
+}
