@@ -27,12 +27,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         }
         
         /// <summary>
-        /// Null when the current raw value has no registered state; the title and flag then report
-        /// Unknown.
+        /// DefaultDeviceState when the current raw value has no registered state; null when there is
+        /// none either, and the title and flag then report Unknown.
         /// </summary>
         public DeviceState ActualDeviceState => _states.TryGetValue(Value, out var deviceState) 
             ? deviceState 
-            : null;
+            : DefaultDeviceState;
+
+        /// <summary>
+        /// State reported while the raw value matches no registered state.
+        /// </summary>
+        public DeviceState DefaultDeviceState { get; set; }
 
         public string ActualStateTitle => ActualDeviceState?.Title ?? BasicParameterStates.Unknown.ToString();
 
@@ -69,9 +74,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             SetDeviceValue(foundState.Value);
         }
 
-        public IEnumerable<Enum> GetAssignedStateFlagsExcept(Enum stateFlag)
+        public IEnumerable<Enum> GetAssignedStateFlagsExcept(params Enum[] stateFlags)
         {
-            return _states.Values.Where(deviceState => !deviceState.Flag.Equals(stateFlag)).Select(deviceState => deviceState.Flag);
+            return _states.Values.Where(deviceState => !stateFlags.Any(stateFlag => deviceState.Flag.Equals(stateFlag))).Select(deviceState => deviceState.Flag);
+        }
+
+        /// <summary>
+        /// True when the raw value maps to no state and no default state is set.
+        /// </summary>
+        public bool IsStateUnknown()
+        {
+            return ActualDeviceState == null;
         }
 
         public IEnumerable<DeviceState> EnumDeviceStates()

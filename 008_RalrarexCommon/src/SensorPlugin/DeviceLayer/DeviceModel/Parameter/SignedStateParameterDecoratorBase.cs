@@ -144,10 +144,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
             _parameter.SetActiveState(stateFlag);
         }
 
-        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(System.Enum stateFlag)
+        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(params System.Enum[] stateFlags)
         {
-            return _parameter.GetAssignedStateFlagsExcept(stateFlag);
+            return _parameter.GetAssignedStateFlagsExcept(stateFlags);
         }
+
+        public DeviceState DefaultDeviceState
+        {
+            get => _parameter.DefaultDeviceState;
+            set => _parameter.DefaultDeviceState = value;
+        }
+
+        public bool IsStateUnknown() => _parameter.IsStateUnknown();
 
         /// <summary>
         /// States are added to the wrapped parameter; whether a duplicate flag is accepted is

@@ -108,10 +108,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
             _parameter.SetActiveState(stateFlag);
         }
 
-        public IEnumerable<Enum> GetAssignedStateFlagsExcept(Enum stateFlag)
+        public IEnumerable<Enum> GetAssignedStateFlagsExcept(params Enum[] stateFlags)
         {
-            return _parameter.GetAssignedStateFlagsExcept(stateFlag);
+            return _parameter.GetAssignedStateFlagsExcept(stateFlags);
         }
+
+        public DeviceState DefaultDeviceState
+        {
+            get => _parameter.DefaultDeviceState;
+            set => _parameter.DefaultDeviceState = value;
+        }
+
+        public bool IsStateUnknown() => _parameter.IsStateUnknown();
 
         public void AddState(DeviceState deviceState)
         {

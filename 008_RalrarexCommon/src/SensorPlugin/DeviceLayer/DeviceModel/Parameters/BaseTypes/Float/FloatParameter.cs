@@ -31,6 +31,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         private IOffsetProvidingParameter _offsetProvidingParameter;
         private Unit _unit = Unit.None;
         private IUnitProvidingParameter _unitProvidingParameter;
+        private NumberFormat _numberFormat;
+        private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
         public FloatParameter(string variableId, int subIndex) : base(variableId, subIndex)
         {
@@ -41,11 +43,48 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         }
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged;
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
         public event EventHandler<FactorChangedEventArgs> FactorChanged;
         public event EventHandler<LimiterChangedEventArgs> LimiterChanged;
         public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
 
-        public NumberFormat NumberFormat { get; set; }
+        public NumberFormat NumberFormat
+        {
+            get { return _numberFormat; }
+            set
+            {
+                if (_numberFormat.Equals(value))
+                {
+                    return;
+                }
+                _numberFormat = value;
+                NumberFormatChanged?.Invoke(this, new NumberFormatChangedEventArgs(_numberFormat));
+            }
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get { return _numberFormatProvidingParameter; }
+            set
+            {
+                // Like the other providing parameters: null is ignored and the provider's current
+                // format is taken over before subscribing.
+                if (value == null || ReferenceEquals(_numberFormatProvidingParameter, value))
+                {
+                    return;
+                }
+
+                if (_numberFormatProvidingParameter != null)
+                {
+                    _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+                }
+
+                _numberFormatProvidingParameter = value;
+                UpdateNumberFormatFromProvidingParameter();
+                _numberFormatProvidingParameter.NumberFormatChanged += NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+        }
 
         /// <summary>
         /// Raw device value; 0 when no variable is bound. Values the limiter rejects are dropped
@@ -261,6 +300,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             {
                 _unitProvidingParameter.UnitChanged -= UnitProvidingParameter_UnitChanged;
             }
+
+            if (_numberFormatProvidingParameter != null)
+            {
+                _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+            }
             if (_factorProvidingParameter != null)
             {
                 _factorProvidingParameter.FactorChanged -= FactorProvidingParameter_FactorChanged;
@@ -296,6 +340,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             minRange = minRangeFallBack;
             maxRange = maxRangeFallBack;
             return false;
+        }
+
+        private void NumberFormatProvidingParameter_NumberFormatChanged(object sender, NumberFormatChangedEventArgs e)
+        {
+            UpdateNumberFormatFromProvidingParameter();
+        }
+
+        private void UpdateNumberFormatFromProvidingParameter()
+        {
+            if (_numberFormatProvidingParameter == null)
+            {
+                return;
+            }
+            NumberFormat = _numberFormatProvidingParameter.NumberFormat;
         }
 
         private void UnitProvidingParameter_UnitChanged(object sender, UnitChangedEventArgs e)

@@ -56,6 +56,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             remove => _parameter.FactorChanged -= value;
         }
 
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged
+        {
+            add => _parameter.NumberFormatChanged += value;
+            remove => _parameter.NumberFormatChanged -= value;
+        }
+
         public event EventHandler<ValueChangedEventArgs<object>> ValueChanged
         {
             add => _parameter.ValueChanged += value;
@@ -132,6 +138,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             get => _parameter.NumberFormat;
             set => _parameter.NumberFormat = value;
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get => _parameter.NumberFormatProvidingParameter;
+            set => _parameter.NumberFormatProvidingParameter = value;
         }
 
         public INumericLimiter Limiter

@@ -38,6 +38,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         private ILimiterProvidingParameter _limiterProvidingParameter;
         private Unit _unit = Unit.None;
         private IUnitProvidingParameter _unitProvidingParameter;
+        private NumberFormat _numberFormat;
+        private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
         public LongParameter(string variableId, int subIndex)
             : base(variableId, subIndex)
@@ -49,16 +51,56 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
         }
 
-        public NumberFormat NumberFormat { get; set; }
+        public NumberFormat NumberFormat
+        {
+            get { return _numberFormat; }
+            set
+            {
+                if (_numberFormat.Equals(value))
+                {
+                    return;
+                }
+                _numberFormat = value;
+                NumberFormatChanged?.Invoke(this, new NumberFormatChangedEventArgs(_numberFormat));
+            }
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get { return _numberFormatProvidingParameter; }
+            set
+            {
+                // Like the other providing parameters: null is ignored and the provider's current
+                // format is taken over before subscribing.
+                if (value == null || ReferenceEquals(_numberFormatProvidingParameter, value))
+                {
+                    return;
+                }
+
+                if (_numberFormatProvidingParameter != null)
+                {
+                    _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+                }
+
+                _numberFormatProvidingParameter = value;
+                UpdateNumberFormatFromProvidingParameter();
+                _numberFormatProvidingParameter.NumberFormatChanged += NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+        }
+
+        /// <summary>
+        /// State reported while the raw value matches no registered state.
+        /// </summary>
+        public DeviceState DefaultDeviceState { get; set; }
 
         public DeviceState ActualDeviceState
         {
             get
             {
                 DeviceState deviceState;
-                // Null when the current raw value has no registered state, which callers turn into
-                // BasicParameterStates.Unknown.
-                return !_states.TryGetValue(Value, out deviceState) ? null : deviceState;
+                // DefaultDeviceState when the current raw value has no registered state; null when
+                // there is none either, which callers turn into BasicParameterStates.Unknown.
+                return !_states.TryGetValue(Value, out deviceState) ? DefaultDeviceState : deviceState;
             }
         }
 
@@ -67,6 +109,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         public Enum ActualStateFlag => ActualDeviceState?.Flag ?? BasicParameterStates.Unknown;
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged;
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
 
         public event EventHandler<FactorChangedEventArgs> FactorChanged;
 
@@ -324,6 +368,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
                 _unitProvidingParameter.UnitChanged -= UnitProvidingParameter_UnitChanged;
             }
 
+            if (_numberFormatProvidingParameter != null)
+            {
+                _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+
             if (_factorProvidingParameter != null)
             {
                 _factorProvidingParameter.FactorChanged -= FactorProvidingParameter_FactorChanged;
@@ -361,9 +410,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             SetDeviceValue(suitableStates.Value);
         }
 
-        public IEnumerable<Enum> GetAssignedStateFlagsExcept(Enum stateFlag)
+        public IEnumerable<Enum> GetAssignedStateFlagsExcept(params Enum[] stateFlags)
         {
-            return _states.Values.Where(deviceState => !deviceState.Flag.Equals(stateFlag)).Select(deviceState => deviceState.Flag);
+            return _states.Values.Where(deviceState => !stateFlags.Any(stateFlag => deviceState.Flag.Equals(stateFlag))).Select(deviceState => deviceState.Flag);
+        }
+
+        /// <summary>
+        /// True when the raw value maps to no state and no default state is set.
+        /// </summary>
+        public bool IsStateUnknown()
+        {
+            return ActualDeviceState == null;
         }
 
         public IEnumerable<DeviceState> EnumDeviceStates()
@@ -400,6 +457,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             {
                 throw new InvalidDeviceModelException("Variable type not supported for LongParameter");
             }
+        }
+
+        private void NumberFormatProvidingParameter_NumberFormatChanged(object sender, NumberFormatChangedEventArgs e)
+        {
+            UpdateNumberFormatFromProvidingParameter();
+        }
+
+        private void UpdateNumberFormatFromProvidingParameter()
+        {
+            if (_numberFormatProvidingParameter == null)
+            {
+                return;
+            }
+            NumberFormat = _numberFormatProvidingParameter.NumberFormat;
         }
 
         private void UnitProvidingParameter_UnitChanged(object sender, UnitChangedEventArgs e)

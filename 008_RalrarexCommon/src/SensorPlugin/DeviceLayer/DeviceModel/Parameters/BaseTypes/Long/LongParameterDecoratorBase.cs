@@ -65,6 +65,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             remove => _parameter.FactorChanged -= value;
         }
 
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged
+        {
+            add => _parameter.NumberFormatChanged += value;
+            remove => _parameter.NumberFormatChanged -= value;
+        }
+
         public event EventHandler<LimiterChangedEventArgs> LimiterChanged
         {
             add => _parameter.LimiterChanged += value;
@@ -154,6 +160,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             get => _parameter.NumberFormat;
             set => _parameter.NumberFormat = value;
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get => _parameter.NumberFormatProvidingParameter;
+            set => _parameter.NumberFormatProvidingParameter = value;
         }
 
         public INumericLimiter Limiter
@@ -285,10 +297,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             _parameter.SetActiveState(stateFlag);
         }
 
-        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(System.Enum stateFlag)
+        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(params System.Enum[] stateFlags)
         {
-            return _parameter.GetAssignedStateFlagsExcept(stateFlag);
+            return _parameter.GetAssignedStateFlagsExcept(stateFlags);
         }
+
+        public DeviceState DefaultDeviceState
+        {
+            get => _parameter.DefaultDeviceState;
+            set => _parameter.DefaultDeviceState = value;
+        }
+
+        public bool IsStateUnknown() => _parameter.IsStateUnknown();
 
         public void AddState(DeviceState deviceState)
         {
