@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTransferObjects.DeviceData.Parameters;
 using Ralrarex.Common.Utils;
 using System;
 using System.Collections.Generic;
