@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
@@ -24,7 +26,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public ISensorVariable<ulong?> Variable { get; private set; }
         public string VariableId { get; }
         public ulong Value { get; }
-        public string Title { get; }
+        public string Title { get; set; }
+        public string TitleToolTip { get; set; }
+        /// <summary>
+        /// When set, sending waits this long before the value is written.
+        /// </summary>
+        public TimeSpan? BeforeExecutionDelay { get; set; }
 
         public void UnAssignDevice()
         {
@@ -45,11 +52,36 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             IsDeviceAssigned = true;
         }
 
+        public void AddDependentParameter(IDeviceParameter parameter)
+        {
+            if (parameter == null)
+            {
+                throw new ArgumentNullException(nameof(parameter));
+            }
+
+            if (!DependentParameters.Contains(parameter))
+            {
+                DependentParameters.Add(parameter);
+            }
+        }
+
+        /// <summary>
+        /// A command writes its variable directly when sent, so it keeps no sync engine.
+        /// </summary>
+        public void SetSyncEngine(IVariableSyncEngine syncEngine)
+        {
+        }
+
         public bool SendCommand()
         {
             if (Variable == null)
             {
                 return false;
+            }
+
+            if (BeforeExecutionDelay.HasValue)
+            {
+                Thread.Sleep(BeforeExecutionDelay.Value);
             }
 
             // The value is written every time, with no change check, because a command is an

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
@@ -41,7 +42,29 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public IList<IDeviceParameter> DependentParameters => _command.DependentParameters;
 
         /// <inheritdoc />
-        public string Title => _command.Title;
+        public string Title
+        {
+            get => _command.Title;
+            set => _command.Title = value;
+        }
+
+        public string TitleToolTip
+        {
+            get => _command.TitleToolTip;
+            set => _command.TitleToolTip = value;
+        }
+
+        public TimeSpan? BeforeExecutionDelay => _command.BeforeExecutionDelay;
+
+        public void AddDependentParameter(IDeviceParameter parameter)
+        {
+            _command.AddDependentParameter(parameter);
+        }
+
+        public void SetSyncEngine(IVariableSyncEngine syncEngine)
+        {
+            _command.SetSyncEngine(syncEngine);
+        }
 
         public void AssignDevice(IIoLinkSensor sensor)
         {
@@ -97,6 +120,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         {
             // Unlike SendCommand, this writes the variable directly instead of delegating to the
             // wrapped command's SendCommand.
+            if (BeforeExecutionDelay.HasValue)
+            {
+                Thread.Sleep(BeforeExecutionDelay.Value);
+            }
+
             Variable.Value = Value;
             Variable.WriteToDevice();
             if (Variable.State is IVariableErrorState variableError)

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ConditionDataResetCommand"/>.
+/// </summary>
+public interface IConditionDataResetCommand : IDeviceCommand
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
+
+/// <summary>
+/// Device model key and typed access for <see cref="FactoryAdjustmentsResetCommand"/>.
+/// </summary>
+public interface IFactoryAdjustmentsResetCommand : IDeviceCommand
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.SetPoint2;
+
+/// <summary>
+/// Device model key and typed access for <see cref="DynamicTeachSp2StopCommand"/>.
+/// </summary>
+public interface IDynamicTeachSp2StopCommand : IDeviceCommand
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint2;
+
+/// <summary>
+/// Device model key and typed access for <see cref="StaticTeachSetPoint2Command"/>.
+/// </summary>
+public interface IStaticTeachSetPoint2Command : IDeviceCommand
+{
+}
