@@ -7,7 +7,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
     /// Decorates a device command. GetBuilder writes code 130 to V_SystemCommand and notifies the
     /// user.
     /// </summary>
-    public class FactoryResetCommand : CommandDecoratorBase, IFactoryResetCommand
+    public class FactoryResetCommand : CommandDecoratorBase, IFactoryResetCommand, IBasicResetCommand
     {
         public FactoryResetCommand(IDeviceCommand command) : base(command)
         {

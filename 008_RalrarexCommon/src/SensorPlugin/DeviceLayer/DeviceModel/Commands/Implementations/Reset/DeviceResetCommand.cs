@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset
+{
+    /// <summary>
+    /// Decorates a device command. GetBuilder writes the IO-Link system command 128 (device reset)
+    /// to V_SystemCommand and notifies the user.
+    /// </summary>
+    public class DeviceResetCommand : CommandDecoratorBase, IBasicResetCommand
+    {
+        public DeviceResetCommand(IDeviceCommand command) : base(command)
+        {
+        }
+
+        public static IDeviceCommandBuilder GetBuilder()
+        {
+            return new DeviceCommandBuilder<DeviceResetCommand>()
+                .WithTitle("Device reset")
+                .WithValue(128)
+                .WithVariableId("V_SystemCommand")
+                .WithUserNotify();
+        }
+    }
+}

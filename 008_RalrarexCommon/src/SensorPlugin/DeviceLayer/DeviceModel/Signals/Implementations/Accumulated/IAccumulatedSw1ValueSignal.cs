@@ -1,0 +1,14 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Accumulated;
+
+/// <summary>
+/// Device model key and typed access for <see cref="AccumulatedSw1ValueSignal"/>.
+/// </summary>
+public interface IAccumulatedSw1ValueSignal : INumericSignal
+{
+}

@@ -1,0 +1,14 @@
+using Ralrarex.Common.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Temperature;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TemperatureUnitSignal"/>.
+/// </summary>
+public interface ITemperatureUnitSignal : IStateSignal
+{
+}
