@@ -10,8 +10,12 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using NumberFormat = Ralrarex.Common.Utils.NumberFormat;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float
 {
     /// <summary>
     /// A float device variable shown to the user as Offset + raw * Factor, with unit, factor,
@@ -27,6 +31,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         private IOffsetProvidingParameter _offsetProvidingParameter;
         private Unit _unit = Unit.None;
         private IUnitProvidingParameter _unitProvidingParameter;
+        private NumberFormat _numberFormat;
+        private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
         public FloatParameter(string variableId, int subIndex) : base(variableId, subIndex)
         {
@@ -37,11 +43,48 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         }
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged;
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
         public event EventHandler<FactorChangedEventArgs> FactorChanged;
         public event EventHandler<LimiterChangedEventArgs> LimiterChanged;
         public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
 
-        public NumberFormat NumberFormat { get; set; }
+        public NumberFormat NumberFormat
+        {
+            get { return _numberFormat; }
+            set
+            {
+                if (_numberFormat.Equals(value))
+                {
+                    return;
+                }
+                _numberFormat = value;
+                NumberFormatChanged?.Invoke(this, new NumberFormatChangedEventArgs(_numberFormat));
+            }
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get { return _numberFormatProvidingParameter; }
+            set
+            {
+                // Like the other providing parameters: null is ignored and the provider's current
+                // format is taken over before subscribing.
+                if (value == null || ReferenceEquals(_numberFormatProvidingParameter, value))
+                {
+                    return;
+                }
+
+                if (_numberFormatProvidingParameter != null)
+                {
+                    _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+                }
+
+                _numberFormatProvidingParameter = value;
+                UpdateNumberFormatFromProvidingParameter();
+                _numberFormatProvidingParameter.NumberFormatChanged += NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+        }
 
         /// <summary>
         /// Raw device value; 0 when no variable is bound. Values the limiter rejects are dropped
@@ -257,6 +300,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             {
                 _unitProvidingParameter.UnitChanged -= UnitProvidingParameter_UnitChanged;
             }
+
+            if (_numberFormatProvidingParameter != null)
+            {
+                _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+            }
             if (_factorProvidingParameter != null)
             {
                 _factorProvidingParameter.FactorChanged -= FactorProvidingParameter_FactorChanged;
@@ -292,6 +340,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             minRange = minRangeFallBack;
             maxRange = maxRangeFallBack;
             return false;
+        }
+
+        private void NumberFormatProvidingParameter_NumberFormatChanged(object sender, NumberFormatChangedEventArgs e)
+        {
+            UpdateNumberFormatFromProvidingParameter();
+        }
+
+        private void UpdateNumberFormatFromProvidingParameter()
+        {
+            if (_numberFormatProvidingParameter == null)
+            {
+                return;
+            }
+            NumberFormat = _numberFormatProvidingParameter.NumberFormat;
         }
 
         private void UnitProvidingParameter_UnitChanged(object sender, UnitChangedEventArgs e)

@@ -10,8 +10,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long
 {
     /// <summary>
     /// Device parameter holding a 64-bit integer that can be shown scaled (Offset + raw * Factor),
@@ -33,6 +38,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         private ILimiterProvidingParameter _limiterProvidingParameter;
         private Unit _unit = Unit.None;
         private IUnitProvidingParameter _unitProvidingParameter;
+        private NumberFormat _numberFormat;
+        private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
         public LongParameter(string variableId, int subIndex)
             : base(variableId, subIndex)
@@ -44,16 +51,56 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         {
         }
 
-        public NumberFormat NumberFormat { get; set; }
+        public NumberFormat NumberFormat
+        {
+            get { return _numberFormat; }
+            set
+            {
+                if (_numberFormat.Equals(value))
+                {
+                    return;
+                }
+                _numberFormat = value;
+                NumberFormatChanged?.Invoke(this, new NumberFormatChangedEventArgs(_numberFormat));
+            }
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get { return _numberFormatProvidingParameter; }
+            set
+            {
+                // Like the other providing parameters: null is ignored and the provider's current
+                // format is taken over before subscribing.
+                if (value == null || ReferenceEquals(_numberFormatProvidingParameter, value))
+                {
+                    return;
+                }
+
+                if (_numberFormatProvidingParameter != null)
+                {
+                    _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+                }
+
+                _numberFormatProvidingParameter = value;
+                UpdateNumberFormatFromProvidingParameter();
+                _numberFormatProvidingParameter.NumberFormatChanged += NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+        }
+
+        /// <summary>
+        /// State reported while the raw value matches no registered state.
+        /// </summary>
+        public DeviceState DefaultDeviceState { get; set; }
 
         public DeviceState ActualDeviceState
         {
             get
             {
                 DeviceState deviceState;
-                // Null when the current raw value has no registered state, which callers turn into
-                // BasicParameterStates.Unknown.
-                return !_states.TryGetValue(Value, out deviceState) ? null : deviceState;
+                // DefaultDeviceState when the current raw value has no registered state; null when
+                // there is none either, which callers turn into BasicParameterStates.Unknown.
+                return !_states.TryGetValue(Value, out deviceState) ? DefaultDeviceState : deviceState;
             }
         }
 
@@ -62,6 +109,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public Enum ActualStateFlag => ActualDeviceState?.Flag ?? BasicParameterStates.Unknown;
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged;
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
 
         public event EventHandler<FactorChangedEventArgs> FactorChanged;
 
@@ -319,6 +368,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 _unitProvidingParameter.UnitChanged -= UnitProvidingParameter_UnitChanged;
             }
 
+            if (_numberFormatProvidingParameter != null)
+            {
+                _numberFormatProvidingParameter.NumberFormatChanged -= NumberFormatProvidingParameter_NumberFormatChanged;
+            }
+
             if (_factorProvidingParameter != null)
             {
                 _factorProvidingParameter.FactorChanged -= FactorProvidingParameter_FactorChanged;
@@ -356,9 +410,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             SetDeviceValue(suitableStates.Value);
         }
 
-        public IEnumerable<Enum> GetAssignedStateFlagsExcept(Enum stateFlag)
+        public IEnumerable<Enum> GetAssignedStateFlagsExcept(params Enum[] stateFlags)
         {
-            return _states.Values.Where(deviceState => !deviceState.Flag.Equals(stateFlag)).Select(deviceState => deviceState.Flag);
+            return _states.Values.Where(deviceState => !stateFlags.Any(stateFlag => deviceState.Flag.Equals(stateFlag))).Select(deviceState => deviceState.Flag);
+        }
+
+        /// <summary>
+        /// True when the raw value maps to no state and no default state is set.
+        /// </summary>
+        public bool IsStateUnknown()
+        {
+            return ActualDeviceState == null;
         }
 
         public IEnumerable<DeviceState> EnumDeviceStates()
@@ -395,6 +457,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             {
                 throw new InvalidDeviceModelException("Variable type not supported for LongParameter");
             }
+        }
+
+        private void NumberFormatProvidingParameter_NumberFormatChanged(object sender, NumberFormatChangedEventArgs e)
+        {
+            UpdateNumberFormatFromProvidingParameter();
+        }
+
+        private void UpdateNumberFormatFromProvidingParameter()
+        {
+            if (_numberFormatProvidingParameter == null)
+            {
+                return;
+            }
+            NumberFormat = _numberFormatProvidingParameter.NumberFormat;
         }
 
         private void UnitProvidingParameter_UnitChanged(object sender, UnitChangedEventArgs e)
@@ -518,8 +594,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             {
                 // Negative values wrap to large unsigned numbers in this cast.
                 var convertedValue = (ulong) value;
-                // Writes to the device only on an actual change, avoiding redundant bus traffic.
-                if (ulongVariable.Value != convertedValue)
+                // Writes to the device only on an actual change, avoiding redundant bus traffic, unless
+                // WriteUnchangedValues is set.
+                if (WriteUnchangedValues || ulongVariable.Value != convertedValue)
                 {
                     ulongVariable.Value = convertedValue;
                     WriteToDevice();
@@ -527,7 +604,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             }
             else if (Variable is ISensorVariable<long?> longVariable)
             {
-                if (longVariable.Value != value)
+                if (WriteUnchangedValues || longVariable.Value != value)
                 {
                     longVariable.Value = value;
                     WriteToDevice();

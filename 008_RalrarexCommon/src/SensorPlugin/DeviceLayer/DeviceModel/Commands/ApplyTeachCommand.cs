@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 64 to V_SystemCommand. It does not call
@@ -15,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
 
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<ApplyTeachCommand>()
+            return new DeviceCommandBuilder<ApplyTeachCommand>()
                 .WithVariableId("V_SystemCommand")
                 .WithValue(64)
                 .WithTitle("Apply teach");

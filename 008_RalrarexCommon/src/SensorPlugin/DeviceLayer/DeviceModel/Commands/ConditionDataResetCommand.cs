@@ -1,8 +1,8 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 1 to V_LorsavoCommands and notifies the
@@ -20,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<ConditionDataResetCommand>()
+            return new DeviceCommandBuilder<ConditionDataResetCommand>()
                 .WithTitle("Condition data reset")
                 .WithValue(1)
                 .WithVariableId("V_LorsavoCommands")

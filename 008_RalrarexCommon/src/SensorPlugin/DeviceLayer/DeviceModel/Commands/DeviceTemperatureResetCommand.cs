@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 2 to V_LorsavoCommands and notifies the
@@ -18,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<DeviceTemperatureResetCommand>()
+            return new DeviceCommandBuilder<DeviceTemperatureResetCommand>()
                 .WithTitle("Device temp. reset")
                 .WithValue(2)
                 .WithVariableId("V_LorsavoCommands")

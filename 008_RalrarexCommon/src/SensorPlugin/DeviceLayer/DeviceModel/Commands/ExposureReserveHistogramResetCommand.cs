@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.Histograms
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 17 to V_LorsavoCommands and notifies the
@@ -18,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<ExposureReserveHistogramResetCommand>()
+            return new DeviceCommandBuilder<ExposureReserveHistogramResetCommand>()
                 .WithTitle("Exposure reserve hist. reset")
                 .WithValue(17)
                 .WithVariableId("V_LorsavoCommands")

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 21 to V_LorsavoCommands and notifies the
@@ -19,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<FactoryAdjustmentsResetCommand>()
+            return new DeviceCommandBuilder<FactoryAdjustmentsResetCommand>()
                 .WithTitle("Factory sensor adjustments reset")
                 .WithValue(21)
                 .WithVariableId("V_LorsavoCommands")

@@ -1,13 +1,13 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings
 {
     /// <summary>
     /// Decorates a device command. GetBuilder writes code 130 to V_SystemCommand and notifies the
     /// user.
     /// </summary>
-    public class FactoryResetCommand : CommandDecoratorBase, IFactoryResetCommand
+    public class FactoryResetCommand : CommandDecoratorBase, IFactoryResetCommand, IBasicResetCommand
     {
         public FactoryResetCommand(IDeviceCommand command) : base(command)
         {
@@ -18,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<FactoryResetCommand>()
+            return new DeviceCommandBuilder<FactoryResetCommand>()
                 .WithTitle("Factory reset")
                 .WithValue(130)
                 .WithVariableId("V_SystemCommand")

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.Histograms
 {
     /// <summary>
     /// Decorates a device command and implements IDistanceHistogramResetCommand. GetBuilder writes
@@ -19,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
         /// </summary>
         public static IDeviceCommandBuilder GetBuilder()
         {
-            return new CommandBuilder<MeasurementHistogramResetCommand>()
+            return new DeviceCommandBuilder<MeasurementHistogramResetCommand>()
                 .WithTitle("Measurement histogram reset")
                 .WithValue(16)
                 .WithVariableId("V_LorsavoCommands")

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.SscCounters
 {
     /// <summary>
     /// Command to reset counter for SP 2
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // BuilderContainer finds this builder by reflection through the static GetBuilder
             // method. At build time the command writes 13 to the variable given here, and because
             // user notification is on it is wrapped in a NotifyingDeviceCommand.
-            return new CommandBuilder<Ssc2CounterResetCommand>()
+            return new DeviceCommandBuilder<Ssc2CounterResetCommand>()
                 .WithVariableId("V_LorsavoCommands")
                 .WithValue(13)
                 .WithTitle("SSC 2 counter reset")

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint1
 {
     /// <summary>
     /// Command for teaching a static switchpoint 1
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The order of the With calls does not matter, because each one only sets a builder
             // property. Nothing is sent until Build runs, and then 65 is written to the system
             // command variable with a user notification.
-            return new CommandBuilder<StaticTeachSetPoint1Command>()
+            return new DeviceCommandBuilder<StaticTeachSetPoint1Command>()
                 .WithTitle("SP 1 teach")
                 .WithValue(65)
                 .WithVariableId("V_SystemCommand")

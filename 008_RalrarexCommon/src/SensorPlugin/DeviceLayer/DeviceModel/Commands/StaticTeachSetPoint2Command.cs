@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint2
 {
     /// <summary>
     /// Command for teaching a static switchpoint 2
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The order of the With calls does not matter, because each one only sets a builder
             // property. Nothing is sent until Build runs, and then 66 is written to the system
             // command variable with a user notification.
-            return new CommandBuilder<StaticTeachSetPoint2Command>()
+            return new DeviceCommandBuilder<StaticTeachSetPoint2Command>()
                 .WithVariableId("V_SystemCommand")
                 .WithValue(66)
                 .WithTitle("SP 2 teach")

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Misc
 {
     /// <summary>
     /// Command to store minimum distance and maximum distance value
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // This command has no interface of its own, so it can only be looked up through its
             // class type. When executed it writes 160 to the command variable and notifies the
             // user after it runs.
-            return new CommandBuilder<StoreStatisticDataCommand>()
+            return new DeviceCommandBuilder<StoreStatisticDataCommand>()
                 .WithVariableId("V_LorsavoCommands")
                 .WithValue(160)
                 .WithTitle("Store statistics")

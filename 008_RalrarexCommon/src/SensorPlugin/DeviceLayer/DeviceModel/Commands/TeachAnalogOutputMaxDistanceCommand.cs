@@ -1,6 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.AnalogOutput
 {
     /// <summary>
     /// Command for teaching analog output max distance
@@ -23,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The object initializer sets the same builder properties as the fluent With calls
             // used elsewhere. The result is identical: 85 is written to the command variable and
             // the command is wrapped in a NotifyingDeviceCommand.
-            return new CommandBuilder<TeachAnalogOutputMaxDistanceCommand>()
+            return new DeviceCommandBuilder<TeachAnalogOutputMaxDistanceCommand>()
             {
                 Title = "Distance @AnalogMax teach",
                 Value = 85,

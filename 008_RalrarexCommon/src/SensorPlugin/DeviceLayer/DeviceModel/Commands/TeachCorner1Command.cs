@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Corner
 {
     /// <summary>
     /// Command for teaching a corner 1
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The order of the With calls does not matter, because each one only sets a builder
             // property. When Build runs, 80 is written to the named variable and the user is
             // notified afterwards.
-            return new CommandBuilder<TeachCorner1Command>()
+            return new DeviceCommandBuilder<TeachCorner1Command>()
                 .WithTitle("Corner 1 teach")
                 .WithValue(80)
                 .WithVariableId("V_LorsavoCommand")

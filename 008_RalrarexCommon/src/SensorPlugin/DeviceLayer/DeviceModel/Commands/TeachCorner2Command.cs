@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Corner
 {
     /// <summary>
     /// Command for teaching a corner 2
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The order of the With calls does not matter, because each one only sets a builder
             // property. When Build runs, 81 is written to the named variable and the user is
             // notified afterwards.
-            return new CommandBuilder<TeachCorner2Command>()
+            return new DeviceCommandBuilder<TeachCorner2Command>()
                 .WithTitle("Corner 2 teach")
                 .WithValue(81)
                 .WithVariableId("V_LorsavoCommand")

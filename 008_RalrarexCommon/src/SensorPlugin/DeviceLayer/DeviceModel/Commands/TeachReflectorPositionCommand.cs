@@ -1,6 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Misc
 {
     /// <summary>
     /// Command for teaching reflector position
@@ -23,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The object initializer sets the same builder properties as the fluent With calls.
             // When executed, 112 is written to the command variable, and the command is wrapped so
             // the user is notified afterwards.
-            return new CommandBuilder<TeachReflectorPositionCommand>()
+            return new DeviceCommandBuilder<TeachReflectorPositionCommand>()
             {
                 Title = "Reflector pos. teach",
                 Value = 112,

@@ -1,7 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static2Point.SetPoint1
 {
     /// <summary>
     /// Command for teaching a SP 1 TP 1 teach
@@ -24,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The order of the With calls does not matter, because each one only sets a builder
             // property. When Build runs, 67 is written to the system command variable and the user
             // is notified afterwards.
-            return new CommandBuilder<TeachSp1Tp1Command>()
+            return new DeviceCommandBuilder<TeachSp1Tp1Command>()
                 .WithVariableId("V_SystemCommand")
                 .WithValue(67)
                 .WithTitle("Teach TP 1")

@@ -1,6 +1,7 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Misc
 {
     /// <summary>
     /// Command for teaching zero position
@@ -23,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands
             // The object initializer sets the same builder properties as the fluent With calls.
             // When executed, 208 is written to the command variable, and the user is notified
             // after the command runs.
-            return new CommandBuilder<TeachZeroPositionCommand>()
+            return new DeviceCommandBuilder<TeachZeroPositionCommand>()
             {
                 VariableId = "V_LorsavoCommands",
                 Value = 208,

@@ -1,8 +1,12 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Persistence.DataTransferObjects.DeviceData.Parameters;
 using System;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {
@@ -49,7 +53,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 
         public ulong CyclicUpdateTimeMs => _parameter.CyclicUpdateTimeMs;
 
-        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
 
         public bool IsPersistent => _parameter.IsPersistent;
 
@@ -139,10 +143,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
             _parameter.SetActiveState(stateFlag);
         }
 
-        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(System.Enum stateFlag)
+        public IEnumerable<System.Enum> GetAssignedStateFlagsExcept(params System.Enum[] stateFlags)
         {
-            return _parameter.GetAssignedStateFlagsExcept(stateFlag);
+            return _parameter.GetAssignedStateFlagsExcept(stateFlags);
         }
+
+        public DeviceState DefaultDeviceState
+        {
+            get => _parameter.DefaultDeviceState;
+            set => _parameter.DefaultDeviceState = value;
+        }
+
+        public bool IsStateUnknown() => _parameter.IsStateUnknown();
 
         /// <summary>
         /// States are added to the wrapped parameter; whether a duplicate flag is accepted is
@@ -176,6 +188,33 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         {
             _parameter.StopCyclicUpdate();
         }
+
+        #endregion
+    
+
+        #region Device parameter options
+
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals => _parameter.DependentHistogramBinIntervals;
+
+        public bool WriteUnchangedValues
+        {
+            get => _parameter.WriteUnchangedValues;
+            set => _parameter.WriteUnchangedValues = value;
+        }
+
+        public IVariableDecoratorFactory VariableDecoratorFactory
+        {
+            get => _parameter.VariableDecoratorFactory;
+            set => _parameter.VariableDecoratorFactory = value;
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals) => _parameter.AddDependentHistogramBinIntervals(histogramBinIntervals);
+
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs) => _parameter.StartCyclicUpdate(cyclicUpdateTimeMs);
+
+        public void UpdateIfDynamicOrNotInSync() => _parameter.UpdateIfDynamicOrNotInSync();
+
+        public void UpdateIfErrorOrUnread() => _parameter.UpdateIfErrorOrUnread();
 
         #endregion
     }

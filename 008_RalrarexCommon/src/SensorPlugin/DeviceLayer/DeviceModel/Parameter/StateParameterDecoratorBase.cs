@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {
@@ -36,7 +40,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         /// This returns the wrapped parameter's own list, not a copy, so changes to it change the
         /// underlying parameter.
         /// </summary>
-        public List<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
+        public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
         public bool IsPersistent => _parameter.IsPersistent;
         public DeviceState ActualDeviceState => _parameter.ActualDeviceState;
         public string ActualStateTitle => _parameter.ActualStateTitle;
@@ -104,10 +108,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
             _parameter.SetActiveState(stateFlag);
         }
 
-        public IEnumerable<Enum> GetAssignedStateFlagsExcept(Enum stateFlag)
+        public IEnumerable<Enum> GetAssignedStateFlagsExcept(params Enum[] stateFlags)
         {
-            return _parameter.GetAssignedStateFlagsExcept(stateFlag);
+            return _parameter.GetAssignedStateFlagsExcept(stateFlags);
         }
+
+        public DeviceState DefaultDeviceState
+        {
+            get => _parameter.DefaultDeviceState;
+            set => _parameter.DefaultDeviceState = value;
+        }
+
+        public bool IsStateUnknown() => _parameter.IsStateUnknown();
 
         public void AddState(DeviceState deviceState)
         {
@@ -143,5 +155,32 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         {
             _parameter.StopCyclicUpdate();
         }
+    
+
+        #region Device parameter options
+
+        public IList<IHistogramBinIntervals> DependentHistogramBinIntervals => _parameter.DependentHistogramBinIntervals;
+
+        public bool WriteUnchangedValues
+        {
+            get => _parameter.WriteUnchangedValues;
+            set => _parameter.WriteUnchangedValues = value;
+        }
+
+        public IVariableDecoratorFactory VariableDecoratorFactory
+        {
+            get => _parameter.VariableDecoratorFactory;
+            set => _parameter.VariableDecoratorFactory = value;
+        }
+
+        public void AddDependentHistogramBinIntervals(IHistogramBinIntervals histogramBinIntervals) => _parameter.AddDependentHistogramBinIntervals(histogramBinIntervals);
+
+        public void StartCyclicUpdate(ulong cyclicUpdateTimeMs) => _parameter.StartCyclicUpdate(cyclicUpdateTimeMs);
+
+        public void UpdateIfDynamicOrNotInSync() => _parameter.UpdateIfDynamicOrNotInSync();
+
+        public void UpdateIfErrorOrUnread() => _parameter.UpdateIfErrorOrUnread();
+
+        #endregion
     }
 }

@@ -1,12 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc
 {
     /// <summary>
     /// Boolean alarm state mapped to process-data-in subindex 7.
     /// </summary>
-    public class AlarmStateSignal : StateSignalBase, IAlarmStateSignal
+    public class AlarmStateSignal : StateSignalDecoratorBase, IAlarmStateSignal
     {
         public AlarmStateSignal(StateSignal stateSignal) : base(stateSignal) { }
 

@@ -1,11 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Flow
 {
     /// <summary>
     /// Numeric flow speed read from subindex 4 of the process-data block named by the id.
     /// </summary>
-    public class FlowSpeedSignal : NumericSignalBase, IFlowSpeedSignal
+    public class FlowSpeedSignal : NumericSignalDecoratorBase, IFlowSpeedSignal
     {
         public FlowSpeedSignal(NumericSignal signal) : base(signal) { }
 

@@ -1,12 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder
 {
     /// <summary>
     /// Numeric process input signal for the position value.
     /// </summary>
-    public class PositionValueSignal : NumericSignalBase, IPositionValueSignal
+    public class PositionValueSignal : NumericSignalDecoratorBase, IPositionValueSignal
     {
         public PositionValueSignal(NumericSignal numericSignal) : base(numericSignal)
         {

@@ -1,12 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState
 {
     /// <summary>
     /// Binary process input signal for switching signal channel 4.
     /// </summary>
-    public class Ssc4StateSignal : StateSignalBase, ISsc4StateSignal
+    public class Ssc4StateSignal : StateSignalDecoratorBase, ISsc4StateSignal
     {
         public Ssc4StateSignal(StateSignal stateSignal) : base(stateSignal)
         {

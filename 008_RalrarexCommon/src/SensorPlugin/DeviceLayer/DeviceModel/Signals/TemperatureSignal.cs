@@ -1,12 +1,14 @@
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Temperature
 {
     /// <summary>
     /// Numeric input signal for temperature.
     /// </summary>
-    public class TemperatureSignal : NumericSignalBase, ITemperatureSignal
+    public class TemperatureSignal : NumericSignalDecoratorBase, ITemperatureSignal
     {
         public TemperatureSignal(NumericSignal signal) : base(signal)
         {
