@@ -1,3 +1,5 @@
+using Ralrarex.Common.Devices.Variables;
+
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {
     /// <summary>

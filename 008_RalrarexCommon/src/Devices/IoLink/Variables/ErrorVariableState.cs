@@ -1,5 +1,6 @@
 using System;
 using Ralrarex.Common.Devices.IoLink.ErrorHandling;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

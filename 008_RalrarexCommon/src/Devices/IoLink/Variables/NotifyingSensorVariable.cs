@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

@@ -3,6 +3,7 @@ using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

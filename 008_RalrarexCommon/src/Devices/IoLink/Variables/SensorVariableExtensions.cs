@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

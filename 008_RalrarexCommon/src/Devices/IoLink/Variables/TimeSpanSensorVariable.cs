@@ -1,6 +1,7 @@
 using System;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {

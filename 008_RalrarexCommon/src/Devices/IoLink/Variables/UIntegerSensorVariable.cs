@@ -1,5 +1,6 @@
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Devices.IoLink.Variables
 {
