@@ -41,6 +41,8 @@ namespace Ralrarex.Common.Devices.IoLink
         public event EventHandler<VariableChangedEventArgs> WriteEvent;
         public event EventHandler<VariableChangedEventArgs> ModifyingWriteEvent;
 
+        public bool SuppressModifyingWriteEvent { get; set; }
+
         public bool Modifies(int index, int subindex)
         {
             // A whole-item entry matches any subindex written.
@@ -57,7 +59,7 @@ namespace Ralrarex.Common.Devices.IoLink
         /// </summary>
         public void OnWrite(int index, int subIndex, byte[] value)
         {
-            if (Modifies(index, subIndex))
+            if (!SuppressModifyingWriteEvent && Modifies(index, subIndex))
             {
                 OnModifyingWrite(index, subIndex, value);
             }

@@ -1,0 +1,19 @@
+using System;
+using Ralrarex.Common.Devices.IoLink;
+
+namespace Ralrarex.Common.Devices
+{
+    /// <summary>
+    /// Change observer that reports writes, and separately writes that modify other variables.
+    /// </summary>
+    public interface INotifyingVariableChangeObserver : IVariableChangeObserver
+    {
+        event EventHandler<VariableChangedEventArgs> WriteEvent;
+        event EventHandler<VariableChangedEventArgs> ModifyingWriteEvent;
+
+        /// <summary>
+        /// While set, writes that modify other variables raise no ModifyingWriteEvent.
+        /// </summary>
+        bool SuppressModifyingWriteEvent { get; set; }
+    }
+}
