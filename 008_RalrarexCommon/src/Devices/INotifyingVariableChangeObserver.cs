@@ -1,12 +1,11 @@
 using System;
-using Ralrarex.Common.Devices.IoLink;
 
 namespace Ralrarex.Common.Devices
 {
     /// <summary>
     /// Change observer that reports writes, and separately writes that modify other variables.
     /// </summary>
-    public interface INotifyingVariableChangeObserver : IVariableChangeObserver
+    public interface INotifyingVariableChangeObserver : IoLink.IVariableChangeObserver
     {
         event EventHandler<VariableChangedEventArgs> WriteEvent;
         event EventHandler<VariableChangedEventArgs> ModifyingWriteEvent;
