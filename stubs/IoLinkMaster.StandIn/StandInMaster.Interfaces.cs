@@ -1,0 +1,31 @@
+// The master interfaces of Ralrarex.Common that the stand-in implements (see StandInMaster.cs).
+using System;
+using System.Collections.Generic;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
+
+namespace IoLinkMaster.StandIn
+{
+    public partial class StandInMaster : IIoLinkMasterApi, IMasterInfo
+    {
+        public IMasterInfo MasterInfo => this;
+        public IEnumerable<IPortApi> PortApis => Ports;
+        public ConnectionInfo ConnectionInfo => new ConnectionInfo(ConnectionType.USB, "");
+        public string MasterType => "StandIn";
+        public string Version => "1.0";
+        public string SerialNumber => Name;
+        public string Identifier => Name;
+        public string ImageResourceUri => null;
+
+        public void CyclicTask()
+        {
+        }
+    }
+
+    public partial class StandInPort : IPortApi, ISupportEvents
+    {
+        public event EventHandler<EventOccuredEventArgs> EventsOccured;
+
+        partial void OnEventSent(Event @event) => EventsOccured?.Invoke(this, new EventOccuredEventArgs(@event));
+    }
+}
