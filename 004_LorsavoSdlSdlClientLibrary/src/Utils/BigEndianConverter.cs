@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace Lorsavo.Sdl.SdlClientLibrary.Utils
+namespace Lorsavo.Common.Utils.Endianness
 {
     public class BigEndianConverter : IBitConverter
     {
@@ -43,6 +43,12 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Utils
         public ulong ToUInt64(byte[] value, int startIndex)
         {
             return BitConverter.ToUInt64(value.Skip(startIndex).Take(8).Reverse().ToArray(), 0);
+        }
+
+        public byte[] GetBytes(bool value)
+        {
+            // One byte, so the byte order does not matter.
+            return BitConverter.GetBytes(value);
         }
 
         public byte[] GetBytes(short value)
