@@ -168,7 +168,7 @@ namespace Ralrarex.Common.Devices.IoLink
 
             // Only unread (Default), NotSupported and Error variables are reread. Anything else is
             // left alone.
-            if (state != VariableState.Default && state != VariableState.NotSupported &&
+            if (state != VariableState.DefaultValue && state != VariableState.NotSupported &&
                 state != VariableState.Error)
             {
                 return;

@@ -11,6 +11,7 @@ public enum VariableState
     SyncWithDevice,
     LocallyChanged,
     Error,
+    NotSupported,
 }
 
 /// <summary>

@@ -13,5 +13,10 @@ namespace Ralrarex.Common.Devices.IoLink.ErrorHandling
         }
 
         public int ErrorCode { get; }
+
+        /// <summary>
+        /// ErrorType 0x8041: the device refused a parameter set at the end of a block download.
+        /// </summary>
+        public bool HasInconsistentParameterSetErrorCode() => ErrorCode == 0x8041;
     }
 }

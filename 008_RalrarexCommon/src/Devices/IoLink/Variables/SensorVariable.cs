@@ -1,5 +1,6 @@
 using System;
 using Ralrarex.Common.Import.IoLink;
+using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Utils;
@@ -53,8 +54,8 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             }
         }
 
-        public bool IsReadable => Item.AccessRights != AccessRights.WO;
-        public bool IsWritable => Item.AccessRights != AccessRights.RO;
+        public bool IsReadable => Item.AccessRights != Access.WriteOnly;
+        public bool IsWritable => Item.AccessRights != Access.ReadOnly;
 
         public string Id => DataItem.Id;
         public bool IsDynamic => DataItem.Dynamic;
