@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using IoLinkMaster.StandIn;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink.ProcessVariableSpecialisation;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Xunit;
@@ -23,6 +26,21 @@ namespace Ralrarex.Tests.Devices
 
             Assert.Equal(VariableState.Error, state.Type);
             Assert.Equal("Failed to read variable V_Setpoint due to IO Link exception. Index not available (0x8011)", state.ErrorText);
+        }
+
+        [Fact]
+        public void Process_data_in_values_become_samples_of_the_unsigned_or_signed_variable()
+        {
+            var unsignedPv = new UnsignedIntegerProcessVariable("PDI_Distance");
+            var signedPv = new IntegerProcessVariable("PDI_Temperature");
+            var samples = new List<double>();
+            new NumericPdiSampleSource(unsignedPv).SampleChanged += (s, e) => samples.Add(e.Sample.Y);
+            new NumericPdiSampleSource(signedPv).SampleChanged += (s, e) => samples.Add(e.Sample.Y);
+
+            unsignedPv.Value = 4000000000;
+            signedPv.Value = -12;
+
+            Assert.Equal(new[] { 4000000000d, -12d }, samples);
         }
     }
 }
