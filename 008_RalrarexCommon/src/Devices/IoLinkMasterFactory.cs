@@ -2,6 +2,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Signals;
 
 namespace Ralrarex.Common.Devices
@@ -16,13 +17,14 @@ namespace Ralrarex.Common.Devices
         private readonly IIoLinkPortFactory _ioLinkPortFactory;
 
         public IoLinkMasterFactory(IIoddManager ioddManager, IIoddUpdateManager ioddUpdateManager, IIoddUpdateNotifier ioddUpdateNotifier, IVariableSyncManager syncManager, 
-            INotificationService notificationService, IMetaDataBuilder metaDataBuilder, ISensorVariableFactory sensorVariableFactory)
+            INotificationService notificationService, IMetaDataBuilder metaDataBuilder, ISensorVariableFactory sensorVariableFactory,
+            INameService nameService, IIolSensorIoddExtensionsFactory iolSensorIoddExtensionsFactory)
         {
             _notificationService = notificationService;
 
             // One sensor factory and one port factory are shared by all masters this factory
             // creates.
-            var ioLinkSensorFactory = new IoLinkSensorFactory(ioddManager, ioddUpdateManager, ioddUpdateNotifier, metaDataBuilder, sensorVariableFactory);
+            var ioLinkSensorFactory = new IoLinkSensorFactory(ioddManager, ioddUpdateManager, ioddUpdateNotifier, metaDataBuilder, sensorVariableFactory, nameService, iolSensorIoddExtensionsFactory);
             _ioLinkPortFactory = new IoLinkPortFactory(ioLinkSensorFactory, syncManager);
         }
 

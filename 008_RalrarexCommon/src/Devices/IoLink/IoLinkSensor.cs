@@ -257,7 +257,7 @@ namespace Ralrarex.Common.Devices.IoLink
             var pdoSignal = signalsFromDevice.FirstOrDefault(s => s.Name.Contains("PDO")) as ProcessDataSignal;
             var pdoOutSignal = signalsFromDevice.OfType<ProcessDataOutSignal>().FirstOrDefault(s => s.Name.Contains("PDO"));
 
-            var signalFactory = new IoddSignalsFactory(pdiSignal, pdoSignal, pdoOutSignal, iodd, _metaDataBuilder);
+            var signalFactory = new IoddSignalFactory(pdiSignal, pdoSignal, pdoOutSignal, iodd, _metaDataBuilder);
             return signalFactory.Create();
         }
 
