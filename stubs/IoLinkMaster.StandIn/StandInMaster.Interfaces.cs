@@ -10,7 +10,7 @@ namespace IoLinkMaster.StandIn
     {
         public IMasterInfo MasterInfo => this;
         public IEnumerable<IPortApi> PortApis => Ports;
-        public ConnectionInfo ConnectionInfo => new ConnectionInfo(ConnectionType.USB, "");
+        public ConnectionInfo ConnectionInfo => new ConnectionInfo(ConnectionType.Usb, "");
         public string MasterType => "StandIn";
         public string Version => "1.0";
         public string SerialNumber => Name;

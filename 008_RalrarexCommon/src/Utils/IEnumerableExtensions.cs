@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,6 +23,14 @@ namespace Ralrarex.Common.Utils
             {
                 collection.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The first item that matches, or default, as List&lt;T&gt;.Find gives for any IList.
+        /// </summary>
+        public static T Find<T>(this IList<T> list, Predicate<T> match)
+        {
+            return list.FirstOrDefault(i => match(i));
         }
     }
 }

@@ -7,8 +7,9 @@ namespace Ralrarex.Common.PluginInterfaces.IoLinkMaster
     {
         Unknown,
         Ethernet,
-        USB,
-        Wireless,
+        Usb,
+        Wifi,
+        Can,
     }
 
     /// <summary>

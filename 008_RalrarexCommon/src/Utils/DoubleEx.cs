@@ -1,0 +1,46 @@
+using System;
+using System.Globalization;
+
+namespace Ralrarex.Common.Utils
+{
+    public static class DoubleEx
+    {
+        private const double OneThousandth = 0.001;
+
+        /// <summary>
+        /// True when both values differ by less than 0.001.
+        /// </summary>
+        public static bool EqualsToOneThousandth(this double value, double other)
+        {
+            return Math.Abs(value - other) < OneThousandth;
+        }
+
+        /// <summary>
+        /// The power of ten of the leading digit: 347 gives 2, 0.01 gives -2; 0 gives 0.
+        /// </summary>
+        public static int GetOrderOfMagnitude(this double value)
+        {
+            return value == 0 ? 0 : (int)Math.Floor(Math.Log10(Math.Abs(value)));
+        }
+
+        /// <summary>
+        /// Rounds away the noise of binary fractions (0.1 * 3 gives 0.3); NaN and infinity pass
+        /// unchanged.
+        /// </summary>
+        public static double RoundRobust(this double value, int decimals = 10)
+        {
+            return double.IsNaN(value) || double.IsInfinity(value)
+                ? value
+                : Math.Round(value, Math.Min(decimals, 15), MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// The double the float's shortest decimal text stands for: 0.1f gives 0.1, not
+        /// 0.100000001490116.
+        /// </summary>
+        public static double PreciseConvertToDouble(this float value)
+        {
+            return double.Parse(value.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
+    }
+}
