@@ -5,6 +5,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.UserInterface;
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.Signals

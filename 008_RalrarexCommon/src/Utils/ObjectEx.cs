@@ -7,6 +7,14 @@ namespace Ralrarex.Common.Utils
     public static class ObjectEx
     {
         private static readonly ILogger Logger = Logging.Logger.Create("DoubleEx");
+        /// <summary>
+        /// A sequence that holds just this item.
+        /// </summary>
+        public static IEnumerable<T> ToEnumerable<T>(this T item)
+        {
+            yield return item;
+        }
+
         public static bool HasProperty(this object obj, string propertyName)
         {
             return obj.GetType().GetProperty(propertyName) != null;
