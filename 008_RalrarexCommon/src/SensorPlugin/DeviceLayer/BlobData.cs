@@ -25,7 +25,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public bool IsLittleEndian { get; }
         public bool IsDeviceAssigned { get; private set; }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             var portApi = sensor?.Port?.PortApi;
             if (portApi == null)

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -40,7 +41,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 
         public bool IsDeviceAssigned { get; private set; }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             // A command variable always uses subindex 0.
             Variable = sensor?.GetVariable<ISensorVariable<ulong?>>(VariableId, 0);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object>;
@@ -154,7 +155,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             }
         }
 
-        public virtual void AssignDevice(IIoLinkSensor sensor)
+        public virtual void AssignDevice(Devices.ISensor sensor)
         {
             // Unassigning first removes the handler from the old variable, so it is never
             // subscribed twice.

@@ -1,3 +1,4 @@
+using Ralrarex.Common.MetaData;
 using System;
 using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -64,9 +65,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public ISignalSource Source => BaseSignal.Source;
         public System.Collections.Generic.ICollection<IMetaData> MetaData => BaseSignal.MetaData;
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
-            _sensor = sensor;
+            _sensor = (IIoLinkSensor)sensor;
             IsDeviceAssigned = true;
             // Resolves the base signal as soon as the sensor is known; throws
             // InvalidDeviceException if the device lists no signals or none with the current ID.

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Utils;
@@ -279,7 +280,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// Limits loaded from the IODD are used only when nothing has set the limiter yet, and they
         /// depend on the Factor at this moment.
         /// </summary>
-        public override void AssignDevice(IIoLinkSensor sensor)
+        public override void AssignDevice(Devices.ISensor sensor)
         {
             base.AssignDevice(sensor);
             if (Limiter.ValuesHaveBeenSet)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
@@ -58,7 +59,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         /// <summary>
         /// Any earlier device is released first, so calling this twice does not add the bins again.
         /// </summary>
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             UnAssignDevice();
             if (sensor == null)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -336,7 +337,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// </summary>
         public List<SingleValueBase> ValueItems => (Variable ?? throw new InvalidCastException("Expected type of Variable is ISensorVariable")).Item?.ValueItems;
 
-        public override void AssignDevice(IIoLinkSensor sensor)
+        public override void AssignDevice(Devices.ISensor sensor)
         {
             base.AssignDevice(sensor);
 

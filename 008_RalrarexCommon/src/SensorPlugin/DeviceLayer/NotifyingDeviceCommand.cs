@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Services.BackgroundTasks;
@@ -66,7 +67,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             _command.SetSyncEngine(syncEngine);
         }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _command.AssignDevice(sensor);
         }

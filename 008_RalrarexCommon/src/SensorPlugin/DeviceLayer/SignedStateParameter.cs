@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Ralrarex.Common.Notifications;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 

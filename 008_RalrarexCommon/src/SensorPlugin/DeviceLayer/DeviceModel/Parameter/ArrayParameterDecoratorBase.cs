@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -43,6 +44,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
         {
             add => _parameter.ValueChanged += value;
             remove => _parameter.ValueChanged -= value;
+        }
+
+        public event EventHandler<IVariableState> VariableStateChanged
+        {
+            add => _parameter.VariableStateChanged += value;
+            remove => _parameter.VariableStateChanged -= value;
         }
 
         public bool IsDeviceAssigned => _parameter.IsDeviceAssigned;
@@ -122,7 +129,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
             _parameter.UnAssignDevice();
         }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _parameter.AssignDevice(sensor);
         }

@@ -1,5 +1,4 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enum;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.Utils;

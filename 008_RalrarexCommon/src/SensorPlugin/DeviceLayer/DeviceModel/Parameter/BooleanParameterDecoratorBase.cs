@@ -1,5 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -43,6 +44,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             add => _parameter.ValueChanged += value;
             remove => _parameter.ValueChanged -= value;
+        }
+
+        public event EventHandler<IVariableState> VariableStateChanged
+        {
+            add => _parameter.VariableStateChanged += value;
+            remove => _parameter.VariableStateChanged -= value;
         }
 
         #endregion
@@ -98,7 +105,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             _parameter.ForceUpdate();
         }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _parameter.AssignDevice(sensor);
         }

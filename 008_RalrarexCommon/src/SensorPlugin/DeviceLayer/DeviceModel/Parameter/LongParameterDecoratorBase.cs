@@ -1,5 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Utils;
 using System;
@@ -50,6 +51,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             add => _parameter.ValueChanged += value;
             remove => _parameter.ValueChanged -= value;
+        }
+
+        public event EventHandler<IVariableState> VariableStateChanged
+        {
+            add => _parameter.VariableStateChanged += value;
+            remove => _parameter.VariableStateChanged -= value;
         }
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged
@@ -239,7 +246,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// Device binding and cyclic updates run on the wrapped parameter, so assigning through the
         /// decorator and through the wrapped instance has the same effect.
         /// </summary>
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _parameter.AssignDevice(sensor);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
@@ -30,6 +31,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             add => _parameter.ValueChanged += value;
             remove => _parameter.ValueChanged -= value;
+        }
+
+        public event EventHandler<IVariableState> VariableStateChanged
+        {
+            add => _parameter.VariableStateChanged += value;
+            remove => _parameter.VariableStateChanged -= value;
         }
 
         public string Title
@@ -72,7 +79,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             return _parameter.GetMaxLength();
         }
 
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _parameter.AssignDevice(sensor);
         }

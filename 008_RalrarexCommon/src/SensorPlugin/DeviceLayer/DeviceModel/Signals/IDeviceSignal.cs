@@ -1,6 +1,5 @@
 using System;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.MetaData;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Signals;

@@ -1,3 +1,4 @@
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
@@ -126,7 +127,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// <summary>
         /// Device binding lives on the inner signal, so IsDeviceAssigned follows these calls.
         /// </summary>
-        public void AssignDevice(IIoLinkSensor sensor) => _numericSignal.AssignDevice(sensor);
+        public void AssignDevice(Devices.ISensor sensor) => _numericSignal.AssignDevice(sensor);
 
         public void UnAssignDevice() => _numericSignal.UnAssignDevice();
 

@@ -1,3 +1,4 @@
+using Ralrarex.Common.MetaData;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
@@ -79,7 +80,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
         /// <summary>
         /// Both halves are assigned the same sensor, so reading and writing target one device.
         /// </summary>
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _signal.AssignDevice(sensor);
             _writableSignal.AssignDevice(sensor);

@@ -1,3 +1,4 @@
+using Ralrarex.Common.MetaData;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices.IoLink;
@@ -75,7 +76,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// Binding and unbinding the device affect only the wrapped signal; this wrapper keeps no
         /// device state of its own.
         /// </summary>
-        public void AssignDevice(IIoLinkSensor sensor)
+        public void AssignDevice(Devices.ISensor sensor)
         {
             _signal.AssignDevice(sensor);
         }

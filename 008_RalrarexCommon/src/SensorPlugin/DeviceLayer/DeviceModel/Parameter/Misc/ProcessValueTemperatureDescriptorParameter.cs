@@ -1,11 +1,5 @@
 using System;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Base;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc

@@ -1,10 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Device;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Factor.NumberFormat;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Range.Limiter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc

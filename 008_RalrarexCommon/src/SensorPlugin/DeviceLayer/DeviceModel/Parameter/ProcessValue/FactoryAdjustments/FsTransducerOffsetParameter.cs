@@ -1,9 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueProcessing;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModelFactory.Directory;
-using Ralrarex.Common.SensorPlugin.Utils;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
 
@@ -50,7 +51,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// <summary>
         /// A calculated value has no device description, so there are no value items.
         /// </summary>
-        public List<ISingleValue> ValueItems { get; } = new List<ISingleValue>();
+        public List<SingleValueBase> ValueItems { get; } = new List<SingleValueBase>();
 
         public DeviceState DefaultDeviceState { get; set; }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long
@@ -21,7 +22,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             set => Parameter.Value = value;
         }
 
-        public List<ISingleValue> ValueItems => Parameter.ValueItems;
+        public List<SingleValueBase> ValueItems => Parameter.ValueItems;
 
         public DeviceState DefaultDeviceState
         {

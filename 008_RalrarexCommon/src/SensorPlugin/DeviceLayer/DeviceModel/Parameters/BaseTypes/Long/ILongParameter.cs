@@ -1,4 +1,5 @@
 using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
@@ -20,6 +21,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// <summary>
         /// Single-value items that go with this parameter's values.
         /// </summary>
-        List<ISingleValue> ValueItems { get; }
+        List<SingleValueBase> ValueItems { get; }
     }
 }
