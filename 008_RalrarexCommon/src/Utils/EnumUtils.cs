@@ -45,6 +45,14 @@ namespace Ralrarex.Common.Utils
             return GetCustomAttribute<PhysicalQuantityAttributes.PhysicalQuantityAttribute>(value)?.Name;
         }
 
+        /// <summary>
+        /// The unit a state flag stands for: a Unit as it is, another enum by its name, else None.
+        /// </summary>
+        public static Unit ToUnit(this Enum value)
+        {
+            return value is Unit unit ? unit : Enum.TryParse(value.ToString(), out Unit named) ? named : Unit.None;
+        }
+
         public static IEnumerable<T> GetEnumValues<T>()
             where T : Enum
         {

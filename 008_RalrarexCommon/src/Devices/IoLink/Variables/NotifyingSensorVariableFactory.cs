@@ -70,6 +70,11 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             return null;
         }
 
+        public ISensorVariable Create(IDataItem item, IDataItemAccessor accessor)
+        {
+            return item is DataItemBase dataItem ? Create(dataItem, accessor) : null;
+        }
+
         private NotifyingSensorVariable<T> CreateVariable<T>(DataItemBase item, IDataItemAccessor accessor)
         {
             // If the inner factory returns a different generic type, the cast gives null and the

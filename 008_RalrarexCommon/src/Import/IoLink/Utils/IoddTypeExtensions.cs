@@ -1,4 +1,4 @@
-using Ralrarex.Common.Devices.DeviceMenu;
+using Ralrarex.Common.Import.IoLink.UserInterface;
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 
 namespace Ralrarex.Common.Import.IoLink.Utils;
