@@ -128,7 +128,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 
             try
             {
-                _syncEngine.UpdateIfNecessary(Variable);
+                UpdateIfDynamicOrNotInSync();
             }
             catch (Exception exception)
             {

@@ -82,6 +82,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 
         public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
 
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
+
         private IDeviceParameterBuilder _builderOfOffsetProvidingParameter;
         private IDeviceParameterBuilder _builderOfLimiterProvidingParameter;
         private IDeviceParameterBuilder _builderOfScaleFactorProvidingParameter;

@@ -36,6 +36,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
 
         public event EventHandler<UnitChangedEventArgs> UnitChanged;
 
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
+
         public bool IsBuilderOf<T2>()
         {
             return typeof(T2) == typeof(TBuilderOf);
