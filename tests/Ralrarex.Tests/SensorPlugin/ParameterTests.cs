@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+using Xunit;
+
+namespace Ralrarex.Tests.SensorPlugin
+{
+    /// <summary>
+    /// Parameters built the way the plugins build them, assigned to a device and synced by the
+    /// program's sync engine.
+    /// </summary>
+    public class ParameterTests
+    {
+        private static T Assign<T>(IDeviceParameterBuilder builder, TestDevice device) where T : IDeviceParameter
+        {
+            var parameter = (T)builder.Build(null);
+            parameter.SetSyncEngine(device.SyncEngine);
+            parameter.AssignDevice(device);
+            return parameter;
+        }
+
+        [Fact]
+        public void A_builder_set_builds_parameters_that_read_their_values_from_the_device()
+        {
+            using var device = new TestDevice();
+            device.Port.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
+            device.Port.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').ToCharArray().Select(c => (byte)c).ToArray());
+            var gain = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Gain").WithTitle("Gain"), device);
+            var tag = Assign<IStringParameter>(new StringParameterBuilder<StringParameter>().WithVariableId("V_Tag"), device);
+
+            gain.ForceUpdate();
+            tag.ForceUpdate();
+
+            Assert.Equal(("Gain", 1.5f, "Tank 7"), (gain.Title, gain.Value, tag.Value));
+        }
+
+        [Fact]
+        public void A_scaled_value_is_limited_unscaled_by_factor_and_offset_written_to_the_device_and_reported()
+        {
+            using var device = new TestDevice();
+            device.Add(new FloatSensorVariable(new FloatItem("V_Scale", new Float32T()) { Index = 70, AccessRights = Access.ReadWrite }, device.Accessor));
+            var offset = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Scale")
+                .WithFactor(0.1).WithUnit(Unit.Millimeter).WithMinLimit(-5).WithMaxLimit(20), device);
+            offset.Offset = 2;
+            var reported = new List<object>();
+            offset.ValueChanged += (s, e) => reported.Add(e.Value);
+
+            offset.ScaledValue = 35;
+            var high = device.Port.ReadParameter(70, 0, 32);
+            offset.ScaledValue = -10;
+
+            Assert.Equal(new byte[] { 0x43, 0x34, 0, 0 }, high);
+            Assert.Equal(new byte[] { 0xC2, 0x8C, 0, 0 }, device.Port.ReadParameter(70, 0, 32));
+            Assert.Equal((-70f, -5.0, Unit.Millimeter), (offset.Value, offset.ScaledValue, offset.Unit));
+            Assert.Equal(new object[] { 180f, -70f }, reported);
+        }
+    }
+}
