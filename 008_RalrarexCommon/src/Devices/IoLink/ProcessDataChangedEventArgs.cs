@@ -7,10 +7,13 @@ namespace Ralrarex.Common.Devices.IoLink
     /// </summary>
     public class ProcessDataChangedEventArgs : EventArgs
     {
-        public ProcessDataChangedEventArgs(ProcessData processData)
+        public ProcessDataChangedEventArgs(ProcessData processData, DateTime? timeStamp = null)
         {
             ProcessData = processData;
+            TimeStamp = timeStamp ?? DateTime.Now;
         }
+
+        public DateTime TimeStamp { get; }
 
         public ProcessData ProcessData { get; }
     }

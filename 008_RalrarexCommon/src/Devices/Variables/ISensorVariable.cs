@@ -19,6 +19,8 @@ public interface ISensorVariable : INotifyPropertyChanged
     void WriteToDevice();
     bool IsWritable { get; }
     bool IsReadable { get; }
+    event EventHandler<ValueChangedEventArgs> ValueChanged;
+    event EventHandler<VariableStateChangedEventArgs> StateChanged;
 }
 
 /// <summary>

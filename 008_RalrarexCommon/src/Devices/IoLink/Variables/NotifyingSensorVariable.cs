@@ -48,6 +48,18 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             remove => _sensorVariable.PropertyChanged -= value;
         }
 
+        public event EventHandler<ValueChangedEventArgs> ValueChanged
+        {
+            add => _sensorVariable.ValueChanged += value;
+            remove => _sensorVariable.ValueChanged -= value;
+        }
+
+        public event EventHandler<VariableStateChangedEventArgs> StateChanged
+        {
+            add => _sensorVariable.StateChanged += value;
+            remove => _sensorVariable.StateChanged -= value;
+        }
+
         public bool ReadFromDevice()
         {
             return _sensorVariable.ReadFromDevice();

@@ -30,6 +30,9 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
 
         public DataItemBase Item => DataItem;
 
+        public event EventHandler<ValueChangedEventArgs> ValueChanged;
+        public event EventHandler<VariableStateChangedEventArgs> StateChanged;
+
         public abstract T Value { get; set; }
         public abstract T GetDefaultValue();
 
@@ -50,6 +53,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 {
                     _state = value;
                     NotifyOfPropertyChange(nameof(State));
+                    StateChanged?.Invoke(this, new VariableStateChangedEventArgs(value));
                 }
             }
         }
@@ -78,6 +82,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 if (valueChanged)
                 {
                     NotifyOfPropertyChange(nameof(Value));
+                    ValueChanged?.Invoke(this, new ValueChangedEventArgs());
                 }
             }
             catch (Exception ex)
@@ -107,6 +112,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 State = CommonVariableState.Create(VariableState.SyncWithDevice);
                 // Value is notified even if the value itself did not change.
                 NotifyOfPropertyChange(nameof(Value));
+                ValueChanged?.Invoke(this, new ValueChangedEventArgs());
             }
             catch (Exception ex)
             {
