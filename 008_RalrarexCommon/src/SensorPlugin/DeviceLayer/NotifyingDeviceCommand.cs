@@ -100,11 +100,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 SendCommandAndObserveProgress(commandProgress);
             });
             var taskOptions = new TaskOptions((Title ?? "Action") + " in progress...", "This may take up to 10 seconds.", commandProgress);
-            taskOptions.AddSuccessInfo((Title ?? "Action") + " successful", string.Empty);
-            taskOptions.AddErrorInfo((Title ?? "Action") + " failed", string.Empty);
+            taskOptions.AddCompletionInfo((Title ?? "Action") + " successful", string.Empty);
+            taskOptions.AddFaultedInfo((Title ?? "Action") + " failed", string.Empty);
             // The notification service observes the task to show success or error text and the
             // progress messages.
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For1Second, DisplayDuration.For5Seconds));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For5Seconds));
             try
             {
                 task.Start();
