@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,6 +32,14 @@ namespace Ralrarex.Common.Utils
         public static T Find<T>(this IList<T> list, Predicate<T> match)
         {
             return list.FirstOrDefault(i => match(i));
+        }
+
+        /// <summary>
+        /// The first item of type T that matches, or default.
+        /// </summary>
+        public static T FirstOfType<T>(this IEnumerable source, Func<T, bool> match = null)
+        {
+            return source.OfType<T>().FirstOrDefault(i => match == null || match(i));
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Ralrarex.Common.Devices.IoLink;
 /// <summary>
 /// An ISensor on an IO-Link port, with device info, events and IODD access.
 /// </summary>
-public interface IIoLinkSensor : ISensor
+public interface IIoLinkSensor : ISensor, IIoddConsumer
 {
     event EventHandler<PluginInterfaces.IoLinkMaster.EventOccuredEventArgs> EventOccurred;
     event EventHandler VariableWrittenEvent;

@@ -49,4 +49,10 @@ public enum SystemCommand
     /// Re-set device parameters to factory settings.
     /// </summary>
     RestoreFactorySettings = 0x82,   
+    /// <summary>
+    /// The vendor's command that makes the device identify itself. No file gives its byte (vendor
+    /// commands lie from 0xA0); this value, beyond any command byte, matches no command a device
+    /// lists, so it is never sent.
+    /// </summary>
+    IdentMode = 0x100,
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.Variables;
 
@@ -311,6 +312,15 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Splits variables into those made of element variables (arrays, records) and plain ones.
+        /// </summary>
+        public static (List<ISensorVariable> compositeVariables, List<ISensorVariable> plainVariables) ExtractCompositeAndPlainVariables(this IEnumerable<ISensorVariable> variables)
+        {
+            var lookup = variables.ToLookup(v => v is ISensorVariable<IEnumerable<ISensorVariable>>);
+            return (lookup[true].ToList(), lookup[false].ToList());
         }
     }
 }
