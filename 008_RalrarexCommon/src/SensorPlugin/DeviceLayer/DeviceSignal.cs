@@ -48,6 +48,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             UpdateBaseSignal();
         }
 
+        public event EventHandler BaseSignalChanged;
+
+        public event EventHandler IsActiveChanged;
+
         public ISignal BaseSignal { get; protected set; }
 
         private bool SignalHasMultipleSources => _sourceSelectionParameter != null;
@@ -131,6 +135,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             }
             var baseSignal = GetBaseSignal(sensorSignals);
             AssignBaseSignal(baseSignal);
+            // A new base signal may differ in its active state as well.
+            BaseSignalChanged?.Invoke(this, EventArgs.Empty);
+            IsActiveChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private ISignal GetBaseSignal(System.Collections.Generic.IEnumerable<ISignal> sensorSignals)
