@@ -1,6 +1,8 @@
 // The master interfaces of Ralrarex.Common that the stand-in implements (see StandInMaster.cs).
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 
@@ -22,10 +24,29 @@ namespace IoLinkMaster.StandIn
         }
     }
 
-    public partial class StandInPort : IPortApi, ISupportEvents
+    public partial class StandInPort : ISupportEvents
     {
         public event EventHandler<EventOccuredEventArgs> EventsOccured;
 
         partial void OnEventSent(Event @event) => EventsOccured?.Invoke(this, new EventOccuredEventArgs(@event));
+    }
+
+    /// <summary>
+    /// The connection (USB or Ethernet) through which the program reaches the master.
+    /// </summary>
+    public class StandInConnection : IIoLinkMasterConnection
+    {
+        private readonly StandInMaster _master;
+
+        public StandInConnection(StandInMaster master)
+        {
+            _master = master;
+        }
+
+        public IDeviceConnectionParameters ConnectionParameters => null;
+
+        public Task<IDeviceApi> ConnectAsync() => Task.FromResult<IDeviceApi>(_master);
+
+        public Task DisconnectAsync() => Task.CompletedTask;
     }
 }

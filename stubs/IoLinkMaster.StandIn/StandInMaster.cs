@@ -24,7 +24,7 @@ namespace IoLinkMaster.StandIn
         public IReadOnlyList<StandInPort> Ports { get; }
     }
 
-    public partial class StandInPort
+    public partial class StandInPort : PortApiBase
     {
         private const int IndexNotAvailable = 0x8011;
 
@@ -36,27 +36,24 @@ namespace IoLinkMaster.StandIn
         public StandInPort(int portIndex)
         {
             PortIndex = portIndex;
+            Mode = Mode.IoLink;
         }
 
-        public event EventHandler<StateChangedEventArgs> StateChanged;
-        public event EventHandler<ProcessDataChangedEventArgs> ProcessDataChanged;
-
-        public int PortIndex { get; }
-        public Mode Mode { get; set; } = Mode.IoLink;
-        public OperationalState OperationalState { get; private set; } = OperationalState.NotConnected;
+        public override int PortIndex { get; }
+        public override OperationalState OperationalState { get; protected set; } = OperationalState.NotConnected;
 
         #region Master side (what the program calls)
-        public ProcessData GetProcessDataIn() => _processDataIn;
+        public override ProcessData GetProcessDataIn() => _processDataIn;
 
-        public ProcessData GetProcessDataOut() => new ProcessData(_processDataOut, true);
+        public override ProcessData GetProcessDataOut() => new ProcessData(_processDataOut, true);
 
-        public void SetProcessDataOut(byte[] data) => _processDataOut = data.ToArray();
+        public override void SetProcessDataOut(byte[] data) => _processDataOut = data.ToArray();
 
         /// <summary>
         /// A subindex never written answers as the device would: ErrorType 0x8011, index not
         /// available.
         /// </summary>
-        public byte[] ReadParameter(int index, int subIndex, int size)
+        public override byte[] ReadParameter(int index, int subIndex, int size)
         {
             if (_parameters.TryGetValue((index, subIndex), out var value))
             {
@@ -66,7 +63,7 @@ namespace IoLinkMaster.StandIn
             throw CommunicationErrorHandler.CreateException(IndexNotAvailable);
         }
 
-        public void WriteParameter(int index, int subIndex, byte[] value) => _parameters[(index, subIndex)] = value.ToArray();
+        public override void WriteParameter(int index, int subIndex, byte[] value) => _parameters[(index, subIndex)] = value.ToArray();
 
         public IEnumerable<Event> GetEvents()
         {
@@ -74,20 +71,30 @@ namespace IoLinkMaster.StandIn
             _events.Clear();
             return events;
         }
+
+        protected override void SetDeviceOperational(DeviceInfo deviceInfo)
+        {
+        }
         #endregion
 
         #region Device side (what the device on the port does)
+        /// <summary>
+        /// The device starts up: its direct parameter page (index 0) must have been written.
+        /// </summary>
         public void Connect()
         {
-            var old = OperationalState;
-            OperationalState = OperationalState.Operate;
-            StateChanged?.Invoke(this, new StateChangedEventArgs(old, OperationalState));
+            OperationalState = UpdateState(OperationalState.Operate);
+        }
+
+        public void Disconnect()
+        {
+            OperationalState = UpdateState(OperationalState.NoDevice);
         }
 
         public void SendProcessDataIn(byte[] data, bool valid = true)
         {
             _processDataIn = new ProcessData(data.ToArray(), valid);
-            ProcessDataChanged?.Invoke(this, new ProcessDataChangedEventArgs(_processDataIn));
+            UpdateProcessData(_processDataIn.Data, valid);
         }
 
         public void SendEvent(EventMode mode, EventType type, int code)

@@ -1,31 +1,164 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using IoLinkMaster.StandIn;
+using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Definitions;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.MetaData;
-using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
+using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Signals;
 using Xunit;
 
 namespace Ralrarex.Tests.Devices
 {
     /// <summary>
-    /// The test device of Import/TestDevice-IODD1.1.xml on a port of the master stand-in: its
-    /// parameters, process data and events as the IODD describes them.
+    /// The test device of Import/TestDevice-IODD1.1.xml on port 1 of the master stand-in, reached
+    /// as the program reaches it: master, port, sensor with its IODD, variables, signals, events.
     /// </summary>
-    public class IoddDeviceTests
+    public class IoddDeviceTests : IAsyncLifetime
     {
-        private readonly StandInPort _port = new StandInMaster("M1", 2).Ports[0];
-        private readonly Iodd _iodd = LoadIodd();
+        // Direct parameter page 1: revision 1.1, 3 bytes in, 8 bits out, vendor 888, device 70001.
+        private static readonly byte[] DirectParameterPage = { 0, 0, 0, 1, 0x11, 0x82, 0x08, 0x03, 0x78, 0x01, 0x11, 0x71, 0, 0, 0, 0 };
+
+        private readonly StandInMaster _master = new StandInMaster("M1", 2);
+        private readonly Ralrarex.Common.Devices.IoLink.IoLinkMaster _ioLinkMaster;
+        private IIoLinkPort _port;
+        private IIoLinkSensor _sensor;
+
+        public IoddDeviceTests()
+        {
+            var sensorFactory = new IoLinkSensorFactory(new Iodds(LoadIodd()), null, null, new NoMetaData(), new SensorVariableFactory(), new Names(), new IolSensorIoddExtensionsFactory());
+            _ioLinkMaster = new Ralrarex.Common.Devices.IoLink.IoLinkMaster(new StandInConnection(_master), new IoLinkPortFactory(sensorFactory, null));
+        }
+
+        private StandInPort Device => _master.Ports[0];
+
+        public async Task InitializeAsync()
+        {
+            await _ioLinkMaster.Connect();
+            Device.WriteParameter(0, 0, DirectParameterPage);
+            Device.Connect();
+            _port = _ioLinkMaster.Ports.First();
+            _sensor = _port.Sensor;
+        }
+
+        public Task DisposeAsync() => _ioLinkMaster.Disconnect();
+
+        [Fact]
+        public void A_device_that_comes_up_gets_a_sensor_with_the_identity_it_reports_and_loses_it_when_it_goes()
+        {
+            Assert.Equal(IoLinkPortState.Operational, _port.State);
+            Assert.Equal((888, 70001, IoLinkRevision.V11), (_sensor.VendorId, _sensor.DeviceId, _sensor.DeviceInfo.Revision));
+            Assert.Equal((24, 3, 8, 1), (_sensor.DeviceInfo.PdiBitCount, _sensor.DeviceInfo.PdiByteCount, _sensor.DeviceInfo.PdoBitCount, _sensor.DeviceInfo.PdoByteCount));
+            Assert.Null(_sensor.DeviceInfo.ProductName);
+            Assert.True(_sensor.HasIodd);
+
+            Device.Disconnect();
+
+            Assert.Equal(IoLinkPortState.NotConnected, _port.State);
+            Assert.Null(_port.Sensor);
+        }
+
+        [Fact]
+        public void A_parameter_is_written_and_read_by_index_and_a_refused_read_becomes_an_error_state()
+        {
+            var setpoint = _sensor.GetVariable<ISensorVariable<ulong?>>("V_Setpoint");
+            var changes = 0;
+            setpoint.ValueChanged += (s, e) => changes++;
+
+            setpoint.Value = 500;
+            setpoint.WriteToDevice();
+            Assert.Equal(new byte[] { 0x01, 0xF4 }, Device.ReadParameter(64, 0, 2));
+            Device.WriteParameter(64, 0, new byte[] { 0, 42 });
+            setpoint.ReadFromDevice();
+            Assert.Equal((42UL, 2), (setpoint.Value, changes));
+
+            var offset = _sensor.GetVariable<ISensorVariable<long?>>("V_Offset");
+            offset.ReadFromDevice();
+            Assert.Equal("Failed to read variable V_Offset due to IO Link exception. Index not available (0x8011)", ((IVariableErrorState)offset.State).ErrorText);
+        }
+
+        [Fact]
+        public void An_array_element_without_subindex_access_is_cut_out_of_and_placed_into_its_parameter()
+        {
+            var accessor = new PortDataItemAccessor(_port.PortApi);
+            var level2 = (UIntegerItem)((ArrayItem)_sensor.IoddExt.Iodd.Variables.Get("V_Levels")).Items[1];
+            Device.WriteParameter(68, 0, new byte[] { 1, 2, 3, 4 });
+
+            Assert.Equal(2UL, accessor.Read(level2));
+            accessor.Write(level2, 9);
+            Assert.Equal(new byte[] { 1, 9, 3, 4 }, Device.ReadParameter(68, 0, 32));
+        }
+
+        [Fact]
+        public void Process_data_in_is_decoded_into_item_signals_and_a_set_item_is_encoded_into_process_data_out()
+        {
+            var signals = _sensor.GetSignals().ToDictionary(s => s.Id);
+            var distances = new List<int>();
+            var switches = new List<bool>();
+            ((Signal<int>)signals["PD_In_SubIndex1"]).Subscribe(s => distances.Add(s.Value));
+            ((Signal<bool>)signals["PD_In_SubIndex2"]).Subscribe(s => switches.Add(s.Value));
+
+            // Distance: 16 bits from bit 8, signed; switch: bit 0.
+            Device.SendProcessDataIn(new byte[] { 0xFF, 0x38, 0x01 });
+            Device.SendProcessDataIn(new byte[] { 0x01, 0x2C, 0x00 });
+            Device.SendProcessDataIn(new byte[] { 0x00, 0x00, 0x01 }, valid: false);
+            ((IWritableSignal<ulong>)signals["SET_PD_Out"]).Write(200);
+
+            Assert.Equal(new[] { -200, 300 }, distances);
+            Assert.Equal(new[] { true, false }, switches);
+            Assert.False(signals["PD_In_SubIndex1"].IsValid);
+            Assert.Equal(new byte[] { 200 }, Device.GetProcessDataOut().Data);
+        }
+
+        [Fact]
+        public void An_event_the_device_sends_reaches_the_sensor_with_the_severity_its_IODD_gives_the_code()
+        {
+            var received = new List<Event>();
+            _sensor.EventOccurred += (s, e) => received.Add(e.Event);
+
+            Device.SendEvent(EventMode.Appears, EventType.Warning, 36000);
+
+            var @event = Assert.Single(received);
+            Assert.Equal((EventMode.Appears, 36000), (@event.Mode, @event.Code));
+            Assert.Equal(EventSeverity.Warning, _sensor.IoddExt.Iodd.GetEventDescription(@event.Code).Severity);
+        }
+
+        private static Iodd LoadIodd([CallerFilePath] string source = "")
+        {
+            var file = Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
+            var loader = new IoddLoader();
+            using var stream = File.OpenRead(file);
+            return Iodd.CreateInstance(loader.CreateSourceInfo(stream, IoddFileType.Xml, file), new NoStandardValues(), null, loader);
+        }
+
+        private class Iodds : IIoddManager
+        {
+            private readonly Iodd _iodd;
+            public Iodds(Iodd iodd) => _iodd = iodd;
+            public Iodd FindIodd(int vendorId, int deviceId) => (vendorId, deviceId) == (_iodd.VendorId, _iodd.DeviceId) ? _iodd : null;
+        }
+
+        private class Names : INameService
+        {
+            public event EventHandler<RenameEventArgs> RenameEvent;
+            public void Rename(string id, string name) => RenameEvent?.Invoke(this, null);
+            public void Rename(IDevice device, string name) => RenameEvent?.Invoke(this, null);
+            public string GetName(string id, string defaultName = "") => defaultName;
+            public string GetName(IDevice device) => device.Identity.Name;
+            public StringDictionary GetDeviceNames(IDevice device) => null;
+            public void RegisterDeviceNameProvider(IProvideDeviceNames device) { }
+        }
 
         private class NoStandardValues : IIoddStandardValues
         {
@@ -38,73 +171,6 @@ namespace Ralrarex.Tests.Devices
         private class NoMetaData : IMetaDataBuilder
         {
             public IEnumerable<IMetaData> CreateMetaData(int vendorId, int deviceId, string groupName, DataItemBase item) => Enumerable.Empty<IMetaData>();
-        }
-
-        private static Iodd LoadIodd([CallerFilePath] string source = "")
-        {
-            var file = Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
-            var loader = new IoddLoader();
-            using var stream = File.OpenRead(file);
-            return Iodd.CreateInstance(loader.CreateSourceInfo(stream, IoddFileType.Xml, file), new NoStandardValues(), null, loader);
-        }
-
-        [Fact]
-        public void A_parameter_is_written_and_read_by_index_and_an_array_element_within_its_parameter()
-        {
-            var accessor = new PortDataItemAccessor(_port);
-            var items = _iodd.Variables.Enumerate().ToDictionary(i => i.Id);
-            var setpoint = new UIntegerSensorVariable((UIntegerItem)items["V_Setpoint"], accessor) { Value = 500 };
-
-            setpoint.WriteToDevice();
-            Assert.Equal(new byte[] { 0x01, 0xF4 }, _port.ReadParameter(64, 0, 16));
-            _port.WriteParameter(64, 0, new byte[] { 0, 42 });
-            setpoint.ReadFromDevice();
-            Assert.Equal(42UL, setpoint.Value);
-
-            // V_Levels allows no subindex access: element 2 is cut out of and placed into all 4 bytes.
-            var level2 = (UIntegerItem)((ArrayItem)items["V_Levels"]).Items[1];
-            _port.WriteParameter(68, 0, new byte[] { 1, 2, 3, 4 });
-            Assert.Equal(2UL, accessor.Read(level2));
-            accessor.Write(level2, 9);
-            Assert.Equal(new byte[] { 1, 9, 3, 4 }, _port.ReadParameter(68, 0, 32));
-        }
-
-        [Fact]
-        public void Process_data_in_is_decoded_into_item_signals_and_a_set_item_is_encoded_into_process_data_out()
-        {
-            var processDataIn = Observable.FromEventPattern<ProcessDataChangedEventArgs>(h => _port.ProcessDataChanged += h, h => _port.ProcessDataChanged -= h)
-                .Select(e => new Sample<ProcessData>(e.EventArgs.ProcessData, DateTime.Now));
-            using var pdi = new ProcessDataSignal("PDI", "PDI", null, processDataIn, null);
-            var pdo = new ProcessDataOutSignal("SET_PDO", "SET_PDO", null, _port);
-            var signals = new IoddSignalFactory(pdi, null, pdo, _iodd, new NoMetaData()).Create().ToDictionary(s => s.Id);
-            var distances = new List<int>();
-            var switches = new List<bool>();
-            ((Signal<int>)signals["PD_In_SubIndex1"]).Subscribe(s => distances.Add(s.Value));
-            ((Signal<bool>)signals["PD_In_SubIndex2"]).Subscribe(s => switches.Add(s.Value));
-
-            // Distance: 16 bits from bit 8, signed; switch: bit 0.
-            _port.SendProcessDataIn(new byte[] { 0xFF, 0x38, 0x01 });
-            _port.SendProcessDataIn(new byte[] { 0x01, 0x2C, 0x00 });
-            _port.SendProcessDataIn(new byte[] { 0x00, 0x00, 0x01 }, valid: false);
-            ((IWritableSignal<ulong>)signals["SET_PD_Out"]).Write(200);
-
-            Assert.Equal(new[] { -200, 300 }, distances);
-            Assert.Equal(new[] { true, false }, switches);
-            Assert.False(signals["PD_In_SubIndex1"].IsValid);
-            Assert.Equal(new byte[] { 200 }, _port.GetProcessDataOut().Data);
-        }
-
-        [Fact]
-        public void An_event_the_device_sends_arrives_with_the_severity_its_IODD_gives_the_code()
-        {
-            var received = new List<Event>();
-            ((ISupportEvents)_port).EventsOccured += (s, e) => received.Add(e.Event);
-
-            _port.SendEvent(EventMode.Appears, EventType.Warning, 36000);
-
-            var @event = Assert.Single(received);
-            Assert.Equal((EventMode.Appears, 36000), (@event.Mode, @event.Code));
-            Assert.Equal(EventSeverity.Warning, _iodd.GetEventDescription(@event.Code).Severity);
         }
     }
 }
