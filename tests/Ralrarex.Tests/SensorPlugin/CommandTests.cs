@@ -40,12 +40,12 @@ namespace Ralrarex.Tests.SensorPlugin
             teach.AssignDevice(device);
 
             Assert.True(reset.SendCommand());
-            var afterReset = device.Port.ReadParameter(2, 0, 8);
-            device.Port.WriteParameter(66, 0, new byte[] { 0x40, 0x00, 0x00, 0x00 });
+            var afterReset = device.MasterPort.ReadParameter(2, 0, 8);
+            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x40, 0x00, 0x00, 0x00 });
             Assert.True(teach.SendCommand());
 
             Assert.Equal(new byte[] { 128 }, afterReset);
-            Assert.Equal(new byte[] { 67 }, device.Port.ReadParameter(2, 0, 8));
+            Assert.Equal(new byte[] { 67 }, device.MasterPort.ReadParameter(2, 0, 8));
             Assert.Equal(2f, gain.Value);
         }
     }

@@ -32,8 +32,8 @@ namespace Ralrarex.Tests.SensorPlugin
         public void A_builder_set_builds_parameters_that_read_their_values_from_the_device()
         {
             using var device = new TestDevice();
-            device.Port.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
-            device.Port.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').ToCharArray().Select(c => (byte)c).ToArray());
+            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
+            device.MasterPort.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').ToCharArray().Select(c => (byte)c).ToArray());
             var gain = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Gain").WithTitle("Gain"), device);
             var tag = Assign<IStringParameter>(new StringParameterBuilder<StringParameter>().WithVariableId("V_Tag"), device);
 
@@ -55,11 +55,11 @@ namespace Ralrarex.Tests.SensorPlugin
             offset.ValueChanged += (s, e) => reported.Add(e.Value);
 
             offset.ScaledValue = 35;
-            var high = device.Port.ReadParameter(70, 0, 32);
+            var high = device.MasterPort.ReadParameter(70, 0, 32);
             offset.ScaledValue = -10;
 
             Assert.Equal(new byte[] { 0x43, 0x34, 0, 0 }, high);
-            Assert.Equal(new byte[] { 0xC2, 0x8C, 0, 0 }, device.Port.ReadParameter(70, 0, 32));
+            Assert.Equal(new byte[] { 0xC2, 0x8C, 0, 0 }, device.MasterPort.ReadParameter(70, 0, 32));
             Assert.Equal((-70f, -5.0, Unit.Millimeter), (offset.Value, offset.ScaledValue, offset.Unit));
             Assert.Equal(new object[] { 180f, -70f }, reported);
         }
