@@ -63,5 +63,27 @@ namespace Ralrarex.Tests.SensorPlugin
             Assert.Equal((-70f, -5.0, Unit.Millimeter), (offset.Value, offset.ScaledValue, offset.Unit));
             Assert.Equal(new object[] { 180f, -70f }, reported);
         }
+
+        [Fact]
+        public void A_calculated_parameter_follows_its_source_on_the_device_and_writes_limited_values_back_through_it()
+        {
+            using var device = new TestDevice();
+            device.Add(new FloatSensorVariable(new FloatItem("V_Scale", new Float32T()) { Index = 70, AccessRights = Access.ReadWrite }, device.Accessor));
+            var source = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Scale"), device);
+            var builder = new CalculatedFloatParameterBuilder<CalculatedFloatParameter>().WithMaxLimit(300);
+            var percent = (CalculatedFloatParameter)builder.Build(null);
+            percent.CalcScaledValueFunc = sources => ((IFloatParameter)sources.Single()).Value * 100;
+            percent.WriteScaledValueAction = (sources, value) => ((IFloatParameter)sources.Single()).Value = (float)(value / 100);
+            percent.AddSourceParameter(source);
+            var reported = new List<object>();
+            percent.ValueChanged += (s, e) => reported.Add(e.Value);
+
+            device.MasterPort.WriteParameter(70, 0, new byte[] { 0x3F, 0xC0, 0, 0 });
+            source.ForceUpdate();
+            percent.ScaledValue = 450;
+
+            Assert.Equal(new byte[] { 0x40, 0x40, 0, 0 }, device.MasterPort.ReadParameter(70, 0, 32));
+            Assert.Equal(new object[] { 150f, 300f }, reported);
+        }
     }
 }
