@@ -49,7 +49,7 @@ namespace Ralrarex.Common.SensorPlugin
         public void TriggerUpdate()
         {
             _isOnManualUpdate = true;
-            _mdcSourceParameter.UpdateIfNecessary();
+            _mdcSourceParameter.UpdateIfDynamicOrNotInSync();
             UpdateActiveSourceStateProperties();
             _isOnManualUpdate = false;
         }

@@ -41,7 +41,7 @@ namespace Ralrarex.Common.SensorPlugin.ValueHandler
         /// <inheritdoc />
         public void UpdateFromDevice()
         {
-            _parameter.UpdateIfNecessary();
+            _parameter.UpdateIfDynamicOrNotInSync();
         }
 
         /// <inheritdoc />
