@@ -12,6 +12,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
     public static class ParameterWithStatesBuilderExtensions
     {
         /// <summary>
+        /// The same for states listed one by one.
+        /// </summary>
+        public static IDeviceParameterBuilder WithOverwritingStates(this IDeviceParameterBuilder builder, params DeviceState[] states)
+        {
+            return builder.WithOverwritingStates((IEnumerable<DeviceState>)states);
+        }
+
+        /// <summary>
         /// Replaces the whole state list with a copy of the sequence.
         /// </summary>
         public static IDeviceParameterBuilder WithOverwritingStates(this IDeviceParameterBuilder builder, IEnumerable<DeviceState> states)
