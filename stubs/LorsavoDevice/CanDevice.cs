@@ -1,7 +1,7 @@
 // Stand-in for a CAN interface with one Lorsavo device on its bus: the identifier of an SDL CAN
 // frame is 0x1AF00000 | EMTU << 16 | source << 8 | target, frames carry 8 data bytes. Frames for
 // this device's address go to its TransportServer and UdsServer; its answers come back as received
-// frames on a separate thread, one after another.
+// frames on a separate thread of their own (not the shared thread pool), one after another.
 using Lorsavo.Sdl.SdlClientLibrary.Hardware.Can;
 using Lorsavo.Sdl.SdlClientLibrary.Utils.Can;
 
@@ -38,7 +38,8 @@ public class CanDevice : ICanInterface
     {
         var frame = new Frame(0x1AF00000u | (uint)(_address << 8) | host, data.Concat(new byte[Math.Max(0, 8 - data.Length)]).ToArray());
         lock (this)
-            _events = _events.ContinueWith(_ => CanFrameReceived?.Invoke(this, new CanFrameReceivedEventArgs(frame)));
+            _events = _events.ContinueWith(_ => CanFrameReceived?.Invoke(this, new CanFrameReceivedEventArgs(frame)),
+                CancellationToken.None, TaskContinuationOptions.LongRunning, TaskScheduler.Default);
     }
 
     private class Frame : ICanFrame

@@ -1,7 +1,8 @@
 // Stand-in for the serial line between this program and a Lorsavo device or adapter: the far end
 // of an ISerialPort. Bytes the program writes go to the device (OnReceived); bytes the device
 // sends wait in a buffer for the program to read, announced by SerialDataReceived on a separate
-// thread, one event after another, as a real port does.
+// thread of its own (not the shared thread pool, which a loaded test run can hold back for
+// seconds), one event after another, as a real port does.
 using System.IO.Ports;
 using Lorsavo.Common.IO.SerialPorts;
 
@@ -66,7 +67,8 @@ public abstract class SerialLine : ISerialPort
         lock (_lock)
         {
             _toHost.AddRange(bytes);
-            _events = _events.ContinueWith(_ => SerialDataReceived?.Invoke(this, new Lorsavo.Common.IO.SerialPorts.SerialDataReceivedEventArgs()));
+            _events = _events.ContinueWith(_ => SerialDataReceived?.Invoke(this, new Lorsavo.Common.IO.SerialPorts.SerialDataReceivedEventArgs()),
+                CancellationToken.None, TaskContinuationOptions.LongRunning, TaskScheduler.Default);
         }
     }
 

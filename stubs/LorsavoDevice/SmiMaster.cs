@@ -14,6 +14,8 @@ public class SmiMaster : SerialLine
     private readonly Dictionary<byte, (byte enable, byte[] data)> _outputs = new();
     private readonly Dictionary<byte, byte[]> _inputs = new();
     private readonly Dictionary<(byte port, ushort index, byte subIndex), byte[]> _isdu = new();
+    private volatile System.Collections.Immutable.ImmutableList<(byte port, ushort argId)> _acknowledged =
+        System.Collections.Immutable.ImmutableList<(byte port, ushort argId)>.Empty;
 
     public SmiMaster(bool littleEndian = false)
     {
@@ -26,9 +28,10 @@ public class SmiMaster : SerialLine
     public byte PortCount { get; set; } = 2;
 
     /// <summary>
-    /// The broadcasts the program acknowledged, as (port, arg block id).
+    /// The broadcasts the program acknowledged, as (port, arg block id). Replaced whole on each
+    /// acknowledgement, as it arrives on the program's receive thread while a test reads it.
     /// </summary>
-    public List<(byte port, ushort argId)> Acknowledged { get; } = new();
+    public IReadOnlyList<(byte port, ushort argId)> Acknowledged => _acknowledged;
 
     /// <summary>
     /// The device on the port (1-based) delivers new input data; the master broadcasts it.
@@ -59,7 +62,7 @@ public class SmiMaster : SerialLine
             var block = packet.Skip(6).ToArray();
             if (client == 0)
             {
-                Acknowledged.Add((port, expected));
+                _acknowledged = _acknowledged.Add((port, expected));
                 continue;
             }
             var answer = expected == Void ? Write(port, block) : Read(port, expected, block);

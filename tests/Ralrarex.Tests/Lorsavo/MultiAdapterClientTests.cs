@@ -13,7 +13,7 @@ public class MultiAdapterClientTests
     {
         var adapter = new KLineDevice(0x01);
         using var client = MultiAdapterClient.Create("COM-test",
-            b => b.WithCustomSerialPortImplementation((_, _) => adapter).WithUartKLine("COM-test"));
+            b => b.WithCustomSerialPortImplementation((_, _) => adapter).WithUartKLine("COM-test").WithP2ServerMax(2000));
 
         client.SetCommunicationMode(CommunicationMode.SWIO);
         client.ConfigureSerialPort(UartBaudrate.Baudrate_115200, UartParity.None, UartStopbits.One);
@@ -36,7 +36,7 @@ public class MultiAdapterClientTests
     {
         var adapter = new KLineDevice(0x01);
         using var client = MultiAdapterClient.Create("COM-test",
-            b => b.WithCustomSerialPortImplementation((_, _) => adapter).WithUartKLine("COM-test"));
+            b => b.WithCustomSerialPortImplementation((_, _) => adapter).WithUartKLine("COM-test").WithP2ServerMax(2000));
 
         Assert.Throws<ArgumentException>(() => client.SetPowerSupplyLevel(70000));
         Assert.Throws<ArgumentException>(() => client.ConfigureInterByteGap(100, 0));

@@ -27,6 +27,7 @@ public class SdlClientTests
         using var client = SdlClientBuilder.Create()
             .WithCustomSerialPortImplementation((_, _) => device)
             .WithUartTp20("COM-test")
+            .WithP2ServerMax(2000)
             .Build();
 
         Assert.Equal(50, client.SessionControl(Node, DiagnosticSession.ExtendedDiagnostic));
@@ -54,6 +55,7 @@ public class SdlClientTests
         using var client = SdlClientBuilder.Create()
             .WithCustomSerialPortImplementation((_, _) => device)
             .WithUartKLine("COM-test")
+            .WithP2ServerMax(2000)
             .Build();
 
         client.WriteDataByIdentifier(0x01, 0x0101, new byte[] { 1, 2, 3 });
@@ -67,6 +69,7 @@ public class SdlClientTests
         var logger = new CommunicationLogger();
         var transport = new SdlTransport(new CanNetwork(new CanDataLink(bus, logger), 0xFE, logger), logger);
         using var client = new ServiceLayer(0xFE, new SessionLayer(transport, logger), logger, null);
+        client.P2ServerMs = 2000; // the default 500 ms is too short for a loaded test run
 
         var value = Enumerable.Range(0, 20).Select(i => (byte)i).ToArray();
         client.WriteDataByIdentifier(Node, 0x0101, value);

@@ -15,6 +15,10 @@ public class SmiClientTests
     {
         var master = new SmiMaster();
         var transport = new Transport(master, new BigEndianConverter());
+        // Smi waits only 500 ms for the answer to its activation; under load the transport's
+        // listen loop (it sets the port's read timeout on each pass) may start later than that.
+        transport.Open();
+        Assert.True(SpinWait.SpinUntil(() => master.ReadTimeout > 0, 10000));
         using var smi = new Smi(transport);
         try
         {
