@@ -281,5 +281,15 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Sensitivity]
         [Description("mV")]
         Millivolt,
+
+        /// <summary>
+        /// Older names of Kilogram and Ton; they carry the same values and symbols.
+        /// </summary>
+        [PhysicalQuantityAttributes.Weight]
+        [Description("kg")]
+        Kilogramm = Kilogram,
+        [PhysicalQuantityAttributes.Weight]
+        [Description("t")]
+        Tonne = Ton,
     }
 }

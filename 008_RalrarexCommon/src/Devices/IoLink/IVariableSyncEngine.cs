@@ -13,6 +13,7 @@ namespace Ralrarex.Common.Devices.IoLink
         IUpdateToken StartCyclicUpdate(ISensorVariable sensorVariable, TimeSpan updateCycleTime);
         void StopCyclicUpdate(IUpdateToken updateToken);
         void ForceUpdate(ISensorVariable variable);
+        void UpdateIfDynamicOrNotInSync(ISensorVariable variable);
         Task TriggerUpdate();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
@@ -6,6 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Array;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
@@ -25,7 +27,21 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         {
         }
 
-        public IEnumerable<DetailedDeviceStatusDescription> DetailedDeviceStatusDescriptions { get; set; }
+        public event EventHandler<FactorChangedEventArgs> FactorChanged;
+
+        public IEnumerable<DetailedDeviceStatusDescription> CustomStatusDescriptions { get; set; }
+
+        private double _factor = 1;
+
+        public double Factor
+        {
+            get => _factor;
+            set
+            {
+                _factor = value;
+                FactorChanged?.Invoke(this, new FactorChangedEventArgs(_factor));
+            }
+        }
 
         /// <summary>
         /// A new array is built on every read; nothing is cached.

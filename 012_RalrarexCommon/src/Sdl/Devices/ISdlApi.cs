@@ -1,6 +1,5 @@
 namespace Ralrarex.Common.Sdl.Devices;
 
-using Lorsavo.Sdl.SdlClientLibrary.IoLink;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Ralrarex.Common.Devices;
 

@@ -1,4 +1,3 @@
-using Lorsavo.Sdl.SdlClientLibrary.DeviceAccessing;
 using System.Threading.Tasks;
 
 namespace Ralrarex.Common.Sdl.Devices;

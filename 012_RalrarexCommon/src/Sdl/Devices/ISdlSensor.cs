@@ -1,4 +1,3 @@
-using Lorsavo.Sdl.SdlClientLibrary.IoLink;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.Sdl.Loader.V1;

@@ -50,7 +50,7 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
     /// <summary>
     /// One named value, e.g. 0 "Off".
     /// </summary>
-    public abstract class SingleValueBase : AbstractValue
+    public abstract class SingleValueBase : AbstractValue, Ralrarex.Common.Import.DataItem.ISingleValue
     {
         protected SingleValueBase(object value, string name) : base(name)
         {

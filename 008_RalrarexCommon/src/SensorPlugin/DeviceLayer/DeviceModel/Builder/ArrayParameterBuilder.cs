@@ -58,7 +58,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
                 return;
             }
 
-            cast.DetailedDeviceStatusDescriptions = DetailedDeviceStatusDescriptions;
+            cast.CustomStatusDescriptions = DetailedDeviceStatusDescriptions;
         }
     }
 }

@@ -10,6 +10,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {
@@ -62,10 +63,22 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 
         public bool IsPersistent => _parameter.IsPersistent;
 
-        public IEnumerable<DetailedDeviceStatus.DetailedDeviceStatusDescription> DetailedDeviceStatusDescriptions
+        public IEnumerable<DetailedDeviceStatusDescription> CustomStatusDescriptions
         {
-            get => _parameter.DetailedDeviceStatusDescriptions;
-            set => _parameter.DetailedDeviceStatusDescriptions = value;
+            get => _parameter.CustomStatusDescriptions;
+            set => _parameter.CustomStatusDescriptions = value;
+        }
+
+        public event EventHandler<FactorChangedEventArgs> FactorChanged
+        {
+            add => _parameter.FactorChanged += value;
+            remove => _parameter.FactorChanged -= value;
+        }
+
+        public double Factor
+        {
+            get => _parameter.Factor;
+            set => _parameter.Factor = value;
         }
 
         /// <summary>

@@ -32,11 +32,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Detaile
         /// of the entries. An entry with no matching description is left out. Throws when no
         /// descriptions are set.
         /// </summary>
-        public IEnumerable<DetailedDeviceStatusDescription> GetActiveStatusDescriptions()
+        public IEnumerable<DetailedDeviceStatusDescription> GetActiveWarningsAndErrors()
         {
-            if (DetailedDeviceStatusDescriptions == null)
+            if (CustomStatusDescriptions == null)
             {
-                throw new NullReferenceException(nameof(DetailedDeviceStatusDescriptions));
+                throw new NullReferenceException(nameof(CustomStatusDescriptions));
             }
 
             var activeStatusDescriptions = new List<DetailedDeviceStatusDescription>();
@@ -58,7 +58,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Detaile
                 // The first description with the same three bytes wins, so a duplicate description
                 // is never returned.
                 var activeStatusDescription =
-                    DetailedDeviceStatusDescriptions.FirstOrDefault(description =>
+                    CustomStatusDescriptions.FirstOrDefault(description =>
                         description.ByteArray.SequenceEqual(byteArray));
 
                 if (activeStatusDescription != null)

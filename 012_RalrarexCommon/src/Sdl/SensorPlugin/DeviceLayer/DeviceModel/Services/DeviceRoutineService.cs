@@ -4,7 +4,6 @@ using System.Threading;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Sdl.Devices;
-using Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services;
@@ -43,7 +42,7 @@ namespace Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services
 			}
 
 			// The same option bytes are sent again with every results request.
-			_sdlSensor.Client.RoutineControlStart(RoutineId: routineId, RoutineControlOption: routineArgs);
+			_sdlSensor.Client.RoutineControlStart(routineId: routineId, args: routineArgs);
 
 			var stopwatch = Stopwatch.StartNew();
 			// If timeoutMs is zero or negative, the routine still starts but no result is
@@ -53,12 +52,12 @@ namespace Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services
 			{
 				try
 				{
-					var data = _sdlSensor.Client.RoutineControlRequestResults(RoutineId: routineId, RoutineControlOption: routineArgs);
+					var data = _sdlSensor.Client.RoutineControlRequestResults(routineId: routineId, args: routineArgs);
 					return data;
 				}
 				catch (ServiceException sException)
 				{
-					if (sException.Nrc == NegativeResponseCode.RequestSequenceError)
+					if (sException.Nrc == NegativeResponseCode.Request_Sequence_Error)
 					{
 						//Get the result subfuction on SIMPLE will throw an error NRC36 until the method is ready.
 						//100ms ping seems like a reasonable compromise to reduce the stress caused by polling

@@ -1,0 +1,13 @@
+namespace Ralrarex.Common.Import.DataItem;
+
+/// <summary>
+/// One named value of a value list, e.g. 0 "Off".
+/// </summary>
+public interface ISingleValue
+{
+    string Name { get; }
+
+    bool IsNameExplicitlySet { get; }
+
+    object Value { get; }
+}
