@@ -9,6 +9,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric
 {
@@ -19,6 +21,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
     public class NumericSignal : DeviceSignal, INumericSignal
     {
         private readonly Func<double, double> _setNaNIfOutOfRangeFunc;
+        private IFactorProvidingParameter _factorProvidingParameter;
+        private IUnitProvidingParameter _unitProvidingParameter;
+        private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
         public NumericSignal(string title, string signalId, double interval, Func<double, double> setNaNIfOutOfRangeFunc = null)
             : base(title, signalId, interval)
@@ -44,6 +49,57 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         public Unit Unit { get; set; }
         
         public NumberFormat NumberFormat { get; set; }
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged;
+
+        public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
+
+        /// <summary>
+        /// Added after scaling: Offset + raw * Factor, as the numeric parameters show their values.
+        /// </summary>
+        public double Offset { get; set; }
+
+        public double MinValue { get; set; }
+
+        public double MaxValue { get; set; }
+
+        public IParameterBasedValueConverter<double> ParameterBasedValueConverter { get; set; }
+
+        /// <summary>
+        /// Each providing parameter hands its current value over when set and every change after.
+        /// </summary>
+        public IFactorProvidingParameter FactorProvidingParameter
+        {
+            get => _factorProvidingParameter;
+            set
+            {
+                _factorProvidingParameter = value;
+                Factor = value.Factor;
+                value.FactorChanged += (sender, e) => { Factor = e.Factor; FactorChanged?.Invoke(this, e); };
+            }
+        }
+
+        public IUnitProvidingParameter UnitProvidingParameter
+        {
+            get => _unitProvidingParameter;
+            set
+            {
+                _unitProvidingParameter = value;
+                Unit = value.Unit;
+                value.UnitChanged += (sender, e) => { Unit = _unitProvidingParameter.Unit; UnitChanged?.Invoke(this, e); };
+            }
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get => _numberFormatProvidingParameter;
+            set
+            {
+                _numberFormatProvidingParameter = value;
+                NumberFormat = value.NumberFormat;
+                value.NumberFormatChanged += (sender, e) => { NumberFormat = _numberFormatProvidingParameter.NumberFormat; NumberFormatChanged?.Invoke(this, e); };
+            }
+        }
 
         public void SubscribeBaseSignal()
         {
@@ -117,7 +173,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// </summary>
         private double ScaleAndCutOnThreshold(double value, double threshold)
         {
-            return value > threshold ? double.NaN : value * Factor;
+            return value > threshold ? double.NaN : Offset + value * Factor;
         }
     }
 }

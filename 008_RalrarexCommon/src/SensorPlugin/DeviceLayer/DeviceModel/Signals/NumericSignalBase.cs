@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric
 {
@@ -46,6 +48,72 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         {
             add => _numericSignal.FactorChanged += value;
             remove => _numericSignal.FactorChanged -= value;
+        }
+
+        public event EventHandler<NumberFormatChangedEventArgs> NumberFormatChanged
+        {
+            add => _numericSignal.NumberFormatChanged += value;
+            remove => _numericSignal.NumberFormatChanged -= value;
+        }
+
+        public event EventHandler<OffsetChangedEventArgs> OffsetChanged
+        {
+            add => _numericSignal.OffsetChanged += value;
+            remove => _numericSignal.OffsetChanged -= value;
+        }
+
+        public event EventHandler BaseSignalChanged
+        {
+            add => _numericSignal.BaseSignalChanged += value;
+            remove => _numericSignal.BaseSignalChanged -= value;
+        }
+
+        public event EventHandler IsActiveChanged
+        {
+            add => _numericSignal.IsActiveChanged += value;
+            remove => _numericSignal.IsActiveChanged -= value;
+        }
+
+        public double Offset
+        {
+            get => _numericSignal.Offset;
+            set => _numericSignal.Offset = value;
+        }
+
+        public double MinValue
+        {
+            get => _numericSignal.MinValue;
+            set => _numericSignal.MinValue = value;
+        }
+
+        public double MaxValue
+        {
+            get => _numericSignal.MaxValue;
+            set => _numericSignal.MaxValue = value;
+        }
+
+        public IFactorProvidingParameter FactorProvidingParameter
+        {
+            get => _numericSignal.FactorProvidingParameter;
+            set => _numericSignal.FactorProvidingParameter = value;
+        }
+
+        public IUnitProvidingParameter UnitProvidingParameter
+        {
+            get => _numericSignal.UnitProvidingParameter;
+            set => _numericSignal.UnitProvidingParameter = value;
+        }
+
+        public INumberFormatProvidingParameter NumberFormatProvidingParameter
+        {
+            get => _numericSignal.NumberFormatProvidingParameter;
+            set => _numericSignal.NumberFormatProvidingParameter = value;
+        }
+
+        public IParameterBasedValueConverter<double> ParameterBasedValueConverter
+        {
+            get => _numericSignal.ParameterBasedValueConverter;
+            set => _numericSignal.ParameterBasedValueConverter = value;
         }
 
         #region Implementation of ISignal
