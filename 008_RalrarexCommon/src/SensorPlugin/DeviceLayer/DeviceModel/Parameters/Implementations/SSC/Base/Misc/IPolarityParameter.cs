@@ -1,0 +1,8 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+
+/// <summary>
+/// Polarity of a switching output; the key under which plugins find it.
+/// </summary>
+public interface IPolarityParameter : IStateParameter
+{
+}

@@ -1,0 +1,8 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+
+/// <summary>
+/// Output settings (logic) of a switching signal channel.
+/// </summary>
+public interface ISscOutputSettingsParameter : IStateParameter
+{
+}

@@ -1,0 +1,8 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration;
+
+/// <summary>
+/// Pulse duration mode of a switching signal channel.
+/// </summary>
+public interface ISscPulseDurationModeParameter : IStateParameter
+{
+}
