@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Ralrarex.Common.Hardware;
 
 namespace Ralrarex.Common.Devices.Can;
 

@@ -1,0 +1,69 @@
+using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
+{
+    /// <summary>
+    /// Fluent helpers for the signal builders of this namespace. A numeric setting on a builder
+    /// that is not an <see cref="INumericSignalBuilder"/> throws ArgumentException, so a wrong
+    /// chain fails while it is being built.
+    /// </summary>
+    public static class SignalBuilderExtensions
+    {
+        public static IDeviceSignalBuilder WithTitle(this IDeviceSignalBuilder builder, string title)
+        {
+            builder.Title = title;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithId(this IDeviceSignalBuilder builder, string id)
+        {
+            builder.Id = id;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithFactor(this IDeviceSignalBuilder builder, double factor)
+        {
+            Numeric(builder).Factor = factor;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithUnit(this IDeviceSignalBuilder builder, Unit unit)
+        {
+            Numeric(builder).Unit = unit;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithNumberFormat(this IDeviceSignalBuilder builder, NumberFormat numberFormat)
+        {
+            Numeric(builder).NumberFormat = numberFormat;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithUnitProvidingParameter<T>(this IDeviceSignalBuilder builder) where T : IUnitProvidingParameter
+        {
+            Numeric(builder).SetUnitProvidingParameterType<T>();
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithFactorProvidingParameter<T>(this IDeviceSignalBuilder builder) where T : IFactorProvidingParameter
+        {
+            Numeric(builder).SetFactorProvidingParameterType<T>();
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithParameterBasedConverter(this IDeviceSignalBuilder builder, IParameterBasedValueConverter<double> converter)
+        {
+            Numeric(builder).SetParameterBasedNumericValueConverter(converter);
+            return builder;
+        }
+
+        private static INumericSignalBuilder Numeric(IDeviceSignalBuilder builder)
+        {
+            return builder as INumericSignalBuilder
+                   ?? throw new ArgumentException($"This builder does not implement {nameof(INumericSignalBuilder)}");
+        }
+    }
+}
