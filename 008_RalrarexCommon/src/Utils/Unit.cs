@@ -283,13 +283,14 @@ namespace Ralrarex.Common.Utils
         Millivolt,
 
         /// <summary>
-        /// Older names of Kilogram and Ton; they carry the same values and symbols.
+        /// Units of the older process value parameters; like MassInTon beside Ton, they share the
+        /// symbols of Kilogram and Ton.
         /// </summary>
         [PhysicalQuantityAttributes.Weight]
         [Description("kg")]
-        Kilogramm = Kilogram,
+        Kilogramm,
         [PhysicalQuantityAttributes.Weight]
         [Description("t")]
-        Tonne = Ton,
+        Tonne,
     }
 }

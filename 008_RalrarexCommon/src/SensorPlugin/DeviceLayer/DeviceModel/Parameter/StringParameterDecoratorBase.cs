@@ -11,12 +11,12 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String
 {
     /// <summary>
-    /// Forwards every member to the wrapped parameter. It keeps the reference as IStringParameter,
-    /// while the constructor accepts only the concrete StringParameter.
+    /// Forwards every member to the wrapped StringParameter, the concrete type the constructor
+    /// accepts.
     /// </summary>
     public class StringParameterDecoratorBase : IStringParameter
     {
-        private readonly IStringParameter _parameter;
+        private readonly StringParameter _parameter;
 
         public StringParameterDecoratorBase(StringParameter parameter)
         {
