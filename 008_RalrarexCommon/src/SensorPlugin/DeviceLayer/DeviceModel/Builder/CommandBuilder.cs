@@ -75,7 +75,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
             var command = CreateCommand(notificationService);
             // Every dependent builder must already have built its parameter; otherwise this throws
             // ParameterBuilderException.
-            command.DependentParameters.AddRange(GetDependentParameters());
+            foreach (var dependentParameter in GetDependentParameters())
+            {
+                command.DependentParameters.Add(dependentParameter);
+            }
 
             // TBuilderOf must have a constructor that takes an IDeviceCommand, and the decorator
             // is what gets registered in the container.

@@ -25,7 +25,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
                     .WithOverwritingStates(
                         new List<DeviceState>
                         {
-                            new DeviceState(0, Remote, "Remote"),
+                            new DeviceState(0, DeviceAdjustmentModes.Remote, "Remote"),
                             new DeviceState(1, Local, "Local"),
                         });
 
