@@ -281,5 +281,16 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Sensitivity]
         [Description("mV")]
         Millivolt,
+
+        /// <summary>
+        /// Units of the older process value parameters; like MassInTon beside Ton, they share the
+        /// symbols of Kilogram and Ton.
+        /// </summary>
+        [PhysicalQuantityAttributes.Weight]
+        [Description("kg")]
+        Kilogramm,
+        [PhysicalQuantityAttributes.Weight]
+        [Description("t")]
+        Tonne,
     }
 }
