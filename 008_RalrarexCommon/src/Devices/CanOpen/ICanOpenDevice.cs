@@ -1,0 +1,24 @@
+using System;
+using Ralrarex.Common.Devices.Can;
+using Ralrarex.Common.Devices.CanOpen.Lss;
+
+namespace Ralrarex.Common.Devices.CanOpen;
+
+/// <summary>
+/// A connected CANopen device and the services to talk to it at its node ID.
+/// </summary>
+public interface ICanOpenDevice : ICanSensor<ICanOpenDeviceConfiguration>
+{
+    INmtService NmtService { get; }
+
+    IEmcyService EmcyService { get; }
+
+    /// <summary>
+    /// Null when the device offers no LSS.
+    /// </summary>
+    ILssService LssService { get; }
+
+    IDeviceStorageHandler StorageHandler { get; }
+
+    IObservable<ICanOpenEvent> ServiceTrace { get; }
+}

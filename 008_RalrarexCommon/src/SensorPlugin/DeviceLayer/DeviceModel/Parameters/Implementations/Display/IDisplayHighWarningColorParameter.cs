@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
+
+/// <summary>
+/// Device model key and typed access for <see cref="DisplayHighWarningColorParameter"/>.
+/// </summary>
+public interface IDisplayHighWarningColorParameter : ILongParameter
+{
+}
