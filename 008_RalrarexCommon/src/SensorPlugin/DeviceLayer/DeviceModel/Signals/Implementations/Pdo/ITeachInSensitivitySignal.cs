@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo
+{
+    /// <summary>
+    /// Device model key for <see cref="TeachInSensitivityPdoSignal"/>.
+    /// </summary>
+    public interface ITeachInSensitivitySignal : IPdoSignal<bool>
+    {
+    }
+}
