@@ -3,7 +3,6 @@ using System.Windows;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Import.IoLink.Reference;
 using Ralrarex.Common.Resources;
-using Ralrarex.Common.ValueSource;
 using Condition = Ralrarex.Common.Import.IoLink.Reference.Condition;
 
 namespace Ralrarex.Common.Import.IoLink.UserInterface
@@ -21,7 +20,7 @@ namespace Ralrarex.Common.Import.IoLink.UserInterface
     /// </summary>
     public interface IMenuGroup : IIdentity
     {
-        Menu Menu { get; }
+        UserMenu Menu { get; }
         Condition Condition { get; }
         ICollection<IMenuEntry> Entries { get; }
     }

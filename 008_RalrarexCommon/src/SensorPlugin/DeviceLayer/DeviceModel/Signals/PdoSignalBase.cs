@@ -39,6 +39,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
             remove => _signal.Signaled -= value;
         }
 
+        public event EventHandler BaseSignalChanged
+        {
+            add => _signal.BaseSignalChanged += value;
+            remove => _signal.BaseSignalChanged -= value;
+        }
+
+        public event EventHandler IsActiveChanged
+        {
+            add => _signal.IsActiveChanged += value;
+            remove => _signal.IsActiveChanged -= value;
+        }
+
         public bool IsDeviceAssigned => _signal.IsDeviceAssigned;
 
         public ISignal BaseSignal => _signal.BaseSignal;
