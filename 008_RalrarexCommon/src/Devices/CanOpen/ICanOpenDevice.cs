@@ -1,6 +1,7 @@
 using System;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Devices.CanOpen.Lss;
+using Ralrarex.Common.Devices.CanOpen.Pdo;
 
 namespace Ralrarex.Common.Devices.CanOpen;
 
@@ -19,6 +20,8 @@ public interface ICanOpenDevice : ICanSensor<ICanOpenDeviceConfiguration>
     ILssService LssService { get; }
 
     IDeviceStorageHandler StorageHandler { get; }
+
+    IPdoConfigurationService PdoConfigurationService { get; }
 
     IObservable<ICanOpenEvent> ServiceTrace { get; }
 }
