@@ -2,6 +2,8 @@ using System;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Devices.CanOpen.Lss;
 using Ralrarex.Common.Devices.CanOpen.Pdo;
+using Ralrarex.Common.Devices.CanOpen.Safety;
+using Ralrarex.Common.Import.CanOpen;
 
 namespace Ralrarex.Common.Devices.CanOpen;
 
@@ -24,4 +26,11 @@ public interface ICanOpenDevice : ICanSensor<ICanOpenDeviceConfiguration>
     IPdoConfigurationService PdoConfigurationService { get; }
 
     IObservable<ICanOpenEvent> ServiceTrace { get; }
+
+    /// <summary>
+    /// The description (EDS) the device was matched with.
+    /// </summary>
+    IDeviceDescription Eds { get; }
+
+    ISrdoService SrdoService { get; }
 }

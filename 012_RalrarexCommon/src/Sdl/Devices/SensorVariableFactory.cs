@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
@@ -23,7 +24,7 @@ public class SensorVariableFactory
     {
         return item.DataType switch
         {
-            DataType.Unknown => null,
+            DataType.Undefined => null,
             DataType.Boolean => new BooleanSensorVariable(item, CreateBooleanVariableHandler(item, accessor)),
             DataType.Integer => new IntegerSensorVariable(item, CreateIntegerVariableHandler(item, accessor)),
             DataType.UInteger => new UIntegerSensorVariable(item, CreateUIntegerVariableHandler(item, accessor)),

@@ -15,6 +15,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             Initialize();
         }
 
+        public FloatSensorVariable(IDataItem item, VariableHandler<float?> handler) : base(handler, item)
+        {
+            Item = item as FloatItem;
+            Initialize();
+        }
+
         public FloatItem Item { get; }
 
         private float? _value;
@@ -35,7 +41,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
 
         public override float? GetDefaultValue()
         {
-            return DefaultValueConverter.GetDefaultValue(Item);
+            return Handler != null ? Handler.GetDefaultValue() : DefaultValueConverter.GetDefaultValue(Item);
         }
 
         protected override void InitWithDefaultValue()
@@ -52,12 +58,13 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
         {
             // A null value is skipped, yet the base class still marks the variable as in sync.
             if (!_value.HasValue) return;
-            Accessor.Write(Item, _value.Value);
+            if (Handler != null) Handler.WriteValue(_value);
+            else Accessor.Write(Item, _value.Value);
         }
 
         protected override bool ReadValue()
         {
-            var read = Accessor.Read(Item);
+            var read = Handler != null ? Handler.ReadValue() : Accessor.Read(Item);
 
             // value has not changed
             if (read == _value)

@@ -15,6 +15,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             Initialize();
         }
 
+        public IntegerSensorVariable(IDataItem item, VariableHandler<long?> handler) : base(handler, item)
+        {
+            Item = item as IntegerItem;
+            Initialize();
+        }
+
         public IntegerItem Item { get; }
 
         private long? _value;
@@ -35,7 +41,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
 
         public override long? GetDefaultValue()
         {
-            return DefaultValueConverter.GetDefaultValue(Item);
+            return Handler != null ? Handler.GetDefaultValue() : DefaultValueConverter.GetDefaultValue(Item);
         }
 
         protected override void InitWithDefaultValue()
@@ -52,12 +58,13 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
         {
             // A null value is skipped, yet the base class still marks the variable as in sync.
             if (!_value.HasValue) return;
-            Accessor.Write(Item, _value.Value);
+            if (Handler != null) Handler.WriteValue(_value);
+            else Accessor.Write(Item, _value.Value);
         }
 
         protected override bool ReadValue()
         {
-            var read = Accessor.Read(Item);
+            var read = Handler != null ? Handler.ReadValue() : Accessor.Read(Item);
 
             // value has not changed
             if (read == _value)

@@ -16,6 +16,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             Initialize();
         }
 
+        public OctetStringSensorVariable(IDataItem item, VariableHandler<byte[]> handler) : base(handler, item)
+        {
+            Item = item as OctetStringItem;
+            Initialize();
+        }
+
         public OctetStringItem Item { get; }
 
         private byte[] _value;
@@ -45,7 +51,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
 
         public override byte[] GetDefaultValue()
         {
-            return DefaultValueConverter.GetDefaultValue(Item);
+            return Handler != null ? Handler.GetDefaultValue() : DefaultValueConverter.GetDefaultValue(Item);
         }
 
         protected override void InitWithDefaultValue()
@@ -61,12 +67,13 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
         protected override void WriteValue()
         {
             if (_value == null) return;
-            Accessor.Write(Item, _value);
+            if (Handler != null) Handler.WriteValue(_value);
+            else Accessor.Write(Item, _value);
         }
 
         protected override bool ReadValue()
         {
-            var read = Accessor.Read(Item);
+            var read = Handler != null ? Handler.ReadValue() : Accessor.Read(Item);
 
             // value has not changed
             if (_value?.SequenceEqual(read) == true)

@@ -15,6 +15,11 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     public abstract class SensorVariable<T> : ModelPropertyChangedBase, ISensorVariable<T>
     {
         protected readonly IDataItemAccessor Accessor;
+        /// <summary>
+        /// Set instead of Accessor for a variable built on a handler; the subclass then reads,
+        /// writes and takes its default through it.
+        /// </summary>
+        protected readonly VariableHandler<T> Handler;
         protected DataItemBase DataItem;
 
         /// <summary>
@@ -26,6 +31,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
         {
             Accessor = accessor;
             DataItem = dataItem;
+        }
+
+        protected SensorVariable(VariableHandler<T> handler, IDataItem dataItem)
+        {
+            Handler = handler;
+            DataItem = (DataItemBase)dataItem;
         }
 
         public DataItemBase Item => DataItem;

@@ -19,6 +19,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             Initialize();
         }
 
+        public StringSensorVariable(IDataItem item, VariableHandler<string> handler) : base(handler, item)
+        {
+            Item = item as StringItem;
+            Initialize();
+        }
+
         public StringItem Item { get; }
 
         public override string Value 
@@ -36,7 +42,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             } 
         }
 
-        public override string GetDefaultValue() => DefaultValueConverter.GetDefaultValue(Item);
+        public override string GetDefaultValue() => Handler != null ? Handler.GetDefaultValue() : DefaultValueConverter.GetDefaultValue(Item);
 
         protected override void InitWithDefaultValue()
         {
@@ -55,12 +61,14 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 return;
             }
 
-            Accessor.Write(Item, _value);
+            if (Handler != null) Handler.WriteValue(_value);
+
+            else Accessor.Write(Item, _value);
         }
 
         protected override bool ReadValue()
         {
-            var newValue = Accessor.Read(Item);
+            var newValue = Handler != null ? Handler.ReadValue() : Accessor.Read(Item);
             // Returns true only when the device value differs from the local one. State is left
             // unchanged here.
             if (newValue == _value)

@@ -19,6 +19,12 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             Initialize();
         }
 
+        public UIntegerSensorVariable(IDataItem item, VariableHandler<ulong?> handler) : base(handler, item)
+        {
+            Item = item as UIntegerItem;
+            Initialize();
+        }
+
         public UIntegerItem Item { get; }
 
         public override ulong? Value
@@ -37,7 +43,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
             }
         }
 
-        public override ulong? GetDefaultValue() => DefaultValueConverter.GetDefaultValue(Item);
+        public override ulong? GetDefaultValue() => Handler != null ? Handler.GetDefaultValue() : DefaultValueConverter.GetDefaultValue(Item);
 
         protected override void InitWithDefaultValue()
         {
@@ -56,12 +62,14 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 return;
             }
 
-            Accessor.Write(Item, _value.Value);
+            if (Handler != null) Handler.WriteValue(_value);
+
+            else Accessor.Write(Item, _value.Value);
         }
 
         protected override bool ReadValue()
         {
-            var newValue = Accessor.Read(Item);
+            var newValue = Handler != null ? Handler.ReadValue() : Accessor.Read(Item);
             // Returns true only when the device value differs from the local one, counting
             // presence as part of the value.
             if (newValue == _value)
