@@ -89,6 +89,7 @@ namespace Ralrarex.Tests.SensorPlugin
 
         public void Dispose()
         {
+            SensorDisposingEvent?.Invoke(this, EventArgs.Empty);
             _syncManager.Dispose();
             _processDataIn.Dispose();
         }

@@ -107,17 +107,20 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         AttachValidators();
 
         _parameters = _builderContainer.BuildAttachedParameters().ToList();
+        _histogramBinIntervals = _builderContainer.BuildAttachedHistogramBinIntervals().ToList();
+        _commands = _builderContainer.BuildAttachedCommands().ToList();
+        _histogramParameterSets = _builderContainer.BuildAttachedHistogramParameterSets().ToList();
+        _signals = _builderContainer.BuildAttachedSignals().ToList();
+        _services = _builderContainer.BuildAttachedServices().ToList();
+
+        // The after-build steps reach every kind of builder (signals and commands link parameters
+        // too), so they run once everything is built.
         _builderContainer.SetPropertyProvidingParametersAfterBuild(this);
         _builderContainer.AddSourceParametersAfterBuild(this);
         _builderContainer.AddDependentParametersAfterBuild(this);
         _builderContainer.InitVariableDecoratorFactoriesAfterBuild(this);
-        _histogramBinIntervals = _builderContainer.BuildAttachedHistogramBinIntervals().ToList();
         _builderContainer.AddDependentHistogramBinIntervalsAfterBuild(this);
-        _commands = _builderContainer.BuildAttachedCommands().ToList();
-        _histogramParameterSets = _builderContainer.BuildAttachedHistogramParameterSets().ToList();
         _builderContainer.SetResetDataCommandAfterBuild(this);
-        _signals = _builderContainer.BuildAttachedSignals().ToList();
-        _services = _builderContainer.BuildAttachedServices().ToList();
 
         AttachParameterCollections();
         _additions.ForEach(x => x.AttachParameterCollections());

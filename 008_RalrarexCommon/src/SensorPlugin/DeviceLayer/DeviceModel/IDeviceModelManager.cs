@@ -9,7 +9,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 public interface IDeviceModelManager
 {
     /// <summary>
-    /// True when a model of the given type already exists for the sensor.
+    /// True when the sensor has, or gets on GetDeviceModelFor, a model of the given type.
     /// </summary>
     bool ExistsDeviceModelFor<TDeviceModel>(ISensor sensor)
         where TDeviceModel : IDeviceModel;

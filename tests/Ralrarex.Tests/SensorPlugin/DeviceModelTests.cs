@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using Autofac;
+using Caliburn.Micro;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static2Point.SetPoint1;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Xunit;
+
+namespace Ralrarex.Tests.SensorPlugin
+{
+    /// <summary>
+    /// A plugin-style device model, reached through the device model manager as the program's
+    /// pages reach it, built from the attached builders and assigned to the device.
+    /// </summary>
+    public class DeviceModelTests
+    {
+        public class TankModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            protected override void AttachParameters()
+            {
+                AttachParameter<CpuTemperatureParameter>().WithVariableId("V_Gain").WithSubIndex(0).WithTitle("Gain");
+                AttachParameter<DisplayHighLimitMessageParameter>().WithVariableId("V_Tag").WithSubIndex(0);
+            }
+
+            protected override void AttachCommands() => AttachCommand<TeachSp1Tp1Command>().WithDependentParameter<CpuTemperatureParameter>();
+        }
+
+        public class OtherModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer);
+
+        private class TypeProvider(Type type) : IDeviceModelTypeProvider
+        {
+            public Type GetDeviceModelType(ISensor sensor) => type;
+        }
+
+        private static TestDevice CreateDevice()
+        {
+            var device = new TestDevice();
+            device.Add(new UIntegerSensorVariable(new UIntegerItem("V_SystemCommand", new UIntegerT { bitLength = 8 }) { Index = 2, AccessRights = Access.WriteOnly }, device.Accessor));
+            return device;
+        }
+
+        private static IContainer CreateServices(TestDevice device, params Type[] modelTypes)
+        {
+            var services = new ContainerBuilder();
+            services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
+            services.Register(_ => new VariableSyncManager(device)).As<IVariableSyncManager>().SingleInstance();
+            services.RegisterType<DeviceCommandFactory>().As<IDeviceCommandFactory>();
+            services.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>();
+            services.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
+            foreach (var type in modelTypes)
+            {
+                services.RegisterInstance(new TypeProvider(type)).As<IDeviceModelTypeProvider>();
+            }
+
+            return services.Build();
+        }
+
+        [Fact]
+        public void The_manager_builds_the_plugin_model_of_the_sensor_whose_parameters_read_their_values_from_the_device()
+        {
+            using var device = CreateDevice();
+            using var services = CreateServices(device, typeof(TankModel));
+            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
+            device.MasterPort.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').Select(c => (byte)c).ToArray());
+
+            var model = services.Resolve<IDeviceModelManager>().GetDeviceModelFor(device);
+            var gain = model.GetParameter<CpuTemperatureParameter>();
+            var tag = model.GetParameter<DisplayHighLimitMessageParameter>();
+            gain.ForceUpdate();
+            tag.ForceUpdate();
+
+            Assert.Equal(("Gain", 1.5f, "Tank 7"), (gain.Title, gain.Value, tag.Value));
+            Assert.NotNull(model.GetCommand<TeachSp1Tp1Command>());
+        }
+
+        [Fact]
+        public void The_manager_keeps_one_model_per_sensor_until_it_is_disposed_and_refuses_unknown_or_ambiguous_sensors()
+        {
+            using var device = CreateDevice();
+            using var tank = CreateServices(device, typeof(TankModel));
+            using var none = CreateServices(device, (Type)null);
+            using var both = CreateServices(device, typeof(TankModel), typeof(OtherModel));
+            var manager = tank.Resolve<IDeviceModelManager>();
+
+            var model = manager.GetDeviceModelFor(device);
+            var again = manager.GetDeviceModelFor(device);
+            device.Dispose();
+
+            Assert.Same(model, again);
+            Assert.False(model.GetParameter<CpuTemperatureParameter>().IsDeviceAssigned);
+            Assert.NotSame(model, manager.GetDeviceModelFor(device));
+            Assert.Equal((true, false), (manager.ExistsDeviceModelFor<TankModel>(device), manager.ExistsDeviceModelFor<OtherModel>(device)));
+            Assert.Null(none.Resolve<IDeviceModelManager>().GetDeviceModelFor(device));
+            Assert.Throws<MoreThanOneDeviceModelException>(() => both.Resolve<IDeviceModelManager>().GetDeviceModelFor(device));
+        }
+    }
+}
