@@ -8,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implement
     /// <summary>
     /// Numeric process input signal for the speed value.
     /// </summary>
-    public class SpeedValueSignal : NumericSignalDecoratorBase,ISpeedValueSignale
+    public class SpeedValueSignal : NumericSignalDecoratorBase,ISpeedValueSignal
     {
         public SpeedValueSignal(NumericSignal numericSignal) : base(numericSignal)
         {

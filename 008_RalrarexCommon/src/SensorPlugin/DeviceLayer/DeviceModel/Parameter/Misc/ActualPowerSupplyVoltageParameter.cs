@@ -3,6 +3,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PowerSupply;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
     /// so 12.34 displays as 12.3.
     /// </summary>
     public class ActualPowerSupplyVoltageParameter
-        : FloatParameterDecoratorBase, IActualPowerSupplyParameter
+        : FloatParameterDecoratorBase, IActualPowerSupplyVoltageParameter
     {
         public ActualPowerSupplyVoltageParameter(FloatParameter parameter)
             : base(parameter)

@@ -8,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         FloatParameterDecoratorBase,
         ITemperatureOperationTimeMaxParameter
     {
-        public TemperatureOperationTimeMaxParameter(IFloatParameter parameter) : base(parameter)
+        public TemperatureOperationTimeMaxParameter(FloatParameter parameter) : base(parameter)
         {
         }
 
