@@ -195,9 +195,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// <summary>
         /// Device binding lives on the inner signal, so IsDeviceAssigned follows these calls.
         /// </summary>
-        public void AssignDevice(Devices.ISensor sensor) => _numericSignal.AssignDevice(sensor);
+        public virtual void AssignDevice(Devices.ISensor sensor) => _numericSignal.AssignDevice(sensor);
 
-        public void UnAssignDevice() => _numericSignal.UnAssignDevice();
+        public virtual void UnAssignDevice() => _numericSignal.UnAssignDevice();
 
         #endregion
 
@@ -207,7 +207,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// Disposing the wrapper disposes the inner signal, so it must not be shared with anything
         /// still in use.
         /// </summary>
-        public void Dispose() => _numericSignal.Dispose();
+        public virtual void Dispose() => _numericSignal.Dispose();
 
         #endregion
 

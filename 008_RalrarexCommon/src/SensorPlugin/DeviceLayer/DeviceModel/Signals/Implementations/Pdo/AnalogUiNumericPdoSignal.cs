@@ -14,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implement
 public class AnalogUiNumericPdoSignal : PdoNumericSignalDecoratorBase<int>, IAnalogUiNumericPdoSignal
 {
     public AnalogUiNumericPdoSignal(Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric.NumericSignal numericSignal,
-        Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.WritableDeviceSignal<int> writableSignal) : base(numericSignal, writableSignal)
+        WritableSignal<int> writableSignal) : base(numericSignal, writableSignal)
     {
     }
 

@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration
+{
+    /// <summary>
+    /// Shared states for which pulse edge the minimum duration applies to, for the long-valued
+    /// pulse duration mode parameters. Device values are set per variant.
+    /// </summary>
+    public abstract class SscPulseDurationModeParameterBase : LongParameterDecoratorBase, ISscPulseDurationModeParameter
+    {
+        public enum States
+        {
+            [Description("Both pulses")]
+            BothPulses = 0,
+
+            [Description("Positive pulse")]
+            PositivePulse = 1,
+
+            [Description("Negative pulse")]
+            NegativePulse = 2
+        }
+
+        protected SscPulseDurationModeParameterBase(LongParameter parameter) : base(parameter)
+        {
+        }
+    }
+}
