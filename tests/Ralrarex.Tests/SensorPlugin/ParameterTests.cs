@@ -5,6 +5,7 @@ using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.BitField;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -84,6 +85,29 @@ namespace Ralrarex.Tests.SensorPlugin
 
             Assert.Equal(new byte[] { 0x40, 0x40, 0, 0 }, device.MasterPort.ReadParameter(70, 0, 32));
             Assert.Equal(new object[] { 150f, 300f }, reported);
+        }
+
+        [Fact]
+        public void A_bit_field_reads_its_bits_from_the_device_and_writes_a_set_or_cleared_bit_back_keeping_the_others()
+        {
+            using var device = new TestDevice();
+            device.Add(new UIntegerSensorVariable(new UIntegerItem("V_Outputs", new UIntegerT { bitLength = 8 }) { Index = 71, AccessRights = Access.ReadWrite }, device.Accessor));
+            var builder = (IBitFieldParameterBuilder)new BitFieldParameterBuilder<BitFieldParameter>().WithVariableId("V_Outputs");
+            builder.AddOrReplaceBitDescription(0, "Out 1");
+            builder.AddOrReplaceBitDescription(2, "Out 3");
+            builder.AddOrReplaceBitDescription(0, "Alarm");
+            var bits = Assign<IBitFieldParameter>(builder, device);
+            device.MasterPort.WriteParameter(71, 0, new byte[] { 0b0000_0101 });
+            bits.ForceUpdate();
+            var read = (bits.GetStateForBitIndex(0), bits.GetStateForBitIndex(1), bits.GetStateForBitIndex(2));
+
+            bits.SetStateForBitIndex(1, true);
+            bits.SetStateForBitIndex(0, false);
+
+            Assert.Equal((true, false, true), read);
+            Assert.Equal(new[] { 2, 0 }, bits.DescribedBitIndices);
+            Assert.Equal("Alarm", bits.GetDescriptionForBitIndex(0));
+            Assert.Equal(new byte[] { 0b0000_0110 }, device.MasterPort.ReadParameter(71, 0, 8));
         }
     }
 }
