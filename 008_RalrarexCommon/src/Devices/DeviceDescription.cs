@@ -13,6 +13,16 @@ namespace Ralrarex.Common.Devices
         public string LogoUri { get; set; }
 
         /// <summary>
+        /// The help topic shown beside the factory's connection dialog.
+        /// </summary>
+        public string HelpId { get; set; }
+
+        /// <summary>
+        /// A longer text shown as the factory's tool tip.
+        /// </summary>
+        public string AdditionalInfo { get; set; }
+
+        /// <summary>
         /// The master type of an IO-Link master factory, e.g. "IOLINKMASTERTYPE_LORSAVO_USB_C".
         /// </summary>
         public string MasterType { get; set; }

@@ -10,5 +10,18 @@ public enum DeviceTypeTag
     Can,
     Flex,
     Direct,
-    Other
+    Other,
+    Input,
+    Output,
+    Hardware,
+    Master,
+    Indies4,
+    IoLinkMaster,
+    Gateway,
+    Discovered,
+    DeviceManagement,
+    Ethernet,
+    Usb,
+    ComPort,
+    Encoder
 }

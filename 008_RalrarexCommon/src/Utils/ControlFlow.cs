@@ -21,7 +21,7 @@ namespace Ralrarex.Common.Utils
         [Obsolete]
         public static void CallDelayed(double ms, Action action)
         {
-            var myTimer = new Timer(ms);
+            var myTimer = new System.Timers.Timer(ms);
             myTimer.Enabled = false;
             myTimer.Elapsed += (sender, args) =>
             {

@@ -10,7 +10,7 @@ namespace Ralrarex.Common.Utils
 
         private readonly Action _action;
         private double _ms = 1000;
-        private Timer _timer;
+        private System.Timers.Timer _timer;
 
         public Pulse(double ms, Action<DateTime> dateTimeAction)
         {
@@ -47,7 +47,7 @@ namespace Ralrarex.Common.Utils
             DisposeTimer();
             if (_ms > 0)
             {
-                _timer = new Timer(_ms);
+                _timer = new System.Timers.Timer(_ms);
                 _timer.Elapsed += TimerOnElapsed;
                 _timer.Enabled = true;
                 _timer.Start();
@@ -68,7 +68,7 @@ namespace Ralrarex.Common.Utils
             _timer = null;
         }
 
-        private void TimerOnElapsed(object sender, ElapsedEventArgs e)
+        private void TimerOnElapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             if (_timer == null) return;
 

@@ -16,7 +16,7 @@ namespace Ralrarex.Common.Utils
         private ulong _intervalMs;
         private bool _isStarted;
         private int _hasChanges;
-        private Timer _timer;
+        private System.Threading.Timer _timer;
 
         public TimedPropertyChangedCollector(ulong intervalMs)
         {
@@ -59,7 +59,7 @@ namespace Ralrarex.Common.Utils
             if (_intervalMs > 0)
             {
                 var period = TimeSpan.FromMilliseconds(_intervalMs);
-                _timer = new Timer(_ => RaiseIfChanged(), null, period, period);
+                _timer = new System.Threading.Timer(_ => RaiseIfChanged(), null, period, period);
             }
         }
 
