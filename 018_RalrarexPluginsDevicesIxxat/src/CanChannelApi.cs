@@ -5,6 +5,7 @@ using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Import.CanOpen;
 using Ixxat.Vci4.Bal;
 using Ixxat.Vci4.Bal.Can;
+using ICanChannel = Ixxat.Vci4.Bal.Can.ICanChannel;
 
 namespace Ralrarex.Plugins.Devices.Ixxat
 {
@@ -274,7 +275,7 @@ namespace Ralrarex.Plugins.Devices.Ixxat
                 return DeviceState.Error;
             }
 
-            return DeviceState.Operational;
+            return DeviceState.Online;
         }
 
         private DeviceState MapState(CanLineStatus lineStatus)
@@ -289,7 +290,7 @@ namespace Ralrarex.Plugins.Devices.Ixxat
                 return DeviceState.Error;
             }
 
-            return DeviceState.Operational;
+            return DeviceState.Online;
         }
 
         private void StartWithCurrentBitrate()
@@ -346,15 +347,15 @@ namespace Ralrarex.Plugins.Devices.Ixxat
             switch ((CanMsgError)errorTypeByte)
             {
                 case CanMsgError.BitError:
-                    return ErrorFrameType.BitError;
+                    return ErrorFrameType.Bit;
                 case CanMsgError.FormatError:
-                    return ErrorFrameType.FormatError;
+                    return ErrorFrameType.Form;
                 case CanMsgError.StuffError:
-                    return ErrorFrameType.StuffError;
+                    return ErrorFrameType.BitStuffing;
                 case CanMsgError.Acknowledge:
-                    return ErrorFrameType.Ack;
+                    return ErrorFrameType.Acknowledgement;
                 case CanMsgError.CrcError:
-                    return ErrorFrameType.CrcError;
+                    return ErrorFrameType.Crc;
                 // These error kinds have no matching frame type and map to Unknown; codes not
                 // listed map to Unspecified.
                 case CanMsgError.Timeout:

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Ralrarex.Common.Import.CanOpen;
 using Ralrarex.Common.PluginInterfaces;
 using Ixxat.Vci4.Bal.Can;
@@ -35,6 +36,15 @@ public class Plugin : IPlugin, IDisposable
 public static class Utils
 {
     /// <summary>
+    /// The CiA bit rates, the ones a channel offers.
+    /// </summary>
+    public static IEnumerable<BaudRate> CiaBaudRates { get; } = new[]
+    {
+        BaudRate.BaudRate10, BaudRate.BaudRate20, BaudRate.BaudRate50, BaudRate.BaudRate125, BaudRate.BaudRate250,
+        BaudRate.BaudRate500, BaudRate.BaudRate800, BaudRate.BaudRate1000
+    };
+
+    /// <summary>
     /// Throws ArgumentOutOfRangeException for any BaudRate outside the nine listed speeds; there is
     /// no fallback value.
     /// </summary>
@@ -42,15 +52,15 @@ public static class Utils
     {
         return baudRate switch
         {
-            BaudRate.Baud10Kbps => CanBitrate.Cia10KBit,
-            BaudRate.Baud20Kbps => CanBitrate.Cia20KBit,
-            BaudRate.Baud50Kbps => CanBitrate.Cia50KBit,
-            BaudRate.Baud100Kbps => CanBitrate._100KBit,
-            BaudRate.Baud125Kbps => CanBitrate.Cia125KBit,
-            BaudRate.Baud250Kbps => CanBitrate.Cia250KBit,
-            BaudRate.Baud500Kbps => CanBitrate.Cia500KBit,
-            BaudRate.Baud800Kbps => CanBitrate.Cia800KBit,
-            BaudRate.Baud1Mbps => CanBitrate.Cia1000KBit,
+            BaudRate.BaudRate10 => CanBitrate.Cia10KBit,
+            BaudRate.BaudRate20 => CanBitrate.Cia20KBit,
+            BaudRate.BaudRate50 => CanBitrate.Cia50KBit,
+            BaudRate.BaudRate100 => CanBitrate._100KBit,
+            BaudRate.BaudRate125 => CanBitrate.Cia125KBit,
+            BaudRate.BaudRate250 => CanBitrate.Cia250KBit,
+            BaudRate.BaudRate500 => CanBitrate.Cia500KBit,
+            BaudRate.BaudRate800 => CanBitrate.Cia800KBit,
+            BaudRate.BaudRate1000 => CanBitrate.Cia1000KBit,
             _ => throw new ArgumentOutOfRangeException(nameof(baudRate), baudRate, null)
         };
     }
@@ -63,47 +73,47 @@ public static class Utils
     {
         if (canBitRate.Bittime == CanBitrate.Cia10KBit.Bittime)
         {
-            return BaudRate.Baud10Kbps;
+            return BaudRate.BaudRate10;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia20KBit.Bittime)
         {
-            return BaudRate.Baud20Kbps;
+            return BaudRate.BaudRate20;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia50KBit.Bittime)
         {
-            return BaudRate.Baud50Kbps;
+            return BaudRate.BaudRate50;
         }
 
         if (canBitRate.Bittime == CanBitrate._100KBit.Bittime)
         {
-            return BaudRate.Baud100Kbps;
+            return BaudRate.BaudRate100;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia125KBit.Bittime)
         {
-            return BaudRate.Baud125Kbps;
+            return BaudRate.BaudRate125;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia250KBit.Bittime)
         {
-            return BaudRate.Baud250Kbps;
+            return BaudRate.BaudRate250;
         }
         
         if (canBitRate.Bittime == CanBitrate.Cia500KBit.Bittime)
         {
-            return BaudRate.Baud500Kbps;
+            return BaudRate.BaudRate500;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia800KBit.Bittime)
         {
-            return BaudRate.Baud800Kbps;
+            return BaudRate.BaudRate800;
         }
 
         if (canBitRate.Bittime == CanBitrate.Cia1000KBit.Bittime)
         {
-            return BaudRate.Baud1Mbps;
+            return BaudRate.BaudRate1000;
         }
 
         throw new ArgumentOutOfRangeException(nameof(canBitRate));

@@ -293,7 +293,7 @@ public class Protocol
 
             if (list.Count == 2)
             {
-                return BitConverter.ToInt16(list.ToArray(), 0);
+                return BitConverter.ToUInt16(list.ToArray(), 0);
             }
 
             if (list.Count == 3)

@@ -26,5 +26,11 @@ public enum ErrorFrameType
     Acknowledgement = 5,
 
     [Description("CRC error")]
-    Crc = 6
+    Crc = 6,
+
+    [Description("Unknown error")]
+    Unknown = 7,
+
+    [Description("Unspecified error")]
+    Unspecified = 8
 }
