@@ -13,6 +13,12 @@ namespace Ralrarex.Common.Devices
     {
         public string IpAddress { get; set; }
 
+        /// <summary>
+        /// The factory that made the connection; not saved with the parameters.
+        /// </summary>
+        [JsonIgnore]
+        public IDeviceFactory DeviceFactory { get; set; }
+
         [JsonIgnore]
         public ConnectionType ConnectionType => ConnectionType.Ethernet;
 

@@ -1,3 +1,6 @@
+using System.Net;
+using SharpPcap;
+
 namespace Ralrarex.Common.Protocols.Dcp;
 
 /// <summary>
@@ -5,4 +8,23 @@ namespace Ralrarex.Common.Protocols.Dcp;
 /// </summary>
 public class DcpResult
 {
+    /// <summary>
+    /// The network adapter the answer came in on.
+    /// </summary>
+    public ICaptureDevice CaptureDevice { get; set; }
+
+    /// <summary>
+    /// The device's MAC address, as "00-0E-CF-12-34-56".
+    /// </summary>
+    public string MacAddress { get; set; }
+
+    public IPAddress IpAddress { get; set; }
+
+    public IPAddress SubnetMask { get; set; }
+
+    public IPAddress Gateway { get; set; }
+
+    public ushort VendorId { get; set; }
+
+    public ushort DeviceId { get; set; }
 }
