@@ -24,9 +24,9 @@ public interface IJsonIoLinkApi : IDisposable
     Task<IMasterInfo> GetMasterInfo();
 
     /// <summary>
-    /// Each event comes paired with the group it was reported under.
+    /// Each event comes paired with the time the master reported for it.
     /// </summary>
-    Task<List<(string group, IoLinkEvent)>> GetEvents(int portId);
+    Task<List<(string EventTime, IoLinkEvent IoLinkEvent)>> GetEvents(int portId);
 
     Task<ProcessData> GetProcessDataOut(int portId);
 

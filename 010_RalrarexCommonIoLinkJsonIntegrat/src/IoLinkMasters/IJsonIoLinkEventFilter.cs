@@ -1,9 +1,9 @@
 namespace Ralrarex.Common.IoLink.JsonIntegration.IoLinkMasters;
 
 /// <summary>
-/// Takes events tagged with their group and returns only those counted as new.
+/// Takes events tagged with the time the master reported and returns only those counted as new.
 /// </summary>
 public interface IJsonIoLinkEventFilter
 {
-    IEnumerable<IoLinkEvent> GetNewEvents(List<(string group, IoLinkEvent origEvent)> ioLinkEvents);
+    IEnumerable<IoLinkEvent> GetNewEvents(List<(string EventTime, IoLinkEvent IoLinkEvent)> ioLinkEvents);
 }

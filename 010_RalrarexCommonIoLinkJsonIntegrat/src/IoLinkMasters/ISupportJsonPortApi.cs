@@ -14,7 +14,7 @@ public interface ISupportJsonPortApi
 
     IEnumerable<IoDeviceEvent> GetEvents(int portIndex);
 
-    (byte[] data, bool processDataValid) GetProcessDataIn(int portIndex);
+    (byte[] Value, bool IsValid) GetProcessDataIn(int portIndex);
 
     byte[] GetProcessDataOut(int portIndex);
 

@@ -13,5 +13,12 @@ public enum EventMode
     [Description("Event disappears")]
     Disappears = 2,
     [Description("Event appears")]
-    Appears = 3
+    Appears = 3,
+
+    // The names the master plugins use for the same modes.
+    Single = SingleShot,
+    Appeared = Appears,
+    Disappeared = Disappears,
+    Coming = Appears,
+    Going = Disappears
 }

@@ -18,5 +18,11 @@ public enum Mode
     [Description("Digital output")]
     SioOutput = 4,
     [Description("Digital input/output")]
-    SioInOut = 5
+    SioInOut = 5,
+
+    // The names the master plugins use for the same modes.
+    Disabled = Deactivated,
+    Iolink = IoLink,
+    DigitalInput = SioInput,
+    DigitalOutput = SioOutput
 }

@@ -52,7 +52,7 @@ namespace Ralrarex.Common.Devices.IoLink
         /// <summary>
         /// Called by the plugin when the master reports another state; returns the state to store.
         /// </summary>
-        protected OperationalState UpdateState(OperationalState newState)
+        public OperationalState UpdateState(OperationalState newState)
         {
             var oldState = OperationalState;
             if (IsOperational(newState))
@@ -71,7 +71,7 @@ namespace Ralrarex.Common.Devices.IoLink
             return newState;
         }
 
-        protected void UpdateProcessData(byte[] data, bool isValid, DateTime? timeStamp = null)
+        public void UpdateProcessData(byte[] data, bool isValid, DateTime? timeStamp = null)
         {
             ProcessDataChanged?.Invoke(this, new ProcessDataChangedEventArgs(new ProcessData(data, isValid), timeStamp));
         }
@@ -81,7 +81,8 @@ namespace Ralrarex.Common.Devices.IoLink
         /// </summary>
         public static bool IsOperational(OperationalState state)
         {
-            return state == OperationalState.Operate || state == OperationalState.Operational || state == OperationalState.PortStateOperate;
+            return state == OperationalState.Operate || state == OperationalState.Operational || state == OperationalState.PortStateOperate
+                   || state == OperationalState.Running;
         }
     }
 }
