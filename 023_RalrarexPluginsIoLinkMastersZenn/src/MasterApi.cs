@@ -7,6 +7,8 @@ using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol;
 using Ralrarex.Plugins.IoLinkMasters.Zennetra.Scheduling;
+using DeviceState = Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol.DeviceState;
+using ProcessData = Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol.ProcessData;
 
 namespace Ralrarex.Plugins.IoLinkMasters.Zennetra
 {

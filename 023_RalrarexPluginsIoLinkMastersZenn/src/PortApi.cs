@@ -37,16 +37,16 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra
             switch (portMode)
             {
                 case PortMode.Disabled:
-                    Mode = Mode.DISABLED;
+                    Mode = Mode.Deactivated;
                     break;
                 case PortMode.DigitalIn:
-                    Mode = Mode.DIGITAL_INPUT;
+                    Mode = Mode.SioInput;
                     break;
                 case PortMode.DigitalOut:
-                    Mode = Mode.DIGITAL_OUTPUT;
+                    Mode = Mode.SioOutput;
                     break;
                 case PortMode.IoLink:
-                    Mode = Mode.IO_LINK;
+                    Mode = Mode.IoLink;
                     break;
             }
         }

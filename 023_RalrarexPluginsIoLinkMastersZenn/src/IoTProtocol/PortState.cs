@@ -9,6 +9,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
         NotConnected = 0,
         Preoperate = 1,
         Operate = 2,
-        Error = 3
+        Error = 3,
+        Startup = 4
     }
 }
