@@ -24,5 +24,6 @@ public enum Mode
     Disabled = Deactivated,
     Iolink = IoLink,
     DigitalInput = SioInput,
-    DigitalOutput = SioOutput
+    DigitalOutput = SioOutput,
+    DioCq = SioInOut
 }
