@@ -71,6 +71,9 @@ public class SerialPortInfo
     public static IEnumerable<SerialPortInfo> GetSerialPortInfos()
     {
         var serialPortInfos = new List<SerialPortInfo>();
+        // Win32_PnPEntity is Windows' device list; elsewhere no port is listed, as on Windows
+        // with no such device.
+        if (!OperatingSystem.IsWindows()) return serialPortInfos;
         var searcher = new ManagementClass("Win32_PnPEntity");
         foreach (var property in searcher.GetInstances().OfType<ManagementObject>())
         {

@@ -5,7 +5,7 @@ using Ralrarex.Common.Devices;
 
 namespace Ralrarex.Plugins.IoLinkMasters.Elnero;
 
-public class DeviceFactory : IDeviceFactory
+public class DeviceFactory : IDeviceFactory, IDiscoverableDevice
 {
     private readonly IServerCoordinator _serverCoordinator;
 

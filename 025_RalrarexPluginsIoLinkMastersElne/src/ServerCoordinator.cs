@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
 		private const int MonitorMaximumRestartDelay = 600000;
 		private const int MonitorMaximumNumberOfRestarts = 100;
 		private const string ProcessName = "Ralrarex.Plugin.IoLinkMasters.ElneroServer";
-		private const string ProcessExeName = ProcessName + ".exe";
+		private static readonly string ProcessExeName = ProcessName + (OperatingSystem.IsWindows() ? ".exe" : "");
 
 
 		private readonly IConfigurationService _configurationService;
@@ -161,9 +161,13 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
 			elneroProcess.RedirectStandardError = false;
 			elneroProcess.CreateNoWindow = true;
 
-			elneroProcess.Domain = null;
-			elneroProcess.UserName = string.Empty;
-			elneroProcess.Password = null;
+			// Domain and Password stand only on Windows.
+			if (OperatingSystem.IsWindows())
+			{
+				elneroProcess.Domain = null;
+				elneroProcess.UserName = string.Empty;
+				elneroProcess.Password = null;
+			}
 
 			try
 			{

@@ -8,7 +8,7 @@ using Grpc.Core;
 namespace Ralrarex.Tests.TmgServer
 {
     /// <summary>
-    /// Runs the TMG server's Program as `dotnet Ralrarex.Plugin.IoLinkMasters.TmgServer.dll PORT` on a
+    /// Runs the TMG server's Program as `dotnet Ralrarex.Plugin.IoLinkMasters.ElneroServer.dll PORT` on a
     /// free loopback port, over the DLL stand-in with the masters COM3, COM7 and COM8, and gives an
     /// Iol client to it. Dispose ends the process if it still runs.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Ralrarex.Tests.TmgServer
             Port = port;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
             {
-                ArgumentList = { Path.Combine(AppContext.BaseDirectory, "Ralrarex.Plugin.IoLinkMasters.TmgServer.dll"), port.ToString() },
+                ArgumentList = { Path.Combine(AppContext.BaseDirectory, "Ralrarex.Plugin.IoLinkMasters.ElneroServer.dll"), port.ToString() },
                 RedirectStandardOutput = true,
                 Environment = { ["TMGIOLUSBIF20_STUB_PORTS"] = "COM3,COM7,COM8", ["XDG_DATA_HOME"] = _dataFolder }
             };

@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Protobuf;
+using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Xunit;
 
@@ -39,12 +40,6 @@ namespace Ralrarex.Tests.TmgServer
             Assert.Equal(id, Connect("COM3"));
             var state = _client.GetState(new GetStateRequest { MasterId = id, PortIndex = 0 });
             Assert.Equal((0, 1), (state.Result, state.State));
-            // Master info asks Windows (System.Management) for the serial port, which is not there
-            // off Windows: the handler throws.
-            if (!OperatingSystem.IsWindows())
-            {
-                Assert.Throws<RpcException>(() => _client.GetMasterInfo(new GetMasterInfoRequest { MasterId = id }));
-            }
         }
 
         [Fact]

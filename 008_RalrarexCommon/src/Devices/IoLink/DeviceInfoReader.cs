@@ -66,7 +66,9 @@ namespace Ralrarex.Common.Devices.IoLink
             {
                 return Encoding.UTF8.GetString(portApi.ReadParameter(index, 0, 64)).TrimEnd('\0');
             }
-            catch (IoLinkException)
+            // A master that reports the device's refusal as its own error (the TMG master) throws
+            // the master's exception.
+            catch (Exception exception) when (exception is IoLinkException || exception is IoLinkMasterCommunicationException)
             {
                 return null;
             }
