@@ -104,9 +104,20 @@ public class JsonIoLinkApi : IJsonIoLinkApi
             (string)identification["masterType"]);
     }
 
+    /// <summary>
+    /// A port without a device (or no port, -1) has no events.
+    /// </summary>
     public async Task<List<(string EventTime, IoLinkEvent IoLinkEvent)>> GetEvents(int portId)
     {
-        var events = await Get($"{DevicePath(portId)}/events");
+        JToken events;
+        try
+        {
+            events = await Get($"{DevicePath(portId)}/events");
+        }
+        catch (ApiException)
+        {
+            return [];
+        }
 
         return events.Select(e =>
         {
