@@ -8,5 +8,12 @@ namespace Ralrarex.Common.Devices
         public bool UpdateAvailable { get; set; }
 
         public string UpdateVersion { get; set; }
+
+        public string CurrentVersion { get; set; }
+
+        /// <summary>
+        /// The firmware file of the update version.
+        /// </summary>
+        public string File { get; set; }
     }
 }

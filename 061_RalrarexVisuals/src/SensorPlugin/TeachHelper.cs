@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.Dialogs;
 using Caliburn.Micro;

@@ -15,5 +15,10 @@ namespace Ralrarex.Common.HelpTip.Descriptions
         public string Header { get; set; }
 
         public string Text { get; set; }
+
+        /// <summary>
+        /// The entries of a List, Group or PictureList element.
+        /// </summary>
+        public List<HelpTipGroupItem> Items { get; } = new List<HelpTipGroupItem>();
     }
 }

@@ -80,5 +80,10 @@ public enum GroupExpansionModes
     /// <summary>
     ///     All other groups remain in there state.
     /// </summary>
-    Individual
+    Individual,
+
+    /// <summary>
+    ///     The groups stand one below the other, each keeping its own state.
+    /// </summary>
+    Vertical
 }

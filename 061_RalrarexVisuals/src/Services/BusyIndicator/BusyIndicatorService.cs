@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows;
-using Ralrarex.Common.Devices.PLC;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Services.Timer;
 using Ralrarex.Common.Utils;
