@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching.ControlByApp;
 
 namespace Ralrarex.Visuals.SensorPlugin
 {

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
+using Ralrarex.Tests.SensorPlugin;
+using Xunit;
+
+namespace Ralrarex.Tests.Visuals
+{
+    /// <summary>
+    /// The IODD version check a sensor plugin attaches to its device model.
+    /// </summary>
+    public class IoddValidatorTests
+    {
+        [Fact]
+        public void A_sensor_passes_with_an_iodd_at_least_as_new_as_the_plugin_requires()
+        {
+            using var device = new TestDevice(); // its IODD is V1.2
+
+            var same = new IoddValidator(1, 2, 0).Execute(device);
+            var older = new IoddValidator(1, 0, 0).Execute(device);
+            var newer = new IoddValidator(1, 2, 2).Execute(device);
+
+            Assert.Equal((true, true, false), (same.Passed, older.Passed, newer.Passed));
+            Assert.Contains("V1.2 is out-dated", newer.Explanation);
+        }
+    }
+}
