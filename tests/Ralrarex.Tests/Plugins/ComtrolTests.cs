@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Net;
+using System.Net.NetworkInformation;
 using Autofac;
 using Comtrol.StandIn;
+using JsonIoLinkMaster.StandIn;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.ErrorHandling;
@@ -14,14 +17,14 @@ using Xunit;
 namespace Ralrarex.Tests.Plugins
 {
     /// <summary>
-    /// The Comtrol master plugin as its Installer registers it, connected by hand to a master
-    /// stand-in on 127.0.0.1 (Modbus TCP on a free port, the /support page on port 80) with an
-    /// IO-Link device on port 2.
+    /// The Comtrol master plugin as its Installer registers it: the master stand-in on 127.0.0.1
+    /// (Modbus TCP on a free port, the /support page on port 80) is found by DCP on the DCP stand-in
+    /// adapter, beside a master of the Lorsavo 8-port factory, and has an IO-Link device on port 2.
     /// </summary>
     public class ComtrolTests
     {
         [Fact]
-        public async Task The_master_is_read_from_its_support_page_and_its_port_serves_parameters_and_process_data()
+        public async Task The_master_is_found_and_read_from_its_support_page_and_its_port_serves_parameters_and_process_data()
         {
             using var master = new ComtrolMaster
             {
@@ -33,10 +36,14 @@ namespace Ralrarex.Tests.Plugins
 
             var builder = new ContainerBuilder();
             builder.RegisterModule(new Installer());
-            builder.RegisterInstance(new DcpHandler()).As<IDcpHandler>();
+            var adapter = new DcpStandInAdapter(PhysicalAddress.Parse("02-00-00-00-02-01"));
+            adapter.Devices.Add(new DcpStandInDevice { MacAddress = PhysicalAddress.Parse("02-00-00-00-02-10"), VendorId = 355, DeviceId = 1, IpAddress = IPAddress.Loopback });
+            adapter.Devices.Add(new DcpStandInDevice { MacAddress = PhysicalAddress.Parse("02-00-00-00-02-11"), VendorId = 298, DeviceId = 1, IpAddress = IPAddress.Parse("127.0.0.2") });
+            builder.RegisterInstance(new DcpHandler(adapter)).As<IDcpHandler>();
             var factory = builder.Build().Resolve<IEnumerable<IDeviceFactory>>().OfType<ComtrolDeviceFactory>().Single();
-            var parameters = (IpAddressAndPortConnectionParameters)factory.GetDefaultParameters();
-            (parameters.IpAddress, parameters.Port) = ("127.0.0.1", master.ModbusPort);
+            var parameters = (IpAddressAndPortConnectionParameters)Assert.Single(await factory.Discover());
+            Assert.Equal(("127.0.0.1", 502), (parameters.IpAddress, parameters.Port));
+            parameters.Port = master.ModbusPort;
             var connection = factory.CreateConnection(parameters);
             var api = (IIoLinkMasterApi)await connection.ConnectAsync();
 

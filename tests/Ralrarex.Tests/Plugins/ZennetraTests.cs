@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Net;
+using System.Net.NetworkInformation;
 using Autofac;
+using JsonIoLinkMaster.StandIn;
 using Newtonsoft.Json.Linq;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
@@ -16,15 +19,15 @@ using Xunit;
 namespace Ralrarex.Tests.Plugins
 {
     /// <summary>
-    /// The Zennetra master plugin as its Installer registers it, connected by hand to a JSON master
-    /// stand-in on 127.0.0.1 with an IO-Link device on port 1.
+    /// The Zennetra master plugin as its Installer registers it: the master stand-in (JSON POST on
+    /// 127.0.0.1) is found by DCP on the DCP stand-in adapter and has an IO-Link device on port 1.
     /// </summary>
     public class ZennetraTests
     {
         private const string Port1 = "/iolinkmaster/port[1]";
 
         [Fact]
-        public async Task The_master_is_read_and_its_port_serves_parameters_process_data_and_an_event()
+        public async Task The_master_is_found_and_read_and_its_port_serves_parameters_process_data_and_an_event()
         {
             using var master = new ZennetraMaster { Name = "AL1350-7" };
             master.Set("/deviceinfo/vendor", "zennetra");
@@ -41,10 +44,14 @@ namespace Ralrarex.Tests.Plugins
 
             var builder = new ContainerBuilder();
             builder.RegisterModule(new Installer());
-            builder.RegisterInstance(new DcpHandler()).As<IDcpHandler>();
+            var adapter = new DcpStandInAdapter(PhysicalAddress.Parse("02-00-00-00-01-01"));
+            adapter.Devices.Add(new DcpStandInDevice { MacAddress = PhysicalAddress.Parse("02-00-00-00-01-10"), VendorId = 0x0136, DeviceId = 1, IpAddress = IPAddress.Loopback });
+            adapter.Devices.Add(new DcpStandInDevice { MacAddress = PhysicalAddress.Parse("02-00-00-00-01-11"), VendorId = 0x0137, DeviceId = 1, IpAddress = IPAddress.Parse("127.0.0.2") });
+            builder.RegisterInstance(new DcpHandler(adapter)).As<IDcpHandler>();
             var factory = builder.Build().Resolve<IEnumerable<IDeviceFactory>>().OfType<DeviceFactory>().Single();
-            var parameters = (IpAddressAndPortConnectionParameters)factory.GetDefaultParameters();
-            (parameters.IpAddress, parameters.Port) = ("127.0.0.1", master.Port);
+            var parameters = (IpAddressAndPortConnectionParameters)Assert.Single(await factory.Discover());
+            Assert.Equal("127.0.0.1", parameters.IpAddress);
+            parameters.Port = master.Port;
             var connection = factory.CreateConnection(parameters);
             var api = (IIoLinkMasterApi)await connection.ConnectAsync();
 
