@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.UserInterface;
@@ -231,7 +232,7 @@ namespace Ralrarex.Common.Signals
         }
     }
 
-    public class BitLengthMetaData : IMetaData
+    public class BitLengthMetaData : IMetaData<int>
     {
         public BitLengthMetaData(int bitLength)
         {
@@ -239,6 +240,8 @@ namespace Ralrarex.Common.Signals
         }
 
         public int BitLength { get; }
+
+        public int Value => BitLength;
     }
 
     public class GroupMetaData : IMetaData

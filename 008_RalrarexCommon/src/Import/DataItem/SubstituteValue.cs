@@ -1,4 +1,6 @@
-namespace Ralrarex.Common.Import.IoLink.DataItem
+using Ralrarex.Common.Import.IoLink.DataItem;
+
+namespace Ralrarex.Common.Import.DataItem
 {
     /// <summary>
     /// A raw value shown by a name instead, e.g. 0 "Off".
