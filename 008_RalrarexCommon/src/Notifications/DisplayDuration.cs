@@ -12,6 +12,12 @@ namespace Ralrarex.Common.Notifications
         For10Seconds,
         For30Seconds,
         For1Minute,
-        For5Minutes
+        For5Minutes,
+        /// <summary>
+        /// The names the plugins give the usual durations.
+        /// </summary>
+        Short = For5Seconds,
+        Medium = For10Seconds,
+        Long = For30Seconds
     }
 }

@@ -232,18 +232,6 @@ namespace Ralrarex.Common.Signals
         }
     }
 
-    public class BitLengthMetaData : IMetaData<int>
-    {
-        public BitLengthMetaData(int bitLength)
-        {
-            BitLength = bitLength;
-        }
-
-        public int BitLength { get; }
-
-        public int Value => BitLength;
-    }
-
     public class GroupMetaData : IMetaData
     {
         public GroupMetaData(string group)

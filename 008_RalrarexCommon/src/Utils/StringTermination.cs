@@ -9,6 +9,10 @@ namespace Ralrarex.Common.Utils
         /// ProtocolDefault leaves termination to the protocol's own rule.
         /// </summary>
         ProtocolDefault,
-        NullTerminated
+        NullTerminated,
+        /// <summary>
+        /// A shorter text gets one terminating zero before the field is filled up.
+        /// </summary>
+        PreFillUpOnly
     }
 }

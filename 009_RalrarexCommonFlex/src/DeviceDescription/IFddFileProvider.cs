@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Lorsavo.Common.LocalWindowsDirectories;
 using Ralrarex.Common.Flex.FirmwareUpdate;
 using Ralrarex.Common.Logging;
 using MoreLinq;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Logging;
-using Ralrarex.Common.Signals.Markers;
 using Ralrarex.Common.Utils;
 using Newtonsoft.Json;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Ralrarex.Common.Devices.Parameters;
 using Ralrarex.Common.Flex.Devices;
 
 namespace Ralrarex.Common.Flex.DeviceDescription

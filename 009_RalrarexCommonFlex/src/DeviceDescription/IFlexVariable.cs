@@ -1,5 +1,4 @@
 using Ralrarex.Common.Import.DataItem;
-using Ralrarex.Common.Import.IoLink.Communication;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Newtonsoft.Json;

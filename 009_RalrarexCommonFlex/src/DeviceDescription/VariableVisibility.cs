@@ -6,6 +6,10 @@ namespace Ralrarex.Common.Flex.DeviceDescription
     public enum VariableVisibility
     {
         Internal = 0,
-        Customer = 1
+        Customer = 1,
+        /// <summary>
+        /// Not shown to the user; its name is marked with a leading "*".
+        /// </summary>
+        Hidden = 2
     }
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -179,7 +180,7 @@ namespace Ralrarex.Common.Flex.Devices
 
             productIdVariable.ReadFromDevice();
 
-            if (productIdVariable.State.Type == VariableState.Failed)
+            if (productIdVariable.State.Type == VariableState.Error)
             {
                 _logger.Warning("Failed to do sensor connection check, retry started.");
                 // Retry, as even the production computer sometimes need multiple tries to succeed.
@@ -187,7 +188,7 @@ namespace Ralrarex.Common.Flex.Devices
             }
 
             // A second failure is final; only one retry is made.
-            if (productIdVariable.State.Type == VariableState.Failed)
+            if (productIdVariable.State.Type == VariableState.Error)
             {
                 _logger.Warning($"Variable {ProductIdKey} couldn't read successfully after retry.");
                 throw new InvalidOperationException("Variable couldn't read successfully.");
@@ -222,6 +223,15 @@ namespace Ralrarex.Common.Flex.Devices
         {
             // Returns null for an unknown id instead of throwing.
             return _variables.GetVariable<T>(variableId);
+        }
+
+        /// <summary>
+        /// Gets the variable whose data item has the given index; Flex variables have no sub
+        /// indices. Returns null if no variable has that index.
+        /// </summary>
+        public T GetVariable<T>(int variableIndex, int subIndex = 0) where T : ISensorVariable
+        {
+            return _variables.OfType<T>().FirstOrDefault(v => v.Item?.Index == variableIndex);
         }
 
         protected virtual void OnSensorDisposingEvent()

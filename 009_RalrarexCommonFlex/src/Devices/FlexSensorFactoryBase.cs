@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using System;
 using System.Linq;
 using System.Threading;

@@ -1,10 +1,11 @@
 using System.Globalization;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Flex.Devices;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
-using PdfSharp.Pdf;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
+using PdfSharpCore.Pdf;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.Flex.Utils;
@@ -186,12 +187,12 @@ public class PdfExportHandler
         Table table = frontPage.AddTable();
         table.Format.Alignment = ParagraphAlignment.Center;
         table.Borders.Style = BorderStyle.Single;
-        table.Borders.Color = Color.FromRgb(220, 220, 220);
+        table.Borders.Color = new Color(220, 220, 220);
         table.AddColumn(Unit.FromCentimeter(10));
         table.AddColumn(Unit.FromCentimeter(7));
 
         var headerRow = table.AddRow();
-        headerRow.Shading.Color = Color.FromRgb(220, 220, 220);
+        headerRow.Shading.Color = new Color(220, 220, 220);
         headerRow.Cells[0].AddParagraph("Variable");
         headerRow.Cells[1].AddParagraph("Value");
 

@@ -16,5 +16,10 @@ public enum Access
     [Description("Write-only")]
     WriteOnly,
     [Description("Read/Write")]
-    ReadWrite
+    ReadWrite,
+    /// <summary>
+    /// The device's firmware does not support the item.
+    /// </summary>
+    [Description("Unsupported")]
+    Unsupported
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using Ralrarex.Common.Debugging;
 using Ralrarex.Common.Flex.Devices.FlexCom;
 using Ralrarex.Common.Flex.Devices.MetaData;
 using Ralrarex.Common.Flex.Import.Accessors;

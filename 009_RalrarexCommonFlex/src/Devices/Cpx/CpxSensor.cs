@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Events;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Protocol.DataLink.Cpx;
 

@@ -5,12 +5,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.Diagnostics;
 using Ralrarex.Common.Flex.Import.Accessors;
 using Ralrarex.Common.Flex.Protocol.DataLink.Cpx;
 using Ralrarex.Common.Import;
 using Ralrarex.Common.Services.Names;
-using Ralrarex.Common.TimeMeasure;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.Flex.Devices.Cpx;

@@ -127,7 +127,7 @@ namespace Ralrarex.Common.Flex.Devices.FlexCom
                 new IdMetaData("SerialNumber"),
                 new FlexInstructionMetaData<ReadInstructions>(ReadInstructions.DC),
                 new BitLengthMetaData(152),
-                new DataTypeMetaData(DataType.typeAscii),
+                new DataTypeMetaData(DataType.String),
                 new AddressMetaData(address),
                 new AddressSpaceMetaData(addressSpace),
                 new AccessMetaData(Access.ReadOnly),

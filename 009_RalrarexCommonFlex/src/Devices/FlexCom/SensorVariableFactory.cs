@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.ReadValues;
 using Ralrarex.Common.Flex.Devices.MetaData;
 using Ralrarex.Common.Flex.Import.Accessors;
 using Ralrarex.Common.Import.DataItem;

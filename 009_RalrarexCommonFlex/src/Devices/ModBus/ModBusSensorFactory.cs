@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Import.Accessors;
-using Ralrarex.Common.Flex.Import.SensorVariables;
 using Ralrarex.Common.Flex.Protocol;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Import.DataItem;
@@ -10,7 +9,6 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Common.Flex.Protocol.Application.ModBus;
 using Ralrarex.Common.Import.IoLink.DataItem;
  
-using FlexDescription = Ralrarex.Common.Flex.Import.FlexImporting.FlexDescription;
 
 namespace Ralrarex.Common.Flex.Devices.ModBus
 {

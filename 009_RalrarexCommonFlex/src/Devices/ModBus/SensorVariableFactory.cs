@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -347,6 +348,21 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
                 Logger.Warning(ex, errorMessage);
                 throw new Exception(errorMessage, ex);
             }
+        }
+
+        /// <summary>
+        /// A register of which this item is one byte: the value's low byte goes to the byte index
+        /// (line order, 0 = high byte), the other byte is sent as zero, since reading the item
+        /// gives only its own byte.
+        /// </summary>
+        private static byte[] GenerateBytesToWriteHalfRegister<T>(T value, IDataItem item, IFlexAccessor accessor, byte? specificByteIndex)
+        {
+            var valueBytes = value is string text
+                ? VariableDataConverter.StringToBytes(item, text)
+                : BitConverter.GetBytes(Convert.ToUInt64(value));
+            var register = new byte[RegisterLength];
+            register[specificByteIndex.GetValueOrDefault()] = valueBytes.FirstOrDefault();
+            return register;
         }
 
         /// <summary>

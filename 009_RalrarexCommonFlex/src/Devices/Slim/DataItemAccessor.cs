@@ -5,6 +5,7 @@ using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.MetaData;
+using Ralrarex.Common.Flex.Devices.MetaData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.MetaData;
-using Ralrarex.Common.UserCommands;
 using System;
 using System.Collections.Generic;
 using System.Linq;

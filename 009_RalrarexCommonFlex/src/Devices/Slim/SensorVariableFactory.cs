@@ -1,14 +1,14 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.DeviceUI;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.MetaData;
+using Ralrarex.Common.Flex.Devices.MetaData;
 using Ralrarex.Common.Flex.DeviceDescription;
-using  Ralrarex.Common.Userwarning;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Import;
 using Ralrarex.Common.Flex.Import.Accessors;

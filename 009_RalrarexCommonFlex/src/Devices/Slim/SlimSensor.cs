@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.States;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Protocol.DataLink.Slim;
 using Nito.AsyncEx;

@@ -1,8 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.Import.Csv.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Userwarning;
 using MoreLinq.Extensions;
 using Ralrarex.Common.Flex.Devices;
 

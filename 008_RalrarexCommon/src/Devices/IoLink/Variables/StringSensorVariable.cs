@@ -8,7 +8,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     /// <summary>
     /// Sensor variable holding a string value, synced with the device through the accessor.
     /// </summary>
-    public class StringSensorVariable : SensorVariable<string>
+    public class StringSensorVariable : SensorVariable<string>, IStringSensorVariable
     {
         private string _value;
 

@@ -72,6 +72,14 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
             return metaData == null ? default : metaData.Value;
         }
 
+        /// <summary>
+        /// Adds entries that GetValue answers from.
+        /// </summary>
+        protected void AddMetaData(IEnumerable<IMetaData> metaData)
+        {
+            _metaData.AddRange(metaData);
+        }
+
         public void SetRange(Range range)
         {
             Range = range;

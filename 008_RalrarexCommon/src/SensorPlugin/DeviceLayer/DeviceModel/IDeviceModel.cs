@@ -45,6 +45,11 @@ public interface IDeviceModel : IDisposable, ISyncable, IUseSyncEngine,
         where T : IDeviceModelAddition;
 
     /// <summary>
+    /// True when the model has built a parameter of this type.
+    /// </summary>
+    bool HasParameter<T>() where T : Parameters.IDeviceParameter;
+
+    /// <summary>
     /// Check that the sensor has an allowed firmware version and only supports one port.
     /// </summary>
     bool CheckValidation(ISensor sensor, out string validationMessage);

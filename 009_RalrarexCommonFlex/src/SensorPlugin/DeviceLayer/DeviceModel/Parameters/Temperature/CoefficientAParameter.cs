@@ -28,7 +28,7 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.T
             return new FloatParameterBuilder<CoefficientAParameter>()
                .WithVariableId("CorrectionPolyA")
                .WithTitle("Coefficient a")
-               .WithNumberFormat(NumberFormat._5Digits)
+               .WithNumberFormat(NumberFormat.FiveDecimal)
                .WithUpdateIntervalMs(1000);
         }
     }

@@ -28,7 +28,7 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.T
             return new FloatParameterBuilder<CoefficientBParameter>()
                .WithVariableId("CorrectionPolyB")
                .WithTitle("Coefficient b")
-               .WithNumberFormat(NumberFormat._5Digits)
+               .WithNumberFormat(NumberFormat.FiveDecimal)
                .WithUpdateIntervalMs(1000);
         }
     }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 
 namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling
@@ -111,7 +112,7 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.V
             // Picks up locally changed variables, and also those left with an unhandled write
             // error, so a failed earlier batch is written again.
             var plainVariablesWithUnhandledWriteErrors = plainVariables
-                .Where(v => v.State.Type == VariableState.Changed || HasUnhandledWriteError(v)).ToList();
+                .Where(v => v.State.Type == VariableState.LocallyChanged || HasUnhandledWriteError(v)).ToList();
 
             var variablesToExecuteWriteOn = plainVariablesWithUnhandledWriteErrors
                 .Where(v => v.IsWritable)
@@ -140,12 +141,12 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.V
         }
 
         /// <summary>
-        /// True only when the state is ErrorUnhandled and the variable also tracks write errors and
+        /// True only when the state is Error and the variable also tracks write errors and
         /// reports one; other error causes are not picked up for rewriting.
         /// </summary>
         private static bool HasUnhandledWriteError(ISensorVariable sensorVariable)
         {
-            if (sensorVariable.State.Type != VariableState.ErrorUnhandled)
+            if (sensorVariable.State.Type != VariableState.Error)
             {
                 return false;
             }

@@ -1,4 +1,3 @@
-using Ralrarex.Common.Devices.ISDU;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Devices;

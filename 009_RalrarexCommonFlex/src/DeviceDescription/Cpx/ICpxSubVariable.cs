@@ -1,0 +1,9 @@
+namespace Ralrarex.Common.Flex.DeviceDescription.Cpx
+{
+    /// <summary>
+    /// A part of a Cpx record.
+    /// </summary>
+    public interface ICpxSubVariable : ICpxVariable, IFlexSubVariable
+    {
+    }
+}

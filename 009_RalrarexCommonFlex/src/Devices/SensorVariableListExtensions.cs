@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ralrarex.Common.Devices.Variables;
+
+namespace Ralrarex.Common.Flex.Devices
+{
+    /// <summary>
+    /// Finds a Flex sensor's variable by id, also among the parts of its composite variables.
+    /// </summary>
+    public static class SensorVariableListExtensions
+    {
+        /// <summary>
+        /// Flex variables have no sub indices: subIndex does not narrow the search. Default when
+        /// no variable of that id and type exists.
+        /// </summary>
+        public static T GetVariable<T>(this IEnumerable<ISensorVariable> variables, string variableId, int subIndex = 0)
+            where T : ISensorVariable
+        {
+            return variables
+                .SelectMany(v => v is CompositeSensorVariable composite ? composite.Value.Prepend(v) : new[] { v })
+                .OfType<T>()
+                .FirstOrDefault(v => v.Id == variableId);
+        }
+    }
+}

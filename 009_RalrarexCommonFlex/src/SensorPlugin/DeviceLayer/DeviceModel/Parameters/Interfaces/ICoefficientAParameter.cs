@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces
+{
+    /// <summary>
+    /// Temperature correction coefficient a.
+    /// </summary>
+    public interface ICoefficientAParameter : IFloatParameter
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
+
+namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces
+{
+    /// <summary>
+    /// The production date of the sensor.
+    /// </summary>
+    public interface IProductionDateParameter : IStringParameter
+    {
+    }
+}

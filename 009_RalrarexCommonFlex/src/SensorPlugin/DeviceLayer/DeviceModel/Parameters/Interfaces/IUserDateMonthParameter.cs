@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces
+{
+    /// <summary>
+    /// Month of the configuration date.
+    /// </summary>
+    public interface IUserDateMonthParameter : ILongParameter
+    {
+    }
+}
