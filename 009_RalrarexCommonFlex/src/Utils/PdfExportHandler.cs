@@ -166,7 +166,7 @@ public class PdfExportHandler
         PdfDocumentRenderer pdfRenderer = new()
         {
             Document = document,
-            PdfDocument =
+            PdfDocument = new PdfDocument
             {
                 PageLayout = PdfPageLayout.SinglePage,
                 ViewerPreferences =

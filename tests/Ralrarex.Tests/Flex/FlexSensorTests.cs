@@ -1,0 +1,220 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using LorsavoDevice;
+using PdfSharpCore.Pdf.IO;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.Variables;
+using Ralrarex.Common.Flex.DeviceDescription;
+using Ralrarex.Common.Flex.DeviceDescription.ModBus;
+using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.Protocol.Application.ModBus;
+using Ralrarex.Common.Flex.Protocol.DataLink.ModBus;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
+using Ralrarex.Common.Flex.Utils;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Services.BackgroundTasks;
+using Xunit;
+
+namespace Ralrarex.Tests.Flex
+{
+    /// <summary>
+    /// A Flex pressure sensor on ModBus RTU (the stand-in device) reached through the program's
+    /// device manager, protocol layers and device description.
+    /// </summary>
+    public class FlexSensorTests
+    {
+        private const ushort DampingRegister = 69;
+        private const ushort ConfigOkRegister = 70;
+        private const ushort ResetRegister = 100;
+
+        private readonly FlexModBusSensor _device = new();
+        private readonly FlexTestMaster _master;
+        private readonly NotificationService _notifications = new(new EventAggregator());
+
+        public FlexSensorTests()
+        {
+            _device.SetText(0, "PWBPM1", 3);
+            _device.SetText(3, "SN42", 2);
+            _device.HoldingRegisters[DampingRegister] = 100;
+            _device.HoldingRegisters[ConfigOkRegister] = 1;
+            _device.HoldingRegisters[ResetRegister] = 0;
+            _master = new FlexTestMaster(_device);
+        }
+
+        private static string FddText => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Flex", "TestPbmx.fdd"));
+
+        private async Task<IFlexSensor> Connect()
+        {
+            var description = new FlexDescription(new FddParser().ParseText(FddText));
+            var manager = new FlexDeviceManager(_notifications);
+            Assert.True(await manager.ConnectDevice(_master, new[] { description }, silent: true));
+            Assert.Same(_master, manager.GetConnectedFlexMaster(_master.Sensor));
+            return _master.Sensor;
+        }
+
+        [Fact]
+        public async Task Device_manager_finds_and_identifies_the_sensor()
+        {
+            var sensor = await Connect();
+
+            Assert.Equal("55659", sensor.Id);
+            Assert.Equal("PBMx test", sensor.Name);
+            var identity = (FlexDeviceIdentity)sensor.Identity;
+            Assert.Equal("SN42", identity.SerialNumber);
+            Assert.Equal("PWBPM1", identity.ProductId);
+        }
+
+        [Fact]
+        public async Task A_sensor_of_another_type_is_refused()
+        {
+            _device.SetText(0, "XYZ123", 3);
+            var manager = new FlexDeviceManager(_notifications);
+
+            var description = new FlexDescription(new FddParser().ParseText(FddText));
+            Assert.False(await manager.ConnectDevice(_master, new[] { description }, silent: true));
+        }
+
+        [Fact]
+        public async Task A_parameter_written_reaches_the_device_and_is_read_back()
+        {
+            var damping = (await Connect()).GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
+            damping.ReadFromDevice();
+            Assert.Equal(100UL, damping.Value);
+
+            damping.Value = 250;
+            damping.WriteToDevice();
+            Assert.Equal(250, _device.HoldingRegisters[DampingRegister]);
+
+            _device.HoldingRegisters[DampingRegister] = 300;
+            damping.ReadFromDevice();
+            Assert.Equal(300UL, damping.Value);
+        }
+
+        [Fact]
+        public async Task Batch_write_holds_changes_back_and_writes_them_inside_the_config_flag()
+        {
+            var sensor = await Connect();
+            var syncEngine = new VariableSyncManager(new NoRestore()).GetSyncEngine(sensor);
+            var handler = new FlexParameterValueChangeHandler(sensor, syncEngine, new BatchWriteProcessHooks(), _notifications, 0);
+            var damping = sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
+
+            damping.Value = 400;
+            handler.HandleChangedValue(null, damping);
+            Assert.Equal(100, _device.HoldingRegisters[DampingRegister]);
+            Assert.Contains(damping, handler.PendingChanges);
+
+            _device.Requests.Clear();
+            await handler.WritePendingChanges(new StringProgress());
+
+            Assert.Equal(400, _device.HoldingRegisters[DampingRegister]);
+            var writes = _device.Requests.Where(r => r[1] == 0x06).Select(r => (r[3], r[5])).ToList();
+            Assert.Equal(new[] { ((byte)ConfigOkRegister, (byte)0), ((byte)DampingRegister, (byte)144), ((byte)ConfigOkRegister, (byte)1) }, writes);
+            Assert.Empty(handler.PendingChanges);
+        }
+
+        [Fact]
+        public async Task Factory_reset_command_restores_the_device_values()
+        {
+            _device.ResetRegister = ResetRegister;
+            _device.FactoryValues[DampingRegister] = 50;
+            var sensor = await Connect();
+            var reset = sensor.GetVariable<ISensorVariable<ulong?>>("FactoryReset");
+            var damping = sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
+
+            reset.Value = 1;
+            reset.WriteToDevice();
+            damping.ReadFromDevice();
+
+            Assert.Equal(50UL, damping.Value);
+        }
+
+        [Fact]
+        public void Fdd_descriptions_and_connections_are_imported_and_a_broken_file_is_left_out()
+        {
+            var assets = Directory.CreateTempSubdirectory("flex-fdd");
+            var fdd = Directory.CreateDirectory(Path.Combine(assets.FullName, FddFileProvider.FddFolderName));
+            File.WriteAllText(Path.Combine(fdd.FullName, "pbmx.fdd"), FddText);
+            File.WriteAllText(Path.Combine(fdd.FullName, "broken.fdd"), "{ \"Name\": ");
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Flex", "DeviceConnections.json"), Path.Combine(fdd.FullName, FddFileProvider.DeviceConnectionsFileName));
+            var manager = new FlexDescriptionManager(new FddFileProvider(new Paths(assets.FullName)), new FddParser());
+
+            var description = manager.GetDeviceDescription(55659).DeviceDescription;
+
+            Assert.Single(manager.GetDeviceDescriptions());
+            Assert.Equal(FlexProtocolType.ModBus, description.ProtocolType);
+            var damping = description.Variables.OfType<ModBusHoldingRegisterVariable>().Single(v => v.Name == "DampingTimeMS");
+            Assert.Equal(69, damping.RegisterAddress);
+            Assert.Equal(3, description.Variables.OfType<ModBusCombinedVariable>().First().SubVariables.Count);
+            Assert.IsType<ModBusCommand>(description.Commands.Single());
+            Assert.Equal(new ushort[] { 55659 }, manager.GetConnections().Single().DeviceIds);
+            assets.Delete(true);
+        }
+
+        [Fact]
+        public async Task Parameter_set_exports_to_a_pdf_with_names_and_values()
+        {
+            var sensor = await Connect();
+            var path = Path.Combine(Path.GetTempPath(), $"flex-{Guid.NewGuid():N}.parameter");
+            var values = new[] { new FlexParameterExportObject("DampingTimeMS", "100", "Settings") };
+
+            new PdfExportHandler().CreatePdfDocumentation(sensor, values, path);
+
+            var pdf = Path.ChangeExtension(path, ".pdf");
+            var document = PdfReader.Open(pdf, PdfDocumentOpenMode.ReadOnly);
+            var contents = document.Pages.Cast<PdfSharpCore.Pdf.PdfPage>().SelectMany(p =>
+                Enumerable.Range(0, p.Contents.Elements.Count).Select(i => p.Contents.Elements.GetDictionary(i).Stream.UnfilteredValue));
+            var text = string.Concat(contents.Select(Encoding.Latin1.GetString));
+            Assert.Contains("DampingTimeMS", text);
+            Assert.Contains("100", text);
+            Assert.Contains("(PBMx", text);
+            Assert.Contains("SN42", text);
+            File.Delete(pdf);
+        }
+
+        [Fact]
+        public void Rtu_frames_carry_the_modbus_crc_and_a_wrong_one_is_refused()
+        {
+            var frame = ModBusRtuDataLink.BuildFrame(1, new byte[] { 0x03, 0x00, 0x00, 0x00, 0x01 });
+            Assert.Equal(new byte[] { 0x01, 0x03, 0x00, 0x00, 0x00, 0x01, 0x84, 0x0A }, frame);
+
+            frame[^1] ^= 0xFF;
+            Assert.Throws<InvalidOperationException>(() => ModBusRtuDataLink.CheckFrame(1, 0x03, frame));
+        }
+
+        [Fact]
+        public void An_exception_response_of_the_device_is_raised()
+        {
+            _device.Open();
+            var layer = new ModBusApplicationLayer(new ModBusRtuDataLink(_device));
+
+            var ex = Assert.Throws<ModBusException>(() => layer.ReadHoldingRegister(200));
+            Assert.Equal(0x02, ex.ExceptionCode);
+            Assert.Equal(0x01, Assert.Throws<ModBusException>(() => layer.SendFunction(0x41, null, null)).ExceptionCode);
+        }
+
+        [Fact]
+        public async Task A_value_beyond_the_described_limits_is_out_of_range()
+        {
+            var range = (await Connect()).GetVariable<ISensorVariable<ulong?>>("DampingTimeMS").Item.Range;
+
+            Assert.True(range.IsValid(1000UL));
+            Assert.False(range.IsValid(1001UL));
+        }
+
+        private sealed class Paths(string assets) : IPathConfiguration
+        {
+            public string DataPath => assets;
+            public string LogPath => assets;
+            public string TempPath => assets;
+            public string UserDataPath => assets;
+            public string AssetsPath => assets;
+            public string DbcPath => assets;
+            public string SpnPath => assets;
+        }
+    }
+}
