@@ -8,6 +8,7 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Import.Accessors;
 using Ralrarex.Common.Flex.Protocol.Application.ConfigBus;
 using Ralrarex.Common.Import;
+using Ralrarex.Common.Logging;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Utils;
 
@@ -18,6 +19,8 @@ namespace Ralrarex.Common.Flex.Devices.ConfigBus;
 /// </summary>
 public class ConfigBusSensorFactory : FlexSensorFactoryBase
 {
+    private static readonly ILogger Logger = Logger<ConfigBusSensorFactory>.Create();
+
     /// <summary>
     /// Инициализация нового экземпляра класса <see cref="ConfigBusSensorFactory"/>.
     /// </summary>
@@ -68,7 +71,7 @@ public class ConfigBusSensorFactory : FlexSensorFactoryBase
             // 0x34, 0x12 give 0x1234.
             var deviceIdData = applicationLayer.ReadSlot(191, 2);
             var productId = BitConverter.ToUInt16(deviceIdData, 0);
-            D.Trace($"Detected product id: {productId:x}");
+            Logger.Debug($"Detected product id: {productId:x}");
             // If several descriptions share a DeviceId, the first one wins. If none matches, the
             // result is null and the code below throws while the layer is already connected.
             descriptionToUse = deviceDescriptions.FirstOrDefault(d => d.DeviceDescription.DeviceId == productId);

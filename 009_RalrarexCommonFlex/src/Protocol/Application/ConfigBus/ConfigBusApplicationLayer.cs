@@ -40,6 +40,7 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
     
     private readonly object _lock = new();
     private bool _errorReceived;
+    private int? _transferTimeoutMs;
     private readonly AutoResetEvent _resetEvent = new(false);
     private readonly Stopwatch _stopwatch = new();
 
@@ -55,6 +56,16 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
         _dataLink = dataLink;
         _requestGapMilliseconds = requestGapMilliseconds;
         _dataLink.FrameReceived += DataLink_FrameReceived;
+    }
+
+    public void SetTransferTimeout(TimeSpan timeout)
+    {
+        _transferTimeoutMs = (int)timeout.TotalMilliseconds;
+    }
+
+    public bool Connect(CancellationToken cancellationToken)
+    {
+        return !cancellationToken.IsCancellationRequested && Connect();
     }
 
     public void Disconnect()
@@ -275,6 +286,8 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
     /// <exception cref="TimeoutException">Thrown when no response is received before the timeout expires.</exception>
     private byte[] ExecuteRequest(byte[] request, int requestTimeoutMs = 1000)
     {
+        // A transfer timeout, once set, is used for every request.
+        requestTimeoutMs = _transferTimeoutMs ?? requestTimeoutMs;
         lock (_lock)
         {
             _response = null;

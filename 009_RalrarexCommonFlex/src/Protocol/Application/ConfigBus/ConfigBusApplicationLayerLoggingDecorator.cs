@@ -38,6 +38,20 @@ namespace Ralrarex.Common.Flex.Protocol.Application.ConfigBus
 			return result;
 		}
 
+		public void SetTransferTimeout(TimeSpan timeout)
+		{
+			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Request, nameof(SetTransferTimeout), "timeout", timeout);
+			_configBusApplicationLayer.SetTransferTimeout(timeout);
+		}
+
+		public bool Connect(System.Threading.CancellationToken cancellationToken)
+		{
+			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Request, nameof(Connect));
+			var result = _configBusApplicationLayer.Connect(cancellationToken);
+			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Response, nameof(Connect), "response", result);
+			return result;
+		}
+
 		public void Disconnect()
 		{
 			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Request, nameof(Disconnect));

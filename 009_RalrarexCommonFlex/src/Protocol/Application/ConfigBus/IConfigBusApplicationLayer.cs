@@ -7,6 +7,16 @@ namespace Ralrarex.Common.Flex.Protocol.Application.ConfigBus
     /// </summary>
     public interface IConfigBusApplicationLayer : ICanConnect, IDisposable
     {
+        /// <summary>
+        /// How long each request waits for its answer from now on.
+        /// </summary>
+        void SetTransferTimeout(TimeSpan timeout);
+
+        /// <summary>
+        /// Connects as Connect() does, unless the connection is cancelled already.
+        /// </summary>
+        bool Connect(System.Threading.CancellationToken cancellationToken);
+
         void Disconnect();
         void FactoryReset();
         /// <summary>
