@@ -3,10 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Autofac;
 using Caliburn.Micro;
 using LorsavoDevice;
 using PdfSharpCore.Pdf.IO;
 using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.DeviceDescription;
@@ -14,9 +16,16 @@ using Ralrarex.Common.Flex.DeviceDescription.ModBus;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Protocol.Application.ModBus;
 using Ralrarex.Common.Flex.Protocol.DataLink.ModBus;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Flex.Utils;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.Services.BackgroundTasks;
 using Xunit;
 
@@ -55,6 +64,18 @@ namespace Ralrarex.Tests.Flex
             Assert.True(await manager.ConnectDevice(_master, new[] { description }, silent: true));
             Assert.Same(_master, manager.GetConnectedFlexMaster(_master.Sensor));
             return _master.Sensor;
+        }
+
+        /// <summary>
+        /// The sync manager's first pass reads every variable once; a value changed before that
+        /// pass is read over, so the tests change values only after it (as a user does).
+        /// </summary>
+        private static async Task FirstSyncDone(IFlexSensor sensor)
+        {
+            for (var i = 0; i < 400 && sensor.Variables.Any(v => v.State.Type != VariableState.SyncWithDevice); i++)
+            {
+                await Task.Delay(25);
+            }
         }
 
         [Fact]
@@ -101,6 +122,7 @@ namespace Ralrarex.Tests.Flex
             var sensor = await Connect();
             var syncEngine = new VariableSyncManager(new NoRestore()).GetSyncEngine(sensor);
             var handler = new FlexParameterValueChangeHandler(sensor, syncEngine, new BatchWriteProcessHooks(), _notifications, 0);
+            await FirstSyncDone(sensor);
             var damping = sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
 
             damping.Value = 400;
@@ -118,19 +140,28 @@ namespace Ralrarex.Tests.Flex
         }
 
         [Fact]
-        public async Task Factory_reset_command_restores_the_device_values()
+        public async Task Factory_reset_sends_the_models_reset_command_and_reads_the_restored_values()
         {
             _device.ResetRegister = ResetRegister;
             _device.FactoryValues[DampingRegister] = 50;
             var sensor = await Connect();
-            var reset = sensor.GetVariable<ISensorVariable<ulong?>>("FactoryReset");
-            var damping = sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
+            var syncManager = new VariableSyncManager(new NoRestore());
+            var services = new ContainerBuilder();
+            services.RegisterInstance(_notifications).As<INotificationService>();
+            services.RegisterInstance(syncManager).As<IVariableSyncManager>();
+            services.RegisterType<DeviceCommandFactory>().As<IDeviceCommandFactory>();
+            services.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>();
+            services.RegisterType<DeviceModelManager>().As<IDeviceModelManager>();
+            services.RegisterInstance<IDeviceModelTypeProvider>(new PbmxModelType());
+            using var container = services.Build();
+            var model = container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor);
 
-            reset.Value = 1;
-            reset.WriteToDevice();
-            damping.ReadFromDevice();
+            var strategy = new FlexFactoryResetStrategyFactory().Create(sensor, syncManager.GetSyncEngine(sensor), model);
+            await strategy.PerformFactoryReset(new StringProgress(), model.GetCommand<FactoryResetCommand>());
 
-            Assert.Equal(50UL, damping.Value);
+            Assert.IsType<PbmxResetStrategy>(strategy);
+            Assert.Contains(_device.Requests, r => r[1] == 0x06 && r[3] == ResetRegister && r[5] == 1);
+            Assert.Equal(50UL, sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS").Value);
         }
 
         [Fact]
@@ -204,6 +235,17 @@ namespace Ralrarex.Tests.Flex
 
             Assert.True(range.IsValid(1000UL));
             Assert.False(range.IsValid(1001UL));
+        }
+
+        public class PbmxModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            protected override void AttachCommands() => AttachCommand<FactoryResetCommand>().WithVariableId("FactoryReset").WithValue(1);
+        }
+
+        private sealed class PbmxModelType : IDeviceModelTypeProvider
+        {
+            public Type GetDeviceModelType(ISensor sensor) => typeof(PbmxModel);
         }
 
         private sealed class Paths(string assets) : IPathConfiguration

@@ -36,7 +36,7 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
         }
 
         /// <summary>
-        /// A command is an unsigned write-only item that sends its function when written.
+        /// A command is an unsigned item that sends its function when written and reads as 0.
         /// </summary>
         public override IDataItem CreateCommandItem(IFlexCommand command)
         {
@@ -45,7 +45,7 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
                 new IdMetaData(command.Name),
                 new NameMetaData(command.Name),
                 new DataTypeMetaData(DataType.Uint),
-                new AccessMetaData(Access.WriteOnly),
+                new AccessMetaData(Access.ReadWrite),
                 new FlexCommandMetaData(command)
             });
         }
