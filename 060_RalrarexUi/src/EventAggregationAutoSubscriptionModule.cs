@@ -2,6 +2,7 @@ using System;
 using Autofac;
 using Autofac.Core;
 using Autofac.Core.Registration;
+using Autofac.Core.Resolving.Pipeline;
 using Caliburn.Micro;
 
 namespace Ralrarex.Ui
@@ -14,15 +15,19 @@ namespace Ralrarex.Ui
     {
         protected override void AttachToComponentRegistration(IComponentRegistryBuilder registry, IComponentRegistration registration)
         {
-            registration.Activated += OnComponentActivated;
+            registration.PipelineBuilding += (sender, pipeline) => pipeline.Use(PipelinePhase.Activation, MiddlewareInsertionMode.EndOfPhase, (context, next) =>
+            {
+                next(context);
+                OnComponentActivated(sender, new ActivatedEventArgs<object>(context, context.Service, context.Registration, context.Parameters, context.Instance));
+            });
         }
 
         private static void OnComponentActivated(object sender, ActivatedEventArgs<object> args)
         {
             if(args == null) return;
 
-            var handler = args.Instance as IHandle;
-            if(handler == null) return;
+            var handler = args.Instance;
+            if(!handler.GetType().GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IHandle<>))) return;
 
             // The aggregator and the disposal hook come from the scope that built the instance, so
             // unsubscribing happens exactly when that scope ends.

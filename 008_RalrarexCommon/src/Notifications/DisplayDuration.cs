@@ -18,6 +18,7 @@ namespace Ralrarex.Common.Notifications
         /// </summary>
         Short = For5Seconds,
         Medium = For10Seconds,
-        Long = For30Seconds
+        Long = For30Seconds,
+        VeryLong = For1Minute
     }
 }

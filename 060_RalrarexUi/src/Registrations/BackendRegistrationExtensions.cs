@@ -60,7 +60,7 @@ public static class BackendRegistrationExtensions
                     return new Func<Task<HttpClient>>(() =>
                     {
                         var httpClient = httpClientFactory.CreateClient(BackendClientName);
-                        httpClient.BaseAddress = new Uri($"https://{backendResolver.GetBackendUri()}");
+                        httpClient.BaseAddress = BackendUri(backendResolver.GetBackendUri());
 
                         return Task.FromResult(httpClient);
                     });
@@ -96,7 +96,7 @@ public static class BackendRegistrationExtensions
                         }
 
                         var httpClient = httpClientFactory.CreateClient(BackendClientName);
-                        httpClient.BaseAddress = new Uri($"https://{backendResolver.GetBackendUri()}");
+                        httpClient.BaseAddress = BackendUri(backendResolver.GetBackendUri());
                         // Set on this client instance only, so different calls don't share the
                         // header.
                         httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
@@ -108,7 +108,7 @@ public static class BackendRegistrationExtensions
 
         // Unlike the other clients, the ping address is read from settings once, at registration.
         builder.RegisterType<PingClient>()
-            .WithParameter("mainAddress", $"https://{AppSettings.Instance.Get("Backend:DefaultUri")}/api/ping")
+            .WithParameter("mainAddress", new Uri(BackendUri(AppSettings.Instance.Get("Backend:DefaultUri")), "api/ping").ToString())
             .WithParameter("fallbackAddresses", new[] { "https://www.microsoft.com", "https://www.google.com" })
             .WithParameter("logAction", new Action<string>(s => Logger.Info($"[BackendClient]\t{s}")))
             .WithParameter((pi, _) => pi.Name == "httpClientFactory",
@@ -121,6 +121,15 @@ public static class BackendRegistrationExtensions
                 })
             .As<IPingClient>()
             .SingleInstance();
+    }
+
+    /// <summary>
+    /// The backend's base address: a host is reached over https, an address with a scheme as it is.
+    /// </summary>
+    private static Uri BackendUri(string address)
+    {
+        var uri = address.Contains("://") ? address : $"https://{address}";
+        return new Uri(uri.EndsWith("/") ? uri : uri + "/");
     }
 
     private static void ConfigurePingClient(IServiceCollection serviceCollection)

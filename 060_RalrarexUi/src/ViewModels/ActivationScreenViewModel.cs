@@ -27,7 +27,7 @@ namespace Ralrarex.Ui.ViewModels
             // only publish an event.
             HeaderVm = new ScreenHeaderViewModel(
                 "Customization",
-                () => TryClose()
+                () => TryCloseAsync()
             );
 
             // Goes through the property setter so a bound view is told the account name.
@@ -58,7 +58,7 @@ namespace Ralrarex.Ui.ViewModels
 
         public void GoBack()
         {
-            _eventAggregator.PublishOnUIThread(new CloseEvent());
+            _eventAggregator.PublishOnUIThreadAsync(new CloseEvent());
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Ralrarex.Ui.ViewModels
         
         public void Cancel()
         {
-            _eventAggregator.PublishOnUIThread(new CloseEvent());
+            _eventAggregator.PublishOnUIThreadAsync(new CloseEvent());
         }
 
         public class CloseEvent : ISharedEvent

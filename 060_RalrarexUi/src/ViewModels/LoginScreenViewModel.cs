@@ -63,26 +63,26 @@ namespace Ralrarex.Ui.ViewModels
         /// </summary>
         public async void SignIn(IdentityProviderViewModel dc)
 		{
-            LoginResult = LoginResult.LogIn;
+            LoginResult = LoginResult.Login;
             ClientId = dc.Id;
             await TryCloseAsync();
         }
 
         public async void Register()
 		{
-            LoginResult = LoginResult.Register;
+            LoginResult = LoginResult.Registration;
             await TryCloseAsync();
         }
 
         public async void RequestOfflineAccount()
         {
-            LoginResult = LoginResult.OfflineLogin;
+            LoginResult = LoginResult.OfflineAccountRequest;
             await TryCloseAsync();
         }
 
 		public async void Exit()
         {
-            LoginResult= LoginResult.None;
+            LoginResult= LoginResult.Exit;
             await TryCloseAsync();
         }
 

@@ -124,7 +124,7 @@ namespace Ralrarex.Ui.ViewModels
 
             // Success notifications follow the Info toggle; any other type is always hidden.
             var show =
-                (ShowInfo && item.NotificationType == NotificationType.Information) ||
+                (ShowInfo && item.NotificationType == NotificationType.Info) ||
                 (ShowInfo && item.NotificationType == NotificationType.Success) ||
                 (ShowWarning && item.NotificationType == NotificationType.Warning) ||
                 (ShowError && item.NotificationType == NotificationType.Error);

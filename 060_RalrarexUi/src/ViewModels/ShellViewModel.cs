@@ -19,7 +19,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.Services.Update;
 using Ralrarex.Common.UserManagement;
 using Ralrarex.Common.Utils;
-using Ralrarex.Ui.FeatureToggles;
+using Ralrarex.Common.FeatureToggles;
 using Ralrarex.Ui.Models;
 using Ralrarex.Ui.Services.OfflineLogin;
 using Ralrarex.Visuals.Dialogs;
@@ -249,10 +249,10 @@ namespace Ralrarex.Ui.ViewModels
                 var result = await _loginProcessHandler.Show();
                 switch (result)
                 {
-                    case LoginResult.Close:
+                    case LoginResult.Exit:
                         CloseApplication();
                         break;
-                    case LoginResult.Register:
+                    case LoginResult.Registration:
                     {
                         await OpenRegistrationPage();
                         break;
@@ -262,12 +262,12 @@ namespace Ralrarex.Ui.ViewModels
                         await OpenMainPage();
                         break;
                     }
-                    case LoginResult.Back:
+                    case LoginResult.Cancel:
                     {
                         await OpenLoginScreen();
                         break;
                     }
-                    case LoginResult.OfflineMode:
+                    case LoginResult.OfflineAccountRequest:
                     {
                         await OpenRequestOfflineAccountScreen();
                         break;

@@ -6,7 +6,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.Services.Update;
-using Ralrarex.Ui.FeatureToggles;
+using Ralrarex.Common.FeatureToggles;
 using Ralrarex.Ui.Models;
 using Ralrarex.Visuals.Dialogs;
 using Caliburn.Micro;

@@ -8,6 +8,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.Utils;
 using Ralrarex.Ui.Licenses;
+using Ralrarex.Common.Licensing;
 
 using Caliburn.Micro;
 

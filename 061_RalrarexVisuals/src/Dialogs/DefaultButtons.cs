@@ -9,5 +9,8 @@ public enum DefaultButtons {
     Close,
     None,
     OkAndCancel,
-    YesAndNo
+    YesAndNo,
+    // The names the program's screens give the same sets.
+    YesNo = YesAndNo,
+    OK = Ok
 }

@@ -10,5 +10,10 @@ public enum DialogSize {
     Large,
     XLarge,
     XxLarge,
-    Variable
+    Variable,
+    // The names the program's screens give the same presets.
+    Default = Small,
+    Standard = Medium,
+    Auto = Variable,
+    OneLineMarkup = SmallWidthVariableHeight
 }

@@ -8,5 +8,10 @@ namespace Ralrarex.Common.Services.Update
         public bool UpdateAvailable { get; set; }
 
         public string Version { get; set; }
+
+        /// <summary>
+        /// Where the newer version's installer is.
+        /// </summary>
+        public string InstallerUri { get; set; }
     }
 }

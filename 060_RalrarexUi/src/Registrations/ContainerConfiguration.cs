@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using Caliburn.Micro;
+using Ralrarex.Common.App;
+using Ralrarex.Common.Interfaces;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Configuration.JsonIoLinkMaster;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Import.IoLink.Definitions;
+using Ralrarex.Common.Import.IoLink.Loader;
+using Ralrarex.Common.IoLink.JsonIntegration;
+using Ralrarex.Common.IoLink.Configuration;
+using Ralrarex.Common.FeatureToggles;
+using Ralrarex.Common.Licensing;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.Texts;
+using Ralrarex.Common.Protocols.Dcp;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.Services;
+using Ralrarex.Common.Services.Update;
+using Ralrarex.Common.UserManagement;
+using Ralrarex.Identity.StandIn;
+using Ralrarex.Ui.Licenses;
+using Ralrarex.Ui.Models;
+using Ralrarex.Ui.Services;
+using Ralrarex.Ui.Services.OfflineLogin;
+using Ralrarex.Ui.ViewModels;
+using Ralrarex.Ui.ViewModels.Extensions;
+using Ralrarex.Visuals.HelpTip.Factory;
+using Ralrarex.Visuals.HelpTip.Service;
+using Ralrarex.Visuals.Services.BusyIndicator;
+using Ralrarex.Visuals.Utils;
+
+namespace Ralrarex.Ui.Registrations;
+
+/// <summary>
+/// The program's container: Caliburn's event aggregator and window manager, the services of the
+/// libraries that no plugin installer registers, the backend clients, the program's own services
+/// and screens, and the installer module of every plugin in the build.
+/// </summary>
+public static class ContainerConfiguration
+{
+    /// <summary>
+    /// The name of the file in the data folder that lists the plugins the user switched off.
+    /// </summary>
+    public const string InactivePluginsFileName = "InactivePlugins.json";
+
+    /// <summary>
+    /// How often the offline screen checks the connection.
+    /// </summary>
+    public static readonly TimeSpan OfflineScreenRefreshInterval = TimeSpan.FromSeconds(10);
+
+    /// <summary>
+    /// The installer of every plugin in the build; a plugin that comes into the build adds its line.
+    /// </summary>
+    public static IEnumerable<PluginInstaller> CreatePluginInstallers()
+    {
+        return new PluginInstaller[]
+        {
+            new Plugins.Devices.Ixxat.Installer(),
+            new Plugins.IoLinkMasters.Belden.Installer(),
+            new Plugins.IoLinkMasters.CMxxx.Installer(),
+            new Plugins.IoLinkMasters.Comtrol.Installer(),
+            new Plugins.IoLinkMasters.Zennetra.Installer(),
+            new Plugins.IoLinkMasters.Elnero.Installer(),
+        };
+    }
+
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    {
+        var builder = new ContainerBuilder();
+
+        builder.RegisterInstance(pathConfiguration).As<IPathConfiguration>();
+        builder.RegisterInstance(appSettings).AsSelf();
+
+        RegisterCaliburn(builder);
+        RegisterCommon(builder, pathConfiguration);
+        RegisterLibraries(builder);
+        RegisterVisuals(builder);
+        builder.ConfigureBackend();
+        RegisterServices(builder);
+        RegisterScreens(builder);
+        builder.RegisterModule<EventAggregationAutoSubscriptionModule>();
+
+        // The installers leave a plugin out while the user has switched it off.
+        var pluginActivationService = new PluginActivationService(
+            new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
+        builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
+        foreach (var installer in CreatePluginInstallers())
+        {
+            installer.PluginActivationService = pluginActivationService;
+            builder.RegisterModule(installer);
+        }
+
+        return builder.Build();
+    }
+
+    private static void RegisterCaliburn(ContainerBuilder builder)
+    {
+        builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+        builder.RegisterType<WindowManager>().As<IWindowManager>().SingleInstance();
+    }
+
+    private static void RegisterCommon(ContainerBuilder builder, IPathConfiguration pathConfiguration)
+    {
+        Directory.CreateDirectory(pathConfiguration.DataPath);
+
+        builder.RegisterType<CoreServices>().As<ICoreServices>().SingleInstance();
+        builder.RegisterType<FeatureToggleProvider>().As<Common.Interfaces.IFeatureToggles>().SingleInstance();
+        builder.RegisterType<ConfigNamingConvention>().As<IConfigNamingConvention>().SingleInstance();
+        builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
+        builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
+        builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
+        builder.RegisterType<UserManagement>().As<IUserManagement>().SingleInstance();
+        builder.RegisterType<DefaultPluginCategorizer>().As<IPluginCategorizer>().SingleInstance();
+        builder.RegisterType<PluginTextProvider>().As<IPluginTextProvider>().SingleInstance();
+        builder.RegisterType<DefaultSystemIdGenerator>().As<Common.Interfaces.ISystemIdGenerator>().SingleInstance();
+        builder.RegisterType<ProcessRunner>().As<IProcessRunner>().SingleInstance();
+        builder.RegisterType<NullLicenseValidator>().As<ILicenseValidator>().SingleInstance();
+
+        builder.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
+        builder.RegisterType<VariableRestoreManager>().As<IVariableRestoreManager>().SingleInstance();
+        builder.RegisterType<VariableSyncManager>().As<IVariableSyncManager>().SingleInstance();
+        builder.RegisterType<DeviceCommandFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>().SingleInstance();
+        builder.RegisterType<IoddLoader>().As<IIoddLoader>().SingleInstance();
+        builder.RegisterType<IoddStandardValues>().As<IIoddStandardValues>().SingleInstance();
+        builder.RegisterType<DcpHandler>().As<IDcpHandler>().SingleInstance();
+        builder.RegisterType<AuthenticationCredentialService>().As<IAuthenticationCredentialService>().SingleInstance();
+    }
+
+    private static void RegisterLibraries(ContainerBuilder builder)
+    {
+        // Ralrarex.Common.IoLink (the JSON integration of the Ethernet masters)
+        builder.RegisterType<JsonIoLinkApiFactory>().As<IJsonIoLinkApiFactory>().SingleInstance();
+        builder.RegisterType<PortsConfigurationProvider>().As<IStartableComponent>().SingleInstance();
+
+        // Ralrarex.Common.Flex
+        builder.RegisterType<FlexDeviceManager>().As<IFlexDeviceManager>().SingleInstance();
+    }
+
+    private static void RegisterVisuals(ContainerBuilder builder)
+    {
+        builder.RegisterType<JsonFactory>().As<IHelpTipFactory>().SingleInstance();
+        builder.RegisterType<HelpTipService>().As<Common.HelpTip.IHelpTipService>().SingleInstance();
+        builder.RegisterType<HelpTipServiceAllocator>().As<IHelpTipServiceAllocator>().SingleInstance();
+        builder.RegisterType<VisualElementsStateHandler>().AsSelf().SingleInstance();
+        builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
+        builder.RegisterType<BusyIndicatorService>().As<IBusyIndicatorService>().SingleInstance();
+    }
+
+    private static void RegisterServices(ContainerBuilder builder)
+    {
+        builder.RegisterType<SoftwareInfo>().As<ISoftwareInfo>().SingleInstance();
+        builder.RegisterType<BackendResolver>().As<Backend.Contracts.IBackendResolver>().SingleInstance();
+        builder.RegisterType<ResourceManager>().As<Common.Resources.IResourceManager>().SingleInstance();
+        builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
+        builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<ManualService>().As<Common.Services.ManualService.IManualService>().SingleInstance();
+        builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();
+        builder.RegisterType<NetworkStateService>().As<INetworkStateService>().SingleInstance();
+        builder.RegisterType<PluginManager>().As<IPluginManager>().SingleInstance();
+        builder.RegisterType<SignalDayChanged>().As<Common.Utils.ISignalDayChanged>().SingleInstance();
+        builder.RegisterType<UpdateService>().As<IUpdateService>().SingleInstance();
+        builder.RegisterType<UserFeedbackService>().As<Common.Services.UserFeedback.IUserFeedbackService>().SingleInstance();
+        builder.RegisterType<RegistrationService>().As<Common.Services.Registration.IRegistrationService>().SingleInstance();
+        builder.RegisterType<LicenseInfoSource>().As<ILicenseInfoSource>().SingleInstance();
+        builder.RegisterType<AutomatedActionStarter>().As<IStartableComponent>().SingleInstance();
+
+        // Sign-in: the stand-in of the sign-in service (which also hands the backend client its
+        // token), and the offline login with the tokens of this machine.
+        builder.RegisterType<LocalIdentityProvider>().AsSelf().As<IIdentityProvider>().As<Backend.Contracts.ITokenSource>().SingleInstance();
+        builder.RegisterType<OfflineIdentityProvider>().As<IIdentityProvider>().SingleInstance();
+        builder.RegisterType<LoginProcessHandler>().As<ILoginProcessHandler>().SingleInstance();
+        builder.RegisterType<OfflineTokenInfo>().As<IOfflineTokenInfo>().SingleInstance();
+        builder.RegisterType<OfflineActivationChecker>().As<IOfflineActivationChecker>().SingleInstance();
+        builder.RegisterType<OfflineLoginTokenVerifier>().As<IOfflineLoginTokenVerifier>().SingleInstance();
+        builder.RegisterType<OfflineLoginService>().As<IOfflineLoginService>().SingleInstance();
+        builder.RegisterType<OfflineAccountRequestService>().As<IOfflineAccountRequestService>().SingleInstance();
+        builder.RegisterType<RegistrationStepViewModelFactory>().As<IRegistrationStepViewModelFactory>().SingleInstance();
+    }
+
+    private static void RegisterScreens(ContainerBuilder builder)
+    {
+        var assembly = typeof(ContainerConfiguration).Assembly;
+
+        // The shell, the screens it shows and the dialogs, found by their kind so that each comes
+        // in with its file.
+        builder.RegisterAssemblyTypes(assembly).AssignableTo<IShell>().AsSelf().As<IShell>().SingleInstance();
+        builder.RegisterAssemblyTypes(assembly)
+            .Where(t => t.Name.EndsWith("ScreenViewModel"))
+            .AsSelf()
+            .WithParameter("refreshInterval", OfflineScreenRefreshInterval)
+            .WithParameter((p, c) => p.Name == "preferredIdentityProvider", (p, c) => c.Resolve<LocalIdentityProvider>());
+        builder.RegisterAssemblyTypes(assembly)
+            .Where(t => t.GetInterfaces().Any(IsDialogInterface))
+            .AsSelf()
+            .As(t => t.GetInterfaces().Where(IsDialogInterface));
+        builder.RegisterAssemblyTypes(assembly).AssignableTo<IAboutDialogItem>().AsSelf().As<IAboutDialogItem>();
+        builder.RegisterType<OfflineLoginViewModel>().AsSelf();
+        builder.RegisterType<WelcomeDialogViewModel>().AsSelf();
+        builder.RegisterType<AccountViewModel>().AsSelf().SingleInstance();
+    }
+
+    /// <summary>
+    /// The dialogs are fetched by their interfaces IAboutBoxDialog, IHelpContentDialog, ...
+    /// </summary>
+    private static bool IsDialogInterface(Type type)
+    {
+        return type.Namespace == typeof(IShell).Namespace && type.Name.EndsWith("Dialog");
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ralrarex.Ui.ViewModels;
+
+/// <summary>
+/// The help dialog (videos, manuals, FAQ).
+/// </summary>
+public interface IHelpContentDialog
+{
+}

@@ -1,0 +1,8 @@
+namespace Ralrarex.Ui.ViewModels;
+
+/// <summary>
+/// The manuals tab of the help dialog.
+/// </summary>
+public interface IHelpManualsDialog
+{
+}

@@ -1,0 +1,8 @@
+namespace Ralrarex.Ui.ViewModels;
+
+/// <summary>
+/// The feedback dialog that sends a ticket.
+/// </summary>
+public interface IUserFeedbackDialog
+{
+}
