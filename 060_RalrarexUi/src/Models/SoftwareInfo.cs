@@ -1,31 +1,30 @@
-using System.Reflection;
+using System.Diagnostics;
 using Ralrarex.Common.App;
 
 namespace Ralrarex.Ui.Models;
 
 /// <summary>
-/// Reads the program's name, maker and version from the attributes of its assembly.
+/// The program's name, maker and version, as its file states them; the variant from the settings.
 /// </summary>
 public class SoftwareInfo : ISoftwareInfo
 {
-    private readonly Assembly _assembly = typeof(SoftwareInfo).Assembly;
     private readonly AppSettings _appSettings;
+    private readonly FileVersionInfo _versionInfo = FileVersionInfo.GetVersionInfo(typeof(SoftwareInfo).Assembly.Location);
 
     public SoftwareInfo(AppSettings appSettings)
     {
         _appSettings = appSettings;
     }
 
-    public string CompanyName => _assembly.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company;
+    public string CompanyName => _versionInfo.CompanyName;
 
-    public string Name => _assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product;
+    public string Name => _versionInfo.ProductName;
 
-    public string Description => _assembly.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description;
+    public string Description => _versionInfo.FileDescription;
 
-    public string ProductVersion => _assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion
-                                    ?? _assembly.GetName().Version?.ToString();
+    public string ProductVersion => _versionInfo.ProductVersion?.Split('+')[0];
 
     public string FeatureConfiguration => _appSettings.GetAppSetting(nameof(FeatureConfiguration));
 
-    public string Copyright => _assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
+    public string Copyright => _versionInfo.LegalCopyright;
 }

@@ -101,10 +101,12 @@ public static class ContainerConfiguration
         return builder.Build();
     }
 
+    // The services whose types are made of WPF types (windows, images, brushes) are registered as
+    // functions, so that their types are loaded when they are first needed.
     private static void RegisterCaliburn(ContainerBuilder builder)
     {
         builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
-        builder.RegisterType<WindowManager>().As<IWindowManager>().SingleInstance();
+        builder.Register<IWindowManager>(c => new WindowManager()).SingleInstance();
     }
 
     private static void RegisterCommon(ContainerBuilder builder, IPathConfiguration pathConfiguration)
@@ -120,6 +122,7 @@ public static class ContainerConfiguration
         builder.RegisterType<UserManagement>().As<IUserManagement>().SingleInstance();
         builder.RegisterType<DefaultPluginCategorizer>().As<IPluginCategorizer>().SingleInstance();
         builder.RegisterType<PluginTextProvider>().As<IPluginTextProvider>().SingleInstance();
+        builder.RegisterType<Common.Services.Names.NameService>().As<Common.Services.Names.INameService>().SingleInstance();
         builder.RegisterType<DefaultSystemIdGenerator>().As<Common.Interfaces.ISystemIdGenerator>().SingleInstance();
         builder.RegisterType<ProcessRunner>().As<IProcessRunner>().SingleInstance();
         builder.RegisterType<NullLicenseValidator>().As<ILicenseValidator>().SingleInstance();
@@ -152,17 +155,18 @@ public static class ContainerConfiguration
         builder.RegisterType<HelpTipServiceAllocator>().As<IHelpTipServiceAllocator>().SingleInstance();
         builder.RegisterType<VisualElementsStateHandler>().AsSelf().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
-        builder.RegisterType<BusyIndicatorService>().As<IBusyIndicatorService>().SingleInstance();
+        builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
     }
 
     private static void RegisterServices(ContainerBuilder builder)
     {
         builder.RegisterType<SoftwareInfo>().As<ISoftwareInfo>().SingleInstance();
         builder.RegisterType<BackendResolver>().As<Backend.Contracts.IBackendResolver>().SingleInstance();
-        builder.RegisterType<ResourceManager>().As<Common.Resources.IResourceManager>().SingleInstance();
+        builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
-        builder.RegisterType<ManualService>().As<Common.Services.ManualService.IManualService>().SingleInstance();
+        builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
+        builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();
         builder.RegisterType<NetworkStateService>().As<INetworkStateService>().SingleInstance();
         builder.RegisterType<PluginManager>().As<IPluginManager>().SingleInstance();
