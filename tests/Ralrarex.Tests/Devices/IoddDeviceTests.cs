@@ -1,22 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading.Tasks;
 using IoLinkMaster.StandIn;
-using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.IoLink.Definitions;
-using Ralrarex.Common.Import.IoLink.Loader;
-using Ralrarex.Common.MetaData;
-using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Signals;
+using Ralrarex.Tests.Common;
 using Xunit;
 
 namespace Ralrarex.Tests.Devices
@@ -25,34 +17,22 @@ namespace Ralrarex.Tests.Devices
     /// The test device of Import/TestDevice-IODD1.1.xml on port 1 of the master stand-in, reached
     /// as the program reaches it: master, port, sensor with its IODD, variables, signals, events.
     /// </summary>
-    public class IoddDeviceTests : IAsyncLifetime
+    [Collection(AppDataCollection.Name)]
+    public class IoddDeviceTests : IDisposable
     {
-        // Direct parameter page 1: revision 1.1, 3 bytes in, 8 bits out, vendor 888, device 70001.
-        private static readonly byte[] DirectParameterPage = { 0, 0, 0, 1, 0x11, 0x82, 0x08, 0x03, 0x78, 0x01, 0x11, 0x71, 0, 0, 0, 0 };
-
-        private readonly StandInMaster _master = new StandInMaster("M1", 2);
-        private readonly Ralrarex.Common.Devices.IoLink.IoLinkMaster _ioLinkMaster;
-        private IIoLinkPort _port;
-        private IIoLinkSensor _sensor;
+        private readonly SensorOnStandIn _setup = new SensorOnStandIn();
+        private readonly IIoLinkPort _port;
+        private readonly IIoLinkSensor _sensor;
 
         public IoddDeviceTests()
         {
-            var sensorFactory = new IoLinkSensorFactory(new Iodds(LoadIodd()), null, null, new NoMetaData(), new SensorVariableFactory(), new Names(), new IolSensorIoddExtensionsFactory());
-            _ioLinkMaster = new Ralrarex.Common.Devices.IoLink.IoLinkMaster(new StandInConnection(_master), new IoLinkPortFactory(sensorFactory, null));
+            _port = _setup.Port;
+            _sensor = _setup.Sensor;
         }
 
-        private StandInPort Device => _master.Ports[0];
+        private StandInPort Device => _setup.Device;
 
-        public async Task InitializeAsync()
-        {
-            await _ioLinkMaster.Connect();
-            Device.WriteParameter(0, 0, DirectParameterPage);
-            Device.Connect();
-            _port = _ioLinkMaster.Ports.First();
-            _sensor = _port.Sensor;
-        }
-
-        public Task DisposeAsync() => _ioLinkMaster.Disconnect();
+        public void Dispose() => _setup.Dispose();
 
         [Fact]
         public void A_device_that_comes_up_gets_a_sensor_with_the_identity_it_reports_and_loses_it_when_it_goes()
@@ -132,45 +112,6 @@ namespace Ralrarex.Tests.Devices
             var @event = Assert.Single(received);
             Assert.Equal((EventMode.Appears, 36000), (@event.Mode, @event.Code));
             Assert.Equal(EventSeverity.Warning, _sensor.IoddExt.Iodd.GetEventDescription(@event.Code).Severity);
-        }
-
-        private static Iodd LoadIodd([CallerFilePath] string source = "")
-        {
-            var file = Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
-            var loader = new IoddLoader();
-            using var stream = File.OpenRead(file);
-            return Iodd.CreateInstance(loader.CreateSourceInfo(stream, IoddFileType.Xml, file), new NoStandardValues(), null, loader);
-        }
-
-        private class Iodds : IIoddManager
-        {
-            private readonly Iodd _iodd;
-            public Iodds(Iodd iodd) => _iodd = iodd;
-            public Iodd FindIodd(int vendorId, int deviceId) => (vendorId, deviceId) == (_iodd.VendorId, _iodd.DeviceId) ? _iodd : null;
-        }
-
-        private class Names : INameService
-        {
-            public event EventHandler<RenameEventArgs> RenameEvent;
-            public void Rename(string id, string name) => RenameEvent?.Invoke(this, null);
-            public void Rename(IDevice device, string name) => RenameEvent?.Invoke(this, null);
-            public string GetName(string id, string defaultName = "") => defaultName;
-            public string GetName(IDevice device) => device.Identity.Name;
-            public StringDictionary GetDeviceNames(IDevice device) => null;
-            public void RegisterDeviceNameProvider(IProvideDeviceNames device) { }
-        }
-
-        private class NoStandardValues : IIoddStandardValues
-        {
-            public DataItemBase GetItemFromDataTypes(string newValueId, string typeId) => null;
-            public DataItemBase GetVariableClone(string id) => null;
-            public DataItemBase GetVariableOriginal(string id) => null;
-            public EventDescription GetEventDescription(int code) => null;
-        }
-
-        private class NoMetaData : IMetaDataBuilder
-        {
-            public IEnumerable<IMetaData> CreateMetaData(int vendorId, int deviceId, string groupName, DataItemBase item) => Enumerable.Empty<IMetaData>();
         }
     }
 }

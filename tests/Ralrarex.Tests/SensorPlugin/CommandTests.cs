@@ -1,15 +1,13 @@
 using Autofac;
 using Caliburn.Micro;
-using Ralrarex.Common.Devices.IoLink.Variables;
-using Ralrarex.Common.Import.DataItem;
-using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static2Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
 using Xunit;
 
 namespace Ralrarex.Tests.SensorPlugin
@@ -18,34 +16,34 @@ namespace Ralrarex.Tests.SensorPlugin
     /// Reset and teach commands of the plugins' builders write their IO-Link system command to the
     /// device; a teach re-reads the parameters that depend on it.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class CommandTests
     {
         [Fact]
         public void Reset_and_teach_write_their_system_command_and_the_teach_refreshes_its_dependent_parameter()
         {
-            using var device = new TestDevice();
-            device.Add(new UIntegerSensorVariable(new UIntegerItem("V_SystemCommand", new UIntegerT { bitLength = 8 }) { Index = 2, AccessRights = Access.WriteOnly }, device.Accessor));
+            using var setup = new SensorOnStandIn();
             var services = new ContainerBuilder();
             services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
             using var container = services.Build();
             var gain = (IFloatParameter)new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Gain").Build(container);
-            gain.SetSyncEngine(device.SyncEngine);
-            gain.AssignDevice(device);
+            gain.SetSyncEngine(setup.SyncEngine);
+            gain.AssignDevice(setup.Sensor);
             var reset = DeviceResetCommand.GetBuilder().Build(container);
             var teachBuilder = TeachSp1Tp1Command.GetBuilder();
             teachBuilder.AddDependentParameterInstance(gain);
             var teach = teachBuilder.Build(container);
             teachBuilder.AddDependentParametersAfterBuild(null);
-            reset.AssignDevice(device);
-            teach.AssignDevice(device);
+            reset.AssignDevice(setup.Sensor);
+            teach.AssignDevice(setup.Sensor);
 
             Assert.True(reset.SendCommand());
-            var afterReset = device.MasterPort.ReadParameter(2, 0, 8);
-            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x40, 0x00, 0x00, 0x00 });
+            var afterReset = setup.Device.ReadParameter(2, 0, 8);
+            setup.Device.WriteParameter(66, 0, new byte[] { 0x40, 0x00, 0x00, 0x00 });
             Assert.True(teach.SendCommand());
 
             Assert.Equal(new byte[] { 128 }, afterReset);
-            Assert.Equal(new byte[] { 67 }, device.MasterPort.ReadParameter(2, 0, 8));
+            Assert.Equal(new byte[] { 67 }, setup.Device.ReadParameter(2, 0, 8));
             Assert.Equal(2f, gain.Value);
         }
     }

@@ -1,13 +1,8 @@
 using System;
-using System.Linq;
 using Autofac;
 using Caliburn.Micro;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Devices.IoLink.Variables;
-using Ralrarex.Common.Import.DataItem;
-using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -18,6 +13,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
 using Xunit;
 
 namespace Ralrarex.Tests.SensorPlugin
@@ -26,6 +23,7 @@ namespace Ralrarex.Tests.SensorPlugin
     /// A plugin-style device model, reached through the device model manager as the program's
     /// pages reach it, built from the attached builders and assigned to the device.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class DeviceModelTests
     {
         public class TankModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
@@ -48,18 +46,11 @@ namespace Ralrarex.Tests.SensorPlugin
             public Type GetDeviceModelType(ISensor sensor) => type;
         }
 
-        private static TestDevice CreateDevice()
-        {
-            var device = new TestDevice();
-            device.Add(new UIntegerSensorVariable(new UIntegerItem("V_SystemCommand", new UIntegerT { bitLength = 8 }) { Index = 2, AccessRights = Access.WriteOnly }, device.Accessor));
-            return device;
-        }
-
-        private static IContainer CreateServices(TestDevice device, params Type[] modelTypes)
+        private static IContainer CreateServices(SensorOnStandIn setup, params Type[] modelTypes)
         {
             var services = new ContainerBuilder();
             services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
-            services.Register(_ => new VariableSyncManager(device)).As<IVariableSyncManager>().SingleInstance();
+            services.RegisterInstance(setup.SyncManager).As<IVariableSyncManager>().ExternallyOwned();
             services.RegisterType<DeviceCommandFactory>().As<IDeviceCommandFactory>();
             services.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>();
             services.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
@@ -74,12 +65,10 @@ namespace Ralrarex.Tests.SensorPlugin
         [Fact]
         public void The_manager_builds_the_plugin_model_of_the_sensor_whose_parameters_read_their_values_from_the_device()
         {
-            using var device = CreateDevice();
-            using var services = CreateServices(device, typeof(TankModel));
-            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
-            device.MasterPort.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').Select(c => (byte)c).ToArray());
+            using var setup = new SensorOnStandIn((66, new byte[] { 0x3F, 0xC0, 0x00, 0x00 }), (67, SensorOnStandIn.Text("Tank 7", 16)));
+            using var services = CreateServices(setup, typeof(TankModel));
 
-            var model = services.Resolve<IDeviceModelManager>().GetDeviceModelFor(device);
+            var model = services.Resolve<IDeviceModelManager>().GetDeviceModelFor(setup.Sensor);
             var gain = model.GetParameter<CpuTemperatureParameter>();
             var tag = model.GetParameter<DisplayHighLimitMessageParameter>();
             gain.ForceUpdate();
@@ -92,15 +81,16 @@ namespace Ralrarex.Tests.SensorPlugin
         [Fact]
         public void The_manager_keeps_one_model_per_sensor_until_it_is_disposed_and_refuses_unknown_or_ambiguous_sensors()
         {
-            using var device = CreateDevice();
-            using var tank = CreateServices(device, typeof(TankModel));
-            using var none = CreateServices(device, (Type)null);
-            using var both = CreateServices(device, typeof(TankModel), typeof(OtherModel));
+            using var setup = new SensorOnStandIn();
+            var device = setup.Sensor;
+            using var tank = CreateServices(setup, typeof(TankModel));
+            using var none = CreateServices(setup, (Type)null);
+            using var both = CreateServices(setup, typeof(TankModel), typeof(OtherModel));
             var manager = tank.Resolve<IDeviceModelManager>();
 
             var model = manager.GetDeviceModelFor(device);
             var again = manager.GetDeviceModelFor(device);
-            device.Dispose();
+            setup.Device.Disconnect();
 
             Assert.Same(model, again);
             Assert.False(model.GetParameter<CpuTemperatureParameter>().IsDeviceAssigned);

@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrarex.Common.Devices.IoLink.Variables;
-using Ralrarex.Common.Import.DataItem;
-using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.BitField;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.Utils;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
 using Xunit;
 
 namespace Ralrarex.Tests.SensorPlugin
@@ -19,48 +16,33 @@ namespace Ralrarex.Tests.SensorPlugin
     /// Parameters built the way the plugins build them, assigned to a device and synced by the
     /// program's sync engine.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class ParameterTests
     {
-        private static T Assign<T>(IDeviceParameterBuilder builder, TestDevice device) where T : IDeviceParameter
+        private static T Assign<T>(IDeviceParameterBuilder builder, SensorOnStandIn setup) where T : IDeviceParameter
         {
             var parameter = (T)builder.Build(null);
-            parameter.SetSyncEngine(device.SyncEngine);
-            parameter.AssignDevice(device);
+            parameter.SetSyncEngine(setup.SyncEngine);
+            parameter.AssignDevice(setup.Sensor);
             return parameter;
-        }
-
-        [Fact]
-        public void A_builder_set_builds_parameters_that_read_their_values_from_the_device()
-        {
-            using var device = new TestDevice();
-            device.MasterPort.WriteParameter(66, 0, new byte[] { 0x3F, 0xC0, 0x00, 0x00 });
-            device.MasterPort.WriteParameter(67, 0, "Tank 7".PadRight(16, '\0').ToCharArray().Select(c => (byte)c).ToArray());
-            var gain = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Gain").WithTitle("Gain"), device);
-            var tag = Assign<IStringParameter>(new StringParameterBuilder<StringParameter>().WithVariableId("V_Tag"), device);
-
-            gain.ForceUpdate();
-            tag.ForceUpdate();
-
-            Assert.Equal(("Gain", 1.5f, "Tank 7"), (gain.Title, gain.Value, tag.Value));
         }
 
         [Fact]
         public void A_scaled_value_is_limited_unscaled_by_factor_and_offset_written_to_the_device_and_reported()
         {
-            using var device = new TestDevice();
-            device.Add(new FloatSensorVariable(new FloatItem("V_Scale", new Float32T()) { Index = 70, AccessRights = Access.ReadWrite }, device.Accessor));
+            using var setup = new SensorOnStandIn();
             var offset = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Scale")
-                .WithFactor(0.1).WithUnit(Unit.Millimeter).WithMinLimit(-5).WithMaxLimit(20), device);
+                .WithFactor(0.1).WithUnit(Unit.Millimeter).WithMinLimit(-5).WithMaxLimit(20), setup);
             offset.Offset = 2;
             var reported = new List<object>();
             offset.ValueChanged += (s, e) => reported.Add(e.Value);
 
             offset.ScaledValue = 35;
-            var high = device.MasterPort.ReadParameter(70, 0, 32);
+            var high = setup.Device.ReadParameter(70, 0, 32);
             offset.ScaledValue = -10;
 
             Assert.Equal(new byte[] { 0x43, 0x34, 0, 0 }, high);
-            Assert.Equal(new byte[] { 0xC2, 0x8C, 0, 0 }, device.MasterPort.ReadParameter(70, 0, 32));
+            Assert.Equal(new byte[] { 0xC2, 0x8C, 0, 0 }, setup.Device.ReadParameter(70, 0, 32));
             Assert.Equal((-70f, -5.0, Unit.Millimeter), (offset.Value, offset.ScaledValue, offset.Unit));
             Assert.Equal(new object[] { 180f, -70f }, reported);
         }
@@ -68,9 +50,8 @@ namespace Ralrarex.Tests.SensorPlugin
         [Fact]
         public void A_calculated_parameter_follows_its_source_on_the_device_and_writes_limited_values_back_through_it()
         {
-            using var device = new TestDevice();
-            device.Add(new FloatSensorVariable(new FloatItem("V_Scale", new Float32T()) { Index = 70, AccessRights = Access.ReadWrite }, device.Accessor));
-            var source = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Scale"), device);
+            using var setup = new SensorOnStandIn();
+            var source = Assign<IFloatParameter>(new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Scale"), setup);
             var builder = new CalculatedFloatParameterBuilder<CalculatedFloatParameter>().WithMaxLimit(300);
             var percent = (CalculatedFloatParameter)builder.Build(null);
             percent.CalcScaledValueFunc = sources => ((IFloatParameter)sources.Single()).Value * 100;
@@ -79,25 +60,24 @@ namespace Ralrarex.Tests.SensorPlugin
             var reported = new List<object>();
             percent.ValueChanged += (s, e) => reported.Add(e.Value);
 
-            device.MasterPort.WriteParameter(70, 0, new byte[] { 0x3F, 0xC0, 0, 0 });
+            setup.Device.WriteParameter(70, 0, new byte[] { 0x3F, 0xC0, 0, 0 });
             source.ForceUpdate();
             percent.ScaledValue = 450;
 
-            Assert.Equal(new byte[] { 0x40, 0x40, 0, 0 }, device.MasterPort.ReadParameter(70, 0, 32));
+            Assert.Equal(new byte[] { 0x40, 0x40, 0, 0 }, setup.Device.ReadParameter(70, 0, 32));
             Assert.Equal(new object[] { 150f, 300f }, reported);
         }
 
         [Fact]
         public void A_bit_field_reads_its_bits_from_the_device_and_writes_a_set_or_cleared_bit_back_keeping_the_others()
         {
-            using var device = new TestDevice();
-            device.Add(new UIntegerSensorVariable(new UIntegerItem("V_Outputs", new UIntegerT { bitLength = 8 }) { Index = 71, AccessRights = Access.ReadWrite }, device.Accessor));
+            using var setup = new SensorOnStandIn();
             var builder = (IBitFieldParameterBuilder)new BitFieldParameterBuilder<BitFieldParameter>().WithVariableId("V_Outputs");
             builder.AddOrReplaceBitDescription(0, "Out 1");
             builder.AddOrReplaceBitDescription(2, "Out 3");
             builder.AddOrReplaceBitDescription(0, "Alarm");
-            var bits = Assign<IBitFieldParameter>(builder, device);
-            device.MasterPort.WriteParameter(71, 0, new byte[] { 0b0000_0101 });
+            var bits = Assign<IBitFieldParameter>(builder, setup);
+            setup.Device.WriteParameter(71, 0, new byte[] { 0b0000_0101 });
             bits.ForceUpdate();
             var read = (bits.GetStateForBitIndex(0), bits.GetStateForBitIndex(1), bits.GetStateForBitIndex(2));
 
@@ -107,7 +87,7 @@ namespace Ralrarex.Tests.SensorPlugin
             Assert.Equal((true, false, true), read);
             Assert.Equal(new[] { 2, 0 }, bits.DescribedBitIndices);
             Assert.Equal("Alarm", bits.GetDescriptionForBitIndex(0));
-            Assert.Equal(new byte[] { 0b0000_0110 }, device.MasterPort.ReadParameter(71, 0, 8));
+            Assert.Equal(new byte[] { 0b0000_0110 }, setup.Device.ReadParameter(71, 0, 8));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Ralrarex.Common.Devices.IoLink
     /// Sensor on one IO-Link port. Variables, signals and menus exist only while an IODD is set;
     /// without one they are empty and lookups return default.
     /// </summary>
-    public class IoLinkSensor : ModelPropertyChangedBase, IIoLinkSensor, IIoddConsumer, ITriggerVariableRefresh
+    public class IoLinkSensor : ModelPropertyChangedBase, IIoLinkSensor, IIoddConsumer, ITriggerVariableRefresh, IDisposable
     {
         private static readonly ILogger Logger = Logger<IoLinkSensor>.Create();
 

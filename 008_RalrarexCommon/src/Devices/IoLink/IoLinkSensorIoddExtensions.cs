@@ -18,7 +18,7 @@ namespace Ralrarex.Common.Devices.IoLink
     /// IODD-derived view of a sensor: variables excluding process data, signals, menus and system
     /// commands.
     /// </summary>
-    public sealed class IoLinkSensorIoddExtensions : ModelPropertyChangedBase, IIoLinkSensorIoddExtensions
+    public sealed class IoLinkSensorIoddExtensions : ModelPropertyChangedBase, IIoLinkSensorIoddExtensions, IDisposable
     {
         private readonly IDataItemAccessor _portDataItemAccessor;
         private readonly ProcessDataSelectionHandler _processDataSelectionHandler;

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Caliburn.Micro;
+using IoLinkMaster.StandIn;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Import.IoLink;
+using Ralrarex.Common.Import.IoLink.Loader;
+using Ralrarex.Common.MetaData;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Services.Names;
+using Ralrarex.Common.Signals;
+
+namespace Ralrarex.Tests.Devices
+{
+    /// <summary>
+    /// The test device of Import/TestDevice-IODD1.1.xml on port 1 of the master stand-in, reached as
+    /// the program reaches it: its IODD installed in the data folder (a temporary one: users are in
+    /// the AppDataCollection) and found by the IoddManager, the master built by the
+    /// IoLinkMasterFactory, the sensor made when the device comes up, holding the parameters given,
+    /// and synced by the VariableSyncManager.
+    /// </summary>
+    internal sealed class SensorOnStandIn : IDisposable
+    {
+        // Direct parameter page 1: revision 1.1, 3 bytes in, 8 bits out, vendor 888, device 70001.
+        private static readonly byte[] DirectParameterPage = { 0, 0, 0, 1, 0x11, 0x82, 0x08, 0x03, 0x78, 0x01, 0x11, 0x71, 0, 0, 0, 0 };
+
+        private readonly IIoLinkMaster _master;
+
+        public SensorOnStandIn(params (int Index, byte[] Value)[] parameters)
+        {
+            var paths = new DefaultPathConfiguration();
+            var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", "TestDevice")).FullName;
+            File.Copy(IoddFile(), Path.Combine(folder, "TestDevice-IODD1.1.xml"), true);
+            var notifications = new NotificationService(new EventAggregator());
+            var ioddManager = new IoddManager(new IoddImporter(new IoddLoader(), notifications, null), paths);
+            IConnectedDeviceFactory masterFactory = new IoLinkMasterFactory(ioddManager, null, null, SyncManager, notifications,
+                new NoMetaData(), new SensorVariableFactory(), new Names(), new IolSensorIoddExtensionsFactory());
+            var standIn = new StandInMaster("M1", 2);
+            _master = (IIoLinkMaster)masterFactory.Create(new StandInConnection(standIn));
+            _master.Connect().GetAwaiter().GetResult();
+            Device = standIn.Ports[0];
+            Device.WriteParameter(0, 0, DirectParameterPage);
+            foreach (var (index, value) in parameters)
+            {
+                Device.WriteParameter(index, 0, value);
+            }
+
+            Device.Connect();
+            Port = _master.Ports.First();
+            Sensor = Port.Sensor;
+            // The sync manager's first pass reads each variable once: it runs here, before a
+            // test's own reads and writes.
+            SyncEngine.TriggerUpdate().GetAwaiter().GetResult();
+        }
+
+        public StandInPort Device { get; }
+        public IIoLinkPort Port { get; }
+        public IIoLinkSensor Sensor { get; }
+        public VariableSyncManager SyncManager { get; } = new VariableSyncManager(new VariableRestoreManager());
+        public IVariableSyncEngine SyncEngine => SyncManager.GetSyncEngine(Sensor);
+
+        public static byte[] Text(string text, int length) => text.PadRight(length, '\0').Select(c => (byte)c).ToArray();
+
+        public void Dispose()
+        {
+            _master.Disconnect().GetAwaiter().GetResult();
+            SyncManager.Dispose();
+        }
+
+        private static string IoddFile([CallerFilePath] string source = "")
+            => Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
+
+        private class Names : INameService
+        {
+            public event EventHandler<RenameEventArgs> RenameEvent;
+            public void Rename(string id, string name) => RenameEvent?.Invoke(this, null);
+            public void Rename(IDevice device, string name) => RenameEvent?.Invoke(this, null);
+            public string GetName(string id, string defaultName = "") => defaultName;
+            public string GetName(IDevice device) => device.Identity.Name;
+            public StringDictionary GetDeviceNames(IDevice device) => null;
+            public void RegisterDeviceNameProvider(IProvideDeviceNames device) { }
+        }
+
+        private class NoMetaData : IMetaDataBuilder
+        {
+            public IEnumerable<IMetaData> CreateMetaData(int vendorId, int deviceId, string groupName, DataItemBase item) => Enumerable.Empty<IMetaData>();
+        }
+    }
+}
