@@ -1,8 +1,10 @@
 // Stand-in for a Lorsavo USB IO-Link master speaking the Standardized Master Interface (SMI) on
 // its serial port. Packets are [client id][port][arg block id, 2][length, 2][arg block], in the
 // byte order chosen here; client id 0 marks broadcasts. The master keeps each port's
-// configuration, output data and on-request (ISDU) data as written and answers reads from them;
-// a port's input data and events come from the device on that port (SetPdIn, RaiseEvent).
+// configuration, power, subscriptions, output data and on-request (ISDU) data as written and
+// answers reads from them; a port's status follows its configured mode and power. A port's input
+// data and events come from the device on that port (SetPdIn, RaiseEvent); its input data is
+// broadcast only to a subscriber.
 namespace LorsavoDevice;
 
 public class SmiMaster : SerialLine
@@ -14,6 +16,8 @@ public class SmiMaster : SerialLine
     private readonly Dictionary<byte, (byte enable, byte[] data)> _outputs = new();
     private readonly Dictionary<byte, byte[]> _inputs = new();
     private readonly Dictionary<(byte port, ushort index, byte subIndex), byte[]> _isdu = new();
+    private readonly Dictionary<byte, DateTime> _poweredOffUntil = new();
+    private readonly HashSet<byte> _subscribed = new();
     private volatile System.Collections.Immutable.ImmutableList<(byte port, ushort argId)> _acknowledged =
         System.Collections.Immutable.ImmutableList<(byte port, ushort argId)>.Empty;
 
@@ -39,7 +43,8 @@ public class SmiMaster : SerialLine
     public void SetPdIn(byte port, byte[] data)
     {
         _inputs[port] = data;
-        Broadcast(port, Block(0x1001).Append((byte)0x80).Append((byte)data.Length).Concat(data));
+        if (_subscribed.Contains(port))
+            Broadcast(port, Block(0x1001).Append((byte)0x80).Append((byte)data.Length).Concat(data));
     }
 
     /// <summary>
@@ -80,7 +85,16 @@ public class SmiMaster : SerialLine
             case 0x8000 when port > 0 && block.Length == 12: _configurations[port] = block; break;
             case 0x1002 when port > 0: _outputs[port] = (block[2], block.Skip(4).Take(block[3]).ToArray()); break;
             case 0x3000 when port > 0: _isdu[(port, ToU16(block, 2), block[4])] = block.Skip(5).ToArray(); break;
-            case 0x7003 or 0xB002 when port > 0: break;
+            // Power: one-time switch off for the given time, switch off, switch on.
+            case 0x7003 when port > 0 && block.Length == 5 && block[2] <= 2:
+                _poweredOffUntil[port] = block[2] == 0 ? DateTime.Now.AddMilliseconds(ToU16(block, 3)) : block[2] == 1 ? DateTime.MaxValue : DateTime.MinValue;
+                break;
+            // Subscription to the services of the bitmap; bit 0 is input data.
+            case 0xB002 when port > 0 && block.Length == 7:
+                if ((BitConverter.ToUInt32(Order(block.Skip(3).ToArray()).ToArray()) & 1) == 0) break;
+                if (block[2] == 1) _subscribed.Add(port);
+                else _subscribed.Remove(port);
+                break;
             default: return Error(Void, 0x7002);
         }
         return U16(Void).ToArray();
@@ -100,7 +114,11 @@ public class SmiMaster : SerialLine
             return Error(id, 0x7001);
 
         _configurations.TryGetValue(port, out var configuration);
-        bool operate = configuration != null && configuration[2] is 1 or 2;
+        bool poweredOff = _poweredOffUntil.TryGetValue(port, out var until) && DateTime.Now < until;
+        // Port modes deactivated, IO-Link manual and autostart, DI and DO give the states
+        // deactivated, operate, DI and DO; a revision 1.0 device check gives revision 1.0.
+        byte status = poweredOff ? (byte)0xFE : (byte)((configuration?[2] ?? 0) switch { 1 or 2 => 4, 3 => 5, 4 => 6, _ => 1 });
+        bool operate = status == 4;
         _inputs.TryGetValue(port, out var input);
         input ??= Array.Empty<byte>();
         var (enable, output) = _outputs.TryGetValue(port, out var o) ? o : ((byte)0, Array.Empty<byte>());
@@ -111,7 +129,7 @@ public class SmiMaster : SerialLine
             case 0x9000:
                 return Block(id).Concat(new byte[]
                 {
-                    operate ? (byte)4 : (byte)1, operate ? (byte)0x80 : (byte)0, operate ? (byte)0x11 : (byte)0,
+                    status, operate ? (byte)0x80 : (byte)0, operate ? (configuration[3] == 1 ? (byte)0x10 : (byte)0x11) : (byte)0,
                     operate ? (byte)2 : (byte)0, configuration?[5] ?? 0, (byte)input.Length, (byte)output.Length
                 }).Concat(configuration?.Skip(6).Take(6) ?? new byte[6]).Append((byte)0).ToArray();
             case 0x1003:

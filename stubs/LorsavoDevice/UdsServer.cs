@@ -1,26 +1,33 @@
 // Stand-in for the diagnostic (UDS) server inside a Lorsavo sensor, bootloader or multi adapter:
 // keeps its session, stores the identifiers written to it and the memory downloaded to it, and
-// answers reads from what it holds. Security access hands out a random seed and accepts the key
-// that KeyFromSeed (the device's secret rule, set by whoever sets up the device) gives for it.
+// answers reads from what it holds. Its session timing (P2, P2*) is what whoever sets up the device
+// gives it. Security access hands out a random seed and refuses every key: the device's key rule is
+// in no part. Of the routines it runs the erase (0xFF00, its record a logical block or a selector),
+// the check after a download (0xFF01) and the reset (0xFF11); link control verifies one of the
+// fixed baud rates and moves to it on the transition.
 namespace LorsavoDevice;
 
 public class UdsServer
 {
     private const byte ProgrammingSession = 0x02;
+    private static readonly Dictionary<byte, int> FixedBaudRates = new() { [0x01] = 9600, [0x02] = 19200, [0x03] = 38400, [0x04] = 57600, [0x05] = 115200 };
+    private static readonly ushort[] Routines = { 0xFF00, 0xFF01, 0xFF11 };
+    private readonly HashSet<ushort> _startedRoutines = new();
     private byte[] _seed;
     private List<byte> _download;
     private byte _nextBlock;
+    private int? _verifiedBaudRate;
 
     public byte Session { get; private set; } = 0x01;
-    public bool Unlocked { get; private set; }
+    public ushort P2Ms { get; set; } = 50;
+    public ushort P2StarMs { get; set; } = 500;
+    public int BaudRate { get; private set; } = 38400;
     public Dictionary<ushort, byte[]> Identifiers { get; } = new();
 
     /// <summary>
     /// Memory by selector (or logical block), as erased and downloaded.
     /// </summary>
     public Dictionary<byte, List<byte>> Memory { get; } = new();
-
-    public Func<byte[], byte[]> KeyFromSeed { get; set; }
 
     public byte[] Handle(byte[] request)
     {
@@ -30,10 +37,9 @@ public class UdsServer
             case 0x10:
                 if (request.Length != 2) return Negative(sid, 0x13);
                 Session = request[1];
-                return new byte[] { 0x50, Session, 0x00, 0x32, 0x01, 0xF4 };
+                return new byte[] { 0x50, Session, (byte)(P2Ms >> 8), (byte)P2Ms, (byte)(P2StarMs >> 8), (byte)P2StarMs };
             case 0x11:
                 Session = 0x01;
-                Unlocked = false;
                 return new byte[] { 0x51, request[1], 0x00 };
             case 0x22:
             {
@@ -53,19 +59,30 @@ public class UdsServer
                     return new byte[] { 0x67, request[1] }.Concat(_seed).ToArray();
                 }
                 if (_seed == null) return Negative(sid, 0x24);
-                var expected = KeyFromSeed?.Invoke(_seed);
                 _seed = null;
-                if (expected == null || !expected.SequenceEqual(request.Skip(2))) return Negative(sid, 0x35);
-                Unlocked = true;
-                return new byte[] { 0x67, request[1] };
+                return Negative(sid, 0x35);
             case 0x3E:
                 return new byte[] { 0x7E, request[1] };
             case 0x31:
-                // Routine 0xFF00 erases: its record is a logical block, or a selector with address
-                // and size.
-                if (request[2] == 0xFF && request[3] == 0x00)
-                    Memory[request[4]] = new List<byte>();
+            {
+                if (request.Length < 4) return Negative(sid, 0x13);
+                ushort routine = (ushort)((request[2] << 8) | request[3]);
+                if (!Routines.Contains(routine)) return Negative(sid, 0x31);
+                if (request[1] is < 0x01 or > 0x03) return Negative(sid, 0x12);
+                if (request[1] != 0x01 && !_startedRoutines.Contains(routine)) return Negative(sid, 0x24);
+                if (request[1] == 0x01)
+                {
+                    // The erase needs its record, the check a closed download; the reset ends the
+                    // session.
+                    if (routine == 0xFF00 && request.Length < 5) return Negative(sid, 0x13);
+                    if (routine == 0xFF01 && _download != null) return Negative(sid, 0x24);
+                    if (routine == 0xFF00) Memory[request[4]] = new List<byte>();
+                    if (routine == 0xFF11) Session = 0x01;
+                    _startedRoutines.Add(routine);
+                }
+                if (request[1] == 0x02) _startedRoutines.Remove(routine);
                 return new byte[] { 0x71, request[1], request[2], request[3] };
+            }
             case 0x34:
                 if (Session != ProgrammingSession) return Negative(sid, 0x22);
                 _download = Memory[request[3]] = new List<byte>();
@@ -83,6 +100,22 @@ public class UdsServer
                 _download = null;
                 return new byte[] { 0x77 };
             case 0x87:
+                switch (request[1] & 0x7F)
+                {
+                    case 0x01 when request.Length == 3 && FixedBaudRates.TryGetValue(request[2], out var baudRate):
+                        _verifiedBaudRate = baudRate;
+                        break;
+                    case 0x01:
+                        return Negative(sid, 0x31);
+                    case 0x03 when _verifiedBaudRate != null:
+                        BaudRate = _verifiedBaudRate.Value;
+                        _verifiedBaudRate = null;
+                        break;
+                    case 0x03:
+                        return Negative(sid, 0x24);
+                    default:
+                        return Negative(sid, 0x12);
+                }
                 return new byte[] { 0xC7, request[1] };
             default:
                 return Negative(sid, 0x11);

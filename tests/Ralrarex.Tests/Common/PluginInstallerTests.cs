@@ -1,4 +1,5 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using Autofac;
 using Ralrarex.Common.App;
 using Ralrarex.Common.PluginInterfaces;
@@ -20,28 +21,32 @@ namespace Ralrarex.Tests.Common
             }
         }
 
-        private class Storage : IPluginActivationStorage
-        {
-            public List<PluginInfo> Inactive { get; } = new List<PluginInfo>();
-            public IEnumerable<PluginInfo> LoadInactivePlugins() => Inactive;
-            public void StoreInactivePlugins(IEnumerable<PluginInfo> inactivePlugins) { }
-        }
-
         [Fact]
         public void PluginSwitchedOffByTheUserIsNotRegistered()
         {
-            var storage = new Storage();
-            var info = new PluginInfo("Plugin", "plugin", new System.Version(1, 0), "Addons", typeof(Plugin).FullName);
-            storage.Inactive.Add(info);
+            var file = Path.Combine(Path.GetTempPath(), $"inactive-plugins-{Guid.NewGuid():N}.json");
+            var info = new PluginInfo("Plugin", "plugin", new Version(1, 0), "Addons", typeof(Plugin).FullName);
+            try
+            {
+                var plugins = Activation(file);
+                Assert.True(plugins.IsActive(info));
+                plugins.DeactivatePlugin(info);
 
-            Assert.False(Build(new PluginActivationService(storage)).IsRegistered<Plugin>());
+                Assert.False(Build(Activation(file)).IsRegistered<Plugin>());
 
-            // As the plugin screen does: it shows the state before the user switches the plugin on.
-            var service = new PluginActivationService(storage);
-            Assert.False(service.IsActive(info));
-            service.ActivatePlugin(info);
-            Assert.True(Build(service).IsRegistered<Plugin>());
+                // As the plugin screen does: it shows the state before the user switches the plugin on.
+                var service = Activation(file);
+                Assert.False(service.IsActive(info));
+                service.ActivatePlugin(info);
+                Assert.True(Build(Activation(file)).IsRegistered<Plugin>());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
+
+        private static PluginActivationService Activation(string file) => new PluginActivationService(new JsonFilePluginActivationStorage(file));
 
         private static IContainer Build(IPluginActivationService activation)
         {

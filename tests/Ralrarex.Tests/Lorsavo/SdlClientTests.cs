@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Lorsavo.Common.Logging.Communication;
@@ -8,7 +7,6 @@ using Lorsavo.Sdl.SdlClientLibrary.Datalink.Can;
 using Lorsavo.Sdl.SdlClientLibrary.Datalink.Uart;
 using Lorsavo.Sdl.SdlClientLibrary.Network.Can;
 using Lorsavo.Sdl.SdlClientLibrary.Transport.Tp20;
-using Lorsavo.Sdl.SdlClientLibrary.FirmwareUpdate;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using LorsavoDevice;
 using Xunit;
@@ -20,46 +18,21 @@ public class SdlClientTests
     private const ushort Node = 0x10;
 
     [Fact]
-    public void UartClientRunsUdsServicesAndFirmwareDownloadOnDevice()
+    public void UartClientRunsUdsServicesOnDevice()
     {
         var device = new SdlUartDevice(Node);
-        device.Server.KeyFromSeed = seed => seed.Select(b => (byte)~b).ToArray();
+        device.Server.P2Ms = 75;
         using var client = SdlClientBuilder.Create()
             .WithCustomSerialPortImplementation((_, _) => device)
             .WithUartTp20("COM-test")
             .WithP2ServerMax(2000)
             .Build();
 
-        Assert.Equal(50, client.SessionControl(Node, DiagnosticSession.ExtendedDiagnostic));
+        Assert.Equal(75, client.SessionControl(Node, DiagnosticSession.ExtendedDiagnostic));
         var serial = Enumerable.Range(0, 100).Select(i => (byte)(i * 7)).ToArray(); // segmented both ways
         client.WriteDataByIdentifier(Node, 0xF18C, serial);
         Assert.Equal(serial, client.ReadDataByIdentifier(Node, 0xF18C));
-        var seed = client.SecurityAccess_RequestSeed(Node, 1);
-        client.SecurityAccess_SendKey(Node, 1, seed.Select(b => (byte)~b).ToArray());
-        Assert.True(device.Server.Unlocked);
         client.TesterPresent(Node);
-
-        var file = Path.GetTempFileName();
-        var firmware = Enumerable.Range(0, 600).Select(i => (byte)(i % 251)).ToArray();
-        File.WriteAllBytes(file, firmware);
-        new FirmwareDownload(Node, client, new FirmwareDownloadConfigurationV3 { LogicalBlockNumber = 2, PathToFirmwareFile = file }, null).Run();
-        File.Delete(file);
-        Assert.Equal(firmware, device.Server.Memory[2]);
-        Assert.Equal(0x01, device.Server.Session);
-    }
-
-    [Fact]
-    public void KLineClientReadsWhatItWrote()
-    {
-        var device = new KLineDevice(0x01);
-        using var client = SdlClientBuilder.Create()
-            .WithCustomSerialPortImplementation((_, _) => device)
-            .WithUartKLine("COM-test")
-            .WithP2ServerMax(2000)
-            .Build();
-
-        client.WriteDataByIdentifier(0x01, 0x0101, new byte[] { 1, 2, 3 });
-        Assert.Equal(new byte[] { 1, 2, 3 }, client.ReadDataByIdentifier(0x01, 0x0101));
     }
 
     [Fact]

@@ -13,7 +13,7 @@ public class SmiClientTests
     [Fact]
     public void SmiConfiguresPortsAndExchangesDataWithTheMaster()
     {
-        var master = new SmiMaster();
+        var master = new SmiMaster { FirmwareVersion = "2.4.1", PortCount = 4 };
         var transport = new Transport(master, new BigEndianConverter());
         // Smi waits only 500 ms for the answer to its activation; under load the transport's
         // listen loop (it sets the port's read timeout on each pass) may start later than that.
@@ -23,9 +23,9 @@ public class SmiClientTests
         try
         {
             Assert.True(master.Active);
-            Assert.Equal("1.0.0", smi.SMI_AppFwInfo().Version);
+            Assert.Equal("2.4.1", smi.SMI_AppFwInfo().Version);
             var ident = SmiMasterIdent.ParseBytes(new SmiProtocol(transport, new BigEndianConverter()).RequestSmiService(1, 0, 0x0001).ArgBlock, new BigEndianConverter());
-            Assert.Equal(2, ident.MaxNumberOfPorts);
+            Assert.Equal(4, ident.MaxNumberOfPorts);
 
             smi.SMI_PortConfiguration(0, SmiPortConfiguration.PortModes.IolAutostart, SmiPortConfiguration.IoBehavior.NotSupported,
                 SmiPortConfiguration.ValidationBackup.NoDeviceCheck, 10000, 0x0310, 0x123456);
@@ -37,6 +37,7 @@ public class SmiClientTests
 
             SmiPdIn pushed = null;
             smi.PdInValuesReceived += (_, e) => pushed = e;
+            smi.SMI_Subscribe(0, true, SmiSubscribe.ServiceIdPdIn);
             master.SetPdIn(1, new byte[] { 7, 8 });
             smi.SMI_PDOut(0, true, new byte[] { 1, 2, 3 });
             var pd = smi.SMI_PDInOut(0);
