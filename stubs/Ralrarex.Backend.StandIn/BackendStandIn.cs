@@ -3,7 +3,7 @@
 // it is sent there:
 //   catalog/catalog_YYYYMMDD.zip      catalog files; the highest version is the latest
 //   iodd/index.json, iodd/<file>      IODD entries (IoddEntry) and their files
-//   content/<id>/<context>            content files
+//   content/<id>/<context>            content files; an empty one is reported not valid
 //   inquiry-templates/<context>.json  inquiry templates (InquiryContent)
 //   update/update_<variant>.txt       update info
 //   extensions.json                   the account's extensions (ExtensionInfo list); none if absent
@@ -145,7 +145,7 @@ namespace Ralrarex.Backend.StandIn
                     var id = Path.GetFileName(query["id"] ?? "");
                     Json(response, Files("content/" + id).Where(f => f.Name == query["context"]).Select(f => new ContentInfo
                     {
-                        IsValid = true, Context = f.Name, Version = f.LastWriteTimeUtc.ToString("yyyyMMddHHmmss"), DownloadUri = new Uri(Link(request, $"content/{id}/{f.Name}"))
+                        IsValid = f.Length > 0, Context = f.Name, Version = f.LastWriteTimeUtc.ToString("yyyyMMddHHmmss"), DownloadUri = new Uri(Link(request, $"content/{id}/{f.Name}"))
                     }).ToList());
                     return;
                 case "api/inquirytemplate":

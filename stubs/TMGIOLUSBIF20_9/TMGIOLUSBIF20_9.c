@@ -4,17 +4,23 @@
  * process data and events in memory and answers from what it was sent:
  * - the masters it lists are the COM ports named, comma-separated, in the environment variable
  *   TMGIOLUSBIF20_STUB_PORTS (default "COM3"); each has two ports with one IO-Link device each;
+ *   the list gives their names only;
  * - a port in any mode but deactivated (0) runs its device in operate (state 1);
  * - the device's process data inputs echo its outputs (PD_LENGTH bytes each way);
  * - ISDU writes are kept per index and subindex and read back; an index never written answers
  *   with the IO-Link error 0x80/0x11 (index not available);
- * - the system command ParamDownloadStore (0x05 written to index 2) queues the event
- *   DS_UPLOAD_REQ (0xFF91), which IOL_ReadEvent hands out.
+ * - the events the devices send are given, comma-separated, in TMGIOLUSBIF20_STUB_EVENTS as
+ *   MASTER:PORT:QUALIFIER:CODE (qualifier and code in hex, as IO-Link sends them); a device sends
+ *   its events when its port leaves deactivated, and IOL_ReadEvent hands them out with the
+ *   qualifier's mode, type and instance bits;
+ * - the masters' firmware and stack versions are given in TMGIOLUSBIF20_STUB_VERSION as
+ *   "MAJOR.MINOR.BUILD/MAJOR.MINOR.BUILD"; without it IOL_GetMasterInfo fails.
  * The status word of the read calls holds the device state in bits 0-7, "process data valid" in
  * bit 8 and "event available" in bit 9.
  * Built by ../../013_RalrarexPluginIoLinkMastersTmgSe's project with `cc -shared -fPIC`.
  */
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <pthread.h>
@@ -44,9 +50,12 @@ typedef struct { uint16_t Number, Port, EventCode; uint8_t Instance, Mode, Type,
 typedef struct { uint16_t index; uint8_t subIndex, length, data[256]; } Param;
 typedef struct { uint8_t mode, outputs[PD_LENGTH]; int paramCount; Param params[MAX_PARAMS]; } Port;
 typedef struct { char name[8]; int open, eventCount; uint16_t eventNumber; Port ports[PORTS]; TEvent events[MAX_EVENTS]; } Master;
+typedef struct { char master[8]; unsigned port, qualifier, code; } DeviceEvent;
 
 static Master masters[MAX_MASTERS];
 static int masterCount = -1;
+static DeviceEvent deviceEvents[MAX_EVENTS];
+static int deviceEventCount;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 
 /* Fills the master table once from TMGIOLUSBIF20_STUB_PORTS. */
@@ -60,6 +69,25 @@ static void LoadMasters(void)
     masterCount = 0;
     for (char *name = strtok(names, ", "); name && masterCount < MAX_MASTERS; name = strtok(NULL, ", "))
         strncpy(masters[masterCount++].name, name, sizeof masters[0].name - 1);
+    const char *events = getenv("TMGIOLUSBIF20_STUB_EVENTS");
+    strncpy(names, events ? events : "", sizeof names - 1);
+    for (char *entry = strtok(names, ", "); entry && deviceEventCount < MAX_EVENTS; entry = strtok(NULL, ", "))
+    {
+        DeviceEvent *e = &deviceEvents[deviceEventCount];
+        if (sscanf(entry, "%7[^:]:%u:%x:%x", e->master, &e->port, &e->qualifier, &e->code) == 4) deviceEventCount++;
+    }
+}
+
+/* The device on the port comes up and sends the events it was given. */
+static void StartDevice(Master *master, uint32_t port)
+{
+    for (int i = 0; i < deviceEventCount && master->eventCount < MAX_EVENTS; i++)
+    {
+        DeviceEvent *e = &deviceEvents[i];
+        if (strcmp(e->master, master->name) == 0 && e->port == port)
+            master->events[master->eventCount++] = (TEvent){ ++master->eventNumber, (uint16_t)port, (uint16_t)e->code,
+                (uint8_t)(e->qualifier & 0x07), (uint8_t)(e->qualifier & 0xC0), (uint8_t)(e->qualifier & 0x30), 1, 0 };
+    }
 }
 
 static Master *MasterOf(int handle)
@@ -94,11 +122,7 @@ int IOL_GetUSBDevices(uint8_t *entries, int maxNumberOfEntries)
     int count = masterCount < maxNumberOfEntries ? masterCount : maxNumberOfEntries;
     memset(entries, 0, (size_t)maxNumberOfEntries * ENTRY_SIZE);
     for (int i = 0; i < count; i++)
-    {
         memcpy(entries + i * ENTRY_SIZE, masters[i].name, sizeof masters[i].name);
-        strcpy((char *)entries + i * ENTRY_SIZE + 8, "TMG IOL USB");
-        strcpy((char *)entries + i * ENTRY_SIZE + 24, "USB IO-Link Master");
-    }
     pthread_mutex_unlock(&lock);
     return count;
 }
@@ -130,17 +154,20 @@ int IOL_Destroy(int handle)
 int IOL_GetMasterInfo(int handle, TMasterInfo *info)
 {
     BEGIN(handle, 0)
+    const char *version = getenv("TMGIOLUSBIF20_STUB_VERSION");
     memset(info, 0, sizeof *info);
-    strcpy(info->Version, "V2.0.0 stub");
-    info->Major = 2;
-    info->MajorStack = 1;
-    info->MinorStack = 1;
+    if (!version || sscanf(version, "%hhu.%hhu.%hhu/%hhu.%hhu.%hhu", &info->Major, &info->Minor, &info->Build,
+            &info->MajorStack, &info->MinorStack, &info->BuildStack) != 6)
+        result = E_GENERIC;
+    else
+        strncpy(info->Version, version, sizeof info->Version - 1);
     END
 }
 
 int IOL_SetPortConfig(int handle, uint32_t port, TPortConfiguration *config)
 {
     BEGIN(handle, port)
+    if (master->ports[port].mode == 0 && config->TargetMode != 0) StartDevice(master, port);
     master->ports[port].mode = config->TargetMode;
     END
 }
@@ -209,24 +236,15 @@ int IOL_WriteReq(int handle, uint32_t port, TParameter *parameter)
     BEGIN(handle, port)
     Port *p = &master->ports[port];
     parameter->ErrorCode = parameter->AdditionalCode = 0;
-    if (parameter->Index == 2)
-    {
-        /* SystemCommand: ParamDownloadStore makes the device ask for a data storage upload. */
-        if (parameter->Length == 1 && parameter->Result[0] == 0x05 && master->eventCount < MAX_EVENTS)
-            master->events[master->eventCount++] = (TEvent){ ++master->eventNumber, (uint16_t)port, 0xFF91, 1, 0xC0, 0x10, 1, 0 };
-    }
+    Param *param = FindParam(p, parameter->Index, parameter->SubIndex);
+    if (!param && p->paramCount < MAX_PARAMS) param = &p->params[p->paramCount++];
+    if (!param) result = E_GENERIC;
     else
     {
-        Param *param = FindParam(p, parameter->Index, parameter->SubIndex);
-        if (!param && p->paramCount < MAX_PARAMS) param = &p->params[p->paramCount++];
-        if (!param) result = E_GENERIC;
-        else
-        {
-            param->index = parameter->Index;
-            param->subIndex = parameter->SubIndex;
-            param->length = parameter->Length;
-            memcpy(param->data, parameter->Result, parameter->Length);
-        }
+        param->index = parameter->Index;
+        param->subIndex = parameter->SubIndex;
+        param->length = parameter->Length;
+        memcpy(param->data, parameter->Result, parameter->Length);
     }
     END
 }

@@ -71,30 +71,30 @@ namespace Ralrarex.Tests.Backend
             Assert.False(await _client.GetIoddServiceAvailable());
             Put("iodd/index.json", JsonConvert.SerializeObject(new[]
             {
-                new IoddEntry { VendorId = 310, DeviceId = 7, VendorName = "Acme", DeviceName = "O5D100", IoddVersion = "1.0", FileName = "Acme-O5D100-1.0.xml" },
-                new IoddEntry { VendorId = 310, DeviceId = 7, VendorName = "Acme", DeviceName = "O5D100", IoddVersion = "1.1", FileName = "Acme-O5D100-1.1.xml" },
-                new IoddEntry { VendorId = 42, DeviceId = 9, VendorName = "Other", DeviceName = "PN7000", IoddVersion = "1.0", FileName = "Other-PN7000.xml" },
+                new IoddEntry { VendorId = 888, DeviceId = 7, VendorName = "Acme", DeviceName = "TD-100", IoddVersion = "1.0", FileName = "Acme-TD-100-1.0.xml" },
+                new IoddEntry { VendorId = 888, DeviceId = 7, VendorName = "Acme", DeviceName = "TD-100", IoddVersion = "1.1", FileName = "Acme-TD-100-1.1.xml" },
+                new IoddEntry { VendorId = 42, DeviceId = 9, VendorName = "Other", DeviceName = "XP-200", IoddVersion = "1.0", FileName = "Other-XP-200.xml" },
             }));
-            Put("iodd/Acme-O5D100-1.1.xml", "<IODevice/>");
+            Put("iodd/Acme-TD-100-1.1.xml", "<IODevice/>");
 
             Assert.True(await _client.GetIoddServiceAvailable());
             var result = await _client.SearchIodds(0, 0, "acme", null);
             Assert.Equal(2, result.TotalCount);
-            Assert.All(result.FoundDevices, d => Assert.Equal("O5D100", d.DeviceName));
-            Assert.Equal("Acme-O5D100-1.1.xml", (await _client.CheckForIoddUpdate(310, 7, IoddSearchReason.UpdateCheck)).FileName);
-            Assert.Equal("<IODevice/>", File.ReadAllText((await _client.DownloadIodd(310, 7)).FullName));
+            Assert.All(result.FoundDevices, d => Assert.Equal("TD-100", d.DeviceName));
+            Assert.Equal("Acme-TD-100-1.1.xml", (await _client.CheckForIoddUpdate(888, 7, IoddSearchReason.UpdateCheck)).FileName);
+            Assert.Equal("<IODevice/>", File.ReadAllText((await _client.DownloadIodd(888, 7)).FullName));
         }
 
         [Fact]
         public async Task ContentAndInquiryTemplateAreServedAndAnInquiryIsKept()
         {
             Put($"content/{Constants.HelpVideoContentId}/videolinks.json", "[\"v1\"]");
-            Put("inquiry-templates/O5D150.json", JsonConvert.SerializeObject(new InquiryContent { SalesEMail = "sales@example.test", Subject = "About O5D150" }));
+            Put("inquiry-templates/TD-150.json", JsonConvert.SerializeObject(new InquiryContent { SalesEMail = "sales@example.test", Subject = "About TD-150" }));
 
             var content = (await _client.GetContent(Constants.HelpVideoContentId, "videolinks.json")).Single();
             var file = await FileDownloadHelper.DownloadFile(content.DownloadUri, content.Context, new DirectoryInfo(Path.Combine(_data, "downloads")));
             Assert.Equal("[\"v1\"]", File.ReadAllText(file.FullName));
-            Assert.Equal("About O5D150", (await _client.GetInquiryTemplate("O5D150")).Subject);
+            Assert.Equal("About TD-150", (await _client.GetInquiryTemplate("TD-150")).Subject);
 
             Assert.True(await _client.SendInquiry(new InquiryContent { EMail = "user@example.test", Subject = "Price?" }));
             var kept = Directory.GetFiles(Path.Combine(_data, "server", "inquiries")).Single();

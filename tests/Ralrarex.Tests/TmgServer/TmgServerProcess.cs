@@ -9,8 +9,9 @@ namespace Ralrarex.Tests.TmgServer
 {
     /// <summary>
     /// Runs the TMG server's Program as `dotnet Ralrarex.Plugin.IoLinkMasters.TmgServer.dll PORT` on a
-    /// free loopback port, over the DLL stand-in with the masters COM3, COM7 and COM8, and gives an
-    /// Iol client to it. Dispose ends the process if it still runs.
+    /// free loopback port, over the DLL stand-in with the masters COM3, COM7 and COM8 (the device
+    /// on COM7's first port sends the event 0x8CA0, qualifier 0xF4), and gives an Iol client to
+    /// it. Dispose ends the process if it still runs.
     /// </summary>
     public sealed class TmgServerProcess : IDisposable
     {
@@ -28,7 +29,7 @@ namespace Ralrarex.Tests.TmgServer
             {
                 ArgumentList = { Path.Combine(AppContext.BaseDirectory, "Ralrarex.Plugin.IoLinkMasters.TmgServer.dll"), port.ToString() },
                 RedirectStandardOutput = true,
-                Environment = { ["TMGIOLUSBIF20_STUB_PORTS"] = "COM3,COM7,COM8", ["XDG_DATA_HOME"] = _dataFolder }
+                Environment = { ["TMGIOLUSBIF20_STUB_PORTS"] = "COM3,COM7,COM8", ["TMGIOLUSBIF20_STUB_EVENTS"] = "COM7:0:F4:8CA0", ["XDG_DATA_HOME"] = _dataFolder }
             };
             Process = Process.Start(start);
             Process.BeginOutputReadLine();

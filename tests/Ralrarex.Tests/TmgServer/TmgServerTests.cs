@@ -96,12 +96,11 @@ namespace Ralrarex.Tests.TmgServer
             var id = Connect("COM7");
             var events = new GetEventsRequest { MasterId = id, PortIndex = 0 };
 
-            Assert.Equal(-8, _client.GetEvents(events).Result);
-            // ParamDownloadStore makes the device ask for a data storage upload (event 0xFF91).
-            _client.WriteIndex(new WriteIndexRequest { MasterId = id, Index = 2, Data = ByteString.CopyFrom(5) });
+            // The device sent its event when its port came up: appears (0xC0), error (0x30),
+            // instance 4.
             var read = _client.GetEvents(events);
 
-            Assert.Equal((0, 0xFF91, 0xC0, 0x10, 1), (read.Result, read.Code, read.Mode, read.Type, read.Instance));
+            Assert.Equal((0, 0x8CA0, 0xC0, 0x30, 4), (read.Result, read.Code, read.Mode, read.Type, read.Instance));
             Assert.Equal(-8, _client.GetEvents(events).Result);
         }
 
