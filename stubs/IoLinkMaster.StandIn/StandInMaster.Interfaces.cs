@@ -1,4 +1,6 @@
-// The master interfaces of Ralrarex.Common that the stand-in implements (see StandInMaster.cs).
+// Stands in for an IO-Link master (a device) and the connection the program reaches it through:
+// the master, port and connection interfaces of Ralrarex.Common that the stand-in implements
+// (see StandInMaster.cs).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -14,6 +14,7 @@ namespace Ralrarex.Common.Notifications
         private NotificationType _notificationType;
         private bool _isInTransientState;
         private NotificationAction _action;
+        private readonly DisplayOptions _displayOptions;
 
         public UserNotification(NotificationType notificationType, string text, string details,
             DisplayOptions displayOptions = null, NotificationAction action = null)
@@ -23,7 +24,7 @@ namespace Ralrarex.Common.Notifications
             _text = text;
             _details = details;
             _action = action;
-            TemporaryDisplayDuration = displayOptions.Duration;
+            _displayOptions = displayOptions;
             AddToHistory = displayOptions.AddToHistory;
             Time = DateTime.Now;
         }
@@ -54,7 +55,8 @@ namespace Ralrarex.Common.Notifications
             set => Set(ref _isInTransientState, value);
         }
 
-        public DisplayDuration TemporaryDisplayDuration { get; }
+        public DisplayDuration TemporaryDisplayDuration =>
+            NotificationType == NotificationType.Error ? _displayOptions.ErrorDuration : _displayOptions.Duration;
 
         public bool AddToHistory { get; }
 

@@ -45,14 +45,14 @@ namespace Ralrarex.Tests.Common
         }
 
         [Fact]
-        public void TaskNotificationShowsProgressUntilTheTaskFailsThenItsFaultedInfo()
+        public void TaskNotificationShowsProgressUntilTheTaskFailsThenItsFaultedInfoForTheErrorDuration()
         {
             var task = new TaskCompletionSource();
             var options = new TaskOptions("Connecting device...", "This may take up to 10 seconds.");
             options.AddCompletionInfo("Connected", "The device is connected.");
             options.AddFaultedInfo("Connection failed");
 
-            _service.Notify(task.Task, options, new DisplayOptions(DisplayDuration.For5Seconds));
+            _service.Notify(task.Task, options, new DisplayOptions(DisplayDuration.For1Second, DisplayDuration.For5Seconds));
 
             var notification = Assert.Single(_received);
             Assert.True(notification.IsInTransientState);
@@ -64,6 +64,7 @@ namespace Ralrarex.Tests.Common
             Assert.Equal(NotificationType.Error, notification.NotificationType);
             Assert.Equal("Connection failed", notification.Text);
             Assert.Equal("No answer from port 2.", notification.Details);
+            Assert.Equal(DisplayDuration.For5Seconds, notification.TemporaryDisplayDuration);
         }
     }
 }

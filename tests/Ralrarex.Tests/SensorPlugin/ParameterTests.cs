@@ -77,8 +77,9 @@ namespace Ralrarex.Tests.SensorPlugin
             builder.AddOrReplaceBitDescription(2, "Out 3");
             builder.AddOrReplaceBitDescription(0, "Alarm");
             var bits = Assign<IBitFieldParameter>(builder, setup);
+            // The device refused the first read, before it held the bits.
             setup.Device.WriteParameter(71, 0, new byte[] { 0b0000_0101 });
-            bits.ForceUpdate();
+            bits.UpdateIfErrorOrUnread();
             var read = (bits.GetStateForBitIndex(0), bits.GetStateForBitIndex(1), bits.GetStateForBitIndex(2));
 
             bits.SetStateForBitIndex(1, true);

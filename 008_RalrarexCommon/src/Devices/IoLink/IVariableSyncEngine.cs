@@ -14,6 +14,7 @@ namespace Ralrarex.Common.Devices.IoLink
         void StopCyclicUpdate(IUpdateToken updateToken);
         void ForceUpdate(ISensorVariable variable);
         void UpdateIfDynamicOrNotInSync(ISensorVariable variable);
+        void UpdateIfErrorOrUnread(ISensorVariable variable);
         Task TriggerUpdate();
     }
 }

@@ -95,25 +95,33 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         }
 
         /// <summary>
-        /// Reads the value when it changes on the device by itself (dynamic) or is not yet in sync
-        /// with the device.
+        /// The sync engine reads the value when it changes on the device by itself (dynamic) or is
+        /// not yet in sync with the device.
         /// </summary>
         public void UpdateIfDynamicOrNotInSync()
         {
-            if (Variable != null && (Variable.IsDynamic || VariableState != VariableState.SyncWithDevice))
-            {
-                ForceUpdate();
-            }
+            UpdateIfNecessary();
         }
 
         /// <summary>
-        /// Reads the value when the last access failed or it was never read from the device.
+        /// The sync engine reads the value when the last access failed, the device does not support
+        /// it or it was never read.
         /// </summary>
         public void UpdateIfErrorOrUnread()
         {
-            if (VariableState == VariableState.Error || VariableState == VariableState.Unknown || VariableState == VariableState.DefaultValue)
+            if (_syncEngine == null || Variable == null)
             {
-                ForceUpdate();
+                Logger.Error("Parameter (resp. Variable) could not be updated. SyncEngine or Variable not instanced.");
+                return;
+            }
+
+            try
+            {
+                _syncEngine.UpdateIfErrorOrUnread(Variable);
+            }
+            catch (Exception exception)
+            {
+                Logger.ForUser().Error(exception, $"Error while variable [{VariableId}] was updated.");
             }
         }
 
@@ -128,7 +136,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 
             try
             {
-                UpdateIfDynamicOrNotInSync();
+                _syncEngine.UpdateIfDynamicOrNotInSync(Variable);
             }
             catch (Exception exception)
             {

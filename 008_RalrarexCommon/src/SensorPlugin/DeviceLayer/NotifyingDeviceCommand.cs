@@ -104,7 +104,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             taskOptions.AddFaultedInfo((Title ?? "Action") + " failed", string.Empty);
             // The notification service observes the task to show success or error text and the
             // progress messages.
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For5Seconds));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For1Second, DisplayDuration.For5Seconds));
             try
             {
                 task.Start();
