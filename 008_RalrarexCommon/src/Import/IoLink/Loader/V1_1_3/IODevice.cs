@@ -16,12 +16,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
         public const string XmlNamespace = "http://www.io-link.com/IODD/2010/10";
 
         /// <remarks/>
-        public DocumentInfoT DocumentInfo { get; set; }
-
-        /// <remarks/>
-        public ProfileHeaderT ProfileHeader { get; set; }
-
-        /// <remarks/>
         public ProfileBodyT ProfileBody { get; set; }
 
         /// <remarks/>
@@ -29,9 +23,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 
         /// <remarks/>
         public ExternalTextCollectionT ExternalTextCollection { get; set; }
-
-        /// <remarks/>
-        public StampT Stamp { get; set; }
     }
 
     /// <remarks/>
@@ -39,38 +30,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class DocumentInfoT
     {
-        /// <remarks/>
-        [XmlAttribute]
-        public string version { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute(DataType = "date")]
-        public DateTime releaseDate { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string copyright { get; set; }
-    }
-
-    /// <remarks/>
-    [Serializable]
-    [XmlType(Namespace = IODevice.XmlNamespace)]
-    public class ProfileHeaderT
-    {
-        /// <remarks/>
-        public string ProfileIdentification { get; set; }
-
-        /// <remarks/>
-        public string ProfileRevision { get; set; }
-
-        /// <remarks/>
-        public string ProfileName { get; set; }
-
-        /// <remarks/>
-        public string ProfileSource { get; set; }
-
-        /// <remarks/>
-        public string ProfileClassID { get; set; }
     }
 
     /// <remarks/>
@@ -91,44 +50,7 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     public class DeviceIdentityT
     {
         /// <remarks/>
-        public TextRefT VendorText { get; set; }
-
-        /// <remarks/>
-        public TextRefT VendorUrl { get; set; }
-
-        /// <remarks/>
-        public ImageRefT VendorLogo { get; set; }
-
-        /// <remarks/>
-        public TextRefT DeviceName { get; set; }
-
-        /// <remarks/>
-        public TextRefT DeviceFamily { get; set; }
-
-        /// <remarks/>
         public DeviceVariantCollectionT DeviceVariantCollection { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public ushort vendorId { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string vendorName { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public uint deviceId { get; set; }
-    }
-
-    /// <remarks/>
-    [Serializable]
-    [XmlType(Namespace = IODevice.XmlNamespace)]
-    public class ImageRefT
-    {
-        /// <remarks/>
-        [XmlAttribute]
-        public string name { get; set; }
     }
 
     /// <remarks/>
@@ -171,9 +93,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     public class DeviceFunctionT
     {
         /// <remarks/>
-        public FeaturesT Features { get; set; }
-
-        /// <remarks/>
         public DatatypeCollectionT DatatypeCollection { get; set; }
 
         /// <remarks/>
@@ -186,31 +105,7 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
         public EventCollectionT EventCollection { get; set; }
 
         /// <remarks/>
-        public ErrorTypeCollectionT ErrorTypeCollection { get; set; }
-
-        /// <remarks/>
         public UserInterfaceT UserInterface { get; set; }
-    }
-
-    /// <remarks/>
-    [Serializable]
-    [XmlType(Namespace = IODevice.XmlNamespace)]
-    public class FeaturesT
-    {
-        /// <remarks/>
-        public SupportedAccessLocksT SupportedAccessLocks { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public bool blockParameter { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public bool dataStorage { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string profileCharacteristic { get; set; }
     }
 
     /// <remarks/>
@@ -220,10 +115,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     {
         /// <remarks/>
         public TransportLayersT TransportLayers { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string iolinkRevision { get; set; }
     }
 
     /// <remarks/>
@@ -247,14 +138,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
         /// <remarks/>
         [XmlAttribute]
         public IOLinkPhysicalLayerTBitrate bitrate { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public uint minCycleTime { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public bool sioSupported { get; set; }
     }
 
     /// <remarks/>
@@ -393,8 +276,5 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class StampT
     {
-        /// <remarks/>
-        [XmlAttribute]
-        public string crc { get; set; }
     }
 }

@@ -68,8 +68,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class UIMenuRefT : UIMenuRefSimpleT
     {
-        /// <remarks/>
-        public ConditionT Condition { get; set; }
     }
 
     /// <remarks/>
@@ -94,12 +92,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class ButtonT
     {
-        /// <remarks/>
-        public TextRefT Description { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string buttonValue { get; set; }
     }
 
     /// <remarks/>
@@ -107,13 +99,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class ProcessDataRefT
     {
-        /// <remarks/>
-        [XmlElement("ProcessDataRecordItemInfo")]
-        public UIRecordItemRefT[] ProcessDataRecordItemInfo { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
-        public string processDataId { get; set; }
     }
 
     /// <remarks/>
@@ -121,8 +106,5 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class ErrorTypeCollectionT : CollectionT
     {
-        /// <remarks/>
-        [XmlElement("StdErrorTypeRef")]
-        public StdErrorTypeRefT[] StdErrorTypeRef { get; set; }
     }
 }
