@@ -1,20 +1,23 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using System.Management;
+using System.Text.RegularExpressions;
 
 namespace Lorsavo.Common.Utils.SerialPort
 {
     /// <summary>
-    /// Lists the serial ports of this machine with their USB vendor and product ids, read from
-    /// the device tree under /sys/class/tty.
+    /// Lists the serial ports of this machine with the USB identity of the device behind each, as
+    /// Windows' plug-and-play devices of the class Ports (WMI) give them.
     /// </summary>
     public class SerialPortHelper
     {
-        private const string TtyClassPath = "/sys/class/tty";
+        private const string PortsClassGuid = "{4d36e978-e325-11ce-bfc1-08002be10318}";
 
         public IEnumerable<SerialPortInfo> GetPorts()
         {
-            return System.IO.Ports.SerialPort.GetPortNames().Select(CreateInfo).ToList();
+            using var searcher = new ManagementObjectSearcher(
+                $"SELECT Name, PNPDeviceID FROM Win32_PnPEntity WHERE ClassGuid = '{PortsClassGuid}'");
+            return searcher.Get().OfType<ManagementObject>().Select(CreateInfo).Where(info => info != null).ToList();
         }
 
         /// <summary>
@@ -25,30 +28,42 @@ namespace Lorsavo.Common.Utils.SerialPort
             return GetPorts().Where(p => p.CompositeId != "").ToList();
         }
 
-        private static SerialPortInfo CreateInfo(string portName)
+        /// <summary>
+        /// The port name stands in the device's name ("USB Serial Device (COM3)"), the USB ids in
+        /// its device id ("USB\VID_2FD0&amp;PID_E901&amp;MI_02\..."); an interface (MI_) of a
+        /// composite device takes the composite device, its parent, as CompositeId.
+        /// </summary>
+        private static SerialPortInfo CreateInfo(ManagementObject device)
         {
-            var info = new SerialPortInfo { Name = portName };
-            var device = Path.Combine(TtyClassPath, Path.GetFileName(portName), "device");
-            if (!Directory.Exists(device))
-                return info;
+            using (device)
+            {
+                var name = Regex.Match(device["Name"] as string ?? "", @"\((COM\d+)\)");
+                if (!name.Success)
+                    return null;
 
-            // The tty's device is the USB interface; its parent directory is the USB device.
-            var usbInterface = new DirectoryInfo(device).ResolveLinkTarget(true)?.FullName ?? device;
-            var usbDevice = Path.GetDirectoryName(usbInterface);
-            if (usbDevice == null || !File.Exists(Path.Combine(usbDevice, "idVendor")))
-                return info;
-
-            info.VendorId = ReadValue(usbDevice, "idVendor").ToUpperInvariant();
-            info.ProductId = ReadValue(usbDevice, "idProduct").ToUpperInvariant();
-            info.BusDescription = ReadValue(usbInterface, "interface") is { Length: > 0 } name ? name : ReadValue(usbDevice, "product");
-            info.CompositeId = Path.GetFileName(usbDevice);
-            return info;
+                var deviceId = device["PNPDeviceID"] as string ?? "";
+                var properties = ReadProperties(device, "DEVPKEY_Device_BusReportedDeviceDesc", "DEVPKEY_Device_Parent");
+                return new SerialPortInfo
+                {
+                    Name = name.Groups[1].Value,
+                    VendorId = Regex.Match(deviceId, @"VID_([0-9A-F]{4})", RegexOptions.IgnoreCase).Groups[1].Value.ToUpperInvariant(),
+                    ProductId = Regex.Match(deviceId, @"PID_([0-9A-F]{4})", RegexOptions.IgnoreCase).Groups[1].Value.ToUpperInvariant(),
+                    BusDescription = properties.GetValueOrDefault("DEVPKEY_Device_BusReportedDeviceDesc", ""),
+                    CompositeId = Regex.IsMatch(deviceId, @"&MI_\d+", RegexOptions.IgnoreCase) ? properties.GetValueOrDefault("DEVPKEY_Device_Parent", "") : ""
+                };
+            }
         }
 
-        private static string ReadValue(string directory, string file)
+        /// <summary>
+        /// Device properties by key; a property the device does not have is left out.
+        /// </summary>
+        private static Dictionary<string, string> ReadProperties(ManagementObject device, params string[] keys)
         {
-            var path = Path.Combine(directory, file);
-            return File.Exists(path) ? File.ReadAllText(path).Trim() : "";
+            var arguments = new object[] { keys, null };
+            device.InvokeMethod("GetDeviceProperties", arguments);
+            return ((ManagementBaseObject[])arguments[1] ?? new ManagementBaseObject[0])
+                .Where(p => p.Properties.Cast<PropertyData>().Any(d => d.Name == "Data" && d.Value is string))
+                .ToDictionary(p => (string)p["KeyName"], p => (string)p["Data"]);
         }
     }
 }
