@@ -10,9 +10,9 @@
  * - ISDU writes are kept per index and subindex and read back; an index never written answers
  *   with the IO-Link error 0x80/0x11 (index not available);
  * - the events the devices send are given, comma-separated, in TMGIOLUSBIF20_STUB_EVENTS as
- *   MASTER:PORT:QUALIFIER:CODE (qualifier and code in hex, as IO-Link sends them); a device sends
- *   its events when its port leaves deactivated, and IOL_ReadEvent hands them out with the
- *   qualifier's mode, type and instance bits;
+ *   MASTER:PORT:QUALIFIER:CODE in hex, the qualifier holding the mode (bits 6-7), the type (bits
+ *   4-5) and the instance (bits 0-2) as IOL_ReadEvent reports them; a device sends its events
+ *   when its port leaves deactivated;
  * - the masters' firmware and stack versions are given in TMGIOLUSBIF20_STUB_VERSION as
  *   "MAJOR.MINOR.BUILD/MAJOR.MINOR.BUILD"; without it IOL_GetMasterInfo fails.
  * The status word of the read calls holds the device state in bits 0-7, "process data valid" in

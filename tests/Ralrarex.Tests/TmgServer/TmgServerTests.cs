@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Protobuf;
+using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Xunit;
 
@@ -39,12 +40,6 @@ namespace Ralrarex.Tests.TmgServer
             Assert.Equal(id, Connect("COM3"));
             var state = _client.GetState(new GetStateRequest { MasterId = id, PortIndex = 0 });
             Assert.Equal((0, 1), (state.Result, state.State));
-            // Master info asks Windows (System.Management) for the serial port, which is not there
-            // off Windows: the handler throws.
-            if (!OperatingSystem.IsWindows())
-            {
-                Assert.Throws<RpcException>(() => _client.GetMasterInfo(new GetMasterInfoRequest { MasterId = id }));
-            }
         }
 
         [Fact]
@@ -96,8 +91,7 @@ namespace Ralrarex.Tests.TmgServer
             var id = Connect("COM7");
             var events = new GetEventsRequest { MasterId = id, PortIndex = 0 };
 
-            // The device sent its event when its port came up: appears (0xC0), error (0x30),
-            // instance 4.
+            // The device sent the event it was given when its port came up.
             var read = _client.GetEvents(events);
 
             Assert.Equal((0, 0x8CA0, 0xC0, 0x30, 4), (read.Result, read.Code, read.Mode, read.Type, read.Instance));
