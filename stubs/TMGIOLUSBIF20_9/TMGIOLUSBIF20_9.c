@@ -58,7 +58,7 @@ static DeviceEvent deviceEvents[MAX_EVENTS];
 static int deviceEventCount;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 
-/* Fills the master table once from TMGIOLUSBIF20_STUB_PORTS. */
+/* Fills the master table and the devices' events once from TMGIOLUSBIF20_STUB_PORTS and _EVENTS. */
 static void LoadMasters(void)
 {
     if (masterCount >= 0) return;
