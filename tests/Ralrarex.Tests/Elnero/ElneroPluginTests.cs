@@ -39,6 +39,8 @@ namespace Ralrarex.Tests.Elnero
         public ElneroPluginTests(AppDataFolder appData)
         {
             Environment.SetEnvironmentVariable("TMGIOLUSBIF20_STUB_PORTS", "COM4,COM5");
+            // The device on COM4 sends a single-shot notification of the application when it comes up.
+            Environment.SetEnvironmentVariable("TMGIOLUSBIF20_STUB_EVENTS", "COM4:0:D1:8CA0");
         }
 
         public Task InitializeAsync() => Task.CompletedTask;
@@ -65,7 +67,7 @@ namespace Ralrarex.Tests.Elnero
         /// <summary>
         /// Connects COM4 and hands the device its direct parameter page, then runs one cycle.
         /// </summary>
-        private async Task<(IDeviceConnection, IIoLinkMasterApi, PortApi)> ConnectCom4()
+        private async Task<(IDeviceConnection, IIoLinkMasterApi, PortApi)> ConnectCom4(EventHandler<EventOccuredEventArgs> events = null)
         {
             var port = FreePort();
             await StartPlugin(port);
@@ -73,6 +75,7 @@ namespace Ralrarex.Tests.Elnero
             var connection = _factory.CreateConnection(new UsbComPortParameters { ComPort = "COM4" });
             var api = (IIoLinkMasterApi)await connection.ConnectAsync();
             var portApi = (PortApi)api.PortApis.Single();
+            portApi.EventsOccured += events;
             portApi.WriteParameter(0, 0, DirectParameterPage);
             api.CyclicTask();
             return (connection, api, portApi);
@@ -127,12 +130,9 @@ namespace Ralrarex.Tests.Elnero
         [Fact]
         public async Task EventOfTheDeviceIsReported()
         {
-            var (_, api, port) = await ConnectCom4();
             var reported = new TaskCompletionSource<Event>();
-            port.EventsOccured += (_, e) => reported.TrySetResult(e.Event);
+            var (_, api, _) = await ConnectCom4((_, e) => reported.TrySetResult(e.Event));
 
-            // ParamDownloadStore makes the device ask for a data storage upload (event 0xFF91).
-            port.WriteParameter(2, 0, new byte[] { 5 });
             await WaitUntil(() =>
             {
                 api.CyclicTask();
@@ -140,7 +140,7 @@ namespace Ralrarex.Tests.Elnero
             });
 
             var reportedEvent = await reported.Task;
-            Assert.Equal((EventMode.SingleShot, EventType.Notification, EventInstance.Application, 0xFF91),
+            Assert.Equal((EventMode.SingleShot, EventType.Notification, EventInstance.Application, 0x8CA0),
                 (reportedEvent.Mode, reportedEvent.Type, reportedEvent.Instance, reportedEvent.Code));
         }
 
