@@ -1,15 +1,9 @@
 // Stands in for a Comtrol 8-port IO-Link master (a device) on 127.0.0.1: a Modbus TCP server
-// (functions 3 and 16 on holding registers, on a free port) and the /support web page on port 80,
-// written from ModelName, SerialNumber, HardwareVersion and MacAddress. The registers keep what is
-// written. The register layout is the one the Comtrol plugin's ModbusApi uses (its own, see the
-// README; not checked against a real master): per port process data in [device state, valid flag,
-// 16 registers of data] from register 0, process data out (16 registers a port) from 1000, and an
-// ISDU block of 128 registers a port from 2000 [command, index, sub-index, length, IO-Link error,
-// data]. Writing a command (1 read, 2 write) runs it on the device's parameters kept by port,
-// index and sub-index; an index never written answers the IO-Link error 0x8011.
+// (functions 3 and 16 on holding registers, on a free port) whose holding registers keep what is
+// written, and the /support web page on port 80, written from ModelName, SerialNumber,
+// HardwareVersion and MacAddress. The master's register map is not in the code, so no register
+// here means anything to the plugin.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -20,11 +14,7 @@ namespace Comtrol.StandIn
 {
     public sealed class ComtrolMaster : IDisposable
     {
-        private const int IsduAddress = 2000;
-        private const int IsduSize = 128;
-
         private readonly ushort[] _registers = new ushort[65536];
-        private readonly Dictionary<(int port, int index, int subIndex), byte[]> _parameters = new Dictionary<(int, int, int), byte[]>();
         private readonly TcpListener _modbus = new TcpListener(IPAddress.Loopback, 0);
         private readonly HttpListener _web = new HttpListener();
 
@@ -47,46 +37,6 @@ namespace Comtrol.StandIn
         public string HardwareVersion { get; set; } = string.Empty;
 
         public string MacAddress { get; set; } = string.Empty;
-
-        /// <summary>
-        /// What the device on a port sends: its state (0 none, 1 operational, 2 error), whether its
-        /// process data in is valid, and the data.
-        /// </summary>
-        public void SetProcessDataIn(int port, int state, bool valid, byte[] data)
-        {
-            var address = (port - 1) * 18;
-            lock (_registers)
-            {
-                _registers[address] = (ushort)state;
-                _registers[address + 1] = (ushort)(valid ? 1 : 0);
-                Array.Clear(_registers, address + 2, 16);
-                Store(address + 2, data);
-            }
-        }
-
-        public byte[] GetProcessDataOut(int port)
-        {
-            lock (_registers)
-            {
-                return Load(1000 + (port - 1) * 16, 32);
-            }
-        }
-
-        public void SetParameter(int port, int index, int subIndex, byte[] value)
-        {
-            lock (_parameters)
-            {
-                _parameters[(port, index, subIndex)] = value;
-            }
-        }
-
-        public byte[] GetParameter(int port, int index, int subIndex)
-        {
-            lock (_parameters)
-            {
-                return _parameters.TryGetValue((port, index, subIndex), out var value) ? value : null;
-            }
-        }
 
         public void Dispose()
         {
@@ -155,7 +105,6 @@ namespace Comtrol.StandIn
                             _registers[address + i] = (ushort)(pdu[6 + 2 * i] << 8 | pdu[7 + 2 * i]);
                         }
 
-                        RunIsdu(address);
                         return pdu.Take(5).ToArray();
                     case 3:
                     case 16:
@@ -166,56 +115,6 @@ namespace Comtrol.StandIn
                         return new byte[] { (byte)(pdu[0] | 0x80), 1 };
                 }
             }
-        }
-
-        /// <summary>
-        /// A write to the command register of a port's ISDU block runs the request there.
-        /// </summary>
-        private void RunIsdu(int address)
-        {
-            if (address < IsduAddress || (address - IsduAddress) % IsduSize != 0 || address >= IsduAddress + 8 * IsduSize)
-            {
-                return;
-            }
-
-            var port = (address - IsduAddress) / IsduSize + 1;
-            var key = (port, (int)_registers[address + 1], (int)_registers[address + 2]);
-            ushort error = 0;
-            if (_registers[address] == 2)
-            {
-                SetParameter(key.port, key.Item2, key.Item3, Load(address + 5, _registers[address + 3]));
-            }
-            else
-            {
-                var value = GetParameter(key.port, key.Item2, key.Item3);
-                if (value == null)
-                {
-                    error = 0x8011;
-                }
-                else
-                {
-                    _registers[address + 3] = (ushort)value.Length;
-                    Store(address + 5, value);
-                }
-            }
-
-            _registers[address + 4] = error;
-            _registers[address] = 0;
-        }
-
-        private void Store(int address, byte[] data)
-        {
-            for (var i = 0; i < data.Length; i++)
-            {
-                var shift = i % 2 == 0 ? 8 : 0;
-                var register = address + i / 2;
-                _registers[register] = (ushort)(_registers[register] & ~(0xFF << shift) | data[i] << shift);
-            }
-        }
-
-        private byte[] Load(int address, int length)
-        {
-            return Enumerable.Range(0, length).Select(i => (byte)(_registers[address + i / 2] >> (i % 2 == 0 ? 8 : 0))).ToArray();
         }
 
         private async Task ServeWeb()

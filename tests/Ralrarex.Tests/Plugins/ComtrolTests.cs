@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -7,8 +8,6 @@ using Autofac;
 using Comtrol.StandIn;
 using JsonIoLinkMaster.StandIn;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Devices.IoLink.ErrorHandling;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Protocols.Dcp;
 using Ralrarex.Plugins.IoLinkMasters.Comtrol;
@@ -19,20 +18,18 @@ namespace Ralrarex.Tests.Plugins
     /// <summary>
     /// The Comtrol master plugin as its Installer registers it: the master stand-in on 127.0.0.1
     /// (Modbus TCP on a free port, the /support page on port 80) is found by DCP on the DCP stand-in
-    /// adapter, beside a master of the Lorsavo 8-port factory, and has an IO-Link device on port 2.
+    /// adapter, beside a master of the Lorsavo 8-port factory. The master's register map is not in
+    /// the code, so its ports serve no parameters or process data.
     /// </summary>
     public class ComtrolTests
     {
         [Fact]
-        public async Task The_master_is_found_and_read_from_its_support_page_and_its_port_serves_parameters_and_process_data()
+        public async Task The_master_is_found_connected_and_read_from_its_support_page()
         {
             using var master = new ComtrolMaster
             {
                 ModelName = "IOLM 8-IP67", SerialNumber = "SN20731", HardwareVersion = "B.2", MacAddress = "00:C0:4E:3A:10:07"
             };
-            // Direct parameter page: 2 bytes of process data in and out.
-            master.SetParameter(2, 0, 0, new byte[] { 0, 0x20, 0, 1, 0x11, 0x81, 0x81, 0x01, 0x36, 0, 0, 7, 0, 0, 0, 0 });
-            master.SetProcessDataIn(2, 1, true, new byte[] { 0xA1, 0xB2 });
 
             var builder = new ContainerBuilder();
             builder.RegisterModule(new Installer());
@@ -49,20 +46,7 @@ namespace Ralrarex.Tests.Plugins
 
             Assert.Equal(("IOLM 8-IP67", "B.2", "SN20731", "00:C0:4E:3A:10:07"),
                 (api.MasterInfo.Name, api.MasterInfo.Version, api.MasterInfo.SerialNumber, api.MasterInfo.Identifier));
-            var port = api.PortApis.Single(p => p.PortIndex == 2);
-            api.CyclicTask();
-            Assert.Equal(OperationalState.Operational, port.OperationalState);
-            Assert.Equal(new byte[] { 0xA1, 0xB2 }, port.GetProcessDataIn().Data);
-            Assert.Equal(OperationalState.Unknown, api.PortApis.Single(p => p.PortIndex == 1).OperationalState);
-
-            port.WriteParameter(0x40, 1, new byte[] { 1, 2, 3 });
-            Assert.Equal(new byte[] { 1, 2, 3 }, master.GetParameter(2, 0x40, 1));
-            Assert.Equal(new byte[] { 1, 2, 3 }, port.ReadParameter(0x40, 1, 3));
-            Assert.Equal(0x8011, Assert.Throws<IoLinkException>(() => port.ReadParameter(0x41, 0, 1)).ErrorCode);
-
-            port.SetProcessDataOut(new byte[] { 5, 6 });
-            Assert.Equal(new byte[] { 5, 6 }, master.GetProcessDataOut(2).Take(2));
-            Assert.Equal(new byte[] { 5, 6 }, port.GetProcessDataOut().Data);
+            Assert.Throws<NotSupportedException>(() => api.PortApis.Single(p => p.PortIndex == 2).ReadParameter(0x40, 1, 3));
 
             await connection.DisconnectAsync();
         }
