@@ -13,5 +13,13 @@ namespace Ralrarex.Common.Utils
             Array.Reverse(reversed);
             return reversed;
         }
+
+        /// <summary>
+        /// Bytes as upper-case hex pairs separated by spaces, e.g. "0A FF 10".
+        /// </summary>
+        public static string ToHexString(this byte[] bytes)
+        {
+            return string.Join(" ", Array.ConvertAll(bytes, b => b.ToString("X2")));
+        }
     }
 }

@@ -16,6 +16,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// True when the values differ by more than 1e-6.
+        /// </summary>
+        public static bool NotEqual(this double value, double other)
+        {
+            return Math.Abs(value - other) > 1e-6;
+        }
+
+        /// <summary>
         /// The power of ten of the leading digit: 347 gives 2, 0.01 gives -2; 0 gives 0.
         /// </summary>
         public static int GetOrderOfMagnitude(this double value)

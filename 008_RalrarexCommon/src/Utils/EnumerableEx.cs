@@ -13,5 +13,13 @@ namespace Ralrarex.Common.Utils
         {
             return predicate == null ? !source.Any() : !source.Any(predicate);
         }
+
+        /// <summary>
+        /// True for null and for a sequence with no element.
+        /// </summary>
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.Import.IoLink.UserInterface;
 using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Common.J1939.Device.Parameters;
 using Ralrarex.Common.J1939.Import.Spn;
@@ -72,15 +73,15 @@ public class DataItemFactory : IDataItemFactory
             // the percent unit.
             if (spnDescription.FormatString.Contains("%%"))
             {
-                unit = Utils.Unit.VoltagePercent;
+                unit = Utils.Unit.Percentage;
             }
             else if (spnDescription.FormatString.Contains("mm"))
             {
-                unit = Utils.Unit.MilliMeter;
+                unit = Utils.Unit.Millimeter;
             }
             else if (spnDescription.FormatString.Contains("ms"))
             {
-                unit = Utils.Unit.MilliSecond;
+                unit = Utils.Unit.Millisecond;
             }
 
             if (spnDescription.FormatString.StartsWith("%d"))
@@ -115,7 +116,7 @@ public class DataItemFactory : IDataItemFactory
             // integer and unsigned types.
             var dataTypeMetaData =
                 metaDataList.OfType<DataTypeMetaData>().FirstOrDefault();
-            if (ProcessRange(spnDescription, dataTypeMetaData.DataType) is { } range)
+            if (ProcessRange(spnDescription, dataTypeMetaData.Value) is { } range)
             {
                 metaDataList.Add(new RangeMetaData(new RangeAdapter(range)));
             }
@@ -235,11 +236,11 @@ public class DataItemFactory : IDataItemFactory
 
     private IMetaData ConvertStorageClass(string memoryType) => memoryType switch
     {
-        "V" => new StorageClassMetaData(StorageClass.RAM),
-        "NVC" => new StorageClassMetaData(StorageClass.NVM),
-        "NVR" => new StorageClassMetaData(StorageClass.NVR),
-        "NVB" => new StorageClassMetaData(StorageClass.NVB),
-        _ => new StorageClassMetaData(StorageClass.None)
+        "V" => new StorageClassMetaData(StorageClass.Volatile),
+        "NVC" => new StorageClassMetaData(StorageClass.NonVolatile),
+        "NVR" => new StorageClassMetaData(StorageClass.NonVolatileReset),
+        "NVB" => new StorageClassMetaData(StorageClass.NonVolatileBuffered),
+        _ => new StorageClassMetaData(StorageClass.Undefined)
     };
 
     private void ExtractDataTypeAndBitLength(SpnDescription spnDescription, List<IMetaData> metaDataList)
@@ -335,19 +336,19 @@ public class DataItemFactory : IDataItemFactory
         switch (signal.Unit)
         {
             case "mm":
-                unit = Utils.Unit.MilliMeter;
+                unit = Utils.Unit.Millimeter;
                 break;
             case "%":
-                unit = Utils.Unit.VoltagePercent;
+                unit = Utils.Unit.Percentage;
                 break;
             case "m/s":
-                unit = Utils.Unit.MeterPerSquareSecond;
+                unit = Utils.Unit.MeterPerSecond;
                 break;
             case "mm/s":
-                unit = Utils.Unit.MilliMeterPerSquareSecond;
+                unit = Utils.Unit.MillimeterPerSecond;
                 break;
             case "ms":
-                unit = Utils.Unit.MilliSecond;
+                unit = Utils.Unit.Millisecond;
                 break;
         }
 

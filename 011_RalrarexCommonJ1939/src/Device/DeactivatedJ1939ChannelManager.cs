@@ -10,6 +10,12 @@ namespace Ralrarex.Common.J1939.Device
     {
         public event EventHandler<J1939DeviceChangedEventArgs> DevicesChanged;
 
+        public bool IsOnline => false;
+
+        public Task GoOnline(byte serviceToolAddress) => Task.CompletedTask;
+
+        public Task GoOffline() => Task.CompletedTask;
+
         public void Dispose()
         {
         }

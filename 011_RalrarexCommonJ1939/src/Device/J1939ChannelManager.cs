@@ -165,7 +165,7 @@ public class J1939ChannelManager : IJ1939ChannelManager
             return;
         }
 
-        _notificationService.NotifyWarning("SAE J1939 protocol not initialized", "SAE J1939 protocol not initialized, try to start SAE J1939 communication by pressing \"Connect\" to the SAE J1929 bus", new DisplayOptions(DisplayDuration.Duration3), null);
+        _notificationService.NotifyWarning("SAE J1939 protocol not initialized", "SAE J1939 protocol not initialized, try to start SAE J1939 communication by pressing \"Connect\" to the SAE J1929 bus", new DisplayOptions(DisplayDuration.For5Seconds), null);
         Logger.Debug("SAE J1939 protocol not initialized, try to start SAE J1939 communication by pressing \"Connect\" to the SAE J1929 bus");
         throw new ProtocolNotInitializedException("SAE J1939 protocol not initialized, try to start SAE J1939 communication by pressing \"Connect\" to the SAE J1929 bus");
     }
@@ -306,7 +306,7 @@ public class J1939ChannelManager : IJ1939ChannelManager
         await Task.Run(() =>
         {
             DevicesChanged?.Invoke(this, new J1939DeviceChangedEventArgs(_channel, device, J1939DeviceChangedEventArgs.J1939DeviceEvent.Removed));
-            _notificationService.NotifyInfo("Device disconnected", $"Disconnecting SAE J1989 node with address 0x{device.Configuration.Address:X}", new DisplayOptions(DisplayDuration.Duration3), null);
+            _notificationService.NotifyInfo("Device disconnected", $"Disconnecting SAE J1989 node with address 0x{device.Configuration.Address:X}", new DisplayOptions(DisplayDuration.For5Seconds), null);
         }).ConfigureAwait(false);
     }
 
@@ -347,7 +347,7 @@ public class J1939ChannelManager : IJ1939ChannelManager
             await Task.Run(() =>
             {
                 DevicesChanged?.Invoke(this, new J1939DeviceChangedEventArgs(_channel, device, J1939DeviceChangedEventArgs.J1939DeviceEvent.Created));
-                _notificationService.NotifyInfo($"Device (0x{device.Configuration.Address:X}) connected", $"SAE J1939 device with address 0x{device.Configuration.Address:X} added.", new DisplayOptions(DisplayDuration.Duration3), null);
+                _notificationService.NotifyInfo($"Device (0x{device.Configuration.Address:X}) connected", $"SAE J1939 device with address 0x{device.Configuration.Address:X} added.", new DisplayOptions(DisplayDuration.For5Seconds), null);
             }).ConfigureAwait(false);
 
             // This is reached only on success, so when an exception is thrown the temporary layer
@@ -373,7 +373,7 @@ public class J1939ChannelManager : IJ1939ChannelManager
     {
         if (e.Address == 254)
         {
-            _notificationService.NotifyError("Cannot claim address received", $"Device 0x{e.DeviceName:X8} could not claim an address.", new DisplayOptions(DisplayDuration.Duration4), null);
+            _notificationService.NotifyError("Cannot claim address received", $"Device 0x{e.DeviceName:X8} could not claim an address.", new DisplayOptions(DisplayDuration.For10Seconds), null);
             return;
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.J1939.Device.BaudRateHandler;
@@ -279,8 +280,7 @@ namespace Ralrarex.Common.J1939.Device
                 // metadata, in list order.
                 await _applicationLayer.WriteMemoryByAddress(
                     (uint)resetVariable.Item.GetValue<IndexMetaData, int>(),
-                    new[] { numValue },
-                    length: 1);
+                    new[] { numValue });
 
                 // Device needs 10ms between messages.
                 await Task.Delay(10);

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.J1939.Device.BaudRateHandler;
 using Ralrarex.Common.J1939.Device.Interfaces;
@@ -151,7 +152,7 @@ public class J1939DeviceFactory : IJ1939DeviceFactory
 
         // A value that is not in the Ok state is refreshed from the sensor first, so the PGN used
         // is the one actually on the device.
-        if (pgnUintSensorVariable.State.Type != VariableState.StateType.Ok)
+        if (pgnUintSensorVariable.State.Type != VariableState.SyncWithDevice)
         {
             pgnUintSensorVariable.ReadFromDevice();
         }
@@ -278,7 +279,7 @@ public class J1939DeviceFactory : IJ1939DeviceFactory
             return default;
         }
 
-        if (destinationAddress.State.Type != VariableState.StateType.Ok)
+        if (destinationAddress.State.Type != VariableState.SyncWithDevice)
         {
             destinationAddress.ReadFromDevice();
         }

@@ -5,6 +5,8 @@ using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.J1939.Device;
 using System.Linq;
 using Ralrarex.Common.Import.DataItem;
+using IntegerSensorVariable = Ralrarex.Common.Devices.IoLink.Variables.IntegerSensorVariable;
+using UIntegerSensorVariable = Ralrarex.Common.Devices.IoLink.Variables.UIntegerSensorVariable;
 using System;
 using System.Collections.Generic;
 
@@ -43,8 +45,8 @@ namespace Ralrarex.Common.J1939.Device
         private VariableHandler<long?> CreateIntegerVariableHandler(IDataItem? item, IDataItemAccessor accessor)
         {
             return new VariableHandler<long?>(
-                readMemberFromVariable: () => 0,
-                readVariableFromDevice: () =>
+                getDefaultValueHandler: () => 0,
+                readValueHandler: () =>
                 {
                     // A null item gives an empty response, which ends in the unsupported-length
                     // exception below.
@@ -67,7 +69,7 @@ namespace Ralrarex.Common.J1939.Device
                     // Lengths such as 0, 3 or 5 end here.
                     throw new Exception($"Response length {response.Length} not supported!");
                 },
-                writeVariableToDevice: (value) =>
+                writeValueHandler: (value) =>
                 {
                     // Null is refused before any bytes are encoded.
                     if (value == null)
@@ -83,8 +85,8 @@ namespace Ralrarex.Common.J1939.Device
         private VariableHandler<ulong?> CreateUIntegerVariableHandler(IDataItem? item, IDataItemAccessor accessor)
         {
             return new VariableHandler<ulong?>(
-                readMemberFromVariable: () => 0,
-                readVariableFromDevice: () =>
+                getDefaultValueHandler: () => 0,
+                readValueHandler: () =>
                 {
                     var response = ReadVariables(item, accessor).ToArray();
 
@@ -102,7 +104,7 @@ namespace Ralrarex.Common.J1939.Device
 
                     throw new Exception($"Response length {response.Length} not supported!");
                 },
-                writeVariableToDevice: (value) =>
+                writeValueHandler: (value) =>
                 {
                     if (value == null)
                     {

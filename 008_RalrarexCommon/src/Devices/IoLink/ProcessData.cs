@@ -1,7 +1,8 @@
 namespace Ralrarex.Common.Devices.IoLink
 {
     /// <summary>
-    /// Raw process data bytes of one port as the master reports them, with the master's valid flag.
+    /// Raw process data bytes of one port as the master reports them, with the master's valid flag;
+    /// or one named value decoded from a device's frame (J1939).
     /// </summary>
     public class ProcessData
     {
@@ -11,7 +12,18 @@ namespace Ralrarex.Common.Devices.IoLink
             IsValid = isValid;
         }
 
+        public ProcessData(string name, double value)
+        {
+            Name = name;
+            Value = value;
+            IsValid = true;
+        }
+
         public byte[] Data { get; }
+
+        public string Name { get; }
+
+        public double Value { get; }
 
         public bool IsValid { get; }
     }

@@ -2,7 +2,6 @@ using System;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Common.J1939.Import;
-using Ralrarex.Common.Core;
 using Nito.AsyncEx;
 using System.Threading;
 using Ralrarex.Common.Logging;

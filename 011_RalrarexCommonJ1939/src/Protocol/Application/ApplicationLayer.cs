@@ -52,7 +52,7 @@ public class ApplicationLayer : IApplicationLayer, IDisposable
         using var lockGuard = await _asyncLock.LockAsync();
         // The reader is created before the first transmit so a fast DM15 reply is not missed. It
         // only accepts DM15 and DM16 PGNs from this device.
-        var reader = new PduReader(_transportLayer, _deviceAddress, _dm15Id.Pgn, _dm16Id.Pgn);
+        var reader = new PduReader(_transportLayer, (byte?)_deviceAddress, _dm15Id.Pgn, _dm16Id.Pgn);
         try
         {
             var request0 = DM14Request.Create(0x1, memoryAddress, addressExtension,
@@ -100,7 +100,7 @@ public class ApplicationLayer : IApplicationLayer, IDisposable
     {
         using var lockGuard = await _asyncLock.LockAsync();
         Logger.Info($"ReadMemoryByAddress: {memoryAddress:X4} from {_deviceAddress:X2}");
-        var reader = new PduReader(_transportLayer, _deviceAddress, _dm15Id.Pgn, _dm16Id.Pgn);
+        var reader = new PduReader(_transportLayer, (byte?)_deviceAddress, _dm15Id.Pgn, _dm16Id.Pgn);
         try
         {
             var request0 = DM14Request.Create(0x1, memoryAddress, addressExtension,
@@ -149,7 +149,7 @@ public class ApplicationLayer : IApplicationLayer, IDisposable
         Logger.Info($"Request PGN: {pgn:X4} from {_deviceAddress:X2}");
         // PGNs are at most 18 bits, so anything above 0x1FFFF is rejected.
         if (pgn > 0x1FFFF) throw new Exception("Defined PGN out of range!");
-        var reader = new PduReader(_transportLayer, _deviceAddress, pgn);
+        var reader = new PduReader(_transportLayer, (byte?)_deviceAddress, pgn);
         // Produces the 3-byte little-endian PGN. For example, 0xFECA becomes big-endian 00 00 FE
         // CA, reversed to CA FE 00 00, and the last byte is dropped to leave CA FE 00.
         var pgnBytes = EndianBitConverter.Big.GetBytes(pgn).ToList();

@@ -503,7 +503,7 @@ public class TransportLayer : ITransportLayer
     {
         var state = pdu.Id.Communication == Id.CommunicationType.Broadcast
             ? TransferState.TransferState.DataTransfer
-            : TransferState.TransferState.Start;
+            : TransferState.TransferState.WaitingForClearToSend;
 
         var transferHandler = new TransferHandlerSend()
         {

@@ -8,7 +8,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     /// Sensor variable holding an optional unsigned integer, synced with the device through the
     /// accessor.
     /// </summary>
-    public class UIntegerSensorVariable : SensorVariable<ulong?>
+    public class UIntegerSensorVariable : SensorVariable<ulong?>, IUIntegerSensorVariable
     {
         private ulong? _value;
 

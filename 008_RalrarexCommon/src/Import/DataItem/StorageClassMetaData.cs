@@ -1,0 +1,17 @@
+using Ralrarex.Common.MetaData;
+
+namespace Ralrarex.Common.Import.DataItem
+{
+    /// <summary>
+    /// Where the device keeps a data item's value (volatile or non-volatile memory).
+    /// </summary>
+    public class StorageClassMetaData : IMetaData<StorageClass>
+    {
+        public StorageClassMetaData(StorageClass storageClass)
+        {
+            Value = storageClass;
+        }
+
+        public StorageClass Value { get; }
+    }
+}
