@@ -12,8 +12,9 @@ public class DM01Message
         FlashLampState = data.Skip(1).Take(1).ToArray()[0];
 
         var bytes = data.Skip(2).Take(4).ToArray();
-        // Only the top 3 bits of byte 4 belong to the SPN. The low 5 bits hold the FMI.
-        bytes[2] = (byte)(bytes[2] & 0xE0);
+        // Only the top 3 bits of byte 4 belong to the SPN, as its bits 16 to 18. The low 5 bits
+        // hold the FMI.
+        bytes[2] = (byte)((bytes[2] & 0xE0) >> 5);
         bytes[3] = 0;
         Spn = BitConverter.ToUInt32(bytes, 0);
 
