@@ -123,7 +123,8 @@ public class J1939DeviceFactory : IJ1939DeviceFactory
 
             var variable = sensorVariableFactory.Create(dataItem, dataItemAccessor);
 
-            sensorVariables.Add(variable);
+            // The factory makes no variable for some types (it returns null for them).
+            sensorVariables.AddIfNotNull(variable);
         }
 
         return sensorVariables;

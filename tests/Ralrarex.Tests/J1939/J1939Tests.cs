@@ -32,10 +32,17 @@ namespace Ralrarex.Tests.J1939
     {
         private const byte NodeAddress = 0x80;
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
+        private readonly List<IJ1939ChannelManager> _channelManagers = new();
         private readonly List<IDisposable> _disposables = new();
 
         public void Dispose()
         {
+            foreach (var channelManager in _channelManagers)
+            {
+                channelManager.GoOffline().Wait();
+                channelManager.Dispose();
+            }
+
             foreach (var disposable in _disposables)
                 disposable.Dispose();
         }
@@ -217,9 +224,10 @@ namespace Ralrarex.Tests.J1939
             node.Start();
             var channel = J1939Bus.Create(node);
             var channelManager = manager.GetChannelManagerForChannel(channel);
-            _disposables.AddRange(new IDisposable[] { node, channelManager, syncManager });
+            _disposables.AddRange(new IDisposable[] { node, syncManager });
 
             await channelManager.GoOnline(J1939DeviceManager.DefaultServiceToolAddress);
+            _channelManagers.Add(channelManager);
 
             return (manager, channel, await created.Task.WaitAsync(Timeout));
         }
