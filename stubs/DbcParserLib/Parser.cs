@@ -66,7 +66,6 @@ namespace DbcParserLib
                     {
                         ID = uint.Parse(messageMatch.Groups["id"].Value) & ~ExtendedIdFlag,
                         Name = messageMatch.Groups["name"].Value,
-                        DLC = ushort.Parse(messageMatch.Groups["dlc"].Value),
                         Transmitter = messageMatch.Groups["transmitter"].Value
                     };
                     messages.Add(current);
@@ -99,7 +98,7 @@ namespace DbcParserLib
                     continue;
                 }
 
-                if (line.StartsWith("BO_", StringComparison.Ordinal) || line.StartsWith("SG_ ", StringComparison.Ordinal))
+                if (line.StartsWith("BO_ ", StringComparison.Ordinal) || line.StartsWith("SG_ ", StringComparison.Ordinal))
                 {
                     throw new FormatException($"Cannot read line: {line}");
                 }

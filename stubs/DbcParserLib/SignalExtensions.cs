@@ -11,19 +11,12 @@ namespace DbcParserLib
         /// </summary>
         public static MultiplexingInfo MultiplexingInfo(this Signal signal)
         {
-            var indicator = signal.Multiplexing;
-            if (string.IsNullOrEmpty(indicator))
+            if (string.IsNullOrEmpty(signal.Multiplexing))
             {
                 return new MultiplexingInfo(MultiplexingRole.None);
             }
 
-            if (indicator == "M")
-            {
-                return new MultiplexingInfo(MultiplexingRole.Multiplexor);
-            }
-
-            var digits = indicator.Substring(1).TrimEnd('M');
-            return new MultiplexingInfo(MultiplexingRole.Multiplexed, int.Parse(digits));
+            return new MultiplexingInfo(signal.Multiplexing == "M" ? MultiplexingRole.Multiplexor : MultiplexingRole.Multiplexed);
         }
     }
 }

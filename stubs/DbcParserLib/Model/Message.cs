@@ -16,8 +16,6 @@ namespace DbcParserLib.Model
 
         public string Name { get; set; }
 
-        public ushort DLC { get; set; }
-
         /// <summary>
         /// The node that sends the message; Vector__XXX when the file names none.
         /// </summary>

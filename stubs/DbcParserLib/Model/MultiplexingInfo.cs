@@ -2,19 +2,15 @@
 namespace DbcParserLib.Model
 {
     /// <summary>
-    /// What a signal's multiplexer indicator says: its role and, for a multiplexed signal, the
-    /// multiplexor value it belongs to.
+    /// The role a signal's multiplexer indicator gives it.
     /// </summary>
     public class MultiplexingInfo
     {
-        public MultiplexingInfo(MultiplexingRole role, int group = 0)
+        public MultiplexingInfo(MultiplexingRole role)
         {
             Role = role;
-            Group = group;
         }
 
         public MultiplexingRole Role { get; }
-
-        public int Group { get; }
     }
 }

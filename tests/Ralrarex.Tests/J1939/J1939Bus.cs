@@ -11,15 +11,12 @@ namespace Ralrarex.Tests.J1939
 {
     /// <summary>
     /// A CAN channel with J1939 nodes on its bus (stand-in): a frame sent on the channel reaches
-    /// every node, a frame a node sends reaches the channel's subscribers. It keeps the frames sent
-    /// on it.
+    /// every node, a frame a node sends reaches the channel's subscribers.
     /// </summary>
     public class J1939Bus : DispatchProxy
     {
         private readonly List<(Action<Sample<CanFrame>> OnNext, IFilter<CanFrame>[] Filters)> _subscribers = new();
         private J1939Node[] _nodes;
-
-        public List<(uint Id, byte[] Data)> Sent { get; } = new();
 
         public static ICanChannel Create(params J1939Node[] nodes)
         {
@@ -30,8 +27,6 @@ namespace Ralrarex.Tests.J1939
                 node.FrameSent += bus.Deliver;
             return channel;
         }
-
-        public static J1939Bus Of(ICanChannel channel) => (J1939Bus)(object)channel;
 
         protected override object Invoke(MethodInfo method, object[] args)
         {
@@ -46,8 +41,6 @@ namespace Ralrarex.Tests.J1939
                     var (id, data) = ((uint)args[0], (byte[])args[1]);
                     if (args.Length > 2)
                         args[2] = new Sample<CanFrame>(CanFrame.CreateTransmitDataFrame(id, 0, data.Length, data, true), DateTime.Now);
-                    lock (Sent)
-                        Sent.Add((id, data));
                     foreach (var node in _nodes)
                         node.Receive(id, data);
                     return null;
