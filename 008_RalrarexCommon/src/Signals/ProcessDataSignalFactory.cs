@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.UserInterface;
@@ -229,16 +230,6 @@ namespace Ralrarex.Common.Signals
         {
             return "SET_" + item.Name;
         }
-    }
-
-    public class BitLengthMetaData : IMetaData
-    {
-        public BitLengthMetaData(int bitLength)
-        {
-            BitLength = bitLength;
-        }
-
-        public int BitLength { get; }
     }
 
     public class GroupMetaData : IMetaData
