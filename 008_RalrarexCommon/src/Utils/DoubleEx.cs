@@ -24,6 +24,22 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// True when the values differ by at most 1e-6 (see NotEqual).
+        /// </summary>
+        public static bool Equal(this double value, double other)
+        {
+            return !value.NotEqual(other);
+        }
+
+        /// <summary>
+        /// False for NaN and infinity.
+        /// </summary>
+        public static bool IsNumber(double value)
+        {
+            return double.IsFinite(value);
+        }
+
+        /// <summary>
         /// The power of ten of the leading digit: 347 gives 2, 0.01 gives -2; 0 gives 0.
         /// </summary>
         public static int GetOrderOfMagnitude(this double value)

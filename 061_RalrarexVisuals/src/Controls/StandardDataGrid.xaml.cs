@@ -65,6 +65,17 @@ namespace Ralrarex.Visuals.Controls
             _dependingGrids.Clear();
         }
 
+        /// <summary>
+        /// The grid shows rows and is not a list to pick from: a selection is undone at once, so no
+        /// row stays highlighted.
+        /// </summary>
+        private void OnSelectionChangedEventHandler(object? sender, SelectionChangedEventArgs e)
+        {
+            if (SelectedItems.Count > 0) {
+                UnselectAll();
+            }
+        }
+
         private void StandardDataGrid_PreviewMouseWheel(object? sender, MouseWheelEventArgs e)
         {
             ScrollViewer? scroll = UIHelper.FindParentByType<ScrollViewer>(this);

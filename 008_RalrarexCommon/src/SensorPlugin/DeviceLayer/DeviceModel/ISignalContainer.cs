@@ -10,6 +10,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
 
         bool IsSignalBuilt<T>() where T : IDeviceSignal;
 
+        bool HasSignal<T>() where T : IDeviceSignal;
+
         T GetSignal<T>() where T : IDeviceSignal;
 
         void AddSignal<T>(IDeviceSignal signal) where T : IDeviceSignal;

@@ -17,8 +17,6 @@ using Ralrarex.Common.Import.IoLink.Entity;
 using Ralrarex.Common.Import.IoLink.Reference;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Utils;
-using Ralrarex.Resources;
-using Ralrarex.Visuals.Common;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;

@@ -1,0 +1,40 @@
+using System;
+using Ralrarex.Common.Devices.Variables;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+
+/// <summary>
+/// Value change subscriptions and the read state of a parameter; a null parameter is passed over.
+/// </summary>
+public static class DeviceParameterEx
+{
+    public static void SubscribeValueChanged(this IDeviceParameter parameter, EventHandler<ValueChangedEventArgs<object>> handler)
+    {
+        if (parameter != null)
+        {
+            parameter.ValueChanged += handler;
+        }
+    }
+
+    public static void UnsubscribeValueChanged(this IDeviceParameter parameter, EventHandler<ValueChangedEventArgs<object>> handler)
+    {
+        if (parameter != null)
+        {
+            parameter.ValueChanged -= handler;
+        }
+    }
+
+    /// <summary>
+    /// True while the parameter holds no value read from or written to the device yet (its state is
+    /// Unknown or DefaultValue).
+    /// </summary>
+    public static bool IsUninitialized(this IDeviceParameter parameter)
+    {
+        return parameter.VariableState.IsUninitialized();
+    }
+
+    public static bool IsInitialized(this IDeviceParameter parameter)
+    {
+        return !parameter.IsUninitialized();
+    }
+}
