@@ -7,5 +7,10 @@ public enum DeviceState
 {
     Offline,
     Online,
-    Error
+    Error,
+    /// <summary>
+    /// The names the firmware update dialogs give the connection states.
+    /// </summary>
+    Active = Online,
+    Inactive = Offline
 }

@@ -18,6 +18,19 @@ namespace Ralrarex.Common.Notifications
         /// </summary>
         Short = For5Seconds,
         Medium = For10Seconds,
-        Long = For30Seconds
+        Long = For30Seconds,
+        /// <summary>
+        /// The names the toasts give them: a manual or permanent toast stays until it is closed,
+        /// one that only waits for the sender's next notification goes at once.
+        /// </summary>
+        Manual = Infinite,
+        Permanent = Infinite,
+        PermanentTillNextNotificationFromSameSender = None,
+        OneSecond = For1Second,
+        FiveSeconds = For5Seconds,
+        TenSeconds = For10Seconds,
+        ThirtySeconds = For30Seconds,
+        OneMinute = For1Minute,
+        FiveMinutes = For5Minutes
     }
 }

@@ -41,5 +41,66 @@ namespace Ralrarex.Common.Utils
         {
             return source.OfType<T>().FirstOrDefault(i => match == null || match(i));
         }
+
+        /// <summary>
+        /// The item and, depth first, all items below it, each before its children.
+        /// </summary>
+        public static IEnumerable<T> GetSelfAndDescendants<T>(this T root, Func<T, IEnumerable<T>> getChildren)
+        {
+            yield return root;
+            foreach (var child in getChildren(root).SaveIterate())
+            {
+                foreach (var descendant in child.GetSelfAndDescendants(getChildren))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds the item and returns it, so the added item can be kept in one line.
+        /// </summary>
+        public static TItem AddChained<T, TItem>(this ICollection<T> collection, TItem item) where TItem : T
+        {
+            collection.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// Disposes every item that is disposable and empties the collection.
+        /// </summary>
+        public static void DisposeItems<T>(this ICollection<T> collection)
+        {
+            foreach (var item in collection.ToList())
+            {
+                (item as IDisposable)?.Dispose();
+            }
+
+            if (!collection.IsReadOnly)
+            {
+                collection.Clear();
+            }
+        }
+
+        /// <summary>
+        /// True for null and for a sequence with no element.
+        /// </summary>
+        public static bool NoneOrNull<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        public static T FirstOrDef<T>(this IEnumerable<T> source)
+        {
+            return source.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A new list with the same items.
+        /// </summary>
+        public static List<T> ShallowCopy<T>(this IEnumerable<T> source)
+        {
+            return new List<T>(source);
+        }
     }
 }

@@ -15,6 +15,14 @@ namespace Ralrarex.Common.Utils
             yield return item;
         }
 
+        /// <summary>
+        /// Runs the action on the item; with ?. it runs only for an item that is there.
+        /// </summary>
+        public static void Do<T>(this T item, Action<T> action)
+        {
+            action(item);
+        }
+
         public static bool HasProperty(this object obj, string propertyName)
         {
             return obj.GetType().GetProperty(propertyName) != null;

@@ -31,6 +31,48 @@ namespace Ralrarex.Common.Utils
             RaiseReset();
         }
 
+        private int _changeDepth;
+        private bool _changedMeanwhile;
+
+        /// <summary>
+        /// Holds back change notifications until the matching CollectionChangeEnd, which then raises
+        /// one Reset if anything changed.
+        /// </summary>
+        public void CollectionChangeBegin()
+        {
+            _changeDepth++;
+        }
+
+        public void CollectionChangeEnd()
+        {
+            if (_changeDepth > 0 && --_changeDepth == 0 && _changedMeanwhile)
+            {
+                _changedMeanwhile = false;
+                RaiseReset();
+            }
+        }
+
+        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+        {
+            if (_changeDepth > 0)
+            {
+                _changedMeanwhile = true;
+                return;
+            }
+
+            base.OnCollectionChanged(e);
+        }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (_changeDepth > 0)
+            {
+                return;
+            }
+
+            base.OnPropertyChanged(e);
+        }
+
         private void RaiseReset()
         {
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));

@@ -178,7 +178,7 @@ namespace Ralrarex.Visuals.Utils
             control.Margin = margin;
         }
 
-        public static void Bind(FrameworkElement target, DependencyProperty propdp, object dataContext = null,
+        public static void Bind(this FrameworkElement target, DependencyProperty propdp, object dataContext = null,
                                    string propertyPath = null, BindingMode mode = BindingMode.OneTime)
         {
             // For example, TextBox.TextProperty gives the path "Text".

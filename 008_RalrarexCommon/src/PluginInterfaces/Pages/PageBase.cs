@@ -85,5 +85,40 @@ public enum GroupExpansionModes
     /// <summary>
     ///     The groups stand one below the other, each keeping its own state.
     /// </summary>
-    Vertical
+    Vertical,
+
+    /// <summary>
+    ///     No rule of its own: the groups take the states stored for the document.
+    /// </summary>
+    None,
+
+    /// <summary>
+    ///     The groups' states are stored for the document when it is left.
+    /// </summary>
+    Enabled,
+
+    /// <summary>
+    ///     Only the first group starts expanded; every other one starts collapsed.
+    /// </summary>
+    FirstExpanded,
+
+    /// <summary>
+    ///     The first group is expanded; the others keep their states, which are stored.
+    /// </summary>
+    FirstExpandedOnce,
+
+    /// <summary>
+    ///     Each group is collapsed once, the first time it is shown; its state is stored.
+    /// </summary>
+    FirstExpandedAutomated,
+
+    /// <summary>
+    ///     The groups take the states stored for the document.
+    /// </summary>
+    Persistent,
+
+    /// <summary>
+    ///     As Persistent, with one group open at a time.
+    /// </summary>
+    PersistentAccordion
 }

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Common.Utils;
 using Caliburn.Micro;
 

@@ -24,7 +24,7 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
 
         public BitmapImage Image => _iodd.ReadAssetValue(_xVariant.deviceSymbol);
         public string Name => _iodd.ReadValue(_xVariant.Name);
-        public string Id => _iodd.ReadValue(_xVariant.productId);
+        public string Id => _xVariant.productId;
         public string Description => _iodd.ReadValue(_xVariant.Description);
         /// <summary>
         /// Falls back to the product id when the name is null or blank.

@@ -73,6 +73,14 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
         }
 
         /// <summary>
+        /// The named single value whose value reads as the given text, or null.
+        /// </summary>
+        public SingleValueBase FindValueItem(string value)
+        {
+            return ValueItems.FirstOrDefault(v => v.EqualsValue(value));
+        }
+
+        /// <summary>
         /// Adds entries that GetValue answers from.
         /// </summary>
         protected void AddMetaData(IEnumerable<IMetaData> metaData)
