@@ -253,16 +253,6 @@ namespace Ralrarex.Common.Signals
         public bool IsSigned { get; }
     }
 
-    public class ScalingMetaData : IMetaData
-    {
-        public ScalingMetaData(Scaling scaling)
-        {
-            Scaling = scaling;
-        }
-
-        public Scaling Scaling { get; }
-    }
-
     public class SubIndexMetaData : IMetaData
     {
         public SubIndexMetaData(int subIndex)
@@ -281,15 +271,5 @@ namespace Ralrarex.Common.Signals
         }
 
         public ICollection<SubstituteValue> Values { get; }
-    }
-
-    public class UnitMetaData : IMetaData
-    {
-        public UnitMetaData(IUnit unit)
-        {
-            Unit = unit;
-        }
-
-        public IUnit Unit { get; }
     }
 }

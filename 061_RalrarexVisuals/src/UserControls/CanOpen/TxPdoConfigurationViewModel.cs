@@ -12,8 +12,6 @@ using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.Dialogs;
-using Ralrarex.Visuals.Services.NavigationService;
-using Ralrarex.Visuals.UserControls.CanOpen.OD;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Caliburn.Micro;
 using MoreLinq;

@@ -5,6 +5,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 
     using Ralrarex.Common.Import.IoLink.DataItem;
     using Ralrarex.Common.Utils;
+    using Range = Ralrarex.Common.Import.IoLink.DataItem.Range;
 
     public abstract class RangeInfo
     {

@@ -6,6 +6,7 @@ using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors.DisplayFormat;
 using Caliburn.Micro;
+using Range = Ralrarex.Common.Import.IoLink.DataItem.Range;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Ranges;
 

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices.DeviceMenu;
-using Ralrarex.Common.Devices.ErrorHandling;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Utils;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices.DeviceMenu;
-using Ralrarex.Common.Devices.ErrorHandling;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
@@ -7,7 +6,6 @@ using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Visuals.Services.BusyIndicator;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors;
-using Ralrarex.Visuals.UserControls.DeviceTable.Common.Interfaces;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Ranges;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink.VariableInfo;
 

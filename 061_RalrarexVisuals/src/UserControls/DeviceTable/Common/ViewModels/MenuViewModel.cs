@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels.Factories;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Ralrarex.Visuals.Utils;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels.Factories;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels
 {

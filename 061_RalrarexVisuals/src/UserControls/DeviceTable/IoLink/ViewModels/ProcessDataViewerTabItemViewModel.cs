@@ -9,6 +9,7 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Reference;
 using Ralrarex.Common.Logging;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;

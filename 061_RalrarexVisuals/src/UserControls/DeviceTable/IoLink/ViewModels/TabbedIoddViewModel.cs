@@ -13,7 +13,6 @@ using Ralrarex.Common.Devices.IoLink.DeviceMenu;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Definitions;
-using Ralrarex.Common.Import.IoLink.Entity;
 using Ralrarex.Common.Import.IoLink.Reference;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Utils;

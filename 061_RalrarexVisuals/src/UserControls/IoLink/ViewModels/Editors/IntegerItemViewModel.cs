@@ -1,6 +1,7 @@
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.DisplayFormat;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Range = Ralrarex.Common.Import.IoLink.DataItem.Range;
 
 namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
 {
