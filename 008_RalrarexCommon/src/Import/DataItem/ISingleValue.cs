@@ -3,7 +3,7 @@ namespace Ralrarex.Common.Import.DataItem;
 /// <summary>
 /// One named value of a value list, e.g. 0 "Off".
 /// </summary>
-public interface ISingleValue
+public interface ISingleValue : IAbstractValue
 {
     string Name { get; }
 

@@ -4,6 +4,7 @@ using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Signals;
+using Ralrarex.Common.Import.IoLink.UserInterface;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors.DisplayFormat;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Ranges;

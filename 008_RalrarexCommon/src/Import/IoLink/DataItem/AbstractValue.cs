@@ -5,7 +5,7 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
     /// <summary>
     /// A named entry of a value list: a single value or a range of values.
     /// </summary>
-    public abstract class AbstractValue
+    public abstract class AbstractValue : Ralrarex.Common.Import.DataItem.IAbstractValue
     {
         protected AbstractValue(string name)
         {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Media;
 
 using Ralrarex.Common.Devices.Variables;
+using Caliburn.Micro;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Reference;

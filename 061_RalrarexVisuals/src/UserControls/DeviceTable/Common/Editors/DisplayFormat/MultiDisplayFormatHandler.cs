@@ -8,6 +8,8 @@ using Ralrarex.Common.MetaData;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors.DisplayFormat;
 
+using DisplayFormat = Ralrarex.Common.MetaData.DisplayFormat;
+
 public class MultiDisplayFormatHandler<T> : IMultiDisplayFormatHandler<T>
 {
     private readonly IReadOnlyDictionary<DisplayFormat, IDisplayFormatHandler<T>> _displayFormatHandlers;
