@@ -35,6 +35,7 @@ using Ralrarex.Ui.ViewModels.Extensions;
 using Ralrarex.Visuals.HelpTip.Factory;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.Services.BusyIndicator;
+using Ralrarex.Visuals.UserControls.ViewModels;
 using Ralrarex.Visuals.Utils;
 
 namespace Ralrarex.Ui.Registrations;
@@ -154,6 +155,9 @@ public static class ContainerConfiguration
         builder.RegisterType<HelpTipService>().As<Common.HelpTip.IHelpTipService>().SingleInstance();
         builder.RegisterType<HelpTipServiceAllocator>().As<IHelpTipServiceAllocator>().SingleInstance();
         builder.RegisterType<VisualElementsStateHandler>().AsSelf().SingleInstance();
+        builder.RegisterType<GroupStateHandler>().AsSelf().SingleInstance();
+        builder.RegisterType<ItemSelectorNavigator>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<ToastBarViewModel>().AsSelf().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
     }
@@ -187,6 +191,10 @@ public static class ContainerConfiguration
         builder.RegisterType<OfflineLoginTokenVerifier>().As<IOfflineLoginTokenVerifier>().SingleInstance();
         builder.RegisterType<OfflineLoginService>().As<IOfflineLoginService>().SingleInstance();
         builder.RegisterType<OfflineAccountRequestService>().As<IOfflineAccountRequestService>().SingleInstance();
+        builder.RegisterType<ComponentManager>().AsSelf().As<IPageManager>().As<IDocumentManager>().SingleInstance();
+        builder.RegisterType<ContextManager>().As<IContextManager>().SingleInstance();
+        builder.RegisterType<PageSelectionReminder>().As<IPageSelectionReminder>().SingleInstance();
+        builder.RegisterType<SideBarBottomItemFactory>().As<ISideBarBottomItemFactory>().SingleInstance();
         builder.RegisterType<RegistrationStepViewModelFactory>().As<IRegistrationStepViewModelFactory>().SingleInstance();
     }
 

@@ -242,7 +242,7 @@ namespace Ralrarex.Ui.ViewModels
             {
                 // The busy indicator is bound to the control named PageContainer; without that
                 // control the container is left unset.
-                var pageContainer = TreeHelper.FindChild<ContentControl>(mainScreenView, "PageContainer");
+                var pageContainer = UIHelper.FindChild<ContentControl>(mainScreenView, "PageContainer");
                 if (pageContainer != null)
                 {
                     _busyIndicatorService.Container = pageContainer;

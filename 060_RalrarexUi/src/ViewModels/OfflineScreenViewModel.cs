@@ -127,15 +127,15 @@ namespace Ralrarex.Ui.ViewModels
             // keep a stale countdown ticking.
             _pingTimer.Stop();
             _countdownTimer.Stop();
-            ProgressIndicatorVm.State = TaskProgressIndicatorViewModel.StateEnum.Running;
+            ProgressIndicatorVm.State = TaskProgressIndicatorViewModel.StateEnum.InProgress;
             Message = "Checking connection...";
             CountdownMessage = string.Empty;
 
             _connected = CheckInternetConnection();
             Message = _connected ? "Connection available." : "No connection available.";
             ProgressIndicatorVm.State = _connected
-                ? TaskProgressIndicatorViewModel.StateEnum.Success
-                : TaskProgressIndicatorViewModel.StateEnum.Error;
+                ? TaskProgressIndicatorViewModel.StateEnum.Successful
+                : TaskProgressIndicatorViewModel.StateEnum.Failed;
 
             _pingTimer.Start();
 

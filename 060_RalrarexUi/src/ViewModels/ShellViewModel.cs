@@ -1,6 +1,5 @@
 using System;
 using Autofac;
-using Autofac.Extras.AggregateService;
 using Ralrarex.Common;
 using Ralrarex.Common.App;
 using Ralrarex.Common.Communication.Events;

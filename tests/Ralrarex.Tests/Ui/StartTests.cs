@@ -27,12 +27,11 @@ namespace Ralrarex.Tests.Ui
     public class StartTests
     {
         /// <summary>
-        /// What the build does not hold yet: the shell (it needs the UserControls of Ralrarex.Visuals,
-        /// issue 19) and the extension service (it reads a key that is not in the sources).
+        /// What the build does not hold: the extension service (it reads a key that is not in the
+        /// sources).
         /// </summary>
         private static readonly string[] StaysOut =
         {
-            "UserFeedbackDialogViewModel(IShell shell)",
             "ExtensionOverviewViewModel(IExtensionService extensionService)"
         };
 
@@ -58,9 +57,9 @@ namespace Ralrarex.Tests.Ui
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
             container.Resolve<IEnumerable<IPage>>();
 
-            // Every component the program registers can be built from what the container holds
-            // (the shell and the WPF screens are not built here: each constructor's parameters are
-            // checked instead).
+            // Every component the program registers, the shell and the main screen among them, can be
+            // built from what the container holds (the WPF objects are not built here: each
+            // constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Ui.Views;
+
+/// <summary>
+/// The count of the unread notifications.
+/// </summary>
+public partial class NotificationsBubbleView : UserControl
+{
+    public NotificationsBubbleView()
+    {
+        InitializeComponent();
+    }
+}
