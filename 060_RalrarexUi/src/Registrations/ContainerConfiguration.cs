@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Concurrency;
 using Autofac;
 using Caliburn.Micro;
 using Ralrarex.Common.App;
@@ -9,6 +10,11 @@ using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.JsonIoLinkMaster;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.J1939.Device;
+using Ralrarex.Common.J1939.Device.Interfaces;
+using Ralrarex.Common.J1939.Import;
+using Ralrarex.Common.J1939.Import.Dbc;
+using Ralrarex.Common.J1939.Import.Spn;
 using Ralrarex.Common.Import.IoLink.Definitions;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.IoLink.JsonIntegration;
@@ -135,6 +141,11 @@ public static class ContainerConfiguration
         builder.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>().SingleInstance();
         builder.RegisterType<IoddLoader>().As<IIoddLoader>().SingleInstance();
         builder.RegisterType<IoddStandardValues>().As<IIoddStandardValues>().SingleInstance();
+        // No standard unit definitions stand in the tree: the importer reads units without them.
+        builder.RegisterType<Common.Import.IoLink.IoddImporter>().As<Common.Import.IoLink.IIoddImporter>()
+            .WithParameter((p, c) => p.ParameterType == typeof(IIoddStandardUnits), (p, c) => null)
+            .SingleInstance();
+        builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().SingleInstance();
         builder.RegisterType<DcpHandler>().As<IDcpHandler>().SingleInstance();
         builder.RegisterType<AuthenticationCredentialService>().As<IAuthenticationCredentialService>().SingleInstance();
     }
@@ -147,6 +158,26 @@ public static class ContainerConfiguration
 
         // Ralrarex.Common.Flex
         builder.RegisterType<FlexDeviceManager>().As<IFlexDeviceManager>().SingleInstance();
+        builder.RegisterType<Common.Flex.DeviceDescription.FddFileProvider>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.DeviceDescription.FddParser>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.DeviceDescription.FlexDescriptionManager>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.Protocol.FlexProtocolFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<FlexFactorySelector>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterAssemblyTypes(typeof(FlexSensorFactoryBase).Assembly)
+            .Where(t => typeof(FlexSensorFactoryBase).IsAssignableFrom(t) && !t.IsAbstract)
+            .As<IFlexSensorFactory>().SingleInstance();
+
+        // Ralrarex.Common.J1939 (the device descriptions are read from the DBC and SPN folders)
+        builder.RegisterType<J1939DeviceManager>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<J1939DeviceFactory>().As<IJ1939DeviceFactory>().SingleInstance();
+        builder.RegisterType<J1939DescriptionParser>().As<IJ1939DescriptionParser>().SingleInstance();
+        builder.RegisterType<DbcParser>().As<IDbcParser>().SingleInstance();
+        builder.RegisterType<SpnFileParser>().As<ISpnFileParser>().SingleInstance();
+        builder.RegisterType<DbcFilesProvider>().As<IDbcFilesProvider>().SingleInstance();
+        builder.RegisterType<SpnProvider>().As<ISpnFileProvider>().SingleInstance();
+
+        // The signals' samples are scheduled on the task pool.
+        builder.RegisterInstance(TaskPoolScheduler.Default).As<IScheduler>();
     }
 
     private static void RegisterVisuals(ContainerBuilder builder)
@@ -158,6 +189,7 @@ public static class ContainerConfiguration
         builder.RegisterType<GroupStateHandler>().AsSelf().SingleInstance();
         builder.RegisterType<ItemSelectorNavigator>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<ToastBarViewModel>().AsSelf().SingleInstance();
+        builder.RegisterType<SelectedTabReminder>().As<ISelectedTabReminder>().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
     }

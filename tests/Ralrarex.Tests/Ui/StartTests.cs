@@ -28,11 +28,13 @@ namespace Ralrarex.Tests.Ui
     {
         /// <summary>
         /// What the build does not hold: the extension service (it reads a key that is not in the
-        /// sources).
+        /// sources) and the IODD standard units (no definitions file stands in the tree; the
+        /// importer is handed none).
         /// </summary>
         private static readonly string[] StaysOut =
         {
-            "ExtensionOverviewViewModel(IExtensionService extensionService)"
+            "ExtensionOverviewViewModel(IExtensionService extensionService)",
+            "IoddImporter(IIoddStandardUnits ioddStandardUnits)"
         };
 
         internal static IContainer BuildContainer(AppSettings appSettings = null)
