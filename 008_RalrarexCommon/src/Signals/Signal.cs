@@ -9,7 +9,7 @@ namespace Ralrarex.Common.Signals
     /// <summary>
     /// A typed signal: subscribers receive each sample passed to OnNextValue.
     /// </summary>
-    public class Signal<T> : ISignal, IObservable<Sample<T>>
+    public class Signal<T> : ISignal<T>
     {
         private readonly Subject<Sample<T>> _samples = new Subject<Sample<T>>();
         private bool _isActive;

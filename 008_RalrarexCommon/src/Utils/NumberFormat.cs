@@ -77,7 +77,27 @@ namespace Ralrarex.Common.Utils
         [Tooltip(NumberFormatConstants.ScientificFormatTooltip)]
         Scientific,
 
-        HexaDecimal
+        HexaDecimal,
+
+        /// <summary>
+        /// No format of its own: an axis picks one from its scale type and range.
+        /// </summary>
+        Auto,
+
+        /// <summary>
+        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
+        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
+        /// </summary>
+        NonScientificNotationWithoutPostfix = Default,
+
+        [Description("0")] Long,
+
+        [Description("0.###")] Decimal,
+
+        /// <summary>
+        /// Up to seven decimals and never scientific, so 0.1234567 shows as "0.1234567".
+        /// </summary>
+        [Description("0.#######")] GeneralWithoutScientific
     }
 
     public static class NumberFormatConstants

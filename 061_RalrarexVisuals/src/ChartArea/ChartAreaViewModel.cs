@@ -652,7 +652,7 @@ namespace Ralrarex.Visuals.ChartArea
 
                 if (ChartVm is ICanSetAxesRangesByUser)
                 {
-                    itemBindableChart.BindMethodToPropertyWithParameter(nameof(IChartViewModel.SetAxisXMaxRangeByUser),
+                    itemBindableChart.BindMethodToPropertyWithParameter(nameof(ICanSetAxesRangesByUser.SetAxisXMaxRangeByUser),
                         AxisXLabelVm, nameof(AxisXLabelVm.MaxRangeByUser));
                     AxisXLabelVm.BindProperties(nameof(AxisXLabelVm.MaxRangeByUser),
                         axis, nameof(PrimaryAxisX.ConfiguredMaximumByUser));
@@ -679,10 +679,10 @@ namespace Ralrarex.Visuals.ChartArea
                 if (ChartVm is ICanSetAxesRangesByUser)
                 {
                     itemBindableChart.BindMethodToPropertyWithParameter(
-                        nameof(IChartAreaViewModel.SetAxisYMinRangeByUser), YAxisSettingsVm,
+                        nameof(ICanSetAxesRangesByUser.SetAxisYMinRangeByUser), YAxisSettingsVm,
                         nameof(YAxisSettingsViewModel.ConfiguredMinimumByUser));
                     itemBindableChart.BindMethodToPropertyWithParameter(
-                        nameof(IChartAreaViewModel.SetAxisYMaxRangeByUser), YAxisSettingsVm,
+                        nameof(ICanSetAxesRangesByUser.SetAxisYMaxRangeByUser), YAxisSettingsVm,
                         nameof(YAxisSettingsViewModel.ConfiguredMaximumByUser));
                 }
             }

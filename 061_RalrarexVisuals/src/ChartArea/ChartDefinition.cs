@@ -12,7 +12,7 @@ namespace Ralrarex.Visuals.ChartArea
         public Enum ChartIdentifier { get; set; }
         public string ChartTitle { get; set; } = "";
         public string ChartYAxisTitle { get; set; } = "";
-        public Unit Unit { get; set; } = Unit.NoUnit;
+        public Unit Unit { get; set; } = Unit.None;
         /// <summary>
         /// Unlike the other strings, this one has no default and stays null until set.
         /// </summary>

@@ -15,6 +15,8 @@ using Caliburn.Micro;
 using ElvaRo.WPF.Charting;
 using MoreLinq;
 using Stateless;
+using StateVisibilityCondition = Ralrarex.Visuals.SensorPlugin.VisibilityConditions.StateVisibilityCondition;
+using SscSwitchModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SscSwitchModeParameterBase;
 
 namespace Ralrarex.Visuals.ChartArea
 {
@@ -52,7 +54,7 @@ namespace Ralrarex.Visuals.ChartArea
         /// Empties the list from the end, so each RemoveAt is cheap and no later items have to
         /// shift. A null list does nothing.
         /// </summary>
-        public static void DisposeAllAndClear<T>(List<T> list) where T : class, IDisposable
+        public static void DisposeAllAndClear<T>(this List<T> list) where T : class, IDisposable
         {
             if(list is null) return;
 

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Ralrarex.Common.ErrorHandling;
 using Ralrarex.Common.Logging;
 using Ralrarex.Visuals.ChartArea.Charts;
-using Ralrarex.Visuals.ChartArea.Charts.LineChart;
 using Ralrarex.Visuals.Utils;
 
 namespace Ralrarex.Visuals.LanneRens;

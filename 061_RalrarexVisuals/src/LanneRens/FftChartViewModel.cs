@@ -20,6 +20,7 @@ using ElvaRo.WPF.Charting.Views.ViewXY;
 using ElvaRo.WPF.Charting.WPFCustomizations;
 using Point = System.Windows.Point;
 
+using ChartConfigurator = Ralrarex.Visuals.LanneRens.Configuration.ChartConfigurator;
 namespace Ralrarex.Visuals.LanneRens
 {
     /// <summary>

@@ -21,6 +21,7 @@ using ElvaRo.WPF.Charting;
 using ElvaRo.WPF.Charting.Titles;
 using ElvaRo.WPF.Charting.Views.ViewXY;
 
+using ChartConfigurator = Ralrarex.Visuals.LanneRens.Configuration.ChartConfigurator;
 namespace Ralrarex.Visuals.LanneRens;
 
 /// <summary>

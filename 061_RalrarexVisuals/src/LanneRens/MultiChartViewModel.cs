@@ -4,6 +4,8 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Timers;
+using ElapsedEventArgs = System.Timers.ElapsedEventArgs;
+using Timer = System.Timers.Timer;
 using System.Windows.Media;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Notifications;
@@ -39,6 +41,7 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.ChartArea.Charts;
 using Ralrarex.Visuals.ChartArea.Charts.Data;
 
+using ChartConfigurator = Ralrarex.Visuals.LanneRens.Configuration.ChartConfigurator;
 namespace Ralrarex.Visuals.LanneRens;
 
 public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveLanneRen
@@ -613,7 +616,7 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
         {
             // A parameter drives the axis limit only while it is in use; otherwise the fixed range
             // from the definition applies.
-            if (chartDefinition.MaxRangeParameter.VariableState == VariableState.Used)
+            if (chartDefinition.MaxRangeParameter.VariableState == VariableState.SyncWithDevice)
             {
                 axisY.Maximum = chartDefinition.MaxRangeParameter.ScaledValue;
                 chartDefinition.MaxRangeParameter.ValueChanged += MaxRangeParameter_ValueChanged;
@@ -631,7 +634,7 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
         // Min Y
         if (chartDefinition.MinRangeParameter is not null)
         {
-            if (chartDefinition.MinRangeParameter.VariableState != VariableState.Used)
+            if (chartDefinition.MinRangeParameter.VariableState != VariableState.SyncWithDevice)
             {
                 axisY.Minimum = chartDefinition.MinRange;
             }

@@ -105,7 +105,7 @@ namespace Ralrarex.Visuals.Utils
             return foundChild;
         }
 
-        public static T FindParentByType<T>(DependencyObject child) where T : DependencyObject
+        public static T FindParentByType<T>(this DependencyObject child) where T : DependencyObject
         {
             DependencyObject parentObject = VisualTreeHelper.GetParent(child);
 

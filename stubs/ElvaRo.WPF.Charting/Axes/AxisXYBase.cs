@@ -57,6 +57,16 @@ namespace ElvaRo.WPF.Charting.Axes
         }
 
         /// <summary>
+        /// The axis value at a screen coordinate of the control. The stand-in lays out no axis, so
+        /// it finds none.
+        /// </summary>
+        public bool CoordToValue(int coord, out double value)
+        {
+            value = double.NaN;
+            return false;
+        }
+
+        /// <summary>
         /// The values at which the axis has its major ticks: the custom ticks when they are
         /// enabled, else the multiples of a step of 1, 2 or 5 times a power of ten that divides the
         /// range into at most ten parts (on a logarithmic scale, the powers of ten in the range).

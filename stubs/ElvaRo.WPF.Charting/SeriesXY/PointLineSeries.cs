@@ -139,7 +139,7 @@ namespace ElvaRo.WPF.Charting.SeriesXY
         /// The smallest and largest Y value of the points whose X lies in the given range; false
         /// when there is none. Points whose Y is the data-breaking value count only if so asked.
         /// </summary>
-        public bool GetMinMaxFromXRange(out double minY, out double maxY, double xMin, double xMax, bool includeBreakValues)
+        public bool GetMinMaxFromXRange(out double minY, out double maxY, double xMin, double xMax, bool includeBreakValues = false)
         {
             var range = GetYRange(Math.Min(xMin, xMax), Math.Max(xMin, xMax), includeBreakValues);
             minY = range?.Min ?? double.NaN;

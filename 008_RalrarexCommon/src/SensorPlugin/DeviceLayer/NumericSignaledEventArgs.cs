@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Ralrarex.Common.Signals;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric
 {
     /// <summary>
     /// Carries one scaled sample, which may be NaN, together with the time it was acquired.
@@ -16,5 +18,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public double Value { get; }
 
         public DateTime AcquisitionTime { get; }
+
+        /// <summary>
+        /// The signal's values are scaled when it is raised, so this is <see cref="Value"/>.
+        /// </summary>
+        public double ScaledValue => Value;
+
+        /// <summary>
+        /// The samples the event brings: the one value with its acquisition time.
+        /// </summary>
+        public IEnumerable<Sample<double>> Samples => new[] { new Sample<double>(Value, AcquisitionTime) };
     }
 }

@@ -10,6 +10,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.Utils;
+using Timer = Ralrarex.Common.Utils.Timer;
 
 namespace Ralrarex.Visuals.ChartArea.Charts;
 
@@ -195,11 +196,11 @@ public class ChartFactory : IChartFactory
         // 45-second window.
         var xAxisConfig = new ChartAxisConfig(
             "Time",
-            Unit.Seconds,
+            Unit.Second,
             min: 0d,
             max: 45d)
         {
-            UnitForStoring = Unit.Milliseconds
+            UnitForStoring = Unit.Millisecond
         };
 
         xAxisConfig.SetLinearScaleTypeAsSupported(NumberFormat.Scientific);

@@ -12,6 +12,7 @@ using Ralrarex.Visuals.ChartArea.Configuration;
 using Ralrarex.Visuals.Utils;
 using ElvaRo.WPF.Charting;
 using ElvaRo.WPF.Charting.Views.ViewXY;
+using ScaleType = Ralrarex.Visuals.ChartArea.Charts.Axes.ScaleType;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ using System.Windows.Media;
 
 namespace Ralrarex.Visuals.ChartArea.Charts
 {
-    public abstract class ChartViewModelBase : ItemBindableBase, IChartViewModel
+    public abstract class ChartViewModelBase : ItemBindableBase, IChartViewModel, IHaveSelectedScaleTypeAxisYDescriptor
     {
         private static readonly ILogger Logger = Common.Logging.Logger<ChartViewModelBase>.Create();
         private const int YAxisTickStringLengthThreshold = 5;
@@ -704,7 +705,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts
             // characters in the current number format. Example: "-12.345" has 7 characters, so it
             // is Large, while "100" stays Small.
             RequiredAxisYWidth = PrimaryAxisY.GetMajorTicks().Any(x =>
-                x.ToNumberString(NumberFormatAxisY).Length > YAxisTickStringLengthThreshold) ? LeftChartMargin.Large : LeftChartMargin.Small;
+                x.ToNumberString(NumberFormatAxisY).Length > YAxisTickStringLengthThreshold) ? LeftChartMargin.Extended : LeftChartMargin.Default;
 
             // Takes the wider of this chart's own need and the width asked for by synced charts,
             // so stacked charts line up their Y axes. LastOrDefault after ascending OrderBy picks

@@ -18,7 +18,8 @@ public interface IChartViewModel
         IHavePrimaryAxisYBasicFunctions,
         IHavePrimaryAxisXParameterBindingFunctions,
         IHaveStartAndStoppableRefreshTrigger,
-        IHaveBackgroundColor
+        IHaveBackgroundColor,
+        IDisposable
 {
     /// <summary>
     /// Free slot for caller data; the chart itself gives it no meaning.
@@ -44,11 +45,9 @@ public interface IChartViewModel
     /// The slider bounds follow the two value handlers; selLimiting defaults to true.
     /// </summary>
     public ChartRangeSlider<T> AddRangeSlider<T>(ChartRangeSliderConfig chartRangeSliderConfig,
-        IValueHandler<T> lowerValueHandler, IValueHandler<T> upperValueHandler, bool selLimiting = true)
-        where T : struct;
+        IValueHandler<T> lowerValueHandler, IValueHandler<T> upperValueHandler, bool selLimiting = true);
 
-    public ChartSlider<T> AddSlider<T>(ChartSliderConfig chartSliderConfig, IValueHandler<T> valueHandler)
-        where T : struct;
+    public ChartSlider<T> AddSlider<T>(ChartSliderConfig chartSliderConfig, IValueHandler<T> valueHandler);
 
     void ClearSliders();
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Ralrarex.Visuals.ChartArea.Components
 {
-  public interface IAxisLabelViewModel
+  public partial interface IAxisLabelViewModel
   {
     bool HasContent { get; }
     string LabelWithUnit { get; }

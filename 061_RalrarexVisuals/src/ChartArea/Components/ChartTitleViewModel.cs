@@ -8,7 +8,7 @@ public class ChartTitleViewModel : PropertyChangedBase, IChartTitleViewModel
 {
   private string _title;
 
-  public ChartTitleViewModel(string title, IHelpTipService helpTipService, string helpId)
+  public ChartTitleViewModel(string title, IHelpTipService helpTipService = null, string helpId = null)
   {
     Title = title;
     HelpTipService = helpTipService;

@@ -6,7 +6,7 @@ namespace Ralrarex.Visuals.ChartArea.Components;
 /// <summary>
 /// Axis label showing name, unit and range.
 /// </summary>
-public interface IAxisLabelViewModel : IItemBindable, IDisposable
+public partial interface IAxisLabelViewModel : IItemBindable, IDisposable
 {
     string Label { get; set; }
 

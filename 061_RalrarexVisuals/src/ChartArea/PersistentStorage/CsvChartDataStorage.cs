@@ -70,7 +70,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     true);
                 _notificationService.NotifyInfo("Chart data saved",
                     $"Click to open \"{filePath}\"",
-                    new DisplayOptions(DisplayDuration.Short),
+                    new DisplayOptions(DisplayDuration.For5Seconds),
                     action);
             }
             catch (IOException ex)
@@ -122,7 +122,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     WriteDataToCsv(dataRows, filePath);
                 });
 
-                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.Short));
+                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.For5Seconds));
                 // Awaiting rethrows any export exception so that it reaches the catch blocks.
                 await exportTask;
             }
@@ -141,7 +141,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
 
         private void HandleException(Exception e, string notificationMessage)
         {
-            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.Long), null);
+            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.For30Seconds), null);
             Logger.Warning(e, "Error in saving chart data to csv.");
         }
 
@@ -189,17 +189,17 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                 yValues.Add(point.Y.ToString(DecimalValueFormat, _culture));
             }
 
-            // A null label becomes empty, and a unit other than Unit.Null is added in brackets,
+            // A null label becomes empty, and a unit other than Unit.None is added in brackets,
             // for example "Time [s]".
             string xAxisLabel = _xAxisConfig.LabelForStoring ?? "";
             string yAxisLabel = _yAxisConfig.LabelForStoring ?? "";
 
-            if (_xAxisConfig.UnitForStoring != Unit.Null)
+            if (_xAxisConfig.UnitForStoring != Unit.None)
             {
                 xAxisLabel += $" [{_xAxisConfig.UnitForStoring}]";
             }
 
-            if (_yAxisConfig.UnitForStoring != Unit.Null)
+            if (_yAxisConfig.UnitForStoring != Unit.None)
             {
                 yAxisLabel += $" [{_yAxisConfig.UnitForStoring}]";
             }
@@ -247,13 +247,13 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
             string endXAxisLabel = _xAxisConfig.LabelForStoring + " end";
             string yAxisLabel = _yAxisConfig.LabelForStoring ?? "";
 
-            if (_xAxisConfig.UnitForStoring != Unit.Null)
+            if (_xAxisConfig.UnitForStoring != Unit.None)
             {
                 startXAxisLabel += $" [{_xAxisConfig.UnitForStoring}]";
                 endXAxisLabel += $" [{_xAxisConfig.UnitForStoring}]";
             }
 
-            if (_yAxisConfig.UnitForStoring != Unit.Null)
+            if (_yAxisConfig.UnitForStoring != Unit.None)
             {
                 yAxisLabel += $" [{_yAxisConfig.UnitForStoring}]";
             }

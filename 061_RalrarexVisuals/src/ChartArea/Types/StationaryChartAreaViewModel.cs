@@ -1,4 +1,3 @@
-using Ralrarex.Common.ActivatableComponents.ActivatableModels;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.SensorPlugin;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;

@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Arction.Wpf.Charting;
-using Arction.Wpf.Charting.Axes;
-using Arction.Wpf.Charting.SeriesXY;
+using ElvaRo.WPF.Charting;
+using ElvaRo.WPF.Charting.Axes;
+using ElvaRo.WPF.Charting.SeriesXY;
 using Ralrarex.Visuals.ChartArea;
 using Caliburn.Micro;
 

@@ -28,14 +28,14 @@ public class ChartAxisConfig : IChartAxisConfig
 
     private Unit _unitForStoring = Unit.None;
 
-    public ChartAxisConfig(string label, Unit unit, double minRange, double maxRange)
+    public ChartAxisConfig(string label, Unit unit, double min, double max)
     {
         // Range limits given here become the axis range by code unless a user range or parameter
         // binding overrides them.
         Label = label;
         Unit = unit;
-        MinRangeByCode = minRange;
-        MaxRangeByCode = maxRange;
+        MinRangeByCode = min;
+        MaxRangeByCode = max;
     }
 
     public ChartAxisConfig(string label, Unit unit)

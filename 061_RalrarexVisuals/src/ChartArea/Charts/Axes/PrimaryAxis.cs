@@ -18,7 +18,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Axes;
 /// Wraps one chart axis. The active range comes from user limits first and otherwise from code
 /// limits, which may be replaced by bound device parameters and shifted by a bound offset.
 /// </summary>
-public class PrimaryAxis : PropertyChangedBase, IPrimaryAxis, IDisposable
+public class PrimaryAxis : Common.ViewModels.ItemBindableBase.ItemBindableBase, IPrimaryAxis, IDisposable
 {
     /// <summary>
     ///     The number format used to display axis values differs, if one of the two threshold values

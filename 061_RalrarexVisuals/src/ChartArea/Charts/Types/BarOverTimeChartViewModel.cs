@@ -54,8 +54,8 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Types
             return new AutoScaleDescriptor(
                 0,
                 minimumAndMaximum.Item2,
-                minDistanceToMin: 0,
-                minDistanceToMax: 20,
+                0,
+                20,
                 x => 0);
         }
     }

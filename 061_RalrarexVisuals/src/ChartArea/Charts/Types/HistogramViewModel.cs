@@ -15,6 +15,7 @@ using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Configuration;
 using ElvaRo.WPF.Charting;
 using ElvaRo.WPF.Charting.SeriesXY;
+using ScaleType = Ralrarex.Visuals.ChartArea.Charts.Axes.ScaleType;
 using MoreLinq;
 
 namespace Ralrarex.Visuals.ChartArea.Charts.Types;

@@ -6,6 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.Utils;
 
+using Timer = Ralrarex.Common.Utils.Timer;
 namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 
 /// <summary>

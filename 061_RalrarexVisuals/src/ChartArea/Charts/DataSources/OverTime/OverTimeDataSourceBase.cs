@@ -2,12 +2,6 @@ using Ralrarex.Common.Signals;
 
 namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 
-/// <summary>
-/// The data may be a lazy sequence, so a handler that enumerates it more than once runs the
-/// projection again each time.
-/// </summary>
-public delegate void DataAddedHandler(IOverTimeDataSource sender, IEnumerable<OverTimeGraphData> data);
-
 public abstract class OverTimeDataSourceBase : IOverTimeDataSource
 {
     private TimeSpan _samplingInterval;

@@ -2,6 +2,7 @@ using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.Utils;
 
+using Timer = Ralrarex.Common.Utils.Timer;
 namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 
 public abstract class OverTimeParameterDataSourceBase<TParameter> : OverTimeDataSourceBase where TParameter : IDeviceParameter

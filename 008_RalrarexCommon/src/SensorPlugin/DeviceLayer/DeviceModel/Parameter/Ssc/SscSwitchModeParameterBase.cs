@@ -20,7 +20,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
 
             Disabled = 2,
 
-            Window = 3
+            Window = 3,
+
+            /// <summary>
+            /// Window with a hysteresis band, which the chart sliders show with both set points
+            /// (ChartUtils.SetChartSliderToChart); no device of this layout reports it.
+            /// </summary>
+            WindowHysteresis = 4
         }
 
         /// <summary>

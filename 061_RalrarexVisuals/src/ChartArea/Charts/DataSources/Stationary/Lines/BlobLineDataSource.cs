@@ -5,6 +5,7 @@ using System.Windows;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Utils;
+using Timer = Ralrarex.Common.Utils.Timer;
 
 namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Lines;
 
@@ -27,7 +28,7 @@ public class BlobLineDataSource : IStationaryDataSource
         _bytesToPointYValuesConversionFunc = bytesToPointYValuesConversionFunc;
             
         // One read per second.
-        _refreshTrigger = new Timer(refreshWaitTimeMilliSeconds: 1000);
+        _refreshTrigger = new Timer(1000);
         _refreshTrigger.Elapsed += RefreshTriggerOnElapsed;
     }
 

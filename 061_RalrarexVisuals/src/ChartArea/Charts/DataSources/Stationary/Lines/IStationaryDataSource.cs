@@ -8,7 +8,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Lines;
 /// </summary>
 public delegate void DataAddedHandler(IStationaryDataSource sender, IEnumerable<Point> points);
 
-public interface IStationaryDataSource : IHaveStartAndStoppableRefreshTrigger
+public interface IStationaryDataSource : IHaveStartAndStoppableRefreshTrigger, IDisposable
 {
     /// <summary>
     /// Raised with the full point set each time the data changes.

@@ -5,7 +5,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Points;
 /// <summary>
 /// One labelled point that refreshes on its own trigger.
 /// </summary>
-public interface IDataSourcePoint : IHaveStartAndStoppableRefreshTrigger
+public interface IDataSourcePoint : IHaveStartAndStoppableRefreshTrigger, IDisposable
 {
     event EventHandler<PointChangedEventArgs> PointChanged;
 

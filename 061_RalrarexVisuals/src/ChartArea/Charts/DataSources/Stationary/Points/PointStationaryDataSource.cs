@@ -4,6 +4,7 @@ using System.Windows;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Lines;
 using MoreLinq.Extensions;
+using Timer = Ralrarex.Common.Utils.Timer;
 
 namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Points
 {

@@ -11,6 +11,7 @@ using ElvaRo.WPF.Charting.SeriesXY;
 using Ralrarex.Common.Logging;
 using Ralrarex.Visuals.ChartArea.Charts.Data;
 using Ralrarex.Visuals.ChartArea.Charts.Graphs.ValueAnnotation;
+using Timer = Ralrarex.Common.Utils.Timer;
 
 namespace Ralrarex.Visuals.ChartArea.Charts.Graphs.OverTime.Value;
 

@@ -1,0 +1,30 @@
+using System;
+using System.Diagnostics;
+using Ralrarex.Common.Notifications;
+
+namespace Ralrarex.Common.Utils
+{
+    /// <summary>
+    /// Hands files to the programs of the operating system.
+    /// </summary>
+    public static class SystemApps
+    {
+        /// <summary>
+        /// Opens the file in the program the system shell opens its type with; tells the user when
+        /// that fails and returns false.
+        /// </summary>
+        public static bool TryOpenInDefaultApplication(string filePath, INotificationService notificationService)
+        {
+            try
+            {
+                Process.Start(new ProcessStartInfo(filePath) { UseShellExecute = true })?.Dispose();
+                return true;
+            }
+            catch (Exception e)
+            {
+                notificationService?.NotifyError("File could not be opened", $"\"{filePath}\": {e.Message}");
+                return false;
+            }
+        }
+    }
+}
