@@ -84,12 +84,6 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         Auto,
 
-        /// <summary>
-        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
-        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
-        /// </summary>
-        NonScientificNotationWithoutPostfix = Default,
-
         [Description("0")] Long,
 
         [Description("0.###")] Decimal,
@@ -97,7 +91,13 @@ namespace Ralrarex.Common.Utils
         /// <summary>
         /// Up to seven decimals and never scientific, so 0.1234567 shows as "0.1234567".
         /// </summary>
-        [Description("0.#######")] GeneralWithoutScientific
+        [Description("0.#######")] GeneralWithoutScientific,
+
+        /// <summary>
+        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
+        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
+        /// </summary>
+        NonScientificNotationWithoutPostfix = Default
     }
 
     public static class NumberFormatConstants
