@@ -12,6 +12,9 @@ using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Caliburn.Micro;
 using MoreLinq;
+// The device model's conditions (VisibilityConditions), as the plugins pass them; SensorPlugin has older ones of the same names.
+using IVisibilityCondition = Ralrarex.Visuals.SensorPlugin.VisibilityConditions.IVisibilityCondition;
+using VisibilityChangedEventArgs = Ralrarex.Visuals.SensorPlugin.VisibilityConditions.VisibilityChangedEventArgs;
 
 namespace Ralrarex.Visuals.Utils;
 

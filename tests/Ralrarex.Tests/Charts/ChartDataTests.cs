@@ -8,7 +8,8 @@ using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.Utils;
-using Ralrarex.Tests.SensorPlugin;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.Data;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
@@ -23,12 +24,13 @@ namespace Ralrarex.Tests.Charts
     /// range that auto scale takes from it, the time window of the X axis and the CSV export. The
     /// chart control itself (the LanneRen stand-in) is a WPF control and does not run here.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class ChartDataTests
     {
         [Fact]
         public void A_device_signal_feeds_its_samples_scaled_into_the_chart_and_the_auto_scaled_range_follows_them()
         {
-            using var device = new TestDevice();
+            using var setup = new SensorOnStandIn();
             var builder = (INumericSignalBuilder)new NumericSignalBuilder<NumericSignal>().WithTitle("Distance").WithId("PD_In_SubIndex1").WithFactor(0.1);
             var signal = (INumericSignal)builder.Build(null);
             var signaled = new List<NumericSignaledEventArgs>();
@@ -38,10 +40,10 @@ namespace Ralrarex.Tests.Charts
             var charted = new List<OverTimeGraphData>();
             dataSource.DataAdded += (s, data) => { lock (charted) charted.AddRange(data); };
 
-            signal.AssignDevice(device);
-            device.MasterPort.SendProcessDataIn(new byte[] { 0xFF, 0x38, 0x01 });
+            signal.AssignDevice(setup.Sensor);
+            setup.Device.SendProcessDataIn(new byte[] { 0xFF, 0x38, 0x01 });
             for (var i = 0; i < 100 && charted.Count == 0; i++) Thread.Sleep(20);
-            device.MasterPort.SendProcessDataIn(new byte[] { 0x01, 0x2C, 0x00 });
+            setup.Device.SendProcessDataIn(new byte[] { 0x01, 0x2C, 0x00 });
             for (var i = 0; i < 100 && charted.Count < 2; i++) Thread.Sleep(20);
 
             lock (charted)
