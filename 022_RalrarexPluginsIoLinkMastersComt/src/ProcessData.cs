@@ -17,8 +17,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Comtrol
     /// </summary>
     public enum DeviceState
     {
-        NoDevice = 0,
-        Operational = 1,
-        Error = 2
+        NoDevice,
+        Operational,
+        Error
     }
 }

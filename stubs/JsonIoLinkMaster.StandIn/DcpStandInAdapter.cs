@@ -1,7 +1,7 @@
 // Stands in for a network adapter (a SharpPcap capture device) with PROFINET devices on its
 // network, where capturing real frames needs rights and hardware a test machine lacks. The frames
 // sent on it reach the devices; a DCP identify request (to all) gets one identify response from
-// each device (name of station, vendor and device id, IP settings), and a DCP set request to a
+// each device (vendor and device id, IP settings), and a DCP set request to a
 // device's MAC address for its IP settings changes them and is acknowledged. The answers arrive as
 // captured packets while the capture runs.
 using System.Net;
@@ -111,7 +111,6 @@ namespace JsonIoLinkMaster.StandIn
     public class DcpStandInDevice
     {
         public PhysicalAddress MacAddress { get; set; }
-        public string NameOfStation { get; set; } = "";
         public ushort VendorId { get; set; }
         public ushort DeviceId { get; set; }
         public IPAddress IpAddress { get; set; } = IPAddress.Any;
@@ -120,10 +119,8 @@ namespace JsonIoLinkMaster.StandIn
 
         internal byte[] Identify(byte[] requester, byte[] xid)
         {
-            var name = System.Text.Encoding.ASCII.GetBytes(NameOfStation);
             var blocks = new List<byte>();
             // Each response block: option, suboption, length, block info (0), data.
-            AddBlock(blocks, 0x02, 0x02, [0, 0, .. name]);
             AddBlock(blocks, 0x02, 0x03, [0, 0, (byte)(VendorId >> 8), (byte)VendorId, (byte)(DeviceId >> 8), (byte)DeviceId]);
             AddBlock(blocks, 0x01, 0x02, [0, 1, .. IpAddress.GetAddressBytes(), .. SubnetMask.GetAddressBytes(), .. Gateway.GetAddressBytes()]);
             return Frame(requester, 0xFEFF, 0x05, xid, blocks);

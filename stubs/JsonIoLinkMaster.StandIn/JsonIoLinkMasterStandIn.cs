@@ -114,10 +114,8 @@ namespace JsonIoLinkMaster.StandIn
             {
                 Json(response, new JObject
                 {
-                    ["vendorName"] = "",
                     ["vendorId"] = VendorId,
                     ["masterId"] = MasterId,
-                    ["masterType"] = "Master acc. V1.1",
                     ["serialNumber"] = SerialNumber,
                     ["productName"] = ProductName,
                     ["firmwareRevision"] = FirmwareRevision
@@ -144,7 +142,6 @@ namespace JsonIoLinkMaster.StandIn
                     Json(response, new JObject
                     {
                         ["mode"] = port.Mode,
-                        ["validationAndBackup"] = "NO_DEVICE_CHECK",
                         ["iqConfiguration"] = port.IqConfiguration
                     });
                 }
@@ -331,7 +328,7 @@ namespace JsonIoLinkMaster.StandIn
             {
                 ["time"] = time,
                 ["severity"] = severity,
-                ["message"] = new JObject { ["code"] = code, ["mode"] = mode, ["text"] = "" }
+                ["message"] = new JObject { ["code"] = code, ["mode"] = mode }
             });
         }
     }

@@ -2,11 +2,10 @@
 // on the address it is given. A packet is [command, length of the whole packet, data]; a reply
 // echoes the command and its data starts with a six-byte header whose first byte is the status
 // (0 for success). Isdu requests [index low, index high, sub-index, read 1 / write 0, 0, 0, value]
-// write the value kept under index and sub-index, or read it back; an Isdu reply's header is
-// [status, index low, index high, sub-index, fragment number, more], and a value longer than
-// FragmentSize comes in several such packets. An index never written answers the Isdu error
-// status 0xF7 with the IO-Link error 0x8011, low byte first. Process data in and events are sent
-// to the host that spoke last, process data out and the mode are kept as written.
+// write the value kept under index and sub-index, or read it back in one reply. An index never
+// written answers the Isdu error status 0xF7 with the IO-Link error 0x8011, low byte first. Process
+// data in and events are sent to the host that spoke last, process data out and the mode are kept
+// as written.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,16 +51,12 @@ namespace SensControl.StandIn
 
         public byte[] ProcessDataOut { get; private set; } = Array.Empty<byte>();
 
-        public int FragmentSize { get; set; } = 32;
-
         /// <summary>
         /// So many of the next requests go unanswered, as if they were lost.
         /// </summary>
         public int RequestsToLose { get; set; }
 
-        public DateTime LastHeartbeat { get; private set; }
-
-        public void SetIsduValue(ushort index, byte subIndex, byte[] value)
+        private void SetIsduValue(ushort index, byte subIndex, byte[] value)
         {
             lock (_isduValues)
             {
@@ -113,9 +108,9 @@ namespace SensControl.StandIn
                     continue;
                 }
 
+                // A heartbeat (48) gets no answer.
                 if (request[0] == 48)
                 {
-                    LastHeartbeat = DateTime.Now;
                     continue;
                 }
 
@@ -168,23 +163,13 @@ namespace SensControl.StandIn
             if (data[3] == 0)
             {
                 SetIsduValue(index, subIndex, data.Skip(6).ToArray());
-                return new[] { IsduPacket(0, data, 0, false, Array.Empty<byte>()) };
+                return new[] { Packet(4, new byte[6]) };
             }
 
             var value = GetIsduValue(index, subIndex);
-            if (value == null)
-            {
-                return new[] { IsduPacket(IsduErrorStatus, data, 0, false, new byte[] { 0x11, 0x80 }) };
-            }
-
-            var fragments = Math.Max(1, (value.Length + FragmentSize - 1) / FragmentSize);
-            return Enumerable.Range(0, fragments).Select(i => IsduPacket(0, data, i, i < fragments - 1,
-                value.Skip(i * FragmentSize).Take(FragmentSize))).ToList();
-        }
-
-        private static byte[] IsduPacket(byte status, byte[] request, int fragment, bool more, IEnumerable<byte> value)
-        {
-            return Packet(4, new byte[] { status, request[0], request[1], request[2], (byte)fragment, (byte)(more ? 1 : 0) }.Concat(value));
+            return value == null
+                ? new[] { Packet(4, new byte[] { IsduErrorStatus, 0, 0, 0, 0, 0, 0x11, 0x80 }) }
+                : new[] { Packet(4, new byte[6].Concat(value)) };
         }
 
         private static byte[] Packet(byte command, IEnumerable<byte> data)

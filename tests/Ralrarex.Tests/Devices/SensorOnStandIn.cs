@@ -78,7 +78,7 @@ namespace Ralrarex.Tests.Devices
         private static string IoddFile([CallerFilePath] string source = "")
             => Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
 
-        private class Names : INameService
+        internal class Names : INameService
         {
             public event EventHandler<RenameEventArgs> RenameEvent;
             public void Rename(string id, string name) => RenameEvent?.Invoke(this, null);

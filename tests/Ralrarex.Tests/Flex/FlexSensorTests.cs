@@ -14,6 +14,8 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.DeviceDescription.ModBus;
 using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.Devices.ModBus;
+using Ralrarex.Common.Flex.Protocol;
 using Ralrarex.Common.Flex.Protocol.Application.ModBus;
 using Ralrarex.Common.Flex.Protocol.DataLink.ModBus;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
@@ -27,6 +29,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.Services.BackgroundTasks;
+using Ralrarex.Tests.Devices;
 using Xunit;
 
 namespace Ralrarex.Tests.Flex
@@ -42,7 +45,7 @@ namespace Ralrarex.Tests.Flex
         private const ushort ResetRegister = 100;
 
         private readonly FlexModBusSensor _device = new();
-        private readonly FlexTestMaster _master;
+        private readonly FlexMaster _master;
         private readonly NotificationService _notifications = new(new EventAggregator());
 
         public FlexSensorTests()
@@ -52,10 +55,12 @@ namespace Ralrarex.Tests.Flex
             _device.HoldingRegisters[DampingRegister] = 100;
             _device.HoldingRegisters[ConfigOkRegister] = 1;
             _device.HoldingRegisters[ResetRegister] = 0;
-            _master = new FlexTestMaster(_device);
+            _master = new FlexMaster(_device, new ModBusSensorFactory(new SensorOnStandIn.Names(), new FlexFactorySelector()), new FlexProtocolFactory());
         }
 
-        private static string FddText => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Flex", "TestPbmx.fdd"));
+        private static string FddFolder => Path.Combine(new DefaultPathConfiguration().AssetsPath, FddFileProvider.FddFolderName);
+
+        private static string FddText => File.ReadAllText(Path.Combine(FddFolder, "TestPbmx.fdd"));
 
         private async Task<IFlexSensor> Connect()
         {
@@ -120,7 +125,7 @@ namespace Ralrarex.Tests.Flex
         public async Task Batch_write_holds_changes_back_and_writes_them_inside_the_config_flag()
         {
             var sensor = await Connect();
-            var syncEngine = new VariableSyncManager(new NoRestore()).GetSyncEngine(sensor);
+            var syncEngine = new VariableSyncManager(new VariableRestoreManager()).GetSyncEngine(sensor);
             var handler = new FlexParameterValueChangeHandler(sensor, syncEngine, new BatchWriteProcessHooks(), _notifications, 0);
             await FirstSyncDone(sensor);
             var damping = sensor.GetVariable<ISensorVariable<ulong?>>("DampingTimeMS");
@@ -145,7 +150,7 @@ namespace Ralrarex.Tests.Flex
             _device.ResetRegister = ResetRegister;
             _device.FactoryValues[DampingRegister] = 50;
             var sensor = await Connect();
-            var syncManager = new VariableSyncManager(new NoRestore());
+            var syncManager = new VariableSyncManager(new VariableRestoreManager());
             var services = new ContainerBuilder();
             services.RegisterInstance(_notifications).As<INotificationService>();
             services.RegisterInstance(syncManager).As<IVariableSyncManager>();
@@ -167,12 +172,9 @@ namespace Ralrarex.Tests.Flex
         [Fact]
         public void Fdd_descriptions_and_connections_are_imported_and_a_broken_file_is_left_out()
         {
-            var assets = Directory.CreateTempSubdirectory("flex-fdd");
-            var fdd = Directory.CreateDirectory(Path.Combine(assets.FullName, FddFileProvider.FddFolderName));
-            File.WriteAllText(Path.Combine(fdd.FullName, "pbmx.fdd"), FddText);
-            File.WriteAllText(Path.Combine(fdd.FullName, "broken.fdd"), "{ \"Name\": ");
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "Flex", "DeviceConnections.json"), Path.Combine(fdd.FullName, FddFileProvider.DeviceConnectionsFileName));
-            var manager = new FlexDescriptionManager(new FddFileProvider(new Paths(assets.FullName)), new FddParser());
+            var broken = Path.Combine(FddFolder, "broken.fdd");
+            File.WriteAllText(broken, "{ \"Name\": ");
+            var manager = new FlexDescriptionManager(new FddFileProvider(new DefaultPathConfiguration()), new FddParser());
 
             var description = manager.GetDeviceDescription(55659).DeviceDescription;
 
@@ -183,7 +185,7 @@ namespace Ralrarex.Tests.Flex
             Assert.Equal(3, description.Variables.OfType<ModBusCombinedVariable>().First().SubVariables.Count);
             Assert.IsType<ModBusCommand>(description.Commands.Single());
             Assert.Equal(new ushort[] { 55659 }, manager.GetConnections().Single().DeviceIds);
-            assets.Delete(true);
+            File.Delete(broken);
         }
 
         [Fact]
@@ -246,17 +248,6 @@ namespace Ralrarex.Tests.Flex
         private sealed class PbmxModelType : IDeviceModelTypeProvider
         {
             public Type GetDeviceModelType(ISensor sensor) => typeof(PbmxModel);
-        }
-
-        private sealed class Paths(string assets) : IPathConfiguration
-        {
-            public string DataPath => assets;
-            public string LogPath => assets;
-            public string TempPath => assets;
-            public string UserDataPath => assets;
-            public string AssetsPath => assets;
-            public string DbcPath => assets;
-            public string SpnPath => assets;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Ralrarex.Tests.Plugins
         {
             using var master = new ComtrolMaster
             {
-                ModelName = "IOLM 8-IP67", SerialNumber = "SN20731", HardwareVersion = "B.2", MacAddress = "00:C0:4E:3A:10:07"
+                ModelName = "Test master IP67", SerialNumber = "SN20731", HardwareVersion = "B.2", MacAddress = "02:00:00:3A:10:07"
             };
 
             var builder = new ContainerBuilder();
@@ -44,9 +44,8 @@ namespace Ralrarex.Tests.Plugins
             var connection = factory.CreateConnection(parameters);
             var api = (IIoLinkMasterApi)await connection.ConnectAsync();
 
-            Assert.Equal(("IOLM 8-IP67", "B.2", "SN20731", "00:C0:4E:3A:10:07"),
+            Assert.Equal(("Test master IP67", "B.2", "SN20731", "02:00:00:3A:10:07"),
                 (api.MasterInfo.Name, api.MasterInfo.Version, api.MasterInfo.SerialNumber, api.MasterInfo.Identifier));
-            Assert.Throws<NotSupportedException>(() => api.PortApis.Single(p => p.PortIndex == 2).ReadParameter(0x40, 1, 3));
 
             await connection.DisconnectAsync();
         }

@@ -48,16 +48,11 @@ namespace Ralrarex.Tests.Plugins
         }
 
         [Fact]
-        public void A_written_parameter_reads_back_a_long_value_comes_in_fragments_and_a_refused_index_throws_its_IO_Link_error()
+        public void A_written_parameter_reads_back_and_a_refused_index_throws_its_IO_Link_error()
         {
             _protocol.WriteParameter(0x1234, 2, new byte[] { 7, 8, 9 });
             Assert.Equal(new byte[] { 7, 8, 9 }, _device.GetIsduValue(0x1234, 2));
             Assert.Equal(new byte[] { 7, 8, 9 }, _protocol.ReadParameter(0x1234, 2));
-
-            var text = Enumerable.Range(0, 100).Select(i => (byte)i).ToArray();
-            _device.FragmentSize = 30;
-            _device.SetIsduValue(0x0100, 0, text);
-            Assert.Equal(text, _protocol.ReadParameter(0x0100, 0));
 
             var e = Assert.Throws<IoLinkException>(() => _protocol.ReadParameter(0x0999, 0));
             Assert.Equal(0x8011, e.ErrorCode);

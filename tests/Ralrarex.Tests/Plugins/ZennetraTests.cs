@@ -29,9 +29,9 @@ namespace Ralrarex.Tests.Plugins
         [Fact]
         public async Task The_master_is_found_and_read_and_its_port_serves_parameters_process_data_and_an_event()
         {
-            using var master = new ZennetraMaster { Name = "AL1350-7" };
+            using var master = new ZennetraMaster { Name = "Test master 7" };
             master.Set("/deviceinfo/vendor", "zennetra");
-            master.Set("/deviceinfo/productcode", "AL1350");
+            master.Set("/deviceinfo/productcode", "TM8");
             master.Set("/deviceinfo/swrevision", "2.1.7");
             master.Set("/deviceinfo/serialnumber", "000423");
             for (var i = 1; i <= 8; i++)
@@ -55,7 +55,7 @@ namespace Ralrarex.Tests.Plugins
             var connection = factory.CreateConnection(parameters);
             var api = (IIoLinkMasterApi)await connection.ConnectAsync();
 
-            Assert.Equal(("zennetra AL1350", "2.1.7", "000423", "AL1350-7"),
+            Assert.Equal(("zennetra TM8", "2.1.7", "000423", "Test master 7"),
                 (api.MasterInfo.Name, api.MasterInfo.Version, api.MasterInfo.SerialNumber, api.MasterInfo.Identifier));
             Assert.Equal(4, api.PortApis.Count());
             var port = api.PortApis.First();
