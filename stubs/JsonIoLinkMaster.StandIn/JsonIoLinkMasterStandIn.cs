@@ -57,10 +57,7 @@ namespace JsonIoLinkMaster.StandIn
         /// The master's identification.
         /// </summary>
         public int VendorId { get; set; }
-        public int MasterId { get; set; }
-        public string ProductName { get; set; } = "";
         public string SerialNumber { get; set; } = "";
-        public string FirmwareRevision { get; set; } = "";
 
         /// <summary>
         /// Ports 1 to 8.
@@ -115,10 +112,7 @@ namespace JsonIoLinkMaster.StandIn
                 Json(response, new JObject
                 {
                     ["vendorId"] = VendorId,
-                    ["masterId"] = MasterId,
-                    ["serialNumber"] = SerialNumber,
-                    ["productName"] = ProductName,
-                    ["firmwareRevision"] = FirmwareRevision
+                    ["serialNumber"] = SerialNumber
                 });
                 return;
             }
@@ -159,11 +153,11 @@ namespace JsonIoLinkMaster.StandIn
             var route = match.Groups[2].Value;
             if (route == "processdata/getdata/value")
             {
-                Json(response, ProcessData(port.ProcessDataIn, port.ProcessDataInValid));
+                Json(response, ProcessData(port.ProcessDataIn));
             }
             else if (route == "processdata/setdata/value")
             {
-                Json(response, ProcessData(port.ProcessDataOut, true));
+                Json(response, ProcessData(port.ProcessDataOut));
             }
             else if (route == "processdata/value" && post)
             {
@@ -204,9 +198,9 @@ namespace JsonIoLinkMaster.StandIn
             }
         }
 
-        private static JObject ProcessData(byte[] data, bool valid)
+        private static JObject ProcessData(byte[] data)
         {
-            return new JObject { ["iolink"] = new JObject { ["valid"] = valid, ["value"] = new JArray(data.Select(b => (int)b)) } };
+            return new JObject { ["iolink"] = new JObject { ["valid"] = true, ["value"] = new JArray(data.Select(b => (int)b)) } };
         }
 
         #region Authentication
@@ -299,7 +293,6 @@ namespace JsonIoLinkMaster.StandIn
         public Dictionary<(int Index, int Subindex), byte[]> Parameters { get; } = new Dictionary<(int Index, int Subindex), byte[]>();
 
         public byte[] ProcessDataIn { get; set; } = [];
-        public bool ProcessDataInValid { get; set; } = true;
         public byte[] ProcessDataOut { get; set; } = [];
 
         /// <summary>
