@@ -86,7 +86,6 @@ namespace Ixxat.Vci4.Bal.Can
     /// </summary>
     public enum CanMsgError : byte
     {
-        None = 0,
         StuffError = 1,
         FormatError = 2,
         Acknowledge = 3,
@@ -112,7 +111,6 @@ namespace Ixxat.Vci4.Bal.Can
     [Flags]
     public enum CanOperatingModes
     {
-        Undefined = 0,
         Standard = 1,
         Extended = 2,
         ErrFrame = 4
