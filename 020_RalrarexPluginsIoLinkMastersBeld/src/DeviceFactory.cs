@@ -13,7 +13,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Belden
     /// Discovers masters that match the vendor and device ids in Constants, and creates connections
     /// for them.
     /// </summary>
-    public class DeviceFactory : EthernetDeviceFactoryBase, IDeviceFactory
+    public class DeviceFactory : EthernetDeviceFactoryBase, IDeviceFactory, IDiscoverableDevice
     {
         private readonly IAuthenticationCredentialService _authenticationCredentialService;
         private readonly IJsonIoLinkApiFactory _jsonIoLinkApiFactory;
