@@ -190,6 +190,10 @@ public static class ContainerConfiguration
         builder.RegisterType<ItemSelectorNavigator>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<ToastBarViewModel>().AsSelf().SingleInstance();
         builder.RegisterType<SelectedTabReminder>().As<ISelectedTabReminder>().SingleInstance();
+        builder.RegisterType<Visuals.ChartArea.Configuration.ChartConfigurationManager>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Visuals.ChartArea.Charts.ChartFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Visuals.ChartArea.PersistentStorage.CsvChartDataStorage>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Visuals.ChartArea.ChartAreaFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
     }
@@ -206,6 +210,7 @@ public static class ContainerConfiguration
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();
         builder.RegisterType<NetworkStateService>().As<INetworkStateService>().SingleInstance();
         builder.RegisterType<PluginManager>().As<IPluginManager>().SingleInstance();
+        builder.RegisterType<LastUsedPathsService>().As<ILastUsedPathsService>().SingleInstance();
         builder.RegisterType<SignalDayChanged>().As<Common.Utils.ISignalDayChanged>().SingleInstance();
         builder.RegisterType<UpdateService>().As<IUpdateService>().SingleInstance();
         builder.RegisterType<UserFeedbackService>().As<Common.Services.UserFeedback.IUserFeedbackService>().SingleInstance();
