@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
@@ -13,6 +14,8 @@ using Ralrarex.Common.App;
 using Ralrarex.Common.Communication.Events;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Logging;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.Resources;
 using Ralrarex.Ui.Registrations;
 using Ralrarex.Ui.ViewModels;
 using Ralrarex.Visuals.Dialogs;
@@ -21,8 +24,8 @@ namespace Ralrarex.Ui;
 
 /// <summary>
 /// The program's start: sets up logging and paths, builds the container that Caliburn's IoC answers
-/// from, starts every startable component, shows the shell and closes (or restarts) the program
-/// when asked to.
+/// from, loads the plugins, starts every startable component, shows the shell and closes (or
+/// restarts) the program when asked to.
 /// </summary>
 public class AppBootstrapper : BootstrapperBase, IHandle<RequestShutdownEvent>
 {
@@ -85,12 +88,39 @@ public class AppBootstrapper : BootstrapperBase, IHandle<RequestShutdownEvent>
 
     protected override async void OnStartup(object sender, StartupEventArgs e)
     {
+        LoadPlugins();
+
         foreach (var startableComponent in _container.Resolve<IEnumerable<IStartableComponent>>())
         {
             await startableComponent.Start();
         }
 
         await DisplayRootViewForAsync(typeof(IShell));
+    }
+
+    /// <summary>
+    /// Makes the plugins (each adds its assembly to Caliburn's AssemblySource), puts their resources
+    /// among the program's, tells them they are loaded and initializes their modules.
+    /// </summary>
+    private void LoadPlugins()
+    {
+        var plugins = _container.Resolve<IEnumerable<IPlugin>>().ToList();
+        foreach (var resources in _container.Resolve<IEnumerable<IResourceProvider>>().SelectMany(p => p.GetResources()).OfType<ResourceDictionary>())
+        {
+            Application.Resources.MergedDictionaries.Add(resources);
+        }
+
+        foreach (var plugin in plugins)
+        {
+            plugin.OnLoaded();
+        }
+
+        foreach (var module in _container.Resolve<ComponentManager>().ActiveModules)
+        {
+            module.OnInitialize();
+            module.OnInitializeItemSelector();
+            module.OnInitialized();
+        }
     }
 
     protected override void OnExit(object sender, EventArgs e)
