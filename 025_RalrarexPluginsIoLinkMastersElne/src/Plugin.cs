@@ -1,6 +1,8 @@
+using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
+
 namespace Ralrarex.Plugins.IoLinkMasters.Elnero;
 
-public class Plugin
+public class Plugin : IIoLinkMasterPlugin
 {
     public string PluginDisplayName => "Tmg";
 
@@ -15,4 +17,12 @@ public class Plugin
     public int PluginMajorVersion => 1;
 
     public int PluginMinorVersion => 0;
+
+    public void Dispose()
+    {
+    }
+
+    public void OnLoaded()
+    {
+    }
 }
