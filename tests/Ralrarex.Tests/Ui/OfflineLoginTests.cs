@@ -51,6 +51,10 @@ namespace Ralrarex.Tests.Ui
         public async Task WrongPasswordAndExpiredTokenAreRefused()
         {
             using var container = StartTests.BuildContainer();
+            // A token that is not signed does not set the machine up for offline login.
+            File.WriteAllText(Path.Combine(_tokenFolder, "unsigned.xml"), "<OfflineUser />");
+            Assert.False(container.Resolve<IOfflineActivationChecker>().IsOfflineLoginActive());
+            File.Delete(Path.Combine(_tokenFolder, "unsigned.xml"));
             WriteToken("valid.xml", DateTime.UtcNow.AddDays(90));
             Assert.True(container.Resolve<IOfflineActivationChecker>().IsOfflineLoginActive());
 
