@@ -93,10 +93,5 @@ namespace Caliburn.Micro
             var windowManager = IoC.Get<IWindowManager>();
             return windowManager.ShowWindowAsync(IoC.GetInstance(viewModelType, null), null, settings);
         }
-
-        protected Task DisplayRootViewForAsync<TViewModel>(IDictionary<string, object> settings = null)
-        {
-            return DisplayRootViewForAsync(typeof(TViewModel), settings);
-        }
     }
 }

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
@@ -13,9 +12,9 @@ namespace Caliburn.Micro
 {
     /// <summary>
     /// <c>cal:Message.Attach</c>: calls a method of the element's DataContext when an event fires.
-    /// Forms: <c>Method</c> (the element's default event), <c>Method($dataContext)</c>, and
-    /// <c>[Event Name] = [Action Method(args)]</c>, several separated by ';'. Arguments: $dataContext,
-    /// $eventArgs, $source, $this, or a literal. A <c>CanMethod</c> property that is false blocks the call.
+    /// Forms: <c>Method</c> (a button's Click) and <c>[Event Name] = [Action Method(args)]</c>, several
+    /// separated by ';'. The one argument the views pass is $dataContext. A <c>CanMethod</c> property
+    /// that is false blocks the call.
     /// </summary>
     public static class Message
     {
@@ -40,20 +39,11 @@ namespace Caliburn.Micro
             foreach (var part in text.Split(';').Where(p => !string.IsNullOrWhiteSpace(p)))
             {
                 var match = LongForm.Match(part);
-                var eventName = match.Success ? match.Groups["event"].Value : DefaultEventName(element);
+                var eventName = match.Success ? match.Groups["event"].Value : nameof(ButtonBase.Click);
                 var action = match.Success ? match.Groups["action"].Value : part.Trim();
                 Hook(element, eventName, action);
             }
         }
-
-        private static string DefaultEventName(FrameworkElement element) => element switch
-        {
-            ButtonBase => nameof(ButtonBase.Click),
-            MenuItem => nameof(MenuItem.Click),
-            TextBox => nameof(TextBox.TextChanged),
-            Selector => nameof(Selector.SelectionChanged),
-            _ => nameof(UIElement.MouseLeftButtonUp)
-        };
 
         private static void Hook(FrameworkElement element, string eventName, string action)
         {
@@ -109,12 +99,7 @@ namespace Caliburn.Micro
                     return;
                 }
 
-                var parameters = method.GetParameters();
-                var values = new object[_arguments.Length];
-                for (var i = 0; i < _arguments.Length; i++)
-                {
-                    values[i] = Resolve(_arguments[i], sender, eventArgs, parameters[i].ParameterType);
-                }
+                var values = _arguments.Select(Resolve).ToArray();
 
                 if (method.Invoke(target, values) is Task task)
                 {
@@ -130,22 +115,11 @@ namespace Caliburn.Micro
                     : LogicalTreeHelper.GetParent(d);
             }
 
-            private object Resolve(string argument, object sender, object eventArgs, Type type)
+            private object Resolve(string argument)
             {
-                switch (argument.ToLowerInvariant())
-                {
-                    case "$datacontext":
-                        return _element.DataContext;
-                    case "$eventargs":
-                        return eventArgs;
-                    case "$source":
-                        return sender;
-                    case "$this":
-                        return _element;
-                }
-
-                var literal = argument.Trim('\'', '"');
-                return type == typeof(string) ? literal : Convert.ChangeType(literal, type);
+                return argument.Equals("$dataContext", StringComparison.OrdinalIgnoreCase)
+                    ? _element.DataContext
+                    : throw new NotSupportedException($"Argument {argument} is not passed by the views.");
             }
         }
     }

@@ -15,17 +15,9 @@ namespace Caliburn.Micro
             DependencyProperty.RegisterAttached("Model", typeof(object), typeof(View),
                 new PropertyMetadata(null, OnModelChanged));
 
-        public static readonly DependencyProperty ContextProperty =
-            DependencyProperty.RegisterAttached("Context", typeof(object), typeof(View),
-                new PropertyMetadata(null));
-
         public static object GetModel(DependencyObject d) => d.GetValue(ModelProperty);
 
         public static void SetModel(DependencyObject d, object value) => d.SetValue(ModelProperty, value);
-
-        public static object GetContext(DependencyObject d) => d.GetValue(ContextProperty);
-
-        public static void SetContext(DependencyObject d, object value) => d.SetValue(ContextProperty, value);
 
         private static void OnModelChanged(DependencyObject targetLocation, DependencyPropertyChangedEventArgs args)
         {
@@ -37,26 +29,13 @@ namespace Caliburn.Micro
             UIElement view = null;
             if (args.NewValue != null)
             {
-                var context = GetContext(targetLocation);
-                view = ViewLocator.LocateForModel(args.NewValue, context);
-                ViewModelBinder.Bind(args.NewValue, view, context);
+                view = ViewLocator.LocateForModel(args.NewValue);
+                ViewModelBinder.Bind(args.NewValue, view, null);
             }
 
-            switch (targetLocation)
+            if (targetLocation is ContentControl contentControl)
             {
-                case ContentControl contentControl:
-                    contentControl.Content = view;
-                    break;
-                case Border border:
-                    border.Child = view;
-                    break;
-                case Panel panel:
-                    panel.Children.Clear();
-                    if (view != null)
-                    {
-                        panel.Children.Add(view);
-                    }
-                    break;
+                contentControl.Content = view;
             }
         }
     }

@@ -1,7 +1,6 @@
 // Stands in for Caliburn.Micro's WindowManager (platform package Caliburn.Micro, not served here).
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
@@ -11,7 +10,7 @@ namespace Caliburn.Micro
     /// <summary>
     /// Shows a view model in a window: its view (found by the naming rule) is the window or becomes the
     /// window's content, bound to the model, titled by its DisplayName; the model is activated when
-    /// shown and deactivated (closed) with the window. Settings set window properties by name.
+    /// shown and deactivated (closed) with the window.
     /// </summary>
     public class WindowManager : IWindowManager
     {
@@ -60,8 +59,6 @@ namespace Caliburn.Micro
                 window.SetBinding(Window.TitleProperty, new Binding(nameof(IHaveDisplayName.DisplayName)) { Mode = BindingMode.TwoWay });
             }
 
-            ApplySettings(window, settings);
-
             if (rootModel is IActivate activate)
             {
                 await activate.ActivateAsync();
@@ -73,19 +70,6 @@ namespace Caliburn.Micro
             }
 
             return window;
-        }
-
-        private static void ApplySettings(object target, IDictionary<string, object> settings)
-        {
-            if (settings == null)
-            {
-                return;
-            }
-
-            foreach (var pair in settings)
-            {
-                target.GetType().GetProperty(pair.Key, BindingFlags.Public | BindingFlags.Instance)?.SetValue(target, pair.Value);
-            }
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stands in for DevExpress.Xpf.Grid's tree list (packages DevExpress.Wpf.Grid, not served here):
 // plain WPF controls holding the rows, the focused node and the grid menu event the code uses.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -30,42 +29,15 @@ namespace DevExpress.Xpf.Grid
     public abstract class DataViewBase : Control
     {
         public event GridMenuEventHandler ShowGridMenu;
-
-        protected void RaiseShowGridMenu(GridMenuEventArgs e)
-        {
-            ShowGridMenu?.Invoke(this, e);
-        }
     }
 
     /// <summary>
-    /// The tree list control; its rows are its ItemsSource, its view does the navigation.
+    /// The tree list control; its view does the navigation.
     /// </summary>
     [ContentProperty(nameof(View))]
     public class TreeListControl : Control
     {
-        public static readonly DependencyProperty ItemsSourceProperty =
-            DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(TreeListControl));
-
-        private TreeListView _view;
-
-        public IEnumerable ItemsSource
-        {
-            get => (IEnumerable)GetValue(ItemsSourceProperty);
-            set => SetValue(ItemsSourceProperty, value);
-        }
-
-        public TreeListView View
-        {
-            get => _view;
-            set
-            {
-                _view = value;
-                if (value != null)
-                {
-                    value.Grid = this;
-                }
-            }
-        }
+        public TreeListView View { get; set; }
     }
 
     /// <summary>
@@ -102,8 +74,6 @@ namespace DevExpress.Xpf.Grid
     public class TreeListView : DataViewBase
     {
         private readonly List<TreeListNode> _nodes = new List<TreeListNode>();
-
-        public TreeListControl Grid { get; internal set; }
 
         public IList<TreeListNode> Nodes => _nodes;
 

@@ -7,34 +7,12 @@ using System.Windows.Media.Animation;
 namespace Microsoft.Xaml.Behaviors
 {
     /// <summary>
-    /// Something attached to one element: Attach sets AssociatedObject and calls OnAttached, Detach
-    /// calls OnDetaching and clears it.
+    /// Something attached to one element, its AssociatedObject. No view attaches one, so nothing
+    /// attaches or detaches it here.
     /// </summary>
     public abstract class AttachableBase<T> : Animatable where T : DependencyObject
     {
-        public T AssociatedObject { get; private set; }
-
-        public void Attach(DependencyObject dependencyObject)
-        {
-            if (ReferenceEquals(dependencyObject, AssociatedObject))
-            {
-                return;
-            }
-
-            if (AssociatedObject != null)
-            {
-                throw new InvalidOperationException("An instance can be attached to one object only.");
-            }
-
-            AssociatedObject = (T)dependencyObject;
-            OnAttached();
-        }
-
-        public void Detach()
-        {
-            OnDetaching();
-            AssociatedObject = null;
-        }
+        public T AssociatedObject { get; }
 
         protected virtual void OnAttached()
         {
@@ -55,18 +33,10 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     /// <summary>
-    /// An action a trigger runs: CallInvoke runs Invoke while the action is attached.
+    /// An action a trigger runs through Invoke.
     /// </summary>
     public abstract class TriggerAction<T> : AttachableBase<T> where T : DependencyObject
     {
-        public void CallInvoke(object parameter)
-        {
-            if (AssociatedObject != null)
-            {
-                Invoke(parameter);
-            }
-        }
-
         protected abstract void Invoke(object parameter);
     }
 }

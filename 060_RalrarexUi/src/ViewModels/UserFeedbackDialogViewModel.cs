@@ -419,7 +419,7 @@ namespace Ralrarex.Ui.ViewModels {
 			try {
 				// Only today's log file is attached, e.g. log-20240131.xlog; if it does not exist
 				// nothing is copied.
-				var logFilePath = Path.Combine(_pathConfiguration.LogPath, $"log-{DateTime.Today:yyyyMMdd}.xlog");
+				var logFilePath = Path.Combine(_pathConfiguration.DataPath, "logs", $"log-{DateTime.Today:yyyyMMdd}.xlog");
 				var logFileInfo = new FileInfo(logFilePath);
 				if (logFileInfo.Exists) {
 					logFileInfo.CopyTo(Path.Combine(ticketDirectoryInfo.FullName, "logfile.xlog"));

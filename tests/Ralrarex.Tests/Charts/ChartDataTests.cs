@@ -38,13 +38,14 @@ namespace Ralrarex.Tests.Charts
             // Meters from the device, millimeters on the chart.
             using var dataSource = new NumericSignalOverTimeDataSource(signal, 1000);
             var charted = new List<OverTimeGraphData>();
-            dataSource.DataAdded += (s, data) => { lock (charted) charted.AddRange(data); };
+            using var added = new SemaphoreSlim(0);
+            dataSource.DataAdded += (s, data) => { lock (charted) charted.AddRange(data); added.Release(); };
 
             signal.AssignDevice(setup.Sensor);
             setup.Device.SendProcessDataIn(new byte[] { 0xFF, 0x38, 0x01 });
-            for (var i = 0; i < 100 && charted.Count == 0; i++) Thread.Sleep(20);
+            Assert.True(added.Wait(TimeSpan.FromSeconds(10)));
             setup.Device.SendProcessDataIn(new byte[] { 0x01, 0x2C, 0x00 });
-            for (var i = 0; i < 100 && charted.Count < 2; i++) Thread.Sleep(20);
+            Assert.True(added.Wait(TimeSpan.FromSeconds(10)));
 
             lock (charted)
             {
@@ -102,7 +103,6 @@ namespace Ralrarex.Tests.Charts
         public void Histogram_data_is_exported_to_csv_with_its_bins_edges_and_units()
         {
             var path = Path.Combine(Path.GetTempPath(), $"histogram-{Guid.NewGuid():N}.csv");
-            var notifications = new List<UserNotification>();
             var aggregator = new EventAggregator();
             var notificationService = new NotificationService(aggregator);
             var storage = new CsvChartDataStorage(notificationService);

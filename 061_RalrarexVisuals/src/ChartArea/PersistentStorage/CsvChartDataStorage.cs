@@ -70,7 +70,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     true);
                 _notificationService.NotifyInfo("Chart data saved",
                     $"Click to open \"{filePath}\"",
-                    new DisplayOptions(DisplayDuration.For5Seconds),
+                    new DisplayOptions(DisplayDuration.Short),
                     action);
             }
             catch (IOException ex)
@@ -122,7 +122,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     WriteDataToCsv(dataRows, filePath);
                 });
 
-                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.For5Seconds));
+                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.Short));
                 // Awaiting rethrows any export exception so that it reaches the catch blocks.
                 await exportTask;
             }
@@ -141,7 +141,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
 
         private void HandleException(Exception e, string notificationMessage)
         {
-            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.For30Seconds), null);
+            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.Long), null);
             Logger.Warning(e, "Error in saving chart data to csv.");
         }
 
