@@ -7,9 +7,8 @@ namespace FeatureToggle
 {
     /// <summary>
     /// A feature switch whose state is set by configuration under the key "FeatureToggle.{class name}":
-    /// an environment variable of that name, else a line "key=true|false" in the file
-    /// FeatureToggles.config beside the program. A toggle that is configured nowhere is an error,
-    /// so a feature is never switched on or off by accident.
+    /// a line "key=true|false" in the file FeatureToggles.config beside the program. A toggle that is
+    /// configured nowhere is an error, so a feature is never switched on or off by accident.
     /// </summary>
     public abstract class SimpleFeatureToggle : IFeatureToggle
     {
@@ -20,11 +19,7 @@ namespace FeatureToggle
             get
             {
                 var key = "FeatureToggle." + GetType().Name;
-                var value = Environment.GetEnvironmentVariable(key);
-                if (value == null)
-                {
-                    ReadConfigFile().TryGetValue(key, out value);
-                }
+                ReadConfigFile().TryGetValue(key, out var value);
 
                 if (value == null)
                 {

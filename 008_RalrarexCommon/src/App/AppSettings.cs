@@ -8,7 +8,7 @@ namespace Ralrarex.Common.App
     /// <summary>
     /// The program's settings beside it: appSettings.json (values by name, nested ones by a path such
     /// as "Backend:DefaultUri") and, for feature toggles, the key "FeatureToggle.{name}" as the
-    /// FeatureToggle library reads it (an environment variable, else a line in FeatureToggles.config).
+    /// FeatureToggle library reads it (a line in FeatureToggles.config).
     /// A setting that is missing reads as null.
     /// </summary>
     public class AppSettings
@@ -52,12 +52,6 @@ namespace Ralrarex.Common.App
         public string GetFeatureToggle(string name)
         {
             var key = "FeatureToggle." + name;
-            var value = Environment.GetEnvironmentVariable(key);
-            if (value != null)
-            {
-                return value;
-            }
-
             var file = Path.Combine(_folder, FeatureToggleFileName);
             if (!File.Exists(file))
             {

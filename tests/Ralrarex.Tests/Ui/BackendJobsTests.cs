@@ -59,8 +59,8 @@ namespace Ralrarex.Tests.Ui
         {
             Directory.CreateDirectory(Path.Combine(_folder, "backend", "update"));
             File.WriteAllText(Path.Combine(_folder, "backend", "update", "update_Standard.txt"), "99.1.0\nhttps://downloads.example/setup.exe\n");
-            const string toggle = "FeatureToggle.SoftwareUpdateFeature";
-            Environment.SetEnvironmentVariable(toggle, "true");
+            var toggles = Path.Combine(AppContext.BaseDirectory, AppSettings.FeatureToggleFileName);
+            File.WriteAllText(toggles, "FeatureToggle.SoftwareUpdateFeature=true");
             try
             {
                 // As the container builds it, with core services that have no window manager (a WPF
@@ -76,7 +76,7 @@ namespace Ralrarex.Tests.Ui
             }
             finally
             {
-                Environment.SetEnvironmentVariable(toggle, null);
+                File.Delete(toggles);
             }
         }
 

@@ -84,22 +84,22 @@ namespace Ralrarex.Tests.Ui
         [Fact]
         public void MissingOrPastLicenceDateStopsTheStart()
         {
-            const string key = "FeatureToggle." + nameof(LicenseValidUntilFeature);
+            const string key = "FeatureToggle." + nameof(LicenseValidUntilFeature) + "=";
+            var file = Path.Combine(AppContext.BaseDirectory, AppSettings.FeatureToggleFileName);
             var toggles = new FeatureToggleProvider();
             try
             {
-                Environment.SetEnvironmentVariable(key, null);
                 Assert.False(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
 
-                Environment.SetEnvironmentVariable(key, DateTime.Today.AddDays(-1).ToString("d"));
+                File.WriteAllText(file, key + DateTime.Today.AddDays(-1).ToString("d"));
                 Assert.False(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
 
-                Environment.SetEnvironmentVariable(key, DateTime.Today.ToString("d"));
+                File.WriteAllText(file, key + DateTime.Today.ToString("d"));
                 Assert.True(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
             }
             finally
             {
-                Environment.SetEnvironmentVariable(key, null);
+                File.Delete(file);
             }
         }
 
