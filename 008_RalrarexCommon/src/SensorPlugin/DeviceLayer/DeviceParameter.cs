@@ -6,7 +6,7 @@ using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object>;
+using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object>;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;

@@ -8,6 +8,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     /// </summary>
     public interface IHistogramParameterCollection : IDeviceAssignable, ISyncable, IHaveStartAndStoppableRefreshTrigger, IDisposable
     {
-        event EventHandler<DeviceModel.ValueChangedEventArgs<IEnumerable<ulong>>> ValuesChanged;
+        event EventHandler<DeviceModel.Parameters.ValueChangedEventArgs<IEnumerable<ulong>>> ValuesChanged;
 
         /// <summary>
         /// Interval between cyclic updates, in milliseconds. It can be set here.

@@ -2,6 +2,7 @@ using System;
 using System.Reactive.Subjects;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

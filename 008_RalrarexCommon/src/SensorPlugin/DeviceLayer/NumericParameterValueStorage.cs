@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

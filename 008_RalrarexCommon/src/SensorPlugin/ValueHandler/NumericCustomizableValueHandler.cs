@@ -1,6 +1,7 @@
 using System;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.ValueHandler
 {

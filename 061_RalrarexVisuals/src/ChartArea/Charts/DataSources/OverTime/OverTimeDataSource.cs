@@ -273,7 +273,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime
             DataAdded?.Invoke(this, new List<OverTimeGraphData>{new OverTimeGraphData(e.AcquisitionTime, e.Value * _factor)});
         }
 
-        private void MdcSourceParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+        private void MdcSourceParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
         {
             // Signals are updated before parameters, and each only when it has entries.
             if (_mdcDependentSignals.Any())

@@ -74,7 +74,7 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary
             };
         }
 
-        private void Parameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+        private void Parameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
         {
             DataChanged?.Invoke(this, GenerateNewSamples());
         }

@@ -29,7 +29,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachButtonWithState.StateHandl
         /// Any value-change notification is forwarded, even when the boolean did not actually
         /// change.
         /// </summary>
-        private void BoolParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+        private void BoolParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
         {
             StateChanged?.Invoke(this, new StateChangedEventArgs(State));
         }

@@ -65,7 +65,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachButtonWithState.StateHandl
             State = GetStateFromParameter();
         }
 
-        private void StateParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+        private void StateParameter_ValueChanged(object sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
         {
             UpdateState();
         }

@@ -1,6 +1,7 @@
 using System;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {

@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using ISsc4AutoResetModeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.ISsc4AutoResetModeParameter;
 
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4
 {
     /// <summary>

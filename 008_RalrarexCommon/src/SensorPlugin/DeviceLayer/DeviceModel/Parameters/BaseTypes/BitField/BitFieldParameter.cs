@@ -3,6 +3,7 @@ using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.BitField
 {

@@ -1,0 +1,23 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led
+{
+    /// <summary>
+    /// Shares one States enum across all LED mode parameters, and each subclass picks the subset of
+    /// states and the raw codes that its LED supports.
+    /// </summary>
+    public class LedModeParameterBase : StateParameterDecoratorBase
+    {
+        public LedModeParameterBase(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public enum States
+        {
+            On,
+
+            Off,
+
+            Inverted
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
+{
+    /// <summary>
+    /// SSC1 polarity, read from a separate variable rather than from the SSC1 configuration
+    /// variable.
+    /// </summary>
+    public class Ssc1ConfigLogicSwitchParameter : StateParameterDecoratorBase, ISsc1ConfigLogicSwitchParameter
+    {
+        public Ssc1ConfigLogicSwitchParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Only Normal and Inverted are offered, although the enum also defines HighActive and
+        /// LowActive.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc1ConfigLogicSwitchParameter>()
+            .WithTitle("Polarity")
+            .WithVariableId("V_NoNcSwitch")
+            .WithSubIndex(91)
+            .WithState(0, States.Normal)
+            .WithState(1, States.Inverted);
+
+        /// <summary>
+        /// Enum values equal the raw device values passed to WithState above.
+        /// </summary>
+        public enum States
+        {
+            Normal = 0,
+            Inverted = 1,
+            [Description("High active")]
+            HighActive = 2,
+            [Description("Low active")]
+            LowActive = 3
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
+{
+    /// <summary>
+    /// Switch mode of output 1, sharing V_SSC1_Config with polarity.
+    /// </summary>
+    public class Ssc1SwitchModeParameter : SscSwitchModeParameterBase, ISsc1SwitchModeParameter
+    {
+        public Ssc1SwitchModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // No states are set here, so the allowed states must come from the base class or the
+            // device description.
+            return new StateParameterBuilder<Ssc1SwitchModeParameter>().WithVariableId("V_SSC1_Config")
+                                                                        .WithSubIndex(2)
+                                                                        .WithTitle("Switch mode");
+        }
+    }
+}

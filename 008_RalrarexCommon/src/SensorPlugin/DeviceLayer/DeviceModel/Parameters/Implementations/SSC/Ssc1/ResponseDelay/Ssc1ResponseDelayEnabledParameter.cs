@@ -1,0 +1,31 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.ResponseDelay
+{
+    /// <summary>
+    /// Switch for the response delay; it shares the device variable "V_SSC_ResponseDelay" with the
+    /// delay value, at sub-index 1.
+    /// </summary>
+    public class Ssc1ResponseDelayEnabledParameter : SscResponseDelayEnabledParameterBase, ISsc1ResponseDelayEnabledParameter
+    {
+        public Ssc1ResponseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            // Raw value 1 maps to Enabled and 0 to Disabled.
+            return new StateParameterBuilder<Ssc1ResponseDelayEnabledParameter>()
+                .WithVariableId("V_SSC_ResponseDelay")
+                .WithSubIndex(1)
+                .WithTitle("Enabled")
+                .WithState(new DeviceState(1L, States.Enabled, null))
+                .WithState(new DeviceState(0L, States.Disabled, null));
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis
+{
+    /// <summary>
+    /// Numeric hysteresis width for SSC2.
+    /// </summary>
+    public class Ssc2HysteresisWidthParameter : LongParameterDecoratorBase, ISsc2HysteresisWidthParameter
+    {
+        public Ssc2HysteresisWidthParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 2 of the hysteresis settings variable is also used by the SSC1 switch point 1
+        /// width.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2HysteresisWidthParameter>()
+            .WithVariableId("V_SSC_HysteresisSettings")
+            .WithSubIndex(2)
+            .WithTitle("Width");
+    }
+}

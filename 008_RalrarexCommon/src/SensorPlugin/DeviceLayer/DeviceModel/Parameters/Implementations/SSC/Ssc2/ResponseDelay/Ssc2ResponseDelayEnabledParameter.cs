@@ -1,0 +1,33 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.ResponseDelay
+{
+    /// <summary>
+    /// On/off switch for the Ssc2 response delay. Only raw 1 (Enabled) and 0 (Disabled) are mapped.
+    /// </summary>
+    public class Ssc2ResponseDelayEnabledParameter : SscResponseDelayEnabledParameterBase, ISsc2ResponseDelayEnabledParameter
+    {
+        public Ssc2ResponseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Sub-index 11 of "V_SSC_ResponseDelay" is the Ssc2 switch, and the delay value is at 12.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<Ssc2ResponseDelayEnabledParameter>()
+                .WithTitle("Enabled")
+                .WithVariableId("V_SSC_ResponseDelay")
+                .WithSubIndex(11)
+                .WithState(new DeviceState(1, States.Enabled))
+                .WithState(new DeviceState(0, States.Disabled));
+        }
+    }
+}
