@@ -13,6 +13,7 @@ namespace Ralrarex.Common.Notifications
         For30Seconds,
         For1Minute,
         For5Minutes,
+        For3Seconds,
         /// <summary>
         /// The names the plugins give the usual durations.
         /// </summary>
@@ -31,6 +32,7 @@ namespace Ralrarex.Common.Notifications
         TenSeconds = For10Seconds,
         ThirtySeconds = For30Seconds,
         OneMinute = For1Minute,
-        FiveMinutes = For5Minutes
+        FiveMinutes = For5Minutes,
+        Seconds3 = For3Seconds
     }
 }

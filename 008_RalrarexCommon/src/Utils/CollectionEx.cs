@@ -10,15 +10,6 @@ namespace Ralrarex.Common.Utils
     public static class CollectionEx
     {
         /// <summary>
-        /// Adds the item and returns it, so it can be added and kept in one expression.
-        /// </summary>
-        public static T AddChained<T>(this ICollection<T> collection, T item)
-        {
-            collection.Add(item);
-            return item;
-        }
-
-        /// <summary>
         /// Adds the items that are not null.
         /// </summary>
         public static void AddValidRange<T>(this ICollection<T> collection, IEnumerable<T> items)
@@ -43,11 +34,6 @@ namespace Ralrarex.Common.Utils
             {
                 item?.Dispose();
             }
-        }
-
-        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
-        {
-            return items == null || !items.Any();
         }
     }
 }

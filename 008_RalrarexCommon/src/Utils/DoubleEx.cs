@@ -66,5 +66,21 @@ namespace Ralrarex.Common.Utils
         {
             return double.Parse(value.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// True when the value is below the other by more than the tolerance.
+        /// </summary>
+        public static bool IsLowerThan(this double value, double other, double tolerance)
+        {
+            return value < other - tolerance;
+        }
+
+        /// <summary>
+        /// True when the value is above the other by more than the tolerance.
+        /// </summary>
+        public static bool IsGreaterThan(this double value, double other, double tolerance)
+        {
+            return value > other + tolerance;
+        }
     }
 }

@@ -21,5 +21,14 @@ namespace Ralrarex.Common.Utils
         {
             return total == 0 ? 0 : (int)(value * 100 / total);
         }
+
+        /// <summary>
+        /// The text when the count is not one, else an empty string: a plural ending, as in
+        /// $"{n} device{n.IfNotOne("s")}".
+        /// </summary>
+        public static string IfNotOne(this int count, string text)
+        {
+            return count == 1 ? string.Empty : text;
+        }
     }
 }

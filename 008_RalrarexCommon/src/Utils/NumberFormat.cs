@@ -97,7 +97,17 @@ namespace Ralrarex.Common.Utils
         /// <summary>
         /// Up to seven decimals and never scientific, so 0.1234567 shows as "0.1234567".
         /// </summary>
-        [Description("0.#######")] GeneralWithoutScientific
+        [Description("0.#######")] GeneralWithoutScientific,
+
+        /// <summary>
+        /// No format given: it stands for the <see cref="Default"/> format.
+        /// </summary>
+        NA = Default,
+
+        /// <summary>
+        /// The older name of <see cref="HexaDecimal"/>.
+        /// </summary>
+        Hex = HexaDecimal
     }
 
     public static class NumberFormatConstants

@@ -22,7 +22,7 @@ namespace Ralrarex.Common.Utils
             return value.HasValue ? value.Value.ToNumberString(numberFormat) : string.Empty;
         }
 
-        public static string ToNumberString(this double value, string format, int maxLength = int.MaxValue)
+        public static string ToNumberString(this double value, string format = null, int maxLength = int.MaxValue)
         {
             return CultureUtils.ToNumberString(value, format, maxLength);
         }

@@ -292,5 +292,8 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Weight]
         [Description("t")]
         Tonne,
+        [PhysicalQuantityAttributes.Weight]
+        [Description("g")]
+        Gram,
     }
 }

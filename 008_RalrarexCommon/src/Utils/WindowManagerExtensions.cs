@@ -34,6 +34,18 @@ namespace Ralrarex.Common.Utils
                 () => parent.Disposed -= OnDisposed);
         }
 
+        /// <summary>
+        /// The dialog closes when the sensor is disposed (it went away).
+        /// </summary>
+        public static Task<bool?> ShowSelfClosingDialogAsync(this IWindowManager windowManager, ISensor sensor, IClose canClose)
+        {
+            void OnDisposing(object sender, EventArgs e) => Execute.OnUIThread(() => canClose.TryCloseAsync());
+
+            return ShowDialogWhile(windowManager, canClose,
+                () => sensor.SensorDisposingEvent += OnDisposing,
+                () => sensor.SensorDisposingEvent -= OnDisposing);
+        }
+
         public static Task<bool?> ShowSelfClosingDialogAsync(this IWindowManager windowManager, IConnectable device, IClose canClose,
             IEnumerable<DeviceState> closeOnStates)
         {

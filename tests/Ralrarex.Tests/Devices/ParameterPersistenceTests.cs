@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Tests.SensorPlugin;
 using Xunit;

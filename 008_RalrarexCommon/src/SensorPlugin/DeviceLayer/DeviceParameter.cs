@@ -10,6 +10,7 @@ using ValueChangedEventArgs = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceMod
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {

@@ -1,9 +1,10 @@
 using Ralrarex.Common.HelpTip;
 using Ralrarex.Common.Interfaces;
+using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups
 {
-    public class DeviceGroupSectionViewModel : DeviceGroupComponentsContainerViewModelBase, IHaveHelpTip
+    public class DeviceGroupSectionViewModel : DeviceGroupComponentsContainerBaseViewModel, IHaveHelpTip
     {
         public DeviceGroupSectionViewModel(string displayName)
         {
@@ -19,7 +20,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups
 
         public bool HelpIsValid { get; set; }
 
-        public void HelpTipButtonPressed(object args)
+        public virtual void HelpTipButtonPressed(object args)
         {
             // The help tip needs a popup host; other arguments are ignored.
             if (!(args is IHavePopup))

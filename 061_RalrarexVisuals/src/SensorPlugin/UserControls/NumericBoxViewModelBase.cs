@@ -166,7 +166,7 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
         {
             value = 0.0;
             if (InputConverter is INumericInputConverter numericInputConverter &&
-                numericInputConverter.TryStringToValue(inputText!, out var doubleValue))
+                numericInputConverter.TryStringToValue(inputText!, out double doubleValue))
             {
                 value = doubleValue;
                 return true;

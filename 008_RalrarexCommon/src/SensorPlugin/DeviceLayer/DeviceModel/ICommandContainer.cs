@@ -9,6 +9,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
         T GetCommand<T>() where T : IDeviceCommand;
 
         bool IsCommandAttached<T>() where T : IDeviceCommand;
+        bool HasCommand<T>() where T : IDeviceCommand;
+        IEnumerable<T> GetAllCommandsOfType<T>() where T : IDeviceCommand;
 
         bool IsCommandBuilt<T>() where T : IDeviceCommand;
 

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.Utils;
@@ -55,9 +54,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
       var max = TypedParameter.Limiter.Max;
       var value = TypedParameter.ScaledValue;
 
-      ParameterValueText = value < min - 0.001 || value > max + 0.001
+      ParameterValueText = value.IsLowerThan(min, 0.001) || value.IsGreaterThan(max, 0.001)
                              ? "---"
-                             : CultureUtils.ToNumberString(value, TypedParameter.NumberFormat.GetDescription());
+                             : value.ToNumberString(TypedParameter.NumberFormat);
     }
 
     public override void Dispose()

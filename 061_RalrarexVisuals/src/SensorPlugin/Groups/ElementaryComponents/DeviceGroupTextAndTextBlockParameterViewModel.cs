@@ -1,10 +1,12 @@
 using System.Linq;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.Utils.MoreLinqEx;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
 {

@@ -12,7 +12,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
             string header1,
             string header2,
             string header3,
-            IObservable<int> rowCountProvider = null)
+            Ralrarex.Common.Interfaces.IObservable<int> rowCountProvider = null)
             : base(new[] { header1, header2, header3 }, rowCountProvider)
         {
         }

@@ -47,12 +47,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates
             SortingIndex = sortingIndex;
         }
 
-        /// <inheritdoc />
-        public override int SortingIndex { get; }
-
         public override string DisplayName => GroupTitles.OperationTime;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Exact type match only; subclasses of an associated document type are not matched.
             return _associatedDocTypes.Where(d => doc.GetType() == d).Any();

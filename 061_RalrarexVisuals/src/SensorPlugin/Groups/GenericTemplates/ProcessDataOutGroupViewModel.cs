@@ -2,9 +2,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Teach;
 using Ralrarex.Common.Utils;
-using Ralrarex.Resources.SensorPlugin;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 

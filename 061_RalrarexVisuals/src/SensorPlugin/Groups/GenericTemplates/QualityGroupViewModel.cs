@@ -5,8 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Resources.SensorPlugin;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Quality;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
 

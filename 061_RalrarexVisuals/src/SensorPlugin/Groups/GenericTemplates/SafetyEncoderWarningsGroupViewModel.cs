@@ -1,13 +1,9 @@
 using Ralrarex.Common.Resources;
-using Ralrarex.Common.Resources.Strings.Monitor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Encoder;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Visuals.Resources;
-using Ralrarex.Visuals.Resources.Strings.Monitor;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Ralrarex.Visuals.SensorPlugin.UserControls;

@@ -27,8 +27,8 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls.Validator
 
             // The bounds are cast to long before formatting; with the double.MinValue and
             // double.MaxValue defaults that cast is out of range.
-            var minValueString = ToHexString((long)MinValue, 32);
-            var maxValueString = ToHexString((long)MaxValue, 32);
+            var minValueString = ((long)MinValue).ToHexString(32);
+            var maxValueString = ((long)MaxValue).ToHexString(32);
 
             if (value < MinValue || value > MaxValue)
             {

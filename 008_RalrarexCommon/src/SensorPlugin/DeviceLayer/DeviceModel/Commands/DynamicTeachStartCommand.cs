@@ -8,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
     /// Decorates a device command. GetBuilder writes code 71 to V_SystemCommand and notifies the
     /// user.
     /// </summary>
-    public class DynamicTeachStartCommand : CommandDecoratorBase, IDynamicTeachStartCommand
+    public class DynamicTeachStartCommand : CommandDecoratorBase, IDynamicTeachSp1Sp2StartCommand
     {
         public DynamicTeachStartCommand(IDeviceCommand command) : base(command)
         {

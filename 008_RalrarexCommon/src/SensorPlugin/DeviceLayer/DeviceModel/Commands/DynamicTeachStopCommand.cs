@@ -8,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
     /// Decorates a device command. GetBuilder writes code 72 to V_SystemCommand and notifies the
     /// user.
     /// </summary>
-    public class DynamicTeachStopCommand : CommandDecoratorBase, IDynamicTeachStopCommand
+    public class DynamicTeachStopCommand : CommandDecoratorBase, IDynamicTeachSp1Sp2StopCommand
     {
         public DynamicTeachStopCommand(IDeviceCommand command) : base(command)
         {

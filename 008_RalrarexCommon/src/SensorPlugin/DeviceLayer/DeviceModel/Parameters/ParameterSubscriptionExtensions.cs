@@ -10,18 +10,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters
     /// </summary>
     public static class ParameterSubscriptionExtensions
     {
-        public static void SubscribeValueChanged(this IDeviceParameter parameter,
-            EventHandler<ValueChangedEventArgs<object>> handler)
-        {
-            parameter.ValueChanged += handler;
-        }
-
-        public static void UnsubscribeValueChanged(this IDeviceParameter parameter,
-            EventHandler<ValueChangedEventArgs<object>> handler)
-        {
-            parameter.ValueChanged -= handler;
-        }
-
         public static void UnsubscribeUnitChanged(this IHaveUnit parameter, EventHandler<UnitChangedEventArgs> handler)
         {
             parameter.UnitChanged -= handler;

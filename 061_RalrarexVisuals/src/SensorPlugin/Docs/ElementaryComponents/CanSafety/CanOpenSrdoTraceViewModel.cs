@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices.CanOpen.Safety;
 using Ralrarex.Common.Utils;
-using Ralrarex.Visuals.UserControls.CanOpen;
 using Caliburn.Micro;
 using System;
 using System.Collections.ObjectModel;

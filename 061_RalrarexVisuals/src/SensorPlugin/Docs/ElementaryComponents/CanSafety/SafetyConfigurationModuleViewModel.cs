@@ -1,13 +1,9 @@
 using System;
 using System.Windows;
 using Ralrarex.Common.Devices.CanOpen;
-using Ralrarex.Common.Messaging;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Application;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Communication;
 using Ralrarex.Common.Utils;
-using Ralrarex.Visuals.SensorPlugin.Model.Events;
 using Caliburn.Micro;
 
 namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety

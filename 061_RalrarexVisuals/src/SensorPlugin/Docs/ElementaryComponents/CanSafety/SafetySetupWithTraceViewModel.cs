@@ -3,18 +3,14 @@ using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Devices.CanOpen.Safety;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Integer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Application;
 using Ralrarex.Visuals.Dialogs;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Communication;
 using Ralrarex.Common.Utils;
 using Caliburn.Micro;
 using System;
 using System.Threading.Tasks;
 using Ralrarex.Common.J1939;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.ViewModel.SmallControls.Base;
 
 namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety
 {

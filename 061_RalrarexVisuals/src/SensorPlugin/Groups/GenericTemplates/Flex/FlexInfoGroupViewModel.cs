@@ -5,15 +5,12 @@ using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Inter
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.FeatureControl;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceState;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
-using Ralrarex.Visuals.Helpers;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Flex;
 

@@ -63,7 +63,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
         /// </summary>
         public bool MdcUnitParameterIsAssigned => DeviceModel?.IsParameterAttached<IMdcUnitCodeParameter>() ?? false;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Compares exact runtime types, so a subclass of an associated document type does not
             // match.

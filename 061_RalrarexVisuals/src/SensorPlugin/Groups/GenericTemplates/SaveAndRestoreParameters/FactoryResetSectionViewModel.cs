@@ -2,6 +2,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
 {
     using Ralrarex.Common.PluginInterfaces.AddOn;
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
     using Ralrarex.Common.Utils;
     using Ralrarex.Visuals.Dialogs;
     using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
@@ -30,15 +31,15 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         /// <summary>
         /// Adds nothing to the base behaviour; it only forwards the deactivation.
         /// </summary>
-        protected override void OnDeactivate(bool close)
+        protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
         {
-            base.OnDeactivate(close);
+            return base.OnDeactivateAsync(close, cancellationToken);
         }
         private void Initialize()
         {
             var factoryResetButton = new DeviceGroupButtonViewModel(
-                displayName: "Factory reset",
-                clickAction: FactoryReset);
+                text: "Factory reset",
+                buttonPressedTask: () => { FactoryReset(); return Task.CompletedTask; });
 
             AddComponent(factoryResetButton);
         }

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 

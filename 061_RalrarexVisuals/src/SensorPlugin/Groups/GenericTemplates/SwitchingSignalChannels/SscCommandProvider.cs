@@ -95,7 +95,7 @@ public class SscCommandProvider : ISscCommandProvider
         => _deviceModel.GetCommand<ITeachReflectorPositionCommand>();
 
     public IReflectorResetCommand GetReflectorResetCommand()
-        => _deviceModel.GetCommand<ReflectorResetCommand>();
+        => _deviceModel.GetCommand<IReflectorResetCommand>();
 
     public IStaticTeachSetPoint1Command GetStaticTeachSetPoint1Command()
         => _deviceModel.GetCommand<IStaticTeachSetPoint1Command>();

@@ -5,9 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Visuals.SensorPlugin.TeachBox;
-using Ralrarex.Visuals.SensorPlugin.TeachBox.HintTexts;
-using Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.HintTexts;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachViewModels;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachHelper;
 using System;
 using Ralrarex.Common.Interfaces;
 
@@ -343,7 +344,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 return;
             }
 
-            var teachHelper = new TeachHelper(_coreServices);
+            var teachHelper = new SensorPlugin.TeachHelper(_coreServices);
             teachHelper.SetApplyTeachCommand(DeviceModel.GetCommand<IApplyTeachCommand>());
             teachHelper.SetCancelTeachCommand(DeviceModel.GetCommand<ICancelTeachCommand>());
 

@@ -33,7 +33,6 @@ using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChann
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.HintTexts;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachViewModels;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachHelper;
-using Ralrarex.Visuals.SensorPlugin.Groups.ViewModelChildInterfaces;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels
@@ -104,7 +103,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             FillHelpIdSetWithDefaults();
         }
 
-        public override int SortingIndex { get; } = 0;
+        public override int SortingIndex => 0;
 
         public override string DisplayName => CreateDisplayName();
 

@@ -36,8 +36,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.ResponseDelay;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Values;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Values.Base;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels
@@ -437,11 +435,11 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             switch (_sscType)
             {
                 case SscType.Ssc1:
-                    return TeachChannelSelectionParameter.States.ChannelSelectionSwitchingSignal1;
+                    return TeachChannelSelectionParameter.States.Ssc1;
                 case SscType.Ssc2:
-                    return TeachChannelSelectionParameter.States.ChannelSelectionSwitchingSignal2;
+                    return TeachChannelSelectionParameter.States.Ssc2;
                 case SscType.Ssc3:
-                    return TeachChannelSelectionParameter.States.ChannelSelectionSwitchingSignal3;
+                    return TeachChannelSelectionParameter.States.Ssc3;
                 default:
                     throw new ArgumentOutOfRangeException("_sscType");
             }
@@ -861,7 +859,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
 
         private bool ReflectorCommandIsAssigned()
         {
-            return _deviceModel.HasCommand<ReflectorResetCommand>() || _deviceModel.HasCommand<TeachReflectorPositionCommand>();
+            return _deviceModel.HasCommand<IReflectorResetCommand>() || _deviceModel.HasCommand<TeachReflectorPositionCommand>();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
 {
@@ -61,6 +62,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
                 .Cast<States>()
                 .Except(new[] { States.Disabled })
                 .Cast<System.Enum>();
+        }
+
+        public bool IsDisabled()
+        {
+            return IsStateActive(States.Disabled);
+        }
+
+        public bool IsActive()
+        {
+            return !IsDisabled();
         }
 
         protected SscSwitchModeParameterBase(StateParameter parameter) : base(parameter)

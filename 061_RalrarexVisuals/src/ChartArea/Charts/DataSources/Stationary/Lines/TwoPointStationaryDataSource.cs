@@ -71,7 +71,7 @@ public class TwoPointStationaryDataSource : IStationaryDataSource, IHaveStartAnd
         return points;
     }
 
-    private void Parameter_ValueChanged(object? sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+    private void Parameter_ValueChanged(object? sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
     {
         DataChanged?.Invoke(this, GenerateNewSamples());
     }

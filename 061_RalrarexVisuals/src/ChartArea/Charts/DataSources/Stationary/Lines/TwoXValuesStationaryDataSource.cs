@@ -72,7 +72,7 @@ public class TwoXValuesStationaryDataSource : IStationaryDataSource, IHaveStartA
         };
     }
 
-    private void Parameter_ValueChanged(object? sender, Common.SensorPlugin.DeviceLayer.DeviceModel.ValueChangedEventArgs<object> e)
+    private void Parameter_ValueChanged(object? sender, Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangedEventArgs<object> e)
     {
         DataChanged?.Invoke(this, GenerateNewSamples());
     }

@@ -147,10 +147,10 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         }
 
         public void ActivateDataStorage() {
-            // Local state is read as success; the flag is then read back from the device instead
-            // of being assumed.
+            // A command in sync with the device is read as success; the flag is then read back from
+            // the device instead of being assumed.
             var result = _sensor.IoddExt.ExecuteSystemCommand(SystemCommand.UploadRequest);
-            if (result.Type == VariableState.Local) {
+            if (result.Type == VariableState.SyncWithDevice) {
                 ReadDataStorageRequestFlag();
                 return;
             }
@@ -573,7 +573,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         }
 
         private string GetDefaultFileName(TaskTypeEnum taskType) {
-            var timePrefix = DateTimeExtensions.FormatAsFileNamePrefix(DateTime.Now);
+            var timePrefix = DateTime.Now.FormatAsFileNamePrefix();
             switch (taskType) {
                 case TaskTypeEnum.ParameterExport: {
                         return $"{timePrefix}_{_sensor.CompatibilityId}_settings";

@@ -27,4 +27,14 @@ public enum TeachEvents {
     Restarted,
 
     Failed,
+
+    Succeeded,
+
+    SucceededConfigureApply,
+
+    ErrorTp2,
+
+    NotTaughtTp1Tp2,
+
+    Tp1Started,
 }

@@ -123,6 +123,46 @@ public partial class TeachHelper
     }
 
     /// <summary>
+    /// True once the device has left the busy state; a device still busy after all polls is
+    /// reported as a failed teach.
+    /// </summary>
+    private bool ValidateBusyStateFinished()
+    {
+        if (!IsActiveAfterWaiting(TeachStateParameter.BusyStateIsActive))
+        {
+            return true;
+        }
+
+        NotifyError(NotificationDetailsTimeoutBusy);
+        return false;
+    }
+
+    /// <summary>
+    /// Reports the teach result once the device no longer waits for a command, then reads the
+    /// parameters the teach command changed (its dependent parameters, such as the set points).
+    /// </summary>
+    protected void NotifyResultAndUpdateDependentParameters(IDeviceCommand teachCommand)
+    {
+        if (IsActiveAfterWaiting(TeachStateParameter.WaitForCommandStateIsActive))
+        {
+            NotifyError(NotificationDetailsTimeoutWaitingForCommand);
+        }
+        else if (TeachHasSucceeded())
+        {
+            NotifySuccess();
+        }
+        else if (TeachHasFailed())
+        {
+            NotifyError(TeachStateParameter.ActualStateTitle);
+        }
+
+        foreach (var parameter in teachCommand.DependentParameters)
+        {
+            parameter.ForceUpdate();
+        }
+    }
+
+    /// <summary>
     /// Success means any one of SP1, SP2 or both SP1 and SP2 succeeded.
     /// </summary>
     private bool TeachHasSucceeded()

@@ -1,8 +1,8 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 
-public interface ITeachModeParameter : ILongParameter
+public interface ITeachModeParameter : IStateParameter
 {
     /// <summary>
     /// Queries on the current teach mode; the combined check exists because two-point and window

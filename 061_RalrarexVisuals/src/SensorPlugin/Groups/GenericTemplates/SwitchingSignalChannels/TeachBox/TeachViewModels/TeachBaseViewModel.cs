@@ -453,13 +453,13 @@ public abstract class TeachBaseViewModel : Screen, ITabItem, IHaveHelpTip, IHave
         switch (SscType)
         {
             case SscType.Ssc1:
-                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.TeachSSC1);
+                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.Ssc1);
                 break;
             case SscType.Ssc2:
-                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.TeachSSC2);
+                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.Ssc2);
                 break;
             case SscType.Ssc3:
-                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.TeachSSC3);
+                _teachChannelSelectionParameter.SetActiveState(TeachChannelSelectionParameter.States.Ssc3);
                 break;
             default:
                 throw new ArgumentOutOfRangeException(nameof(SscType));

@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1CounterResetCommand"/>.
 /// </summary>
-public interface ISsc1CounterResetCommand : IDeviceCommand
+public interface ISsc1CounterResetCommand : ISscCounterResetCommand
 {
 }

@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc2CounterResetCommand"/>.
 /// </summary>
-public interface ISsc2CounterResetCommand : IDeviceCommand
+public interface ISsc2CounterResetCommand : ISscCounterResetCommand
 {
 }

@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc3CounterResetCommand"/>.
 /// </summary>
-public interface ISsc3CounterResetCommand : IDeviceCommand
+public interface ISsc3CounterResetCommand : ISscCounterResetCommand
 {
 }

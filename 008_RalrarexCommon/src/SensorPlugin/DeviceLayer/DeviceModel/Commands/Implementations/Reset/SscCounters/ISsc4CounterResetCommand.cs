@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc4CounterResetCommand"/>.
 /// </summary>
-public interface ISsc4CounterResetCommand : IDeviceCommand
+public interface ISsc4CounterResetCommand : ISscCounterResetCommand
 {
 }

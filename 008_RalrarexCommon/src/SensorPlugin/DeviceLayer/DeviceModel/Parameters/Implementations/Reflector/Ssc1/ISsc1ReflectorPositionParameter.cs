@@ -7,6 +7,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1ReflectorPositionParameter"/>.
 /// </summary>
-public interface ISsc1ReflectorPositionParameter : ILongParameter
+public interface ISsc1ReflectorPositionParameter : IReflectorPositionParameter
 {
 }

@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1ReflectorSensitivityParameter"/>.
 /// </summary>
-public interface ISsc1ReflectorSensitivityParameter : IFloatParameter
+public interface ISsc1ReflectorSensitivityParameter : IReflectorSensitivityParameter
 {
 }

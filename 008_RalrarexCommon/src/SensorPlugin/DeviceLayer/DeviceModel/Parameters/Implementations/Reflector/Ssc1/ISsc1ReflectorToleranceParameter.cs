@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1ReflectorToleranceParameter"/>.
 /// </summary>
-public interface ISsc1ReflectorToleranceParameter : ILongParameter
+public interface ISsc1ReflectorToleranceParameter : IReflectorToleranceParameter
 {
 }

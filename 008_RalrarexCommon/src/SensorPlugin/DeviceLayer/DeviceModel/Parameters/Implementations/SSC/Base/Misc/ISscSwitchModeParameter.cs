@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
-public interface ISscSwitchModeParameter : ILongParameter
+public interface ISscSwitchModeParameter : IStateParameter
 {
     /// <summary>
     /// Switch-mode states split by how many set points they use, so the UI can show one or two

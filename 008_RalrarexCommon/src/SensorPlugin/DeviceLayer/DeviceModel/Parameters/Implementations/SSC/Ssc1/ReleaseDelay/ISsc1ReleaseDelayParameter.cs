@@ -3,12 +3,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.ReleaseDelay;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.ReleaseDelay;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1ReleaseDelayParameter"/>.
 /// </summary>
-public interface ISsc1ReleaseDelayParameter : ILongParameter
+public interface ISsc1ReleaseDelayParameter : ISscReleaseDelayParameter
 {
 }

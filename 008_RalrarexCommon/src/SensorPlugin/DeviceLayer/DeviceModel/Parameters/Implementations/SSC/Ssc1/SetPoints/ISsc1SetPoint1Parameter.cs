@@ -2,12 +2,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1SetPoint1Parameter"/>.
 /// </summary>
-public interface ISsc1SetPoint1Parameter : ILongParameter
+public interface ISsc1SetPoint1Parameter : ILongParameter, ISscSetPointParameter
 {
 }

@@ -2,12 +2,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc2HysteresisAlignmentModeParameter"/>.
 /// </summary>
-public interface ISsc2HysteresisAlignmentModeParameter : IStateParameter
+public interface ISsc2HysteresisAlignmentModeParameter : ISscHysteresisAlignmentModeParameter
 {
 }

@@ -2,12 +2,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc2SetPoint2Parameter"/>.
 /// </summary>
-public interface ISsc2SetPoint2Parameter : ILongParameter
+public interface ISsc2SetPoint2Parameter : ILongParameter, ISscSetPointParameter
 {
 }

@@ -3,12 +3,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.ReleaseDelay;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.ReleaseDelay;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc3ReleaseDelayParameter"/>.
 /// </summary>
-public interface ISsc3ReleaseDelayParameter : ILongParameter
+public interface ISsc3ReleaseDelayParameter : ISscReleaseDelayParameter
 {
 }

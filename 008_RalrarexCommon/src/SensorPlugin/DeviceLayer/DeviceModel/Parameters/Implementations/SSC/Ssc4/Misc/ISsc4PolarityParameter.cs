@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc4PolarityParameter"/>.
 /// </summary>
-public interface ISsc4PolarityParameter : IStateParameter
+public interface ISsc4PolarityParameter : IPolarityParameter
 {
 }

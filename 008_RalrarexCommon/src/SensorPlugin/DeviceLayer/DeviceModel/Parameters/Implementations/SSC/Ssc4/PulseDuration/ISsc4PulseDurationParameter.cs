@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.PulseDuration;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc4PulseDurationParameter"/>.
 /// </summary>
-public interface ISsc4PulseDurationParameter : ILongParameter
+public interface ISsc4PulseDurationParameter : ISscPulseDurationParameter
 {
 }

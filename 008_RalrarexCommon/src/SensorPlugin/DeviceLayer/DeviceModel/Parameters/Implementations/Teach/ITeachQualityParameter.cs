@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
+
+/// <summary>
+/// Device model key and typed access for <see cref="TeachQualityParameter"/>.
+/// </summary>
+public interface ITeachQualityParameter : ILongParameter
+{
+}

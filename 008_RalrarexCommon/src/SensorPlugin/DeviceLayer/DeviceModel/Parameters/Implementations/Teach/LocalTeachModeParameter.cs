@@ -1,0 +1,38 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach
+{
+    public class LocalTeachModeParameter : StateParameterDecoratorBase, ILocalTeachModeParameter
+    {
+        public LocalTeachModeParameter(StateParameter parameter) : base(parameter)
+        {
+        }
+
+        /// <summary>
+        /// Reads sub-index 1 of V_TeachModeSettings. No value-to-state mapping is given here, so
+        /// the builder's defaults apply.
+        /// </summary>
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new StateParameterBuilder<LocalTeachModeParameter>()
+                .WithVariableId("V_TeachModeSettings")
+                .WithSubIndex(1)
+                .WithTitle("Local teach mode");
+        }
+
+        /// <summary>
+        /// Off has no Description, so its display text depends on how names without one are shown.
+        /// </summary>
+        public enum States
+        {
+            [Description("XPert static")] XPertStatic,
+            [Description("XPress static")] XPressStatic,
+            [Description("XPert dynamic")] XPertDynamic,
+            [Description("XPress dynamic")] XPressDynamic,
+            Off
+        }
+    }
+}

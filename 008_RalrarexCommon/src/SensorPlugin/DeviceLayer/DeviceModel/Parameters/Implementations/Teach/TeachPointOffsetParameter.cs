@@ -1,0 +1,23 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach
+{
+    /// <summary>
+    /// Teach point offset. The device variable differs between the plugins, which name it when
+    /// they attach the parameter.
+    /// </summary>
+    public class TeachPointOffsetParameter : LongParameterDecoratorBase, ITeachPointOffsetParameter
+    {
+        public TeachPointOffsetParameter(LongParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder()
+        {
+            return new LongParameterBuilder<TeachPointOffsetParameter>()
+                .WithTitle("Teach point offset");
+        }
+    }
+}
