@@ -24,16 +24,5 @@ namespace Ralrarex.Common.Utils
                 collection.Add(item);
             }
         }
-
-        /// <summary>
-        /// Disposes every item; the collection keeps them.
-        /// </summary>
-        public static void DisposeItems<T>(this IEnumerable<T> items) where T : IDisposable
-        {
-            foreach (var item in items.ToList())
-            {
-                item?.Dispose();
-            }
-        }
     }
 }

@@ -84,12 +84,6 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         Auto,
 
-        /// <summary>
-        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
-        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
-        /// </summary>
-        NonScientificNotationWithoutPostfix = Default,
-
         [Description("0")] Long,
 
         [Description("0.###")] Decimal,
@@ -107,7 +101,13 @@ namespace Ralrarex.Common.Utils
         /// <summary>
         /// The older name of <see cref="HexaDecimal"/>.
         /// </summary>
-        Hex = HexaDecimal
+        Hex = HexaDecimal,
+
+        /// <summary>
+        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
+        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
+        /// </summary>
+        NonScientificNotationWithoutPostfix = Default
     }
 
     public static class NumberFormatConstants
