@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
+
+public partial class SwitchCountsGroupView : UserControl
+{
+    public SwitchCountsGroupView()
+    {
+        // Loads the paired XAML; its bindings read the view model in the DataContext.
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachViewModels;
+
+public partial class TwoPointTeachSp1View : UserControl
+{
+    public TwoPointTeachSp1View()
+    {
+        // Loads the paired XAML; its bindings read the view model in the DataContext.
+        InitializeComponent();
+    }
+}

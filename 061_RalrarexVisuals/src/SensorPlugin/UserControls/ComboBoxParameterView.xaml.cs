@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Visuals.SensorPlugin.UserControls;
+
+public partial class ComboBoxParameterView : UserControl
+{
+    public ComboBoxParameterView()
+    {
+        // Loads the paired XAML; its bindings read the view model in the DataContext.
+        InitializeComponent();
+    }
+}
