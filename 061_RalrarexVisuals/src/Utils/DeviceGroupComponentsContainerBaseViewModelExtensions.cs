@@ -1,7 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Visuals.SensorPlugin;
+using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using System.Linq;
 
 namespace Ralrarex.Visuals.Utils

@@ -225,7 +225,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
 
             ParameterConfiguration config;
             try {
-                config = _configuration.Import<ParameterConfiguration>(filePath);
+                // Parameter files are written without a type id (see ExportSetup), as the IODD
+                // explorer writes and reads them.
+                config = _configuration.Import<ParameterConfiguration>(filePath, false);
             }
             catch (Exception e) {
                 var message = $"Settings could not be restored from file [{filePath}].";

@@ -1,0 +1,146 @@
+using System;
+using System.Threading.Tasks;
+using Autofac;
+using Caliburn.Micro;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValueAdjustment.Customer;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
+using Ralrarex.Visuals.SensorPlugin.Groups;
+using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
+using Xunit;
+
+namespace Ralrarex.Tests.Visuals
+{
+    /// <summary>
+    /// A sensor plugin's parameter group, built as the plugins build theirs (a device model of the
+    /// plugin, a group on DeviceGroupBaseViewModel with a section of components), on the sensor of
+    /// the master stand-in. The program hands a group the selected item and activates it.
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public class SensorPluginGroupTests
+    {
+        public class TransducerModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            protected override void AttachParameters()
+            {
+                AttachParameter<CsNominalSensitivityParameter>().WithVariableId("V_Scale").WithSubIndex(0);
+                AttachParameter<CsTransducerOffsetParameter>().WithVariableId("V_Gain").WithSubIndex(0);
+            }
+        }
+
+        /// <summary>
+        /// As a plugin's group: the nominal sensitivity is edited in a text box, the offset is shown
+        /// read-only and only while a sensitivity is set.
+        /// </summary>
+        public class TransducerGroup(IDeviceModelManager deviceModelManager) : DeviceGroupBaseViewModel<TransducerModel>(deviceModelManager)
+        {
+            public DeviceGroupSectionViewModel Section { get; private set; }
+            public DeviceGroupTextAndTextBoxViewModel Sensitivity { get; private set; }
+            public DeviceGroupTextAndTextBlockParameterNumericViewModel Offset { get; private set; }
+            public TransducerModel Model => DeviceModel;
+
+            public override string DisplayName => "Transducer";
+
+            public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => true;
+
+            protected override void InitializeDeviceGroupComponents()
+            {
+                var sensitivity = DeviceModel.GetParameter<ICsNominalSensitivityParameter>();
+                Section = AddSection(new DeviceGroupSectionViewModel("Customer settings"));
+                Sensitivity = Section.AddComponent(new DeviceGroupTextAndTextBoxViewModel(sensitivity));
+                Offset = Section.AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<ICsTransducerOffsetParameter>()));
+                Offset.AddVisibilityCondition(new ValueVisibilityCondition(sensitivity, 0, invert: true));
+            }
+        }
+
+        /// <summary>
+        /// The selected item the page hands its groups (the item selector's view models hold WPF
+        /// layout values, so the sensor is handed in this holder).
+        /// </summary>
+        private sealed class Selected(object itemModel) : IItemModelContainer
+        {
+            public object ItemModel { get; } = itemModel;
+        }
+
+        private class TypeProvider(Type type) : IDeviceModelTypeProvider
+        {
+            public Type GetDeviceModelType(ISensor sensor) => type;
+        }
+
+        private static IContainer CreateServices(SensorOnStandIn setup)
+        {
+            var services = new ContainerBuilder();
+            services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
+            services.RegisterInstance(setup.SyncManager).As<IVariableSyncManager>().ExternallyOwned();
+            services.RegisterType<DeviceCommandFactory>().As<IDeviceCommandFactory>();
+            services.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>();
+            services.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
+            services.RegisterInstance(new TypeProvider(typeof(TransducerModel))).As<IDeviceModelTypeProvider>();
+            services.RegisterType<TransducerGroup>();
+            return services.Build();
+        }
+
+        private static async Task<TransducerGroup> ShowGroup(SensorOnStandIn setup, IContainer services)
+        {
+            var group = services.Resolve<TransducerGroup>();
+            group.UpdateCurrentItem(new Selected(setup.Sensor));
+            await ((IActivate)group).ActivateAsync();
+            await setup.SyncEngine.TriggerUpdate();
+            return group;
+        }
+
+        [Fact]
+        public async Task A_parameter_group_shows_the_device_values_and_writes_the_value_edited_in_its_text_box()
+        {
+            using var setup = new SensorOnStandIn((70, new byte[] { 0x40, 0x20, 0x00, 0x00 }), (66, new byte[] { 0x3F, 0xC0, 0x00, 0x00 }));
+            using var services = CreateServices(setup);
+            var group = await ShowGroup(setup, services);
+
+            var shown = (group.Sensitivity.DescriptionText, group.Sensitivity.DisplayText, group.Offset.DescriptionText, group.Offset.ParameterValueText);
+            group.Sensitivity.ValueBoxVm.SetText("4");
+            await group.Sensitivity.ValueBoxVm.InputConfirmed();
+
+            Assert.Equal(("Nominal sensitivity:", "2.5", "Offset:", "1.5"), shown);
+            Assert.Equal(new byte[] { 0x40, 0x80, 0x00, 0x00 }, setup.Device.ReadParameter(70, 0, 32));
+            Assert.Equal("4.0", group.Sensitivity.DisplayText);
+        }
+
+        [Fact]
+        public async Task A_component_is_hidden_while_its_visibility_condition_fails_and_read_only_while_device_access_is_restricted()
+        {
+            using var setup = new SensorOnStandIn((70, new byte[] { 0x40, 0x20, 0x00, 0x00 }), (66, new byte[] { 0x3F, 0xC0, 0x00, 0x00 }));
+            using var services = CreateServices(setup);
+            var group = await ShowGroup(setup, services);
+            var withSensitivity = group.Offset.IsVisible;
+
+            // As the device page does when it is shown: the model's parameters update cyclically
+            // (the sensitivity every second), on the sync manager's pass a second later.
+            ((ISyncable)group.Model).StartCyclicUpdate();
+            setup.Device.WriteParameter(70, 0, new byte[] { 0, 0, 0, 0 });
+            ((VariableSyncEngine)setup.SyncEngine).Now = () => DateTime.Now.AddSeconds(2);
+            await setup.SyncEngine.TriggerUpdate();
+            var withoutSensitivity = (group.Offset.IsVisible, group.Sensitivity.IsVisible, group.Section.IsVisible);
+            group.RestrictDeviceAccess(true);
+            var restricted = (group.Sensitivity.IsReadOnly, group.Sensitivity.ValueBoxVm.IsEnabled, group.IsReadOnly);
+            group.RestrictDeviceAccess(false);
+
+            Assert.True(withSensitivity);
+            Assert.Equal((false, true, true), withoutSensitivity);
+            Assert.Equal((true, false, true), restricted);
+            Assert.Equal((false, true), (group.Sensitivity.IsReadOnly, group.Sensitivity.ValueBoxVm.IsEnabled));
+        }
+    }
+}
