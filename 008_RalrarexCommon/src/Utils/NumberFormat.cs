@@ -94,6 +94,16 @@ namespace Ralrarex.Common.Utils
         [Description("0.#######")] GeneralWithoutScientific,
 
         /// <summary>
+        /// No format given: it stands for the <see cref="Default"/> format.
+        /// </summary>
+        NA = Default,
+
+        /// <summary>
+        /// The older name of <see cref="HexaDecimal"/>.
+        /// </summary>
+        Hex = HexaDecimal,
+
+        /// <summary>
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>

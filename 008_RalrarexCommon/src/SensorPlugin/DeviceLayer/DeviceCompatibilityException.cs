@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions
 {
     /// <summary>
     /// Exception which is thrown if the device checks its compatibility ID.

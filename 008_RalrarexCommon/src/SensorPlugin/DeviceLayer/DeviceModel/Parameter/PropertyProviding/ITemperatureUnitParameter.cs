@@ -8,7 +8,7 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.PropertyProviding;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 
 /// <summary>
 /// Device model key and typed access for <see cref="TemperatureUnitParameter"/>.

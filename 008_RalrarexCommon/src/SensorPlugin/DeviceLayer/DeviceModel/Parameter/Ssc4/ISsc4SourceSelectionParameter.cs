@@ -1,4 +1,4 @@
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc
 {
     /// <summary>
     /// Reports whether the switch counter is disabled or which signal it counts.
