@@ -9,18 +9,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature {
     /// <summary>
     /// Temperature unit choice that republishes each new state as a Unit through UnitChanged.
     /// </summary>
-    public class TemperatureUnitParameter : StateParameterDecoratorBase, ITemperatureUnitParameter {
+    public class TemperatureUnitParameter : LongParameterDecoratorBase, ITemperatureUnitParameter {
         private Unit _unit;
 
         public static IDeviceParameterBuilder GetBuilder () {
             // Three raw codes map to Celsius, Fahrenheit and Kelvin; any other code ends up as
             // Unit.None.
-            return new StateParameterBuilder<TemperatureUnitParameter> ()
+            return new LongParameterBuilder<TemperatureUnitParameter> ()
                 .WithVariableId ("V_UnitSelection").WithSubIndex (1)
                 .WithOverwritingStates (new List<DeviceState> {
                     new DeviceState (1001L, Unit.Celsius, "Celsius"),
@@ -29,7 +30,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
                 });
         }
 
-        public TemperatureUnitParameter (StateParameter parameter) : base (parameter) {
+        public TemperatureUnitParameter (LongParameter parameter) : base (parameter) {
             ValueChanged += TemperatureUnitParameter_ValueChanged;
         }
 
@@ -38,9 +39,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Unit = ActualStateFlag?.ToUnit () ?? Unit.None;
         }
 
-        public event EventHandler<UnitChangedEventArgs> UnitChanged;
+        public new event EventHandler<UnitChangedEventArgs> UnitChanged;
 
-        public Unit Unit {
+        public new Unit Unit {
             get => _unit;
             // No equality check: every assignment, including the same unit again, raises
             // UnitChanged.
