@@ -1,26 +1,37 @@
 namespace Ralrarex.Common.MetaData
 {
     /// <summary>
-    /// How a number is shown.
+    /// How a value is shown. Default (no format given) shows a number in decimal and a boolean as
+    /// text; Number (the descriptions' "Dec", "Decimal") shows a number in decimal, with the
+    /// format's decimal digits when it names them, and a boolean as 0 or 1.
     /// </summary>
     public enum DisplayFormatType
     {
-        Decimal,
-        Hexadecimal
+        Default,
+        Number,
+        Hex,
+        Bin,
+        /// <summary>
+        /// Decimal with the hexadecimal value behind it, e.g. "255 (0xFF)"; shown only.
+        /// </summary>
+        CombinedDecHex,
+        /// <summary>
+        /// What the boolean formats show: "true"/"false" or 1/0.
+        /// </summary>
+        Text,
+        BooleanNumber,
+        Dec = Number,
+        Decimal = Number,
+        Hexadecimal = Hex,
+        HeXadecimal = Hex,
+        Binary = Bin
     }
 
     /// <summary>
-    /// One way to show a data item's value.
+    /// One way to show a data item's value; two formats are equal when type and decimal digits
+    /// are.
     /// </summary>
-    public class DisplayFormat
-    {
-        public DisplayFormat(DisplayFormatType type)
-        {
-            Type = type;
-        }
-
-        public DisplayFormatType Type { get; }
-    }
+    public readonly record struct DisplayFormat(DisplayFormatType Type, int? DecimalDigits = null);
 
     /// <summary>
     /// The ways a data item's value can be shown, the first one by default.

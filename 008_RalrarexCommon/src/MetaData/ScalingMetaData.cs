@@ -1,4 +1,3 @@
-using Ralrarex.Common.Import.IoLink.UserInterface;
 
 namespace Ralrarex.Common.MetaData
 {

@@ -17,6 +17,10 @@ namespace Ralrarex.Common.Notifications
         /// The names the plugins give the usual durations.
         /// </summary>
         Short = For5Seconds,
+        /// <summary>
+        /// The duration a notification gets when none is given (DisplayOptions' default).
+        /// </summary>
+        Default = For5Seconds,
         Medium = For10Seconds,
         Long = For30Seconds,
         /// <summary>

@@ -253,7 +253,7 @@ namespace Ralrarex.Common.Signals
         public bool IsSigned { get; }
     }
 
-    public class SubIndexMetaData : IMetaData
+    public class SubIndexMetaData : IMetaData<int>
     {
         public SubIndexMetaData(int subIndex)
         {
@@ -261,6 +261,8 @@ namespace Ralrarex.Common.Signals
         }
 
         public int SubIndex { get; }
+
+        public int Value => SubIndex;
     }
 
     public class SubstituteValuesMetaData : IMetaData

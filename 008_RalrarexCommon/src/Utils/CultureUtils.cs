@@ -81,6 +81,86 @@ namespace Ralrarex.Common.Utils
             }
         }
 
+        /// <summary>
+        /// The thin space (U+2009) that may group the digits of a number written for the user; it
+        /// is taken out before the text is copied or read back.
+        /// </summary>
+        public const string ThinSpace = "\u2009";
+
+        /// <summary>
+        /// Writes the value with the given count of decimals (general format when null); a text
+        /// longer than maxLength is written in scientific notation instead.
+        /// </summary>
+        public static string ToNumberString(this double value, int? decimals, int maxLength = int.MaxValue)
+        {
+            return ToNumberString(value, decimals.HasValue ? DecimalsFormat(decimals.Value) : null, maxLength);
+        }
+
+        /// <summary>
+        /// An empty string for no value.
+        /// </summary>
+        public static string ToNumberString(this float? value, int? decimals, int maxLength = int.MaxValue)
+        {
+            return value.HasValue ? ((double)value.Value).ToNumberString(decimals, maxLength) : string.Empty;
+        }
+
+        /// <summary>
+        /// Integers are written with all their digits (a double would round the large ones); the
+        /// decimals, when given, follow as zeros.
+        /// </summary>
+        public static string ToNumberString(this long? value, int? decimals, int maxLength = int.MaxValue)
+        {
+            return value.HasValue ? IntegerString(value.Value.ToString(OriginalCurrentCulture), value.Value, decimals, maxLength) : string.Empty;
+        }
+
+        public static string ToNumberString(this ulong? value, int? decimals, int maxLength = int.MaxValue)
+        {
+            return value.HasValue ? IntegerString(value.Value.ToString(OriginalCurrentCulture), value.Value, decimals, maxLength) : string.Empty;
+        }
+
+        /// <summary>
+        /// A number of any type (read as a double unless it is an integer).
+        /// </summary>
+        public static string ToNumberString(object value, int? decimals, int maxLength = int.MaxValue)
+        {
+            return value switch
+            {
+                null => string.Empty,
+                long l => ((long?)l).ToNumberString(decimals, maxLength),
+                ulong u => ((ulong?)u).ToNumberString(decimals, maxLength),
+                int i => ((long?)i).ToNumberString(decimals, maxLength),
+                uint u => ((ulong?)u).ToNumberString(decimals, maxLength),
+                _ => Convert.ToDouble(value, CultureInfo.InvariantCulture).ToNumberString(decimals, maxLength)
+            };
+        }
+
+        public static string ToNumberString(long? value, NumberFormat numberFormat, int maxLength = int.MaxValue)
+        {
+            return value.HasValue ? CultureUtils.ToNumberString(value.Value, FormatString(numberFormat), maxLength) : string.Empty;
+        }
+
+        public static string ToNumberString(ulong? value, NumberFormat numberFormat, int maxLength = int.MaxValue)
+        {
+            return value.HasValue ? CultureUtils.ToNumberString(value.Value, FormatString(numberFormat), maxLength) : string.Empty;
+        }
+
+        private static string FormatString(NumberFormat numberFormat)
+        {
+            var description = EnumUtils.GetCustomAttribute<System.ComponentModel.DescriptionAttribute>(numberFormat)?.Description;
+            return string.IsNullOrEmpty(description) ? null : description;
+        }
+
+        private static string DecimalsFormat(int decimals)
+        {
+            return decimals > 0 ? "0." + new string('0', decimals) : "0";
+        }
+
+        private static string IntegerString(string digits, double value, int? decimals, int maxLength)
+        {
+            var text = decimals > 0 ? digits + OriginalCurrentCulture.NumberFormat.NumberDecimalSeparator + new string('0', decimals.Value) : digits;
+            return text.Length > maxLength ? value.ToString("0.###E0", OriginalCurrentCulture) : text;
+        }
+
         private static string ToSiPrefixString(double value, string format)
         {
             var power = value == 0 ? 0 : (int)Math.Floor(Math.Log10(Math.Abs(value)) / 3);

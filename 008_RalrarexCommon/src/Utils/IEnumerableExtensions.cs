@@ -102,5 +102,43 @@ namespace Ralrarex.Common.Utils
         {
             return new List<T>(source);
         }
+
+        /// <summary>
+        /// The items of the first sequence that the second does not hold, in their order and with
+        /// their repeats (Enumerable.Except gives each distinct item once).
+        /// </summary>
+        public static IEnumerable<T> Except<T>(IEnumerable<T> first, IEnumerable<T> second)
+        {
+            var excluded = new HashSet<T>(second);
+            return first.Where(item => !excluded.Contains(item));
+        }
+
+        /// <summary>
+        /// Dequeues the items until the queue is empty, the ones enqueued meanwhile included.
+        /// </summary>
+        public static IEnumerable<T> DequeueAll<T>(this Queue<T> queue)
+        {
+            while (queue.Count > 0)
+            {
+                yield return queue.Dequeue();
+            }
+        }
+
+        /// <summary>
+        /// Inserts the item before the first item whose key is greater, so a list sorted by the key
+        /// stays sorted; items of equal key keep their order of insertion.
+        /// </summary>
+        public static void SortedInsert<T, TKey>(this IList<T> list, T item, Func<T, TKey> keySelector, IComparer<TKey> comparer = null)
+        {
+            comparer ??= Comparer<TKey>.Default;
+            var key = keySelector(item);
+            var index = 0;
+            while (index < list.Count && comparer.Compare(keySelector(list[index]), key) <= 0)
+            {
+                index++;
+            }
+
+            list.Insert(index, item);
+        }
     }
 }

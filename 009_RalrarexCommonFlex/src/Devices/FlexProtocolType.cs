@@ -10,5 +10,19 @@ namespace Ralrarex.Common.Flex.Devices
         Slim = 2,
         ModBus = 3,
         Cpx = 4,
+        /// <summary>
+        /// The protocols the tables' address and column texts name beside these (serial,
+        /// CANopen, J1939, iTask, PROFINET, none); no description of this version gives them.
+        /// </summary>
+        Null,
+        Rs232,
+        Rs232Legacy,
+        Rs485,
+        CanOpen,
+        J1939,
+        ITask,
+        ProfiNET,
+        Canopen = CanOpen,
+        MODBUS = ModBus,
     }
 }

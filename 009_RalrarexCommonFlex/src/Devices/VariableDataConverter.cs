@@ -72,13 +72,5 @@ namespace Ralrarex.Common.Flex.Devices
         {
             return item.GetValue<StringLengthMetaData, int>();
         }
-
-        /// <summary>
-        /// The bit position inside the parent item's value.
-        /// </summary>
-        public static int GetBitOffset(this IDataItem item)
-        {
-            return item.GetValue<BitOffsetMetaData, int>();
-        }
     }
 }

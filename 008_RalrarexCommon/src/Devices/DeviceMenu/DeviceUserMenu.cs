@@ -10,9 +10,13 @@ public class DeviceUserMenu
 {
     public IMenuItem ProcessDataMenu { get; init; }
 
-    public IEnumerable<IMenuItem> ProcessDataIn { get; init; } = new List<IMenuItem>();
+    /// <summary>
+    /// One root per process data layout (its condition in the root's condition metadata); the
+    /// root's first child is the process data item.
+    /// </summary>
+    public IMenuItem[] ProcessDataIn { get; init; } = [];
 
-    public IEnumerable<IMenuItem> ProcessDataOut { get; init; } = new List<IMenuItem>();
+    public IMenuItem[] ProcessDataOut { get; init; } = [];
 
     public ParameterMenu DefaultParameterMenu { get; init; }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.MetaData;
@@ -44,5 +45,20 @@ public static class MenuItemEx
         return menuItem.GetMetaDataValue<DataItemMetaData, IDataItem>() is DataItemBase dataItem
             ? dataItem.GetValue<TMetaData, TValue>()
             : default;
+    }
+
+    public static IDataItem GetDataItem(this IMenuItem menuItem)
+    {
+        return menuItem.GetMetaDataValue<DataItemMetaData, IDataItem>();
+    }
+
+    /// <summary>
+    /// The ways the item's value can be shown, the first by default: the item's own formats or
+    /// its data item's; none when neither names any.
+    /// </summary>
+    public static IEnumerable<DisplayFormat> GetDisplayFormats(this IMenuItem menuItem)
+    {
+        return menuItem.GetMetaDataValueDirectlyOrFromDataItem<DisplayFormatsMetaData, IEnumerable<DisplayFormat>>()
+               ?? Enumerable.Empty<DisplayFormat>();
     }
 }

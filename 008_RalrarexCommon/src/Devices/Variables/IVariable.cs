@@ -12,6 +12,12 @@ public enum VariableState
     LocallyChanged,
     Error,
     NotSupported,
+    /// <summary>
+    /// The names the tables give the states.
+    /// </summary>
+    NoValue = Unknown,
+    SyncedToDevice = SyncWithDevice,
+    LocalChangePendingWriteToDevice = LocallyChanged,
 }
 
 /// <summary>

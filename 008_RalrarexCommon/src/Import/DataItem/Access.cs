@@ -21,5 +21,16 @@ public enum Access
     /// The device's firmware does not support the item.
     /// </summary>
     [Description("Unsupported")]
-    Unsupported
+    Unsupported,
+    /// <summary>
+    /// Process data: read or written cyclically, not by ISDU.
+    /// </summary>
+    [Description("Read cyclic")]
+    ReadCyclic,
+    [Description("Write cyclic")]
+    WriteCyclic,
+    /// <summary>
+    /// The name the J1939 table gives read/write.
+    /// </summary>
+    readWrite = ReadWrite
 }

@@ -72,5 +72,11 @@ namespace Ralrarex.Common.Import.DataItem
         /// Flex: a value made of bit fields, each a sub-item (ICompositeDataItem).
         /// </summary>
         Composite,
+        /// <summary>
+        /// Flex: arrays of integers, shown without an address of their own.
+        /// </summary>
+        IntegerArray,
+        UIntegerArray,
+        Float32 = Float,
     }
 }

@@ -9,6 +9,14 @@ namespace Ralrarex.Common.Import.DataItem
         Volatile = 1,
         NonVolatile = 2,
         NonVolatileReset = 3,
-        NonVolatileBuffered = 4
+        NonVolatileBuffered = 4,
+        /// <summary>
+        /// The short names the tables show.
+        /// </summary>
+        Unknown = Undefined,
+        V = Volatile,
+        NVC = NonVolatile,
+        NVR = NonVolatileReset,
+        NVB = NonVolatileBuffered
     }
 }

@@ -7,7 +7,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     /// <summary>
     /// Nullable bool variable; null means no value is known and nothing is written.
     /// </summary>
-    public class BooleanSensorVariable : SensorVariable<bool?>
+    public class BooleanSensorVariable : SensorVariable<bool?>, IBooleanSensorVariable
     {
         public BooleanSensorVariable(BooleanItem item, IDataItemAccessor accessor) : base(accessor, item)
         {

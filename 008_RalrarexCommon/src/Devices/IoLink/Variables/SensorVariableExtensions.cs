@@ -317,10 +317,10 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
         /// <summary>
         /// Splits variables into those made of element variables (arrays, records) and plain ones.
         /// </summary>
-        public static (List<ISensorVariable> compositeVariables, List<ISensorVariable> plainVariables) ExtractCompositeAndPlainVariables(this IEnumerable<ISensorVariable> variables)
+        public static (List<ISensorVariable<IEnumerable<ISensorVariable>>> compositeVariables, List<ISensorVariable> plainVariables) ExtractCompositeAndPlainVariables(this IEnumerable<ISensorVariable> variables)
         {
             var lookup = variables.ToLookup(v => v is ISensorVariable<IEnumerable<ISensorVariable>>);
-            return (lookup[true].ToList(), lookup[false].ToList());
+            return (lookup[true].Cast<ISensorVariable<IEnumerable<ISensorVariable>>>().ToList(), lookup[false].ToList());
         }
     }
 }

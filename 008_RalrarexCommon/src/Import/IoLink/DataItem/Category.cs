@@ -12,5 +12,16 @@ public enum Category
     IoddConstant,
     Variable,
     PdIn,
-    PdOut
+    PdOut,
+    /// <summary>
+    /// The names the tables give the categories: a variable is read and written by ISDU.
+    /// </summary>
+    Isdu = Variable,
+    ISDU = Variable,
+    Pdi = PdIn,
+    PDI = PdIn,
+    ProcessDataIn = PdIn,
+    Pdo = PdOut,
+    PDO = PdOut,
+    ProcessDataOut = PdOut
 }

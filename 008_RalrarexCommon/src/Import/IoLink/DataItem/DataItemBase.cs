@@ -34,6 +34,12 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
         public Condition Condition { get; set; }
 
         /// <summary>
+        /// Whether the item is a variable (read and written by ISDU) or process data; items inside
+        /// a record or array leave it Unknown and take their parent's (GetCategory).
+        /// </summary>
+        public Category Category { get; set; }
+
+        /// <summary>
         /// Position inside the parent record or array; null for an item of its own.
         /// </summary>
         public IRecordItemInfo RecordInfo { get; set; }

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.MetaData;
+using Ralrarex.Common.Signals;
 
 namespace Ralrarex.Common.Import.IoLink.DataItem
 {
@@ -38,6 +42,62 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
             {
                 dataItem.DefaultValue = defaultValue;
             }
+        }
+
+        /// <summary>
+        /// Length in bytes of a text or octet string item: its string length metadata, else the
+        /// fixed length of the IODD item.
+        /// </summary>
+        public static int GetStringLength(this IDataItem item)
+        {
+            var length = item.GetValue<StringLengthMetaData, int>();
+            if (length > 0)
+            {
+                return length;
+            }
+
+            return item switch
+            {
+                StringItem stringItem => stringItem.FixedLength,
+                OctetStringItem octetStringItem => octetStringItem.FixedLength,
+                _ => item.BitLength / 8
+            };
+        }
+
+        public static bool GetModifiesOtherVariables(this IDataItem item)
+        {
+            return (item as DataItemBase)?.ModifiesOtherVariables ?? false;
+        }
+
+        /// <summary>
+        /// The category of the item or, for an item inside a record or array, of its parent.
+        /// </summary>
+        public static Category GetCategory(this IDataItem item)
+        {
+            for (var current = item; current != null; current = current.ParentItem)
+            {
+                if (current is DataItemBase { Category: not Category.Unknown } dataItem)
+                {
+                    return dataItem.Category;
+                }
+            }
+
+            return Category.Unknown;
+        }
+
+        public static bool IsType(this IDataItem item, DataType dataType)
+        {
+            return item.DataType == dataType;
+        }
+
+        /// <summary>
+        /// The bit position inside the parent item's value: the bit offset metadata of the other
+        /// descriptions' items (Flex), else the IODD record info; 0 for an item of its own.
+        /// </summary>
+        public static int GetBitOffset(this IDataItem item)
+        {
+            var bitOffset = item.GetValue<BitOffsetMetaData, int>();
+            return bitOffset == 0 && item is DataItemBase dataItem ? dataItem.GetBitOffset() : bitOffset;
         }
     }
 }

@@ -20,7 +20,12 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
         public enum EncodingEnum
         {
             UTF8,
-            ASCII
+            ASCII,
+            /// <summary>
+            /// The encodings other descriptions name (Flex): none given, or Windows-1252.
+            /// </summary>
+            NotSpecified,
+            Windows1252
         }
 
         public StringItem(string id, StringT stringT) : base(id, DataType.String)

@@ -1,3 +1,4 @@
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Import.IoLink.UserInterface;
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 

@@ -17,7 +17,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common
         /// is the new view-model.
         /// </summary>
         IEnumerable<IItemViewModel> Create(IMenuItem menuItem,
-                                           IItemViewModel? parent);
+                                           IItemViewModel? parent = null);
         
         /// <summary>
         /// Whether we support optimized record read for the given menu item.

@@ -74,7 +74,7 @@ public class TableItemFactory : ITableItemFactory
         _valueEditorFactory = new ValueEditorFactory();
     }
 
-    public IEnumerable<IItemViewModel> Create(IMenuItem menuItem, IItemViewModel? parent)
+    public IEnumerable<IItemViewModel> Create(IMenuItem menuItem, IItemViewModel? parent = null)
     {
         // Each call returns a sequence, because a merged group yields its children's rows in place
         // of a row of its own.

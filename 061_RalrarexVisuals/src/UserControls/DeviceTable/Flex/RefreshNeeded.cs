@@ -6,6 +6,14 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Flex
     public enum RefreshNeeded
     {
         No,
-        Yes
+        Yes,
+        /// <summary>
+        /// The names the tables give the answers: nothing to rebuild, or a new device or list to
+        /// show.
+        /// </summary>
+        NotNeeded = No,
+        None = No,
+        NewDevice = Yes,
+        EntireList = Yes
     }
 }

@@ -10,6 +10,11 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors
         SyncWithDevice,
         LocallyChanged,
         LoadedFromFile,
-        Error
+        Error,
+        /// <summary>
+        /// Any state the others do not name; the change tracking drops a value in it from the
+        /// changed ones.
+        /// </summary>
+        Other
     }
 }

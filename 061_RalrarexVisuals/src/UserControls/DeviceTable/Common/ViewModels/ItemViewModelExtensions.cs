@@ -59,4 +59,14 @@ public static class ItemViewModelExtensions
     {
         return ioddItem is ICompositeItemViewModel composite ? composite.VisibleChildren : [];
     }
+
+    /// <summary>
+    /// The items below this one (itself included) that have no children, found through the given
+    /// children (all or only the visible ones).
+    /// </summary>
+    public static IEnumerable<IItemViewModel> GetLeaves(this IItemViewModel item, Func<IItemViewModel, IEnumerable<IItemViewModel>> getChildren)
+    {
+        var children = getChildren(item).ToArray();
+        return children.Length == 0 ? [item] : children.SelectMany(child => child.GetLeaves(getChildren));
+    }
 }

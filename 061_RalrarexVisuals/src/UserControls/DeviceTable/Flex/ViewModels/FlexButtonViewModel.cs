@@ -20,7 +20,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Flex.ViewModels;
 /// Table row for one command value of a variable. Clicking it writes the variable on a background
 /// task and reports the result through notifications.
 /// </summary>
-public class FlexButtonViewModel : LeafItemViewModelBase, IPinnable
+public class FlexButtonViewModel : LeafItemViewModelBase, IPinnable, Ralrarex.Common.Interfaces.IHaveDataItem
 {
     private readonly CommandInfo _info;
     private readonly INotificationService _notificationService;

@@ -13,7 +13,7 @@ using Ralrarex.Common.Import.IoLink;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 {
-	public class EventsViewModel : CompositeItemViewModel
+	public class EventsViewModel : CompositeItemViewModel, IDeviceTableTabViewModel
 	{
 		private readonly IIoLinkSensor _sensor;
 		private readonly IIoddStandardValues _standardValues;
@@ -32,6 +32,8 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 		}
 
 		public bool IsNoEventsInfoVisible => Events.Count is 0;
+
+		public string DisplayName => Name;
 
 		public override void Dispose()
 		{

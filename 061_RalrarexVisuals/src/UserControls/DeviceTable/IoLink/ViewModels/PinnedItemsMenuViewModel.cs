@@ -8,7 +8,7 @@ using Execute = Caliburn.Micro.Execute;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 {
-	public class PinnedItemsMenuViewModel : CompositeItemViewModel
+	public class PinnedItemsMenuViewModel : CompositeItemViewModel, IDeviceTableTabViewModel
 	{
 		private readonly IPinningContext _pinningContext;
 
@@ -19,6 +19,8 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 		}
 
 		public override bool IsPinningInfoVisible => VisibleChildren.Count is 0;
+
+		public string DisplayName => Name;
 
 		public override void Dispose()
 		{

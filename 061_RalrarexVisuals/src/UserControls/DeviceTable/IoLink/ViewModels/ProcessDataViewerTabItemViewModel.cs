@@ -21,7 +21,7 @@ using Caliburn.Micro;
 
 namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 {
-    public class ProcessDataViewerTabItemViewModel : PropertyChangedBase, IDeviceTableTabViewModel
+    public class ProcessDataViewerTabItemViewModel : PropertyChangedBase, IDeviceTableTabViewModel, IItemViewModel
     {
         private static readonly Ralrarex.Common.Logging.ILogger Logger = Ralrarex.Common.Logging.Logger<ProcessDataViewerTabItemViewModel>.Create();
         private const string ConditionTextBase = "Condition variable:\n";

@@ -58,7 +58,7 @@ public class FloatDecDisplayFormatHandler : IDisplayFormatHandler<float?>
             // Scaled input parses as double before being scaled back to a device value.
             if (CultureUtils.TryParseNumber<double>(value, out var result))
             {
-                _scalingHandler.ScaleFromDisplay(result, out var newValue);
+                _scalingHandler.ScaleFromDisplay(result, out float newValue);
                 return newValue;
             }
         }

@@ -1,6 +1,6 @@
 using Ralrarex.Common.Import.IoLink.DataItem;
 
-namespace Ralrarex.Common.Devices.DeviceMenu;
+namespace Ralrarex.Common.MetaData;
 
 /// <summary>
 /// A button of a device menu: writing the single value to the variable runs the command.

@@ -1,7 +1,6 @@
 using Ralrarex.Common.Import.DataItem;
-using Ralrarex.Common.MetaData;
 
-namespace Ralrarex.Common.Import.IoLink.DataItem
+namespace Ralrarex.Common.MetaData
 {
     /// <summary>
     /// The data type of a data item.

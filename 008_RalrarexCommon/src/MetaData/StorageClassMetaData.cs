@@ -1,6 +1,6 @@
-using Ralrarex.Common.MetaData;
+using Ralrarex.Common.Import.DataItem;
 
-namespace Ralrarex.Common.Import.DataItem
+namespace Ralrarex.Common.MetaData
 {
     /// <summary>
     /// Where the device keeps a data item's value (volatile or non-volatile memory).

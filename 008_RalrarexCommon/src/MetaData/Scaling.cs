@@ -1,6 +1,6 @@
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 
-namespace Ralrarex.Common.Import.IoLink.UserInterface
+namespace Ralrarex.Common.MetaData
 {
     /// <summary>
     /// A linear scale given by a gradient and an offset.
