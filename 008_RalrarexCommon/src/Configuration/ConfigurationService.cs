@@ -35,9 +35,10 @@ namespace Ralrarex.Common.Configuration
         public T GetConfig<T>(string key = null) where T : class, IConfigurationObject, new()
         {
             var filePath = GetFilePath<T>(key);
+            // A configuration that is a list (favourites, expansion states) starts as an empty one.
             var config = File.Exists(filePath)
                 ? Deserialize<T>(File.ReadAllText(filePath))
-                : Deserialize<T>("{}");
+                : Deserialize<T>(typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T)) ? "[]" : "{}");
             _filesOfConfigs.AddOrUpdate(config, filePath);
 
             return config;

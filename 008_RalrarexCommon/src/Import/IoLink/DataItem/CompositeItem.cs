@@ -8,7 +8,7 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
     /// <summary>
     /// An item made of sub-items, each placed by its RecordInfo (subindex and bit offset).
     /// </summary>
-    public abstract class CompositeItem : DataItemBase
+    public abstract class CompositeItem : DataItemBase, ICompositeDataItem
     {
         protected CompositeItem(string id, DataType dataType, bool isSubIndexAccessSupported) : base(id, dataType)
         {
@@ -16,6 +16,11 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
         }
 
         public List<DataItemBase> Items { get; set; } = new List<DataItemBase>();
+
+        /// <summary>
+        /// The sub-items as the tables read a composite item (a copy of the list).
+        /// </summary>
+        List<IDataItem> ICompositeDataItem.Items => Items.Cast<IDataItem>().ToList();
 
         /// <summary>
         /// False when the device only reads and writes the whole item, so a sub-item is changed by

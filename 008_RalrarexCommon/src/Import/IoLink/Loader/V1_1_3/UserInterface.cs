@@ -68,6 +68,8 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class UIMenuRefT : UIMenuRefSimpleT
     {
+        /// <remarks/>
+        public ConditionT Condition { get; set; }
     }
 
     /// <remarks/>
@@ -92,13 +94,39 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
     [XmlType(Namespace = IODevice.XmlNamespace)]
     public class ButtonT
     {
+        /// <remarks/>
+        public TextRefT Description { get; set; }
+
+        /// <remarks/>
+        public TextRefT ActionStartedMessage { get; set; }
+
+        /// <remarks/>
+        [XmlAttribute]
+        public string buttonValue { get; set; }
     }
 
     /// <remarks/>
     [Serializable]
     [XmlType(Namespace = IODevice.XmlNamespace)]
-    public class ProcessDataRefT
+    public class ProcessDataRefT : ProcessDataInfoT
     {
+        /// <remarks/>
+        [XmlElement("ProcessDataRecordItemInfo")]
+        public ProcessDataRecordItemInfoT[] ProcessDataRecordItemInfo { get; set; }
+
+        /// <remarks/>
+        [XmlAttribute]
+        public string processDataId { get; set; }
+    }
+
+    /// <remarks/>
+    [Serializable]
+    [XmlType(Namespace = IODevice.XmlNamespace)]
+    public class ProcessDataRecordItemInfoT : ProcessDataInfoT
+    {
+        /// <remarks/>
+        [XmlAttribute]
+        public byte subindex { get; set; }
     }
 
     /// <remarks/>

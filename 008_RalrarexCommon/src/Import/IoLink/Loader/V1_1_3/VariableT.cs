@@ -156,6 +156,18 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
         /// <remarks/>
         [XmlIgnore]
         public bool offsetSpecified { get; set; }
+
+        /// <remarks/>
+        [XmlAttribute]
+        public ushort unitCode { get; set; }
+
+        /// <remarks/>
+        [XmlIgnore]
+        public bool unitCodeSpecified { get; set; }
+
+        /// <remarks/>
+        [XmlAttribute]
+        public string displayFormat { get; set; }
     }
 
     /// <remarks/>

@@ -32,13 +32,14 @@ public static class ValueRangeExtensions
     }
 
     /// <summary>
-    /// Sorts a range by its lower bound.
+    /// Sorts a range by its lower bound, boxed as its own type (the ranges of an item are sorted
+    /// by their type).
     /// </summary>
     public static object GetSortableValue(this ValueRange range)
     {
         return range switch
         {
-            FloatValueRange floatValueRange => floatValueRange.Min,
+            FloatValueRange floatValueRange => (object)floatValueRange.Min,
             IntegerValueRange integerValueRange => integerValueRange.Min,
             UIntegerValueRange uIntegerValueRange => uIntegerValueRange.Min,
             _ => throw new ArgumentException()
