@@ -45,4 +45,17 @@ namespace Ralrarex.Common.MetaData
 
         public IEnumerable<DisplayFormat> Value { get; }
     }
+
+    /// <summary>
+    /// How a menu item's value is shown, as the description names it (e.g. "Dec", "Hex", "Bin").
+    /// </summary>
+    public class DisplayFormatMetaData : IMetaData<string>
+    {
+        public DisplayFormatMetaData(string displayFormat)
+        {
+            Value = displayFormat;
+        }
+
+        public string Value { get; }
+    }
 }

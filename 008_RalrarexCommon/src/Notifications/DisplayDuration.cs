@@ -21,6 +21,7 @@ namespace Ralrarex.Common.Notifications
         /// The duration a notification gets when none is given (DisplayOptions' default).
         /// </summary>
         Default = For5Seconds,
+        Timed = For5Seconds,
         Medium = For10Seconds,
         Long = For30Seconds,
         /// <summary>

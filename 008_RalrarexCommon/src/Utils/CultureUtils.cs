@@ -134,6 +134,14 @@ namespace Ralrarex.Common.Utils
             };
         }
 
+        /// <summary>
+        /// A number of any type in general format.
+        /// </summary>
+        public static string ToNumberString(this object value)
+        {
+            return ToNumberString(value, (int?)null);
+        }
+
         public static string ToNumberString(long? value, NumberFormat numberFormat, int maxLength = int.MaxValue)
         {
             return value.HasValue ? CultureUtils.ToNumberString(value.Value, FormatString(numberFormat), maxLength) : string.Empty;

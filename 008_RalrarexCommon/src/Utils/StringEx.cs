@@ -42,5 +42,21 @@ namespace Ralrarex.Common.Utils
 
             return str.Replace("-", " ");
         }
+
+        /// <summary>
+        /// Removes the prefix once when the text starts with it.
+        /// </summary>
+        public static string TrimStart(this string str, string prefix, System.StringComparison comparison)
+        {
+            return str.StartsWith(prefix, comparison) ? str.Substring(prefix.Length) : str;
+        }
+
+        /// <summary>
+        /// Removes the suffix once when the text ends with it.
+        /// </summary>
+        public static string TrimEnd(this string str, string suffix, System.StringComparison comparison)
+        {
+            return str.EndsWith(suffix, comparison) ? str.Substring(0, str.Length - suffix.Length) : str;
+        }
     }
 }

@@ -22,7 +22,18 @@ namespace Ralrarex.Common.Flex.Devices
         J1939,
         ITask,
         ProfiNET,
+        /// <summary>
+        /// The names the older tables give the protocols beside these.
+        /// </summary>
+        ModbusTcp,
+        ModBus64,
+        XDevCom,
+        CanAchim,
+        Dfi,
+        Dsci,
+        Generic,
         Canopen = CanOpen,
         MODBUS = ModBus,
+        Modbus = ModBus,
     }
 }

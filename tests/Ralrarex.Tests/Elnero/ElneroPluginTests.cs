@@ -15,6 +15,7 @@ using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Plugins.IoLinkMasters.Elnero;
 using Ralrarex.Tests.Common;
 using Xunit;
+using EventInstance = Ralrarex.Common.Devices.IoLink.EventInstance;
 
 namespace Ralrarex.Tests.Elnero
 {

@@ -54,16 +54,3 @@ public class CommandMetaData : IMetaData<CommandInfo>
 
     public CommandInfo Value { get; }
 }
-
-/// <summary>
-/// How a menu item's value is shown, as the description names it (e.g. "Dec", "Hex", "Bin").
-/// </summary>
-public class DisplayFormatMetaData : IMetaData<string>
-{
-    public DisplayFormatMetaData(string displayFormat)
-    {
-        Value = displayFormat;
-    }
-
-    public string Value { get; }
-}

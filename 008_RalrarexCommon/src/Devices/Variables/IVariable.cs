@@ -18,6 +18,8 @@ public enum VariableState
     NoValue = Unknown,
     SyncedToDevice = SyncWithDevice,
     LocalChangePendingWriteToDevice = LocallyChanged,
+    Empty = Unknown,
+    Default = DefaultValue,
 }
 
 /// <summary>

@@ -30,6 +30,23 @@ public enum Access
     [Description("Write cyclic")]
     WriteCyclic,
     /// <summary>
+    /// CANopen and Flex items that trigger an action on the device when written.
+    /// </summary>
+    [Description("Trigger (indexing)")]
+    TriggerIndexing,
+    [Description("Trigger (object)")]
+    TriggerObject,
+    /// <summary>
+    /// The names the older tables give the access rights: none given, the IODD's short names,
+    /// write (once).
+    /// </summary>
+    None = Unknown,
+    Ro = ReadOnly,
+    Rw = ReadWrite,
+    Wo = WriteOnly,
+    Write = WriteOnly,
+    WriteOnce = WriteOnly,
+    /// <summary>
     /// The name the J1939 table gives read/write.
     /// </summary>
     readWrite = ReadWrite

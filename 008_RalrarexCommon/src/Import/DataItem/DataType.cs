@@ -78,5 +78,7 @@ namespace Ralrarex.Common.Import.DataItem
         IntegerArray,
         UIntegerArray,
         Float32 = Float,
+        ArrayItem = Array,
+        RecordItem = Record,
     }
 }

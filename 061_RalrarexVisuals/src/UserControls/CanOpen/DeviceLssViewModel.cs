@@ -112,7 +112,7 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
             taskOptions.AddFaultedInfo(
                 "Device configuration failed",
                 "Error while configuring device via LSS.",
-                type: NotificationType.Error);
+                notificationType: NotificationType.Error);
 
             taskOptions.AddCompletionInfo(
                 "Device configuration complete",
@@ -213,11 +213,11 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
 
             _nodeId = currentNodeId;
             BaudRateViewModel = CreateBaudRateDropDownViewModel();
-            _applyButton = new DialogButtonDefinition("Apply", isEnabled: true);
+            _applyButton = new DialogButtonDefinition("Apply") { IsEnabled = true };
 
             // Cancel starts disabled; Apply's state and caption are set again on every change by
             // UpdateUiRelevantProperties.
-            var cancelButton = new DialogButtonDefinition("Cancel", isEnabled: false);
+            var cancelButton = new DialogButtonDefinition("Cancel") { IsEnabled = false };
             DialogButtonDefinitions = new List<DialogButtonDefinition> { _applyButton, cancelButton };
 
             UpdateUiRelevantProperties();

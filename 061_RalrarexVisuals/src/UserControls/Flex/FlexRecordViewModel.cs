@@ -28,7 +28,7 @@ namespace Ralrarex.Visuals.UserControls.Flex
           ISensorVariable<IEnumerable<ISensorVariable>> variable,
           Common.Utils.IClipboard clipboard,
           bool hasDevice = true)
-          : base(variable.Id, (IoddNodeViewModel)null, (IDataItem)null, false)
+          : base(variable.Id, (IIoddItem)null, (string)null, false)
         {
             this._variable = variable;
             this._clipboard = clipboard;
@@ -69,7 +69,7 @@ namespace Ralrarex.Visuals.UserControls.Flex
             foreach (ISensorVariable variable in (IEnumerable<ISensorVariable>)this._variable.Value)
             {
                 // Editors are created with read-only access and no menu path.
-                Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.ValueViewModel editor = this._editorFactory.Create(variable, (MenuPath)null, Ralrarex.Common.Import.DataItem.Access.Ro, null);
+                Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.ValueViewModel editor = this._editorFactory.Create(variable, (ScalingHandler)null, Ralrarex.Common.Import.DataItem.Access.Ro, null);
                 Ralrarex.Common.Devices.DeviceMenu.MenuItem resource = new Ralrarex.Common.Devices.DeviceMenu.MenuItem(variable.Item.Id, variable.Item.Name, Ralrarex.Common.Devices.DeviceMenu.MenuItemType.Parameter);
                 resource.MetaData.Add((IMetaData)new Ralrarex.Common.Devices.DeviceMenu.DataItemMetaData(variable.Item));
                 // The unit is taken from the member's metadata and attached next to the data item
@@ -78,7 +78,7 @@ namespace Ralrarex.Visuals.UserControls.Flex
 
                 RangeInfo rangeInfo = FlexRangeInfoHelper.GetRangeInfo(variable);
                 // Access is passed as null here, so the editor's read-only access applies.
-                Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel canOpenParameterViewModel = new Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel(resource, variable, (Access?)null, editor, rangeInfo, this._clipboard, this._hasDevice);
+                Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel canOpenParameterViewModel = new Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel(resource, variable, (IPinningContext)null, editor, rangeInfo, this._clipboard, this._hasDevice);
                 iioddItemList.Add((IIoddItem)canOpenParameterViewModel);
             }
             return (IEnumerable<IIoddItem>)iioddItemList;

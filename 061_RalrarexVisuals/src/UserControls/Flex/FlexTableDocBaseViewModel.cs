@@ -115,13 +115,13 @@ namespace Ralrarex.Visuals.UserControls.Flex
             _dependOnSelectedTabList.Remove(instance);
         }
 
-        public override void UpdateCurrentItem(IItemSelectorItemViewModel item)
+        public override void UpdateCurrentItem(IItemModelContainer item)
         {
             base.UpdateCurrentItem(item);
 
             // The derived class decides whether the change invalidates the table. For
             // RefreshNeeded.No the existing tabs, and the selection within them, are kept.
-            var refreshResult = HandleCurrentItemChanged(item);
+            var refreshResult = HandleCurrentItemChanged(item as IItemSelectorItemViewModel);
             if (refreshResult == RefreshNeeded.No)
             {
                 return;

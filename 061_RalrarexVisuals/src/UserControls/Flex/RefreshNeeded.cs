@@ -7,6 +7,11 @@ namespace Ralrarex.Visuals.UserControls.Flex
         /// Callers must name the choice explicitly, so a bare bool cannot be passed by mistake.
         /// </summary>
         No,
-        Yes
+        Yes,
+        /// <summary>
+        /// The names the tables give the answers: nothing to rebuild, or a new list to show.
+        /// </summary>
+        None = No,
+        EntireList = Yes
     }
 }

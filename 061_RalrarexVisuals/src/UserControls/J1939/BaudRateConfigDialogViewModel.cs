@@ -109,7 +109,7 @@ public class BaudRateConfigDialogViewModel : Screen, IHaveOwnDialogButtons, IDat
             implications.Add(
                 new ImplicationViewModel(
                     "Attention - All devices on the bus have to be changed to the same baud rate",
-                    isImportant: true));
+                    highlightText: true));
             // Empty entries act as spacers between the bullet points.
             implications.Add(
                 new ImplicationViewModel(

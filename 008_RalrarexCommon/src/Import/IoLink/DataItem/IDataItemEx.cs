@@ -44,26 +44,6 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
             }
         }
 
-        /// <summary>
-        /// Length in bytes of a text or octet string item: its string length metadata, else the
-        /// fixed length of the IODD item.
-        /// </summary>
-        public static int GetStringLength(this IDataItem item)
-        {
-            var length = item.GetValue<StringLengthMetaData, int>();
-            if (length > 0)
-            {
-                return length;
-            }
-
-            return item switch
-            {
-                StringItem stringItem => stringItem.FixedLength,
-                OctetStringItem octetStringItem => octetStringItem.FixedLength,
-                _ => item.BitLength / 8
-            };
-        }
-
         public static bool GetModifiesOtherVariables(this IDataItem item)
         {
             return (item as DataItemBase)?.ModifiesOtherVariables ?? false;

@@ -23,6 +23,14 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
         public abstract object Min { get; }
         public abstract object Max { get; }
 
+        /// <summary>
+        /// True when every entry is a value range (or a single value); a list of both lets the
+        /// user type a value besides picking a named one.
+        /// </summary>
+        public bool AllRanges => Ranges.All(r => r is ValueRange);
+
+        public bool AllValues => Ranges.All(r => r is SingleValueBase);
+
         public bool IsValid(object value)
         {
             return Ranges.Any(r => r.Contains(value));

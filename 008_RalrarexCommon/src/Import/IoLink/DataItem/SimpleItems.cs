@@ -25,7 +25,13 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
             /// The encodings other descriptions name (Flex): none given, or Windows-1252.
             /// </summary>
             NotSpecified,
-            Windows1252
+            Windows1252,
+            /// <summary>
+            /// The names the Flex tables give them.
+            /// </summary>
+            Unknown = NotSpecified,
+            Utf8 = UTF8,
+            Ascii = ASCII
         }
 
         public StringItem(string id, StringT stringT) : base(id, DataType.String)

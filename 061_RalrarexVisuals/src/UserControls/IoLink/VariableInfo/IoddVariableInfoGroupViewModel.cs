@@ -54,7 +54,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 				this.InfoViewModel = (IoddVariableInfoViewModel)null;
 		}
 
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			// Types are compared for exact equality, so subclasses of a listed document type do
 			// not match.

@@ -1,5 +1,5 @@
 using System;
-using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.Reference;
 using Caliburn.Micro;
 
@@ -48,7 +48,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
         private void Variable_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Only value changes re-evaluate visibility.
-            if (e.PropertyName == nameof(_variable.Value))
+            if (e.PropertyName == nameof(ISensorVariable<object>.Value))
                 NotifyOfPropertyChange(nameof(IsVisible));
         }
 

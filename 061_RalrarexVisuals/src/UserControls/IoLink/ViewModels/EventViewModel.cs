@@ -39,6 +39,11 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 
 		public string DisplayName => Name;
 
+		/// <summary>
+		/// An event row never changes.
+		/// </summary>
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged { add { } remove { } }
+
 		readonly Event _event;
 	}
 }

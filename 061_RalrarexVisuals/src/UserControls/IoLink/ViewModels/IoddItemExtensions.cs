@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Import.DataItem;
@@ -63,6 +64,16 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 		public static IEnumerable<IIoddItem> GetVisibleChildren(this IIoddItem ioddItem)
 		{
 			return (ioddItem as IIoddNodeItem)?.VisibleChildren ?? Enumerable.Empty<IIoddItem>();
+		}
+
+		/// <summary>
+		/// The items below this one (itself included) that have no children, found through the
+		/// given children (all or only the visible ones).
+		/// </summary>
+		public static IEnumerable<IIoddItem> GetLeaves(this IIoddItem item, Func<IIoddItem, IEnumerable<IIoddItem>> getChildren)
+		{
+			var children = getChildren(item).ToArray();
+			return children.Length == 0 ? new[] { item } : children.SelectMany(child => child.GetLeaves(getChildren));
 		}
 	}
 }

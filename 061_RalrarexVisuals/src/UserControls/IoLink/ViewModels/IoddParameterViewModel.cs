@@ -113,7 +113,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels {
 		/// <summary>
 		/// Indicator specifying if a leaf item is read only, write only or read/write.
 		/// </summary>
-		public Access Access => _menuItem.GetMetaDataValue<AccessMetaData, Access>();
+		public Access? Access => _menuItem.GetMetaDataValue<AccessMetaData, Access>();
 
 		public string Value { get; set; }
 

@@ -29,8 +29,12 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
             return new ScalingHandler(scaling.Gradient, scaling.Offset);
         }
 
-        public ValueViewModel Create(ISensorVariable variable, ScalingHandler scalingHandler, Access access,
-                                     string displayFormat)
+        /// <summary>
+        /// Without scaling, access or display format, the variable's own access decides and the
+        /// value shows unscaled in decimal.
+        /// </summary>
+        public ValueViewModel Create(ISensorVariable variable, ScalingHandler scalingHandler = null, Access access = Access.Unknown,
+                                     string displayFormat = null)
         {
             if (variable == null)
             {
@@ -68,7 +72,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
                 case Access.ReadWrite:
                 {
                     // Handling of read/write inputs
-                    Debug.Assert(variable.Item is DataItemIn,
+                    Debug.Assert(variable.Item.IsWritable,
                                  "Input parameter with access rights read/write expected.");
                     isWritable = true;
                     break;

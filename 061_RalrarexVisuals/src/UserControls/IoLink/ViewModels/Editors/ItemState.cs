@@ -10,6 +10,10 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
         SyncWithDevice,
         LocallyChanged,
         LoadedFromFile,
-        Error
+        Error,
+        /// <summary>
+        /// The change tracking's name for a value in sync with the device.
+        /// </summary>
+        StatesSynced = SyncWithDevice
     }
 }

@@ -9,10 +9,11 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Common.Import.DataItem
 {
     /// <summary>
-    /// Finds the entry of a value list (named single values and value ranges) that a value stands
+    /// What the tables read of a data item's values: its named single values, its text length,
+    /// and the entry of a value list (named single values and value ranges) that a value stands
     /// on, as the tables show a value by the name of its entry.
     /// </summary>
-    public static class AbstractValueEx
+    public static class DataItemValueEx
     {
         /// <summary>
         /// The named single values of the item: an IODD item's value list, or the single values
@@ -27,6 +28,26 @@ namespace Ralrarex.Common.Import.DataItem
             }
 
             return (item as DataItemBase)?.ValueItems ?? Enumerable.Empty<ISingleValue>();
+        }
+
+        /// <summary>
+        /// Length in bytes of a text or octet string item: its string length metadata, else the
+        /// fixed length of the IODD item.
+        /// </summary>
+        public static int GetStringLength(this IDataItem item)
+        {
+            var length = item.GetValue<StringLengthMetaData, int>();
+            if (length > 0)
+            {
+                return length;
+            }
+
+            return item switch
+            {
+                StringItem stringItem => stringItem.FixedLength,
+                OctetStringItem octetStringItem => octetStringItem.FixedLength,
+                _ => item.BitLength / 8
+            };
         }
 
         /// <summary>
