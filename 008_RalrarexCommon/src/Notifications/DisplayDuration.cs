@@ -24,6 +24,7 @@ namespace Ralrarex.Common.Notifications
         Timed = For5Seconds,
         Medium = For10Seconds,
         Long = For30Seconds,
+        VeryLong = For1Minute,
         /// <summary>
         /// The names the toasts give them: a manual or permanent toast stays until it is closed,
         /// one that only waits for the sender's next notification goes at once.

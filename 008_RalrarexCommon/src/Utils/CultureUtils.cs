@@ -37,6 +37,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// A count, written as ToNumberString writes numbers.
+        /// </summary>
+        public static string ToNumberString(this int value)
+        {
+            return ToNumberString((double)value);
+        }
+
+        /// <summary>
         /// Reads a number written in the culture the program started with.
         /// </summary>
         public static bool TryParseNumber(string input, out double value)
