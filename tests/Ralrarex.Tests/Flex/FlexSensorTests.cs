@@ -38,7 +38,7 @@ namespace Ralrarex.Tests.Flex
     /// A Flex pressure sensor on ModBus RTU (the stand-in device) reached through the program's
     /// device manager, protocol layers and device description.
     /// </summary>
-    public class FlexSensorTests
+    public partial class FlexSensorTests
     {
         private const ushort DampingRegister = 69;
         private const ushort ConfigOkRegister = 70;

@@ -28,7 +28,7 @@ namespace Ralrarex.Tests.J1939
     /// joins it: device manager, channel manager, device factory with the DBC and SPN files of the
     /// node's firmware (beside the program under Assets, as the default path configuration has it).
     /// </summary>
-    public sealed class J1939Tests : IDisposable
+    public sealed partial class J1939Tests : IDisposable
     {
         private const byte NodeAddress = 0x80;
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
