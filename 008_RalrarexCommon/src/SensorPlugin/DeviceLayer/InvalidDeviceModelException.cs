@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions
 {
     /// <summary>
     /// Thrown when a device lacks a variable that the model expects.

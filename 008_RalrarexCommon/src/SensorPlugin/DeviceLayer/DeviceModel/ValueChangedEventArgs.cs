@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters
 {
     /// <summary>
     /// Carries the new value of a changed property.

@@ -1,4 +1,5 @@
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Led
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led
 {
     /// <summary>
     /// Shares one States enum across all LED mode parameters, and each subclass picks the subset of

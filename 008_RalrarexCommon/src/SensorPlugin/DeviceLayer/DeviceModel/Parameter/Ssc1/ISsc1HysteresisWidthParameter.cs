@@ -1,13 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc1;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Hysteresis;
 
 /// <summary>
-/// Device model key and typed access for <see cref="Ssc1HysteresisWidthParameter"/>.
+/// Device model key and typed access for <see cref="Ssc1HysteresisWidthModeParameter"/>.
 /// </summary>
-public interface ISsc1HysteresisWidthParameter : ILongParameter
+public interface ISsc1HysteresisWidthModeParameter : ISscHysteresisWidthModeParameter
 {
 }

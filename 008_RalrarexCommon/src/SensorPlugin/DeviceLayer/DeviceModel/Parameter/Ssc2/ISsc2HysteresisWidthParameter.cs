@@ -1,13 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 
 /// <summary>
-/// Device model key and typed access for <see cref="Ssc2HysteresisWidthParameter"/>.
+/// Device model key and typed access for <see cref="Ssc2HysteresisWidthModeParameter"/>.
 /// </summary>
-public interface ISsc2HysteresisWidthParameter : ILongParameter
+public interface ISsc2HysteresisWidthModeParameter : ISscHysteresisWidthModeParameter
 {
 }

@@ -1,16 +1,15 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using System.Collections.Generic;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach
 {
     /// <summary>
     /// Wraps a state parameter and exposes one query per teach outcome, so callers need not compare
     /// raw device values.
     /// </summary>
-    public class TeachStateParameter : StateParameterDecoratorBase, ITeachStateParameter
+    public class TeachStateParameter : LongParameterDecoratorBase, ITeachStateParameter
     {
         /// <summary>
         /// These enum numbers are local indexes only. The device value for each state comes from
@@ -36,10 +35,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teachin
 
             Error = 6,
 
-            Idle = 7
+            Idle = 7,
+
+            /// <summary>
+            /// Ready to run a dynamic teach, which the dynamic teach start waits for; no device
+            /// value of this layout maps to it.
+            /// </summary>
+            ReadyToRun = 8
         }
 
-        public TeachStateParameter(StateParameter parameter) : base(parameter)
+        public TeachStateParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -56,6 +61,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teachin
         public bool Sp1Sp2SucceededStateIsActive()
         {
             return IsStateActive(States.Sp1Sp2Succeeded);
+        }
+
+        public bool SuccessStateIsActive()
+        {
+            return IsStateActive(States.Success);
         }
 
         public bool WaitForCommandStateIsActive()
@@ -84,19 +94,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teachin
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<TeachStateParameter>()
+            return new LongParameterBuilder<TeachStateParameter>()
                 .WithVariableId("V_TeachStatus")
                 .WithSubIndex(1)
-                .WithOverwritingStates(new List<DeviceState>
-                {
-                    new DeviceState(0, TeachStateParameter.States.Idle),
-                    new DeviceState(1, TeachStateParameter.States.Sp1Succeeded),
-                    new DeviceState(2, TeachStateParameter.States.Sp2Succeeded),
-                    new DeviceState(3, TeachStateParameter.States.Sp1Sp2Succeeded),
-                    new DeviceState(4, TeachStateParameter.States.WaitForCommand),
-                    new DeviceState(5, TeachStateParameter.States.Busy),
-                    new DeviceState(7, TeachStateParameter.States.Error)
-                });
+                .WithState(0, States.Idle)
+                .WithState(1, States.Sp1Succeeded)
+                .WithState(2, States.Sp2Succeeded)
+                .WithState(3, States.Sp1Sp2Succeeded)
+                .WithState(4, States.WaitForCommand)
+                .WithState(5, States.Busy)
+                .WithState(7, States.Error);
         }
     }
 }

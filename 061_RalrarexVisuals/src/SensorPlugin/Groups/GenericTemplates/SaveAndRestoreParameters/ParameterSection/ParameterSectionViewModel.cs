@@ -147,10 +147,10 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         }
 
         public void ActivateDataStorage() {
-            // Local state is read as success; the flag is then read back from the device instead
-            // of being assumed.
+            // A command in sync with the device is read as success; the flag is then read back from
+            // the device instead of being assumed.
             var result = _sensor.IoddExt.ExecuteSystemCommand(SystemCommand.UploadRequest);
-            if (result.Type == VariableState.Local) {
+            if (result.Type == VariableState.SyncWithDevice) {
                 ReadDataStorageRequestFlag();
                 return;
             }
@@ -225,7 +225,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
 
             ParameterConfiguration config;
             try {
-                config = _configuration.Import<ParameterConfiguration>(filePath);
+                // Parameter files are written without a type id (see ExportSetup), as the IODD
+                // explorer writes and reads them.
+                config = _configuration.Import<ParameterConfiguration>(filePath, false);
             }
             catch (Exception e) {
                 var message = $"Settings could not be restored from file [{filePath}].";
@@ -573,7 +575,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         }
 
         private string GetDefaultFileName(TaskTypeEnum taskType) {
-            var timePrefix = DateTimeExtensions.FormatAsFileNamePrefix(DateTime.Now);
+            var timePrefix = DateTime.Now.FormatAsFileNamePrefix();
             switch (taskType) {
                 case TaskTypeEnum.ParameterExport: {
                         return $"{timePrefix}_{_sensor.CompatibilityId}_settings";
