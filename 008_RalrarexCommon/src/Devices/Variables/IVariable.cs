@@ -12,6 +12,14 @@ public enum VariableState
     LocallyChanged,
     Error,
     NotSupported,
+    /// <summary>
+    /// The names the tables give the states.
+    /// </summary>
+    NoValue = Unknown,
+    SyncedToDevice = SyncWithDevice,
+    LocalChangePendingWriteToDevice = LocallyChanged,
+    Empty = Unknown,
+    Default = DefaultValue,
 }
 
 /// <summary>
