@@ -104,6 +104,11 @@ namespace Ralrarex.Common.Utils
         Hex = HexaDecimal,
 
         /// <summary>
+        /// The name the linearisation table gives <see cref="HexaDecimal"/>.
+        /// </summary>
+        Hexlike = HexaDecimal,
+
+        /// <summary>
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>

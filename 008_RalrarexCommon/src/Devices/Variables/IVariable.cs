@@ -20,6 +20,14 @@ public enum VariableState
     LocalChangePendingWriteToDevice = LocallyChanged,
     Empty = Unknown,
     Default = DefaultValue,
+    /// <summary>
+    /// A value asked for and not read yet, as the groups that wait for their parameters name it.
+    /// </summary>
+    Demanded = Unknown,
+    /// <summary>
+    /// A value changed here that waits to be written to the device, as the linearisation table names it.
+    /// </summary>
+    PendingConfiguration = LocallyChanged,
 }
 
 /// <summary>
