@@ -295,5 +295,19 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Weight]
         [Description("g")]
         Gram,
+
+        /// <summary>
+        /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
+        /// <see cref="Hour"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        Seconds = Second,
+        [PhysicalQuantityAttributes.Time]
+        [Description("min")]
+        Minutes = Minute,
+        [PhysicalQuantityAttributes.Time]
+        [Description("h")]
+        Hours = Hour,
     }
 }

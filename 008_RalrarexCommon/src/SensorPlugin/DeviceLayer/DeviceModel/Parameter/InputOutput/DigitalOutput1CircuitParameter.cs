@@ -1,6 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -10,7 +11,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class DigitalOutput1CircuitParameter : DigitalOutputCircuitParameterBase, IDigitalOutput1CircuitParameter
     {
-        public DigitalOutput1CircuitParameter(StateParameter parameter) : base(parameter)
+        public DigitalOutput1CircuitParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -18,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Device value 1 maps to PushPull, whose enum number is 0. No PNP or NPN state is declared
         /// here.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1CircuitParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalOutput1CircuitParameter>()
                                                                    .WithVariableId("V_InputOutputSettings")
                                                                    .WithSubIndex(1)
                                                                    .WithState(new DeviceState(1, States.PushPull));

@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class DigitalOutput1LogicParameter : DigitalOutputLogicParameterBase, IDigitalOutput1LogicParameter
     {
-        public DigitalOutput1LogicParameter(StateParameter parameter) : base(parameter)
+        public DigitalOutput1LogicParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Device values start at 1: value 1 is Normal and value 2 is Inverted, one above their
         /// enum numbers.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1LogicParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalOutput1LogicParameter>()
                                                                    .WithVariableId("V_InputOutputSettings")
                                                                    .WithSubIndex(3)
                                                                    .WithState(new DeviceState(1, States.Normal))

@@ -1,5 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -9,11 +10,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class DigitalOutput1SourceParameter : DigitalOutputSourceParameterBase, IDigitalOutput1SourceParameter
     {
-        public DigitalOutput1SourceParameter(StateParameter parameter) : base(parameter)
+        public DigitalOutput1SourceParameter(LongParameter parameter) : base(parameter)
         {
         }
 
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput1SourceParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalOutput1SourceParameter>()
                                                                    .WithVariableId("V_InputOutputSettings")
                                                                    .WithSubIndex(2)
                                                                    .WithTitle("Digital output source");

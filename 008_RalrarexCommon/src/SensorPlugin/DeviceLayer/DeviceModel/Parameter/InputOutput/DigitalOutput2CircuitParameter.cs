@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -11,14 +12,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class DigitalOutput2CircuitParameter : DigitalOutputCircuitParameterBase, IDigitalOutput2CircuitParameter
     {
-        public DigitalOutput2CircuitParameter(StateParameter parameter) : base(parameter)
+        public DigitalOutput2CircuitParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         /// <summary>
         /// As for output 1, device value 1 maps to PushPull.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput2CircuitParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalOutput2CircuitParameter>()
                                                                    .WithVariableId("V_InputOutputSettings")
                                                                    .WithSubIndex(11)
                                                                    .WithState(new DeviceState(1, States.PushPull));

@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class DigitalOutput2LogicParameter : DigitalOutputLogicParameterBase, IDigitalOutput2LogicParameter
     {
-        public DigitalOutput2LogicParameter(StateParameter parameter) : base(parameter)
+        public DigitalOutput2LogicParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// The mapping here is the reverse of output 1's: device value 2 is Normal and value 1 is
         /// Inverted.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalOutput2LogicParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalOutput2LogicParameter>()
                                                                    .WithVariableId("V_InputOutputSettings")
                                                                    .WithSubIndex(13)
                                                                    .WithState(new DeviceState(2, States.Normal))

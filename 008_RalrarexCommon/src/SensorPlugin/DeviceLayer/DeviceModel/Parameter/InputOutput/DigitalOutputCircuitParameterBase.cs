@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// Shared circuit states for the digital outputs. Each subclass builder chooses which of these
     /// it exposes and under which device value.
     /// </summary>
-    public abstract class DigitalOutputCircuitParameterBase : StateParameterDecoratorBase
+    public abstract class DigitalOutputCircuitParameterBase : LongParameterDecoratorBase
     {
         public enum States
         {
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Npn = 2,
         }
 
-        protected DigitalOutputCircuitParameterBase(StateParameter parameter) : base(parameter)
+        protected DigitalOutputCircuitParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

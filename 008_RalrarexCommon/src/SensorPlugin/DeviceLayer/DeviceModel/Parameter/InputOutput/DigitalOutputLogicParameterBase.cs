@@ -1,4 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -6,7 +7,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// Shared logic states. The subclass builders map device values 1 and 2 onto these members,
     /// each in its own order.
     /// </summary>
-    public abstract class DigitalOutputLogicParameterBase : StateParameterDecoratorBase
+    public abstract class DigitalOutputLogicParameterBase : LongParameterDecoratorBase
     {
         public enum States
         {
@@ -14,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Inverted = 1,
         }
 
-        protected DigitalOutputLogicParameterBase(StateParameter parameter) : base(parameter)
+        protected DigitalOutputLogicParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

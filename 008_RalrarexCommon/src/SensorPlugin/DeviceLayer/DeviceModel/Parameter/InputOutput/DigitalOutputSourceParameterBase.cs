@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 {
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// Shared source states for both digital outputs. Both subclasses depend on this enum's order,
     /// so renumbering changes what the device values mean.
     /// </summary>
-    public abstract class DigitalOutputSourceParameterBase : StateParameterDecoratorBase, IDigitalOutputSourceParameter
+    public abstract class DigitalOutputSourceParameterBase : LongParameterDecoratorBase, IDigitalOutputSourceParameter
     {
         public enum States
         {
@@ -31,7 +32,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Quality = 9
         }
 
-        protected DigitalOutputSourceParameterBase(StateParameter parameter) : base(parameter)
+        protected DigitalOutputSourceParameterBase(LongParameter parameter) : base(parameter)
         {
         }
 

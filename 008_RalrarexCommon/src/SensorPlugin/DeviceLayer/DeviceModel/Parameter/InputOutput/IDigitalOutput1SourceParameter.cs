@@ -1,11 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
 
 /// <summary>
 /// Device model key and typed access for <see cref="DigitalOutput1SourceParameter"/>.
 /// </summary>
-public interface IDigitalOutput1SourceParameter : IStateParameter
+public interface IDigitalOutput1SourceParameter : ILongParameter
 {
 }

@@ -1,12 +1,13 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
 
 /// <summary>
 /// Device model key and typed access for <see cref="DigitalOutput2LogicParameter"/>.
 /// </summary>
-public interface IDigitalOutput2LogicParameter : IStateParameter
+public interface IDigitalOutput2LogicParameter : ILongParameter
 {
 }
