@@ -8,7 +8,9 @@ using Ralrarex.Common.App;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.JsonIoLinkMaster;
+using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.IoLink.DeviceMenu;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.J1939.Device;
 using Ralrarex.Common.J1939.Device.Interfaces;
@@ -41,8 +43,10 @@ using Ralrarex.Ui.ViewModels.Extensions;
 using Ralrarex.Visuals.HelpTip.Factory;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.Services.BusyIndicator;
+using Ralrarex.Visuals.UserControls.DeviceTable.IoLink;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Ralrarex.Visuals.Utils;
+using Ralrarex.Visuals.Utils.ProcessDataViewer;
 
 namespace Ralrarex.Ui.Registrations;
 
@@ -146,6 +150,9 @@ public static class ContainerConfiguration
             .WithParameter((p, c) => p.ParameterType == typeof(IIoddStandardUnits), (p, c) => null)
             .SingleInstance();
         builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().SingleInstance();
+        builder.RegisterType<Common.Devices.IoLink.Variables.SensorVariableFactory>().As<Common.Devices.IoLink.Variables.ISensorVariableFactory>().SingleInstance();
+        builder.RegisterType<DefaultSensorParameterManager>().As<ISensorParameterManager>().SingleInstance();
+        builder.RegisterType<IolDeviceMenuFactory>().As<IIolDeviceMenuFactory>().As<IDeviceMenuFactory>().SingleInstance();
         builder.RegisterType<DcpHandler>().As<IDcpHandler>().SingleInstance();
         builder.RegisterType<AuthenticationCredentialService>().As<IAuthenticationCredentialService>().SingleInstance();
     }
@@ -196,6 +203,14 @@ public static class ContainerConfiguration
         builder.RegisterType<Visuals.ChartArea.ChartAreaFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
+
+        // The parameter tables and the sensor-plugin groups
+        builder.RegisterType<PinningService>().As<IPinningService>().SingleInstance();
+        builder.RegisterType<TreeViewExpansionReminder>().As<ITreeViewExpansionReminder>().SingleInstance();
+        builder.RegisterType<ProcessDataItemGenerator>().As<IProcessDataItemGenerator>().SingleInstance();
+        builder.RegisterType<GenericIoddViewModelHandler>().AsSelf().SingleInstance();
+        builder.RegisterType<Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters.ParameterSection.ParameterSectionFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachBoxFactory>().AsImplementedInterfaces().SingleInstance();
     }
 
     private static void RegisterServices(ContainerBuilder builder)
