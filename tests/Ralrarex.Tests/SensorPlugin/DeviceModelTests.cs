@@ -12,7 +12,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
@@ -39,17 +38,6 @@ namespace Ralrarex.Tests.SensorPlugin
             protected override void AttachCommands() => AttachCommand<TeachSp1Tp1Command>().WithDependentParameter<CpuTemperatureParameter>();
         }
 
-        /// <summary>
-        /// Attaches a parameter whose GetBuilder gives a builder of the older generation
-        /// (DeviceModel.Builder), as the plugins attach the SSC set points.
-        /// </summary>
-        public class SwitchModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
-            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
-        {
-            protected override void AttachParameters() =>
-                AttachParameter<Ssc1SetPoint1FloatParameter>().WithVariableId("V_Scale").WithSubIndex(0).WithFactor(0.1).WithMaxLimit(50);
-        }
-
         public class OtherModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
             : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer);
 
@@ -58,7 +46,7 @@ namespace Ralrarex.Tests.SensorPlugin
             public Type GetDeviceModelType(ISensor sensor) => type;
         }
 
-        private static IContainer CreateServices(SensorOnStandIn setup, params Type[] modelTypes)
+        internal static IContainer CreateServices(SensorOnStandIn setup, params Type[] modelTypes)
         {
             var services = new ContainerBuilder();
             services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
@@ -88,21 +76,6 @@ namespace Ralrarex.Tests.SensorPlugin
 
             Assert.Equal(("Gain", 1.5f, "Tank 7"), (gain.Title, gain.Value, tag.Value));
             Assert.NotNull(model.GetCommand<TeachSp1Tp1Command>());
-        }
-
-        [Fact]
-        public void A_parameter_of_the_older_builder_generation_builds_with_its_own_title_and_the_models_settings()
-        {
-            using var setup = new SensorOnStandIn((70, new byte[] { 0x43, 0x96, 0x00, 0x00 }));
-            using var services = CreateServices(setup, typeof(SwitchModel));
-
-            var setPoint = services.Resolve<IDeviceModelManager>().GetDeviceModelFor(setup.Sensor).GetParameter<ISsc1SetPoint1FloatParameter>();
-            setPoint.ForceUpdate();
-            var shown = (setPoint.Title, setPoint.ScaledValue);
-            setPoint.ScaledValue = 80;
-
-            Assert.Equal(("Switch point 1", 30.0), shown);
-            Assert.Equal(new byte[] { 0x43, 0xFA, 0x00, 0x00 }, setup.Device.ReadParameter(70, 0, 32));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using Autofac;
 using Caliburn.Micro;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
@@ -16,6 +15,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValueAdjustment.Customer;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
+using Ralrarex.Tests.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
@@ -75,27 +75,9 @@ namespace Ralrarex.Tests.Visuals
             public object ItemModel { get; } = itemModel;
         }
 
-        private class TypeProvider(Type type) : IDeviceModelTypeProvider
-        {
-            public Type GetDeviceModelType(ISensor sensor) => type;
-        }
-
-        private static IContainer CreateServices(SensorOnStandIn setup)
-        {
-            var services = new ContainerBuilder();
-            services.RegisterInstance(new NotificationService(new EventAggregator())).As<INotificationService>();
-            services.RegisterInstance(setup.SyncManager).As<IVariableSyncManager>().ExternallyOwned();
-            services.RegisterType<DeviceCommandFactory>().As<IDeviceCommandFactory>();
-            services.RegisterType<BuilderContainerFactory>().As<IBuilderContainerFactory>();
-            services.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
-            services.RegisterInstance(new TypeProvider(typeof(TransducerModel))).As<IDeviceModelTypeProvider>();
-            services.RegisterType<TransducerGroup>();
-            return services.Build();
-        }
-
         private static async Task<TransducerGroup> ShowGroup(SensorOnStandIn setup, IContainer services)
         {
-            var group = services.Resolve<TransducerGroup>();
+            var group = new TransducerGroup(services.Resolve<IDeviceModelManager>());
             group.UpdateCurrentItem(new Selected(setup.Sensor));
             await ((IActivate)group).ActivateAsync();
             await setup.SyncEngine.TriggerUpdate();
@@ -106,7 +88,7 @@ namespace Ralrarex.Tests.Visuals
         public async Task A_parameter_group_shows_the_device_values_and_writes_the_value_edited_in_its_text_box()
         {
             using var setup = new SensorOnStandIn((70, new byte[] { 0x40, 0x20, 0x00, 0x00 }), (66, new byte[] { 0x3F, 0xC0, 0x00, 0x00 }));
-            using var services = CreateServices(setup);
+            using var services = DeviceModelTests.CreateServices(setup, typeof(TransducerModel));
             var group = await ShowGroup(setup, services);
 
             var shown = (group.Sensitivity.DescriptionText, group.Sensitivity.DisplayText, group.Offset.DescriptionText, group.Offset.ParameterValueText);
@@ -122,7 +104,7 @@ namespace Ralrarex.Tests.Visuals
         public async Task A_component_is_hidden_while_its_visibility_condition_fails_and_read_only_while_device_access_is_restricted()
         {
             using var setup = new SensorOnStandIn((70, new byte[] { 0x40, 0x20, 0x00, 0x00 }), (66, new byte[] { 0x3F, 0xC0, 0x00, 0x00 }));
-            using var services = CreateServices(setup);
+            using var services = DeviceModelTests.CreateServices(setup, typeof(TransducerModel));
             var group = await ShowGroup(setup, services);
             var withSensitivity = group.Offset.IsVisible;
 

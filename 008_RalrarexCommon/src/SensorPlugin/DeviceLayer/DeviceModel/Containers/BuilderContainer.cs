@@ -120,7 +120,7 @@ public class BuilderContainer : IBuilderContainer
             throw new ArgumentException("There is no GetBuilder method in " + typeof(T).FullName);
         }
 
-        if (OlderGenerationBuilders.CarryOver(method.Invoke(null, null)) is not TBuilder builder)
+        if (method.Invoke(null, null) is not TBuilder builder)
         {
             throw new ArgumentException($"GetBuilder of {typeof(T).FullName} gives no {typeof(TBuilder).Name}");
         }

@@ -1,4 +1,4 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
@@ -15,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implement
         /// Object-initializer form yields the state builder interface rather than the generic
         /// device builder.
         /// </summary>
-        public static IStateSignalBuilder GetBuilder() => new StateSignalBuilder<FlowUnstableSignal>()
+        public static IDeviceSignalBuilder GetBuilder() => new StateSignalBuilder<FlowUnstableSignal>()
         {
             Title = "Flow unstable",
             Id = "V_PD_InT_C_SubIndex3"

@@ -1,4 +1,4 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
@@ -14,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implement
         /// <summary>
         /// Same id as switch 1, so the two states come from one process-data entry.
         /// </summary>
-        public static IStateSignalBuilder GetBuilder() => new StateSignalBuilder<Output2Signal>()
+        public static IDeviceSignalBuilder GetBuilder() => new StateSignalBuilder<Output2Signal>()
         {
             Title = "Switch 2 output",
             Id = "PI_ProcessDataIn_SubIndex1"

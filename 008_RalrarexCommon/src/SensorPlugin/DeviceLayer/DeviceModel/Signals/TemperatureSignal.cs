@@ -1,5 +1,5 @@
 using Ralrarex.Common.Signals;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
