@@ -1,12 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc2HysteresisWidthModeParameter"/>.
 /// </summary>
-public interface ISsc2HysteresisWidthModeParameter : IStateParameter
+public interface ISsc2HysteresisWidthModeParameter : ISscHysteresisWidthModeParameter
 {
 }

@@ -1,14 +1,15 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 
 /// <summary>
-/// Device model key and typed access for <see cref="Ssc2HysteresisWidthModeParameter"/>.
+/// Device model key and typed access for <see cref="Ssc2HysteresisWidthParameter"/>.
 /// </summary>
-public interface ISsc2HysteresisWidthModeParameter : ISscHysteresisWidthModeParameter
+public interface ISsc2HysteresisWidthParameter : ILongParameter, ISscHysteresisWidthParameter
 {
 }

@@ -1,12 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc3;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Hysteresis;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc3HysteresisAlignmentModeParameter"/>.
 /// </summary>
-public interface ISsc3HysteresisAlignmentModeParameter : IStateParameter
+public interface ISsc3HysteresisAlignmentModeParameter : ISscHysteresisAlignmentModeParameter
 {
 }

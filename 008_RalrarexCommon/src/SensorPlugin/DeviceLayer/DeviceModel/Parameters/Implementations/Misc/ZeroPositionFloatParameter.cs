@@ -1,6 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 
@@ -14,7 +13,7 @@ public class ZeroPositionFloatParameter(FloatParameter parameter) : FloatParamet
     {
         return new FloatParameterBuilder<ZeroPositionFloatParameter>
         {
-            Id = "V_SSP_ZeroPosition", SubIndex = 0, Title = "Zero position", Unit = Unit.Millimeter
+            Id = "V_SSP_ZeroPosition", Title = "Zero position"
         };
     }
 }

@@ -1,12 +1,16 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.ResponseDelay;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter.Ssc2;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.ResponseDelay;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc2ResponseDelayEnabledParameter"/>.
 /// </summary>
-public interface ISsc2ResponseDelayEnabledParameter : IStateParameter
+public interface ISsc2ResponseDelayEnabledParameter : ISscResponseDelayEnabledParameter
 {
 }
