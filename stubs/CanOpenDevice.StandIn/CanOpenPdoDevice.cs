@@ -2,15 +2,12 @@
 // (neither stands in the tree), as the program's PDO configuration service sees it: per TX PDO the
 // communication settings (COB-ID valid flag and CAN ID, transmission type, event timer) and the
 // mapping entries it holds, the objects it can map and the mapping entries each PDO has. Writing
-// settings or mappings stores them and reports the changed items, as the service does; mappings
-// that take more entries than the PDO has or more than its eight bytes, or any mapping of a PDO
-// whose mapping is static, are refused with the SDO abort the device answers.
+// settings or mappings stores them and reports the changed items, as the service does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.CanOpen.Pdo;
-using Ralrarex.Common.Devices.CanOpen.Sdo;
 using Ralrarex.Common.Import.IoLink.DataItem;
 
 namespace CanOpenDevice.StandIn
@@ -29,7 +26,7 @@ namespace CanOpenDevice.StandIn
 
         public HashSet<TxPdo> StaticMappings { get; } = new();
 
-        public int MappingEntries { get; set; } = 8;
+        public int MappingEntries { get; set; }
 
         public IEnumerable<TxPdo> GetSupportedTxPdos() => Settings.Keys.OrderBy(t => t);
 
@@ -57,16 +54,6 @@ namespace CanOpenDevice.StandIn
 
         public Task WriteMappings(TxPdo txPdo, ICollection<IDataItem> items, bool triggerSaveCommunicationObjects = false)
         {
-            if (StaticMappings.Contains(txPdo))
-            {
-                throw new SdoAbortException(SdoAbortCode.Object_cannot_be_mapped_to_the_PDO);
-            }
-
-            if (items.Count > MappingEntries || items.Sum(i => i.BitLength) > 64)
-            {
-                throw new SdoAbortException(SdoAbortCode.The_number_and_length_of_the_objects_to_be_mapped_would_exceed_PDO_length);
-            }
-
             ConfigurationChanging?.Invoke(this, EventArgs.Empty);
             Mappings[txPdo] = items.Select(i => new PdoMapping((ushort)i.Index, i.GetSubIndex(), (byte)i.BitLength)).ToList();
             ConfigurationChanged?.Invoke(this, new ConfigurationChangedEventArgs(new[] { txPdo.ToMappingsConfigItem() }));

@@ -29,6 +29,7 @@ namespace Ralrarex.Tests.Visuals
                 Valid = true, CanId = 0x181, TransmissionType = PdoTransmissionType.SynchronousEverySync, EventTimer = 100,
                 CobIdIsWritable = true, TransmissionTypeIsWritable = true, EventTimerIsWritable = true
             };
+            _device.MappingEntries = 8;
             _device.MappableItems.AddRange(new[] { Item(0x6000, 1, "Position", 32), Item(0x6001, 0, "Speed", 16), Item(0x6002, 0, "Status", 8) });
             _device.Mappings[TxPdo.TxPdo1] = new List<PdoMapping> { new(0x6000, 1, 32) };
             _configurator = new PdoConfiguratorViewModel(_device, new NotificationService(new EventAggregator()), null);

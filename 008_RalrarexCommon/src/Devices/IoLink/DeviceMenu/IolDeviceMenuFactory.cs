@@ -6,7 +6,6 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.IoLink.Definitions;
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Signals;
@@ -19,8 +18,8 @@ namespace Ralrarex.Common.Devices.IoLink.DeviceMenu;
 /// Builds the menus of a device. An IO-Link device's come from its IODD: each role's menu set
 /// (observer, maintenance, specialist) gives its identification, parameter, observation and
 /// diagnosis menus, each menu its variables, record items, buttons and sub menus (a sub menu with
-/// its condition), with the access restriction, display format, scaling and unit the menu gives
-/// them; the process data give one root per layout (its condition), the process data item below
+/// its condition), with the access restriction, display format and scaling the menu gives them;
+/// the process data give one root per layout (its condition), the process data item below
 /// it. A device without an IODD gets one parameter menu of its variables and one process data
 /// menu of its signals. A plugin's factory that is for the device (ISpecificDeviceMenuFactory)
 /// builds its menu instead.
@@ -31,12 +30,10 @@ public class IolDeviceMenuFactory : IIolDeviceMenuFactory
     private const string ProcessDataMenuName = "Process data";
 
     private readonly IEnumerable<ISpecificDeviceMenuFactory> _specificFactories;
-    private readonly IIoddStandardUnits _standardUnits;
 
-    public IolDeviceMenuFactory(IEnumerable<ISpecificDeviceMenuFactory> specificFactories = null, IIoddStandardUnits standardUnits = null)
+    public IolDeviceMenuFactory(IEnumerable<ISpecificDeviceMenuFactory> specificFactories = null)
     {
         _specificFactories = specificFactories ?? Enumerable.Empty<ISpecificDeviceMenuFactory>();
-        _standardUnits = standardUnits;
     }
 
     public DeviceUserMenu CreateMenu(ISensor sensor)
@@ -297,7 +294,7 @@ public class IolDeviceMenuFactory : IIolDeviceMenuFactory
 
     /// <summary>
     /// An entry showing a data item, with what the menu (or the process data's user interface
-    /// info) says of it: the access restriction, the display format, the scaling and the unit.
+    /// info) says of it: the access restriction, the display format and the scaling.
     /// </summary>
     private static MenuItem CreateDataItemEntry(string id, string name, MenuItemType type, IDataItem dataItem, ProcessDataInfoT info)
     {

@@ -98,9 +98,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
         public TextRefT Description { get; set; }
 
         /// <remarks/>
-        public TextRefT ActionStartedMessage { get; set; }
-
-        /// <remarks/>
         [XmlAttribute]
         public string buttonValue { get; set; }
     }

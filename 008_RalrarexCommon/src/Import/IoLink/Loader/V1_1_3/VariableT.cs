@@ -159,14 +159,6 @@ namespace Ralrarex.Common.Import.IoLink.Loader.V1_1_3
 
         /// <remarks/>
         [XmlAttribute]
-        public ushort unitCode { get; set; }
-
-        /// <remarks/>
-        [XmlIgnore]
-        public bool unitCodeSpecified { get; set; }
-
-        /// <remarks/>
-        [XmlAttribute]
         public string displayFormat { get; set; }
     }
 
