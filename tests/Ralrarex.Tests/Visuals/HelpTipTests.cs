@@ -7,6 +7,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Visuals.HelpTip.Factory;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.HelpTip.ViewModels;
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using Xunit;
 
 namespace Ralrarex.Tests.Visuals
@@ -27,13 +28,6 @@ namespace Ralrarex.Tests.Visuals
             public void ShowPopup(object viewModel) => Shown = viewModel;
         }
 
-        private sealed class Component : IHaveHelpTip
-        {
-            public IHelpTipService HelpTipService { get; set; }
-            public string HelpId { get; set; }
-            public bool HelpIsValid { get; set; }
-        }
-
         [Fact]
         public void A_help_tip_in_a_plugins_storage_is_built_from_its_json_file_and_shown_in_the_popup()
         {
@@ -46,8 +40,8 @@ namespace Ralrarex.Tests.Visuals
                 ] }");
             var service = new HelpTipService(new JsonFactory(), new[] { new HelpTipStorage("Sensor", _folder) });
             var allocator = new HelpTipServiceAllocator(service);
-            var known = allocator.Assign(new Component(), "Setpoint");
-            var unknown = allocator.Assign(new Component(), "Hysteresis");
+            var known = allocator.Assign(new DeviceGroupSectionViewModel("Set point"), "Setpoint");
+            var unknown = allocator.Assign(new DeviceGroupSectionViewModel("Hysteresis"), "Hysteresis");
             var popup = new Popup();
 
             known.HelpTipService.Show(known.HelpId, popup);

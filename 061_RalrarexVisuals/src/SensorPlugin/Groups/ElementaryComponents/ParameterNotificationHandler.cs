@@ -31,7 +31,6 @@ public sealed class ParameterNotificationHandler : IDisposable
         if (state is not IVariableErrorState errorState)
             return;
 
-        _notificationService.NotifyWarning($"Access to [{_parameter.Title}] failed", errorState.ErrorText,
-            new DisplayOptions(DisplayDuration.For5Seconds));
+        _notificationService.NotifyWarning(_parameter.Title, errorState.ErrorText);
     }
 }
