@@ -1,4 +1,4 @@
-namespace Ralrarex.Visuals.SensorPlugin.Groups
+namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
 {
     /// <summary>
     /// Interaction logic for DeviceGroupThreeColumnGridView.xaml
