@@ -24,6 +24,7 @@ namespace Ralrarex.Common.Notifications
         Default = For5Seconds,
         Timed = For5Seconds,
         Medium = For10Seconds,
+        Middle = For10Seconds,
         Long = For30Seconds,
         VeryLong = For1Minute,
         /// <summary>
