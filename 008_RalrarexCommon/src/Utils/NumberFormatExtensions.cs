@@ -9,9 +9,9 @@ namespace Ralrarex.Common.Utils
     /// </summary>
     public static class NumberFormatExtensions
     {
-        public static string ToNumberString(this double value, NumberFormat numberFormat)
+        public static string ToNumberString(this double value, NumberFormat numberFormat, int maxLength = int.MaxValue)
         {
-            return CultureUtils.ToNumberString(value, FormatStringOf(numberFormat));
+            return CultureUtils.ToNumberString(value, FormatStringOf(numberFormat), maxLength);
         }
 
         /// <summary>
