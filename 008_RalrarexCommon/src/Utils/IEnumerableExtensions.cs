@@ -35,6 +35,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// Whether any item is of type T.
+        /// </summary>
+        public static bool AnyOfType<T>(this IEnumerable source)
+        {
+            return source.OfType<T>().Any();
+        }
+
+        /// <summary>
         /// The first item of type T that matches, or default.
         /// </summary>
         public static T FirstOfType<T>(this IEnumerable source, Func<T, bool> match = null)

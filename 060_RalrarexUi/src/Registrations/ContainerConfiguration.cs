@@ -211,6 +211,8 @@ public static class ContainerConfiguration
         builder.RegisterType<GenericIoddViewModelHandler>().AsSelf().SingleInstance();
         builder.RegisterType<Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters.ParameterSection.ParameterSectionFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachBoxFactory>().AsImplementedInterfaces().SingleInstance();
+        // The reset commands the parameter setup group offers when a plugin registers it with none of its own.
+        builder.RegisterType<Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters.DefaultResetSectionConfiguration>().As<Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters.IResetSectionConfiguration>().SingleInstance();
     }
 
     private static void RegisterServices(ContainerBuilder builder)

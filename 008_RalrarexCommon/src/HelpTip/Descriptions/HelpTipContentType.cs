@@ -13,6 +13,9 @@ namespace Ralrarex.Common.HelpTip.Descriptions
         List,
         Picture,
         Group,
-        PictureList
+        PictureList,
+        Embedded,
+        Image,
+        Internal
     }
 }

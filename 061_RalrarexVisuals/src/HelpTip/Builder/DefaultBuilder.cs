@@ -9,7 +9,7 @@ namespace Ralrarex.Visuals.HelpTip.Builder;
 
 /// <summary>
 /// Builds a help tip view model from a description: each element becomes the view model of its
-/// content type, laid out by the base type (Single: the first element; Col: one column; Row and
+/// content type, laid out by the base type (Single: the first element; Col and Table: one column; Row and
 /// TwoColumnRow: two columns side by side) and sized by the help tip size. An id is looked up in the
 /// first source that holds it.
 /// </summary>
@@ -50,7 +50,7 @@ public class DefaultBuilder : IHelpTipBuilder
         IHelpTip content = description.HelpTipBaseType switch
         {
             HelpTipBaseType.Single => new SingleViewModel(elements.FirstOrDefault()),
-            HelpTipBaseType.Col => new SingleColumnListViewModel(elements),
+            HelpTipBaseType.Col or HelpTipBaseType.Table => new SingleColumnListViewModel(elements),
             _ => new TwoColumnListViewModel(elements
                 .Select((element, index) => (element, index))
                 .GroupBy(x => x.index / 2, x => x.element)

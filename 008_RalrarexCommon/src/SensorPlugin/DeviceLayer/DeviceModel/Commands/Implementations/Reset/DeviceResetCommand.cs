@@ -6,7 +6,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
     /// Decorates a device command. GetBuilder writes the IO-Link system command 128 (device reset)
     /// to V_SystemCommand and notifies the user.
     /// </summary>
-    public class DeviceResetCommand : CommandDecoratorBase, IBasicResetCommand
+    public class DeviceResetCommand : CommandDecoratorBase, IBasicResetCommand, IDeviceResetCommand
     {
         public DeviceResetCommand(IDeviceCommand command) : base(command)
         {
