@@ -94,6 +94,14 @@ namespace Ralrarex.Common.Utils
         [Description("0.#######")] GeneralWithoutScientific,
 
         /// <summary>
+        /// The general format, as <see cref="Default"/>: no format string, so a number is written
+        /// with all its significant digits.
+        /// </summary>
+        General,
+
+        SignificantDigits,
+
+        /// <summary>
         /// No format given: it stands for the <see cref="Default"/> format.
         /// </summary>
         NA = Default,
@@ -112,7 +120,15 @@ namespace Ralrarex.Common.Utils
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>
-        NonScientificNotationWithoutPostfix = Default
+        NonScientificNotationWithoutPostfix = Default,
+
+        /// <summary>
+        /// The names the measurement groups and gauges give <see cref="Integer"/> and
+        /// <see cref="FixedDecimal"/>.
+        /// </summary>
+        [Description("0")] IntegralNumber = Integer,
+
+        [Description("0.0#")] FixedDecimals = FixedDecimal
     }
 
     public static class NumberFormatConstants

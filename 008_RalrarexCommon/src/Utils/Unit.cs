@@ -295,6 +295,12 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Weight]
         [Description("g")]
         Gram,
+        /// <summary>
+        /// The unit the measurement groups give a value that a unit code does not define: shown
+        /// with no symbol.
+        /// </summary>
+        [Description("")]
+        NotDefinedByUnitCode26,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and

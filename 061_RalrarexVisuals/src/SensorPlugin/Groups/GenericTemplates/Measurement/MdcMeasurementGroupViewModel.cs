@@ -7,12 +7,15 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.PluginInterfaces.AddOn;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Pressure;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValue;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
     using Ralrarex.Common.SensorPlugin.TitleTemplates;
     using Ralrarex.Common.Utils;
     using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+    using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
     /// <summary>
     /// Measurement group that lists every live reading the device model has attached. Each reading
@@ -86,8 +89,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IDistanceParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Distance));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Distance));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -97,8 +100,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<ILevelParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Level));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Level));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -108,8 +111,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IFrequencyParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Frequency));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Frequency));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -119,8 +122,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IAttenuationValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.AttenuationIndicator));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.AttenuationIndicator));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -130,8 +133,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IIntensityValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.IntensityIndicator));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.IntensityIndicator));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -141,8 +144,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IPressureOffsetParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: MdcSourceParameter.States.PressureOffset);
+                    mdcSource,
+                    MdcSourceParameter.States.PressureOffset);
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -152,8 +155,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IProcessTemperatureOffsetParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: MdcSourceParameter.States.ProcessTemperature);
+                    mdcSource,
+                    MdcSourceParameter.States.ProcessTemperature);
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -163,8 +166,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IProcessTemperatureParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.ProcessTemperature));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.ProcessTemperature));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -176,8 +179,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.ProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.ProcessValue));
 
                 _processedProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -189,8 +192,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IMinProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MinimumProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MinimumProcessValue));
 
                 _minProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -202,8 +205,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IMaxProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MaximumProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MaximumProcessValue));
 
                 _maxProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -215,8 +218,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<IPeakPeakProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.PeakPeakProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.PeakPeakProcessValue));
 
                 _peakPeakProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -228,8 +231,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<ISampleAndHoldProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.SampleProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.SampleProcessValue));
 
                 _sampleAndHoldProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -241,8 +244,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             if (DeviceModel.IsParameterAttached<ISampleAndHoldDeltaProcessValueParameter>())
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
-                    stateParameter: mdcSource,
-                    visibleOnState: mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.DeltaSampleProcessValue));
+                    mdcSource,
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.DeltaSampleProcessValue));
 
                 _sampleAndHoldDeltaProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement

@@ -1,15 +1,16 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.Utils;
 using System.ComponentModel;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc
 {
     /// <summary>
     /// Chooses which source feeds the process-data channel. It lives in its own selection variable,
     /// not in the descriptor variable that holds the limits, unit code and exponent.
     /// </summary>
-    public class MdcSourceParameter : StateParameterDecoratorBase, IMdcSourceParameter
+    public class MdcSourceParameter : LongParameterDecoratorBase, IMdcSourceParameter
     {
         /// <summary>
         /// Enum values from 0 to 17 are the raw selection values, so renumbering an entry changes
@@ -38,10 +39,41 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
             Level = 14,
             Distance = 15,
             Frequency = 16,
-            Pressure = 17
+            Pressure = 17,
+            /// <summary>
+            /// Sources that the state checks of <see cref="IMdcSourceParameter"/> and the measurement
+            /// group name; a device gives their raw values through its states.
+            /// </summary>
+            Distance1,
+            Distance2,
+            Velocity,
+            Amplitude,
+            Amplitude1,
+            Amplitude2,
+            Ssc1SignalLevel,
+            Ssc1Quality,
+            Peak0AmplitudeAndDistance,
+            Peak1AmplitudeAndDistance,
+            /// <summary>
+            /// The names the measurement groups and their state descriptions give the sources
+            /// above.
+            /// </summary>
+            [Title("Quality Value")]                 [Description("Quality value")]                          Quality = QualityValue,
+            [Title("Intensity Value")]               [Description("Intensity value")]                        Intensity = IntensityValue,
+            [Title("Intensity Value")]               [Description("Intensity value")]                        IntensityIndicator = IntensityValue,
+            [Title("Attenuation Value")]             [Description("Attenuation value")]                      Attenuation = AttenuationValue,
+            [Title("Attenuation Value")]             [Description("Attenuation value")]                      AttenuationIndicator = AttenuationValue,
+            [Title("Process Temperature")]           [Description("Process temperature")]                    ProcessTemp = ProcessTemperature,
+            [Title("Process Temperature")]           [Description("Process temperature")]                    Temperature = ProcessTemperature,
+            [Title("Min. Process Value")]            [Description("Min. process value")]                     MinimumProcessValue = MinProcessValue,
+            [Title("Max. Process Value")]            [Description("Max. process value")]                     MaximumProcessValue = MaxProcessValue,
+            [Title("S&H Process Value")]             [Description("S&H process value")]                      SampleProcessValue = SampleAndHoldProcessValue,
+            [Title("S&H Delta Process Value")]       [Description("S&H Delta process value")]                DeltaSampleProcessValue = SampleAndHoldDeltaProcessValue,
+            PressureOffset = Pressure,
+            PressureReference = Pressure
         }
 
-        public MdcSourceParameter(StateParameter parameter) : base(parameter) { }
+        public MdcSourceParameter(LongParameter parameter) : base(parameter) { }
 
         /// <summary>
         /// Every check below asks whether one enum entry is the active state, so each source maps
@@ -50,6 +82,24 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
         public bool IsLevelActive() { return IsStateActive(States.Level); }
 
         public bool IsDistanceActive() { return IsStateActive(States.Distance); }
+
+        public bool IsDistanceOrDistance1Active() { return IsDistanceActive() || IsDistance1Active(); }
+
+        public bool IsDistance1Active() { return IsStateActive(States.Distance1); }
+
+        public bool IsDistance2Active() { return IsStateActive(States.Distance2); }
+
+        public bool IsVelocityActive() { return IsStateActive(States.Velocity); }
+
+        public bool IsAmplitudeActive() { return IsStateActive(States.Amplitude); }
+
+        public bool IsAmplitudeOrAmplitude1Active() { return IsAmplitudeActive() || IsStateActive(States.Amplitude1); }
+
+        public bool IsAmplitude2Active() { return IsStateActive(States.Amplitude2); }
+
+        public bool IsSsc1SignalLevelActive() { return IsStateActive(States.Ssc1SignalLevel); }
+
+        public bool IsSsc1QualityActive() { return IsStateActive(States.Ssc1Quality); }
 
         public bool IsFrequencyActive() { return IsStateActive(States.Frequency); }
 
@@ -91,6 +141,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc
         /// The builder registers no states, so the enum entries above are the only source of the
         /// state mapping shown in this file.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() { return new StateParameterBuilder<MdcSourceParameter>().WithVariableId("V_PdiProcessValueSelection").WithSubIndex(1).WithTitle("MDC source selection"); }
+        public static IDeviceParameterBuilder GetBuilder() { return new LongParameterBuilder<MdcSourceParameter>().WithVariableId("V_PdiProcessValueSelection").WithSubIndex(1).WithTitle("MDC source selection"); }
     }
 }
