@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
+
+/// <summary>
+/// Device model key of the function of a device's LED; the local user interface group offers its
+/// states. No sensor in the tree names its variable or states.
+/// </summary>
+public interface ILedFunctionParameter : ILongParameter
+{
+}

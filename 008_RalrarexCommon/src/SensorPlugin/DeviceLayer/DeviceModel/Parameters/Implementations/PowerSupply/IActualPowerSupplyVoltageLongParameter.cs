@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PowerSupply;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ActualPowerSupplyVoltageLongParameter"/>.
+/// </summary>
+public interface IActualPowerSupplyVoltageLongParameter : ILongParameter
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.WorkingDistance;
+
+/// <summary>
+/// Device model key of the working distance's minimum over a revolution, shown by the condition
+/// data group. No sensor in the tree names its variable.
+/// </summary>
+public interface IWorkingDistanceMinRevolutionParameter : INumericParameter
+{
+}

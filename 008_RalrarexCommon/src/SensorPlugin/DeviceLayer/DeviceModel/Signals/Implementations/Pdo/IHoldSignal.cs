@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
+
+/// <summary>
+/// Device model key of a hold output signal, switched from the process data out group. No sensor in
+/// the tree names its process data.
+/// </summary>
+public interface IHoldSignal : IPdoSignal<bool>
+{
+}
