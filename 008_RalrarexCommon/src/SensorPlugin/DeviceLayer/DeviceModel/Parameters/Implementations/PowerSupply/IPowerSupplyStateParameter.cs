@@ -3,7 +3,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PowerSupply;
 
 /// <summary>
-/// Device model key and typed access for <see cref="PowerSupplyStateParameter"/>.
+/// Device model key of the power supply state (a sensor plugin attaches it with its variable).
 /// </summary>
 public interface IPowerSupplyStateParameter : ILongParameter
 {
