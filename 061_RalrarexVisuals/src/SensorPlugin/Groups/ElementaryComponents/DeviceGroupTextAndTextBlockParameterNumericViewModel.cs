@@ -19,15 +19,15 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
 
     /// <param name="parameter">The parameter shown.</param>
     /// <param name="boldValueText">Shows the value in bold.</param>
-    /// <param name="descriptionText">The label; the parameter's title when null.</param>
+    /// <param name="title">The label; the parameter's title when null.</param>
     /// <param name="autoApplyUnit">Follows the parameter's unit; false when the unit is set from outside (<see cref="Utils.UnitProvider"/>).</param>
     /// <param name="isEditable">Marks the value as one the user may change elsewhere on the page.</param>
     public DeviceGroupTextAndTextBlockParameterNumericViewModel(INumericParameter parameter,
                                                                 bool boldValueText = false,
-                                                                string descriptionText = null,
+                                                                string title = null,
                                                                 bool autoApplyUnit = true,
                                                                 bool isEditable = false)
-      : base(parameter, boldValueText, descriptionText)
+      : base(parameter, boldValueText, title)
     {
       _autoApplyUnit = autoApplyUnit;
       IsEditable = isEditable;
