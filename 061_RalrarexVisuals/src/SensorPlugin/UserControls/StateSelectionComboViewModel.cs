@@ -11,7 +11,8 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
         /// Initializes a new instance of the <see cref="StateSelectionComboViewModel"/> class.
         /// </summary>
         /// <param name="stateParameter">The state parameter used in the selection ui.</param>
-        public StateSelectionComboViewModel(IStateParameter stateParameter) : base(stateParameter)
+        public StateSelectionComboViewModel(IStateParameter stateParameter)
+            : base(stateParameter.EnumDeviceStates().Select(deviceState => new DeviceStateItem(deviceState)))
         { }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Reactive.Disposables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub;
+using Input = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Input;
+using Output = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Output;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Caliburn.Micro;
@@ -26,36 +28,36 @@ public class MvpHubViewModel : PropertyChangedBase, IDeviceDocComponent, IDispos
         // Without pin 2, each port gets null for its pin 2 input and only its pin 4 input from the
         // device model.
         Port0 = new HubPortViewModel(
-            input00P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort0P2Signal>() : null,
-            input00P4Signal: deviceModel.GetSignal<Input.IInputPort0P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort0P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort0P4Signal>());
 
         Port1 = new HubPortViewModel(
-            input01P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort1P2Signal>() : null,
-            input01P4Signal: deviceModel.GetSignal<Input.IInputPort1P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort1P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort1P4Signal>());
 
         Port2 = new HubPortViewModel(
-            input02P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort2P2Signal>() : null,
-            input02P4Signal: deviceModel.GetSignal<Input.IInputPort2P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort2P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort2P4Signal>());
 
         Port3 = new HubPortViewModel(
-            input03P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort3P2Signal>() : null,
-            input03P4Signal: deviceModel.GetSignal<Input.IInputPort3P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort3P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort3P4Signal>());
 
         Port4 = new HubPortViewModel(
-            input04P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort4P2Signal>() : null,
-            input04P4Signal: deviceModel.GetSignal<Input.IInputPort4P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort4P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort4P4Signal>());
 
         Port5 = new HubPortViewModel(
-            input05P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort5P2Signal>() : null,
-            input05P4Signal: deviceModel.GetSignal<Input.IInputPort5P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort5P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort5P4Signal>());
 
         Port6 = new HubPortViewModel(
-            input06P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort6P2Signal>() : null,
-            input06P4Signal: deviceModel.GetSignal<Input.IInputPort6P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort6P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort6P4Signal>());
 
         Port7 = new HubPortViewModel(
-            input07P2Signal: usePin2 ? deviceModel.GetSignal<Input.IInputPort7P2Signal>() : null,
-            input07P4Signal: deviceModel.GetSignal<Input.IInputPort7P4Signal>());
+            stateSignalPin2: usePin2 ? deviceModel.GetSignal<Input.IInputPort7P2Signal>() : null,
+            stateSignalPin4: deviceModel.GetSignal<Input.IInputPort7P4Signal>());
 
 
         // The pin 4 switches are always created, whatever usePin2 is. The view can bind to them

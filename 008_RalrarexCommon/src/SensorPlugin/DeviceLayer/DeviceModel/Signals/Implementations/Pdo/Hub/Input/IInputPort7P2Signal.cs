@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Input;
+
+/// <summary>
+/// Device model key of the hub's input on port 7, pin 2.
+/// </summary>
+public interface IInputPort7P2Signal : IStateSignal
+{
+}

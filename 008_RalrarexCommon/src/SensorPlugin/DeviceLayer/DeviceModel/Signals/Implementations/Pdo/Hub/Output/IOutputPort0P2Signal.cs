@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Output;
+
+/// <summary>
+/// Device model key of the hub's output on port 0, pin 2, which the hub view switches.
+/// </summary>
+public interface IOutputPort0P2Signal : IPdoSignal<bool>
+{
+}
