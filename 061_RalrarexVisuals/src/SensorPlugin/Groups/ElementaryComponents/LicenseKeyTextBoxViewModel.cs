@@ -40,8 +40,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
             }
 
             var licenseKey = textBox.EditBoxVm.DisplayedText;
-            // The serial number parameter value is cast to uint before validation; the cast throws
-            // if the boxed value is not a uint.
+            // The serial number parameter's long value is cast to uint before validation, keeping
+            // its low 32 bits.
             uint serialNumber = (uint)_serialNumberParam.Value;
 
             var validMessage = new DialogViewModel(
