@@ -3,6 +3,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter
 {

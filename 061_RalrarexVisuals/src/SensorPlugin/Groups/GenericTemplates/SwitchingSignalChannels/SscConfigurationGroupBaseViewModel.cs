@@ -1,6 +1,9 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.HelpTip.Service;
@@ -9,6 +12,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChann
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.HintTexts;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.TeachViewModels;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachHelper;
+using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using System;
 using Ralrarex.Common.Interfaces;
 
@@ -352,14 +356,14 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             _reflectorSectionVm = AddSection(new DeviceGroupSectionViewModel("Reflector"));
 
             // Component 'Position'
-            if (_parameterProvider.ReflectorPositionParameterIsAssigned)
+            if (_parameterProvider.ReflectorPositionParameterIsAssigned())
             {
                 _reflectorSectionVm.AddComponent(new DeviceGroupTextAndTextBoxViewModel(
                     _parameterProvider.GetReflectorPositionParameter()));
             }
 
             // Component 'Tolerance'
-            if (_parameterProvider.ReflectorToleranceParameterIsAssigned)
+            if (_parameterProvider.ReflectorToleranceParameterIsAssigned())
             {
                 _reflectorSectionVm.AddComponent(new DeviceGroupTextAndTextBoxViewModel(
                     _parameterProvider.GetReflectorToleranceParameter()));
@@ -385,7 +389,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 // The auto reset toggle goes into the switch point section rather than a section
                 // of its own.
                 _switchPointsSectionVm.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Auto reset",
-                    _parameterProvider.GetSsc4AutoResetModeParameter()));
+                    _parameterProvider.GetSsc4AutoResetModeParameter(),
+                    Ssc4AutoResetModeParameter.States.On, Ssc4AutoResetModeParameter.States.Off));
             }
         }
 
@@ -399,7 +404,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 // Component 'Reset Switch Counter'
                 DeviceGroupButtonViewModel resetCounterCommandButtonVm = new DeviceGroupButtonViewModel(
                     "Reset switch counter",
-                    () => _commandProvider.GetSscCounterResetCommand().SendCommand());
+                    () => _commandProvider.GetSscCounterResetCommand().SendCommandAsync());
                 switchCounterResetVm.AddComponent(resetCounterCommandButtonVm);
             }
         }
@@ -466,7 +471,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 if (_parameterProvider.SscResponseDelayEnableParameterIsAssigned())
                 {
                     _responseDelaySectionVm.AddComponent(
-                        new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscResponseDelayEnableParameter()));
+                        new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscResponseDelayEnableParameter(),
+                            SscResponseDelayEnabledParameterBase.States.Enabled, SscResponseDelayEnabledParameterBase.States.Disabled));
                 }
 
                 // Component 'Time'
@@ -479,7 +485,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     responseDelayTimeVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscResponseDelayEnableParameter(),
-                        SscResponseDelayEnabledParameterBase.States.False));
+                        SscResponseDelayEnabledParameterBase.States.Disabled));
                 }
 
                 // Section 'Release Delay'
@@ -489,7 +495,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 if (_parameterProvider.SscReleaseDelayEnableParameterIsAssigned())
                 {
                     _releaseDelaySectionVm.AddComponent(
-                        new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscReleaseDelayEnableParameter()));
+                        new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscReleaseDelayEnableParameter(),
+                            SscReleaseDelayEnabledParameterBase.States.Enabled, SscReleaseDelayEnabledParameterBase.States.Disabled));
                 }
 
                 DeviceGroupTextAndTextBoxViewModel releaseDelayTimeVm = _releaseDelaySectionVm.AddComponent(new DeviceGroupTextAndTextBoxViewModel(
@@ -499,7 +506,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     releaseDelayTimeVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscReleaseDelayEnableParameter(),
-                        SscReleaseDelayEnabledParameterBase.States.False));
+                        SscReleaseDelayEnabledParameterBase.States.Disabled));
                 }
             }
             else
@@ -530,7 +537,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     _pulseDurationSectionVm.AddComponent(
                         new DeviceGroupTextAndToggleSwitchViewModel(
-                            _parameterProvider.GetSscMinPulseDurationEnableParameter()));
+                            _parameterProvider.GetSscMinPulseDurationEnableParameter(),
+                            SscMinPulseDurationEnabledParameterBase.States.Enabled, SscMinPulseDurationEnabledParameterBase.States.Disabled));
                 }
 
                 // Component 'Type->Factory'
@@ -544,7 +552,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                     {
                         sscMinPulseDurationModeVm.AddVisibilityCondition(new StateVisibilityCondition(
                             _parameterProvider.GetSscMinPulseDurationEnableParameter(),
-                            SscMinPulseDurationEnabledParameterBase.States.False));
+                            SscMinPulseDurationEnabledParameterBase.States.Disabled));
                     }
                 }
 
@@ -556,7 +564,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     sscMinPulseDurationValueVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscMinPulseDurationEnableParameter(),
-                        SscMinPulseDurationEnabledParameterBase.States.False));
+                        SscMinPulseDurationEnabledParameterBase.States.Disabled));
                 }
             }
             else if (_parameterProvider.SscMinPulseDurationParameterIsAssigned())

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Hysteresis;
 using System.ComponentModel;
 
@@ -6,7 +7,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
     /// <summary>
     /// Shared states for hysteresis alignment. Derived classes supply the device-value mapping.
     /// </summary>
-    public abstract class SscHysteresisAlignmentModeParameterBase : StateParameterDecoratorBase, ISscHysteresisAlignmentModeParameter
+    public abstract class SscHysteresisAlignmentModeParameterBase : LongParameterDecoratorBase, ISscHysteresisAlignmentModeParameter
     {
         public enum States
         {
@@ -22,7 +23,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             None = 3
         }
 
-        protected SscHysteresisAlignmentModeParameterBase(StateParameter parameter) : base(parameter)
+        protected SscHysteresisAlignmentModeParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

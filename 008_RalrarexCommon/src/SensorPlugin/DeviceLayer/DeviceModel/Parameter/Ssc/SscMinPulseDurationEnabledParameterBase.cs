@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
 {
@@ -5,16 +7,26 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
     /// Wraps the on/off state of the minimum pulse duration filter. The device-value mapping comes
     /// from elsewhere.
     /// </summary>
-    public class SscMinPulseDurationEnabledParameterBase : StateParameterDecoratorBase, ISscMinPulseDurationEnabledParameter
+    public class SscMinPulseDurationEnabledParameterBase : LongParameterDecoratorBase, ISscMinPulseDurationEnabledParameter
     {
         public enum States
         {
             Enabled = 0,
 
-            Disabled = 1
+            Disabled = 1,
+
+            /// <summary>
+            /// The names the switching channel group gives <see cref="Enabled"/> and
+            /// <see cref="Disabled"/>.
+            /// </summary>
+            [Description("Enabled")]
+            On = Enabled,
+
+            [Description("Disabled")]
+            Off = Disabled
         }
 
-        public SscMinPulseDurationEnabledParameterBase(StateParameter parameter) : base(parameter)
+        public SscMinPulseDurationEnabledParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
     /// Shared switch-mode states, plus helpers that group them by how many setpoints each mode
     /// uses.
     /// </summary>
-    public abstract class SscSwitchModeParameterBase : StateParameterDecoratorBase, ISscSwitchModeParameter
+    public abstract class SscSwitchModeParameterBase : LongParameterDecoratorBase, ISscSwitchModeParameter
     {
         public enum States
         {
@@ -27,7 +28,19 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             /// Window with a hysteresis band, which the chart sliders show with both set points
             /// (ChartUtils.SetChartSliderToChart); no device of this layout reports it.
             /// </summary>
-            WindowHysteresis = 4
+            WindowHysteresis = 4,
+
+            /// <summary>
+            /// The name the switching channel group gives <see cref="SinglePoint"/>.
+            /// </summary>
+            [Description("Single point")]
+            OneSwitchingPoint = SinglePoint,
+
+            /// <summary>
+            /// The name the switching channel group gives <see cref="Window"/>.
+            /// </summary>
+            [Description("Window")]
+            SwitchingWindow = Window
         }
 
         /// <summary>
@@ -74,7 +87,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             return !IsDisabled();
         }
 
-        protected SscSwitchModeParameterBase(StateParameter parameter) : base(parameter)
+        protected SscSwitchModeParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -12,14 +13,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1HysteresisAlignmentModeParameter : SscHysteresisAlignmentModeParameterBase, ISsc1HysteresisAlignmentModeParameter
     {
-        public Ssc1HysteresisAlignmentModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc1HysteresisAlignmentModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         /// <summary>
         /// Same state numbering as the SSC2 version; device value 0 matches no listed state.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc1HysteresisAlignmentModeParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc1HysteresisAlignmentModeParameter>()
             .WithVariableId("V_SSC1_Config")
             .WithSubIndex(3)
             .WithTitle("Alignment mode")

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -10,7 +11,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1SwitchModeParameter : SscSwitchModeParameterBase, ISsc1SwitchModeParameter
     {
-        public Ssc1SwitchModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc1SwitchModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -18,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // No states are set here, so the allowed states must come from the base class or the
             // device description.
-            return new StateParameterBuilder<Ssc1SwitchModeParameter>().WithVariableId("V_SSC1_Config")
+            return new LongParameterBuilder<Ssc1SwitchModeParameter>().WithVariableId("V_SSC1_Config")
                                                                         .WithSubIndex(2)
                                                                         .WithTitle("Switch mode");
         }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -12,14 +13,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2HysteresisAlignmentModeParameter : SscHysteresisAlignmentModeParameterBase, ISsc2HysteresisAlignmentModeParameter
     {
-        public Ssc2HysteresisAlignmentModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc2HysteresisAlignmentModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         /// <summary>
         /// Device values start at 1, so a raw value of 0 matches no listed state here.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc2HysteresisAlignmentModeParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2HysteresisAlignmentModeParameter>()
             .WithVariableId("V_SSC2_Config")
             .WithSubIndex(3)
             .WithTitle("Alignment mode")

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -10,7 +11,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2SwitchModeParameter : SscSwitchModeParameterBase, ISsc2SwitchModeParameter
     {
-        public Ssc2SwitchModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc2SwitchModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -18,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// No states are listed here, so the allowed states come from the builder or from
         /// SscSwitchModeParameterBase.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc2SwitchModeParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2SwitchModeParameter>()
             .WithVariableId("V_SSC2_Config")
             .WithSubIndex(2)
             .WithTitle("Switch mode");

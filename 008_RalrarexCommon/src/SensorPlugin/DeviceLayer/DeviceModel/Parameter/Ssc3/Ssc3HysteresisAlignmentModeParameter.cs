@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     public class Ssc3HysteresisAlignmentModeParameter : SscHysteresisAlignmentModeParameterBase,
         ISsc3HysteresisAlignmentModeParameter
     {
-        public Ssc3HysteresisAlignmentModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc3HysteresisAlignmentModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // Raw values start at 1: left is 1, center 2, right 3. Raw 0 has no state declared
             // here.
-            return new StateParameterBuilder<Ssc3HysteresisAlignmentModeParameter>()
+            return new LongParameterBuilder<Ssc3HysteresisAlignmentModeParameter>()
                 .WithVariableId("V_SSC3_Config")
                 .WithSubIndex(3)
                 .WithTitle("Alignment mode")

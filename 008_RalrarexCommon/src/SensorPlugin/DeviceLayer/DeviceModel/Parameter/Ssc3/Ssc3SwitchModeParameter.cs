@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc3SwitchModeParameter : SscSwitchModeParameterBase, ISsc3SwitchModeParameter
     {
-        public Ssc3SwitchModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc3SwitchModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -17,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // No states are declared here, unlike the polarity and alignment builders of this
             // channel.
-            return new StateParameterBuilder<Ssc3SwitchModeParameter>()
+            return new LongParameterBuilder<Ssc3SwitchModeParameter>()
                 .WithVariableId("V_SSC3_Config")
                 .WithSubIndex(2)
                 .WithTitle("Switch mode");

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -9,14 +10,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc4SwitchModeParameter : SscSwitchModeParameterBase, ISsc4SwitchModeParameter
     {
-        public Ssc4SwitchModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc4SwitchModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
             // No states are declared here, unlike the polarity builder of the same channel.
-            return new StateParameterBuilder<Ssc4SwitchModeParameter>()
+            return new LongParameterBuilder<Ssc4SwitchModeParameter>()
                 .WithVariableId("V_SSC4_Config")
                 .WithSubIndex(2)
                 .WithTitle("Switch mode");

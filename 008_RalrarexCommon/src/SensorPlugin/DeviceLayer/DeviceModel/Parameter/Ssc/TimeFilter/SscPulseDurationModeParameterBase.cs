@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration;
 using System.ComponentModel;
 
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.Tim
     /// Shared states for which pulse edge the minimum duration applies to. Device values are set
     /// per variant.
     /// </summary>
-    public abstract class SscPulseDurationModeParameterBase : StateParameterDecoratorBase, ISscPulseDurationModeParameter
+    public abstract class SscPulseDurationModeParameterBase : LongParameterDecoratorBase, ISscPulseDurationModeParameter
     {
         public enum States
         {
@@ -21,7 +22,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.Tim
             NegativePulse = 2
         }
 
-        protected SscPulseDurationModeParameterBase(StateParameter parameter) : base(parameter)
+        protected SscPulseDurationModeParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

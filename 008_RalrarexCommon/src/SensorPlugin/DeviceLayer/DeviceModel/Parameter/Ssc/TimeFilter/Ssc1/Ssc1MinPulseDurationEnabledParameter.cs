@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -13,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1MinPulseDurationEnabledParameter : SscMinPulseDurationEnabledParameterBase, ISsc1MinPulseDurationEnabledParameter
     {
-        public Ssc1MinPulseDurationEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc1MinPulseDurationEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -22,7 +23,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<Ssc1MinPulseDurationEnabledParameter>()
+            return new LongParameterBuilder<Ssc1MinPulseDurationEnabledParameter>()
                 .WithTitle("Enabled")
                 .WithVariableId("V_SSC_MinimalPulseDuration")
                 .WithSubIndex(1)

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1PulseDurationModeParameter : SscPulseDurationModeParameterBase, ISsc1PulseDurationModeParameter
     {
-        public Ssc1PulseDurationModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc1PulseDurationModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // Sub-index 3 sits after the Ssc1 duration at 2. The Ssc2 mode uses 13 on the same
             // variable.
-            var builder = new StateParameterBuilder<Ssc1PulseDurationModeParameter>()
+            var builder = new LongParameterBuilder<Ssc1PulseDurationModeParameter>()
             {
                 Id = "V_SSC_MinPulseDuration",
                 SubIndex = 3,

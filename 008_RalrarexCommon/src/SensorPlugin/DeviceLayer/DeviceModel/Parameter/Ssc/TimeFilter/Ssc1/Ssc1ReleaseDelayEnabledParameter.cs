@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -13,14 +14,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1ReleaseDelayEnabledParameter : SscReleaseDelayEnabledParameterBase, ISsc1ReleaseDelayEnabledParameter
     {
-        public Ssc1ReleaseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc1ReleaseDelayEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
             // Raw value 1 maps to Enabled and 0 to Disabled.
-            return new StateParameterBuilder<Ssc1ReleaseDelayEnabledParameter>()
+            return new LongParameterBuilder<Ssc1ReleaseDelayEnabledParameter>()
                 .WithVariableId("V_SSC_ReleaseDelay")
                 .WithSubIndex(1)
                 .WithTitle("Enabled")

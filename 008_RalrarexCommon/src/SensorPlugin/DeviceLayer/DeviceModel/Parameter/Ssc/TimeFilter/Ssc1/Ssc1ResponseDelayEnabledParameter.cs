@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -13,14 +14,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1ResponseDelayEnabledParameter : SscResponseDelayEnabledParameterBase, ISsc1ResponseDelayEnabledParameter
     {
-        public Ssc1ResponseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc1ResponseDelayEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
             // Raw value 1 maps to Enabled and 0 to Disabled.
-            return new StateParameterBuilder<Ssc1ResponseDelayEnabledParameter>()
+            return new LongParameterBuilder<Ssc1ResponseDelayEnabledParameter>()
                 .WithVariableId("V_SSC_ResponseDelay")
                 .WithSubIndex(1)
                 .WithTitle("Enabled")

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -9,12 +10,12 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.PulseDuration
 {
     /// <summary>
-    /// On/off switch for the Ssc2 minimum pulse duration filter. It is a state parameter, so only
-    /// the listed raw values are valid.
+    /// On/off switch for the Ssc2 minimum pulse duration filter, a long parameter whose states name
+    /// the raw values it knows.
     /// </summary>
     public class Ssc2MinPulseDurationEnabledParameter : SscMinPulseDurationEnabledParameterBase, ISsc2MinPulseDurationEnabledParameter
     {
-        public Ssc2MinPulseDurationEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc2MinPulseDurationEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -24,7 +25,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<Ssc2MinPulseDurationEnabledParameter>()
+            return new LongParameterBuilder<Ssc2MinPulseDurationEnabledParameter>()
                 .WithTitle("Enabled")
                 .WithVariableId("V_SSC_MinimalPulseDuration")
                 .WithSubIndex(11)

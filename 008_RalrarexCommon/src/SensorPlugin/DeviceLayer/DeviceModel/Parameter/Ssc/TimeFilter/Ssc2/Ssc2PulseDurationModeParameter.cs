@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -12,7 +13,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2PulseDurationModeParameter : SscPulseDurationModeParameterBase, ISsc2PulseDurationModeParameter
     {
-        public Ssc2PulseDurationModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc2PulseDurationModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -20,7 +21,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // Id and SubIndex are set directly instead of through WithVariableId/WithSubIndex. No
             // title is set here.
-            var builder = new StateParameterBuilder<Ssc2PulseDurationModeParameter>()
+            var builder = new LongParameterBuilder<Ssc2PulseDurationModeParameter>()
             {
                 Id = "V_SSC_MinPulseDuration",
                 SubIndex = 13,

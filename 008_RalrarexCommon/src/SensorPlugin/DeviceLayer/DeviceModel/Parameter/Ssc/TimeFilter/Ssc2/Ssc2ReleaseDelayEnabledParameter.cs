@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -13,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2ReleaseDelayEnabledParameter : SscReleaseDelayEnabledParameterBase, ISsc2ReleaseDelayEnabledParameter
     {
-        public Ssc2ReleaseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc2ReleaseDelayEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -23,7 +24,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<Ssc2ReleaseDelayEnabledParameter>()
+            return new LongParameterBuilder<Ssc2ReleaseDelayEnabledParameter>()
                 .WithTitle("Enabled")
                 .WithVariableId("V_SSC_ReleaseDelay")
                 .WithSubIndex(11)

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -13,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2ResponseDelayEnabledParameter : SscResponseDelayEnabledParameterBase, ISsc2ResponseDelayEnabledParameter
     {
-        public Ssc2ResponseDelayEnabledParameter(StateParameter parameter) : base(parameter)
+        public Ssc2ResponseDelayEnabledParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -22,7 +23,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<Ssc2ResponseDelayEnabledParameter>()
+            return new LongParameterBuilder<Ssc2ResponseDelayEnabledParameter>()
                 .WithTitle("Enabled")
                 .WithVariableId("V_SSC_ResponseDelay")
                 .WithSubIndex(11)

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -8,7 +9,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 {
     public class Ssc3PulseDurationModeParameter : SscPulseDurationModeParameterBase, ISsc3PulseDurationModeParameter
     {
-        public Ssc3PulseDurationModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc3PulseDurationModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -18,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<Ssc3PulseDurationModeParameter>()
+            return new LongParameterBuilder<Ssc3PulseDurationModeParameter>()
                 .WithVariableId("V_SSC_MinPulseDuration")
                 .WithSubIndex(23)
                 .WithState(new DeviceState(1L, States.BothPulses))

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.Tim
 {
     public class Ssc4PulseDurationModeParameter : SscPulseDurationModeParameterBase, ISsc4PulseDurationModeParameter
     {
-        public Ssc4PulseDurationModeParameter(StateParameter parameter) : base(parameter)
+        public Ssc4PulseDurationModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -17,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.Tim
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            var builder = new StateParameterBuilder<Ssc4PulseDurationModeParameter>
+            var builder = new LongParameterBuilder<Ssc4PulseDurationModeParameter>
             {
                 Id = "V_SSC_MinPulseDuration",
                 SubIndex = 33

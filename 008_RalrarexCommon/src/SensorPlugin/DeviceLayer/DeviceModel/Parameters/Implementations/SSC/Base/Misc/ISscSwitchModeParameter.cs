@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Ralrarex.Common.SensorPlugin.DeviceLayer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
-public interface ISscSwitchModeParameter : IStateParameter
+public interface ISscSwitchModeParameter : ILongParameter
 {
     /// <summary>
     /// Switch-mode states split by how many set points they use, so the UI can show one or two

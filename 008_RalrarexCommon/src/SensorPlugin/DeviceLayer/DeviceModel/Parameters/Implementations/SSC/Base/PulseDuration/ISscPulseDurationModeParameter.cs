@@ -1,8 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.PulseDuration;
 
 /// <summary>
 /// Pulse duration mode of a switching signal channel.
 /// </summary>
-public interface ISscPulseDurationModeParameter : IStateParameter
+public interface ISscPulseDurationModeParameter : ILongParameter
 {
 }
