@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
+
+/// <summary>
+/// A slope offset of either axis and width, as the slope groups show it.
+/// </summary>
+public interface ISlopeOffsetParameter : ILongParameter
+{
+}
