@@ -28,6 +28,10 @@ public enum VariableState
     /// A value changed here that waits to be written to the device, as the linearisation table names it.
     /// </summary>
     PendingConfiguration = LocallyChanged,
+    /// <summary>
+    /// A value changed here, as the safety parameter block names it.
+    /// </summary>
+    ValueModified = LocallyChanged,
 }
 
 /// <summary>
