@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PowerSupply;
+
+/// <summary>
+/// Device model key of the power supply state (a sensor plugin attaches it with its variable).
+/// </summary>
+public interface IPowerSupplyStateParameter : ILongParameter
+{
+}
