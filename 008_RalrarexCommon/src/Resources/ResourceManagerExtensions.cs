@@ -21,11 +21,5 @@ namespace Ralrarex.Common.Resources
             image.Freeze();
             return image;
         }
-
-        /// <summary>
-        /// As above, with the brush under <paramref name="brushKey"/> in the resources.
-        /// </summary>
-        public static ImageSource GetGeometryImage(this IResourceManager resourceManager, string geometryKey, string brushKey)
-            => resourceManager.GetGeometryImage(geometryKey, resourceManager.GetResource<SolidColorBrush>(brushKey));
     }
 }
