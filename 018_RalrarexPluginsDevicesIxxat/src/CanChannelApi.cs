@@ -215,12 +215,12 @@ namespace Ralrarex.Plugins.Devices.Ixxat
                     if (message.FrameType == CanMsgFrameType.Data)
                     {
                         // Echoed frames of our own transmissions carry SelfReceptionRequest; they
-                        // are reported as sent, with the extended flag always false.
+                        // are reported as sent.
                         if (message.SelfReceptionRequest)
                         {
                             CanFrameSent?.Invoke(this, new CanFrameSentEventArgs(
                                 CanFrame.CreateTransmitDataFrame(message.Identifier, timestamp, message.DataLength,
-                                    data, false)));
+                                    data, message.ExtendedFrameFormat)));
                         }
                         else
                         {

@@ -41,10 +41,12 @@ public class DeviceConnection : IIoLinkMasterConnection
         // not block the caller.
         return await Task.Run<MasterApi?>(async () =>
         {
-            _masterApi = new MasterApi(_serverCoordinator);
-            bool result = await _masterApi.Connect(_parameters.ComPort);
+            var masterApi = new MasterApi(_serverCoordinator);
+            bool result = await masterApi.Connect(_parameters.ComPort);
 
-            return result ? _masterApi : null;
+            // Only a connected api is held, so that a refused connect is tried again next time.
+            _masterApi = result ? masterApi : null;
+            return _masterApi;
         });
     }
 

@@ -153,11 +153,11 @@ namespace JsonIoLinkMaster.StandIn
             var route = match.Groups[2].Value;
             if (route == "processdata/getdata/value")
             {
-                Json(response, ProcessData(port.ProcessDataIn));
+                Json(response, ProcessData(port, port.ProcessDataIn));
             }
             else if (route == "processdata/setdata/value")
             {
-                Json(response, ProcessData(port.ProcessDataOut));
+                Json(response, ProcessData(port, port.ProcessDataOut));
             }
             else if (route == "processdata/value" && post)
             {
@@ -198,9 +198,12 @@ namespace JsonIoLinkMaster.StandIn
             }
         }
 
-        private static JObject ProcessData(byte[] data)
+        /// <summary>
+        /// Process data is valid while the device on the port is online.
+        /// </summary>
+        private static JObject ProcessData(StandInPort port, byte[] data)
         {
-            return new JObject { ["iolink"] = new JObject { ["valid"] = true, ["value"] = new JArray(data.Select(b => (int)b)) } };
+            return new JObject { ["iolink"] = new JObject { ["valid"] = port.StatusInfo == "DEVICE_ONLINE", ["value"] = new JArray(data.Select(b => (int)b)) } };
         }
 
         #region Authentication

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Ralrarex.Common.Configuration.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 
 namespace Ralrarex.Common.Configuration
 {
@@ -98,7 +100,8 @@ namespace Ralrarex.Common.Configuration
         }
 
         /// <summary>
-        /// Values missing from the text get the [DefaultValue] of their property.
+        /// Values missing from the text get the [DefaultValue] of their property; a property with
+        /// none keeps the value it was initialized with.
         /// </summary>
         private T Deserialize<T>(string json) where T : new()
         {
@@ -111,6 +114,7 @@ namespace Ralrarex.Common.Configuration
             {
                 Formatting = Formatting.Indented,
                 DefaultValueHandling = DefaultValueHandling.Populate,
+                ContractResolver = DeclaredDefaultsResolver.Instance,
                 ObjectCreationHandling = ObjectCreationHandling.Replace,
                 Error = (sender, args) =>
                 {
@@ -122,6 +126,25 @@ namespace Ralrarex.Common.Configuration
                     }
                 }
             };
+        }
+
+        /// <summary>
+        /// Populates only the properties that declare a [DefaultValue].
+        /// </summary>
+        private sealed class DeclaredDefaultsResolver : DefaultContractResolver
+        {
+            public static readonly DeclaredDefaultsResolver Instance = new DeclaredDefaultsResolver();
+
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var property = base.CreateProperty(member, memberSerialization);
+                if (property.DefaultValue == null)
+                {
+                    property.DefaultValueHandling = DefaultValueHandling.Include;
+                }
+
+                return property;
+            }
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Ralrarex.Common.Services
     {
         public string GetSystemId()
         {
-            return HashCalculator.GetHashString(Environment.MachineName + "\\" + Environment.UserDomainName, null);
+            return HashCalculator.GetHashString(Environment.MachineName + "\\" + Environment.UserDomainName, string.Empty);
         }
     }
 }

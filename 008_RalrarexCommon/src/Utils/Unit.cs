@@ -301,6 +301,15 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("")]
         NotDefinedByUnitCode26,
+        /// <summary>
+        /// Units the J1939 data items name: a percentage of a voltage and two accelerations.
+        /// </summary>
+        [Description("%")]
+        VoltagePercent,
+        [Description("m/s²")]
+        MeterPerSquareSecond,
+        [Description("mm/s²")]
+        MilliMeterPerSquareSecond,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and

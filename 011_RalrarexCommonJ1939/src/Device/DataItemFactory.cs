@@ -73,7 +73,7 @@ public class DataItemFactory : IDataItemFactory
             // the percent unit.
             if (spnDescription.FormatString.Contains("%%"))
             {
-                unit = Utils.Unit.Percentage;
+                unit = Utils.Unit.VoltagePercent;
             }
             else if (spnDescription.FormatString.Contains("mm"))
             {
@@ -339,13 +339,13 @@ public class DataItemFactory : IDataItemFactory
                 unit = Utils.Unit.Millimeter;
                 break;
             case "%":
-                unit = Utils.Unit.Percentage;
+                unit = Utils.Unit.VoltagePercent;
                 break;
             case "m/s":
-                unit = Utils.Unit.MeterPerSecond;
+                unit = Utils.Unit.MeterPerSquareSecond;
                 break;
             case "mm/s":
-                unit = Utils.Unit.MillimeterPerSecond;
+                unit = Utils.Unit.MilliMeterPerSquareSecond;
                 break;
             case "ms":
                 unit = Utils.Unit.Millisecond;

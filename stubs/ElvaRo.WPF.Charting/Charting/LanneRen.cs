@@ -1,6 +1,7 @@
 // Stands in for the ElvaRo WPF charting library's LanneRen chart control (not served by any
 // registry here; a renderer). It holds the XY view with its axes, series and annotations, keeps
-// every setting it is given and draws nothing.
+// every setting it is given and draws nothing. With no deployment key a chart reports itself
+// unlicensed and renders no frame.
 using System;
 using System.Windows.Controls;
 using ElvaRo.WPF.Charting.Titles;
@@ -19,6 +20,7 @@ namespace ElvaRo.WPF.Charting
     /// </summary>
     public class LanneRen : Control, IDisposable
     {
+        private static string _deploymentKey;
         private int _updateLevel;
         private bool _isDisposed;
 
@@ -34,7 +36,8 @@ namespace ElvaRo.WPF.Charting
 
         /// <summary>
         /// Occurs after each frame: the stand-in draws none, so after the outermost
-        /// <see cref="EndUpdate"/> and each <see cref="FullRepaint"/>, where a frame would be drawn.
+        /// <see cref="EndUpdate"/> and each <see cref="FullRepaint"/>, where a frame would be drawn,
+        /// once a deployment key is set.
         /// </summary>
         public event EventHandler<AfterRenderingEventArgs> AfterRendering;
 
@@ -53,11 +56,12 @@ namespace ElvaRo.WPF.Charting
         public ChartOptions Options { get; } = new ChartOptions();
 
         /// <summary>
-        /// Takes the library's deployment key. The stand-in draws nothing and so has nothing to
-        /// unlock: it keeps no key and checks none.
+        /// Takes the library's deployment key. With none, every chart reports itself unlicensed
+        /// (through <see cref="ChartMessage"/>) and renders no frame. The stand-in makes no key.
         /// </summary>
         public static void SetDeploymentKey(string key)
         {
+            _deploymentKey = key;
         }
 
         public void BeginUpdate()
@@ -97,10 +101,18 @@ namespace ElvaRo.WPF.Charting
 
         private void OnAfterRendering()
         {
-            if (!_isDisposed)
+            if (_isDisposed)
             {
-                AfterRendering?.Invoke(this, new AfterRenderingEventArgs());
+                return;
             }
+
+            if (string.IsNullOrEmpty(_deploymentKey))
+            {
+                ChartMessage?.Invoke(new ChartMessageInfo(MessageSeverity.Error, "The chart is unlicensed: no deployment key is set.", null));
+                return;
+            }
+
+            AfterRendering?.Invoke(this, new AfterRenderingEventArgs());
         }
     }
 }

@@ -116,8 +116,18 @@ namespace Ixxat.Vci4
 
         public CanBus Bus => _bus;
 
+        /// <summary>
+        /// Runs from the line's start: the time stamps of the frames it receives count from there.
+        /// </summary>
+        public Stopwatch Clock { get; } = new Stopwatch();
+
         public void Start(bool started)
         {
+            if (started && !Started)
+            {
+                Clock.Restart();
+            }
+
             Started = started;
             _bus.Changed();
         }
@@ -256,7 +266,8 @@ namespace Ixxat.Vci4
             // A full receive FIFO drops what comes.
             if (_received.Count < _receiveFifoSize)
             {
-                message.TimeStamp = (uint)(Stopwatch.GetTimestamp() * (double)ClockFrequency / Stopwatch.Frequency);
+                // A 32-bit counter of clock ticks since the line started, which wraps around.
+                message.TimeStamp = (uint)(long)(_line.Clock.Elapsed.TotalSeconds * ClockFrequency);
                 _received.Enqueue(message);
             }
         }

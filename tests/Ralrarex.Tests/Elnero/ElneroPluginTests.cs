@@ -162,6 +162,18 @@ namespace Ralrarex.Tests.Elnero
         }
 
         [Fact]
+        public async Task RefusedConnectIsNotHandedBackAsConnectedLater()
+        {
+            var port = FreePort();
+            await StartPlugin(port);
+            await DiscoverWhenServerIsUp(port);
+            var connection = _factory.CreateConnection(new UsbComPortParameters { ComPort = "COM9" });
+
+            Assert.Null(await connection.ConnectAsync());
+            Assert.Null(await connection.ConnectAsync());
+        }
+
+        [Fact]
         public async Task DisconnectedMasterIsReleasedAndCloseStopsTheServer()
         {
             var (connection, api, _) = await ConnectCom4();

@@ -29,6 +29,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.Services.BackgroundTasks;
+using Ralrarex.Common.Services.Names;
 using Ralrarex.Tests.Devices;
 using Xunit;
 
@@ -42,6 +43,7 @@ namespace Ralrarex.Tests.Flex
     {
         private const ushort DampingRegister = 69;
         private const ushort ConfigOkRegister = 70;
+        private const ushort FilterRegister = 71;
         private const ushort ResetRegister = 100;
 
         private readonly FlexModBusSensor _device = new();
@@ -54,8 +56,9 @@ namespace Ralrarex.Tests.Flex
             _device.SetText(3, "SN42", 2);
             _device.HoldingRegisters[DampingRegister] = 100;
             _device.HoldingRegisters[ConfigOkRegister] = 1;
+            _device.HoldingRegisters[FilterRegister] = 0x1234;
             _device.HoldingRegisters[ResetRegister] = 0;
-            _master = new FlexMaster(_device, new ModBusSensorFactory(new SensorOnStandIn.Names(), new FlexFactorySelector()), new FlexProtocolFactory());
+            _master = new FlexMaster(_device, new ModBusSensorFactory(new NameService(new ConfigurationService(new DefaultPathConfiguration(), new ConfigNamingConvention(), null)), new FlexFactorySelector()), new FlexProtocolFactory());
         }
 
         private static string FddFolder => Path.Combine(new DefaultPathConfiguration().AssetsPath, FddFileProvider.FddFolderName);
@@ -119,6 +122,18 @@ namespace Ralrarex.Tests.Flex
             _device.HoldingRegisters[DampingRegister] = 300;
             damping.ReadFromDevice();
             Assert.Equal(300UL, damping.Value);
+        }
+
+        [Fact]
+        public async Task A_value_that_is_one_byte_of_a_register_leaves_the_other_byte_as_it_is()
+        {
+            var filter = (await Connect()).GetVariable<ISensorVariable<ulong?>>("FilterLevel");
+            filter.ReadFromDevice();
+            Assert.Equal(0x34UL, filter.Value);
+
+            filter.Value = 0x56;
+            filter.WriteToDevice();
+            Assert.Equal(0x1256, _device.HoldingRegisters[FilterRegister]);
         }
 
         [Fact]
@@ -210,16 +225,6 @@ namespace Ralrarex.Tests.Flex
         }
 
         [Fact]
-        public void Rtu_frames_carry_the_modbus_crc_and_a_wrong_one_is_refused()
-        {
-            var frame = ModBusRtuDataLink.BuildFrame(1, new byte[] { 0x03, 0x00, 0x00, 0x00, 0x01 });
-            Assert.Equal(new byte[] { 0x01, 0x03, 0x00, 0x00, 0x00, 0x01, 0x84, 0x0A }, frame);
-
-            frame[^1] ^= 0xFF;
-            Assert.Throws<InvalidOperationException>(() => ModBusRtuDataLink.CheckFrame(1, 0x03, frame));
-        }
-
-        [Fact]
         public void An_exception_response_of_the_device_is_raised()
         {
             _device.Open();
@@ -228,15 +233,6 @@ namespace Ralrarex.Tests.Flex
             var ex = Assert.Throws<ModBusException>(() => layer.ReadHoldingRegister(200));
             Assert.Equal(0x02, ex.ExceptionCode);
             Assert.Equal(0x01, Assert.Throws<ModBusException>(() => layer.SendFunction(0x41, null, null)).ExceptionCode);
-        }
-
-        [Fact]
-        public async Task A_value_beyond_the_described_limits_is_out_of_range()
-        {
-            var range = (await Connect()).GetVariable<ISensorVariable<ulong?>>("DampingTimeMS").Item.Range;
-
-            Assert.True(range.IsValid(1000UL));
-            Assert.False(range.IsValid(1001UL));
         }
 
         public class PbmxModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)

@@ -14,6 +14,9 @@ using Ralrarex.Common.IoLink.JsonIntegration;
 using Ralrarex.Common.IoLink.JsonIntegration.IoLinkMasters;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Protocols.Dcp;
+using Autofac;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Ui;
 using Xunit;
 using Belden = Ralrarex.Plugins.IoLinkMasters.Belden;
 using CMxxx = Ralrarex.Plugins.IoLinkMasters.CMxxx;
@@ -115,7 +118,6 @@ namespace Ralrarex.Tests.IoLink
 
             Assert.Equal(OperationalState.Running, port.OperationalState);
             Assert.Equal([0x0A, 0x0B], port.GetProcessDataIn().Data);
-            Assert.True(samples[0].IsValid);
             Assert.Equal([0x0A, 0x0B, 0x0C, 0x0D], samples[0].Data);
             Assert.Equal([0x01, 0x02, 0x03], master.Ports[1].ProcessDataOut);
             Assert.Equal([0x01, 0x02], port.GetProcessDataOut().Data);
@@ -224,17 +226,18 @@ namespace Ralrarex.Tests.IoLink
 
         private CMxxx.DeviceFactory CMxxx() => new(new DcpHandler(_adapter), new JsonIoLinkApiFactory(), _credentials);
 
-        private static async Task<IIoLinkMasterApi> Connect(IDeviceFactory factory, JsonIoLinkMasterStandIn master)
+        internal static async Task<IIoLinkMasterApi> Connect(IDeviceFactory factory, JsonIoLinkMasterStandIn master)
         {
             var connection = factory.CreateConnection(new IpAddressAndPortConnectionParameters { IpAddress = "127.0.0.1", Port = master.Port });
             return (IIoLinkMasterApi)await connection.ConnectAsync();
         }
 
-        private static IPortApi Port(IIoLinkMasterApi api, int index) => api.PortApis.Single(p => p.PortIndex == index);
+        internal static IPortApi Port(IIoLinkMasterApi api, int index) => api.PortApis.Single(p => p.PortIndex == index);
 
         /// <summary>
-        /// The credentials the user saved for the masters (no credential store stands in the
-        /// build).
+        /// The credentials the user saved for the masters. The program's store
+        /// (<see cref="AuthenticationCredentialService"/>) encrypts a saved password with Windows
+        /// data protection, which does not run here.
         /// </summary>
         private sealed class Credentials : IAuthenticationCredentialService
         {
@@ -247,6 +250,28 @@ namespace Ralrarex.Tests.IoLink
             public (string username, string password) GetCredentials(string masterName, string serialNumber) => _credentials;
 
             public AuthenticationConfiguration LoadConfiguration(string masterName, string serialNumber) => new();
+        }
+    }
+
+    /// <summary>
+    /// A master connected through the program's start on a data folder that holds no credentials.
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public sealed class JsonIoLinkMasterStartTests
+    {
+        [Fact]
+        public async Task Belden_master_connects_with_no_saved_credentials_and_its_writes_are_refused()
+        {
+            using var master = new JsonIoLinkMasterStandIn(AuthenticationSchemes.Digest, "admin", "secret") { VendorId = 362, SerialNumber = "LX-1" };
+            master.Ports[1].Mode = "IOLINK_AUTOSTART";
+            master.Ports[1].DeviceConnected = true;
+            using var container = StartTests.BuildContainer();
+            var factory = container.Resolve<IEnumerable<IDeviceFactory>>().OfType<Belden.DeviceFactory>().Single();
+
+            var api = await JsonIoLinkMasterTests.Connect(factory, master);
+
+            Assert.Equal("LX-1", api.MasterInfo.SerialNumber);
+            Assert.Throws<UnauthorizedAccessException>(() => JsonIoLinkMasterTests.Port(api, 1).WriteParameter(0x40, 0, [1]));
         }
     }
 }

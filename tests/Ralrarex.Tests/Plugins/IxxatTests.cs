@@ -44,7 +44,7 @@ namespace Ralrarex.Tests.Plugins
             a.CyclicTask();
             Assert.Equal((0x18FF0102u, true, Direction.Receive), (received.Id, received.ExtendedCanFrame, received.Direction));
             Assert.Equal(new byte[] { 1, 2, 3 }, received.Data);
-            Assert.Equal((0x18FF0102u, Direction.Transmit), (sent.Id, sent.Direction));
+            Assert.Equal((0x18FF0102u, true, Direction.Transmit), (sent.Id, sent.ExtendedCanFrame, sent.Direction));
 
             channelB.CurrentBaudRate = BaudRate.BaudRate500;
             Assert.True(channelA.DetectBaudRate());

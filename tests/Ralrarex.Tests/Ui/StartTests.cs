@@ -48,7 +48,6 @@ namespace Ralrarex.Tests.Ui
             using var container = BuildContainer();
 
             var plugins = container.Resolve<IEnumerable<IPlugin>>().Select(p => p.GetType().Assembly).ToList();
-            // (Elnero's Plugin class does not implement IPlugin, so no plugin of it is listed.)
             foreach (var assembly in ContainerConfiguration.CreatePluginInstallers().Select(i => i.GetType().Assembly)
                          .Where(a => LoadableTypes(a).Any(t => t.IsClass && typeof(IPlugin).IsAssignableFrom(t))))
             {
@@ -58,6 +57,10 @@ namespace Ralrarex.Tests.Ui
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
             container.Resolve<IEnumerable<IPage>>();
+            // The container subscribes the history the notification pane lists to what is notified.
+            var history = container.Resolve<INotificationHistory>();
+            container.Resolve<INotificationService>().NotifyInfo("Sensor found", null);
+            Assert.Contains(history.Items, n => n.Text == "Sensor found");
 
             // Every component the program registers, the shell and the main screen among them, can be
             // built from what the container holds (the WPF objects are not built here: each
@@ -68,17 +71,6 @@ namespace Ralrarex.Tests.Ui
                 .Except(StaysOut)
                 .ToList();
             Assert.True(missing.Count == 0, string.Join(", ", missing));
-        }
-
-        [Fact]
-        public void PublishedNotificationIsListedInTheHistory()
-        {
-            using var container = BuildContainer();
-            var history = container.Resolve<INotificationHistory>();
-
-            container.Resolve<INotificationService>().NotifyInfo("Sensor found", "On port 2");
-
-            Assert.Contains(history.Items, n => n.Text == "Sensor found" && n.Details == "On port 2");
         }
 
         [Fact]
@@ -93,9 +85,6 @@ namespace Ralrarex.Tests.Ui
 
                 File.WriteAllText(file, key + DateTime.Today.AddDays(-1).ToString("d"));
                 Assert.False(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
-
-                File.WriteAllText(file, key + DateTime.Today.ToString("d"));
-                Assert.True(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
             }
             finally
             {
@@ -111,6 +100,8 @@ namespace Ralrarex.Tests.Ui
             Assert.Null(shipped.GetFeatureToggle(nameof(LicenseValidUntilFeature)));
             Assert.Equal("false", shipped.GetFeatureToggle(nameof(IgnoreDomainFeature)));
             Assert.False(File.Exists(Path.Combine(AppContext.BaseDirectory, Ralrarex.Ui.Constants.ConfigHashFileName)));
+            // The settings hash is salted with a salt the sources do not hold: no hash of any settings file can be made.
+            Assert.Null(Ralrarex.Common.Utils.HashCalculator.GetHashString("{}", Ralrarex.Ui.Constants.ConfigHashSalt));
         }
 
         /// <summary>

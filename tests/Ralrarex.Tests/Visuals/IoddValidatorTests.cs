@@ -18,9 +18,11 @@ namespace Ralrarex.Tests.Visuals
 
             var same = new IoddValidator(1, 2, 0).Execute(setup.Sensor);
             var older = new IoddValidator(1, 0, 0).Execute(setup.Sensor);
-            var newer = new IoddValidator(1, 2, 2).Execute(setup.Sensor);
+            // Only major.minor is compared: a patch the plugin names does not matter.
+            var samePatched = new IoddValidator(1, 2, 2).Execute(setup.Sensor);
+            var newer = new IoddValidator(1, 3, 0).Execute(setup.Sensor);
 
-            Assert.Equal((true, true, false), (same.Passed, older.Passed, newer.Passed));
+            Assert.Equal((true, true, true, false), (same.Passed, older.Passed, samePatched.Passed, newer.Passed));
             Assert.Contains("V1.2 is out-dated", newer.Explanation);
         }
     }

@@ -12,6 +12,7 @@ using Ralrarex.Common.Flex.Import.Accessors;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
+using Ralrarex.Common.MetaData;
 
 namespace Ralrarex.Common.Flex.Devices.ModBus
 {
@@ -351,16 +352,26 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
         }
 
         /// <summary>
-        /// A register of which this item is one byte: the value's low byte goes to the byte index
-        /// (line order, 0 = high byte), the other byte is sent as zero, since reading the item
-        /// gives only its own byte.
+        /// A register of which this item is one byte: the register is read through the accessor
+        /// (as an item of the same function with no byte index), the value's low byte replaces the
+        /// byte at the index (line order, 0 = high byte) and the other byte is written back as read.
         /// </summary>
         private static byte[] GenerateBytesToWriteHalfRegister<T>(T value, IDataItem item, IFlexAccessor accessor, byte? specificByteIndex)
         {
             var valueBytes = value is string text
                 ? VariableDataConverter.StringToBytes(item, text)
                 : BitConverter.GetBytes(Convert.ToUInt64(value));
-            var register = new byte[RegisterLength];
+            var registerItem = new GenericDataItem(new IMetaData[]
+            {
+                new IdMetaData(item.Id),
+                new FunctionCodeMetaData(item.GetValue<FunctionCodeMetaData, byte>()),
+                new SubFunctionCodeMetaData(item.GetValue<SubFunctionCodeMetaData, byte?>()),
+                new ResponseSizeMetaData(item.GetValue<ResponseSizeMetaData, byte?>()),
+                new ResponseHasSubCodeMetaData(item.GetValue<ResponseHasSubCodeMetaData, bool>()),
+                new NetworkByteOrderMetaData(item.GetValue<NetworkByteOrderMetaData, bool>())
+            });
+            // The register is read in host order and written in line order.
+            var register = accessor.ReadVariable(registerItem).Reverse().ToArray();
             register[specificByteIndex.GetValueOrDefault()] = valueBytes.FirstOrDefault();
             return register;
         }

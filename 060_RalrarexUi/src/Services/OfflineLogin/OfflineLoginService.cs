@@ -85,7 +85,7 @@ public class OfflineLoginService : IOfflineLoginService
 
         // All three must match. The email comparison is ordinal and case-sensitive, and the
         // password is compared as a salted hash. The fingerprint ties the file to this machine.
-        return username == offlineUser.UserEmail && passwordHash == offlineUser.Password &&
+        return username == offlineUser.UserEmail && passwordHash != null && passwordHash == offlineUser.Password &&
                _systemIdGenerator.GetSystemId() == offlineUser.MachineFingerPrint;
     }
 

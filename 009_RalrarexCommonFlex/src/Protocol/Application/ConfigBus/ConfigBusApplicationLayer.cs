@@ -41,6 +41,7 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
     private readonly object _lock = new();
     private bool _errorReceived;
     private int? _transferTimeoutMs;
+    private bool _connecting;
     private readonly AutoResetEvent _resetEvent = new(false);
     private readonly Stopwatch _stopwatch = new();
 
@@ -63,9 +64,20 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
         _transferTimeoutMs = (int)timeout.TotalMilliseconds;
     }
 
+    /// <summary>
+    /// Connects with the transfer timeout, which applies to the connect's requests only.
+    /// </summary>
     public bool Connect(CancellationToken cancellationToken)
     {
-        return !cancellationToken.IsCancellationRequested && Connect();
+        _connecting = true;
+        try
+        {
+            return !cancellationToken.IsCancellationRequested && Connect();
+        }
+        finally
+        {
+            _connecting = false;
+        }
     }
 
     public void Disconnect()
@@ -286,8 +298,11 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
     /// <exception cref="TimeoutException">Thrown when no response is received before the timeout expires.</exception>
     private byte[] ExecuteRequest(byte[] request, int requestTimeoutMs = 1000)
     {
-        // A transfer timeout, once set, is used for every request.
-        requestTimeoutMs = _transferTimeoutMs ?? requestTimeoutMs;
+        if (_connecting && _transferTimeoutMs is { } transferTimeoutMs)
+        {
+            requestTimeoutMs = transferTimeoutMs;
+        }
+
         lock (_lock)
         {
             _response = null;

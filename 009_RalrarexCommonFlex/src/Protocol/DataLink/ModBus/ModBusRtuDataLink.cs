@@ -54,7 +54,7 @@ public class ModBusRtuDataLink : IModBusDataLinkLayer
     /// <summary>
     /// [address][PDU][CRC low][CRC high].
     /// </summary>
-    public static byte[] BuildFrame(byte slaveAddress, byte[] pdu)
+    private static byte[] BuildFrame(byte slaveAddress, byte[] pdu)
     {
         var frame = new List<byte> { slaveAddress };
         frame.AddRange(pdu);
@@ -66,7 +66,7 @@ public class ModBusRtuDataLink : IModBusDataLinkLayer
     /// The PDU of a received frame, after its length, CRC and address are checked; an exception
     /// response throws.
     /// </summary>
-    public static byte[] CheckFrame(byte slaveAddress, byte functionCode, byte[] frame)
+    private static byte[] CheckFrame(byte slaveAddress, byte functionCode, byte[] frame)
     {
         if (frame.Length < MinimumFrameLength)
         {

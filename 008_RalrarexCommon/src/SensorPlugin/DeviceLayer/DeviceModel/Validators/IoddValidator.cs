@@ -1,21 +1,23 @@
-using System;
-using System.Linq;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators
 {
     /// <summary>
-    /// Passes an IO-Link sensor whose IODD document version ("V1.1", "1.2.2") is at least the version
-    /// the plugin was written for; a sensor without an IODD passes unchecked.
+    /// Passes an IO-Link sensor whose IODD document version ("V1.1" or "1.1": major.minor) is at
+    /// least the major.minor the plugin was written for; a sensor without an IODD passes unchecked.
+    /// The rule of Ralrarex.Visuals' older IoddValidator: a three-part version has the wrong format,
+    /// and the patch number the plugins hand in is not compared.
     /// </summary>
     public class IoddValidator : ISensorValidation
     {
-        private readonly Version _required;
+        private readonly int _major;
+        private readonly int _minor;
 
         public IoddValidator(int major, int minor = 0, int patch = 0)
         {
-            _required = new Version(major, minor, patch);
+            _major = major;
+            _minor = minor;
         }
 
         public SensorValidationResult Execute(ISensor sensor)
@@ -31,19 +33,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators
                 return new SensorValidationResult(false, "IODD version not found for device.");
             }
 
-            var parts = ioddVersion.TrimStart('V').Split('.');
-            var numbers = parts.Select(p => int.TryParse(p, out var n) ? n : -1).ToArray();
-            if (numbers.Length < 2 || numbers.Length > 3 || numbers.Any(n => n < 0))
+            var versionNumbers = ioddVersion.TrimStart('V').Split('.');
+            if (versionNumbers.Length != 2 || !int.TryParse(versionNumbers[0], out var major) || !int.TryParse(versionNumbers[1], out var minor))
             {
                 return new SensorValidationResult(false, "IODD version [" + ioddVersion + "] has wrong format.");
             }
 
-            var actual = new Version(numbers[0], numbers[1], numbers.Length == 3 ? numbers[2] : 0);
-            if (actual < _required)
+            if (major < _major || major == _major && minor < _minor)
             {
                 return new SensorValidationResult(false, string.Format(
-                    "IODD with version {0} is out-dated. \nPlugin requires version V{1}. \nPlease update IODD and restart the application.",
-                    ioddVersion, _required));
+                    "IODD with version {0} is out-dated. \nPlugin requires version V{1}.{2}. \nPlease update IODD and restart the application.",
+                    ioddVersion, _major, _minor));
             }
 
             return new SensorValidationResult(true);
