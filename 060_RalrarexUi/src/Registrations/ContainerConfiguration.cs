@@ -155,6 +155,18 @@ public static class ContainerConfiguration
         builder.RegisterType<IolDeviceMenuFactory>().As<IIolDeviceMenuFactory>().As<IDeviceMenuFactory>().SingleInstance();
         builder.RegisterType<DcpHandler>().As<IDcpHandler>().SingleInstance();
         builder.RegisterType<AuthenticationCredentialService>().As<IAuthenticationCredentialService>().SingleInstance();
+
+        // The device manager connects what the plugins' device factories reach, through the
+        // factory that makes a device of each kind of connection (IO-Link masters, CAN interfaces).
+        // No IODD update tracking stands in the tree: the sensor factory takes none.
+        builder.RegisterType<Common.Devices.DeviceManager>().As<Common.Devices.IDeviceManager>().SingleInstance();
+        builder.RegisterType<Common.Devices.IoLinkMasterFactory>().As<Common.Devices.IIoLinkMasterFactory>().As<Common.Devices.IConnectedDeviceFactory>()
+            .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.IIoddUpdateManager), (p, c) => null)
+            .SingleInstance();
+        builder.RegisterType<Common.Devices.Can.CanInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
+        builder.RegisterType<Common.Import.IoLink.IoddUpdateNotifier>().As<Common.Import.IoLink.IIoddUpdateNotifier>().SingleInstance();
+        builder.RegisterType<Common.Signals.MetaDataBuilder>().As<Common.Signals.IMetaDataBuilder>().SingleInstance();
+        builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();
     }
 
     private static void RegisterLibraries(ContainerBuilder builder)
