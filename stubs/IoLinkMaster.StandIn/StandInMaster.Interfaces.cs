@@ -34,7 +34,8 @@ namespace IoLinkMaster.StandIn
     }
 
     /// <summary>
-    /// The connection (USB or Ethernet) through which the program reaches the master.
+    /// The connection through which the program reaches the master: its USB port, named like the
+    /// master.
     /// </summary>
     public class StandInConnection : IIoLinkMasterConnection
     {
@@ -45,7 +46,7 @@ namespace IoLinkMaster.StandIn
             _master = master;
         }
 
-        public IDeviceConnectionParameters ConnectionParameters => null;
+        public IDeviceConnectionParameters ConnectionParameters => new UsbComPortParameters { ComPort = _master.Name };
 
         public Task<IDeviceApi> ConnectAsync() => Task.FromResult<IDeviceApi>(_master);
 

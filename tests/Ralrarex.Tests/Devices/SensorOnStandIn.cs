@@ -30,7 +30,7 @@ namespace Ralrarex.Tests.Devices
     internal sealed class SensorOnStandIn : IDisposable
     {
         // Direct parameter page 1: revision 1.1, 3 bytes in, 8 bits out, vendor 888, device 70001.
-        private static readonly byte[] DirectParameterPage = { 0, 0, 0, 1, 0x11, 0x82, 0x08, 0x03, 0x78, 0x01, 0x11, 0x71, 0, 0, 0, 0 };
+        internal static readonly byte[] DirectParameterPage = { 0, 0, 0, 1, 0x11, 0x82, 0x08, 0x03, 0x78, 0x01, 0x11, 0x71, 0, 0, 0, 0 };
 
         private readonly IIoLinkMaster _master;
 

@@ -1,33 +1,31 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Concurrency;
 using System.Text;
 using System.Threading.Tasks;
-using Caliburn.Micro;
+using Autofac;
 using LorsavoDevice;
-using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices.Can;
-using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.J1939.Device;
 using Ralrarex.Common.J1939.Device.Interfaces;
-using Ralrarex.Common.J1939.Import;
-using Ralrarex.Common.J1939.Import.Dbc;
-using Ralrarex.Common.J1939.Import.Spn;
 using Ralrarex.Common.J1939.Protocol;
 using Ralrarex.Common.J1939.Protocol.Application;
-using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Signals;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
+using Ralrarex.Tests.Ui;
 using Xunit;
 
 namespace Ralrarex.Tests.J1939
 {
     /// <summary>
-    /// The J1939 stack on a CAN channel with a stand-in node on its bus, joined as the program
-    /// joins it: device manager, channel manager, device factory with the DBC and SPN files of the
-    /// node's firmware (beside the program under Assets, as the default path configuration has it).
+    /// The J1939 stack of the start's container on the channel of an Ixxat adapter (the driver
+    /// stand-in), with a stand-in node on the other adapter of its bus: device manager, channel
+    /// manager, device factory with the DBC and SPN files of the node's firmware (beside the
+    /// program under Assets, as the default path configuration has it).
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public sealed partial class J1939Tests : IDisposable
     {
         private const byte NodeAddress = 0x80;
@@ -207,14 +205,18 @@ namespace Ralrarex.Tests.J1939
             return value.Task;
         }
 
+        /// <summary>
+        /// The node on the other adapter's channel; the stack's manager from the start's container.
+        /// </summary>
         private async Task<(J1939DeviceManager Manager, ICanChannel Channel, IJ1939Device Device)> Connect(J1939Node node)
         {
-            var notifications = new NotificationService(new EventAggregator());
-            var paths = new DefaultPathConfiguration();
-            var factory = new J1939DeviceFactory(new J1939DescriptionParser(new DbcParser(), new SpnFileParser()),
-                new DbcFilesProvider(paths), new SpnProvider(paths), ImmediateScheduler.Instance, notifications);
-            var syncManager = new VariableSyncManager(new VariableRestoreManager());
-            var manager = new J1939DeviceManager(factory, syncManager, notifications);
+            var container = StartTests.BuildContainer();
+            _disposables.Add(container);
+            var channels = await IxxatChannels.Connect(container);
+            var (channel, nodeChannel) = (channels[0], channels[1]);
+            _disposables.Add(nodeChannel.Subscribe(sample => node.Receive(sample.Value.Id, sample.Value.Data), new DataFrames()));
+            node.FrameSent += (id, data) => nodeChannel.Send(id, data, out _, true);
+            var manager = (J1939DeviceManager)container.Resolve<IJ1939DeviceManager>();
             var created = new TaskCompletionSource<IJ1939Device>(TaskCreationOptions.RunContinuationsAsynchronously);
             manager.DevicesChanged += (_, e) =>
             {
@@ -222,14 +224,18 @@ namespace Ralrarex.Tests.J1939
                     created.TrySetResult(e.Device);
             };
             node.Start();
-            var channel = J1939Bus.Create(node);
+            _disposables.Insert(0, node);
             var channelManager = manager.GetChannelManagerForChannel(channel);
-            _disposables.AddRange(new IDisposable[] { node, syncManager });
 
             await channelManager.GoOnline(J1939DeviceManager.DefaultServiceToolAddress);
             _channelManagers.Add(channelManager);
 
             return (manager, channel, await created.Task.WaitAsync(Timeout));
+        }
+
+        private sealed class DataFrames : Ralrarex.Common.Interfaces.IFilter<CanFrame>
+        {
+            public bool Evaluate(CanFrame value) => value.MessageType == MessageType.Data;
         }
     }
 }

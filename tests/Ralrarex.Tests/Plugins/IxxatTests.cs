@@ -8,6 +8,7 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Import.CanOpen;
 using Ralrarex.Plugins.Devices.Ixxat;
+using Ralrarex.Tests.Common;
 using Xunit;
 
 namespace Ralrarex.Tests.Plugins
@@ -15,8 +16,9 @@ namespace Ralrarex.Tests.Plugins
     /// <summary>
     /// The Ixxat plugin as its Installer registers it, over the VCI4 driver stand-in (vcinet.x64.dll
     /// beside the plugin), whose adapters are named by IXXAT_VCI4_STUB_ADAPTERS and share one bus.
-    /// One class, so the tests take the bus one after another.
+    /// In the collection of the other tests on the stand-in's bus, so they take it one after another.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class IxxatTests
     {
         private const string Adapters = "IXXAT_VCI4_STUB_ADAPTERS";
