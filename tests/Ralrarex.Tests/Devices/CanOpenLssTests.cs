@@ -1,31 +1,30 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Devices.CanOpen.Lss;
 using Ralrarex.Common.Import.CanOpen;
-using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.Signals;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Ui;
 using Xunit;
 
 namespace Ralrarex.Tests.Devices
 {
     /// <summary>
-    /// LSS configuration of a CANopen device over a channel: the device is selected by its LSS
+    /// LSS configuration of a CANopen device over the channel of an Ixxat adapter (the driver
+    /// stand-in), the device on the other adapter of its bus: the device is selected by its LSS
     /// address, takes node id and bit timing, stores them, and its error answers end the exchange.
     /// </summary>
+    [Collection(AppDataCollection.Name)]
     public class CanOpenLssTests
     {
         [Fact]
         public async Task The_selected_device_takes_node_id_and_bit_timing_and_a_refused_node_id_ends_in_an_LssException()
         {
-            var channel = DispatchProxy.Create<ICanChannel, LssSlaveChannel>();
-            var slave = (LssSlaveChannel)(object)channel;
-            slave.Address = new LssAddress(0x1A2, 7, 3, 0xC0FFEE);
-            var service = new CanOpenChannelLssService(channel);
+            using var container = StartTests.BuildContainer();
+            var channels = await IxxatChannels.Connect(container);
+            var slave = new LssSlave(channels[1]) { Address = new LssAddress(0x1A2, 7, 3, 0xC0FFEE) };
+            var service = new CanOpenChannelLssService(channels[0]);
 
             await service.ConfigureAsync(new LssAddress(0x1A2, 7, 3, 0xC0FFEE), 42, BaudRate.BaudRate250);
             Assert.Equal((42, 3, true), (slave.NodeId, slave.BitTimingIndex, slave.Stored));
@@ -37,31 +36,21 @@ namespace Ralrarex.Tests.Devices
         }
 
         /// <summary>
-        /// A CAN channel with one LSS slave on it (stand-in): answers on 2020 what a slave answers
-        /// to the requests sent on 2021, and keeps what it was configured to.
+        /// An LSS slave on a CAN channel (stand-in): answers on 2020 what a slave answers to the
+        /// requests sent on 2021, and keeps what it was configured to.
         /// </summary>
-        public class LssSlaveChannel : DispatchProxy
+        public class LssSlave
         {
-            private readonly List<(Action<Sample<CanFrame>> OnNext, IFilter<CanFrame>[] Filters)> _subscribers = new();
+            private readonly ICanChannel _channel;
             private readonly uint[] _selection = new uint[4];
             public LssAddress Address;
             public int NodeId = -1, BitTimingIndex = -1;
             public bool Stored;
 
-            protected override object Invoke(MethodInfo method, object[] args)
+            public LssSlave(ICanChannel channel)
             {
-                switch (method.Name)
-                {
-                    case "Subscribe":
-                        var subscriber = ((Action<Sample<CanFrame>>)args[0], (IFilter<CanFrame>[])args[1]);
-                        _subscribers.Add(subscriber);
-                        return new Unsubscriber(() => _subscribers.Remove(subscriber));
-                    case "Send" when (uint)args[0] == 2021:
-                        Answer((byte[])args[1]);
-                        return null;
-                    default:
-                        throw new NotSupportedException(method.Name);
-                }
+                _channel = channel;
+                channel.Subscribe(sample => Answer(sample.Value.Data), new CanMessageIdFilter(2021));
             }
 
             private void Answer(byte[] request)
@@ -93,14 +82,7 @@ namespace Ralrarex.Tests.Devices
 
             private void Reply(params byte[] data)
             {
-                var frame = CanFrame.CreateReceiveDataFrame(2020, 0, 8, data.Concat(new byte[8 - data.Length]).ToArray(), false);
-                foreach (var (onNext, filters) in _subscribers.ToList().Where(s => s.Filters.All(f => f.Evaluate(frame))))
-                    onNext(new Sample<CanFrame>(frame, DateTime.Now));
-            }
-
-            private sealed class Unsubscriber(Action dispose) : IDisposable
-            {
-                public void Dispose() => dispose();
+                _channel.Send(2020, data.Concat(new byte[8 - data.Length]).ToArray());
             }
         }
     }
