@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1
 {
     /// <summary>
     /// Switching logic of digital output 1, stored in subindex 3 of the input/output settings

@@ -2,7 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1
 {
     /// <summary>
     /// Source of digital output 1, in subindex 2. No explicit states are declared, so the shared

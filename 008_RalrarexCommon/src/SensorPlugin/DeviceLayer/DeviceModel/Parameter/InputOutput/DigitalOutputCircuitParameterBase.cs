@@ -2,7 +2,7 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital
 {
     /// <summary>
     /// Shared circuit states for the digital outputs. Each subclass builder chooses which of these
@@ -18,6 +18,37 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Pnp = 1,
             [Description("NPN")]
             Npn = 2,
+            [Description("Normally open")]
+            NormallyOpen = 3,
+            [Description("Normally closed")]
+            NormallyClosed = 4,
+            [Description("Normally open and normally closed")]
+            NormalyOpenAndNormalyClose = 5,
+            [Description("PNP normally open")]
+            PnpNo = 6,
+            [Description("PNP normally closed")]
+            PnpNc = 7,
+            High = 8,
+            Low = 9,
+            Deactivated = 10,
+            Type1 = 11,
+            Type2 = 12,
+
+            // The names the plugins give the states above.
+            [Description("Normally open")]
+            NO = NormallyOpen,
+            [Description("Normally open")]
+            NormalyOpen = NormallyOpen,
+            [Description("Normally closed")]
+            NC = NormallyClosed,
+            [Description("Normally closed")]
+            NormalyClose = NormallyClosed,
+            [Description("Push-Pull")]
+            PushPullSwitching = PushPull,
+            [Description("PNP")]
+            PnpSwitching = Pnp,
+            [Description("NPN")]
+            NpnSwitching = Npn,
         }
 
         protected DigitalOutputCircuitParameterBase(LongParameter parameter) : base(parameter)

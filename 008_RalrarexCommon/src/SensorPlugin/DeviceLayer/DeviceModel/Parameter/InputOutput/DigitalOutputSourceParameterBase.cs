@@ -2,13 +2,13 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital
 {
     /// <summary>
     /// Shared source states for both digital outputs. Both subclasses depend on this enum's order,
     /// so renumbering changes what the device values mean.
     /// </summary>
-    public abstract class DigitalOutputSourceParameterBase : LongParameterDecoratorBase, IDigitalOutputSourceParameter
+    public abstract class DigitalOutputSourceParameterBase : LongParameterDecoratorBase, Output2.IDigitalOutputSourceParameter
     {
         public enum States
         {
@@ -29,7 +29,73 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Out1 = 6,
             Stability = 7,
             None = 8,
-            Quality = 9
+            Quality = 9,
+            ProcessDataComm = 10,
+            DataValid = 11,
+            DigitalInput = 12,
+            [Description("Distance outside SSW or window")]
+            DistanceOutsideSSWOrWindow = 13,
+            [Description("Distance within SSP or window")]
+            DistanceWithinSSPOrWindow = 14,
+            ExtendedScaling = 15,
+            MultiMode = 16,
+            Off = 17,
+            Out0 = 18,
+            SensingOutput = 19,
+            Source = 20,
+            StaticSetPoints = 21,
+            SwitchingOutput1 = 22,
+            TeachingOne = 23,
+            TeachingTwo = 24,
+            TemperatureWarn = 25,
+            HardwareError = 26,
+            OffDelay = 27,
+            OnDelay = 28,
+            [Description("SSC 2 or external teach")]
+            Ssc2orTeachExtern = 29,
+            Static1Point = 30,
+            SwitchingPoint = 31,
+            Sc = 32,
+
+            // The names the plugins give the states above.
+            [Description("SSC 1 state")]
+            SSC1 = Ssc1,
+            [Description("SSC 2 state")]
+            SSC2 = Ssc2,
+            [Description("SSC 1 state")]
+            Ssc = Ssc1,
+            [Description("SSC 1 state")]
+            SscState1 = Ssc1,
+            [Description("SSC 2 state")]
+            SscState2 = Ssc2,
+            [Description("SSC 1 state")]
+            SscStatus1 = Ssc1,
+            [Description("SSC 4 state")]
+            SscStatus4 = Ssc4,
+            [Description("SSC 1 state")]
+            Ssc1PresentStatus = Ssc1,
+            [Description("SSC 2 state")]
+            Ssc2PresentStatus = Ssc2,
+            [Description("SSC 3 state")]
+            Ssc3PresentStatus = Ssc3,
+            [Description("SSC 4 state")]
+            Ssc4PresentStatus = Ssc4,
+            [Description("SSC 1 state")]
+            SwitchingSignalChannel = Ssc1,
+            [Description("SSC 1 state")]
+            SwitchingSignalChannel1 = Ssc1,
+            [Description("SSC 2 state")]
+            SwitchingSignalChannel2 = Ssc2,
+            [Description("SSC 3 state")]
+            SwitchingSignalChannel3 = Ssc3,
+            [Description("SSC 4 state")]
+            SwitchingSignalChannel4 = Ssc4,
+            AlarmState = Alarm,
+            QualityBitState = Quality,
+            SignalQuality = Quality,
+            NoSource = None,
+            [Description("Process data")]
+            PD = ProcessDataComm
         }
 
         protected DigitalOutputSourceParameterBase(LongParameter parameter) : base(parameter)

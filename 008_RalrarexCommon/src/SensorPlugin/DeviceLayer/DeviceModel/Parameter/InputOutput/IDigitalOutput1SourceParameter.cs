@@ -2,11 +2,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 
 /// <summary>
 /// Device model key and typed access for <see cref="DigitalOutput1SourceParameter"/>.
 /// </summary>
-public interface IDigitalOutput1SourceParameter : ILongParameter
+public interface IDigitalOutput1SourceParameter : Output2.IDigitalOutputSourceParameter
 {
 }

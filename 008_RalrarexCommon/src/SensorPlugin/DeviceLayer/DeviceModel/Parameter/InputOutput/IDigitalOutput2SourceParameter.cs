@@ -2,11 +2,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
 
 /// <summary>
 /// Device model key and typed access for <see cref="DigitalOutput2SourceParameter"/>.
 /// </summary>
-public interface IDigitalOutput2SourceParameter : ILongParameter
+public interface IDigitalOutput2SourceParameter : Output2.IDigitalOutputSourceParameter
 {
 }
