@@ -128,7 +128,9 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("0")] IntegralNumber = Integer,
 
-        [Description("0.0#")] FixedDecimals = FixedDecimal
+        [Description("0.0#")] FixedDecimals = FixedDecimal,
+
+        [Description("0.00")] F2 = TwoDecimal
     }
 
     public static class NumberFormatConstants

@@ -324,5 +324,13 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the optical sensor plugins give <see cref="None"/>.
+        /// </summary>
+        [Description("")]
+        Unknown = None,
+        [Description("")]
+        NoUnit = None,
     }
 }

@@ -80,10 +80,19 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.Sensors.O40.Installer(),
         };
     }
 
     public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    {
+        return Build(pathConfiguration, appSettings, CreatePluginInstallers());
+    }
+
+    /// <summary>
+    /// The container with the given plugins' installers.
+    /// </summary>
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers)
     {
         var builder = new ContainerBuilder();
 
@@ -103,7 +112,7 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in CreatePluginInstallers())
+        foreach (var installer in pluginInstallers)
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);

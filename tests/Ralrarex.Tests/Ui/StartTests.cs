@@ -40,7 +40,28 @@ namespace Ralrarex.Tests.Ui
 
         internal static IContainer BuildContainer(AppSettings appSettings = null)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance);
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere());
+        }
+
+        /// <summary>
+        /// The start's installers but those that load only with WPF: a sensor plugin's installer names
+        /// its documents, whose base (DeviceDocBaseViewModel) holds a WPF value.
+        /// </summary>
+        internal static IEnumerable<PluginInstaller> InstallersLoadingHere()
+        {
+            return ContainerConfiguration.CreatePluginInstallers().Where(installer =>
+            {
+                try
+                {
+                    System.Runtime.CompilerServices.RuntimeHelpers.PrepareMethod(installer.GetType()
+                        .GetMethod("Load", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.MethodHandle);
+                    return true;
+                }
+                catch (FileNotFoundException)
+                {
+                    return false;
+                }
+            }).ToList();
         }
 
         [Fact]
@@ -49,7 +70,7 @@ namespace Ralrarex.Tests.Ui
             using var container = BuildContainer();
 
             var plugins = container.Resolve<IEnumerable<IPlugin>>().Select(p => p.GetType().Assembly).ToList();
-            foreach (var assembly in ContainerConfiguration.CreatePluginInstallers().Select(i => i.GetType().Assembly)
+            foreach (var assembly in InstallersLoadingHere().Select(i => i.GetType().Assembly)
                          .Where(a => LoadableTypes(a).Any(t => t.IsClass && typeof(IPlugin).IsAssignableFrom(t))))
             {
                 Assert.Contains(assembly, plugins);

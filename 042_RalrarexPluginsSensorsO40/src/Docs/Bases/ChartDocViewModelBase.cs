@@ -3,7 +3,6 @@ namespace Ralrarex.Plugins.Sensors.O40.Docs.Bases
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Quality;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
-    using Ralrarex.Common.SensorPlugin.Resources;
     using Ralrarex.Common.Utils;
     using Ralrarex.Visuals.ChartArea;
     using Ralrarex.Visuals.ChartArea.Charts.Axes;

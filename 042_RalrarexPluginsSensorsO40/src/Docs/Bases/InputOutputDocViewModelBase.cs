@@ -1,6 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Categories.InputOutput;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
@@ -8,12 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Io.RalrarexP;
-using Ralrarex.Common.UiResourceLayer.ResourceLoaders.LanguageManager;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.ChartArea.Charts.Wpf.BinaryChart;
-using Ralrarex.Visuals.ChartArea.Charts.Wpf.BinaryChart.ChartElements;
-using Ralrarex.Visuals.ChartArea.Charts.Wpf.ValueChart;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.O40.Docs.Bases

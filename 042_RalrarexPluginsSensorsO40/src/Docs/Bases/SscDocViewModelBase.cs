@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Plugins.Sensors.O40.Docs.Monitoring;
 using Ralrarex.Plugins.Sensors.O40.Docs.Parametrization;
-using Ralrarex.Visuals.ApplicationDocumentation;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 

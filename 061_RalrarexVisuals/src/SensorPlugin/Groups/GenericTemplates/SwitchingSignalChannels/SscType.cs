@@ -32,5 +32,11 @@ public enum SscType {
     /// No Description, so this value has no display text; it serves for linking only and is never
     /// read or written by the user.
     /// </summary>
-    Irrelevant
+    Irrelevant,
+
+    /// <summary>
+    /// The name the O40 plugin gives its one channel, SSC 1.
+    /// </summary>
+    [Description("SSC 1")]
+    PnpNo = Ssc1
 }

@@ -1,12 +1,11 @@
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
 
 /// <summary>
 /// Device model key and typed access for <see cref="MeasurementModeParameter"/>.
 /// </summary>
-public interface IMeasurementModeParameter : IStateParameter
+public interface IMeasurementModeParameter : ILongParameter
 {
 }

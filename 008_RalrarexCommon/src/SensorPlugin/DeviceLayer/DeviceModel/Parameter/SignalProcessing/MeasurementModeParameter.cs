@@ -1,15 +1,16 @@
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode
 {
     /// <summary>
     /// Measurement mode stored at sub-index 1 of V_OperationModes.
     /// </summary>
-    public class MeasurementModeParameter : StateParameterDecoratorBase, IMeasurementModeParameter
+    public class MeasurementModeParameter : LongParameterDecoratorBase, IMeasurementModeParameter
     {
-        public MeasurementModeParameter(StateParameter parameter) : base(parameter)
+        public MeasurementModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -17,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalP
         {
             // No states are mapped in this builder, so the enum values are bound to device codes
             // somewhere else.
-            return new StateParameterBuilder<MeasurementModeParameter>().WithVariableId("V_OperationModes")
+            return new LongParameterBuilder<MeasurementModeParameter>().WithVariableId("V_OperationModes")
                                                                         .WithSubIndex(1)
                                                                         .WithTitle("Measurement mode");
         }
@@ -39,7 +40,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalP
             [Description("High pass filter")]
             HighPassFilter,
             Standard,
-            Robust
+            Robust,
+            Default,
+            Motion,
+
+            [Description("Motion with contrast detection")]
+            MotionContrastDetection
         }
     }
 }

@@ -41,7 +41,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// Ready to run a dynamic teach, which the dynamic teach start waits for; no device
             /// value of this layout maps to it.
             /// </summary>
-            ReadyToRun = 8
+            ReadyToRun = 8,
+
+            [Description("Teach SP 1 TP 1 succeeded")]
+            TeachSp1Tp1 = 9,
+
+            [Description("Minimum limit error")]
+            MinLimitError = 10,
+
+            [Description("Maximum limit error")]
+            MaxLimitError = 11,
+
+            Teaching = 12
         }
 
         public TeachStateParameter(LongParameter parameter) : base(parameter)
