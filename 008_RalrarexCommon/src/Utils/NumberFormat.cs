@@ -130,7 +130,38 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0#")] FixedDecimals = FixedDecimal,
 
-        [Description("0.00")] F2 = TwoDecimal
+        [Description("0.00")] F2 = TwoDecimal,
+
+        // The names the sensor plugins give the formats above.
+        Original = Default,
+
+        IEEE754Float = Default,
+
+        [Description("0")] Int = Integer,
+
+        [Description("0")] Integer0 = Integer,
+
+        [Description("0")] Zero = Integer,
+
+        [Description("0.0")] Fixed1 = OneDecimal,
+
+        [Description("0.0")] N1 = OneDecimal,
+
+        [Description("0.0")] One = OneDecimal,
+
+        [Description("0.0")] OneDigit = OneDecimal,
+
+        [Description("0.0")] Precision1 = OneDecimal,
+
+        [Description("0.0")] _1 = OneDecimal,
+
+        [Description("0.000")] Decimals3 = ThreeDecimal,
+
+        [Description("0.000")] _3 = ThreeDecimal,
+
+        [Description("0.00000")] N5 = FiveDecimal,
+
+        HexWith0x = HexaDecimal
     }
 
     public static class NumberFormatConstants

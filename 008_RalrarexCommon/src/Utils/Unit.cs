@@ -332,5 +332,26 @@ namespace Ralrarex.Common.Utils
         Unknown = None,
         [Description("")]
         NoUnit = None,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        cm = Centimeter,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("mbar")]
+        Milibar = Millibar,
+        [Description("%")]
+        AmplificationInPercent = Percentage,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        ms = Millisecond,
+
+        /// <summary>
+        /// Names the plugins give a quantity, not a unit: they print no symbol.
+        /// </summary>
+        [Description("")]
+        LinkQuality = None,
+        [Description("")]
+        Displacement = None,
+        [Description("")]
+        IntensityGrayLevel = None,
     }
 }

@@ -16,7 +16,7 @@ using ElvaRo.WPF.Charting;
 using MoreLinq;
 using Stateless;
 using StateVisibilityCondition = Ralrarex.Visuals.SensorPlugin.VisibilityConditions.StateVisibilityCondition;
-using SscSwitchModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SscSwitchModeParameterBase;
+using SscSwitchModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc.SscSwitchModeParameterBase;
 
 namespace Ralrarex.Visuals.ChartArea
 {

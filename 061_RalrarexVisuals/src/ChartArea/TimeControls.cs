@@ -11,5 +11,10 @@ public enum TimeControls
     None = 0,
     IsPaused = 1,
     XAxisMaxRange = 2,
-    All = IsPaused | XAxisMaxRange
+    All = IsPaused | XAxisMaxRange,
+
+    /// <summary>
+    /// The name the O500 plugin gives the pause of its bound charts.
+    /// </summary>
+    PauseSwitch = IsPaused
 }

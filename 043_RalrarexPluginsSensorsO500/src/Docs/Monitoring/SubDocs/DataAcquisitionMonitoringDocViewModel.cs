@@ -22,12 +22,12 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Monitoring.SubDocs
         /// </summary>
         public void Attach(IHaveDeviceAccessRestriction instance)
         {
-            instance?.RestrictDeviceAccess(restrict: true);
+            instance?.RestrictDeviceAccess(isRestricted: true);
         }
 
         public void Detach(IHaveDeviceAccessRestriction instance)
         {
-            instance?.RestrictDeviceAccess(restrict: false);
+            instance?.RestrictDeviceAccess(isRestricted: false);
         }
     }
 }

@@ -17,12 +17,12 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Monitoring.SubDocs
         public void Attach(IHaveDeviceAccessRestriction instance)
         {
             // Restricts device access while the group is attached. Detach must undo it.
-            instance?.RestrictDeviceAccess(restrict: true);
+            instance?.RestrictDeviceAccess(isRestricted: true);
         }
 
         public void Detach(IHaveDeviceAccessRestriction instance)
         {
-            instance?.RestrictDeviceAccess(restrict: false);
+            instance?.RestrictDeviceAccess(isRestricted: false);
         }
     }
 }

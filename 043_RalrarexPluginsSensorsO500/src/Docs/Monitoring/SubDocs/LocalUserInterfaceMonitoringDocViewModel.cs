@@ -16,12 +16,12 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Monitoring.SubDocs
         public void Attach(IHaveDeviceAccessRestriction instance)
         {
             // Device access stays restricted from attach until detach. A null instance is a no-op.
-            instance?.RestrictDeviceAccess(restrict: true);
+            instance?.RestrictDeviceAccess(isRestricted: true);
         }
 
         public void Detach(IHaveDeviceAccessRestriction instance)
         {
-            instance?.RestrictDeviceAccess(restrict: false);
+            instance?.RestrictDeviceAccess(isRestricted: false);
         }
     }
 }

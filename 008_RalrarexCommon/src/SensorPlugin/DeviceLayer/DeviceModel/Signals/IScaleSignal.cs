@@ -1,8 +1,6 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 
 /// <summary>
 /// Device model key and typed access for <see cref="ScaleSignal"/>.

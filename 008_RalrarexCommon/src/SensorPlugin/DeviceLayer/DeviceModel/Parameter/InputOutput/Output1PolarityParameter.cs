@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
@@ -12,7 +13,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class Output1PolarityParameter : PolarityParameterBase, IOutput1PolarityParameter
     {
-        public Output1PolarityParameter(StateParameter parameter) : base(parameter)
+        public Output1PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -20,7 +21,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Device value 0 is normally open and 1 is normally closed, as stored in subindex 528 of
         /// the normally-open/normally-closed variable.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Output1PolarityParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Output1PolarityParameter>()
                                                                    .WithVariableId("V_A1_NO_NC")
                                                                    .WithSubIndex(528)
                                                                    .WithTitle("Switch type")

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -10,7 +11,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class Output2PolarityParameter : PolarityParameterBase, IOutput2PolarityParameter
     {
-        public Output2PolarityParameter(StateParameter parameter) : base(parameter)
+        public Output2PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// </summary>
         public static Builder.IDeviceParameterBuilder GetBuilder()
         {
-            return new Builder.StateParameterBuilder<Output2PolarityParameter>()
+            return new Builder.LongParameterBuilder<Output2PolarityParameter>()
                 .WithVariableId("V_A2_NO_NC")
                 .WithSubIndex(528)
                 .WithTitle("Switch type")

@@ -2,7 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax
 {
     /// <summary>
     /// Upper limit of the channel descriptor, at sub-index 2; the lower limit is sub-index 1.

@@ -45,7 +45,40 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Motion,
 
             [Description("Motion with contrast detection")]
-            MotionContrastDetection
+            MotionContrastDetection,
+            Object,
+            Background,
+
+            [Description("Dynamic object")]
+            DynamicObject,
+            Splash,
+
+            [Description("Average, fast after static")]
+            AvgFastAfterStatic,
+            Fast,
+            High,
+
+            [Description("High resolution")]
+            HighResolution,
+            Lanrano,
+
+            [Description("Low crosstalk")]
+            LowCrosstalk,
+            Normal,
+
+            [Description("Power mode")]
+            PowerMode,
+            Precision,
+
+            [Description("Speed mode")]
+            SpeedMode,
+            Students,
+
+            [Description("Transparent object")]
+            TransparentObject,
+
+            [Description("Transparent reflector")]
+            TransparentReflector
         }
     }
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using System.ComponentModel;
 
@@ -7,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
     /// Shared polarity states for the polarity parameters. Derived classes decide which device
     /// values map to which of these states.
     /// </summary>
-    public abstract class PolarityParameterBase : StateParameterDecoratorBase, IPolarityParameter
+    public abstract class PolarityParameterBase : LongParameterDecoratorBase, IPolarityParameter
     {
         /// <summary>
         /// Both the high/low pair and the open/closed pair are listed, so a derived mapping picks
@@ -32,7 +33,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             Inverted = 5
         }
 
-        protected PolarityParameterBase(StateParameter parameter) : base(parameter)
+        protected PolarityParameterBase(LongParameter parameter) : base(parameter)
         {
         }
     }

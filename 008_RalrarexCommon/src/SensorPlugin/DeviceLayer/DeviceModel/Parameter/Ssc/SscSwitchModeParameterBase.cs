@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc
 {
     /// <summary>
     /// Shared switch-mode states, plus helpers that group them by how many setpoints each mode
@@ -40,7 +40,126 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             /// The name the switching channel group gives <see cref="Window"/>.
             /// </summary>
             [Description("Window")]
-            SwitchingWindow = Window
+            SwitchingWindow = Window,
+
+            // The switch modes the sensor plugins name.
+            Active = 5,
+            [Description("Adjustable switch point")]
+            AdjustableSwitchPoint = 6,
+            [Description("Average temperature window")]
+            AverageTemperatureWindow = 7,
+            Diode = 8,
+            [Description("Distance measurement")]
+            DistanceMeasurement = 9,
+            [Description("Distance window")]
+            DistanceWindow = 10,
+            Double = 11,
+            [Description("FDW mode")]
+            FDWMode = 12,
+            [Description("Halt go value comparison")]
+            HaltGoValueComparison = 13,
+            Hnc = 14,
+            Hno = 15,
+            Hysteresis = 16,
+            [Description("Hysteresis inverted")]
+            HysteresisInverted = 17,
+            [Description("Hysteresis normally close")]
+            HysteresisNormallyClose = 18,
+            [Description("Hysteresis normally open")]
+            HysteresisNormallyOpen = 19,
+            [Description("Hysteresis plus")]
+            HysteresisPlus = 20,
+            Inside = 21,
+            Middle = 22,
+            Modulo = 23,
+            Normal = 24,
+            [Description("Normally closed")]
+            NormallyClosed = 25,
+            [Description("Normally open")]
+            NormallyOpen = 26,
+            On = 27,
+            Outside = 28,
+            [Description("Point teaching")]
+            PointTeaching = 29,
+            Positive = 30,
+            [Description("Preassure hysteresis")]
+            PreassureHysteresis = 31,
+            [Description("Preassure window")]
+            PreassureWindow = 32,
+            Range = 33,
+            [Description("Set and reset")]
+            SetAndReset = 34,
+            [Description("Set in range")]
+            SetInRange = 35,
+            [Description("Set point")]
+            SetPoint = 36,
+            [Description("Sin single")]
+            SinSingle = 37,
+            [Description("Single point as range")]
+            SinglePointAsRange = 38,
+            [Description("Single threshold")]
+            SingleThreshold = 39,
+            [Description("Switch point lower")]
+            SwitchPointLower = 40,
+            [Description("Switch point upper")]
+            SwitchPointUpper = 41,
+            [Description("Teach normally open")]
+            TeachNormallyOpen = 42,
+            Thermal = 43,
+            Timer = 44,
+            Tolerance = 45,
+            [Description("TP HNC")]
+            TpHnc = 46,
+            [Description("Width teaching")]
+            WidthTeaching = 47,
+            [Description("Window cmp")]
+            WindowCmp = 48,
+            [Description("Window in out")]
+            WindowInOut = 49,
+            [Description("Window inverse")]
+            WindowInverse = 50,
+            [Description("Window mode enhanced")]
+            WindowModeEnhanced = 51,
+            [Description("Window monitoring")]
+            WindowMonitoring = 52,
+            [Description("Window normally close")]
+            WindowNormallyClose = 53,
+            [Description("Window normally open")]
+            WindowNormallyOpen = 54,
+            [Description("Window solid")]
+            WindowSolid = 55,
+            Wnc = 56,
+            Wno = 57,
+
+            // The names the sensor plugins give the modes above.
+            [Description("Disabled")]
+            Inactive = Disabled,
+            [Description("Disabled")]
+            None = Disabled,
+            [Description("Disabled")]
+            NotActive = Disabled,
+            [Description("Disabled")]
+            Off = Disabled,
+            [Description("Single point")]
+            OnePointMode = SinglePoint,
+            [Description("Single point")]
+            Point = SinglePoint,
+            [Description("Single point")]
+            SinglePointMode = SinglePoint,
+            [Description("Single point")]
+            SinglePoints = SinglePoint,
+            [Description("Two point")]
+            Two = TwoPoint,
+            [Description("Two point")]
+            TwoPointMode = TwoPoint,
+            [Description("Two point")]
+            TwoPoints = TwoPoint,
+            [Description("Window")]
+            WindowFunction = Window,
+            [Description("Window")]
+            WindowMode = Window,
+            [Description("Window")]
+            Windows = Window
         }
 
         /// <summary>

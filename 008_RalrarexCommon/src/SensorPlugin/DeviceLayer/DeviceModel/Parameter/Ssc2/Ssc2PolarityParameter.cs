@@ -1,7 +1,8 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
-using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.PolarityParameterBase.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc.PolarityParameterBase.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc
@@ -11,14 +12,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc2PolarityParameter : PolarityParameterBase, ISsc2PolarityParameter
     {
-        public Ssc2PolarityParameter(StateParameter parameter) : base(parameter)
+        public Ssc2PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         /// <summary>
         /// Device value 0 maps to Normal and 1 to Inverted; other raw values match no listed state.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc2PolarityParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2PolarityParameter>()
             .WithTitle("Polarity")
             .WithVariableId("V_SSC2_Config")
             .WithSubIndex(1)

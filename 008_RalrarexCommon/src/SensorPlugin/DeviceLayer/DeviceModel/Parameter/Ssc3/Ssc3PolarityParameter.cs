@@ -1,6 +1,7 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Misc
 {
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc3PolarityParameter : PolarityParameterBase, ISsc3PolarityParameter
     {
-        public Ssc3PolarityParameter(StateParameter parameter) : base(parameter)
+        public Ssc3PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -17,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // No WithTitle call here, unlike the SSC 4 polarity builder; raw 0 maps to Normal, 1
             // to Inverted.
-            return new StateParameterBuilder<Ssc3PolarityParameter>()
+            return new LongParameterBuilder<Ssc3PolarityParameter>()
                 .WithVariableId("V_SSC3_Config")
                 .WithSubIndex(1)
                 .WithState(0L, States.Normal)

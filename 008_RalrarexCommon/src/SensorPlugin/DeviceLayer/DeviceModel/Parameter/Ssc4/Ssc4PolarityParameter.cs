@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
@@ -11,14 +12,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4
     /// </summary>
     public class Ssc4PolarityParameter : PolarityParameterBase, ISsc4PolarityParameter
     {
-        public Ssc4PolarityParameter(StateParameter parameter) : base(parameter)
+        public Ssc4PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
             // Raw 0 maps to Normal and 1 to Inverted, the same mapping SSC 3 uses.
-            return new StateParameterBuilder<Ssc4PolarityParameter>()
+            return new LongParameterBuilder<Ssc4PolarityParameter>()
                 .WithVariableId("V_SSC4_Config")
                 .WithSubIndex(1)
                 .WithTitle("Polarity")

@@ -32,7 +32,19 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("XPress static")] XPressStatic,
             [Description("XPert dynamic")] XPertDynamic,
             [Description("XPress dynamic")] XPressDynamic,
-            Off
+            Off,
+            Locked,
+            Unlocked,
+            Undefined,
+            [Description("Locked by external teach")] LockedByTeachExtern,
+            [Description("Teach 1 NO")] Teach1No,
+            [Description("Teach 2 NA")] Teach2Na,
+            [Description("Teach 2 NO")] Teach2No,
+            [Description("Teach in process")] TeachInProcess,
+            [Description("Teach input")] TeachInput,
+            [Description("Teach key")] TeachKey,
+            XPert,
+            XPress
         }
     }
 }

@@ -38,7 +38,22 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Switch 1 & 2")] Switch1And2,
             [Description("Default (SSC 1)")] DefaultSsc1,
             Default,
-            Disabled
+            Disabled,
+            [Description("Channel 2")] Channel2,
+            [Description("Output channel 1")] OutputChannel1,
+            [Description("Output channel 2")] OutputChannel2,
+            [Description("Output 1")] OutputOne,
+            [Description("Output 2")] OutputTwo,
+            [Description("Set point 1")] SetPoint1,
+            [Description("Set point 2")] SetPoint2,
+            [Description("Single point")] SinglePoint,
+            [Description("SP 1")] Sp1,
+            [Description("SP 2")] Sp2,
+            [Description("Two point")] TwoPoint,
+
+            // The names the plugins give the channels above.
+            [Description("SSC 1")] SscChannel1 = Ssc1,
+            [Description("SSC 2")] SscChannel2 = Ssc2
         }
     }
 }

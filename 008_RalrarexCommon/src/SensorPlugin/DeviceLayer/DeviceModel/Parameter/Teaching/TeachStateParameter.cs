@@ -52,7 +52,57 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Maximum limit error")]
             MaxLimitError = 11,
 
-            Teaching = 12
+            Teaching = 12,
+
+            [Description("Adjusting set point 1")]
+            AdjustingSetPoint1 = 13,
+
+            [Description("Adjusting set point 2")]
+            AdjustingSetPoint2 = 14,
+
+            [Description("Apply in progress")]
+            ApplyInProgress = 15,
+
+            [Description("Apply failed")]
+            ApplyUnknownError = 16,
+
+            Ble = 17,
+
+            [Description("Displayed during normal operation")]
+            DisplayedDuringNormalOperation = 18,
+
+            [Description("Applied")]
+            DoneApplySuccess = 19,
+
+            Failed = 20,
+
+            More = 21,
+
+            [Description("Not set")]
+            NotSet = 22,
+
+            Ok = 23,
+
+            [Description("Teach response received")]
+            ReceivedTeachResponse = 24,
+
+            [Description("Response error")]
+            ResponseError = 25,
+
+            [Description("Response success")]
+            ResponseSuccess = 26,
+
+            [Description("Running")]
+            RunningInProgress = 27,
+
+            [Description("Set point 1")]
+            SetPoint1 = 28,
+
+            [Description("Set point 1 in process")]
+            SetPoint1InProcess = 29,
+
+            [Description("Set point 2")]
+            SetPoint2 = 30
         }
 
         public TeachStateParameter(LongParameter parameter) : base(parameter)

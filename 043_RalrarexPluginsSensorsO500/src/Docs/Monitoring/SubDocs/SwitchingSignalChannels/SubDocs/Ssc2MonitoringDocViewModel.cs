@@ -17,13 +17,13 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Monitoring.SubDocs.SwitchingSignalC
         public void Attach(IHaveDeviceAccessRestriction instance)
         {
             // Restricts device access for the attached group. A null instance is ignored.
-            instance?.RestrictDeviceAccess(restrict: true);
+            instance?.RestrictDeviceAccess(isRestricted: true);
         }
 
         public void Detach(IHaveDeviceAccessRestriction instance)
         {
             // Lifts the restriction that Attach set.
-            instance?.RestrictDeviceAccess(restrict: false);
+            instance?.RestrictDeviceAccess(isRestricted: false);
         }
     }
 }

@@ -46,5 +46,22 @@ public class AnalogOutputAlarmModeParameter : LongParameterDecoratorBase, IAnalo
         [Description("Floating")] OutputFloating = 5,
         [Description("Frozen")] OutputFrozen = 6,
         [Description("Last valid")] LastValid = 7,
+
+        [Description("No alarm")] NoAlarm = 8,
+
+        Enabled = 9,
+
+        [Description("Freeze and disable")] FreezeAndDisable = 10,
+
+        [Description("High limit")] HighLimit = 11,
+
+        [Description("Low limit")] LowLimit = 12,
+
+        // The names the plugins give the states above.
+        [Description("High")] High = OutputHigh,
+
+        [Description("Low")] Low = OutputLow,
+
+        [Description("Last valid")] HoldLastValue = LastValid,
     }
 }

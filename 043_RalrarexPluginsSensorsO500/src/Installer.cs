@@ -1,0 +1,54 @@
+using Autofac;
+using Ralrarex.Common.App;
+using Ralrarex.Common.SensorPlugin.SscConfiguration;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
+
+namespace Ralrarex.Plugins.Sensors.O500
+{
+    /// <summary>
+    /// Class to install the Sensor Plugin including all depending services, in the form of the
+    /// other optical sensor plugins' installers: the plugin's own groups, which choose their
+    /// documents themselves, and the generic groups of the documents they leave empty.
+    /// </summary>
+    public class Installer : SensorPluginInstaller
+    {
+        /// <inheritdoc />
+        protected override void Load(ContainerBuilder builder)
+        {
+            RegisterSensorCommons(builder);
+            RegisterSensorPlugin<SensorPlugin>(builder);
+            RegisterDeviceModelTypeProvider<O500DeviceModelTypeProvider>(builder);
+            RegisterPluginTexts<O500PluginTexts>(builder);
+            RegisterHelpTipStorage(builder);
+
+            RegisterGroupContentViewModelFor<Groups.LeftPane.DataAcquisition.SignalProcessingGroupViewModel>(builder);
+            RegisterGroupContentViewModelFor<Groups.LeftPane.InputOutput.AnalogOutputGroupViewModel>(builder);
+            RegisterGroupContentViewModelFor<Groups.LeftPane.Diagnosis.ResetGroupViewModel>(builder);
+
+            RegisterGroupContentViewModelFor<ParameterSetupGroupViewModel>(builder,
+                "associatedDocTypes", new[] { typeof(Docs.Parametrization.SubDocs.SaveAndRestoreParametersDocViewModel) });
+            RegisterGroupContentViewModelFor<MeasurementGroupViewModel>(builder,
+                "associatedDocTypes", new[] { typeof(Visuals.SensorPlugin.Docs.DeviceDocBaseViewModel<O500DeviceModelBase>) });
+            RegisterGroupContentViewModelFor<StatesGroupViewModel>(builder,
+                "associatedDocTypes", new[] { typeof(Visuals.SensorPlugin.Docs.DeviceDocBaseViewModel<O500DeviceModelBase>) });
+            RegisterGroupContentViewModelFor<LocalUserInterfaceGroupViewModel>(builder,
+                "associatedDocTypes", new[] { typeof(Docs.Bases.LocalUserInterfaceDocViewModelBase) });
+            RegisterGroupContentViewModelFor<DeviceTemperatureGroupViewModel>(builder,
+                "associatedDocTypes", new[] { typeof(Docs.DiagnosisDocViewModel) });
+
+            builder.RegisterType<SscConfigurationGroupViewModel>()
+                .As<Common.PluginInterfaces.IGroupContentViewModel>()
+                .WithParameter("sscType", SscType.Ssc1)
+                .WithParameter("associatedDocTypes", new[] { typeof(Docs.Bases.SwitchingSignalChannels.Ssc1DocViewModelBase) })
+                .WithParameter("sscHelpIdSet", new SscHelpIdSet());
+            builder.RegisterType<SscConfigurationGroupViewModel>()
+                .As<Common.PluginInterfaces.IGroupContentViewModel>()
+                .WithParameter("sscType", SscType.Ssc2)
+                .WithParameter("associatedDocTypes", new[] { typeof(Docs.Bases.SwitchingSignalChannels.Ssc2DocViewModelBase) })
+                .WithParameter("sscHelpIdSet", new SscHelpIdSet());
+        }
+    }
+}
