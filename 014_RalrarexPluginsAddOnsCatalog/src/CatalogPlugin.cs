@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Resources;
-using Ralrarex.Common.UserManagement.Entitlements;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.AddOns.Catalog;

@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+
 namespace Ralrarex.Common.Utils
 {
     public static class StringEx
@@ -57,6 +62,25 @@ namespace Ralrarex.Common.Utils
         public static string TrimEnd(this string str, string suffix, System.StringComparison comparison)
         {
             return str.EndsWith(suffix, comparison) ? str.Substring(0, str.Length - suffix.Length) : str;
+        }
+
+        /// <summary>
+        /// The items of an HTML list (ul or ol) in the text; a text with no list item is one item.
+        /// </summary>
+        public static IEnumerable<string> SplitHtmlUnorderedListItems(this string str)
+        {
+            var items = Regex.Matches(str, "<li[^>]*>(.*?)</li>", RegexOptions.IgnoreCase | RegexOptions.Singleline)
+                .Select(match => match.Groups[1].Value.Trim())
+                .ToList();
+            return items.Count > 0 ? items : new[] { str };
+        }
+
+        /// <summary>
+        /// The text without its HTML tags, its entities (such as &amp;amp;) decoded.
+        /// </summary>
+        public static string RemoveHtmlTags(this string str)
+        {
+            return str == null ? null : WebUtility.HtmlDecode(Regex.Replace(str, "<[^>]*>", string.Empty));
         }
     }
 }

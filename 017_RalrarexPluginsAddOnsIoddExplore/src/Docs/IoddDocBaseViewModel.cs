@@ -1,4 +1,3 @@
-using Ralrarex.Common.ClonableSettings;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.DeviceMenu;
 using Ralrarex.Common.Devices.IoLink.Variables;

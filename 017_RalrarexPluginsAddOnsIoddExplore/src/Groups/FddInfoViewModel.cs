@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
 
         public override string DisplayName => "Flex Device Description";
 
-        public override void UpdateCurrentItem(IItemSelectorItemViewModel item)
+        public override void UpdateCurrentItem(IItemModelContainer item)
         {
             base.UpdateCurrentItem(item);
             // Items whose model is not a description keep the previous description on display, and
@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
             Refresh();
         }
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) =>
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) =>
             doc is FlexLibraryTableDocViewModel;
     }
 }

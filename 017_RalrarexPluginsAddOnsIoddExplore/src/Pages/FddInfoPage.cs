@@ -1,4 +1,3 @@
-using Ralrarex.Backend.Contracts.SoftwarePackages;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
@@ -17,6 +16,6 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Pages
         /// This page belongs only to library entries that wrap a description, not to other item
         /// types.
         /// </summary>
-        public override bool IsAssociatedWithItem(IItemSelectorItemViewModel item) => item is FddEntryViewModel;
+        public override bool IsAssociatedWithItem(IItemModelContainer item) => item is FddEntryViewModel;
     }
 }

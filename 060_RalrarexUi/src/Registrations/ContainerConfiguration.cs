@@ -80,6 +80,7 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.AddOns.Catalog.Installer(),
         };
     }
 
@@ -222,6 +223,7 @@ public static class ContainerConfiguration
         builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<LorsavoUriService>().As<Common.Services.LorsavoUri.ILorsavoUriService>().SingleInstance();
         builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();

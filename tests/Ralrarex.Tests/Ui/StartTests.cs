@@ -57,11 +57,11 @@ namespace Ralrarex.Tests.Ui
 
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
-            container.Resolve<IEnumerable<IPage>>();
+            Assert.NotEmpty(container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IPage))));
 
-            // Every component the program registers, the shell and the main screen among them, can be
-            // built from what the container holds (the WPF objects are not built here: each
-            // constructor's parameters are checked instead).
+            // Every component the program registers, the shell, the main screen and the pages among
+            // them, can be built from what the container holds (the WPF objects, the pages' icons
+            // among them, are not built here: each constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))

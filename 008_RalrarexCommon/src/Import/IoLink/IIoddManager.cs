@@ -9,5 +9,11 @@ namespace Ralrarex.Common.Import.IoLink
         /// Null when no IODD of the device is installed.
         /// </summary>
         Iodd FindIodd(int vendorId, int deviceId);
+
+        /// <summary>
+        /// The installed IODD of the vendor that names the product (article number) among its
+        /// device variants; null when none does.
+        /// </summary>
+        Iodd FindIoddByProductId(int vendorId, string productId);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Ralrarex.Common.Configuration;
 
 namespace Ralrarex.Common.Import.IoLink
@@ -25,6 +26,14 @@ namespace Ralrarex.Common.Import.IoLink
             return _installedIodds.Value.Vendors.TryGetValue(vendorId, out var vendor)
                    && vendor.Devices.TryGetValue(deviceId, out var device)
                 ? device.Iodd
+                : null;
+        }
+
+        public Iodd FindIoddByProductId(int vendorId, string productId)
+        {
+            return _installedIodds.Value.Vendors.TryGetValue(vendorId, out var vendor)
+                ? vendor.Devices.Values.Select(device => device.Iodd)
+                    .FirstOrDefault(iodd => iodd.DeviceVariants.Any(variant => variant.ProductId == productId))
                 : null;
         }
     }
