@@ -1,6 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api;
+using Lorsavo.Common.Utils.Endianness;
+using Lorsavo.Smi.SmiClientLibrary.Application;
+using Lorsavo.Smi.SmiClientLibrary.Transport;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.IoLink.Configuration;
@@ -54,9 +56,11 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             {
                 try
                 {
-                    _transport = new Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api.Transport(_parameters.ComPort);
+                    // The master speaks SMI in host (little-endian) byte order, as the plugin's own copy of
+                    // the client read it.
+                    _transport = new Transport(_parameters.ComPort, new LittleEndianConverter());
                     _transport.Open();
-                    _iolinkApi = new Smi(_transport);
+                    _iolinkApi = new Smi(_transport, true);
                     _masterApi = new MasterApi(_iolinkApi, _portsConfiguration);
                     return _masterApi;
                 }

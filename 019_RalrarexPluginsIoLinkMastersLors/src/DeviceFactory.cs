@@ -13,7 +13,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
     /// <summary>
     /// Finds USB-C masters among the serial ports and builds connections for them.
     /// </summary>
-    public class DeviceFactory : IDeviceFactory, IRequirePortsConfiguration
+    public class DeviceFactory : IDeviceFactory, IDiscoverableDevice, IRequirePortsConfiguration
     {
         /// <summary>
         /// This list is static, so every factory instance shares the same exclusion list. Ports

@@ -13,7 +13,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Services.BackgroundTasks;
-using Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api;
+using Lorsavo.Smi.SmiClientLibrary.Application;
 using Ralrarex.Visuals.Utils;
 using Ralrarex.Common.Logging;
 using Ralrarex.Visuals.Dialogs;
@@ -56,7 +56,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             UpdateFileRequester = new UpdateFileRequester();
             // The subscription delivers CheckForFailedFirmwareUpdateDeviceEvent, which is
             // published on discovery and on failed connects.
-            _eventAggregator.SubscribeOnBackgroundThread(this);
+            eventAggregator.SubscribeOnBackgroundThread(this);
             _factoryDeviceName = Plugin.StaticPluginUniqueName;
             _staticPluginUniqueName = Plugin.StaticPluginUniqueName;
         }
@@ -219,7 +219,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
         {
             // The DFU command goes over a normal serial connection. That connection is closed and
             // released before the tool polls for the device.
-            var master = Smi.Create(comPort);
+            var master = Smi.Create(comPort, true);
             master.SMI_ActivateDfuMode();
             master.Disconnect();
             master.Dispose();
@@ -376,8 +376,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
         }
 
         /// <summary>
-        /// dfu.exe is expected in a "Firmware" folder next to this plugin's assembly. Throws if the
-        /// assembly file isn't found on disk.
+        /// dfu.exe is expected in a "Firmware" folder next to this plugin's assembly (off Windows
+        /// the program file has no ".exe"). Throws if the assembly file isn't found on disk.
         /// </summary>
         private static string GetUpdateToolPath()
         {
@@ -385,7 +385,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             var info = new FileInfo(assembly.Location);
             if (info.Exists)
             {
-                return Path.Combine(info.Directory.FullName, "Firmware", "dfu.exe");
+                return Path.Combine(info.Directory.FullName, "Firmware", OperatingSystem.IsWindows() ? "dfu.exe" : "dfu");
             }
 
             throw new InvalidOperationException("Updatetool dfu.exe not found.");

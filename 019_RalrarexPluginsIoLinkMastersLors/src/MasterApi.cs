@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api;
+using Lorsavo.Smi.SmiClientLibrary.Application;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.IoLink.Configuration;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;

@@ -1,6 +1,8 @@
+using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
+
 namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
 {
-	public class Plugin
+	public class Plugin : IIoLinkMasterPlugin
 	{
 		/// <summary>
 		/// This is also the master name checked by the firmware classes, and it filters the

@@ -9,6 +9,7 @@ using Ralrarex.Common.Devices.IoLink.ErrorHandling;
 using Ralrarex.Common.IoLink.Configuration;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Utils;
+using Api = Lorsavo.Smi.SmiClientLibrary.Application;
 
 namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo;
 

@@ -4,12 +4,15 @@
 // configuration, power, subscriptions, output data and on-request (ISDU) data as written and
 // answers reads from them; a port's status follows its configured mode and power. A port's input
 // data and events come from the device on that port (SetPdIn, RaiseEvent); its input data is
-// broadcast only to a subscriber.
+// broadcast only to a subscriber. Switched into DFU mode, the master shows on the USB as a device
+// in DFU mode for the update tool (stubs/dfu): a file in the folder that the environment variable
+// DFU_STUB_DEVICES names, which the tool removes when it has flashed the master.
 namespace LorsavoDevice;
 
 public class SmiMaster : SerialLine
 {
     private const ushort Void = 0xFFF0;
+    public const string DfuDevicesVariable = "DFU_STUB_DEVICES";
     private readonly bool _littleEndian;
     private readonly List<byte> _line = new();
     private readonly Dictionary<byte, byte[]> _configurations = new();
@@ -30,6 +33,11 @@ public class SmiMaster : SerialLine
     public string FirmwareVersion { get; set; } = "1.0.0";
     public ushort VendorId { get; set; } = 0x0123;
     public byte PortCount { get; set; } = 2;
+
+    /// <summary>
+    /// The master's unique id, which its firmware information ends with; none when null.
+    /// </summary>
+    public uint[] UniqueId { get; set; }
 
     /// <summary>
     /// The broadcasts the program acknowledged, as (port, arg block id). Replaced whole on each
@@ -82,6 +90,9 @@ public class SmiMaster : SerialLine
         {
             case 0xBFFA: Active = true; break;
             case 0xBFF8: Active = false; break;
+            case 0xBFFE when port == 0 && Environment.GetEnvironmentVariable(DfuDevicesVariable) is { } devices:
+                File.WriteAllText(Path.Combine(devices, "SmiMaster"), FirmwareVersion);
+                break;
             case 0x8000 when port > 0 && block.Length == 12: _configurations[port] = block; break;
             case 0x1002 when port > 0: _outputs[port] = (block[2], block.Skip(4).Take(block[3]).ToArray()); break;
             case 0x3000 when port > 0: _isdu[(port, ToU16(block, 2), block[4])] = block.Skip(5).ToArray(); break;
@@ -106,7 +117,8 @@ public class SmiMaster : SerialLine
         {
             var strings = new byte[112];
             System.Text.Encoding.ASCII.GetBytes($"{FirmwareVersion}\0{VendorId:X4}\0IO-Link Master\0Stand-in").CopyTo(strings, 0);
-            return Block(id).Concat(U32(1)).Concat(new byte[] { 1, 0, 0, 0 }).Concat(U32(0)).Concat(U32(0)).Concat(strings).ToArray();
+            return Block(id).Concat(U32(1)).Concat(new byte[] { 1, 0, 0, 0 }).Concat(U32(0)).Concat(U32(0)).Concat(strings)
+                .Concat(UniqueId?.SelectMany(U32) ?? Enumerable.Empty<byte>()).ToArray();
         }
         if (port == 0 && id == 0x0001)
             return Block(id).Concat(U16(VendorId)).Concat(U32(1)).Concat(new byte[] { 0, 0, 0, PortCount }).Concat(new byte[PortCount]).ToArray();

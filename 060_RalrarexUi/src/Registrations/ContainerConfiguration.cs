@@ -75,6 +75,7 @@ public static class ContainerConfiguration
         return new PluginInstaller[]
         {
             new Plugins.Devices.Ixxat.Installer(),
+            new Plugins.IoLinkMasters.Lorsavo.Installer(),
             new Plugins.IoLinkMasters.Belden.Installer(),
             new Plugins.IoLinkMasters.CMxxx.Installer(),
             new Plugins.IoLinkMasters.Comtrol.Installer(),
