@@ -2,10 +2,8 @@ using Autofac;
 using Ralrarex.Common.App;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Help.HelpTipStorage;
 using Ralrarex.Common.SensorPlugin;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Parameter;
 using Ralrarex.Plugins.Sensors.AxMulti.Base;
 using Ralrarex.Plugins.Sensors.AxMulti.Docs;
 using Ralrarex.Visuals.SensorPlugin;
@@ -13,7 +11,6 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
-using Ralrarex.Visuals.SensorPlugin.Services.ConnectedSensorManagement;
 
 namespace Ralrarex.Plugins.Sensors.AxMulti;
 

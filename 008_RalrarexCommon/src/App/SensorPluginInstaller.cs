@@ -16,7 +16,8 @@ namespace Ralrarex.Common.App
     public abstract class SensorPluginInstaller : PluginInstaller
     {
         /// <summary>
-        /// The pages and documents of the plugin's assembly, one instance each.
+        /// The pages, documents and groups of the plugin's assembly, one instance each (the groups
+        /// its Load registers itself with their values are left to those registrations).
         /// </summary>
         protected void RegisterSensorCommons(ContainerBuilder builder)
         {
@@ -29,6 +30,7 @@ namespace Ralrarex.Common.App
                 .Where(t => !t.IsAbstract && typeof(IDocViewModel).IsAssignableFrom(t))
                 .As<IDocViewModel>()
                 .SingleInstance();
+            builder.RegisterSource(new SensorPluginGroupSource(ThisAssembly));
         }
 
         /// <summary>

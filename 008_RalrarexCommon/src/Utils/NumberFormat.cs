@@ -128,7 +128,15 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("0")] IntegralNumber = Integer,
 
-        [Description("0.0#")] FixedDecimals = FixedDecimal
+        [Description("0.0#")] FixedDecimals = FixedDecimal,
+
+        [Description("0.0")] N1 = OneDecimal,
+
+        [Description("0.000")] F3 = ThreeDecimal,
+
+        [Description("0.0000")] F4 = FourDecimal,
+
+        [Description("0.0000")] N4 = FourDecimal
     }
 
     public static class NumberFormatConstants

@@ -324,5 +324,21 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V = Volt,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        mA = Milliampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MilliAmpere = Milliampere,
     }
 }

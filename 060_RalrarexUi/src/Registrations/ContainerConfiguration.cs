@@ -80,10 +80,12 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.Sensors.AxMulti.Installer(),
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings,
+        IEnumerable<PluginInstaller> pluginInstallers = null)
     {
         var builder = new ContainerBuilder();
 
@@ -103,7 +105,7 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in CreatePluginInstallers())
+        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);

@@ -40,7 +40,30 @@ namespace Ralrarex.Tests.Ui
 
         internal static IContainer BuildContainer(AppSettings appSettings = null)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance);
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersRunningHere());
+        }
+
+        /// <summary>
+        /// The plugin installers whose modules load without WPF. A sensor plugin's module names its
+        /// documents, whose base holds a WPF value (DeviceDocBaseViewModel's error visibility), so
+        /// its Load needs WPF at run time.
+        /// </summary>
+        internal static IEnumerable<PluginInstaller> InstallersRunningHere()
+        {
+            return ContainerConfiguration.CreatePluginInstallers().Where(installer =>
+            {
+                try
+                {
+                    var builder = new ContainerBuilder();
+                    builder.RegisterModule((PluginInstaller)Activator.CreateInstance(installer.GetType()));
+                    builder.Build().Dispose();
+                    return true;
+                }
+                catch (FileNotFoundException e) when (e.FileName?.StartsWith("Presentation") == true || e.FileName?.StartsWith("WindowsBase") == true)
+                {
+                    return false;
+                }
+            }).ToList();
         }
 
         [Fact]
@@ -49,7 +72,7 @@ namespace Ralrarex.Tests.Ui
             using var container = BuildContainer();
 
             var plugins = container.Resolve<IEnumerable<IPlugin>>().Select(p => p.GetType().Assembly).ToList();
-            foreach (var assembly in ContainerConfiguration.CreatePluginInstallers().Select(i => i.GetType().Assembly)
+            foreach (var assembly in InstallersRunningHere().Select(i => i.GetType().Assembly)
                          .Where(a => LoadableTypes(a).Any(t => t.IsClass && typeof(IPlugin).IsAssignableFrom(t))))
             {
                 Assert.Contains(assembly, plugins);

@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Array;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;

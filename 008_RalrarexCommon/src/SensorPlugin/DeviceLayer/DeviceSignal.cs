@@ -19,7 +19,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     public abstract class DeviceSignal : IDeviceSignal
     {
         private readonly DeviceSignalDescriptor _signalDescriptor;
-        private readonly IStateParameter _sourceSelectionParameter;
+        private readonly DeviceModel.Parameters.BaseTypes.IParameterWithDeviceStates _sourceSelectionParameter;
         private IIoLinkSensor _sensor;
         private string _signalId;
 

@@ -12,13 +12,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     {
         private readonly IEnumerable<IDeviceSignalDescription> _deviceSignalDescriptions;
 
-        public DeviceSignalDescriptor(IStateParameter sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> deviceSignalDescriptions)
+        public DeviceSignalDescriptor(DeviceModel.Parameters.BaseTypes.IParameterWithDeviceStates sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> deviceSignalDescriptions)
         {
             SourceSelectionParameter = sourceSelectionParameter;
             _deviceSignalDescriptions = deviceSignalDescriptions;
         }
 
-        public IStateParameter SourceSelectionParameter { get; }
+        public DeviceModel.Parameters.BaseTypes.IParameterWithDeviceStates SourceSelectionParameter { get; }
 
         public IDeviceSignalDescription GetSignalPropertiesFor(Enum stateFlag)
         {

@@ -21,7 +21,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
     /// </summary>
     public class NumericSignal : DeviceSignal, INumericSignal
     {
-        private readonly Func<double, double> _setNaNIfOutOfRangeFunc;
+        private Func<double, double> _setNaNIfOutOfRangeFunc;
         private IFactorProvidingParameter _factorProvidingParameter;
         private IUnitProvidingParameter _unitProvidingParameter;
         private INumberFormatProvidingParameter _numberFormatProvidingParameter;
@@ -145,6 +145,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
             // Factor is read at each scaling call, so a new factor also applies to a signal that
             // is already assigned.
             Factor = numericDescription.Factor;
+            // A description of the longer form also carries the unit, format, offset and range of
+            // the signal for its state.
+            if (numericDescription.HasNumericProperties)
+            {
+                Unit = numericDescription.Unit;
+                NumberFormat = numericDescription.NumberFormat;
+                Offset = numericDescription.Offset;
+                MinValue = numericDescription.MinValue;
+                MaxValue = numericDescription.MaxValue;
+                _setNaNIfOutOfRangeFunc = numericDescription.SetScaledValueNaNIfOutOfRangeFunc ?? (value => value);
+            }
+
             return numericDescription;
         }
 

@@ -1,12 +1,13 @@
 using System;
+using Ralrarex.Common.Utils;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription
 {
     /// <summary>
     /// Describes a numeric signal with its scaling factor; the defaults are factor 1 and a 100 ms
     /// sampling interval.
     /// </summary>
-    public class NumericSignalDescription : DeviceSignalDescriptionBase
+    public class NumericSignalDescription : DeviceSignalDescriptionBase, IHaveDeviceSignalNumericProperties
     {
         public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId,
                                         double factor = 1, double intervalMs = 100) 
@@ -15,6 +16,51 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             Factor = factor;
         }
 
+        /// <summary>
+        /// A description that also gives the signal its unit, number format, offset and value range
+        /// while its state is selected; precision is the sampling interval in milliseconds, as the
+        /// interval of the shorter form. The default Y range is the one a chart starts with.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double factor, Unit unit,
+                                        NumberFormat numberFormat, Func<double, double> setScaledValueNaNIfOutOfRangeFunc,
+                                        double precision, double offset = 0, double minValue = 0, double maxValue = 0,
+                                        double yMinDefault = 0, double yMaxDefault = 0)
+            : this(requiredStateFlag, name, signalId, factor, precision)
+        {
+            Unit = unit;
+            NumberFormat = numberFormat;
+            SetScaledValueNaNIfOutOfRangeFunc = setScaledValueNaNIfOutOfRangeFunc;
+            Offset = offset;
+            MinValue = minValue;
+            MaxValue = maxValue;
+            YMinDefault = yMinDefault;
+            YMaxDefault = yMaxDefault;
+            HasNumericProperties = true;
+        }
+
+        public string Title => Name;
+
         public double Factor { get; }
+
+        public double Offset { get; }
+
+        public Unit Unit { get; }
+
+        public NumberFormat NumberFormat { get; }
+
+        public Func<double, double> SetScaledValueNaNIfOutOfRangeFunc { get; }
+
+        public double MinValue { get; }
+
+        public double MaxValue { get; }
+
+        public double YMinDefault { get; }
+
+        public double YMaxDefault { get; }
+
+        /// <summary>
+        /// Whether the description gives more than the factor (the longer constructor).
+        /// </summary>
+        internal bool HasNumericProperties { get; }
     }
 }

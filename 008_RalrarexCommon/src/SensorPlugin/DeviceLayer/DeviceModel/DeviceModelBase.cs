@@ -95,6 +95,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         // Parameters come first: signals, commands and collections look them up once built.
         AttachParameters();
         _additions.ForEach(x => x.AttachParameters());
+        _parameters = _builderContainer.BuildAttachedParameters().ToList();
         AttachHistogramBinIntervals();
         _additions.ForEach(x => x.AttachHistogramBinIntervals());
         AttachCommands();
@@ -106,7 +107,6 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         AttachServices();
         AttachValidators();
 
-        _parameters = _builderContainer.BuildAttachedParameters().ToList();
         _histogramBinIntervals = _builderContainer.BuildAttachedHistogramBinIntervals().ToList();
         _commands = _builderContainer.BuildAttachedCommands().ToList();
         _histogramParameterSets = _builderContainer.BuildAttachedHistogramParameterSets().ToList();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;

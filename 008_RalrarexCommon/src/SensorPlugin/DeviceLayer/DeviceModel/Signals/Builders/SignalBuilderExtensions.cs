@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
@@ -57,6 +60,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
         public static IDeviceSignalBuilder WithParameterBasedConverter(this IDeviceSignalBuilder builder, IParameterBasedValueConverter<double> converter)
         {
             Numeric(builder).SetParameterBasedNumericValueConverter(converter);
+            return builder;
+        }
+
+        /// <summary>
+        /// Makes the signal read from one of several sources, chosen by the state of
+        /// sourceSelectionParameter. The writable half of a PDO signal of this generation keeps
+        /// the one variable its builder names ("SET_" and its id), which every write description
+        /// names too.
+        /// </summary>
+        public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
+            IParameterWithDeviceStates sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> signalDescriptions,
+            IEnumerable<IDeviceSignalDescription> writeSignalDescriptions = null)
+        {
+            builder.SignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, signalDescriptions);
             return builder;
         }
 

@@ -3,6 +3,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
 /// <summary>
 /// Device model key and typed access for <see cref="DeviceResetCommand"/>.
 /// </summary>
-public interface IDeviceResetCommand : IDeviceCommand
+public interface IDeviceResetCommand : IBasicResetCommand
 {
 }

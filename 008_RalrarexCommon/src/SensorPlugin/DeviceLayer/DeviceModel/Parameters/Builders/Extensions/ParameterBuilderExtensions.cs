@@ -27,7 +27,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
             return builder;
         }
 
-        public static IDeviceParameterBuilder WithSubIndex(this IDeviceParameterBuilder builder, int index)
+        public static IDeviceParameterBuilder WithSubIndex(this IDeviceParameterBuilder builder, int index = 0)
         {
             GetBuilder(builder).SubIndex = index;
             return builder;
