@@ -83,10 +83,12 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Elnero.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.AxMulti.Installer(),
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings,
+        IEnumerable<PluginInstaller> pluginInstallers = null)
     {
         return Build(pathConfiguration, appSettings, CreatePluginInstallers());
     }
@@ -115,6 +117,7 @@ public static class ContainerConfiguration
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
         foreach (var installer in pluginInstallers)
+        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);
