@@ -130,7 +130,8 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0#")] FixedDecimals = FixedDecimal,
 
-        [Description("0.00")] F2 = TwoDecimal
+        [Description("0.00")] F2 = TwoDecimal,
+
         [Description("0.0")] N1 = OneDecimal,
 
         [Description("0.000")] F3 = ThreeDecimal,

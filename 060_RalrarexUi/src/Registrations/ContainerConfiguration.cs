@@ -87,8 +87,7 @@ public static class ContainerConfiguration
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings,
-        IEnumerable<PluginInstaller> pluginInstallers = null)
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
     {
         return Build(pathConfiguration, appSettings, CreatePluginInstallers());
     }
@@ -117,7 +116,6 @@ public static class ContainerConfiguration
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
         foreach (var installer in pluginInstallers)
-        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);
