@@ -145,8 +145,6 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0")] Fixed1 = OneDecimal,
 
-        [Description("0.0")] N1 = OneDecimal,
-
         [Description("0.0")] One = OneDecimal,
 
         [Description("0.0")] OneDigit = OneDecimal,
@@ -161,7 +159,15 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.00000")] N5 = FiveDecimal,
 
-        HexWith0x = HexaDecimal
+        HexWith0x = HexaDecimal,
+
+        [Description("0.0")] N1 = OneDecimal,
+
+        [Description("0.000")] F3 = ThreeDecimal,
+
+        [Description("0.0000")] F4 = FourDecimal,
+
+        [Description("0.0000")] N4 = FourDecimal
     }
 
     public static class NumberFormatConstants

@@ -353,5 +353,18 @@ namespace Ralrarex.Common.Utils
         Displacement = None,
         [Description("")]
         IntensityGrayLevel = None,
+        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V = Volt,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        mA = Milliampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MilliAmpere = Milliampere,
     }
 }
