@@ -10,8 +10,8 @@ namespace Ralrarex.Plugins.Sensors.O500
 {
     /// <summary>
     /// Class to install the Sensor Plugin including all depending services, in the form of the
-    /// other optical sensor plugins' installers: the plugin's own groups, which choose their
-    /// documents themselves, and the generic groups of the documents they leave empty.
+    /// other optical sensor plugins' installers: beside the plugin's own groups (which choose their
+    /// documents themselves), the generic groups of the documents they leave empty.
     /// </summary>
     public class Installer : SensorPluginInstaller
     {
@@ -23,10 +23,6 @@ namespace Ralrarex.Plugins.Sensors.O500
             RegisterDeviceModelTypeProvider<O500DeviceModelTypeProvider>(builder);
             RegisterPluginTexts<O500PluginTexts>(builder);
             RegisterHelpTipStorage(builder);
-
-            RegisterGroupContentViewModelFor<Groups.LeftPane.DataAcquisition.SignalProcessingGroupViewModel>(builder);
-            RegisterGroupContentViewModelFor<Groups.LeftPane.InputOutput.AnalogOutputGroupViewModel>(builder);
-            RegisterGroupContentViewModelFor<Groups.LeftPane.Diagnosis.ResetGroupViewModel>(builder);
 
             RegisterGroupContentViewModelFor<ParameterSetupGroupViewModel>(builder,
                 "associatedDocTypes", new[] { typeof(Docs.Parametrization.SubDocs.SaveAndRestoreParametersDocViewModel) });

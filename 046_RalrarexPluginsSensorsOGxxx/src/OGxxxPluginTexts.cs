@@ -1,7 +1,4 @@
 using Ralrarex.Common.Utils;
-using Ralrarex.Visuals.Core.TextsPlaceholders;
-using Ralrarex.Visuals.Core.TextsPlaceholders.Bindables;
-using Ralrarex.Visuals.Core.TextsPlaceholders.Bindables.Collections;
 using Ralrarex.Common.PluginInterfaces.Texts;
 
 namespace Ralrarex.Plugins.Sensors.OGxxx

@@ -26,6 +26,9 @@ namespace Ralrarex.Common.Utils
         /// Writes the value in the custom numeric format (general format when there is none). A
         /// text longer than maxLength is written in scientific notation instead.
         /// </summary>
+        /// <remarks>A null format or decimals count gives the same text through either overload; a
+        /// call with null picks this one.</remarks>
+        [System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
         public static string ToNumberString(double value, string format = null, int maxLength = int.MaxValue)
         {
             var text = string.IsNullOrEmpty(format) || double.IsNaN(value) || double.IsInfinity(value)

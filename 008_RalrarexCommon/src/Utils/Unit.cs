@@ -353,6 +353,72 @@ namespace Ralrarex.Common.Utils
         Displacement = None,
         [Description("")]
         IntensityGrayLevel = None,
+        [Description("")]
+        Quality = None,
+        [Description("")]
+        Power = None,
+        [Description("")]
+        Digits = None,
+        [Description("")]
+        Number = None,
+        [Description("")]
+        Point = None,
+        [Description("")]
+        Scaled = None,
+        [Description("")]
+        Time = None,
+        [Description("")]
+        Length = None,
+        [Description("")]
+        Distance = None,
+        [Description("")]
+        Metric = None,
+        [Description("")]
+        Em = None,
+        /// <summary>
+        /// More names the optical sensor plugins give the units above.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Mm = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MM = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Millimetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        DistanceMillimeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Cm = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("m")]
+        M = Meter,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        S = Second,
+        [Description("°C")]
+        DegreeCelsius = Celsius,
+        [Description("%")]
+        Percent = Percentage,
+        [Description("%")]
+        ReflexibilityPercentage = Percentage,
+
+        /// <summary>
+        /// Units no other member stands for, after the last member above.
+        /// </summary>
+        [Description("ppm")]
+        Ppm = NotDefinedByUnitCode26 + 1,
+        [Description("px")]
+        Pixel = NotDefinedByUnitCode26 + 2,
         /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]

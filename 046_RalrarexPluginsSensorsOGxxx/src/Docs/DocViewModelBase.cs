@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
@@ -13,7 +14,6 @@ using Ralrarex.Plugins.Sensors.OGxxx.Pages;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
-using Ralrarex.Visuals.ChartArea.Charts.Graphs.OverTime.Scale;
 using Ralrarex.Visuals.ChartArea.Charts.Graphs.OverTime.State;
 using Ralrarex.Visuals.ChartArea.Charts.Sliders;
 using Ralrarex.Visuals.ChartArea.Components;

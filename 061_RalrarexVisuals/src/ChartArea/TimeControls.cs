@@ -14,7 +14,10 @@ public enum TimeControls
     All = IsPaused | XAxisMaxRange,
 
     /// <summary>
-    /// The name the O500 plugin gives the pause of its bound charts.
+    /// The names the optical sensor plugins give the controls above: the pause of the bound charts
+    /// (O500), their time window's duration and scaling (OGxxx).
     /// </summary>
-    PauseSwitch = IsPaused
+    PauseSwitch = IsPaused,
+    Duration = XAxisMaxRange,
+    ViewModelDrivenScaling = XAxisMaxRange
 }

@@ -1,17 +1,18 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.Collections.Generic;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.DeviceAdjustmentModeParameter.DeviceAdjustmentModes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode.DeviceAdjustmentModeParameter.DeviceAdjustmentModes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode
 {
     /// <summary>
     /// Remote or local adjustment at sub-index 65 of V_DeviceAdjustmentMode.
     /// </summary>
-    public class DeviceAdjustmentModeParameter : StateParameterDecoratorBase, IDeviceAdjustmentModeParameter
+    public class DeviceAdjustmentModeParameter : LongParameterDecoratorBase, IDeviceAdjustmentModeParameter
     {
-        public DeviceAdjustmentModeParameter(StateParameter parameter) : base(parameter)
+        public DeviceAdjustmentModeParameter(LongParameter parameter) : base(parameter)
         {
         }
         public static IDeviceParameterBuilder GetBuilder()
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
             // WithOverwritingStates replaces any states already on the builder rather than adding
             // to them. Only raw values 0 and 1 map to a state.
             var builder =
-                new StateParameterBuilder<DeviceAdjustmentModeParameter>()
+                new LongParameterBuilder<DeviceAdjustmentModeParameter>()
                     .WithVariableId("V_DeviceAdjustmentMode")
                     .WithSubIndex(65)
                     .WithOverwritingStates(
@@ -39,6 +40,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
         {
             Remote = 0,
             Local = 1,
+
+            // The names the OGxxx plugin gives the modes: the set point adjusted through the device's
+            // interface (typed in) or at the device itself (its potentiometer).
+            DeviceAdjustment = Remote,
+            LocalAdjustment = Local,
+            Manual = Remote,
+            Potentiometer = Local,
         }
     }
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -10,9 +11,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// <summary>
     /// Device status polled every 1000 ms, with no sub-index set.
     /// </summary>
-    public class DeviceStateParameter : StateParameterDecoratorBase, IDeviceStateParameter
+    public class DeviceStateParameter : LongParameterDecoratorBase, IDeviceStateParameter
     {
-        public DeviceStateParameter(StateParameter parameter) : base(parameter)
+        public DeviceStateParameter(LongParameter parameter) : base(parameter)
         {
         }
         public static IDeviceParameterBuilder GetBuilder()
@@ -20,7 +21,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             // Only raw values 0 to 4 are registered as states. Enum members 5 to 12 get no mapping
             // from this builder.
             var builder =
-                new StateParameterBuilder<DeviceStateParameter>()
+                new LongParameterBuilder<DeviceStateParameter>()
                     .WithVariableId("V_DeviceStatus")
                     .WithTitle("Device status")
                     .WithUpdateIntervalMs(1000)

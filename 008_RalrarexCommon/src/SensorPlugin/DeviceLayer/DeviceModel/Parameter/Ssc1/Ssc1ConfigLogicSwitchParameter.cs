@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -9,9 +10,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// SSC1 polarity, read from a separate variable rather than from the SSC1 configuration
     /// variable.
     /// </summary>
-    public class Ssc1ConfigLogicSwitchParameter : StateParameterDecoratorBase, ISsc1ConfigLogicSwitchParameter
+    public class Ssc1ConfigLogicSwitchParameter : LongParameterDecoratorBase, ISsc1ConfigLogicSwitchParameter
     {
-        public Ssc1ConfigLogicSwitchParameter(StateParameter parameter) : base(parameter)
+        public Ssc1ConfigLogicSwitchParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// Only Normal and Inverted are offered, although the enum also defines HighActive and
         /// LowActive.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc1ConfigLogicSwitchParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc1ConfigLogicSwitchParameter>()
             .WithTitle("Polarity")
             .WithVariableId("V_NoNcSwitch")
             .WithSubIndex(91)

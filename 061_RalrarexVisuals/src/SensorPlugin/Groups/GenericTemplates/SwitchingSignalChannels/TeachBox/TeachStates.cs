@@ -13,4 +13,11 @@ public enum TeachStates {
     TeachMedium,
     Succeeded,
     Failed,
+
+    // The names the OGxxx plugin gives the states of its hint texts: before and during a dynamic
+    // teach, before each teach point of a two-point teach.
+    NotTeached = StartTeach,
+    Teaching = StopTeach,
+    NotTeached1 = TeachTp1,
+    NotTeached2 = TeachTp2,
 }
