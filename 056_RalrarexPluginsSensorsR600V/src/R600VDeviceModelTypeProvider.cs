@@ -37,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.R600V
             // the same model; unlisted versions of a known family yield null.
             switch (firmwareVersion.FirmwareType)
             {
-                case FirmwareType.MultiObject:
+                case FirmwareType.M8F:
 
                     if (firmwareVersion.Major == 1 && firmwareVersion.Minor == 1)
                     {
@@ -48,7 +48,7 @@ namespace Ralrarex.Plugins.Sensors.R600V
                         return typeof(DeviceModelR600V_M8F_03_00_00);
                     }
                     return null;
-                case FirmwareType.SingleObject:
+                case FirmwareType.SOF:
 
                     if (firmwareVersion.Major == 1 && firmwareVersion.Minor == 3)
                     {
@@ -60,7 +60,7 @@ namespace Ralrarex.Plugins.Sensors.R600V
                         return typeof(DeviceModelR600V_SOF_02_00_00);
                     }
                     return null;
-                case FirmwareType.GroundCanopy:
+                case FirmwareType.MOF:
                     
                     if (firmwareVersion.Major == 1 && firmwareVersion.Minor == 16)
                     {
@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.R600V
                         return typeof(DeviceModelR600V_MOF_01_25_00);
                     }
                     return null;
-                case FirmwareType.SprayApplication:
+                case FirmwareType.MSF:
 
                     if (firmwareVersion.Major == 1 && firmwareVersion.Minor == 9)
                     {

@@ -16,10 +16,17 @@ namespace Ralrarex.Common.App
     public abstract class SensorPluginInstaller : PluginInstaller
     {
         /// <summary>
-        /// The pages and documents of the plugin's assembly, one instance each.
+        /// The pages, documents and groups of the plugin's assembly, one instance each (a group of
+        /// the plugin tells by itself beside which documents it is shown; the installers register
+        /// only the generic groups of Ralrarex.Visuals).
         /// </summary>
         protected void RegisterSensorCommons(ContainerBuilder builder)
         {
+            builder.RegisterAssemblyTypes(ThisAssembly)
+                .Where(t => !t.IsAbstract && typeof(IGroupContentViewModel).IsAssignableFrom(t))
+                .As<IGroupContentViewModel>()
+                .SingleInstance();
+
             builder.RegisterAssemblyTypes(ThisAssembly)
                 .Where(t => !t.IsAbstract && typeof(IPage).IsAssignableFrom(t))
                 .As<IPage>()

@@ -23,6 +23,7 @@ namespace Ralrarex.Common.Notifications
         /// </summary>
         Default = For5Seconds,
         Timed = For5Seconds,
+        Normal = For5Seconds,
         Medium = For10Seconds,
         Middle = For10Seconds,
         Long = For30Seconds,

@@ -37,6 +37,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// Writes the value in the number format's custom numeric format.
+        /// </summary>
+        public static string ToNumberString(double value, NumberFormat numberFormat, int maxLength = int.MaxValue)
+        {
+            return value.ToNumberString(numberFormat, maxLength);
+        }
+
+        /// <summary>
         /// A count, written as ToNumberString writes numbers.
         /// </summary>
         public static string ToNumberString(this int value)

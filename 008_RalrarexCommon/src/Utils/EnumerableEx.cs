@@ -15,6 +15,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// True when the sequence holds exactly one element.
+        /// </summary>
+        public static bool IsSingle<T>(this IEnumerable<T> source)
+        {
+            return source.Take(2).Count() == 1;
+        }
+
+        /// <summary>
         /// True for null and for a sequence with no element.
         /// </summary>
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)

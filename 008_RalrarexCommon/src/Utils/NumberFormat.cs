@@ -128,7 +128,40 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("0")] IntegralNumber = Integer,
 
-        [Description("0.0#")] FixedDecimals = FixedDecimal
+        [Description("0.0#")] FixedDecimals = FixedDecimal,
+
+        /// <summary>
+        /// The names plugin 056 gives existing formats: two and three decimals, optional decimals
+        /// for distances in metres, integers, hexadecimal, and the general format for a value as
+        /// it is.
+        /// </summary>
+        [Description("0.00")] F2 = TwoDecimal,
+
+        [Description("0.00")] Float02 = TwoDecimal,
+
+        [Description("0.000")] ThreeDecimalPlaces = ThreeDecimal,
+
+        [Description("0.##")] Good = DynamicDecimal,
+
+        [Description("0.###")] DetailedNumber = DynamicThreeDecimal,
+
+        [Description("0.0#")] FixedPoint = FixedDecimal,
+
+        [Description("0")] Int = Integer,
+
+        [Description("0")] Number = Integer,
+
+        [Description("0")] Percentage = Integer,
+
+        HEX = HexaDecimal,
+
+        Hex32 = HexaDecimal,
+
+        Float = General,
+
+        Value = General,
+
+        U4 = General
     }
 
     public static class NumberFormatConstants

@@ -310,6 +310,9 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("km/h")]
+        KilometersPerHour,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -324,5 +327,19 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
+        /// <see cref="Millisecond"/> and <see cref="Decibel"/>.
+        /// </summary>
+        [Description("%")]
+        Percent = Percentage,
+        [Description("")]
+        NoUnits = None,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        Milliseconds = Millisecond,
+        [Description("dB")]
+        dB = Decibel,
     }
 }

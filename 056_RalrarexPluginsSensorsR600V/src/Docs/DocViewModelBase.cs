@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.R600V.DeviceModels.Bases;
 using Ralrarex.Plugins.Sensors.R600V.Pages;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.Interfaces;
 
 namespace Ralrarex.Plugins.Sensors.R600V.Docs;
 

@@ -80,10 +80,14 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.Sensors.R600V.Installer(),
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    /// <summary>
+    /// The program's container, with the given plugin installers (by default every plugin's).
+    /// </summary>
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers = null)
     {
         var builder = new ContainerBuilder();
 
@@ -103,7 +107,7 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in CreatePluginInstallers())
+        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 
@@ -28,6 +29,15 @@ namespace Ralrarex.Common.Import.DataItem
             }
 
             return (item as DataItemBase)?.ValueItems ?? Enumerable.Empty<ISingleValue>();
+        }
+
+        /// <summary>
+        /// The named single values in the single values metadata of a signal (or another owner of
+        /// metadata); none when it has no such metadata.
+        /// </summary>
+        public static IEnumerable<ISingleValue> GetSingleValues(this IHaveMetaData owner)
+        {
+            return owner.GetMetaDataValue<SingleValuesMetaData, ICollection<SubstituteValue>>() ?? Enumerable.Empty<ISingleValue>();
         }
 
         /// <summary>

@@ -431,6 +431,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             return _states.Select(state => state.Value);
         }
 
+        /// <summary>
+        /// True when the parameter has named states (plugin 056 shows a sensitivity with states as
+        /// a choice, one without as a number).
+        /// </summary>
+        public bool HasStates() => _states.Count > 0;
+
         public void AddState(DeviceState deviceState)
         {
             if (deviceState == null)

@@ -2,7 +2,6 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders.Extensions;
 using Ralrarex.Plugins.Sensors.R600V.Signals;
 
 namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels.Bases

@@ -45,18 +45,18 @@ public abstract class DataAcquisitionDocViewModelBase
         var firmwareType = DeviceModel.GetFirmwareVersion().FirmwareType;
         switch (firmwareType)
         {
-            case FirmwareType.ObjectMulti:
+            case FirmwareType.M8F:
                 AddMultiObjectChart();
                 break;
-            case FirmwareType.ObjectSingle:
+            case FirmwareType.SOF:
                 AddSingleObjectChart();
                 break;
-            case FirmwareType.GroundCanopy:
+            case FirmwareType.MOF:
                 AddGroundCanopyChart();
                 break;
             // ObjectList firmware reuses the ground/canopy chart, so it gets the same two panels
             // as GroundCanopy.
-            case FirmwareType.ObjectList:
+            case FirmwareType.MSF:
                 AddGroundCanopyChart();
                 break;
             // Any firmware type not listed here stops initialization with an exception instead of

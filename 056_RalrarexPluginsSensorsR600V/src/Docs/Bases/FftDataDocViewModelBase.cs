@@ -45,14 +45,14 @@ public abstract class FftDataDocViewModelBase
         {
             // The multi-object chart is built and registered for the signal handler but not shown;
             // this document displays only the FFT chart.
-            case FirmwareType.ObjectMulti:
+            case FirmwareType.M8F:
                 InitializeMultiObjectChart();
                 AddFFTLineChart();
                 break;
             // These firmware types give this document no components at all.
-            case FirmwareType.GroundCanopy:
-            case FirmwareType.ObjectList:
-            case FirmwareType.ObjectSingle:
+            case FirmwareType.MOF:
+            case FirmwareType.MSF:
+            case FirmwareType.SOF:
                 break;
             default:
                 throw new ArgumentOutOfRangeException();

@@ -1,4 +1,3 @@
-using Ralrarex.Common.J1939.Data;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.R600V.DeviceModels.Bases;

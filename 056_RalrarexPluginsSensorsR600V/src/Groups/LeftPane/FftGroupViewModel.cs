@@ -1,4 +1,3 @@
-using Ralrarex.Common.J1939.Data;
 using Ralrarex.Common.J1939.Import.Dbc;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -38,7 +37,7 @@ public class FftGroupViewModel : DeviceGroupBaseViewModel<R600VDeviceModelBase>
         // Both the FFT service and the R600_VMBD firmware type are required; otherwise the group
         // is left empty.
         if (!DeviceModel.HasService<DeviceFftService>() ||
-            DeviceModel.GetFirmwareVersion().FirmwareType != FirmwareType.R600_VMBD)
+            DeviceModel.GetFirmwareVersion().FirmwareType != FirmwareType.M8F)
         {
             return; // not visible for other layouts
         }

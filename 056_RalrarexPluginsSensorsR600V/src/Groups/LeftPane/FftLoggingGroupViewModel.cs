@@ -1,4 +1,3 @@
-using Ralrarex.Common.J1939.Data;
 using Ralrarex.Common.J1939.Import.Dbc;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -46,7 +45,7 @@ public class FftLoggingGroupViewModel : DeviceGroupBaseViewModel<R600VDeviceMode
     {
         // Same gate as the FFT settings group; when it returns early the buttons stay null.
         if (!DeviceModel.HasService<DeviceFftService>() ||
-            DeviceModel.GetFirmwareVersion().FirmwareType != FirmwareType.R600_VMBD)
+            DeviceModel.GetFirmwareVersion().FirmwareType != FirmwareType.M8F)
         {
             return; // not visible for other layouts
         }

@@ -33,7 +33,7 @@ public class FilterGroupViewModel : DeviceGroupBaseViewModel<R600VDeviceModelBas
         // Only radar-tracking firmware gets these components; any other firmware type leaves the
         // group empty. The check runs once per initialization, so the device model must already
         // report its firmware version here.
-        if (DeviceModel.GetFirmwareVersion().FirmwareType == FirmwareType.RadarTracking)
+        if (DeviceModel.GetFirmwareVersion().FirmwareType == FirmwareType.SOF)
         {
             // The order of these calls sets the top-to-bottom order of the controls in the group.
             AddComponent(new DeviceGroupTextAndComboBoxViewModel(DeviceModel.GetParameter<OutputDistanceSelectionParameter>()));

@@ -55,14 +55,14 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<R600VDeviceMod
         var firmwareVersion = DeviceModel.GetFirmwareVersion().FirmwareType;
         switch (firmwareVersion)
         {
-            case FirmwareType.CanopyGap:
-            case FirmwareType.GroundCanopy:
+            case FirmwareType.MSF:
+            case FirmwareType.MOF:
                 AddComponent(new GroundCanopyMeasurementDataViewModel(DeviceModel));
                 break;
-            case FirmwareType.MultiObjectTracking:
+            case FirmwareType.M8F:
                 AddComponent(new MultiObjectMeasurementDataViewModel(DeviceModel));
                 break;
-            case FirmwareType.SingleObjectTracking:
+            case FirmwareType.SOF:
                 AddComponent(new SingleObjectMeasurementDataViewModel(DeviceModel));
                 break;
         }

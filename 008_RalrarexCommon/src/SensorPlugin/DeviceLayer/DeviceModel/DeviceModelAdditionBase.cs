@@ -23,6 +23,11 @@ public abstract class DeviceModelAdditionBase : IDeviceModelAddition
 
     protected T GetTypedDeviceModel<T>() where T : class => DeviceModel as T;
 
+    /// <summary>
+    /// Attaches the parameter to the assigned model (plugin 056's additions call it so).
+    /// </summary>
+    protected Parameters.Builders.IDeviceParameterBuilder AttachParameter<T>() where T : Parameters.IDeviceParameter => DeviceModel.AttachParameter<T>();
+
     public virtual void AttachSignals() { }
 
     public virtual void AttachHistogramParameterSets() { }

@@ -52,7 +52,7 @@ public sealed class FftDataMonitoringDocViewModel : FftDataDocViewModelBase, IDe
 
         // Both conditions are needed: the firmware type must be FFT radar tracking, and the device
         // model must have the FFT addition.
-        if (firmwareVersion is null || firmwareVersion.FirmwareType != FirmwareType.FftRadarTracking || !(deviceModel.HasAddition<FftAddition>()))
+        if (firmwareVersion is null || firmwareVersion.FirmwareType != FirmwareType.M8F || !(deviceModel.HasAddition<FftAddition>()))
         {
             return false;
         }

@@ -52,7 +52,7 @@ public sealed class FftDataParametrizationDocViewModel : FftDataDocViewModelBase
 
         // The document is shown only for FFT radar-tracking firmware that also carries the FFT
         // addition. Both must hold, and failing either one hides it.
-        if (firmwareVersion is null || firmwareVersion.FirmwareType != FirmwareType.FftRadarTracking || !(deviceModel.HasAddition<FftAddition>()))
+        if (firmwareVersion is null || firmwareVersion.FirmwareType != FirmwareType.M8F || !(deviceModel.HasAddition<FftAddition>()))
         {
             return false;
         }
