@@ -13,7 +13,7 @@ namespace Caliburn.Micro
     /// <summary>
     /// <c>cal:Message.Attach</c>: calls a method of the element's DataContext when an event fires.
     /// Forms: <c>Method</c> (a button's Click) and <c>[Event Name] = [Action Method(args)]</c>, several
-    /// separated by ';'. The one argument the views pass is $dataContext. A <c>CanMethod</c> property
+    /// separated by ';'. The arguments the views pass are $dataContext and $eventArgs. A <c>CanMethod</c> property
     /// that is false blocks the call.
     /// </summary>
     public static class Message
@@ -99,7 +99,7 @@ namespace Caliburn.Micro
                     return;
                 }
 
-                var values = _arguments.Select(Resolve).ToArray();
+                var values = _arguments.Select(argument => Resolve(argument, eventArgs)).ToArray();
 
                 if (method.Invoke(target, values) is Task task)
                 {
@@ -115,10 +115,12 @@ namespace Caliburn.Micro
                     : LogicalTreeHelper.GetParent(d);
             }
 
-            private object Resolve(string argument)
+            private object Resolve(string argument, object eventArgs)
             {
                 return argument.Equals("$dataContext", StringComparison.OrdinalIgnoreCase)
                     ? _element.DataContext
+                    : argument.Equals("$eventArgs", StringComparison.OrdinalIgnoreCase)
+                    ? eventArgs
                     : throw new NotSupportedException($"Argument {argument} is not passed by the views.");
             }
         }

@@ -79,7 +79,16 @@ namespace Ralrarex.Common.Configuration
 
         public T Import<T>(string filePath, bool withTypeId = true) where T : class, IConfigurationObject, new()
         {
-            var content = JObject.Parse(File.ReadAllText(filePath));
+            JObject content;
+            try
+            {
+                content = JObject.Parse(File.ReadAllText(filePath));
+            }
+            catch (JsonReaderException e)
+            {
+                throw new ConfigurationCorruptException($"The file {filePath} holds no configuration.", e);
+            }
+
             if (!withTypeId)
             {
                 return Deserialize<T>(content.ToString());

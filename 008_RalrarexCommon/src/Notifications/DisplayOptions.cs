@@ -18,7 +18,7 @@ namespace Ralrarex.Common.Notifications
             ErrorDuration = errorDuration;
         }
 
-        public DisplayOptions(bool addToHistory, DisplayDuration duration)
+        public DisplayOptions(bool addToHistory, DisplayDuration duration = DisplayDuration.For5Seconds)
         {
             AddToHistory = addToHistory;
             Duration = duration;

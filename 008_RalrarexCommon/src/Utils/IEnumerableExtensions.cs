@@ -16,6 +16,14 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// The key and value pairs as tuples, to deconstruct.
+        /// </summary>
+        public static IEnumerable<(TKey Key, TValue Value)> ToTuples<TKey, TValue>(this IEnumerable<KeyValuePair<TKey, TValue>> pairs)
+        {
+            return pairs.Select(pair => (pair.Key, pair.Value));
+        }
+
+        /// <summary>
         /// Adds the item unless it is null.
         /// </summary>
         public static void AddIfNotNull<T>(this ICollection<T> collection, T item)

@@ -65,6 +65,29 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// The text with each character that a file name cannot hold replaced by '_'.
+        /// </summary>
+        public static string SanitizeForFileName(this string str)
+        {
+            return str == null ? null : string.Concat(str.Select(c => System.IO.Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+        }
+
+        /// <summary>
+        /// A file's name with the folder it lies in, e.g. "...\Settings\a.parameter".
+        /// </summary>
+        public static string ToShortDisplayPath(this System.IO.FileInfo file)
+        {
+            var folder = file.Directory;
+            if (folder == null)
+            {
+                return file.Name;
+            }
+
+            return (folder.Parent == null ? string.Empty : "..." + System.IO.Path.DirectorySeparatorChar)
+                   + System.IO.Path.Combine(folder.Name, file.Name);
+        }
+
+        /// <summary>
         /// The items of an HTML list (ul or ol) in the text; a text with no list item is one item.
         /// </summary>
         public static IEnumerable<string> SplitHtmlUnorderedListItems(this string str)

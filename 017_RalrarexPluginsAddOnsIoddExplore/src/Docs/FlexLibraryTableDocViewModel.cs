@@ -62,23 +62,11 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
             GetVariableFactory(FlexDeviceDescription deviceDescription)
             
         {
-            // Any protocol type without a case here ends in an ArgumentOutOfRangeException, which
-            // stops the variable enumeration.
-            switch (deviceDescription.ProtocolType)
-            {
-                case FlexProtocolType.FlexCom:
-                    return (new Ralrarex.Common.Flex.Devices.FlexCom.DataItemFactory(), new Ralrarex.Common.Flex.Devices.FlexCom.SensorVariableFactory(deviceDescription));
-                case FlexProtocolType.ConfigBus:
-                    return (new Ralrarex.Common.Flex.Devices.ConfigBus.DataItemFactory(), new Ralrarex.Common.Flex.Devices.ConfigBus.SensorVariableFactory());
-                case FlexProtocolType.Slim:
-                    return (new Ralrarex.Common.Flex.Devices.Slim.DataItemFactory(), new Ralrarex.Common.Flex.Devices.Slim.SensorVariableFactory(deviceDescription));
-                case FlexProtocolType.ModBus:
-                    return (new Ralrarex.Common.Flex.Devices.ModBus.DataItemFactory(), new Ralrarex.Common.Flex.Devices.ModBus.SensorVariableFactory());
-                case FlexProtocolType.Cpx:
-                    return (new Ralrarex.Common.Flex.Devices.Cpx.DataItemFactory(), new Ralrarex.Common.Flex.Devices.Cpx.SensorVariableFactory());
-            }
-
-            throw new ArgumentOutOfRangeException();
+            // The factories of the description's protocol, as the program's factory selector gives
+            // them; a protocol it has none for ends in a NotSupportedException, which stops the
+            // variable enumeration.
+            var factorySelector = new FlexFactorySelector();
+            return (factorySelector.GetDataItemFactory(deviceDescription), factorySelector.GetSensorVariableFactory(deviceDescription));
         }
     }
 }

@@ -291,7 +291,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
             // tabbed view.
             if (_tabbedIoddViewModel.SelectedMenu is ProcessDataViewerTabItemViewModel p)
             {
-                dataItem = p.SelectedItem;
+                dataItem = p.SelectedItem as IHaveDataItem;
             }
 
             _dependOnSelectedDataItem?.SetItem(dataItem);

@@ -116,7 +116,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
             {
                 // A reload first restores the menu set saved on attach, so values are applied to
                 // the default menus.
-                this.TabbedIoddViewModel.MenuSet = this._defaultIodd;
+                this.TabbedIoddViewModel.MenuSet = this._defaultIodd ?? this.TabbedIoddViewModel.MenuSet;
             }
 
             if (e.NewConfig == null)
@@ -295,7 +295,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
 
             var scalingHandler = new ScalingHandler(scaling.Gradient, scaling.Offset);
 
-            return dataItem.GetDataType() switch
+            return dataItem.DataType switch
             {
                 Common.Import.DataItem.DataType.UnsignedInteger => $"{scalingHandler.ScaleForDisplay(ulong.Parse(value))}",
                 Common.Import.DataItem.DataType.Integer => $"{scalingHandler.ScaleForDisplay(long.Parse(value))}",

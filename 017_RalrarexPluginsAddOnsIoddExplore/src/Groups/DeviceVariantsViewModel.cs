@@ -93,7 +93,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
         /// </summary>
         public System.Windows.Media.Imaging.BitmapImage Image => _iodd.ReadAssetValue(_variant.deviceSymbol);
         public string Name => _iodd.ReadValue(_variant.Name);
-        public string Id => "Product ID: " + _iodd.ReadValue(_variant.productId);
+        public string Id => "Product ID: " + _variant.productId;
         public string Description => _iodd.ReadValue(_variant.Description);
     }
 }

@@ -143,9 +143,8 @@ public sealed class ImportIoddsViewModel : Common.PluginInterfaces.GroupContentV
 
         //// Collect successful named files to be imported
         var fileNames = new List<string>();
-        // Compact entries are imported from their physical path, all others from their file path,
-        // so PhysicalPath must be set for every Compact entry.
-        ioddInfosToImport.Apply(info => fileNames.Add(info.Type == IoddFileType.Compact ? info.PhysicalPath! : info.FilePath));
+        // Packages are imported from their file (ZipPath), plain XML files from their file path.
+        ioddInfosToImport.Apply(info => fileNames.Add(info.Type == IoddFileType.Zip ? info.ZipPath! : info.FilePath));
 
         var ioddImportTask = Task.Run(
             () =>

@@ -84,6 +84,7 @@ public static class ContainerConfiguration
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.AddOns.IoddExplorer.Installer(),
         };
     }
 
@@ -161,7 +162,8 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Import.IoLink.IoddImporter>().As<Common.Import.IoLink.IIoddImporter>()
             .WithParameter((p, c) => p.ParameterType == typeof(IIoddStandardUnits), (p, c) => null)
             .SingleInstance();
-        builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().SingleInstance();
+        // The installed IODDs are indexed in the background at start.
+        builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().As<IStartableComponent>().SingleInstance();
         builder.RegisterType<Common.Devices.IoLink.Variables.SensorVariableFactory>().As<Common.Devices.IoLink.Variables.ISensorVariableFactory>().SingleInstance();
         builder.RegisterType<DefaultSensorParameterManager>().As<ISensorParameterManager>().SingleInstance();
         builder.RegisterType<IolDeviceMenuFactory>().As<IIolDeviceMenuFactory>().As<IDeviceMenuFactory>().SingleInstance();
@@ -226,6 +228,7 @@ public static class ContainerConfiguration
         builder.RegisterType<Visuals.ChartArea.PersistentStorage.CsvChartDataStorage>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Visuals.ChartArea.ChartAreaFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
+        builder.RegisterType<Visuals.Dialogs.FileSystemDialogFactory>().As<Visuals.Dialogs.IFileSystemDialogFactory>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
 
         // The parameter tables and the sensor-plugin groups

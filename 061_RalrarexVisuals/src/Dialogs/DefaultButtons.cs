@@ -12,5 +12,14 @@ public enum DefaultButtons {
     YesAndNo,
     // The names the program's screens give the same sets.
     YesNo = YesAndNo,
-    OK = Ok
+    OK = Ok,
+    /// <summary>
+    /// Remove (true) and Cancel (false), to confirm a removal.
+    /// </summary>
+    RemoveAndCancel = YesAndNo + 1,
+    // The names the device library gives the sets.
+    Yes_No = YesAndNo,
+    OK_Cancel = OkAndCancel,
+    OKCancel = OkAndCancel,
+    Remove_Cancel = RemoveAndCancel
 }

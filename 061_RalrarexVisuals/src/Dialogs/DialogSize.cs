@@ -15,5 +15,6 @@ public enum DialogSize {
     Default = Small,
     Standard = Medium,
     Auto = Variable,
-    OneLineMarkup = SmallWidthVariableHeight
+    OneLineMarkup = SmallWidthVariableHeight,
+    Huge = XxLarge
 }

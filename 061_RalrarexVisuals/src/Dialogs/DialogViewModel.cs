@@ -125,6 +125,7 @@ namespace Ralrarex.Visuals.Dialogs
             DefaultButtons.Close => new List<DialogButtonDefinition> { new("Close", result: false) },
             DefaultButtons.OkAndCancel => new List<DialogButtonDefinition> { new("OK", result: true), new("Cancel", result: false) },
             DefaultButtons.YesAndNo => new List<DialogButtonDefinition> { new("Yes", result: true), new("No", result: false) },
+            DefaultButtons.RemoveAndCancel => new List<DialogButtonDefinition> { new("Remove", result: true), new("Cancel", result: false) },
             _ => new List<DialogButtonDefinition>()
         };
     }

@@ -160,13 +160,13 @@ namespace Ralrarex.Tests.Ui
 
         private static bool CanResolve(IContainer container, Type type)
         {
-            // Collections, settings and functions that the registrations hand in.
+            // Collections, settings, values and functions that the registrations hand in.
             if (type.IsGenericType && type.GetGenericTypeDefinition() is var definition && definition == typeof(Lazy<>))
             {
                 return CanResolve(container, type.GetGenericArguments()[0]);
             }
 
-            return type.IsArray || type == typeof(string) || type == typeof(TimeSpan) || typeof(Delegate).IsAssignableFrom(type)
+            return type.IsArray || type.IsPrimitive || type == typeof(string) || type == typeof(TimeSpan) || typeof(Delegate).IsAssignableFrom(type)
                    || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>)) || container.IsRegistered(type);
         }
     }

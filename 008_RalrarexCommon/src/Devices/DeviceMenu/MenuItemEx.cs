@@ -34,7 +34,7 @@ public static class MenuItemEx
     /// <summary>
     /// The item's own metadata value or, when it has none, the value its data item carries.
     /// </summary>
-    public static TValue GetMetaDataValueDirectlyOrFromDataItem<TMetaData, TValue>(this IMenuItem menuItem)
+    public static TValue GetMetaDataValueDirectlyOrFromDataItem<TMetaData, TValue>(this IHaveMetaData menuItem)
         where TMetaData : IMetaData<TValue>
     {
         if (menuItem.HasMetaData<TMetaData>())
@@ -56,7 +56,7 @@ public static class MenuItemEx
     /// The ways the item's value can be shown, the first by default: the item's own formats or
     /// its data item's; none when neither names any.
     /// </summary>
-    public static IEnumerable<DisplayFormat> GetDisplayFormats(this IMenuItem menuItem)
+    public static IEnumerable<DisplayFormat> GetDisplayFormats(this IHaveMetaData menuItem)
     {
         return menuItem.GetMetaDataValueDirectlyOrFromDataItem<DisplayFormatsMetaData, IEnumerable<DisplayFormat>>()
                ?? Enumerable.Empty<DisplayFormat>();

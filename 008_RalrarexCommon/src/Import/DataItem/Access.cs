@@ -49,5 +49,9 @@ public enum Access
     /// <summary>
     /// The name the J1939 table gives read/write.
     /// </summary>
-    readWrite = ReadWrite
+    readWrite = ReadWrite,
+    /// <summary>
+    /// The name the parameter export gives read-only.
+    /// </summary>
+    Read = ReadOnly
 }

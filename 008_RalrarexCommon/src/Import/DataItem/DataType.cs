@@ -78,6 +78,11 @@ namespace Ralrarex.Common.Import.DataItem
         IntegerArray,
         UIntegerArray,
         Float32 = Float,
+        /// <summary>
+        /// The names the parameter preview gives the IODD types.
+        /// </summary>
+        UnsignedInteger = UInteger,
+        FloatingPointNumber = Float,
         ArrayItem = Array,
         RecordItem = Record,
     }

@@ -10,7 +10,10 @@ public class IoddIndexInfo
         Iodd = iodd;
     }
 
-    public Iodd Iodd { get; }
+    /// <summary>
+    /// Set by the views that look the IODD up again for an entry that holds none.
+    /// </summary>
+    public Iodd Iodd { get; set; }
     public int DeviceId => Iodd.DeviceId;
     public string DeviceName => Iodd.DeviceName;
 }

@@ -7,5 +7,10 @@ public enum MenuSet
 {
     Observer,
     Maintenance,
-    Specialist
+    Specialist,
+    /// <summary>
+    /// The menus a view shows before a role is chosen: the default parameter menu of the
+    /// description (its specialist menus, else its first role's).
+    /// </summary>
+    VersionSpecific
 }

@@ -1,3 +1,4 @@
+using System;
 using Ralrarex.Common.Notifications;
 
 namespace Ralrarex.Common.Services.BackgroundTasks
@@ -34,6 +35,16 @@ namespace Ralrarex.Common.Services.BackgroundTasks
         }
 
         /// <summary>
+        /// The texts are made when the task has completed, from what it left (such as the file it
+        /// wrote).
+        /// </summary>
+        public void AddCompletionInfo(Func<string> text, Func<string> details, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Success)
+        {
+            CompletionInfo = new OutcomeInfo(text, details, action, notificationType);
+        }
+
+        /// <summary>
         /// With no details, the notification shows the message of the task's exception.
         /// </summary>
         public void AddFaultedInfo(string text, string details = null, NotificationAction action = null,
@@ -50,17 +61,25 @@ namespace Ralrarex.Common.Services.BackgroundTasks
 
         public class OutcomeInfo
         {
+            private readonly Func<string> _text;
+            private readonly Func<string> _details;
+
             public OutcomeInfo(string text, string details, NotificationAction action, NotificationType notificationType)
+                : this(() => text, () => details, action, notificationType)
             {
-                Text = text;
-                Details = details;
+            }
+
+            public OutcomeInfo(Func<string> text, Func<string> details, NotificationAction action, NotificationType notificationType)
+            {
+                _text = text;
+                _details = details;
                 Action = action;
                 NotificationType = notificationType;
             }
 
-            public string Text { get; }
+            public string Text => _text?.Invoke();
 
-            public string Details { get; }
+            public string Details => _details?.Invoke();
 
             public NotificationAction Action { get; }
 

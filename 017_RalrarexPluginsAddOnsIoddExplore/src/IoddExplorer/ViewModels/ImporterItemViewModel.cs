@@ -41,7 +41,7 @@ public class ImporterItemViewModel : PropertyChangedBase
 
     public string FileName { get; set; }
 
-    public bool IsArchived => IoddInfo.Type == IoddFileType.Package;
+    public bool IsArchived => IoddInfo.Type == IoddFileType.Zip;
 
     /// <summary>
     /// Empty for a plain file; only package IODDs have a zip path shown.

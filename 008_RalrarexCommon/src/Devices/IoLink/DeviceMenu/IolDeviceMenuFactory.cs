@@ -86,14 +86,16 @@ public class IolDeviceMenuFactory : IIolDeviceMenuFactory
             processDataMenu.AddChild(root);
         }
 
+        var defaultParameterMenu = menuSets.TryGetValue(nameof(MenuSet.Specialist).ToUpperInvariant(), out var specialist)
+            ? specialist
+            : menuSets.Values.FirstOrDefault() ?? new ParameterMenu();
+        menuSets[nameof(MenuSet.VersionSpecific).ToUpperInvariant()] = defaultParameterMenu;
         return new DeviceUserMenu
         {
             ProcessDataMenu = processDataMenu,
             ProcessDataIn = processDataIn,
             ProcessDataOut = processDataOut,
-            DefaultParameterMenu = menuSets.TryGetValue(nameof(MenuSet.Specialist).ToUpperInvariant(), out var specialist)
-                ? specialist
-                : menuSets.Values.FirstOrDefault() ?? new ParameterMenu(),
+            DefaultParameterMenu = defaultParameterMenu,
             ParameterMenuSets = menuSets
         };
     }

@@ -15,6 +15,10 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors
         /// Any state the others do not name; the change tracking drops a value in it from the
         /// changed ones.
         /// </summary>
-        Other
+        Other,
+        /// <summary>
+        /// The parameter export's name for a value the user set in the table.
+        /// </summary>
+        Visible = LocallyChanged
     }
 }

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs;
+
+public partial class IoddDetailsDocView : UserControl
+{
+    public IoddDetailsDocView()
+    {
+        InitializeComponent();
+    }
+}
