@@ -11,7 +11,7 @@ namespace Ralrarex.Common.Devices
     /// Passes every member through to the wrapped master and adds user notifications for master
     /// errors and sensor disconnects.
     /// </summary>
-    public class IoLinkMasterNotificationDecorator : IIoLinkMaster
+    public class IoLinkMasterNotificationDecorator : IIoLinkMaster, IConnectable
     {
         private readonly IIoLinkMaster _ioLinkMaster;
         private readonly INotificationService _notificationService;
@@ -39,6 +39,8 @@ namespace Ralrarex.Common.Devices
         public string PluginName => _ioLinkMaster.PluginName;
 
         public IoLinkMasterState State => _ioLinkMaster.State;
+
+        DeviceState IConnectable.State => ((IConnectable)_ioLinkMaster).State;
 
         public bool Connected => _ioLinkMaster.Connected;
 
@@ -120,6 +122,12 @@ namespace Ralrarex.Common.Devices
         {
             add => _ioLinkMaster.StateChanged += value;
             remove => _ioLinkMaster.StateChanged -= value;
+        }
+
+        event EventHandler<DeviceStateChangedEventArgs> IConnectable.StateChanged
+        {
+            add => ((IConnectable)_ioLinkMaster).StateChanged += value;
+            remove => ((IConnectable)_ioLinkMaster).StateChanged -= value;
         }
     }
 }

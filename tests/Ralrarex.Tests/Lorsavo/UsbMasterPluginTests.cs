@@ -1,18 +1,24 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using Caliburn.Micro;
 using Lorsavo.Smi.SmiClientLibrary.Application;
 using LorsavoDevice;
+using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.ErrorHandling;
+using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Ui;
+using Ralrarex.Visuals.Dialogs;
+using Ralrarex.Visuals.UserControls.ViewModels;
 using Xunit;
 using UsbMaster = Ralrarex.Plugins.IoLinkMasters.Lorsavo;
 
@@ -22,7 +28,10 @@ namespace Ralrarex.Tests.Lorsavo
     /// The USB-C IO-Link master plugin (part 019) as the start's container joins it, on the SMI
     /// master stand-in (in host byte order, as the plugin speaks) behind a pseudo-terminal that the
     /// plugin opens as its COM port. The plugin configures no port: the tests set the port up through
-    /// part 005's client, as the master's own tool would.
+    /// part 005's client, as the master's own tool would. The firmware update runs the update tool
+    /// stand-in (stubs/dfu), which sees the master in DFU mode in a folder of its own. Its first
+    /// steps, the user's confirmation (a WPF dialog) and the master's disconnect, do not run here:
+    /// the tests start it from the step after them.
     /// </summary>
     [Collection(AppDataCollection.Name)]
     public sealed class UsbMasterPluginTests : IDisposable
@@ -33,11 +42,13 @@ namespace Ralrarex.Tests.Lorsavo
         private readonly SmiMaster _master = new(littleEndian: true) { FirmwareVersion = "01.02.03", PortCount = 1, UniqueId = new uint[] { 1, 255, 0xABCDEF } };
         private readonly PseudoTerminal _port;
         private readonly IContainer _container = StartTests.BuildContainer();
+        private readonly string _dfuDevices = Directory.CreateTempSubdirectory("dfu-devices").FullName;
         private IDeviceConnection _connection;
 
         public UsbMasterPluginTests()
         {
             _port = new PseudoTerminal(_master);
+            Environment.SetEnvironmentVariable(SmiMaster.DfuDevicesVariable, _dfuDevices);
         }
 
         public void Dispose()
@@ -45,6 +56,9 @@ namespace Ralrarex.Tests.Lorsavo
             _connection?.DisconnectAsync().Wait();
             _container.Dispose();
             _port.Dispose();
+            Environment.SetEnvironmentVariable(SmiMaster.DfuDevicesVariable, null);
+            Directory.Delete(_dfuDevices, true);
+            File.Delete(_dfuDevices + ".dfu");
         }
 
         [Fact]
@@ -124,6 +138,59 @@ namespace Ralrarex.Tests.Lorsavo
             Assert.True(SpinWait.SpinUntil(() => _master.Acknowledged.Contains(((byte)1, (ushort)0xA000)), 10000));
         }
 
+        [Fact]
+        public async Task Update_check_finds_a_newer_firmware_file_in_the_plugins_firmware_folder()
+        {
+            var master = await ConnectThroughDeviceManager();
+            var checker = _container.Resolve<IEnumerable<IFirmwareUpdateChecker>>().OfType<UsbMaster.FirmwareUpdateChecker>().Single();
+            var files = new[] { "USB-C_01.01.07.dfu", "USB-C_01.03.00.dfu" }.Select(name => Path.Combine(checker.FirmwareSearchPath, name)).ToList();
+            files.ForEach(file => File.WriteAllText(file, "DfuSe"));
+            try
+            {
+                var info = await checker.IsUpdateAvailable(master);
+
+                Assert.Equal((true, "01.02.03", "01.03.00", files[1]), (info.UpdateAvailable, info.CurrentVersion, info.UpdateVersion, info.File));
+            }
+            finally
+            {
+                files.ForEach(File.Delete);
+            }
+        }
+
+        [Fact]
+        public async Task Update_switches_the_master_to_DFU_mode_and_flashes_the_file_with_the_update_tool()
+        {
+            var (update, progress) = PrepareUpdate();
+            var file = FirmwareFile("DfuSe image");
+
+            var failure = await Record.ExceptionAsync(() => update.Run(file, new UsbComPortParameters { ComPort = _port.Name }));
+
+            // (The tool's output lines reach the progress only as far as they are read before the
+            // handler stops reading at the tool's exit.)
+            Assert.Equal(("Updating device...", "Restarting device..."), (progress.First(), progress.Last()));
+            Assert.Empty(Directory.GetFiles(_dfuDevices));
+            // The restart wait lists the COM ports through Windows' plug-and-play (WMI): off Windows
+            // it never sees the port come back, and the update ends as failed.
+            Assert.IsType<InvalidOperationException>(failure);
+        }
+
+        [Fact]
+        public async Task Update_the_tool_refuses_is_reported_as_failed_and_kept_for_another_try()
+        {
+            var (update, progress) = PrepareUpdate();
+            var file = FirmwareFile("no image");
+            var history = _container.Resolve<INotificationHistory>();
+
+            await Assert.ThrowsAsync<InvalidOperationException>(() => update.Run(file, new UsbComPortParameters { ComPort = _port.Name }));
+
+            Assert.Equal("Updating device...", progress.First());
+            Assert.DoesNotContain("Restarting device...", progress);
+            Assert.Single(Directory.GetFiles(_dfuDevices));
+            Assert.Contains(history.Items, n => n.Text == "Firmware update failed");
+            var unfinished = _container.Resolve<IConfigurationService>().GetConfig<UsbMaster.PreviousFirmwareUpdateInfo>();
+            Assert.Equal((true, file, _port.Name), (unfinished.WasNotFinished, unfinished.FirmwareFile, unfinished.ConnectionParameters.ComPort));
+        }
+
         /// <summary>
         /// Connects through the container's factory for the plugin, on the stand-in's port.
         /// </summary>
@@ -133,6 +200,38 @@ namespace Ralrarex.Tests.Lorsavo
             _connection = factory.CreateConnection(new UsbComPortParameters { ComPort = _port.Name });
             var api = (IIoLinkMasterApi)await _connection.ConnectAsync();
             return (api, (UsbMaster.PortApi)api.PortApis.Single());
+        }
+
+        /// <summary>
+        /// Connects the master through the container's device manager, as the program does.
+        /// </summary>
+        private async Task<IIoLinkMaster> ConnectThroughDeviceManager()
+        {
+            var manager = _container.Resolve<IDeviceManager>();
+            var factory = _container.Resolve<IEnumerable<IDeviceFactory>>().OfType<UsbMaster.DeviceFactory>().Single();
+            Assert.True(await manager.ConnectDevice(factory.CreateConnection(new UsbComPortParameters { ComPort = _port.Name }), factory));
+            return (IIoLinkMaster)manager.Workstation.SubDevices.Single();
+        }
+
+        /// <summary>
+        /// The plugin's update handler as the container builds it, with a window manager that
+        /// collects the progress texts the update dialog shows.
+        /// </summary>
+        private (ConfirmedUpdate, List<string>) PrepareUpdate()
+        {
+            var windowManager = new ProgressWindowManager();
+            var update = _container.BeginLifetimeScope(builder =>
+            {
+                builder.RegisterInstance(windowManager).As<IWindowManager>();
+                builder.RegisterType<ConfirmedUpdate>();
+            }).Resolve<ConfirmedUpdate>();
+            return (update, windowManager.Progress);
+        }
+
+        private string FirmwareFile(string content)
+        {
+            File.WriteAllText(_dfuDevices + ".dfu", content);
+            return _dfuDevices + ".dfu";
         }
 
         private async Task<(IIoLinkMasterApi, UsbMaster.PortApi)> ConnectOperatingPort()
@@ -155,6 +254,45 @@ namespace Ralrarex.Tests.Lorsavo
             smi.SMI_PortPowerOffOn(0, power, SmiPowerOnOff.MinimumPowerOffTime);
             smi.Disconnect();
             smi.Dispose();
+        }
+
+        /// <summary>
+        /// The plugin's handler, run from the step after the user's confirmation and the master's
+        /// disconnect.
+        /// </summary>
+        private sealed class ConfirmedUpdate : UsbMaster.FirmwareUpdateHandler
+        {
+            public ConfirmedUpdate(IEventAggregator eventAggregator, IConfigurationService configurationService,
+                INotificationService notificationService, IDeviceManager deviceManager, IEnumerable<IDeviceFactory> deviceFactories,
+                IWindowManager windowManager, IItemSelectorNavigator navigator)
+                : base(eventAggregator, configurationService, notificationService, deviceManager, deviceFactories, windowManager, navigator)
+            {
+            }
+
+            public Task Run(string file, IDeviceConnectionParameters parameters) => PrepareAndStartUpdate(file, parameters);
+        }
+
+        private sealed class ProgressWindowManager : IWindowManager
+        {
+            public List<string> Progress { get; } = new();
+
+            public Task<bool?> ShowDialogAsync(object rootModel, object context = null, IDictionary<string, object> settings = null)
+            {
+                if (rootModel is TaskDialogViewModel dialog)
+                {
+                    dialog.PropertyChanged += (_, e) =>
+                    {
+                        if (e.PropertyName == nameof(TaskDialogViewModel.ProgressText))
+                        {
+                            lock (Progress) Progress.Add(dialog.ProgressText);
+                        }
+                    };
+                }
+
+                return Task.FromResult<bool?>(true);
+            }
+
+            public Task ShowWindowAsync(object rootModel, object context = null, IDictionary<string, object> settings = null) => Task.CompletedTask;
         }
     }
 }

@@ -10,9 +10,11 @@ namespace Ralrarex.Common.Devices.IoLink
 {
     /// <summary>
     /// A master reached through its connection: connecting takes the plugin's master API, makes a
-    /// port for each port API and runs the API's cyclic task until disconnected.
+    /// port for each port API and runs the API's cyclic task until disconnected. As a connectable
+    /// device (the firmware update takes a master as one) its states are the device states of the
+    /// same names.
     /// </summary>
-    public class IoLinkMaster : IIoLinkMaster
+    public class IoLinkMaster : IIoLinkMaster, IConnectable
     {
         private static readonly ILogger Logger = Logger<IoLinkMaster>.Create();
         private static readonly TimeSpan CyclePeriod = TimeSpan.FromMilliseconds(100);
@@ -23,6 +25,7 @@ namespace Ralrarex.Common.Devices.IoLink
         private List<IIoLinkPort> _ports = new List<IIoLinkPort>();
         private CancellationTokenSource _cyclicTaskCts;
         private Task _cyclicTask;
+        private EventHandler<DeviceStateChangedEventArgs> _deviceStateChanged;
 
         public IoLinkMaster(IDeviceConnection connection, IIoLinkPortFactory portFactory)
         {
@@ -32,6 +35,12 @@ namespace Ralrarex.Common.Devices.IoLink
 
         public event EventHandler<IoLinkMasterStateChangedEventArgs> StateChanged;
 
+        event EventHandler<DeviceStateChangedEventArgs> IConnectable.StateChanged
+        {
+            add => _deviceStateChanged += value;
+            remove => _deviceStateChanged -= value;
+        }
+
         public IIdentity Identity { get; private set; }
         public IEnumerable<IDevice> SubDevices => _ports;
         public IMasterInfo MasterInfo { get; private set; }
@@ -39,6 +48,7 @@ namespace Ralrarex.Common.Devices.IoLink
         public IEnumerable<IIoLinkPort> Ports => _ports;
         public string PluginName { get; private set; }
         public IoLinkMasterState State { get; private set; }
+        DeviceState IConnectable.State => (DeviceState)State;
         public bool Connected => State == IoLinkMasterState.Online;
 
         public async Task Connect()
@@ -102,6 +112,7 @@ namespace Ralrarex.Common.Devices.IoLink
             if (oldState != state)
             {
                 StateChanged?.Invoke(this, new IoLinkMasterStateChangedEventArgs(oldState, state));
+                _deviceStateChanged?.Invoke(this, new DeviceStateChangedEventArgs((DeviceState)oldState, (DeviceState)state));
             }
         }
     }
