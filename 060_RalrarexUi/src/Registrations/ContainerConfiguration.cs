@@ -81,10 +81,22 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.AddOns.Catalog.Installer(),
+            new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.AxMulti.Installer(),
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings,
+        IEnumerable<PluginInstaller> pluginInstallers = null)
+    {
+        return Build(pathConfiguration, appSettings, CreatePluginInstallers());
+    }
+
+    /// <summary>
+    /// The container with the given plugins' installers.
+    /// </summary>
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers)
     {
         var builder = new ContainerBuilder();
 
@@ -104,7 +116,8 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in CreatePluginInstallers())
+        foreach (var installer in pluginInstallers)
+        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);
@@ -235,6 +248,7 @@ public static class ContainerConfiguration
         builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<LorsavoUriService>().As<Common.Services.LorsavoUri.ILorsavoUriService>().SingleInstance();
         builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();
