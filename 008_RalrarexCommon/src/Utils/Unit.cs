@@ -310,6 +310,9 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("km/h")]
+        KilometersPerHour,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -332,7 +335,9 @@ namespace Ralrarex.Common.Utils
         Unknown = None,
         [Description("")]
         NoUnit = None,
+        /// <summary>
         /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
         [Description("V")]
@@ -345,5 +350,18 @@ namespace Ralrarex.Common.Utils
         [Title("Current")]
         [Description("mA")]
         MilliAmpere = Milliampere,
+        /// <summary>
+        /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
+        /// <see cref="Millisecond"/> and <see cref="Decibel"/>.
+        /// </summary>
+        [Description("%")]
+        Percent = Percentage,
+        [Description("")]
+        NoUnits = None,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        Milliseconds = Millisecond,
+        [Description("dB")]
+        dB = Decibel,
     }
 }

@@ -84,6 +84,7 @@ public static class ContainerConfiguration
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.Sensors.R600V.Installer(),
         };
     }
 
