@@ -83,6 +83,7 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Elnero.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
