@@ -310,6 +310,11 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        /// <summary>
+        /// The unit the analog module plugins give a channel that measures nothing (inactive).
+        /// </summary>
+        [Description("")]
+        Unknown,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -326,7 +331,8 @@ namespace Ralrarex.Common.Utils
         Hours = Hour,
 
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
+        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -340,5 +346,11 @@ namespace Ralrarex.Common.Utils
         [Title("Current")]
         [Description("mA")]
         MilliAmpere = Milliampere,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreeCelsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreeFahrenheit = Fahrenheit,
     }
 }

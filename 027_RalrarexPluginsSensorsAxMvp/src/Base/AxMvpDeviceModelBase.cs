@@ -13,7 +13,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Plugins.Sensors.AxMvp.Parameters.Diagnosis;
 
-namespace Ralrarex.Plugins.Sensors.AxMvp.Base;
+namespace Ralrarex.Plugins.Sensors.AxMvp;
 
 /// <summary>
 /// Holds the commands, parameters and validator shared by every AxMvp device model.

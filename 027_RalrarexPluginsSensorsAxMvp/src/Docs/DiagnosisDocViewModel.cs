@@ -1,4 +1,3 @@
-using Ralrarex.Common.Helpers;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -25,7 +24,7 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Docs
         /// </summary>
         public override int SortingIndex { get; } = 3;
 
-        public override string DisplayName { get; } = DocTitles.Diagnosis;
+        public override string DisplayName => DocTitles.Diagnosis;
 
         public override bool IsAssociatedWithItem(IAssociableItem item)
         {

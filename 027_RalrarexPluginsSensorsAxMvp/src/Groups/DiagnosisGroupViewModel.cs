@@ -1,4 +1,3 @@
-using Ralrarex.Common.Helpers;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
@@ -6,12 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.DeviceStatus;
 using Ralrarex.Plugins.Sensors.AxMvp.Docs;
-using Ralrarex.Plugins.Sensors.AxMvp.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.AxMvp.Parameters;
 using Ralrarex.Plugins.Sensors.AxMvp.Parameters.Diagnosis;
-using Ralrarex.Plugins.Sensors.AxMvp.Parameters.DiagnosisStates;
+using static Ralrarex.Plugins.Sensors.AxMvp.Parameters.DiagnosisStates;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
@@ -42,12 +39,12 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Groups
             _resetSectionConfiguration = resetSectionConfiguration;
         }
 
-        public override string DisplayName { get; } = GroupTitles.Diagnosis;
+        public override string DisplayName => GroupTitles.Diagnosis;
 
         /// <summary>
         /// The index orders this group among the groups attached to the same document.
         /// </summary>
-        public override int SortingIndex { get; } = 0;
+        public override int SortingIndex => 0;
 
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {

@@ -1,14 +1,9 @@
-using Ralrarex.Common.Helpers;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Numeric.Float;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.DeviceStatus;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.FailureState;
 using Ralrarex.Plugins.Sensors.AxMvp.Docs.Bases;
 using Ralrarex.Plugins.Sensors.AxMvp.Parameters;
-using Ralrarex.Visuals.DashboardContent.DeviceGroup;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Caliburn.Micro;
@@ -26,10 +21,10 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Groups
         {
         }
 
-        public override string DisplayName { get; } = GroupTitles.GeneralSettings;
+        public override string DisplayName => GroupTitles.GeneralSettings;
 
 
-        public override int SortingIndex { get; } = 0;
+        public override int SortingIndex => 0;
 
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {

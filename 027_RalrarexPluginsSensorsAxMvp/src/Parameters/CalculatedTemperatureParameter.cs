@@ -5,9 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Windows.ControlCenterScope.ModificationParameter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Devices.Mapping.RootValueTypes;
-using Ralrarex.Common.SensorPlugin.PluginApi.DeviceDataAccess;
 
 namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters;
 
@@ -15,6 +12,20 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters;
 /// Value of channel X1 is computed from that channel's analog mode and the shared temperature
 /// format, not read from a single device variable.
 /// </summary>
+public class CalculatedTemperatureX0Parameter : CalculatedTemperatureParameterBase
+{
+    public CalculatedTemperatureX0Parameter(CalculatedFloatParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new CalculatedFloatParameterBuilder<CalculatedTemperatureX0Parameter>()
+            .WithSourceParameter<IAnalogModeX0Parameter>()
+            .WithSourceParameter<ITemperatureFormatParameter>();
+    }
+}
+
 public class CalculatedTemperatureX1Parameter : CalculatedTemperatureParameterBase
 {
     public CalculatedTemperatureX1Parameter(CalculatedFloatParameter parameter) : base(parameter)

@@ -8,9 +8,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Windows.ControlCenterScope.ModificationParameter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Devices.Mapping.RootValueTypes;
-using Ralrarex.Common.SensorPlugin.PluginApi.DeviceDataAccess;
 
 namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters;
 

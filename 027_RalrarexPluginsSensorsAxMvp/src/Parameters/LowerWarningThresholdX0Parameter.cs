@@ -4,8 +4,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Devices.Mapping.RootValueTypes;
-using Ralrarex.Common.SensorPlugin.PluginApi.DeviceDataAccess;
 
 namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters;
 public class LowerWarningThresholdX0Parameter : LongParameterDecoratorBase, ILowerWarningThresholdX0Parameter

@@ -81,6 +81,7 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.Sensors.AxMvp.Installer(),
         };
     }
 

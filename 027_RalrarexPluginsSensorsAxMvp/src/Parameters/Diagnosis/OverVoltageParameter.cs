@@ -1,4 +1,3 @@
-using Ralrarex.Plugins.Sensors.AxMvp.Resources;
 using Ralrarex.Visuals;
 using System.Windows;
 using System.Collections.Generic;
@@ -6,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Contracts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters.Diagnosis

@@ -57,6 +57,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             return builder;
         }
 
+        /// <summary>
+        /// A scaled value the function maps to NaN (an out-of-range or inactive reading) is shown
+        /// as no value.
+        /// </summary>
+        public static IDeviceSignalBuilder WithNaNThresholdForScaledValue(this IDeviceSignalBuilder builder, Func<double, double> setScaledValueNaNIfOutOfRangeFunc)
+        {
+            Numeric(builder).SetScaledValueNaNIfOutOfRangeFunc = setScaledValueNaNIfOutOfRangeFunc;
+            return builder;
+        }
+
         public static IDeviceSignalBuilder WithParameterBasedConverter(this IDeviceSignalBuilder builder, IParameterBasedValueConverter<double> converter)
         {
             Numeric(builder).SetParameterBasedNumericValueConverter(converter);

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
+
+/// <summary>
+/// Device model key and typed access for <see cref="MeasurementValueX3Signal"/>.
+/// </summary>
+public interface IMeasurementValueX3Signal : INumericSignal
+{
+}

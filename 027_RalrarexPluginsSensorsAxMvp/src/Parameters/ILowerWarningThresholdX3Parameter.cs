@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="LowerWarningThresholdX3Parameter"/>.
+/// </summary>
+public interface ILowerWarningThresholdX3Parameter : ILongParameter
+{
+}
