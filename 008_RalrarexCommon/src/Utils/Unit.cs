@@ -310,11 +310,6 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
-        /// <summary>
-        /// The unit the analog module plugins give a channel that measures nothing (inactive).
-        /// </summary>
-        [Description("")]
-        Unknown,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -329,6 +324,14 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the optical sensor plugins give <see cref="None"/>.
+        /// </summary>
+        [Description("")]
+        Unknown = None,
+        [Description("")]
+        NoUnit = None,
 
         /// <summary>
         /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,

@@ -75,18 +75,28 @@ public static class ContainerConfiguration
         return new PluginInstaller[]
         {
             new Plugins.Devices.Ixxat.Installer(),
+            new Plugins.IoLinkMasters.Lorsavo.Installer(),
             new Plugins.IoLinkMasters.Belden.Installer(),
             new Plugins.IoLinkMasters.CMxxx.Installer(),
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.AddOns.Catalog.Installer(),
+            new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
         };
     }
 
-    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings,
-        IEnumerable<PluginInstaller> pluginInstallers = null)
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    {
+        return Build(pathConfiguration, appSettings, CreatePluginInstallers());
+    }
+
+    /// <summary>
+    /// The container with the given plugins' installers.
+    /// </summary>
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers)
     {
         var builder = new ContainerBuilder();
 
@@ -106,7 +116,7 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in pluginInstallers ?? CreatePluginInstallers())
+        foreach (var installer in pluginInstallers)
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);
@@ -237,6 +247,7 @@ public static class ContainerConfiguration
         builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<LorsavoUriService>().As<Common.Services.LorsavoUri.ILorsavoUriService>().SingleInstance();
         builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();

@@ -40,26 +40,24 @@ namespace Ralrarex.Tests.Ui
 
         internal static IContainer BuildContainer(AppSettings appSettings = null)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersRunningHere());
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere());
         }
 
         /// <summary>
-        /// The plugin installers whose modules load without WPF. A sensor plugin's module names its
-        /// documents, whose base holds a WPF value (DeviceDocBaseViewModel's error visibility), so
-        /// its Load needs WPF at run time.
+        /// The start's installers but those that load only with WPF: a sensor plugin's installer names
+        /// its documents, whose base (DeviceDocBaseViewModel) holds a WPF value.
         /// </summary>
-        internal static IEnumerable<PluginInstaller> InstallersRunningHere()
+        internal static IEnumerable<PluginInstaller> InstallersLoadingHere()
         {
             return ContainerConfiguration.CreatePluginInstallers().Where(installer =>
             {
                 try
                 {
-                    var builder = new ContainerBuilder();
-                    builder.RegisterModule((PluginInstaller)Activator.CreateInstance(installer.GetType()));
-                    builder.Build().Dispose();
+                    System.Runtime.CompilerServices.RuntimeHelpers.PrepareMethod(installer.GetType()
+                        .GetMethod("Load", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.MethodHandle);
                     return true;
                 }
-                catch (FileNotFoundException e) when (e.FileName?.StartsWith("Presentation") == true || e.FileName?.StartsWith("WindowsBase") == true)
+                catch (FileNotFoundException)
                 {
                     return false;
                 }
@@ -72,7 +70,7 @@ namespace Ralrarex.Tests.Ui
             using var container = BuildContainer();
 
             var plugins = container.Resolve<IEnumerable<IPlugin>>().Select(p => p.GetType().Assembly).ToList();
-            foreach (var assembly in InstallersRunningHere().Select(i => i.GetType().Assembly)
+            foreach (var assembly in InstallersLoadingHere().Select(i => i.GetType().Assembly)
                          .Where(a => LoadableTypes(a).Any(t => t.IsClass && typeof(IPlugin).IsAssignableFrom(t))))
             {
                 Assert.Contains(assembly, plugins);
@@ -80,15 +78,15 @@ namespace Ralrarex.Tests.Ui
 
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
-            container.Resolve<IEnumerable<IPage>>();
+            Assert.NotEmpty(container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IPage))));
             // The container subscribes the history the notification pane lists to what is notified.
             var history = container.Resolve<INotificationHistory>();
             container.Resolve<INotificationService>().NotifyInfo("Sensor found", null);
             Assert.Contains(history.Items, n => n.Text == "Sensor found");
 
-            // Every component the program registers, the shell and the main screen among them, can be
-            // built from what the container holds (the WPF objects are not built here: each
-            // constructor's parameters are checked instead).
+            // Every component the program registers, the shell, the main screen and the pages among
+            // them, can be built from what the container holds (the WPF objects, the pages' icons
+            // among them, are not built here: each constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))

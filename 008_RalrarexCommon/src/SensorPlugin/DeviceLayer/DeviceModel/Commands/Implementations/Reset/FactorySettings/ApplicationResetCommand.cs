@@ -1,18 +1,24 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
-
-/// <summary>
-/// The IO-Link application reset: system command 129 (0x81) on V_SystemCommand.
-/// </summary>
-public class ApplicationResetCommand(IDeviceCommand command) : CommandDecoratorBase(command), IApplicationResetCommand, IBasicResetCommand
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings
 {
-    public static IDeviceCommandBuilder GetBuilder()
+    /// <summary>
+    /// Decorates a device command. GetBuilder writes the IO-Link system command 129 (application
+    /// reset) to V_SystemCommand and notifies the user.
+    /// </summary>
+    public class ApplicationResetCommand : CommandDecoratorBase, IApplicationResetCommand, IBasicResetCommand
     {
-        return new DeviceCommandBuilder<ApplicationResetCommand>()
-            .WithTitle("Application reset")
-            .WithValue(129)
-            .WithVariableId("V_SystemCommand")
-            .WithUserNotify();
+        public ApplicationResetCommand(IDeviceCommand command) : base(command)
+        {
+        }
+
+        public static IDeviceCommandBuilder GetBuilder()
+        {
+            return new DeviceCommandBuilder<ApplicationResetCommand>()
+                .WithTitle("Application reset")
+                .WithValue(129)
+                .WithVariableId("V_SystemCommand")
+                .WithUserNotify();
+        }
     }
 }
