@@ -358,7 +358,8 @@ namespace Ralrarex.Common.Utils
         IntensityGrayLevel = None,
 
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
+        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -372,6 +373,12 @@ namespace Ralrarex.Common.Utils
         [Title("Current")]
         [Description("mA")]
         MilliAmpere = Milliampere,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreeCelsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreeFahrenheit = Fahrenheit,
         /// <summary>
         /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
         /// <see cref="Millisecond"/> and <see cref="Decibel"/>.

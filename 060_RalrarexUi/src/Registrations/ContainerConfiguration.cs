@@ -87,6 +87,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
+            new Plugins.Sensors.AxMvp.Installer(),
         };
     }
 
