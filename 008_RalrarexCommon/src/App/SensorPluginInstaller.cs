@@ -20,12 +20,12 @@ namespace Ralrarex.Common.App
         /// </summary>
         protected void RegisterSensorCommons(ContainerBuilder builder)
         {
-            builder.RegisterAssemblyTypes(ThisAssembly)
+            builder.RegisterAssemblyTypes(GetType().Assembly)
                 .Where(t => !t.IsAbstract && typeof(IPage).IsAssignableFrom(t))
                 .As<IPage>()
                 .SingleInstance();
 
-            builder.RegisterAssemblyTypes(ThisAssembly)
+            builder.RegisterAssemblyTypes(GetType().Assembly)
                 .Where(t => !t.IsAbstract && typeof(IDocViewModel).IsAssignableFrom(t))
                 .As<IDocViewModel>()
                 .SingleInstance();

@@ -11,7 +11,6 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.FeatureToggles;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Tests.Common;
 using Ralrarex.Ui.Registrations;
 using Ralrarex.Ui.ViewModels;
@@ -57,11 +56,11 @@ namespace Ralrarex.Tests.Ui
 
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
-            container.Resolve<IEnumerable<IPage>>();
 
-            // Every component the program registers, the shell and the main screen among them, can be
-            // built from what the container holds (the WPF objects are not built here: each
-            // constructor's parameters are checked instead).
+            // Every component the program registers, the shell, the main screen and the pages among
+            // them, can be built from what the container holds (the WPF objects are not built here:
+            // each constructor's parameters are checked instead; a sensor plugin's device page takes
+            // the core services, whose resource manager is WPF's).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))

@@ -42,7 +42,6 @@ public abstract class DeviceDocBaseViewModel<TDeviceModel>(IDeviceModelManager d
     protected ISensor _assignedSensor;
 
     private string _errorMessage;
-    private Visibility _errorVisibility = Visibility.Hidden;
 
     /// <summary>
     /// Bound by the view. Adds and clears go through the UI thread because the WPF collection must
@@ -61,15 +60,15 @@ public abstract class DeviceDocBaseViewModel<TDeviceModel>(IDeviceModelManager d
         protected set
         {
             Set(ref _errorMessage, value);
-            ErrorVisibility = string.IsNullOrEmpty(_errorMessage) ? Visibility.Hidden : Visibility.Visible;
+            NotifyOfPropertyChange(nameof(ErrorVisibility));
         }
     }
 
-    public Visibility ErrorVisibility
-    {
-        get => _errorVisibility;
-        protected set => Set(ref _errorVisibility, value);
-    }
+    /// <summary>
+    /// Follows the error message (kept in no field of a WPF type, so a document's type loads
+    /// where WPF does not run: the plugins' installers name their documents).
+    /// </summary>
+    public Visibility ErrorVisibility => string.IsNullOrEmpty(_errorMessage) ? Visibility.Hidden : Visibility.Visible;
 
     public PendingChangesViewModel PendingChangesViewModel { get; private set; }
 
