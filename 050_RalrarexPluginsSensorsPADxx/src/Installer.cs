@@ -1,11 +1,9 @@
 using Autofac;
 using Ralrarex.Common.App;
-using Ralrarex.Common.SensorPlugin.Base;
 using Ralrarex.Plugins.Sensors.PADxx.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
-using Ralrarex.Visuals.SensorPlugin.Utils.HelpTips;
 
 namespace Ralrarex.Plugins.Sensors.PADxx
 {
@@ -40,6 +38,12 @@ namespace Ralrarex.Plugins.Sensors.PADxx
             // associatedDocTypes list.
             RegisterGroupContentViewModelWithDocDependency<ConditionDataGroupViewModel, DeviceDocBaseViewModel<IPADxxDeviceModel>>(
                 builder);
+
+            // The plugin's own groups, each naming the docs it is shown beside.
+            RegisterGroupContentViewModelFor<Groups.LeftPane.Switch1GroupViewModel>(builder);
+            RegisterGroupContentViewModelFor<Groups.LeftPane.Switch2GroupViewModel>(builder);
+            RegisterGroupContentViewModelFor<Groups.LeftPane.StatusMenuGroupViewModel>(builder);
+            RegisterGroupContentViewModelFor<Groups.RightPane.MeasurementGroup.MeasurementGroupViewModel>(builder);
         }
     }
 }

@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Amplitude;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
@@ -25,6 +24,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
+using Ralrarex.Plugins.Sensors.PADxx.SpecificParameters;
 
 namespace Ralrarex.Plugins.Sensors.PADxx;
 
@@ -135,6 +135,6 @@ public abstract class PADxxDeviceModelBase : DeviceModelBase, IPADxxDeviceModel
     protected override void AttachValidators()
     {
         // This is the only validator, the description-version check.
-        _ = AttachValidator(new IoddValidator(1, 0, 0));
+        AttachValidator(new IoddValidator(1, 0, 0));
     }
 }

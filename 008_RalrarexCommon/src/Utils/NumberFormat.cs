@@ -117,6 +117,19 @@ namespace Ralrarex.Common.Utils
         Hexlike = HexaDecimal,
 
         /// <summary>
+        /// The formats the PADxx plugin names for its measurement value (scaled by 0.1, so one
+        /// decimal) and its accumulated value (no format the code shows: the default one).
+        /// </summary>
+        MI5346_21 = OneDecimal,
+
+        MI0958_21 = Default,
+
+        /// <summary>
+        /// Decimals with their trailing zeros kept, as the PADxx switch values show them: one.
+        /// </summary>
+        WithDecimalsAndTrailingZeros = OneDecimal,
+
+        /// <summary>
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>

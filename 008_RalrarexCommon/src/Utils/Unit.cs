@@ -247,6 +247,8 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("m³")]
         VolumeInCubicMeter,
+        [Description("mg/m³")]
+        Mg_Per_M3,
         /// <summary>
         /// FrequencyInHz has the same "Hz" symbol as Hertz, so mapping a symbol back to a unit
         /// cannot tell these two apart.

@@ -1,9 +1,10 @@
 using System.Windows.Media;
 
-using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Plugins.Sensors.PADxx.SpecificParameters
 {
@@ -11,7 +12,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.SpecificParameters
     /// Wraps the LED status state parameter so the side pane can find it through
     /// ILedStatusParameter.
     /// </summary>
-    public class LedStatusParameter : StateParameterDecoratorBase, ILedStatusParameter
+    public class LedStatusParameter : LongParameterDecoratorBase, ILedStatusParameter
     {
         /// <summary>
         /// Enum order matches the device codes minus one, so White is 0 and code 1.
@@ -37,7 +38,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.SpecificParameters
         private const string LedYellowString = "#FFFFFF00";
         private const string LedOrangeString = "#FFFFA500";
 
-        public LedStatusParameter(StateParameter parameter)
+        public LedStatusParameter(LongParameter parameter)
             : base(parameter)
         {
         }
@@ -46,7 +47,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.SpecificParameters
         {
             // Codes 1 to 8 on variable V_LEDStatus, subindex 3, map to the colours below; the
             // value is polled every 1000 ms.
-            return new StateParameterBuilder<LedStatusParameter>()
+            return new LongParameterBuilder<LedStatusParameter>()
                 .WithVariableId("V_LEDStatus")
                 .WithSubIndex(3)
                 .WithUpdateIntervalMs(1000)

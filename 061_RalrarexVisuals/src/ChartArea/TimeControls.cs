@@ -11,5 +11,11 @@ public enum TimeControls
     None = 0,
     IsPaused = 1,
     XAxisMaxRange = 2,
-    All = IsPaused | XAxisMaxRange
+    All = IsPaused | XAxisMaxRange,
+
+    /// <summary>
+    /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
+    /// </summary>
+    Start = XAxisMaxRange,
+    Stop = XAxisMaxRange
 }

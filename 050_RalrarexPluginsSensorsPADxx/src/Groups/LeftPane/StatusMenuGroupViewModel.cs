@@ -7,7 +7,6 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Plugins.Sensors.PADxx.Docs.Bases;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Amplitude;
 
 namespace Ralrarex.Plugins.Sensors.PADxx.Groups.LeftPane
 {

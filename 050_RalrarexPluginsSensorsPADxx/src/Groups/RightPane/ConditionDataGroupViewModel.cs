@@ -5,9 +5,10 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Common.SensorPlugin;
+using TitleTemplates = Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Variable;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.PADxx.SpecificParameters;
 
@@ -26,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane
         public override int SortingIndex => 2;
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Shown only for documents of a PADxx device model, regardless of the selected item.
             return doc is DeviceDocBaseViewModel<IPADxxDeviceModel>;

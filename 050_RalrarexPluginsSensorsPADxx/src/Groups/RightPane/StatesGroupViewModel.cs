@@ -3,12 +3,15 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Common.SensorPlugin;
+using TitleTemplates = Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Variable;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
 using Ralrarex.Plugins.Sensors.PADxx.SpecificParameters;
 
@@ -29,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DeviceDocBaseViewModel<IPADxxDeviceModel>;
         }

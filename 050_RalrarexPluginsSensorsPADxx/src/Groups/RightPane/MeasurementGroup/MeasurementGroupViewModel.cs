@@ -46,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane.MeasurementGroup
 
             AddComponent(
                 new DeviceGroupTextAndTextBlockSignalViewModel(
-                    DeviceModel.GetSignal<IMeasurementValueSignal>(), highlightIfChanged: true));            
+                    DeviceModel.GetSignal<IMeasurementValueSignal>(), boldValueText: true));            
         }
     }
 }

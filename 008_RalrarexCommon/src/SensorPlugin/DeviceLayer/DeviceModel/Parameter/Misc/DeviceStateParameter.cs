@@ -65,6 +65,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             AlarmAsicWriteError = 11,
             [Description("System alarm")]
             SystemAlarm = 12,
+
+            /// <summary>
+            /// The names plugins give the NE 107 states (PADxx).
+            /// </summary>
+            [Description("Device is OK")]
+            Normal = DeviceIsOk,
+            [Description("Out of specification")]
+            OutOfDeviceSpecification = OutOfSpecification,
+            [Description("Functional check")]
+            CheckFunction = FunctionalCheck,
+            [Description("Maintenance required")]
+            Maintenance = MaintenanceRequired,
         }
     }
 }
