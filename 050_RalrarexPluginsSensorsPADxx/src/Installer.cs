@@ -38,12 +38,6 @@ namespace Ralrarex.Plugins.Sensors.PADxx
             // associatedDocTypes list.
             RegisterGroupContentViewModelWithDocDependency<ConditionDataGroupViewModel, DeviceDocBaseViewModel<IPADxxDeviceModel>>(
                 builder);
-
-            // The plugin's own groups, each naming the docs it is shown beside.
-            RegisterGroupContentViewModelFor<Groups.LeftPane.Switch1GroupViewModel>(builder);
-            RegisterGroupContentViewModelFor<Groups.LeftPane.Switch2GroupViewModel>(builder);
-            RegisterGroupContentViewModelFor<Groups.LeftPane.StatusMenuGroupViewModel>(builder);
-            RegisterGroupContentViewModelFor<Groups.RightPane.MeasurementGroup.MeasurementGroupViewModel>(builder);
         }
     }
 }

@@ -303,6 +303,15 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("")]
         NotDefinedByUnitCode26,
+        /// <summary>
+        /// Units the J1939 data items name: a percentage of a voltage and two accelerations.
+        /// </summary>
+        [Description("%")]
+        VoltagePercent,
+        [Description("m/s²")]
+        MeterPerSquareSecond,
+        [Description("mm/s²")]
+        MilliMeterPerSquareSecond,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -317,5 +326,26 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the optical sensor plugins give <see cref="None"/>.
+        /// </summary>
+        [Description("")]
+        Unknown = None,
+        [Description("")]
+        NoUnit = None,
+        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V = Volt,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        mA = Milliampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MilliAmpere = Milliampere,
     }
 }
