@@ -16,5 +16,11 @@ public enum TimeControls
     /// <summary>
     /// The name the O500 plugin gives the pause of its bound charts.
     /// </summary>
-    PauseSwitch = IsPaused
+    PauseSwitch = IsPaused,
+
+    /// <summary>
+    /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
+    /// </summary>
+    Start = XAxisMaxRange,
+    Stop = XAxisMaxRange
 }
