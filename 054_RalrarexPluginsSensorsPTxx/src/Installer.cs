@@ -1,11 +1,8 @@
 using Ralrarex.Common.App;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enums;
 using Ralrarex.Plugins.Sensors.PTxx.Docs;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Flex;
-using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.FlowEfficiency;
-using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Level;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Autofac;

@@ -1,4 +1,5 @@
-using Ralrarex.Common.Dal.MetaDataAccess;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.PropertyProviding;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Conversion;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -7,11 +8,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Integer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Diagnosis.Event;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Providing;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 using Ralrarex.Common.Utils;
@@ -63,8 +61,8 @@ namespace Ralrarex.Plugins.Sensors.PTxx
             {
                 UnitProvidingParameter = GetParameter<TemperatureUnitPropertyProvidingParameter>(),
                 VariableDecoratorFactory = decoratorFactory,
-                Unit = Unit.DegreeCelsius,
-                NumberFormat = NumberFormat.F1
+                Unit = Unit.Celsius,
+                NumberFormat = NumberFormat.OneDecimal
             };
 
             return AddItem(parameter);
@@ -80,8 +78,8 @@ namespace Ralrarex.Plugins.Sensors.PTxx
             {
                 return state switch
                 {
-                    DisplayControlValueParameter.States.TemperatureCelsius => Unit.DegreeCelsius,
-                    DisplayControlValueParameter.States.TemperatureFahrenheit => Unit.DegreeFahrenheit,
+                    DisplayControlValueParameter.States.TemperatureCelsius => Unit.Celsius,
+                    DisplayControlValueParameter.States.TemperatureFahrenheit => Unit.Fahrenheit,
                     DisplayControlValueParameter.States.TemperatureKelvin => Unit.Kelvin,
                     _ => Unit.None
                 };

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
@@ -42,9 +43,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.Celcius, "Output 1", BuildSignalId(DisplayControlValueParameter.States.Celcius, 1), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Farenheit, "Output 1", BuildSignalId(DisplayControlValueParameter.States.Farenheit, 1), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Kelvin, "Output 1", BuildSignalId(DisplayControlValueParameter.States.Kelvin, 1), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, "Output 1", BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 1), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, "Output 1", BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 1), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, "Output 1", BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 1), 1, Unit.None, NumberFormat.Integer)
                 });
         
         // Sub-index 2 here, 3 for configuration validity, 5 for the measurement and 6 for the
@@ -54,9 +55,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.Celcius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Celcius, 2), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Farenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Farenheit, 2), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Kelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Kelvin, 2), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 2), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 2), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 2), 1, Unit.None, NumberFormat.Integer)
                 });
         
         AttachSignal<ConfigurationValidStateSignal>()
@@ -64,9 +65,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.Celcius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Celcius, 3), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Farenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Farenheit, 3), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Kelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Kelvin, 3), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 3), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 3), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 3), 1, Unit.None, NumberFormat.Integer)
                 });
         
         // The measurement title comes from TitleSource.Display, unlike the other signals, which
@@ -76,9 +77,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.Celcius, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.Celcius, 5), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Farenheit, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.Farenheit, 5), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Kelvin, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.Kelvin, 5), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 5), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 5), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 5), 1, Unit.None, NumberFormat.Integer)
                 });
         
         AttachSignal<OutputCurrentSignal>()
@@ -86,9 +87,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.Celcius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Celcius, 6), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Farenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Farenheit, 6), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1),
-                    new(DisplayControlValueParameter.States.Kelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.Kelvin, 6), 1, Unit.SignalPowerOutput1, NumberFormat.Signed_1)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 6), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 6), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 6), 1, Unit.None, NumberFormat.Integer)
                 });
 
         // The signals above are attached before the ones the base class adds.
@@ -140,17 +141,17 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
 
         if (displayState is DisplayControlValueParameter.States)
         {
-            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.Celcius)
+            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.TemperatureCelsius)
             {
                 result = "PI_ProcessDataIn_" + SignalIdCelsius + "_SubIndex" + subIndex;
             }
                 
-            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.Farenheit)
+            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.TemperatureFahrenheit)
             {
                 result = "PI_ProcessDataIn_" + SignalIdFahrenheit + "_SubIndex" + subIndex;
             }
                 
-            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.Kelvin)
+            if ((DisplayControlValueParameter.States)displayState == DisplayControlValueParameter.States.TemperatureKelvin)
             {
                 result = "PI_ProcessDataIn_" + SignalIdKelvin + "_SubIndex" + subIndex;
             }

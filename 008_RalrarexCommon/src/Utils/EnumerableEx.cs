@@ -21,5 +21,21 @@ namespace Ralrarex.Common.Utils
         {
             return source == null || !source.Any();
         }
+
+        /// <summary>
+        /// True when the sequence holds exactly one element.
+        /// </summary>
+        public static bool IsSingle<T>(this IEnumerable<T> source)
+        {
+            return source.Take(2).Count() == 1;
+        }
+
+        /// <summary>
+        /// Each element with its position in the sequence.
+        /// </summary>
+        public static IEnumerable<(T Item, int Index)> WithIndex<T>(this IEnumerable<T> source)
+        {
+            return source.Select((item, index) => (item, index));
+        }
     }
 }

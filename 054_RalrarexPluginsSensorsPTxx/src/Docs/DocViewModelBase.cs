@@ -51,7 +51,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Docs
         /// Starts as Celsius only until UpdateDisplayControlParameter reads the device's display
         /// state during chart setup.
         /// </summary>
-        private Unit _currentUnit = Unit.C;
+        private Unit _currentUnit = Unit.Celsius;
 
         protected DocViewModelBase(IDeviceModelManager deviceModelManager, IChartAreaFactory chartAreaFactory)
             : base(deviceModelManager) => _chartAreaFactory = chartAreaFactory;

@@ -18,7 +18,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups
 		protected ViewModelWithDisplayControlParameterBase(IDeviceModel deviceModel)
 		{
 			// The device model must also be an IParameterContainer, or this cast throws.
-			_displayControlParameter = ((IParameterContainer)deviceModel).GetParameter<DisplayControlValueParameter>();
+			_displayControlParameter = ((Common.SensorPlugin.DeviceLayer.DeviceModel.IParameterContainer)deviceModel).GetParameter<DisplayControlValueParameter>();
 			_displayControlParameter.ValueChanged += DisplayControlParameterOnValueChanged;
 		}
 

@@ -1,7 +1,7 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Temperature;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.PTxx.Parameters;
@@ -22,6 +22,6 @@ public class CalculatedXrvLimiterParameterBase : CalculatedFloatParameterDecorat
 	protected float ConvertFromCelsius(float temperature)
 	{
 		var resultUnit = GetSourceParameter<IUnitSelectionStateParameter>().GetSelectedUnit();
-		return UnitConverter.ConvertUnit(temperature, Unit.DegCelsius, resultUnit);
+		return UnitConverter.ConvertUnit(temperature, Unit.Celsius, resultUnit);
 	}
 }

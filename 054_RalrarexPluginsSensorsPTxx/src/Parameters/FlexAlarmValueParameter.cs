@@ -4,7 +4,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.PTxx.Parameters;
@@ -21,9 +20,9 @@ public class FlexAlarmValueParameter : LongParameterDecoratorBase, IFlexAlarmVal
 		return new LongParameterBuilder<FlexAlarmValueParameter>()
 			.WithVariableId("Alarm Value")
 			.WithTitle("Alarm value")
-			.WithUnit(Unit.MA)
+			.WithUnit(Unit.Milliampere)
 			.WithFactor(0.001f)
-			.WithNumberFormat(NumberFormat.ExponentialC3)
+			.WithNumberFormat(NumberFormat.Scientific)
 			.WithMultipleLimits(new List<NumericLimiter>
 			{
 				new NumericLimiter(3.5, 4),

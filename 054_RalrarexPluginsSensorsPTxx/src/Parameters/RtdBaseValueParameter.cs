@@ -1,3 +1,4 @@
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
@@ -6,7 +7,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Parameters
 {
     public class RtdBaseValueParameter : LongParameterDecoratorBase, IRtdBaseValueParameter
     {
-        public RtdBaseValueParameter(ILongParameter parameter)
+        public RtdBaseValueParameter(LongParameter parameter)
             : base(parameter)
         {}
 

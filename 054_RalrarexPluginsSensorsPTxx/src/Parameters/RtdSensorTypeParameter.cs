@@ -1,3 +1,4 @@
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -7,7 +8,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Parameters
 {
     public class RtdSensorTypeParameter : LongParameterDecoratorBase, IRtdSensorTypeParameter
     {
-        public RtdSensorTypeParameter(ILongParameter parameter)
+        public RtdSensorTypeParameter(LongParameter parameter)
             : base(parameter)
         {}
 

@@ -107,7 +107,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         {
             var deviceSignalDescription =
                 _signalDescriptor.GetSignalPropertiesFor(_sourceSelectionParameter.ActualStateFlag);
-            Title = deviceSignalDescription.Name;
+            Title = deviceSignalDescription.Name ?? Title;
             Interval = deviceSignalDescription.IntervalMs;
             _signalId = deviceSignalDescription.SignalId;
             return deviceSignalDescription;

@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long
 {
     /// <summary>
     /// Exposes a long parameter's value changes as a stream of ints; each change pushes the freshly
@@ -14,11 +14,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     {
         protected readonly Subject<int> Subject = new Subject<int>();
         private readonly ILongParameter _longParameter;
+        private readonly Func<int, int> _valueMapper = value => value;
 
         public LongParameterObservable(ILongParameter longParameter)
         {
             _longParameter = longParameter;
             _longParameter.ValueChanged += LongParameter_ValueChanged;
+        }
+
+        /// <summary>
+        /// Observes a value derived from the parameter's (a number of rows from a selected mode).
+        /// </summary>
+        public LongParameterObservable(ILongParameter longParameter, Func<int, int> valueMapper) : this(longParameter)
+        {
+            _valueMapper = valueMapper;
         }
         public IDisposable Subscribe(IObserver<int> observer)
         {
@@ -42,7 +51,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         protected int GetValue()
         {
             // Truncates values outside the int range.
-            return (int) _longParameter.Value;
+            return _valueMapper((int) _longParameter.Value);
         }
         private void LongParameter_ValueChanged(object sender, ValueChangedEventArgs<object> e)
         {

@@ -145,6 +145,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
             // Factor is read at each scaling call, so a new factor also applies to a signal that
             // is already assigned.
             Factor = numericDescription.Factor;
+            Unit = numericDescription.Unit ?? Unit;
+            NumberFormat = numericDescription.NumberFormat ?? NumberFormat;
             return numericDescription;
         }
 
@@ -174,7 +176,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// </summary>
         private double ScaleAndCutOnThreshold(double value, double threshold)
         {
-            return value > threshold ? double.NaN : Offset + value * Factor;
+            if (value > threshold)
+            {
+                return double.NaN;
+            }
+
+            // A parameter-based converter (a unit chosen on the device) applies to the scaled value.
+            var scaledValue = Offset + value * Factor;
+            return ParameterBasedValueConverter?.Convert(scaledValue) ?? scaledValue;
         }
     }
 }

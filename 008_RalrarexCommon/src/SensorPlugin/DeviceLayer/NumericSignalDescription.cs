@@ -1,10 +1,12 @@
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
+using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
     /// <summary>
-    /// Describes a numeric signal with its scaling factor; the defaults are factor 1 and a 100 ms
-    /// sampling interval.
+    /// Describes a numeric signal with its scaling factor, and the unit and number format it takes
+    /// while its source is selected; the defaults are factor 1 and a 100 ms sampling interval.
     /// </summary>
     public class NumericSignalDescription : DeviceSignalDescriptionBase
     {
@@ -15,6 +17,31 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             Factor = factor;
         }
 
+        public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double factor,
+                                        Unit unit, NumberFormat numberFormat)
+            : this(requiredStateFlag, name, signalId, factor)
+        {
+            Unit = unit;
+            NumberFormat = numberFormat;
+        }
+
+        /// <summary>
+        /// The title comes from the selected state (its description) or stays the signal's own.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,
+                                        Unit unit, NumberFormat numberFormat)
+            : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
+                   signalId, factor, unit, numberFormat)
+        {
+        }
+
         public double Factor { get; }
+
+        /// <summary>
+        /// Null where the description leaves the signal's unit as it is.
+        /// </summary>
+        public Unit? Unit { get; }
+
+        public NumberFormat? NumberFormat { get; }
     }
 }

@@ -37,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.LeftPane
             // The unit parameter and the conversion flag are passed on so zero checks and resets
             // can be done in Celsius whatever display unit is active.
             var viewModel = new FlexCalibrationViewModel(DeviceModel.CalibrationParameters,
-                DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit.IUnitSelectionStateParameter>(),
+                DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues.IUnitSelectionStateParameter>(),
                 DeviceModel.DeviceDoesTemperatureParameterConversion);
 
             // Initialize must run before the container is added, so its components exist when the
@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.LeftPane
     {
         private readonly Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection.ParameterCollection _calibrationParameterCollection;
         private readonly bool _deviceDoesTemperatureParameterConversion;
-        private readonly Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit.IUnitSelectionStateParameter _unitParameter;
+        private readonly Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues.IUnitSelectionStateParameter _unitParameter;
 
         private Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long.LongUiParameter _correctionModeParameter;
         /// <summary>
@@ -73,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.LeftPane
         private readonly Common.Utils.DoubleComparisonExtensions.Epsilon _temperatureValueComparisonEpsilon = new Common.Utils.DoubleComparisonExtensions.Epsilon(5);
 
         public FlexCalibrationViewModel(Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection.ParameterCollection calibrationParameterCollection,
-            Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit.IUnitSelectionStateParameter unitParameter, bool deviceDoesTemperatureParameterConversion)
+            Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues.IUnitSelectionStateParameter unitParameter, bool deviceDoesTemperatureParameterConversion)
         {
             _calibrationParameterCollection = calibrationParameterCollection;
             _unitParameter = unitParameter;

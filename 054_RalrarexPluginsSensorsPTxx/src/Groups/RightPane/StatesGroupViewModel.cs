@@ -3,7 +3,8 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
-using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -48,7 +49,7 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.RightPane
         /// The group appears only in monitoring and parametrization documents; item is not
         /// considered.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Docs.MonitoringDocViewModel || doc is Docs.ParametrizationDocViewModel;
         }

@@ -252,6 +252,16 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
 
     public void AddParameter<T>(IDeviceParameter parameter) where T : IDeviceParameter => _parameters.Add(parameter);
 
+    /// <summary>
+    /// Adds a parameter the model made itself (not through a builder) and hands it back.
+    /// </summary>
+    protected T AddItem<T>(T parameter) where T : IDeviceParameter
+    {
+        parameter.VariableDecoratorFactory?.InjectParameters(_parameters);
+        _parameters.Add(parameter);
+        return parameter;
+    }
+
     public bool IsParameterAttached<T>() where T : IDeviceParameter => _attachedTypes.Contains(typeof(T));
 
     public bool IsParameterBuilt<T>() where T : IDeviceParameter => HasParameter<T>();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
 {
@@ -7,6 +8,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel
     public interface IParameterContainer
     {
         T GetParameter<T>() where T : IDeviceParameter;
+
+        IEnumerable<IDeviceParameter> GetAllParameters();
 
         /// <summary>
         /// Built means an instance exists. Attached means a builder has been registered for the

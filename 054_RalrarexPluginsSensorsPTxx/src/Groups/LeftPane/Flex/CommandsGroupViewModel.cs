@@ -41,7 +41,7 @@ public class CommandsGroupViewModel : DeviceGroupBaseViewModel<PTxxFlexDeviceMod
     public override int SortingIndex => 5;
 
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
-        => doc is DocViewModelBase && item.ItemModel is ConfigBusSensor;
+        => doc is Docs.DocViewModelBase && item.ItemModel is ConfigBusSensor;
 
     protected override void InitializeDeviceGroupComponents()
     {
@@ -73,7 +73,7 @@ public class CommandsGroupViewModel : DeviceGroupBaseViewModel<PTxxFlexDeviceMod
             var taskOptions = new TaskOptions("Resetting parameters", "This procedure may take a while.", progress);
             taskOptions.AddCompletionInfo("Factory reset completed",
                 "The parameters has been reset successfully.",
-                type: NotificationType.Success);
+                notificationType: NotificationType.Success);
             taskOptions.AddFaultedInfo("Error while factory reset",
                 "An error occurred while trying to reset parameters.");
             // Pending changes are discarded before the reset runs, so unsent edits are not left
@@ -119,7 +119,7 @@ public class CommandsGroupViewModel : DeviceGroupBaseViewModel<PTxxFlexDeviceMod
             var taskOptions = new TaskOptions("Resetting calibration", "This procedure may take a while.", progress);
             taskOptions.AddCompletionInfo("Calibration reset completed",
                 "The calibration has been reset successfully.",
-                type: NotificationType.Success);
+                notificationType: NotificationType.Success);
             taskOptions.AddFaultedInfo("Error while calibration reset",
                 "An error occurred while trying to reset calibration.");
             var task = Task.Run(async () =>

@@ -14,6 +14,7 @@ using Ralrarex.Plugins.Sensors.PTxx.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
 using Ralrarex.Plugins.Sensors.PTxx.Docs;
 
 namespace Ralrarex.Plugins.Sensors.PTxx.Groups.LeftPane.Flex;

@@ -1,5 +1,3 @@
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
-using Ralrarex.Common.Resources.SensorPlugin.App.Operations;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
@@ -23,13 +21,13 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.RightPane.MeasurementValue
 		/// Starts in Celsius with two decimals. The unit is replaced when the display setting is
 		/// applied.
 		/// </summary>
-		public DisplayedValueViewModel MeasurementVm { get; } = new DisplayedValueViewModel(Common.Utils.Unit.Celsius, Common.Utils.NumberFormat.F2, 1d);
+		public DisplayedValueViewModel MeasurementVm { get; } = new DisplayedValueViewModel(Common.Utils.Unit.Celsius, Common.Utils.NumberFormat.TwoDecimal, 1d);
 
 		/// <summary>
 		/// The output current stays in milliamperes with three decimals. Nothing here changes its
 		/// unit.
 		/// </summary>
-		public DisplayedValueViewModel OutputVm { get; } = new DisplayedValueViewModel(Common.Utils.Unit.Milliampere, Common.Utils.NumberFormat.F3, 0.001);
+		public DisplayedValueViewModel OutputVm { get; } = new DisplayedValueViewModel(Common.Utils.Unit.Milliampere, Common.Utils.NumberFormat.ThreeDecimal, 0.001);
 
 		public MeasurementValueViewModel(IDeviceModel deviceModel) : base(deviceModel)
 		{

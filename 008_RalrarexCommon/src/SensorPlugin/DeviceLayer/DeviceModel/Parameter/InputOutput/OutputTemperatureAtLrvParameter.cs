@@ -1,8 +1,9 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Temperature
 {
     public class OutputTemperatureAtLrvParameter : FloatParameterDecoratorBase, IOutputTemperatureAtLrvParameter
     {
@@ -10,11 +11,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         {
         }
         
-        public static Builder.IDeviceParameterBuilder GetBuilder()
+        public static IDeviceParameterBuilder GetBuilder()
         {
             // This float parameter shares "V_Analog_Output_Scale" with the current limits.
             // Sub-index 2 gives the temperature at the lower end of the current range.
-            return new Builder.FloatParameterBuilder<OutputTemperatureAtLrvParameter>()
+            return new FloatParameterBuilder<OutputTemperatureAtLrvParameter>()
                 .WithVariableId("V_Analog_Output_Scale")
                 .WithSubIndex(2)
                 .WithTitle("Temperature at LRV")

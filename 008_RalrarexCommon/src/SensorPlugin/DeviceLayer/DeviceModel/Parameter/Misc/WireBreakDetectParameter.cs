@@ -1,14 +1,16 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Wire
 {
     /// <summary>
     /// Switch for wire-break detection, sharing its variable with the wire-break current.
     /// </summary>
-    public class WireBreakDetectParameter : StateParameterDecoratorBase, IWireBreakDetectParameter
+    public class WireBreakDetectParameter : LongParameterDecoratorBase, IWireBreakDetectParameter
     {
         /// <summary>
         /// Enum values match the raw device values registered in the builder, 0 and 1.
@@ -16,10 +18,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
         public enum States
         {
             [Description("Disabled")]       Disabled = 0,
-            [Description("Enabled")]        Enabled = 1
+            [Description("Enabled")]        Enabled = 1,
+
+            // The names plugins give the two raw values.
+            [Description("Disabled")]       Off = Disabled,
+            [Description("Enabled")]        On = Enabled,
+            [Description("Disabled")]       LT_3MA = Disabled,
+            [Description("Enabled")]        GT_3MA = Enabled
         }
 
-        public WireBreakDetectParameter(StateParameter parameter) : base(parameter) { }
+        public WireBreakDetectParameter(LongParameter parameter) : base(parameter) { }
 
         /// <summary>
         /// Only raw values 0 and 1 are registered as states, so no other raw value maps to one of
@@ -27,7 +35,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<WireBreakDetectParameter>()
+            return new LongParameterBuilder<WireBreakDetectParameter>()
                    .WithVariableId("V_Wire_Break_Detect")
                    .WithSubIndex(4)
                    .WithTitle("Wire break detect")

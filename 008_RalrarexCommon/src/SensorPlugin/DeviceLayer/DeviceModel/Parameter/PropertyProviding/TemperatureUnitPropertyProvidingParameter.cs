@@ -1,6 +1,7 @@
 using System;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.Utils;
@@ -13,7 +14,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Propert
     /// Temperature unit whose selected state carries unit, factor, offset and limiter, each passed
     /// on to dependent values through its own change event.
     /// </summary>
-    public class TemperatureUnitPropertyProvidingParameter : StateParameterDecoratorBase, ITemperatureUnitPropertyProvidingParameter {
+    public class TemperatureUnitPropertyProvidingParameter : StateParameterDecoratorBase, ITemperatureUnitPropertyProvidingParameter,
+        IUnitProvidingParameter, IFactorProvidingParameter, IOffsetProvidingParameter, ILimiterProvidingParameter {
         private double _factor;
         private INumericLimiter _limiter;
         private double _offset;

@@ -1,15 +1,15 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc
 {
     /// <summary>
     /// Shared output-type states. Derived classes can reuse the default device mapping from
     /// CreateStates.
     /// </summary>
-    public abstract class SscOutputSettingsParameterBase : StateParameterDecoratorBase, ISscOutputSettingsParameter
+    public abstract class SscOutputSettingsParameterBase : LongParameterDecoratorBase, ISscOutputSettingsParameter
     {
         public enum States
         {
@@ -25,10 +25,22 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             Disabled = 3,
 
             [Description("Off")]
-            Off = 4
+            Off = 4,
+            // The switching outputs of a temperature switch: a window or hysteresis switch, and
+            // an opener or closer in auto or active mode.
+            Window = 5,
+            Hysteresis = 6,
+            [Description("Opener, auto mode")]
+            State0OpenerAutoMode = 7,
+            [Description("Opener, active mode")]
+            State1OpenerActiveMode = 8,
+            [Description("Closer, auto mode")]
+            State2CloserAutoMode = 9,
+            [Description("Closer, active mode")]
+            State3CloserActiveMode = 10
         }
 
-        protected SscOutputSettingsParameterBase(StateParameter parameter) : base(parameter)
+        protected SscOutputSettingsParameterBase(LongParameter parameter) : base(parameter)
         {
         }
 

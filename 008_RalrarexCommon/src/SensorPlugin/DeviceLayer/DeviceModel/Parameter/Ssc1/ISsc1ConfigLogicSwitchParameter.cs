@@ -2,12 +2,13 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Ssc1ConfigLogicSwitchParameter"/>.
 /// </summary>
-public interface ISsc1ConfigLogicSwitchParameter : IStateParameter
+public interface ISsc1ConfigLogicSwitchParameter : ILongParameter
 {
 }

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
 {
@@ -9,9 +10,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// SSC1 polarity, read from a separate variable rather than from the SSC1 configuration
     /// variable.
     /// </summary>
-    public class Ssc1ConfigLogicSwitchParameter : StateParameterDecoratorBase, ISsc1ConfigLogicSwitchParameter
+    public class Ssc1ConfigLogicSwitchParameter : LongParameterDecoratorBase, ISsc1ConfigLogicSwitchParameter
     {
-        public Ssc1ConfigLogicSwitchParameter(StateParameter parameter) : base(parameter)
+        public Ssc1ConfigLogicSwitchParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// Only Normal and Inverted are offered, although the enum also defines HighActive and
         /// LowActive.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Ssc1ConfigLogicSwitchParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc1ConfigLogicSwitchParameter>()
             .WithTitle("Polarity")
             .WithVariableId("V_NoNcSwitch")
             .WithSubIndex(91)
@@ -36,7 +37,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("High active")]
             HighActive = 2,
             [Description("Low active")]
-            LowActive = 3
+            LowActive = 3,
+            // The switching modes of a temperature switch, whose chart shows the window or the
+            // hysteresis band, and the names a plugin gives the states by their number.
+            Window = 4,
+            Hysteresis = 5,
+            State0Mw = Normal,
+            State1Mw = Inverted
         }
     }
 }

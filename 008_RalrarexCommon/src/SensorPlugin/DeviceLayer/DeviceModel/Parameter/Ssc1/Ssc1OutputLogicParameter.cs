@@ -1,9 +1,10 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
 {
@@ -13,7 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1OutputLogicParameter : SscOutputSettingsParameterBase, ISsc1OutputLogicParameter
     {
-        public Ssc1OutputLogicParameter(StateParameter parameter) : base(parameter)
+        public Ssc1OutputLogicParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -21,7 +22,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // Overwriting states replace any states the base would supply, so the device codes 0
             // to 3 are fixed here. Renumbering them changes what is written to the device.
-            return new StateParameterBuilder<Ssc1OutputLogicParameter>().WithTitle("Logic")
+            return new LongParameterBuilder<Ssc1OutputLogicParameter>().WithTitle("Logic")
                 .WithVariableId("V_Switch_Output_Settings")
                 .WithSubIndex(1)
                 .WithOverwritingStates(

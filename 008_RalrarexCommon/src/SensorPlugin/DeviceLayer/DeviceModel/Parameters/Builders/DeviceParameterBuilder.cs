@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autofac;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.ICanInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
@@ -14,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
     /// which takes the base parameter in its constructor, and copies the common settings onto it.
     /// Dependents are recorded by type and resolved from the containers after all are built.
     /// </summary>
-    public abstract class DeviceParameterBuilder<TBuilderOf> : IDeviceParameterBuilder
+    public abstract class DeviceParameterBuilder<TBuilderOf> : IDeviceParameterBuilder, ICanInitVariableDecoratorFactoriesAfterBuild
         where TBuilderOf : IDeviceParameter
     {
         #region Members
@@ -109,6 +110,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
                 _builtParameter.AddDependentParameter(getDependentParameter(parameterContainer)
                                                       ?? throw new InvalidOperationException($"A dependent parameter of {typeof(TBuilderOf).Name} is not in the device model"));
             }
+        }
+
+        /// <summary>
+        /// A variable decorator that converts by other parameters (a unit chosen on the device)
+        /// gets the device model's parameters before the device is assigned.
+        /// </summary>
+        public void InitVariableDecoratorFactoriesAfterBuild(IParameterContainer deviceModelBase)
+        {
+            VariableDecoratorFactory?.InjectParameters(deviceModelBase.GetAllParameters());
         }
 
         public void AddDependentHistogramBinIntervalsAfterBuild(IHistogramBinIntervalsContainer histogramBinIntervalContainer)

@@ -113,6 +113,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
         /// </summary>
         public void SetPropertyProvidingParametersAfterBuild(IParameterContainer parameterContainer)
         {
+            _converter?.InjectParameters(parameterContainer.GetAllParameters());
             if (_getUnitProvidingParameter != null)
                 _builtSignal.UnitProvidingParameter = _getUnitProvidingParameter(parameterContainer);
             if (_getFactorProvidingParameter != null)

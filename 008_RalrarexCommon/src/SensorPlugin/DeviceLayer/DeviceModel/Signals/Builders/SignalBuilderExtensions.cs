@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Utils;
@@ -64,6 +65,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
         {
             return builder as INumericSignalBuilder
                    ?? throw new ArgumentException($"This builder does not implement {nameof(INumericSignalBuilder)}");
+        }
+
+        /// <summary>
+        /// Makes the signal read from one of several sources, chosen by the value of
+        /// sourceSelectionParameter: each description names the state it applies to.
+        /// </summary>
+        public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
+            IStateParameter sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> signalDescriptions)
+        {
+            builder.SignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, signalDescriptions);
+            return builder;
         }
     }
 }

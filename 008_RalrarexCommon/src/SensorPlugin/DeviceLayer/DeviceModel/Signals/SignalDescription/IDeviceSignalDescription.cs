@@ -30,7 +30,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
     public enum TitleSource
     {
         StateFlag,
-        Descriptor
+        Descriptor,
+
+        // The names the sensor plugins give: the title shown on the device's display (its
+        // selected state) and the signal's own title.
+        Display = StateFlag,
+        Signal = Descriptor
     }
 
     /// <summary>

@@ -46,5 +46,11 @@ public class AnalogOutputAlarmModeParameter : LongParameterDecoratorBase, IAnalo
         [Description("Floating")] OutputFloating = 5,
         [Description("Frozen")] OutputFrozen = 6,
         [Description("Last valid")] LastValid = 7,
+
+        // The names a plugin gives the states by their number.
+        [Description("High")] State3 = OutputHigh,
+        [Description("Low")] State4 = OutputLow,
+        [Description("Floating")] State5 = OutputFloating,
+        [Description("Frozen")] State6 = OutputFrozen,
     }
 }
