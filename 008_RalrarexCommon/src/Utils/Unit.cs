@@ -301,6 +301,18 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("")]
         NotDefinedByUnitCode26,
+        /// <summary>
+        /// Units the J1939 data items name: a percentage of a voltage and two accelerations.
+        /// </summary>
+        [Description("%")]
+        VoltagePercent,
+        [Description("m/s²")]
+        MeterPerSquareSecond,
+        [Description("mm/s²")]
+        MilliMeterPerSquareSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("km/h")]
+        KilometersPerHour,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -315,5 +327,41 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the optical sensor plugins give <see cref="None"/>.
+        /// </summary>
+        [Description("")]
+        Unknown = None,
+        [Description("")]
+        NoUnit = None,
+        /// <summary>
+        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V = Volt,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        mA = Milliampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MilliAmpere = Milliampere,
+        /// <summary>
+        /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
+        /// <see cref="Millisecond"/> and <see cref="Decibel"/>.
+        /// </summary>
+        [Description("%")]
+        Percent = Percentage,
+        [Description("")]
+        NoUnits = None,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        Milliseconds = Millisecond,
+        [Description("dB")]
+        dB = Decibel,
     }
 }

@@ -75,15 +75,29 @@ public static class ContainerConfiguration
         return new PluginInstaller[]
         {
             new Plugins.Devices.Ixxat.Installer(),
+            new Plugins.IoLinkMasters.Lorsavo.Installer(),
             new Plugins.IoLinkMasters.Belden.Installer(),
             new Plugins.IoLinkMasters.CMxxx.Installer(),
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.AddOns.Catalog.Installer(),
+            new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.Sensors.R600V.Installer(),
+            new Plugins.Sensors.PTxx.Installer(),
         };
     }
 
     public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings)
+    {
+        return Build(pathConfiguration, appSettings, CreatePluginInstallers());
+    }
+
+    /// <summary>
+    /// The container with the given plugins' installers.
+    /// </summary>
+    public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers)
     {
         var builder = new ContainerBuilder();
 
@@ -103,7 +117,7 @@ public static class ContainerConfiguration
         var pluginActivationService = new PluginActivationService(
             new JsonFilePluginActivationStorage(Path.Combine(pathConfiguration.DataPath, InactivePluginsFileName)));
         builder.RegisterInstance(pluginActivationService).As<IPluginActivationService>();
-        foreach (var installer in CreatePluginInstallers())
+        foreach (var installer in pluginInstallers)
         {
             installer.PluginActivationService = pluginActivationService;
             builder.RegisterModule(installer);
@@ -155,6 +169,18 @@ public static class ContainerConfiguration
         builder.RegisterType<IolDeviceMenuFactory>().As<IIolDeviceMenuFactory>().As<IDeviceMenuFactory>().SingleInstance();
         builder.RegisterType<DcpHandler>().As<IDcpHandler>().SingleInstance();
         builder.RegisterType<AuthenticationCredentialService>().As<IAuthenticationCredentialService>().SingleInstance();
+
+        // The device manager connects what the plugins' device factories reach, through the
+        // factory that makes a device of each kind of connection (IO-Link masters, CAN interfaces).
+        // No IODD update tracking stands in the tree: the sensor factory takes none.
+        builder.RegisterType<Common.Devices.DeviceManager>().As<Common.Devices.IDeviceManager>().SingleInstance();
+        builder.RegisterType<Common.Devices.IoLinkMasterFactory>().As<Common.Devices.IIoLinkMasterFactory>().As<Common.Devices.IConnectedDeviceFactory>()
+            .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.IIoddUpdateManager), (p, c) => null)
+            .SingleInstance();
+        builder.RegisterType<Common.Devices.Can.CanInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
+        builder.RegisterType<Common.Import.IoLink.IoddUpdateNotifier>().As<Common.Import.IoLink.IIoddUpdateNotifier>().SingleInstance();
+        builder.RegisterType<Common.Signals.MetaDataBuilder>().As<Common.Signals.IMetaDataBuilder>().SingleInstance();
+        builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();
     }
 
     private static void RegisterLibraries(ContainerBuilder builder)
@@ -222,6 +248,7 @@ public static class ContainerConfiguration
         builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<LorsavoUriService>().As<Common.Services.LorsavoUri.ILorsavoUriService>().SingleInstance();
         builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();

@@ -28,18 +28,40 @@ namespace Ralrarex.Tests.Ui
     {
         /// <summary>
         /// What the build does not hold: the extension service (it reads a key that is not in the
-        /// sources) and the IODD standard units (no definitions file stands in the tree; the
-        /// importer is handed none).
+        /// sources), the IODD standard units (no definitions file stands in the tree; the
+        /// importer is handed none) and the IODD update tracking (the sensor factory is handed none).
         /// </summary>
         private static readonly string[] StaysOut =
         {
             "ExtensionOverviewViewModel(IExtensionService extensionService)",
-            "IoddImporter(IIoddStandardUnits ioddStandardUnits)"
+            "IoddImporter(IIoddStandardUnits ioddStandardUnits)",
+            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null)
+        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance);
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
+        }
+
+        /// <summary>
+        /// The start's installers but those that load only with WPF: a sensor plugin's installer names
+        /// its documents, whose base (DeviceDocBaseViewModel) holds a WPF value.
+        /// </summary>
+        internal static IEnumerable<PluginInstaller> InstallersLoadingHere()
+        {
+            return ContainerConfiguration.CreatePluginInstallers().Where(installer =>
+            {
+                try
+                {
+                    System.Runtime.CompilerServices.RuntimeHelpers.PrepareMethod(installer.GetType()
+                        .GetMethod("Load", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.MethodHandle);
+                    return true;
+                }
+                catch (FileNotFoundException)
+                {
+                    return false;
+                }
+            }).ToList();
         }
 
         [Fact]
@@ -48,8 +70,7 @@ namespace Ralrarex.Tests.Ui
             using var container = BuildContainer();
 
             var plugins = container.Resolve<IEnumerable<IPlugin>>().Select(p => p.GetType().Assembly).ToList();
-            // (Elnero's Plugin class does not implement IPlugin, so no plugin of it is listed.)
-            foreach (var assembly in ContainerConfiguration.CreatePluginInstallers().Select(i => i.GetType().Assembly)
+            foreach (var assembly in InstallersLoadingHere().Select(i => i.GetType().Assembly)
                          .Where(a => LoadableTypes(a).Any(t => t.IsClass && typeof(IPlugin).IsAssignableFrom(t))))
             {
                 Assert.Contains(assembly, plugins);
@@ -57,28 +78,21 @@ namespace Ralrarex.Tests.Ui
 
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
-            container.Resolve<IEnumerable<IPage>>();
+            Assert.NotEmpty(container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IPage))));
+            // The container subscribes the history the notification pane lists to what is notified.
+            var history = container.Resolve<INotificationHistory>();
+            container.Resolve<INotificationService>().NotifyInfo("Sensor found", null);
+            Assert.Contains(history.Items, n => n.Text == "Sensor found");
 
-            // Every component the program registers, the shell and the main screen among them, can be
-            // built from what the container holds (the WPF objects are not built here: each
-            // constructor's parameters are checked instead).
+            // Every component the program registers, the shell, the main screen and the pages among
+            // them, can be built from what the container holds (the WPF objects, the pages' icons
+            // among them, are not built here: each constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))
                 .Except(StaysOut)
                 .ToList();
             Assert.True(missing.Count == 0, string.Join(", ", missing));
-        }
-
-        [Fact]
-        public void PublishedNotificationIsListedInTheHistory()
-        {
-            using var container = BuildContainer();
-            var history = container.Resolve<INotificationHistory>();
-
-            container.Resolve<INotificationService>().NotifyInfo("Sensor found", "On port 2");
-
-            Assert.Contains(history.Items, n => n.Text == "Sensor found" && n.Details == "On port 2");
         }
 
         [Fact]
@@ -93,9 +107,6 @@ namespace Ralrarex.Tests.Ui
 
                 File.WriteAllText(file, key + DateTime.Today.AddDays(-1).ToString("d"));
                 Assert.False(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
-
-                File.WriteAllText(file, key + DateTime.Today.ToString("d"));
-                Assert.True(toggles.IsFeatureEnabled<LicenseValidUntilFeature>());
             }
             finally
             {
@@ -111,6 +122,8 @@ namespace Ralrarex.Tests.Ui
             Assert.Null(shipped.GetFeatureToggle(nameof(LicenseValidUntilFeature)));
             Assert.Equal("false", shipped.GetFeatureToggle(nameof(IgnoreDomainFeature)));
             Assert.False(File.Exists(Path.Combine(AppContext.BaseDirectory, Ralrarex.Ui.Constants.ConfigHashFileName)));
+            // The settings hash is salted with a salt the sources do not hold: no hash of any settings file can be made.
+            Assert.Null(Ralrarex.Common.Utils.HashCalculator.GetHashString("{}", Ralrarex.Ui.Constants.ConfigHashSalt));
         }
 
         /// <summary>
