@@ -29,5 +29,13 @@ namespace Ralrarex.Common.Utils
         {
             return source == null || !source.Any();
         }
+
+        /// <summary>
+        /// Each element with its position in the sequence.
+        /// </summary>
+        public static IEnumerable<(T Item, int Index)> WithIndex<T>(this IEnumerable<T> source)
+        {
+            return source.Select((item, index) => (item, index));
+        }
     }
 }

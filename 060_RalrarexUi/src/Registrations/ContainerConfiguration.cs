@@ -89,6 +89,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.PTxx.Installer(),
         };
     }
 

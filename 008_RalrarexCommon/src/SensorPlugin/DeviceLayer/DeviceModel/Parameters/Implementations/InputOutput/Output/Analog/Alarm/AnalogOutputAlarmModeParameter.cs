@@ -63,5 +63,11 @@ public class AnalogOutputAlarmModeParameter : LongParameterDecoratorBase, IAnalo
         [Description("Low")] Low = OutputLow,
 
         [Description("Last valid")] HoldLastValue = LastValid,
+
+        // The names a plugin gives the states by their number.
+        [Description("High")] State3 = OutputHigh,
+        [Description("Low")] State4 = OutputLow,
+        [Description("Floating")] State5 = OutputFloating,
+        [Description("Frozen")] State6 = OutputFrozen,
     }
 }
