@@ -16,17 +16,11 @@ namespace Ralrarex.Common.App
     public abstract class SensorPluginInstaller : PluginInstaller
     {
         /// <summary>
-        /// The pages, documents and groups of the plugin's assembly, one instance each (a group of
-        /// the plugin tells by itself beside which documents it is shown; the installers register
-        /// only the generic groups of Ralrarex.Visuals).
+        /// The pages, documents and groups of the plugin's assembly, one instance each (the groups
+        /// its Load registers itself with their values are left to those registrations).
         /// </summary>
         protected void RegisterSensorCommons(ContainerBuilder builder)
         {
-            builder.RegisterAssemblyTypes(ThisAssembly)
-                .Where(t => !t.IsAbstract && typeof(IGroupContentViewModel).IsAssignableFrom(t))
-                .As<IGroupContentViewModel>()
-                .SingleInstance();
-
             builder.RegisterAssemblyTypes(ThisAssembly)
                 .Where(t => !t.IsAbstract && typeof(IPage).IsAssignableFrom(t))
                 .As<IPage>()
@@ -36,6 +30,7 @@ namespace Ralrarex.Common.App
                 .Where(t => !t.IsAbstract && typeof(IDocViewModel).IsAssignableFrom(t))
                 .As<IDocViewModel>()
                 .SingleInstance();
+            builder.RegisterSource(new SensorPluginGroupSource(ThisAssembly));
         }
 
         /// <summary>

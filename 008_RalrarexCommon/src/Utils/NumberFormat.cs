@@ -161,7 +161,15 @@ namespace Ralrarex.Common.Utils
 
         Value = General,
 
-        U4 = General
+        U4 = General,
+
+        [Description("0.0")] N1 = OneDecimal,
+
+        [Description("0.000")] F3 = ThreeDecimal,
+
+        [Description("0.0000")] F4 = FourDecimal,
+
+        [Description("0.0000")] N4 = FourDecimal
     }
 
     public static class NumberFormatConstants

@@ -341,5 +341,25 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        /// <summary>
+        /// The names the optical sensor plugins give <see cref="None"/>.
+        /// </summary>
+        [Description("")]
+        Unknown = None,
+        [Description("")]
+        NoUnit = None,
+        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V = Volt,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        mA = Milliampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MilliAmpere = Milliampere,
     }
 }

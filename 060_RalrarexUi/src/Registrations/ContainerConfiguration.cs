@@ -75,11 +75,15 @@ public static class ContainerConfiguration
         return new PluginInstaller[]
         {
             new Plugins.Devices.Ixxat.Installer(),
+            new Plugins.IoLinkMasters.Lorsavo.Installer(),
             new Plugins.IoLinkMasters.Belden.Installer(),
             new Plugins.IoLinkMasters.CMxxx.Installer(),
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.AddOns.Catalog.Installer(),
+            new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.R600V.Installer(),
         };
     }
@@ -238,6 +242,7 @@ public static class ContainerConfiguration
         builder.Register<Common.Resources.IResourceManager>(c => new ResourceManager(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.RegisterType<Services.Clipboard>().As<Common.Utils.IClipboard>().SingleInstance();
         builder.RegisterType<LinkService>().As<Common.Services.LinkService.ILinkService>().SingleInstance();
+        builder.RegisterType<LorsavoUriService>().As<Common.Services.LorsavoUri.ILorsavoUriService>().SingleInstance();
         builder.Register<Common.Services.ManualService.IManualService>(c => new ManualService(c.Resolve<IPathConfiguration>())).SingleInstance();
         builder.Register<Visuals.Dialogs.ISaveFileSystemDialog>(c => new SaveFileSystemDialog()).SingleInstance();
         builder.RegisterType<FaqService>().As<Common.Services.FaqService.IFaqService>().SingleInstance();

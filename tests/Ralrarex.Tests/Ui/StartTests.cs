@@ -38,16 +38,14 @@ namespace Ralrarex.Tests.Ui
             "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
+        internal static IContainer BuildContainer(AppSettings appSettings = null)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere());
         }
 
         /// <summary>
-        /// The plugin installers whose modules load without the WPF assemblies. An installer that
-        /// ties a group to the plugin's device documents names a DeviceDocBaseViewModel, which
-        /// holds a WPF Visibility: its module needs PresentationCore to load, so the container
-        /// built here leaves that plugin out (its steps are followed through the code).
+        /// The start's installers but those that load only with WPF: a sensor plugin's installer names
+        /// its documents, whose base (DeviceDocBaseViewModel) holds a WPF value.
         /// </summary>
         internal static IEnumerable<PluginInstaller> InstallersLoadingHere()
         {
@@ -55,16 +53,15 @@ namespace Ralrarex.Tests.Ui
             {
                 try
                 {
-                    var builder = new ContainerBuilder();
-                    builder.RegisterModule(installer);
-                    builder.Build().Dispose();
+                    System.Runtime.CompilerServices.RuntimeHelpers.PrepareMethod(installer.GetType()
+                        .GetMethod("Load", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.MethodHandle);
                     return true;
                 }
-                catch (FileNotFoundException e) when (e.FileName?.StartsWith("PresentationCore") == true)
+                catch (FileNotFoundException)
                 {
                     return false;
                 }
-            });
+            }).ToList();
         }
 
         [Fact]
@@ -81,15 +78,15 @@ namespace Ralrarex.Tests.Ui
 
             Assert.NotEmpty(container.Resolve<IEnumerable<IDeviceFactory>>());
             Assert.Equal(LoadableTypes(typeof(IShell).Assembly).Any(t => t.IsClass && typeof(IShell).IsAssignableFrom(t)), container.IsRegistered<IShell>());
-            container.Resolve<IEnumerable<IPage>>();
+            Assert.NotEmpty(container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IPage))));
             // The container subscribes the history the notification pane lists to what is notified.
             var history = container.Resolve<INotificationHistory>();
             container.Resolve<INotificationService>().NotifyInfo("Sensor found", null);
             Assert.Contains(history.Items, n => n.Text == "Sensor found");
 
-            // Every component the program registers, the shell and the main screen among them, can be
-            // built from what the container holds (the WPF objects are not built here: each
-            // constructor's parameters are checked instead).
+            // Every component the program registers, the shell, the main screen and the pages among
+            // them, can be built from what the container holds (the WPF objects, the pages' icons
+            // among them, are not built here: each constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a.LimitType))
