@@ -38,7 +38,7 @@ namespace Ralrarex.Tests.Ui
             "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
+        internal static IContainer BuildContainer(AppSettings appSettings = null)
         {
             return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
         }
