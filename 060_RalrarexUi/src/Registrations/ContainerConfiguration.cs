@@ -8,6 +8,9 @@ using Ralrarex.Common.App;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.JsonIoLinkMaster;
+using Ralrarex.Common.Devices.Can;
+using Ralrarex.Common.Devices.CanOpen;
+using Ralrarex.Common.Devices.CanOpen.Sdo;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.DeviceMenu;
@@ -17,6 +20,7 @@ using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Common.J1939.Import;
 using Ralrarex.Common.J1939.Import.Dbc;
 using Ralrarex.Common.J1939.Import.Spn;
+using Ralrarex.Common.Import.CanOpen;
 using Ralrarex.Common.Import.IoLink.Definitions;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.IoLink.JsonIntegration;
@@ -167,6 +171,27 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Import.IoLink.IoddUpdateNotifier>().As<Common.Import.IoLink.IIoddUpdateNotifier>().SingleInstance();
         builder.RegisterType<Common.Signals.MetaDataBuilder>().As<Common.Signals.IMetaDataBuilder>().SingleInstance();
         builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();
+
+        // The CANopen device layer: the device manager (one of the CAN device managers a channel
+        // asks for its devices), discovery and the services of a node, and the description (EDS)
+        // import, which reads the files of the Eds folder beside the program.
+        builder.RegisterType<CanOpenDeviceManager>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<CanOpenDeviceDiscovery>().As<ICanOpenDeviceDiscovery>().SingleInstance();
+        builder.RegisterType<CanOpenServiceFactory>().As<ICanOpenServiceFactory>().SingleInstance();
+        builder.RegisterType<CanOpenNmtManager>().As<ICanOpenNmtManager>().SingleInstance();
+        builder.RegisterType<SdoOperationFactory>().As<ISdoOperationFactory>().SingleInstance();
+        builder.RegisterType<LatestEdsSelectionStrategy>().As<IEdsSelectionStrategy>().SingleInstance();
+        builder.RegisterType<Common.Devices.CanOpen.Variables.SensorVariableFactory>().AsSelf().SingleInstance();
+        builder.RegisterType<Common.Signals.EdsSignalsFactory>().As<Common.Signals.IEdsSignalsFactory>().SingleInstance();
+        builder.RegisterType<EdsManager>().As<IEdsManager>().SingleInstance();
+        builder.RegisterType<EdsFilesProvider>().As<IEdsFilesProvider>().SingleInstance();
+        builder.RegisterType<DeviceDescriptionParser>().As<IDeviceDescriptionParser>().As<IDcfParser>().SingleInstance();
+        builder.RegisterType<DescriptionFileInfoParser>().As<IDescriptionFileInfoParser>().SingleInstance();
+        builder.RegisterType<DeviceInfoParser>().As<IDeviceInfoParser>().SingleInstance();
+        builder.RegisterType<ObjectSectionParser>().As<IObjectSectionParser>().SingleInstance();
+        builder.RegisterType<EdsObjectParser>().As<IEdsObjectParser>().SingleInstance();
+        builder.RegisterType<DummyUsageParser>().As<IDummyUsageParser>().SingleInstance();
+        builder.RegisterType<DcfFactory>().As<IDcfFactory>().SingleInstance();
     }
 
     private static void RegisterLibraries(ContainerBuilder builder)

@@ -3,8 +3,14 @@ using System;
 namespace Ralrarex.Common.Devices.CanOpen.Safety;
 
 /// <summary>
-/// Raised for each SRDO indication; no subscriber reads members of it yet.
+/// Raised for each SRDO indication.
 /// </summary>
 public class SrdoIndicationEventArgs : EventArgs
 {
+    public SrdoIndicationEventArgs(SrdoIndication indication)
+    {
+        Indication = indication;
+    }
+
+    public SrdoIndication Indication { get; }
 }
