@@ -34,6 +34,7 @@ using Ralrarex.Common.Protocols.Dcp;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.Tracing;
 using Ralrarex.Common.Services;
 using Ralrarex.Common.Services.Update;
 using Ralrarex.Common.UserManagement;
@@ -152,6 +153,7 @@ public static class ContainerConfiguration
         builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
         builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
         builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
+        builder.RegisterType<TraceManager>().As<ITraceManager>().SingleInstance();
         builder.RegisterType<UserManagement>().As<IUserManagement>().SingleInstance();
         builder.RegisterType<DefaultPluginCategorizer>().As<IPluginCategorizer>().SingleInstance();
         builder.RegisterType<PluginTextProvider>().As<IPluginTextProvider>().SingleInstance();
