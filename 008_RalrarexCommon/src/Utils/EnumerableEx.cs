@@ -15,11 +15,27 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// True when the sequence holds exactly one element.
+        /// </summary>
+        public static bool IsSingle<T>(this IEnumerable<T> source)
+        {
+            return source.Take(2).Count() == 1;
+        }
+
+        /// <summary>
         /// True for null and for a sequence with no element.
         /// </summary>
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
         {
             return source == null || !source.Any();
+        }
+
+        /// <summary>
+        /// Each element with its position in the sequence.
+        /// </summary>
+        public static IEnumerable<(T Item, int Index)> WithIndex<T>(this IEnumerable<T> source)
+        {
+            return source.Select((item, index) => (item, index));
         }
     }
 }

@@ -117,6 +117,19 @@ namespace Ralrarex.Common.Utils
         Hexlike = HexaDecimal,
 
         /// <summary>
+        /// The formats the PADxx plugin names for its measurement value (scaled by 0.1, so one
+        /// decimal) and its accumulated value (no format the code shows: the default one).
+        /// </summary>
+        MI5346_21 = OneDecimal,
+
+        MI0958_21 = Default,
+
+        /// <summary>
+        /// Decimals with their trailing zeros kept, as the PADxx switch values show them: one.
+        /// </summary>
+        WithDecimalsAndTrailingZeros = OneDecimal,
+
+        /// <summary>
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>
@@ -167,7 +180,36 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0000")] F4 = FourDecimal,
 
-        [Description("0.0000")] N4 = FourDecimal
+        [Description("0.0000")] N4 = FourDecimal,
+
+        /// <summary>
+        /// The names plugin 056 gives existing formats: two and three decimals, optional decimals
+        /// for distances in metres, integers, hexadecimal, and the general format for a value as
+        /// it is.
+        /// </summary>
+        [Description("0.00")] Float02 = TwoDecimal,
+
+        [Description("0.000")] ThreeDecimalPlaces = ThreeDecimal,
+
+        [Description("0.##")] Good = DynamicDecimal,
+
+        [Description("0.###")] DetailedNumber = DynamicThreeDecimal,
+
+        [Description("0.0#")] FixedPoint = FixedDecimal,
+
+        [Description("0")] Number = Integer,
+
+        [Description("0")] Percentage = Integer,
+
+        HEX = HexaDecimal,
+
+        Hex32 = HexaDecimal,
+
+        Float = General,
+
+        Value = General,
+
+        U4 = General
     }
 
     public static class NumberFormatConstants

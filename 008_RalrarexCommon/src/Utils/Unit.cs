@@ -247,6 +247,8 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("m³")]
         VolumeInCubicMeter,
+        [Description("mg/m³")]
+        Mg_Per_M3,
         /// <summary>
         /// FrequencyInHz has the same "Hz" symbol as Hertz, so mapping a symbol back to a unit
         /// cannot tell these two apart.
@@ -310,6 +312,9 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("km/h")]
+        KilometersPerHour,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -405,10 +410,6 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("s")]
         S = Second,
-        [Description("°C")]
-        DegreeCelsius = Celsius,
-        [Description("%")]
-        Percent = Percentage,
         [Description("%")]
         ReflexibilityPercentage = Percentage,
 
@@ -419,7 +420,11 @@ namespace Ralrarex.Common.Utils
         Ppm = NotDefinedByUnitCode26 + 1,
         [Description("px")]
         Pixel = NotDefinedByUnitCode26 + 2,
-        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+
+        /// <summary>
+        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
+        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
+        /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
         [Description("V")]
@@ -432,5 +437,24 @@ namespace Ralrarex.Common.Utils
         [Title("Current")]
         [Description("mA")]
         MilliAmpere = Milliampere,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreeCelsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreeFahrenheit = Fahrenheit,
+        /// <summary>
+        /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
+        /// <see cref="Millisecond"/> and <see cref="Decibel"/>.
+        /// </summary>
+        [Description("%")]
+        Percent = Percentage,
+        [Description("")]
+        NoUnits = None,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        Milliseconds = Millisecond,
+        [Description("dB")]
+        dB = Decibel,
     }
 }

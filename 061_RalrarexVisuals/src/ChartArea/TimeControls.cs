@@ -19,5 +19,11 @@ public enum TimeControls
     /// </summary>
     PauseSwitch = IsPaused,
     Duration = XAxisMaxRange,
-    ViewModelDrivenScaling = XAxisMaxRange
+    ViewModelDrivenScaling = XAxisMaxRange,
+
+    /// <summary>
+    /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
+    /// </summary>
+    Start = XAxisMaxRange,
+    Stop = XAxisMaxRange
 }

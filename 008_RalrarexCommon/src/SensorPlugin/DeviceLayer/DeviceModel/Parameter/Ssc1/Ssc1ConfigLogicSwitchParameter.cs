@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
 {
@@ -37,7 +38,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("High active")]
             HighActive = 2,
             [Description("Low active")]
-            LowActive = 3
+            LowActive = 3,
+            // The switching modes of a temperature switch, whose chart shows the window or the
+            // hysteresis band, and the names a plugin gives the states by their number.
+            Window = 4,
+            Hysteresis = 5,
+            State0Mw = Normal,
+            State1Mw = Inverted
         }
     }
 }
