@@ -80,16 +80,31 @@ namespace Lorsavo.Common.IO.SerialPorts
             }
         }
 
+        /// <summary>
+        /// Bytes that BytesToRead already counts are read whatever the read timeout: off Windows,
+        /// System.IO.Ports hands each read to an I/O loop whose turn can come later than a short
+        /// timeout (the SMI transport's is 10 ms), where Windows returns them at once.
+        /// </summary>
         public int Read(byte[] buffer, int offset, int count)
         {
+            var readTimeout = _serialPort.ReadTimeout;
             try
             {
+                if (_serialPort.BytesToRead >= count)
+                {
+                    _serialPort.ReadTimeout = System.IO.Ports.SerialPort.InfiniteTimeout;
+                }
+
                 return _serialPort.Read(buffer, offset, count);
             }
             catch (IOException)
             {
                 CheckRemoved();
                 throw;
+            }
+            finally
+            {
+                _serialPort.ReadTimeout = readTimeout;
             }
         }
 
