@@ -1,11 +1,9 @@
 using Autofac;
 using Ralrarex.Common.App;
-using Ralrarex.Common.SensorPlugin.Base;
 using Ralrarex.Plugins.Sensors.PADxx.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
-using Ralrarex.Visuals.SensorPlugin.Utils.HelpTips;
 
 namespace Ralrarex.Plugins.Sensors.PADxx
 {

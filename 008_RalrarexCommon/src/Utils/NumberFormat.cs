@@ -117,6 +117,19 @@ namespace Ralrarex.Common.Utils
         Hexlike = HexaDecimal,
 
         /// <summary>
+        /// The formats the PADxx plugin names for its measurement value (scaled by 0.1, so one
+        /// decimal) and its accumulated value (no format the code shows: the default one).
+        /// </summary>
+        MI5346_21 = OneDecimal,
+
+        MI0958_21 = Default,
+
+        /// <summary>
+        /// Decimals with their trailing zeros kept, as the PADxx switch values show them: one.
+        /// </summary>
+        WithDecimalsAndTrailingZeros = OneDecimal,
+
+        /// <summary>
         /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
         /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
         /// </summary>
@@ -131,6 +144,35 @@ namespace Ralrarex.Common.Utils
         [Description("0.0#")] FixedDecimals = FixedDecimal,
 
         [Description("0.00")] F2 = TwoDecimal,
+
+        // The names the sensor plugins give the formats above.
+        Original = Default,
+
+        IEEE754Float = Default,
+
+        [Description("0")] Int = Integer,
+
+        [Description("0")] Integer0 = Integer,
+
+        [Description("0")] Zero = Integer,
+
+        [Description("0.0")] Fixed1 = OneDecimal,
+
+        [Description("0.0")] One = OneDecimal,
+
+        [Description("0.0")] OneDigit = OneDecimal,
+
+        [Description("0.0")] Precision1 = OneDecimal,
+
+        [Description("0.0")] _1 = OneDecimal,
+
+        [Description("0.000")] Decimals3 = ThreeDecimal,
+
+        [Description("0.000")] _3 = ThreeDecimal,
+
+        [Description("0.00000")] N5 = FiveDecimal,
+
+        HexWith0x = HexaDecimal,
 
         [Description("0.0")] N1 = OneDecimal,
 

@@ -247,6 +247,8 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("m³")]
         VolumeInCubicMeter,
+        [Description("mg/m³")]
+        Mg_Per_M3,
         /// <summary>
         /// FrequencyInHz has the same "Hz" symbol as Hertz, so mapping a symbol back to a unit
         /// cannot tell these two apart.
@@ -335,8 +337,31 @@ namespace Ralrarex.Common.Utils
         Unknown = None,
         [Description("")]
         NoUnit = None,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        cm = Centimeter,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("mbar")]
+        Milibar = Millibar,
+        [Description("%")]
+        AmplificationInPercent = Percentage,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        ms = Millisecond,
+
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/> and <see cref="Milliampere"/>.
+        /// Names the plugins give a quantity, not a unit: they print no symbol.
+        /// </summary>
+        [Description("")]
+        LinkQuality = None,
+        [Description("")]
+        Displacement = None,
+        [Description("")]
+        IntensityGrayLevel = None,
+
+        /// <summary>
+        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
+        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -350,6 +375,12 @@ namespace Ralrarex.Common.Utils
         [Title("Current")]
         [Description("mA")]
         MilliAmpere = Milliampere,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreeCelsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreeFahrenheit = Fahrenheit,
         /// <summary>
         /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
         /// <see cref="Millisecond"/> and <see cref="Decibel"/>.

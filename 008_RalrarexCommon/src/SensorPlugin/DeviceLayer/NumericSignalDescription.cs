@@ -38,6 +38,26 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
             HasNumericProperties = true;
         }
 
+        /// <summary>
+        /// The shorter form with the unit and number format the signal takes while its state is
+        /// selected.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double factor, Unit unit,
+                                        NumberFormat numberFormat)
+            : this(requiredStateFlag, name, signalId, factor, unit, numberFormat, null, 100)
+        {
+        }
+
+        /// <summary>
+        /// The title comes from the selected state (its description) or stays the signal's own.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,
+                                        Unit unit, NumberFormat numberFormat)
+            : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
+                   signalId, factor, unit, numberFormat)
+        {
+        }
+
         public string Title => Name;
 
         public double Factor { get; }
