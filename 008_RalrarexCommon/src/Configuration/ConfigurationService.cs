@@ -37,10 +37,13 @@ namespace Ralrarex.Common.Configuration
         public T GetConfig<T>(string key = null) where T : class, IConfigurationObject, new()
         {
             var filePath = GetFilePath<T>(key);
-            // A configuration that is a list (favourites, expansion states) starts as an empty one.
+            // A configuration that is a list (favourites, expansion states) starts as an empty one; one
+            // that is a dictionary (the parameter file history) as an empty object.
+            var isList = typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T))
+                         && !typeof(System.Collections.IDictionary).IsAssignableFrom(typeof(T));
             var config = File.Exists(filePath)
                 ? Deserialize<T>(File.ReadAllText(filePath))
-                : Deserialize<T>(typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T)) ? "[]" : "{}");
+                : Deserialize<T>(isList ? "[]" : "{}");
             _filesOfConfigs.AddOrUpdate(config, filePath);
 
             return config;
@@ -122,6 +125,9 @@ namespace Ralrarex.Common.Configuration
             return new JsonSerializerSettings
             {
                 Formatting = Formatting.Indented,
+                // A value stored as an object (a parameter set's settings, such as its device
+                // compatibility entry) keeps its type.
+                TypeNameHandling = TypeNameHandling.Auto,
                 DefaultValueHandling = DefaultValueHandling.Populate,
                 ContractResolver = DeclaredDefaultsResolver.Instance,
                 ObjectCreationHandling = ObjectCreationHandling.Replace,
