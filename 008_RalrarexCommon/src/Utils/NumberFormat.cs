@@ -197,8 +197,6 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0#")] FixedPoint = FixedDecimal,
 
-        [Description("0")] Int = Integer,
-
         [Description("0")] Number = Integer,
 
         [Description("0")] Percentage = Integer,

@@ -35,10 +35,12 @@ namespace Ralrarex.Tests.Ui
         {
             "ExtensionOverviewViewModel(IExtensionService extensionService)",
             "IoddImporter(IIoddStandardUnits ioddStandardUnits)",
-            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
+            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)",
+            // No trace manager (ITraceManager) stands in the tree yet: R600V's FFT service waits for it.
+            "DeviceFftService(ITraceManager traceManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null)
+        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
         {
             return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
         }
