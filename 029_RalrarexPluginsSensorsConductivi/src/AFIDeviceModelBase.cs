@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.Conductivity.Signals;
 using Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
@@ -17,6 +16,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Plugins.Sensors.Conductivity.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity
 {

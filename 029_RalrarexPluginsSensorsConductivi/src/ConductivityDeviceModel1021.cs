@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.DriverAccess.Ports.Attributes;
-using Ralrarex.Common.DriverAccess.Ports.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.DeviceModelAdditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.MainTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
@@ -19,7 +15,8 @@ using Ralrarex.Plugins.Sensors.Conductivity.Commands;
 using Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 using Ralrarex.Plugins.Sensors.Conductivity.Signals;
-using Ralrarex.Plugins.Sensors.Conductivity.Validators;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity
 {

@@ -21,6 +21,8 @@ using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
 using static Ralrarex.Plugins.Sensors.Conductivity.Parameters.ForceSelectionRangeParameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity
 {
@@ -202,9 +204,9 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
         {
             base.AttachValidator(
                 new IoddValidator(
-                    deviceId: 1,
-                    vendorId: 1,
-                    ioddVersion: 0));
+                    major: 1,
+                    minor: 1,
+                    patch: 0));
         }
 
         /// <summary>

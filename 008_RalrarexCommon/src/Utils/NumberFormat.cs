@@ -138,7 +138,37 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0000")] F4 = FourDecimal,
 
-        [Description("0.0000")] N4 = FourDecimal
+        [Description("0.0000")] N4 = FourDecimal,
+
+        [Description("0.0")] f1 = OneDecimal,
+
+        [Description("0.0")] Fixed1 = OneDecimal,
+
+        [Description("0.0")] Float1 = OneDecimal,
+
+        [Description("0.0")] Point0 = OneDecimal,
+
+        [Description("0.00")] Point00 = TwoDecimal,
+
+        [Description("0.000")] Point000 = ThreeDecimal,
+
+        [Description("0.0000")] Float4 = FourDecimal,
+
+        [Description("0.00000")] Float5 = FiveDecimal,
+
+        [Description("0.00000")] F5 = FiveDecimal,
+
+        [Description("0.#E0")] Exponential1 = Scientific,
+
+        [Description("0.#E0")] Exponential2 = Scientific,
+
+        Float = General,
+
+        FLOAT_VALUE = General,
+
+        GG = General,
+
+        NF20 = General
     }
 
     public static class NumberFormatConstants

@@ -310,6 +310,11 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        /// <summary>
+        /// The unit of the conductivity plugin's switching thresholds in concentration mode.
+        /// </summary>
+        [Description("mg/kg")]
+        MilligramPerKilogram,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -334,8 +339,8 @@ namespace Ralrarex.Common.Utils
         NoUnit = None,
 
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
-        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
+        /// The names the analog module and conductivity plugins give <see cref="Volt"/>,
+        /// <see cref="Milliampere"/>, <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -355,5 +360,68 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         DegreeFahrenheit = Fahrenheit,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreesC = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreesF = Fahrenheit,
+
+        /// <summary>
+        /// The names the conductivity plugin gives existing units: µS/cm, the percentage (by mass
+        /// for its concentrations), no unit (a ratio, a user-defined unit), the microampere, the
+        /// milliampere, the second and the temperatures.
+        /// </summary>
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        AS = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MICROSIEMENS_PER_CENTIMETER = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemenPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemensPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        Microsiemens = MicroSiemensPerCentimeter,
+        [Description("%")]
+        Percent = Percentage,
+        [Description("%")]
+        PercentByMass = Percentage,
+        [Description("%")]
+        S_PER_M__SUP_m__SUP = Percentage,
+        [Description("")]
+        One = None,
+        [Description("")]
+        Unitless = None,
+        [Description("")]
+        UserDefined = None,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        MicroAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        uAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MILLIAMPERE = Milliampere,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        SECOND = Second,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        C = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        celsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        fahrenheit = Fahrenheit,
     }
 }

@@ -2,7 +2,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.SensorPlugin.Drivers.Interfaces;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Commands
 {

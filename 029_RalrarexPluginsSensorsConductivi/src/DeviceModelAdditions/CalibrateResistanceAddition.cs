@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.CommandLayer.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.Utils;

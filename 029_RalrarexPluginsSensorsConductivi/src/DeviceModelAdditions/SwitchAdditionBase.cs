@@ -10,6 +10,8 @@ using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Visuals.Utils;
 using BaseTypes = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Utils = Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
 

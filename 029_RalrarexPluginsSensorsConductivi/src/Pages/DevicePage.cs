@@ -1,19 +1,15 @@
 using Autofac;
 using Ralrarex.Common;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.Messenger;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.Services.LinkService;
-using Ralrarex.Common.Services.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Managers;
-using Ralrarex.Common.Utils.Attributes;
-using Ralrarex.Common.Utils.Wrappers;
-using Ralrarex.Visuals.HelpTip.Support;
 using Ralrarex.Visuals.SensorPlugin;
 using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
+using Ralrarex.Common.Services.Measurement;
+using Ralrarex.Common.Utils.Attributes;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Pages;
 

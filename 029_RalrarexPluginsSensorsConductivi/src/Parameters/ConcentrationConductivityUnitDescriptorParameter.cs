@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
 {

@@ -1,9 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
 {
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
     /// <summary>
     /// Float decorator for the upper display warning limit. The constructor only passes the wrapped

@@ -2,8 +2,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
 {
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
     /// <summary>
     /// Two-state parameter that switches the display warnings on or off.

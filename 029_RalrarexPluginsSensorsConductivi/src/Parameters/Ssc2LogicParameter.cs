@@ -3,8 +3,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
     using System.ComponentModel;
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
     /// <summary>
     /// Output logic of switch 2: high-active is 0 and low-active is 1.

@@ -7,7 +7,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 
 public class SscConductivitySourceParameterBase : LongParameterDecoratorBase
 {
-    public SscConductivitySourceParameterBase(ILongParameter parameter) : base(parameter)
+    public SscConductivitySourceParameterBase(LongParameter parameter) : base(parameter)
     {
     }
 

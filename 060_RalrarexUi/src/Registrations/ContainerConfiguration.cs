@@ -85,6 +85,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.Conductivity.Installer(),
         };
     }
 

@@ -11,6 +11,8 @@ using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Docs.Bases;
 

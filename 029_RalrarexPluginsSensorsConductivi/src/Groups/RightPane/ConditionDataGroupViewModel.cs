@@ -1,8 +1,8 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane
 {
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.PluginInterfaces.AddOn;
-    using Ralrarex.Common.PluginInterfaces.UIHandling;
     using Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
     using Ralrarex.Visuals.SensorPlugin.Docs;
     using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Applies only to documents for conductivity device models, whatever item is selected.
             return doc is DeviceDocBaseViewModel<ConductivityDeviceModelBase>;

@@ -1,15 +1,13 @@
 using Autofac;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.Services.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Managers;
-using Ralrarex.Common.Utils.Attributes;
-using Ralrarex.Common.Utils.Wrappers;
 using Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane.MeasurementValue;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
+using Ralrarex.Common.Services.Measurement;
+using Ralrarex.Common.Utils.Attributes;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane;
 

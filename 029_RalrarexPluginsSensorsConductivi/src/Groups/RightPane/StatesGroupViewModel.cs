@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane
 {
     using Ralrarex.Visuals.HelpTip.Service;
@@ -6,7 +8,6 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane
     using Ralrarex.Visuals.SensorPlugin.UserControls;
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.PluginInterfaces.AddOn;
-    using Ralrarex.Common.PluginInterfaces.UIHandling;
     using Ralrarex.Common.SensorPlugin.TitleTemplates;
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -28,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane
         /// </summary>
         public override int SortingIndex => 20;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DeviceDocBaseViewModel<ConductivityDeviceModelBase>;
         }

@@ -95,7 +95,8 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         // Parameters come first: signals, commands and collections look them up once built.
         AttachParameters();
         _additions.ForEach(x => x.AttachParameters());
-        _parameters = _builderContainer.BuildAttachedParameters().ToList();
+        // Parameters a model added itself (AddItem) stay beside the built ones.
+        _parameters.InsertRange(0, _builderContainer.BuildAttachedParameters());
         AttachHistogramBinIntervals();
         _additions.ForEach(x => x.AttachHistogramBinIntervals());
         AttachCommands();
@@ -145,6 +146,18 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
     }
 
     public bool HasAddition<T>() where T : IDeviceModelAddition => _additions.OfType<T>().Any();
+
+    public T GetAddition<T>() where T : IDeviceModelAddition => _additions.OfType<T>().FirstOrDefault();
+
+    /// <summary>
+    /// Adds a parameter the model made itself, not through a builder; it is assigned to the sensor
+    /// with the built ones.
+    /// </summary>
+    protected T AddItem<T>(T parameter) where T : IDeviceParameter
+    {
+        _parameters.Add(parameter);
+        return parameter;
+    }
 
     public bool CheckValidation(ISensor sensor, out string validationMessage)
     {

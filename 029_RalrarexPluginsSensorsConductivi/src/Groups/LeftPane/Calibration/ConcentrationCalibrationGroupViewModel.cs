@@ -3,6 +3,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Conductivity.Docs;
 using Ralrarex.Plugins.Sensors.Conductivity.Docs.Calibration;
@@ -15,6 +16,9 @@ using MoreLinq;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Calibration
 {
@@ -47,7 +51,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Calibration
         /// </summary>
         private bool HasFourTables => DeviceModel.GetAddition<ConcentrationTableAddition>().NumberOfTables == ConcentrationTableAddition.NumberOfTablesEnum.Four;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is CalibrationDocViewModel;
         }
@@ -132,7 +136,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Calibration
             return section;
         }
 
-        private DeviceGroupThreeColumnGridViewModel CreateGrid(IEnumerable<IDeviceParameter> parameters, IObservable<int> rowCountProvider)
+        private DeviceGroupThreeColumnGridViewModel CreateGrid(IEnumerable<IDeviceParameter> parameters, Common.Interfaces.IObservable<int> rowCountProvider)
         {
             var grid = new DeviceGroupThreeColumnGridViewModel(
                 string.Empty,

@@ -15,6 +15,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.Utils;
 using MoreLinq;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Calibration
 {

@@ -180,7 +180,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Parametrization
             // Only Two is tested here: an addition with any other Ranges value gets sections 3 and
             // 4 as well. Sections 1 and 2 are added before this check, so every analog output
             // shows at least two ranges.
-            if (addition.Ranges == OutputAddition.SupportedRanges.Two)
+            if (addition.Ranges == OutputAddition.RangesEnum.OneAndTwo)
                 return;
 
             // Range 3

@@ -6,6 +6,7 @@ using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Parametrization;
 

@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Parametrization;
 

@@ -1,6 +1,12 @@
+using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+using Ralrarex.Common.Interfaces;
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Visuals.HelpTip.Service;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Parametrization;
 

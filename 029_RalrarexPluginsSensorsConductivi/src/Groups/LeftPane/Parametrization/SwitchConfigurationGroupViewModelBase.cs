@@ -6,6 +6,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Plugins.Sensors.Conductivity.Parameters;
 using Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Visuals.SensorPlugin.Groups;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.LeftPane.Parametrization;
 

@@ -9,6 +9,8 @@ using Ralrarex.Plugins.Sensors.Conductivity.Signals;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Caliburn.Micro;
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane.MeasurementValue
 {

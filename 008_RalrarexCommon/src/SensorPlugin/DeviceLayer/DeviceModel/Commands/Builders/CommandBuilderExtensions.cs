@@ -33,6 +33,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders
             return builder;
         }
 
+        /// <summary>
+        /// The command waits this long before it is executed.
+        /// </summary>
+        public static IDeviceCommandBuilder WithDelay(this IDeviceCommandBuilder builder, TimeSpan delay)
+        {
+            builder.BeforeExecutionDelay = delay;
+            return builder;
+        }
+
         public static IDeviceCommandBuilder WithDependentParameter<TDependentParameterType>(this IDeviceCommandBuilder builder)
             where TDependentParameterType : IDeviceParameter
         {

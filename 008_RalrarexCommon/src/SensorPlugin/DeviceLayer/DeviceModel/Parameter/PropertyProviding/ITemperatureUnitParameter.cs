@@ -13,8 +13,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="TemperatureUnitParameter"/>.
 /// </summary>
-public interface ITemperatureUnitParameter : IStateParameter
+public interface ITemperatureUnitParameter : BaseTypes.Long.ILongParameter
 {
-    event EventHandler<UnitChangedEventArgs> UnitChanged;
-    Unit Unit { get; }
+    new event EventHandler<UnitChangedEventArgs> UnitChanged;
+    new Unit Unit { get; }
 }

@@ -21,7 +21,7 @@ public abstract class DisplayNotificationIndicatorParameterBase(LongParameter pa
     /// <summary>
     /// One state per indication, raw value taken from the enum number.
     /// </summary>
-    protected static List<DeviceState> GetDisplayIndicationStates()
+    protected internal static List<DeviceState> GetDisplayIndicationStates()
     {
         return
         [

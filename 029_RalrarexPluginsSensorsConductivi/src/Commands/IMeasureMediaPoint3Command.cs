@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Commands;
+
+/// <summary>
+/// Device model key and typed access for <see cref="MeasureMediaPoint3Command"/>.
+/// </summary>
+public interface IMeasureMediaPoint3Command : IDeviceCommand
+{
+}

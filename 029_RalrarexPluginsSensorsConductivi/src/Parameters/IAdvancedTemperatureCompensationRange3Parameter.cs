@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="AdvancedTemperatureCompensationRange3Parameter"/>.
+/// </summary>
+public interface IAdvancedTemperatureCompensationRange3Parameter : IFloatParameter
+{
+}

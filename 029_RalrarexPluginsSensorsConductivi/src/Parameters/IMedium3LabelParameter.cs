@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Medium3LabelParameter"/>.
+/// </summary>
+public interface IMedium3LabelParameter : IStringParameter
+{
+}

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="OutputConductivityRange2UrvParameter"/>.
+/// </summary>
+public interface IOutputConductivityRange2UrvParameter : IFloatParameter
+{
+}

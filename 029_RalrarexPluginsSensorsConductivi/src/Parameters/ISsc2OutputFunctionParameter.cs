@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="Ssc2OutputFunctionParameter"/>.
+/// </summary>
+public interface ISsc2OutputFunctionParameter : ILongParameter
+{
+}

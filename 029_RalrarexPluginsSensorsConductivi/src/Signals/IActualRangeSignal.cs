@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+
+namespace Ralrarex.Plugins.Sensors.Conductivity.Signals;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ActualRangeSignal"/>.
+/// </summary>
+public interface IActualRangeSignal : INumericSignal
+{
+}
