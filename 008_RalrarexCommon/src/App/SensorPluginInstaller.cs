@@ -21,16 +21,16 @@ namespace Ralrarex.Common.App
         /// </summary>
         protected void RegisterSensorCommons(ContainerBuilder builder)
         {
-            builder.RegisterAssemblyTypes(ThisAssembly)
+            builder.RegisterAssemblyTypes(GetType().Assembly)
                 .Where(t => !t.IsAbstract && typeof(IPage).IsAssignableFrom(t))
                 .As<IPage>()
                 .SingleInstance();
 
-            builder.RegisterAssemblyTypes(ThisAssembly)
+            builder.RegisterAssemblyTypes(GetType().Assembly)
                 .Where(t => !t.IsAbstract && typeof(IDocViewModel).IsAssignableFrom(t))
                 .As<IDocViewModel>()
                 .SingleInstance();
-            builder.RegisterSource(new SensorPluginGroupSource(ThisAssembly));
+            builder.RegisterSource(new SensorPluginGroupSource(GetType().Assembly));
         }
 
         /// <summary>

@@ -247,6 +247,8 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("m³")]
         VolumeInCubicMeter,
+        [Description("mg/m³")]
+        Mg_Per_M3,
         /// <summary>
         /// FrequencyInHz has the same "Hz" symbol as Hertz, so mapping a symbol back to a unit
         /// cannot tell these two apart.
@@ -310,6 +312,9 @@ namespace Ralrarex.Common.Utils
         MeterPerSquareSecond,
         [Description("mm/s²")]
         MilliMeterPerSquareSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("km/h")]
+        KilometersPerHour,
         /// <summary>
         /// The unit of the conductivity plugin's switching thresholds in concentration mode.
         /// </summary>
@@ -337,6 +342,89 @@ namespace Ralrarex.Common.Utils
         Unknown = None,
         [Description("")]
         NoUnit = None,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        cm = Centimeter,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("mbar")]
+        Milibar = Millibar,
+        [Description("%")]
+        AmplificationInPercent = Percentage,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        ms = Millisecond,
+
+        /// <summary>
+        /// Names the plugins give a quantity, not a unit: they print no symbol.
+        /// </summary>
+        [Description("")]
+        LinkQuality = None,
+        [Description("")]
+        Displacement = None,
+        [Description("")]
+        IntensityGrayLevel = None,
+        [Description("")]
+        Quality = None,
+        [Description("")]
+        Power = None,
+        [Description("")]
+        Digits = None,
+        [Description("")]
+        Number = None,
+        [Description("")]
+        Point = None,
+        [Description("")]
+        Scaled = None,
+        [Description("")]
+        Time = None,
+        [Description("")]
+        Length = None,
+        [Description("")]
+        Distance = None,
+        [Description("")]
+        Metric = None,
+        [Description("")]
+        Em = None,
+        /// <summary>
+        /// More names the optical sensor plugins give the units above.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Mm = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MM = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Millimetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        DistanceMillimeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Cm = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("m")]
+        M = Meter,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        S = Second,
+        [Description("%")]
+        ReflexibilityPercentage = Percentage,
+
+        /// <summary>
+        /// Units no other member stands for, after the last member above.
+        /// </summary>
+        [Description("ppm")]
+        Ppm = NotDefinedByUnitCode26 + 1,
+        [Description("px")]
+        Pixel = NotDefinedByUnitCode26 + 2,
 
         /// <summary>
         /// The names the analog module and conductivity plugins give <see cref="Volt"/>,
@@ -360,6 +448,19 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         DegreeFahrenheit = Fahrenheit,
+        /// <summary>
+        /// The names plugin 056 gives <see cref="Percentage"/>, <see cref="None"/>,
+        /// <see cref="Millisecond"/> and <see cref="Decibel"/>.
+        /// </summary>
+        [Description("%")]
+        Percent = Percentage,
+        [Description("")]
+        NoUnits = None,
+        [PhysicalQuantityAttributes.Time]
+        [Description("ms")]
+        Milliseconds = Millisecond,
+        [Description("dB")]
+        dB = Decibel,
         [PhysicalQuantityAttributes.Temperature]
         [Description("°C")]
         DegreesC = Celsius,
@@ -387,8 +488,6 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Conductivity]
         [Description("µS/cm")]
         Microsiemens = MicroSiemensPerCentimeter,
-        [Description("%")]
-        Percent = Percentage,
         [Description("%")]
         PercentByMass = Percentage,
         [Description("%")]

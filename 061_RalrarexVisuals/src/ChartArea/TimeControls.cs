@@ -11,5 +11,19 @@ public enum TimeControls
     None = 0,
     IsPaused = 1,
     XAxisMaxRange = 2,
-    All = IsPaused | XAxisMaxRange
+    All = IsPaused | XAxisMaxRange,
+
+    /// <summary>
+    /// The names the optical sensor plugins give the controls above: the pause of the bound charts
+    /// (O500), their time window's duration and scaling (OGxxx).
+    /// </summary>
+    PauseSwitch = IsPaused,
+    Duration = XAxisMaxRange,
+    ViewModelDrivenScaling = XAxisMaxRange,
+
+    /// <summary>
+    /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
+    /// </summary>
+    Start = XAxisMaxRange,
+    Stop = XAxisMaxRange
 }

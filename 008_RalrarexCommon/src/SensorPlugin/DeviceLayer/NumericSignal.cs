@@ -186,7 +186,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
         /// </summary>
         private double ScaleAndCutOnThreshold(double value, double threshold)
         {
-            return value > threshold ? double.NaN : Offset + value * Factor;
+            if (value > threshold)
+            {
+                return double.NaN;
+            }
+
+            // A parameter-based converter (a unit chosen on the device) applies to the scaled value.
+            var scaledValue = Offset + value * Factor;
+            return ParameterBasedValueConverter?.Convert(scaledValue) ?? scaledValue;
         }
     }
 }

@@ -149,16 +149,6 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
 
     public T GetAddition<T>() where T : IDeviceModelAddition => _additions.OfType<T>().FirstOrDefault();
 
-    /// <summary>
-    /// Adds a parameter the model made itself, not through a builder; it is assigned to the sensor
-    /// with the built ones.
-    /// </summary>
-    protected T AddItem<T>(T parameter) where T : IDeviceParameter
-    {
-        _parameters.Add(parameter);
-        return parameter;
-    }
-
     public bool CheckValidation(ISensor sensor, out string validationMessage)
     {
         // The first failing validator decides; its explanation is the message.
@@ -264,6 +254,16 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
     }
 
     public void AddParameter<T>(IDeviceParameter parameter) where T : IDeviceParameter => _parameters.Add(parameter);
+
+    /// <summary>
+    /// Adds a parameter the model made itself (not through a builder) and hands it back.
+    /// </summary>
+    protected T AddItem<T>(T parameter) where T : IDeviceParameter
+    {
+        parameter.VariableDecoratorFactory?.InjectParameters(_parameters);
+        _parameters.Add(parameter);
+        return parameter;
+    }
 
     public bool IsParameterAttached<T>() where T : IDeviceParameter => _attachedTypes.Contains(typeof(T));
 
