@@ -3,6 +3,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc;
 
 namespace Ralrarex.Plugins.Sensors.PP20x
 {
@@ -20,5 +21,10 @@ namespace Ralrarex.Plugins.Sensors.PP20x
             : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
         {
         }
+
+        /// <summary>
+        /// Whether the model offers the second switching signal channel, given by its switch mode.
+        /// </summary>
+        public bool HasSwitchingSignalChannel2() => HasParameter<ISsc2SwitchModeParameter>();
     }
 }

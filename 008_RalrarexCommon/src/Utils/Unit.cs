@@ -363,5 +363,19 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        /// <summary>
+        /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
+        /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("bar")]
+        bar = Bar,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kPa")]
+        Kpa = Kilopascal,
+        [Description("")]
+        BlankString = None,
+        [Description("")]
+        Unspecified = None,
     }
 }

@@ -86,6 +86,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
+            new Plugins.Sensors.PP20x.Installer(),
         };
     }
 

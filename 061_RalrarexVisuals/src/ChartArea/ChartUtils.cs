@@ -99,7 +99,7 @@ namespace Ralrarex.Visuals.ChartArea
         /// Binds in both directions, so a change on either chart reaches the other. By default only
         /// pause and X-axis max range are shared.
         /// </summary>
-        public static void BindFunctionOfTimeControlsReciprocal(IHaveTimeControls firstChartWithTimeControls,
+        public static void BindFunctionOfTimeControlsReciprocal(this IHaveTimeControls firstChartWithTimeControls,
                                                                 IHaveTimeControls secondChartWithTimeControls,
                                                                 TimeControls timeControlsToBind =
                                                                     TimeControls.IsPaused | TimeControls.XAxisMaxRange)

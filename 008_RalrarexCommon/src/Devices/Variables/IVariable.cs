@@ -32,6 +32,15 @@ public enum VariableState
     /// A value changed here, as the safety parameter block names it.
     /// </summary>
     ValueModified = LocallyChanged,
+    /// <summary>
+    /// A value read from or written to the device, and one not read yet, as the Flex sensor
+    /// plugins name them.
+    /// </summary>
+    UpdatedSuccessfully = SyncWithDevice,
+    ObtainedValue = SyncWithDevice,
+    Found = SyncWithDevice,
+    Ok = SyncWithDevice,
+    NotInitialized = Unknown,
 }
 
 /// <summary>

@@ -6,9 +6,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     /// Describes a signal, the interval in milliseconds at which it is sampled, and the state flag
     /// it requires.
     /// </summary>
-    public interface IDeviceSignalDescription
+    public interface IDeviceSignalDescription : DeviceModel.Signals.SignalDescription.IDeviceSignalDescription
     {
-        Enum RequiredStateFlag { get; }
         string Name { get; }
         string SignalId { get; }
         double IntervalMs { get; }

@@ -52,9 +52,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         /// The title comes from the selected state (its description) or stays the signal's own.
         /// </summary>
         public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,
-                                        Unit unit, NumberFormat numberFormat)
+                                        Unit unit, NumberFormat numberFormat,
+                                        Func<double, double> setScaledValueNaNIfOutOfRangeFunc = null, double precision = 100,
+                                        double offset = 0, double minValue = 0, double maxValue = 0,
+                                        double yMinDefault = 0, double yMaxDefault = 0)
             : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
-                   signalId, factor, unit, numberFormat)
+                   signalId, factor, unit, numberFormat, setScaledValueNaNIfOutOfRangeFunc, precision, offset, minValue,
+                   maxValue, yMinDefault, yMaxDefault)
         {
         }
 

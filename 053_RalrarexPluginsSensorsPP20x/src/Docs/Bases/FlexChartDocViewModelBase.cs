@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Docs.Bases
             IDeviceModelManager deviceModelManager,
             IChartAreaFactory chartAreaFactory
         )
-            : base(deviceModelManager, chartAreaFactory) { }
+            : base(deviceModelManager, chartAreaFactory, null) { }
 
         /// <summary>
         /// Unsubscribe before dropping the chart, so a later range change does not reach a disposed

@@ -1,11 +1,8 @@
 using Autofac;
-using Ralrarex.Common.Docs;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Pressure;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Pressure.UnitAndScaleExponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
@@ -20,7 +17,6 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Charts.Sliders;
 using Ralrarex.Visuals.ChartArea.Components;
-using Ralrarex.Visuals.ChartArea.Converter.Settings;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
@@ -187,7 +183,7 @@ public abstract class ProcessValueChartDocViewModelBase : DeviceDocBaseViewModel
 
     protected void InitializeMeasurementChartAsPressureChart()
     {
-        ChartAxisConfig axisConfig = new(@"Pressure", Unit.Pressure);
+        ChartAxisConfig axisConfig = new(@"Pressure", Unit.Bar);
         ChartTitle      chartTitle = new(@"Pressure over Time");
 
         // The settings key differs per quantity, so chart settings are kept separately for
@@ -201,7 +197,7 @@ public abstract class ProcessValueChartDocViewModelBase : DeviceDocBaseViewModel
 
     protected void InitializeMeasurementChartAsTemperatureChart()
     {
-        ChartAxisConfig axisConfig = new(@"Temperature", Unit.Temperature);
+        ChartAxisConfig axisConfig = new(@"Temperature", Unit.Celsius);
         ChartTitle      chartTitle = new(@"Process Temperature over Time");
 
         MeasurementChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, axisConfig, CreateChartSettingSelector(ChartKeys.ProcessTemperature)));

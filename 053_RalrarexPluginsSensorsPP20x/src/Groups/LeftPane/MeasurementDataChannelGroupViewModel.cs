@@ -1,8 +1,7 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
-using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.SubDocs;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -44,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
             }
         }
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DataAcquisitionMonitoringDocViewModel|| doc is DataAcquisitionParametrizationDocViewModel;
         }

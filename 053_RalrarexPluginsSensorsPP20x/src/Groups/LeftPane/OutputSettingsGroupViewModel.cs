@@ -14,7 +14,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.PP20x.Devices;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PP20x.Parameters;
 using Ralrarex.Plugins.Sensors.PP20x.Utils;

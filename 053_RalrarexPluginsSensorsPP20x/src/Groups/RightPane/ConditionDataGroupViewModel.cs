@@ -2,13 +2,13 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
-using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using JetBrains.Annotations;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 
 namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
 {
@@ -61,7 +61,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
         /// The group shows only with the chart, switching channel and save/restore docs; this list
         /// matches the one in the states group.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             if (doc is ProcessValueChartDocViewModelBase
                 || doc is Ssc1DocViewModelBase

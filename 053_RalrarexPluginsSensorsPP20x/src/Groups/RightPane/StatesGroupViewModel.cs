@@ -2,7 +2,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
-using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Parametrization.SubDocs;
@@ -11,6 +10,8 @@ using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
 using JetBrains.Annotations;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 
 namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
 {
@@ -61,7 +62,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
         /// <summary>
         /// The same doc list as the condition data group, so both groups appear together.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             if (doc is ProcessValueChartDocViewModelBase
                 || doc is Ssc1DocViewModelBase
@@ -86,7 +87,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
 
             // Only model 50013 defines the second switching signal, so the indicator is added only
             // for that model.
-            if (DeviceModel is PP20xDeviceModel50013)
+            if (DeviceModel is PP20xIolDeviceModel50013)
             {
                 var switchStatusBitSignal = DeviceModel.GetSignal<ISsc2StateSignal>();
                 var ssc2StateEx = AddComponent(new DeviceGroupTextAndStateIndicatorViewModel("SSC 2 state",

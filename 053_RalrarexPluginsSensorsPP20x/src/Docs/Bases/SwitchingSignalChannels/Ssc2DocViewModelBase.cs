@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -115,7 +114,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<PP20xDeviceM
         ProcessTempChart =
             AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Process Temperature over Time as Input of SSC 2"),
-                new ChartAxisConfig("Temperature", Unit.Temperature),
+                new ChartAxisConfig("Temperature", Unit.Celsius),
                 CreateChartSettingSelector(ChartKeys.ProcessTemperature)));
         // The tag ties this chart to the process temperature MDC source state.
         ProcessTempChart.Tag = MdcSourceParameter.States.ProcessTemperature;

@@ -27,13 +27,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
     {
         #region Private properties
 
-        private readonly LongParameter _parameter;
+        private readonly ILongParameter _parameter;
 
         #endregion
 
         #region Ctor
 
-        protected LongParameterDecoratorBase(LongParameter parameter)
+        protected LongParameterDecoratorBase(ILongParameter parameter)
         {
             // No null check; a null parameter throws only when a member is first used.
             this._parameter = parameter;
@@ -101,7 +101,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
 
         public IList<IDeviceParameter> DependentParameters => _parameter.DependentParameters;
 
-        public bool IsPersistent => _parameter.IsPersistent;
+        /// <summary>
+        /// A parameter that no device variable holds (a virtual one) is not persistent.
+        /// </summary>
+        public bool IsPersistent => (_parameter as LongParameter)?.IsPersistent ?? false;
 
         /// <summary>
         /// Returns the wrapped parameter's own list, so changes made by callers affect it directly.
@@ -253,7 +256,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
 
         public void UpdateIfNecessary()
         {
-            _parameter.UpdateIfNecessary();
+            _parameter.UpdateIfDynamicOrNotInSync();
         }
 
         public void ForceUpdate()

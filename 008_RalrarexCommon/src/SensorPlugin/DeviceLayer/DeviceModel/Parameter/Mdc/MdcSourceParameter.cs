@@ -54,6 +54,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Ssc1Quality,
             Peak0AmplitudeAndDistance,
             Peak1AmplitudeAndDistance,
+            [Title("Process Temperature 2")]         [Description("Process temperature 2")]                  Temperature2,
             /// <summary>
             /// The names the measurement groups and their state descriptions give the sources
             /// above.

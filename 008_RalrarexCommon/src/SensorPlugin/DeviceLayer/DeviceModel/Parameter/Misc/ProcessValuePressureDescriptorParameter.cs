@@ -1,9 +1,9 @@
 using System;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Pressure
 {
     public class ProcessValuePressureDescriptorParameter : LongParameterDecoratorBase, IProcessValuePressureDescriptorParameter
     {

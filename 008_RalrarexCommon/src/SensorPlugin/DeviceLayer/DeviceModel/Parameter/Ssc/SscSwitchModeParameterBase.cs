@@ -40,7 +40,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             /// The name the switching channel group gives <see cref="Window"/>.
             /// </summary>
             [Description("Window")]
-            SwitchingWindow = Window
+            SwitchingWindow = Window,
+
+            /// <summary>
+            /// The name a plugin gives <see cref="Disabled"/> (the channel switched off).
+            /// </summary>
+            Off = Disabled
         }
 
         /// <summary>

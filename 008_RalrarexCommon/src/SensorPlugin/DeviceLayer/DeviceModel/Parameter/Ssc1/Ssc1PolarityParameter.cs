@@ -1,6 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc
 {
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class Ssc1PolarityParameter : PolarityParameterBase, ISsc1PolarityParameter
     {
-        public Ssc1PolarityParameter(StateParameter parameter) : base(parameter)
+        public Ssc1PolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -17,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             // Sub-index 1 of V_SSC1_Config holds polarity and sub-index 2 holds the switch mode,
             // so each sub-index has to stay unique within the variable.
-            return new StateParameterBuilder<Ssc1PolarityParameter>().WithVariableId("V_SSC1_Config")
+            return new LongParameterBuilder<Ssc1PolarityParameter>().WithVariableId("V_SSC1_Config")
                 .WithSubIndex(1)
                 .WithTitle("Polarity")
                 .WithState(

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
@@ -75,6 +76,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
         {
             builder.SignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, signalDescriptions);
             return builder;
+        }
+
+        /// <summary>
+        /// The same, for descriptions listed by the state they require (each is a full description
+        /// of a source).
+        /// </summary>
+        public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
+            IParameterWithDeviceStates sourceSelectionParameter,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> signalDescriptions,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> writeSignalDescriptions = null)
+        {
+            return builder.WithMultipleSources(sourceSelectionParameter, signalDescriptions.Cast<IDeviceSignalDescription>());
         }
 
         private static INumericSignalBuilder Numeric(IDeviceSignalBuilder builder)

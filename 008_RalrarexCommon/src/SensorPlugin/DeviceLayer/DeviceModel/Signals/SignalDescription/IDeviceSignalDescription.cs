@@ -35,7 +35,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         // The names the sensor plugins give: the title shown on the device's display (its
         // selected state) and the signal's own title.
         Display = StateFlag,
-        Signal = Descriptor
+        Signal = Descriptor,
+        Parameter = StateFlag
     }
 
     /// <summary>

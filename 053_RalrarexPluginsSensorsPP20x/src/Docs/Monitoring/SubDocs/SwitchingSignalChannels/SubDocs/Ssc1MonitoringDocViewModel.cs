@@ -3,7 +3,6 @@ using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Discrete;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring;

@@ -14,11 +14,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
 
         public LongUiParameter(INumericLimiter limiter = null)
         {
-            if (limiter != null)
-            {
-                CalcLimiterFunc = _ => limiter;
-            }
-
+            Limiter = limiter;
             CalcScaledValueFunc = _ => _scaledValue;
             WriteScaledValueAction = (_, value) =>
             {
