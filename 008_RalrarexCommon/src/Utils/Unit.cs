@@ -522,5 +522,19 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         fahrenheit = Fahrenheit,
+        /// <summary>
+        /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
+        /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("bar")]
+        bar = Bar,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kPa")]
+        Kpa = Kilopascal,
+        [Description("")]
+        BlankString = None,
+        [Description("")]
+        Unspecified = None,
     }
 }
