@@ -15,7 +15,6 @@ using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring;
 using System;
-using Ralrarex.Common.Utils.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.HOGxxx
 {

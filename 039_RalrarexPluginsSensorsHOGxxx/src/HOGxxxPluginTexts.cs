@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations;
 
 namespace Ralrarex.Plugins.Sensors.HOGxxx
 {

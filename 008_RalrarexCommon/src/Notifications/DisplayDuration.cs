@@ -41,6 +41,11 @@ namespace Ralrarex.Common.Notifications
         ThirtySeconds = For30Seconds,
         OneMinute = For1Minute,
         FiveMinutes = For5Minutes,
-        Seconds3 = For3Seconds
+        Seconds3 = For3Seconds,
+        /// <summary>
+        /// The names plugin 039 gives the three-second duration.
+        /// </summary>
+        Quick = For3Seconds,
+        long3Sec = For3Seconds
     }
 }

@@ -8,7 +8,7 @@ namespace Ralrarex.Common.Utils
         /// The path itself when it is a folder that exists, else its nearest folder above that
         /// exists; null when none does.
         /// </summary>
-        public static string GetFirstExistentDirectory(string path)
+        public static string GetFirstExistentDirectory(this string path)
         {
             while (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
             {

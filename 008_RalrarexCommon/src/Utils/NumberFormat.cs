@@ -197,8 +197,6 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0#")] FixedPoint = FixedDecimal,
 
-        [Description("0")] Int = Integer,
-
         [Description("0")] Number = Integer,
 
         [Description("0")] Percentage = Integer,
@@ -211,7 +209,16 @@ namespace Ralrarex.Common.Utils
 
         Value = General,
 
-        U4 = General
+        U4 = General,
+
+        /// <summary>
+        /// The names plugin 039 gives three and two decimals.
+        /// </summary>
+        [Description("0.000")] N3 = ThreeDecimal,
+
+        [Description("0.000")] Format1_000 = ThreeDecimal,
+
+        [Description("0.00")] Fixed2 = TwoDecimal
     }
 
     public static class NumberFormatConstants

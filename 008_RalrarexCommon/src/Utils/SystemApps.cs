@@ -35,16 +35,5 @@ namespace Ralrarex.Common.Utils
                 return false;
             }
         }
-
-        /// <summary>
-        /// Shows the folder in the file manager, the file in it selected when one is named.
-        /// </summary>
-        public static void OpenInWindowsExplorer(string folder, string fileName = null)
-        {
-            var arguments = string.IsNullOrEmpty(fileName)
-                ? $"\"{folder}\""
-                : $"/select,\"{System.IO.Path.Combine(folder, fileName)}\"";
-            Process.Start(new ProcessStartInfo("explorer.exe", arguments) { UseShellExecute = true })?.Dispose();
-        }
     }
 }

@@ -315,6 +315,24 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Speed]
         [Description("km/h")]
         KilometersPerHour,
+        /// <summary>
+        /// Units the HOGxxx encoder plugin (039) shows: years of lifetime, revolutions per second,
+        /// arc minutes of a position, rope speeds per minute.
+        /// </summary>
+        [PhysicalQuantityAttributes.Time]
+        [Description("a")]
+        Year,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rps")]
+        RevolutionsPerSecond,
+        [Description("'")]
+        ArcMinute,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/min")]
+        MetresPerMinute,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("ft/min")]
+        FeetPerMinute,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -394,5 +412,119 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        /// <summary>
+        /// The names plugin 039 gives existing units (the SDL profile's unit names with their
+        /// decimal places among them).
+        /// </summary>
+        [PhysicalQuantityAttributes.Time]
+        [Description("h")]
+        hours = Hour,
+        [PhysicalQuantityAttributes.Time]
+        [Description("µs")]
+        MicroSecond = Microsecond,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        oC = Celsius,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("ppr")]
+        ppr = PulsesPerRevolution,
+        [Description("°")]
+        DEG = Degree,
+        [Description("°")]
+        Deg = Degree,
+        [Description("°")]
+        deg = Degree,
+        [Description("°")]
+        degDp3 = Degree,
+        [Description("°")]
+        AngularDegree = Degree,
+        [Description("rad")]
+        Rad = Radian,
+        [Description("rad")]
+        rad = Radian,
+        [Description("rad")]
+        radDp6 = Radian,
+        [Description("rev")]
+        Revolution = Revolutions,
+        [Description("rev")]
+        rev = Revolutions,
+        [Description("'")]
+        degMinDp3 = ArcMinute,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        mmDp3 = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("in")]
+        inchDp6 = Inch,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Centimetres = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("in")]
+        Inches = Inch,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        RPM = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        Rpm = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        rpm = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        rpmDp3 = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        Rev_or_Min = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        RotationsPerMinute = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        DEG_S = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        Deg_or_Sec = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        deg_per_sec = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        degsDp3 = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        RAD_S = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        Rad_or_Sec = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        rad_per_sec = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        radsDp6 = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        MM_S = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        Millimeter_or_Sec = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        mmsDp3 = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        INCH_S = InchPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        Inch_or_Sec = InchPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        inchsDp6 = InchPerSecond,
+        [Description("%")]
+        DecimalPercent = Percentage,
+        [Description("")]
+        Generic = None,
     }
 }

@@ -6,6 +6,7 @@ using Ralrarex.Plugins.Sensors.HOGxxx.Help;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring;
 using Ralrarex.Visuals.HelpTip.Service;
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 

@@ -91,6 +91,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.R600V.Installer(),
+            new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
             new Plugins.Sensors.PTxx.Installer(),

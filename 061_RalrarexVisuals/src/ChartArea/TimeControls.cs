@@ -22,5 +22,12 @@ public enum TimeControls
     /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
     /// </summary>
     Start = XAxisMaxRange,
-    Stop = XAxisMaxRange
+    Stop = XAxisMaxRange,
+
+    /// <summary>
+    /// The names the HOGxxx plugin gives: the time interval of the X axis (its range) and the X
+    /// cursor, which the charts bind nowhere.
+    /// </summary>
+    XAxisTimeInterval = XAxisMaxRange,
+    CursorX = 4
 }

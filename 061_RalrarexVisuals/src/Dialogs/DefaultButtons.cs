@@ -21,5 +21,7 @@ public enum DefaultButtons {
     Yes_No = YesAndNo,
     OK_Cancel = OkAndCancel,
     OKCancel = OkAndCancel,
-    Remove_Cancel = RemoveAndCancel
+    Remove_Cancel = RemoveAndCancel,
+    // The name the HOGxxx plugin gives OK and Cancel.
+    OkCancel = OkAndCancel
 }

@@ -16,5 +16,7 @@ public enum DialogSize {
     Standard = Medium,
     Auto = Variable,
     OneLineMarkup = SmallWidthVariableHeight,
-    Huge = XxLarge
+    Huge = XxLarge,
+    // The name the HOGxxx plugin gives the medium size.
+    Normal = Medium
 }

@@ -38,7 +38,7 @@ namespace Ralrarex.Tests.Ui
             "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null)
+        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
         {
             return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
         }

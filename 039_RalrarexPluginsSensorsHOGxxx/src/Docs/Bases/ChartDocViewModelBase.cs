@@ -132,6 +132,15 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.Bases
             }
         }
 
+        /// <summary>
+        /// A chart rebuilt while the document is shown takes its saved settings again, the X axis
+        /// range among them.
+        /// </summary>
+        protected void UpdateChartXMaxRange(Visuals.ChartArea.Types.LineOverTimeChartAreaViewModel chart)
+        {
+            chart?.ReadSettings();
+        }
+
         protected void BindFunctionsOfTime(IHaveTimeControls chart1, IHaveTimeControls chart2)
         {
             if (chart1 != null && chart2 != null)

@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
 
         public override string DisplayName => GroupTitles.Identification;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // The group is shown only for chart documents; the selected item is not checked.
             return doc is ChartDocViewModelBase;

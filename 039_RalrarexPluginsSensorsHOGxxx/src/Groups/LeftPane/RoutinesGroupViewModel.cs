@@ -18,7 +18,6 @@ using Ralrarex.Common.Sdl.Devices;
 using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.HOGxxx.GroupComponents;
-using Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Components;
 using Ralrarex.Plugins.Sensors.HOGxxx.Help;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring;
@@ -208,9 +207,9 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
                     // the catch below only logs and notifies, and the model is not restored.
                     DeviceModel.GetParameter<OutputStatusParameter>().Value = 0;
                     ExecuteRoutine(
-                        obj: HogRoutines.SaveToDevice, 
+                        routine: HogRoutines.SaveToDevice, 
                         // 0x0001 is a bit mask to persist the output status while 0x0000 is the bitmask which resets the current status
-                        arguments: new byte[] {BitConverter.GetBytes(0x0001)[0], BitConverter.GetBytes(0x0000)[0]});
+                        args: new byte[] {BitConverter.GetBytes(0x0001)[0], BitConverter.GetBytes(0x0000)[0]});
                     await _deviceModelParametersUpdater.UpdateAllParameters(DeviceModel);
                 }
                 catch (Exception e)

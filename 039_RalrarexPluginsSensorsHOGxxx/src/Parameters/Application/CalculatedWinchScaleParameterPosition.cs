@@ -3,6 +3,7 @@ using Ralrarex.Common.Sdl;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.Utils;
 using Unit = Ralrarex.Common.Utils.Unit;
 
@@ -12,7 +13,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application
     /// Factor for the winch position: 1 for millimetres, or the mm-to-inch factor when the active
     /// winch's circumference unit is inch.
     /// </summary>
-    public class CalculatedWinchScaleParameterPosition : CalculatedFloatParameterDecoratorBase
+    public class CalculatedWinchScaleParameterPosition : CalculatedFloatParameterDecoratorBase, IFactorProvidingParameter
     {
         private const float InchFactor = 0.0393701f; // 1mm = 0.0393701 inch
 

@@ -7,7 +7,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     /// <summary>
     /// Nullable float variable; null means no value is known and nothing is written.
     /// </summary>
-    public class FloatSensorVariable : SensorVariable<float?>
+    public class FloatSensorVariable : SensorVariable<float?>, IFloatSensorVariable
     {
         public FloatSensorVariable(FloatItem item, IDataItemAccessor accessor) : base(accessor, item)
         {

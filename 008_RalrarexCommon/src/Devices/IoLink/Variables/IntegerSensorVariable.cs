@@ -7,7 +7,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
     /// <summary>
     /// Nullable long variable; null means no value is known and nothing is written.
     /// </summary>
-    public class IntegerSensorVariable : SensorVariable<long?>
+    public class IntegerSensorVariable : SensorVariable<long?>, IIntegerSensorVariable
     {
         public IntegerSensorVariable(IntegerItem item, IDataItemAccessor accessor) : base(accessor, item)
         {

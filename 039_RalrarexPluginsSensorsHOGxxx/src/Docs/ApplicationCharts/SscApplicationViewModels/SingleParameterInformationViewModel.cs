@@ -1,22 +1,14 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using Ralrarex.Common.Api;
-using Ralrarex.Common.Api.Diagnostics;
 using Ralrarex.Common.Notifications;
-using Ralrarex.Common.SensorPlugin.CommConnection;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceMessageElements;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationCharts.SscApplicationConfigurations;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
-using Ralrarex.Visuals.SensorPlugin.Configuration;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
-using Ralrarex.Visuals.SensorPlugin.Views;
-using Ralrarex.Visuals.UserControls.CustomControls;
 
 namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationViewModels
 {
@@ -254,7 +246,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
 
         private void UpperLimitBoxLeft_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (!e.PropertyName.Equals(nameof(ViewValueCoLinkedTextBoxViewModel.Text)))
+            if (!e.PropertyName.Equals(nameof(ManualSyncLinkedTextBoxViewModel.Text)))
                 return;
 
             if (!(sender is ManualSyncLinkedTextBoxViewModel linkBox))

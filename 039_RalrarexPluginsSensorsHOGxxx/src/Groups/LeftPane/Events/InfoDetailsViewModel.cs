@@ -1,6 +1,5 @@
 using Ralrarex.Plugins.Sensors.HOGxxx.Utils.Events.StatusCode;
 using Caliburn.Micro;
-using Ralrarex.Plugins.Sensors.HOGxxx.Language;
 #pragma warning disable CLSCompliant
 
 namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events

@@ -1,5 +1,4 @@
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring;
-using Ralrarex.Common.PluginInterfaces.AddOn.TransferTypes;
 using Caliburn.Micro;
 using System;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;

@@ -131,6 +131,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
                    ?? throw new InvalidOperationException($"{GetType().Name} has no source parameter of type {typeof(T).Name}");
         }
 
+        /// <summary>
+        /// Whether the builder added a source of type T.
+        /// </summary>
+        protected bool HasSourceParameter<T>() where T : IDeviceParameter
+        {
+            return Parameter.SourceParameters.OfType<T>().Any();
+        }
+
         #endregion
     }
 }

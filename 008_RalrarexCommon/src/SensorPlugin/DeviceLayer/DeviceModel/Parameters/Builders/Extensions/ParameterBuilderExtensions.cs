@@ -108,6 +108,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
         }
 
         /// <summary>
+        /// A raw value counted in a power of ten of the shown one: its factor is that power's
+        /// inverse (E4 gives 0.0001).
+        /// </summary>
+        public static IDeviceParameterBuilder WithUnit(this IDeviceParameterBuilder builder, UnitPows power)
+        {
+            return builder.WithFactor(Math.Pow(10, -(int)power));
+        }
+
+        /// <summary>
         /// A factor set here and a factor-providing parameter are separate settings; this helper
         /// sets only the direct value.
         /// </summary>

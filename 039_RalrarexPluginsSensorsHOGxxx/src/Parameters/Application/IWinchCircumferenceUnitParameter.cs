@@ -1,0 +1,8 @@
+namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application;
+
+/// <summary>
+/// Device model key of the winch circumference unit.
+/// </summary>
+public interface IWinchCircumferenceUnitParameter : IWinchCircumferenceParameterBase
+{
+}

@@ -1,0 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+
+namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
+
+/// <summary>
+/// Device model key of a speed monitor's lower limit (speed 1 to 3).
+/// </summary>
+public interface ISpeedLowerLimitParameter : IFloatParameter, ISscSetPointParameter
+{
+}

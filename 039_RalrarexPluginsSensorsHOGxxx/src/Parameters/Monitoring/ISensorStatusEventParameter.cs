@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring;
+
+/// <summary>
+/// Device model key of whether the sensor status event is logged.
+/// </summary>
+public interface ISensorStatusEventParameter : ILongParameter
+{
+}
