@@ -211,6 +211,15 @@ namespace Ralrarex.Common.Utils
 
         U4 = General,
 
+        /// <summary>
+        /// The names plugin 039 gives three and two decimals.
+        /// </summary>
+        [Description("0.000")] N3 = ThreeDecimal,
+
+        [Description("0.000")] Format1_000 = ThreeDecimal,
+
+        [Description("0.00")] Fixed2 = TwoDecimal,
+
         [Description("0.0")] f1 = OneDecimal,
 
         [Description("0.0")] Float1 = OneDecimal,

@@ -93,6 +93,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
             new Plugins.Sensors.R600V.Installer(),
+            new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),

@@ -29,5 +29,11 @@ public enum TimeControls
 
     // The names a plugin gives the start time (paused or running) and the time span of the X axis.
     StartTime = IsPaused,
-    TimeContract = XAxisMaxRange
+    TimeContract = XAxisMaxRange,
+    /// <summary>
+    /// The names the HOGxxx plugin gives: the time interval of the X axis (its range) and the X
+    /// cursor, which the charts bind nowhere.
+    /// </summary>
+    XAxisTimeInterval = XAxisMaxRange,
+    CursorX = 4
 }
