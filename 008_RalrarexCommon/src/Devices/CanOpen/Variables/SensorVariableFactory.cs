@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Ralrarex.Common.Devices.CanOpen.Sdo;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.CanOpen;
@@ -18,7 +19,7 @@ namespace Ralrarex.Common.Devices.CanOpen.Variables;
 /// written by SDO. A variable object gives one variable "{index:X4}_{name}"; an array or record
 /// gives one variable per sub-object, "{index:X4}_{subindex:X2}_{name}", and a composite variable
 /// "{index:X4}_{name}" of its sub-objects from sub-index 1 on. Values are little endian, as CANopen
-/// sends them. A specific constructor that is for an item makes its variable instead.
+/// sends them; an object that holds no data (abort 08000024h) reads as no value. A specific constructor that is for an item makes its variable instead.
 /// </summary>
 public class SensorVariableFactory
 {
@@ -78,24 +79,35 @@ public class SensorVariableFactory
         }
 
         var defaultValue = (item as DataItemBase)?.DefaultValue;
-        byte[] Read() => sdoService.ReadIndex(item.Index, item.GetSubIndex());
+        byte[] Read()
+        {
+            try
+            {
+                return sdoService.ReadIndex(item.Index, item.GetSubIndex());
+            }
+            catch (SdoAbortException e) when (e.AbortCode == SdoAbortCode.No_data_available)
+            {
+                return null;
+            }
+        }
+
         void Write(byte[] data) => sdoService.WriteIndex(item.Index, item.GetSubIndex(), data);
         var bytes = Math.Max(1, (item.BitLength + 7) / 8);
         return item.DataType switch
         {
             DataType.Boolean => new BooleanSensorVariable(item, new VariableHandler<bool?>(() => Parse(defaultValue) is { } v ? v != 0 : null,
-                () => Read()[0] != 0, value => Write(new[] { (byte)(value == true ? 1 : 0) }))),
+                () => Read() is { } data ? data[0] != 0 : null, value => Write(new[] { (byte)(value == true ? 1 : 0) }))),
             DataType.Integer => new IntegerSensorVariable(item, new VariableHandler<long?>(() => Parse(defaultValue),
-                () => SignExtend(VariableDataConverter.BytesToUInteger(Read()), item.BitLength),
+                () => Read() is { } data ? SignExtend(VariableDataConverter.BytesToUInteger(data), item.BitLength) : null,
                 value => Write(VariableDataConverter.UIntegerToBytes(bytes, (ulong)(value ?? 0))))),
             DataType.UInteger => new UIntegerSensorVariable(item, new VariableHandler<ulong?>(() => (ulong?)Parse(defaultValue),
-                () => VariableDataConverter.BytesToUInteger(Read()), value => Write(VariableDataConverter.UIntegerToBytes(bytes, value ?? 0)))),
+                () => Read() is { } data ? VariableDataConverter.BytesToUInteger(data) : null, value => Write(VariableDataConverter.UIntegerToBytes(bytes, value ?? 0)))),
             DataType.Float => new FloatSensorVariable(item, new VariableHandler<float?>(() => ParseReal(defaultValue) is { } v ? (float)v : null,
-                () => BitConverter.ToSingle(Read(), 0), value => Write(BitConverter.GetBytes(value ?? 0)))),
+                () => Read() is { } data ? BitConverter.ToSingle(data, 0) : null, value => Write(BitConverter.GetBytes(value ?? 0)))),
             DataType.Double => new DoubleSensorVariable(item, new VariableHandler<double?>(() => ParseReal(defaultValue),
-                () => BitConverter.ToDouble(Read(), 0), value => Write(BitConverter.GetBytes(value ?? 0)))),
+                () => Read() is { } data ? BitConverter.ToDouble(data, 0) : null, value => Write(BitConverter.GetBytes(value ?? 0)))),
             DataType.String => new StringSensorVariable(item, new VariableHandler<string>(() => defaultValue,
-                () => Encoding.UTF8.GetString(Read()).TrimEnd('\0'), value => Write(Encoding.UTF8.GetBytes(value ?? string.Empty)))),
+                () => Read() is { } data ? Encoding.UTF8.GetString(data).TrimEnd('\0') : null, value => Write(Encoding.UTF8.GetBytes(value ?? string.Empty)))),
             DataType.OctetString => new OctetStringSensorVariable(item, new VariableHandler<byte[]>(() => null, Read, Write)),
             _ => null,
         };
