@@ -34,6 +34,7 @@ using Ralrarex.Common.Protocols.Dcp;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.Tracing;
 using Ralrarex.Common.Services;
 using Ralrarex.Common.Services.Update;
 using Ralrarex.Common.UserManagement;
@@ -85,9 +86,16 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Comtrol.Installer(),
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
+            new Plugins.Sensors.PADxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.Sensors.OGxxx.Installer(),
+            new Plugins.Sensors.R600V.Installer(),
+            new Plugins.AddOns.IoddExplorer.Installer(),
+            new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.PTxx.Installer(),
         };
     }
 
@@ -146,6 +154,7 @@ public static class ContainerConfiguration
         builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
         builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
         builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
+        builder.RegisterType<TraceManager>().As<ITraceManager>().SingleInstance();
         builder.RegisterType<UserManagement>().As<IUserManagement>().SingleInstance();
         builder.RegisterType<DefaultPluginCategorizer>().As<IPluginCategorizer>().SingleInstance();
         builder.RegisterType<PluginTextProvider>().As<IPluginTextProvider>().SingleInstance();
@@ -165,7 +174,8 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Import.IoLink.IoddImporter>().As<Common.Import.IoLink.IIoddImporter>()
             .WithParameter((p, c) => p.ParameterType == typeof(IIoddStandardUnits), (p, c) => null)
             .SingleInstance();
-        builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().SingleInstance();
+        // The installed IODDs are indexed in the background at start.
+        builder.RegisterType<Common.Import.IoLink.IoddManager>().As<Common.Import.IoLink.IIoddManager>().As<IStartableComponent>().SingleInstance();
         builder.RegisterType<Common.Devices.IoLink.Variables.SensorVariableFactory>().As<Common.Devices.IoLink.Variables.ISensorVariableFactory>().SingleInstance();
         builder.RegisterType<DefaultSensorParameterManager>().As<ISensorParameterManager>().SingleInstance();
         builder.RegisterType<IolDeviceMenuFactory>().As<IIolDeviceMenuFactory>().As<IDeviceMenuFactory>().SingleInstance();
@@ -251,6 +261,7 @@ public static class ContainerConfiguration
         builder.RegisterType<Visuals.ChartArea.PersistentStorage.CsvChartDataStorage>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Visuals.ChartArea.ChartAreaFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<MailToHelper>().As<IMailToHelper>().SingleInstance();
+        builder.RegisterType<Visuals.Dialogs.FileSystemDialogFactory>().As<Visuals.Dialogs.IFileSystemDialogFactory>().SingleInstance();
         builder.Register<IBusyIndicatorService>(c => new BusyIndicatorService()).SingleInstance();
 
         // The parameter tables and the sensor-plugin groups

@@ -35,17 +35,19 @@ namespace Ralrarex.Tests.Ui
         {
             "ExtensionOverviewViewModel(IExtensionService extensionService)",
             "IoddImporter(IIoddStandardUnits ioddStandardUnits)",
-            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
+            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)",
+            // No trace manager (ITraceManager) stands in the tree yet: R600V's FFT service waits for it.
+            "DeviceFftService(ITraceManager traceManager)"
         };
 
-        internal static IContainer BuildContainer(AppSettings appSettings = null)
+        internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
         {
-            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere());
+            return ContainerConfiguration.Build(new DefaultPathConfiguration(), appSettings ?? AppSettings.Instance, InstallersLoadingHere().Concat(moreInstallers));
         }
 
         /// <summary>
-        /// The start's installers but those that load only with WPF: a sensor plugin's installer names
-        /// its documents, whose base (DeviceDocBaseViewModel) holds a WPF value.
+        /// The start's installers but those that load only with WPF (an installer that names a type
+        /// holding a WPF value).
         /// </summary>
         internal static IEnumerable<PluginInstaller> InstallersLoadingHere()
         {
@@ -160,13 +162,14 @@ namespace Ralrarex.Tests.Ui
 
         private static bool CanResolve(IContainer container, Type type)
         {
-            // Collections, settings and functions that the registrations hand in.
+            // Collections, settings, values, functions and enum values (a group's switching channel)
+            // that the registrations hand in.
             if (type.IsGenericType && type.GetGenericTypeDefinition() is var definition && definition == typeof(Lazy<>))
             {
                 return CanResolve(container, type.GetGenericArguments()[0]);
             }
 
-            return type.IsArray || type == typeof(string) || type == typeof(TimeSpan) || typeof(Delegate).IsAssignableFrom(type)
+            return type.IsArray || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(TimeSpan) || typeof(Delegate).IsAssignableFrom(type)
                    || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>)) || container.IsRegistered(type);
         }
     }
