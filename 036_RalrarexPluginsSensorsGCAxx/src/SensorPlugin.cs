@@ -2,14 +2,7 @@ using Ralrarex.Common.PluginInterfaces.Sensor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Device;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Properties.Groups.CanOpen.Diagnosis;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyCollection;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Selectors;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Utilities;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.FileSystem;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.FileSystem.Utilities;
 using Ralrarex.Common.Utils;
 using Caliburn.Micro;
 

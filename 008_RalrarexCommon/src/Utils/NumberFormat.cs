@@ -215,6 +215,8 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0")] Float1 = OneDecimal,
 
+        [Description("0.0")] Float_1 = OneDecimal,
+
         [Description("0.0")] Point0 = OneDecimal,
 
         [Description("0.00")] Point00 = TwoDecimal,

@@ -522,5 +522,11 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         fahrenheit = Fahrenheit,
+        /// <summary>
+        /// The name the GCAxx plugin gives millimetres.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        mm = Millimeter,
     }
 }

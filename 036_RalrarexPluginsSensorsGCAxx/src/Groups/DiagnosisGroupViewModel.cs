@@ -1,8 +1,5 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Attributes;
-using Ralrarex.Common.PluginInterfaces.Sorting;
-using Ralrarex.Common.PluginInterfaces.TreeViewItems;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Plugins.Sensors.GCAxx.Docs;

@@ -1,14 +1,12 @@
-using Ralrarex.Common.Interfaces.Messaging;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Attributes;
-using Ralrarex.Common.PluginInterfaces.Sorting;
-using Ralrarex.Common.PluginInterfaces.TreeViewItems;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.GCAxx.Docs;
+
+using DocViewModelBase = Ralrarex.Plugins.Sensors.GCAxx.Docs.DocViewModelBase;
 
 namespace Ralrarex.Plugins.Sensors.GCAxx.Groups
 {
@@ -25,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Groups
         /// <summary>
         /// Sort position relative to other groups in the same pane.
         /// </summary>
-        public override int SortingIndex { get; } = 10;
+        public override int SortingIndex { get; protected set; } = 10;
 
         /// <summary>
         /// Matches any document derived from DocViewModelBase, so the group can appear on every

@@ -3,7 +3,6 @@ using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
 using Ralrarex.Visuals.SensorPlugin;
-using Ralrarex.Visuals.SensorPlugin.Documents.TabItemComponents;
 using Ralrarex.Plugins.Sensors.GCAxx.Docs;
 
 namespace Ralrarex.Plugins.Sensors.GCAxx.Pages

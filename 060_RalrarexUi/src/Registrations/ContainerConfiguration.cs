@@ -89,6 +89,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PADxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.GCAxx.Installer(),
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),

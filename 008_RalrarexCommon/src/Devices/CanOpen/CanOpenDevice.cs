@@ -99,6 +99,11 @@ public sealed class CanOpenDevice : ICanOpenDevice, IDisposable
     public CanOpenDeviceTag? Tag => _identificationResult?.Tag;
 
     /// <summary>
+    /// The version the identification found, else the software version (100Ah).
+    /// </summary>
+    public string FirmwareVersion => _identificationResult?.Version ?? ((CanOpenDeviceIdentity)Identity).SoftwareVersion;
+
+    /// <summary>
     /// The identification's, else vendor ID and product code.
     /// </summary>
     public string CompatibilityId => _identificationResult?.CompatibilityId ??

@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
 using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
 namespace Ralrarex.Common.Utils.Associate
 {
     /// <summary>
-    /// Builds the conditions that tie a group to the documents it is shown beside.
+    /// Builds the conditions that tie a group to the documents it is shown beside (and to the device
+    /// models they show).
     /// </summary>
     public static class Associate
     {
@@ -20,6 +23,37 @@ namespace Ralrarex.Common.Utils.Associate
         /// True while the document is of one of the types (or derived from one).
         /// </summary>
         public static IAssociatedCondition WithDocs(params Type[] docTypes) => new DocTypeCondition(docTypes);
+
+        /// <summary>
+        /// True while the condition holds and the document shows a device model of the type.
+        /// </summary>
+        public static IAssociatedCondition WhenDeviceModel<TDeviceModel>(IAssociatedCondition condition) =>
+            new DeviceModelCondition(condition, model => model is TDeviceModel);
+
+        /// <summary>
+        /// True while the condition holds and the document's device model has the parameter.
+        /// </summary>
+        public static IAssociatedCondition WithParameter<TParameter>(IAssociatedCondition condition) where TParameter : IDeviceParameter =>
+            new DeviceModelCondition(condition, model => model.HasParameter<TParameter>());
+
+        private class DeviceModelCondition : IAssociatedCondition
+        {
+            private readonly IAssociatedCondition _condition;
+            private readonly Func<IDeviceModel, bool> _holds;
+
+            public DeviceModelCondition(IAssociatedCondition condition, Func<IDeviceModel, bool> holds)
+            {
+                _condition = condition;
+                _holds = holds;
+            }
+
+            /// <summary>
+            /// The device model is the one the document shows (its DeviceModel).
+            /// </summary>
+            public bool Evaluate(IItemModelContainer item, object parentViewModel) =>
+                _condition.Evaluate(item, parentViewModel) &&
+                parentViewModel?.GetType().GetProperty("DeviceModel")?.GetValue(parentViewModel) is IDeviceModel model && _holds(model);
+        }
 
         private class DocTypeCondition : IAssociatedCondition
         {

@@ -12,6 +12,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
+using DocViewModelBase = Ralrarex.Plugins.Sensors.GCAxx.Docs.DocViewModelBase;
+
 namespace Ralrarex.Plugins.Sensors.GCAxx.Groups.LeftPane
 {
     /// <summary>

@@ -145,6 +145,12 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         }
     }
 
+    /// <summary>
+    /// Whether the sensor has the variable and it can be read.
+    /// </summary>
+    public bool CanReadParameter(string variableId, int subIndex) =>
+        _sensor?.GetVariable<Devices.Variables.ISensorVariable>(variableId, subIndex)?.IsReadable == true;
+
     public bool HasAddition<T>() where T : IDeviceModelAddition => _additions.OfType<T>().Any();
 
     public T GetAddition<T>() where T : IDeviceModelAddition => _additions.OfType<T>().FirstOrDefault();

@@ -1,10 +1,19 @@
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 
 /// <summary>
-/// Whether the firmware must match exactly or be at least the given version.
+/// Whether the firmware must match exactly or be at least the given version (or may be unknown).
 /// </summary>
 public enum FirmwareValidationRule
 {
     ExactFirmwareVersion,
-    AtLeastFirmwareVersion
+    AtLeastFirmwareVersion,
+    /// <summary>
+    /// At least the given version, or a device that tells no version.
+    /// </summary>
+    Included_or_Default_or_InRange,
+    /// <summary>
+    /// The names the CANopen type providers give the rule of at least the given version.
+    /// </summary>
+    GreaterEqual = AtLeastFirmwareVersion,
+    DEVICE_EQUAL_OR_NEWER = AtLeastFirmwareVersion
 }

@@ -1,6 +1,8 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
@@ -32,6 +34,23 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
             ComboBoxVm.InputHandled += ComboBoxVm_InputHandled;
             comboBoxVm.UpdateDisplayedValue(true);
         }
+
+        /// <summary>
+        /// A combo box of the given states that stands for no parameter: a selection only raises
+        /// <see cref="SelectedItemChanged"/>.
+        /// </summary>
+        public DeviceGroupComboBoxViewModel(IEnumerable<IStateItem> states, IStateItem selectedItem)
+        {
+            ComboBoxVm = new ComboBoxViewModel(states, selectedItem);
+            ComboBoxVm.PropertyChanged += ComboBoxVm_OnPropertyChanged;
+            ComboBoxVm.InputHandlingStarted += ComboBoxVm_InputHandlingStarted;
+            ComboBoxVm.InputHandled += ComboBoxVm_InputHandled;
+        }
+
+        /// <summary>
+        /// Raised when another item is selected.
+        /// </summary>
+        public event EventHandler<SelectedItemChangedEventArgs> SelectedItemChanged;
 
         /// <summary>
         /// Gets the <see cref="ComboBoxViewModel"/> that represents the selectable states.
@@ -132,7 +151,10 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
         {
             // The returned task is not awaited; the read-only period ends on its own after 500 ms.
             if (e.PropertyName == nameof(ComboBoxViewModel.SelectedItem))
+            {
                 SetReadOnlyFor500Ms();
+                SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(ComboBoxVm.SelectedItem));
+            }
         }
         #endregion
     }

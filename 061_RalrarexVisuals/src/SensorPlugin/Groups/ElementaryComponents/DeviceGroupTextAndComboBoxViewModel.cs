@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Visuals.SensorPlugin.UserControls;
 
 namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 
@@ -19,6 +21,15 @@ public class DeviceGroupTextAndComboBoxViewModel : DeviceGroupComboBoxViewModel
     {
         DescriptionText = descriptionText + ":";
         DescriptionToolTip = parameter.TitleToolTip;
+    }
+
+    /// <summary>
+    /// A labelled combo box of the given states that stands for no parameter.
+    /// </summary>
+    public DeviceGroupTextAndComboBoxViewModel(string descriptionText, IEnumerable<IStateItem> states, IStateItem selectedItem)
+        : base(states, selectedItem)
+    {
+        DescriptionText = descriptionText + ":";
     }
 
     public string DescriptionToolTip

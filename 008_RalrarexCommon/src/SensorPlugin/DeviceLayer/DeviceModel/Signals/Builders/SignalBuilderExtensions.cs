@@ -57,6 +57,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             return builder;
         }
 
+        public static IDeviceSignalBuilder WithNumberFormatProvidingParameter<T>(this IDeviceSignalBuilder builder) where T : INumberFormatProvidingParameter
+        {
+            Numeric(builder).SetNumberFormatProvidingParameterType<T>();
+            return builder;
+        }
+
         /// <summary>
         /// A scaled value the function maps to NaN (an out-of-range or inactive reading) is shown
         /// as no value.

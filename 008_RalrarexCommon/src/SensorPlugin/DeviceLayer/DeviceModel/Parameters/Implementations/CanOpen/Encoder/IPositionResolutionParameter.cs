@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Encoder;
+
+/// <summary>
+/// The step a linear encoder's position counts in.
+/// </summary>
+public interface IPositionResolutionParameter : ILongParameter
+{
+}
