@@ -25,5 +25,9 @@ public enum TimeControls
     /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
     /// </summary>
     Start = XAxisMaxRange,
-    Stop = XAxisMaxRange
+    Stop = XAxisMaxRange,
+
+    // The names a plugin gives the start time (paused or running) and the time span of the X axis.
+    StartTime = IsPaused,
+    TimeContract = XAxisMaxRange
 }
