@@ -538,6 +538,12 @@ namespace Ralrarex.Common.Utils
         [Description("°F")]
         fahrenheit = Fahrenheit,
         /// <summary>
+        /// The name the GCAxx plugin gives millimetres.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        mm = Millimeter,
+        /// <summary>
         /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
         /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
         /// </summary>
