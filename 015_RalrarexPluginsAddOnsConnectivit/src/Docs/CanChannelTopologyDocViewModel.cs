@@ -4,7 +4,6 @@ using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Plugins.AddOns.Connectivity.Data;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 using Ralrarex.Plugins.AddOns.Connectivity.Events;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Can;

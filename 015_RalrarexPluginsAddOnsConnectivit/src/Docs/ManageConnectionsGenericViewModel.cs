@@ -3,7 +3,6 @@ using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Plugins.AddOns.Connectivity.Data;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 using Caliburn.Micro;
 

@@ -1,6 +1,5 @@
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Profinet;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Devices.IoLink.DirectParameterPage1;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;

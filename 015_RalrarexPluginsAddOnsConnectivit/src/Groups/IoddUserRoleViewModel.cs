@@ -3,7 +3,6 @@ using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.Services.IoddService;
 using Ralrarex.Visuals.UserControls;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using System;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.UserControls;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Caliburn.Micro;
 using System;

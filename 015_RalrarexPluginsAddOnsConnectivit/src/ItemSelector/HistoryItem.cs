@@ -2,11 +2,9 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Flex.Device.FlexManagement;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.J1939.Device;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
-using Ralrarex.Common.Sdl.Device.SdlManagement;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Visuals.UserControls.ViewModels;
 

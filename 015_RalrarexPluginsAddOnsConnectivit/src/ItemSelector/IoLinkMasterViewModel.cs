@@ -1,15 +1,12 @@
 using System;
 using System.Linq;
 using System.Windows.Media;
-using Ralrarex.Common.Communication.ExtensionMethods;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Logging;
-using Ralrarex.Common.Pages.AddOn.CopyPaste;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;
-using Ralrarex.Common.Services.Resource;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using MoreLinq;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Media;
 using Ralrarex.Common.Communication.Events;
-using Ralrarex.Common.Communication.ExtensionMethods;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Interfaces;

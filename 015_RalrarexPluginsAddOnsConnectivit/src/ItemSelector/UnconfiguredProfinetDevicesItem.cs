@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Profinet;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.UserControls.ViewModels;

@@ -2,9 +2,7 @@ using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
-using Ralrarex.Common.PluginInterfaces.ValueTypes;
 using Ralrarex.Common.Resources;
-using Ralrarex.Plugins.AddOns.Connectivity.ValueEditors;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Pages
 {

@@ -3,7 +3,6 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Common.Resources;
-using Ralrarex.Plugins.AddOns.Connectivity.ValueEditors;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Pages
 {

@@ -1,7 +1,6 @@
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
-using Ralrarex.Common.PluginInterfaces.History;
 using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Media;
 using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
-using Ralrarex.Plugins.AddOns.Connectivity.IconModels;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
 {

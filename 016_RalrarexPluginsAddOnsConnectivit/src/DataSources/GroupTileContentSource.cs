@@ -2,7 +2,6 @@ using System;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.MetaData;
-using Ralrarex.Plugins.AddOns.Connectivity.IconModels;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
 {

@@ -1,6 +1,5 @@
 using Ralrarex.Common;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Flex.Signals;
 using System;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources

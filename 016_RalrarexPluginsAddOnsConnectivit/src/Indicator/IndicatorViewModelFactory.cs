@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.NotificationService;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;

@@ -4,7 +4,6 @@ using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Persistance;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData;
-using Ralrarex.Visuals.ValueProviders;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator

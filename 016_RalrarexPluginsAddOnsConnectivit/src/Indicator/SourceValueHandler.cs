@@ -7,7 +7,6 @@ using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData;
-using Ralrarex.Visuals.ValueProviders;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator

@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
-using Ralrarex.Common.Import.Odx.Base;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen;

@@ -3,7 +3,6 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.HelpTip;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Protocols.Dcp;
-using Ralrarex.Common.Services.BinaryData;
 using Ralrarex.Common.Services.ConnectionHistory;
 using Ralrarex.Common.Services.LinkService;
 using Ralrarex.Common.Services.Update;

@@ -1,7 +1,4 @@
-using Ralrarex.Common.Flex.Cip.Descriptions;
-using Ralrarex.Common.Flex.Cip.Interfaces;
 using Ralrarex.Common.Flex.Devices;
-using Ralrarex.Common.Flex.Devices.Cip;
 using Ralrarex.Common.Flex.Devices.ConfigBus;
 using Ralrarex.Common.Flex.Devices.FlexCom;
 using Ralrarex.Common.Flex.Devices.ModBus;
@@ -12,8 +9,6 @@ using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex.RawDataAccessors;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
-using Ralrarex.Visuals.Resources;
-using Ralrarex.Visuals.UserControls.DeviceTable.IoService.Parameter.ViewModels;
 using Ralrarex.Visuals.Utils;
 using Caliburn.Micro;
 using System;

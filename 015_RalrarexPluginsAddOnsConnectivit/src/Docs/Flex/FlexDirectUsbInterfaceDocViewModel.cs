@@ -1,12 +1,8 @@
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Flex.Devices;
-using Ralrarex.Common.Flex.Devices.Common;
-using Ralrarex.Common.Flex.Devices.Diagnosis;
-using Ralrarex.Common.Flex.Devices.Diagnosis.Events;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Common.ViewModel.Diagram.DiagramItemViewModels;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
 using Caliburn.Micro;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Resources;
-using Ralrarex.Visuals.Resources;
 using System;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex

@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.DeviceMenu;
-using Ralrarex.Common.Flex.Cip.TraceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Utils;
 using Ralrarex.Common.Notifications;

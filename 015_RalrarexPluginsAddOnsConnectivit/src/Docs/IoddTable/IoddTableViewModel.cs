@@ -6,8 +6,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
-using Ralrarex.Visuals.Converter;
-using Ralrarex.Visuals.Resources;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Media;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Profinet;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;

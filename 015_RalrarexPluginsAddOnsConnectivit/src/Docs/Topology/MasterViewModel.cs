@@ -2,12 +2,10 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Media;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Extensions.Text.Json;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Utils;
-using Ralrarex.Visuals.Extensions.Windows.Brushes;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 

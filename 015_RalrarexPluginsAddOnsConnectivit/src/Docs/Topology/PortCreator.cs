@@ -8,7 +8,6 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Resources;
-using Ralrarex.Visuals.Extensions.Windows.Brushes;
 using Ralrarex.Visuals.UserControls.ViewModels;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;

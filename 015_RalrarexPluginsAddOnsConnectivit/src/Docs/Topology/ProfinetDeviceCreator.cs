@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Profinet;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.UserControls.ViewModels;

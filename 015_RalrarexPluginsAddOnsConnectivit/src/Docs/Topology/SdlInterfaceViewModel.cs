@@ -7,7 +7,6 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Utils;
-using Ralrarex.Visuals.Extensions.Windows.Brushes;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology.Domain;
 using MoreLinq;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology

@@ -4,7 +4,6 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs;
-using Ralrarex.Plugins.AddOns.Connectivity.Groups.IO.Devices;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Master;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Caliburn.Micro;

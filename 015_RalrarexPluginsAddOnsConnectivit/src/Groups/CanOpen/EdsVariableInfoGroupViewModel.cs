@@ -1,4 +1,3 @@
-using Ralrarex.Common.Import.CanOpen.DataItem;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Interfaces;

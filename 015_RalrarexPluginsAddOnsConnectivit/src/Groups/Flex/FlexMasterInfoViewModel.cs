@@ -3,7 +3,6 @@ using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Groups;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Master;
 using Ralrarex.Visuals.UserControls.ViewModels;

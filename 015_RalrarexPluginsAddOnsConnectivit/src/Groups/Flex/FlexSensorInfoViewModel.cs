@@ -1,7 +1,6 @@
 using System.Linq;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Devices;
-using Ralrarex.Common.Flex.Helpers;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Services.Names;

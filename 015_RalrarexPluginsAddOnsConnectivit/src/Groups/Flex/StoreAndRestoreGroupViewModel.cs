@@ -13,7 +13,6 @@ using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.MetaData;
 using Ralrarex.Common.Flex.Utils;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.IoC;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces;

@@ -8,7 +8,6 @@ using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Services.BackgroundTasks;
-using Ralrarex.Common.Sdl.Device;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.J1939;
 using Ralrarex.Visuals.Dialogs;

@@ -6,7 +6,6 @@ using System.Windows;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Information;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
 using Ralrarex.Visuals.UserControls.ViewModels;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Information;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Ralrarex.Visuals.Utils;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Profinet;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Protocols.Dcp;
 using Ralrarex.Common.PluginInterfaces;
@@ -8,7 +7,6 @@ using Ralrarex.Plugins.AddOns.Connectivity.Docs;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
 using Ralrarex.Visuals.Dialogs;
-using Ralrarex.Visuals.Interfaces;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using System.Collections.Generic;
 using System.Threading;

@@ -8,7 +8,6 @@ using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Devices.MetaData;
 using Ralrarex.Common.Flex.Utils;
-using Ralrarex.Common.Flex.Utils.ValueFormat;
 using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.MetaData;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;

@@ -16,7 +16,6 @@ using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
-using Ralrarex.Misc.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
 using Ralrarex.Visuals.Services.BusyIndicator;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;

@@ -1,5 +1,4 @@
 using System.Reactive.Concurrency;
-using Ralrarex.Common.Devices.Variables.J1939;
 using Ralrarex.Common.J1939.Device.Interfaces;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939

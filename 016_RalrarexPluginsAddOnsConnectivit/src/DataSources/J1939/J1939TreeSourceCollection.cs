@@ -1,11 +1,9 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.Devices.Variables.J1939;
 using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors;
-using Ralrarex.Visuals.UserControls.DeviceTable.Common.Variables;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939

@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.Import.VariableSource;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939

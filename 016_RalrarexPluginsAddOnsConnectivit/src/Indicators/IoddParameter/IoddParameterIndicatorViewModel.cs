@@ -9,7 +9,6 @@ using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Notifications;
-using Ralrarex.Common.Parser;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;

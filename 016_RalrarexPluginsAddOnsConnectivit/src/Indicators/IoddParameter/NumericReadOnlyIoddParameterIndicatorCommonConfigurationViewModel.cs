@@ -1,11 +1,7 @@
 using System;
-using Ralrarex.Common.CommonProperties;
 using Ralrarex.Common.Communication.Commands;
-using Ralrarex.Common.Config;
 using Ralrarex.Common.HelpTip;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.Localize;
-using Ralrarex.Common.Modularity;
 using Ralrarex.Common.Persistance;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;

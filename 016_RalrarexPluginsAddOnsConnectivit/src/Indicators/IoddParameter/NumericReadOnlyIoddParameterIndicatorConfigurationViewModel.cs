@@ -1,5 +1,4 @@
 using System;
-using Ralrarex.Common.IODD;
 using Ralrarex.Common.Persistance;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;

@@ -3,7 +3,6 @@ using Ralrarex.Common.EventHandling;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
-using Ralrarex.Visuals.UserControls.AccessibilityLevels;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.IoddParameter
 {

@@ -2,15 +2,11 @@ using System.ComponentModel;
 using Ralrarex.Common.EventHandling;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.AmberDetail;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.BooleanStateIndicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Numeric;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OnOffTimer;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Resources;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Util;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.ViewModels;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using JetBrains.Annotations;
 

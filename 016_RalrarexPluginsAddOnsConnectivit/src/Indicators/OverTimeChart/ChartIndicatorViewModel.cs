@@ -5,7 +5,6 @@ using System.Windows.Media;
 
 using Ralrarex.Common.Communication.Commands;
 using Ralrarex.Common.EventHandling;
-using Ralrarex.Common.IniFile;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;

@@ -5,12 +5,9 @@ using Autofac;
 using Autofac.Core;
 using Ralrarex.Common.EventHandling;
 using Ralrarex.Common.Persistance;
-using Ralrarex.Common.Validating.ViewModels;
-using Ralrarex.Common.Validation;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.Indexing;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
 using Ralrarex.Visuals.UserControls.ViewModels;
 

@@ -1,14 +1,10 @@
 using Ralrarex.Common;
 using Ralrarex.Common.EventHandling;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Core.Data;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.Indexing;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.Indexing;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
-using Ralrarex.Plugins.AddOns.Connectivity.Service;
 using Caliburn.Micro;
 using DevExpress.Xpf.Gauges.ValueConverters;
 using System;

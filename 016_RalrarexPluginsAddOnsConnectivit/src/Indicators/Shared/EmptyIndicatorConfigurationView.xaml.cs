@@ -1,4 +1,3 @@
-using Ralrarex.Visuals.Common.SideControl.Configuration.Controls.ViewModels.LapsedTimeControl;
 using System.Windows.Controls;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared

@@ -5,7 +5,6 @@ using Ralrarex.Common.EventHandling;
 using Ralrarex.Common.Extensions;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.GaugeIndicatorConfiguration;
-using Ralrarex.Visuals.ValueHandling;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
 {

@@ -9,7 +9,6 @@ using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.IoddParameter;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData;
-using Ralrarex.Visuals.ValueProviders;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.ToggleSwitchIndicator

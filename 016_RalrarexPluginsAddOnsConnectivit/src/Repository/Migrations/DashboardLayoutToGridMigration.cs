@@ -1,7 +1,6 @@
 using System;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.Migrations;
-using Ralrarex.Common.Persistance.Operations;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository.Migrations

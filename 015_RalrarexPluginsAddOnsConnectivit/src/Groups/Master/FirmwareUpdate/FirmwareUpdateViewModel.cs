@@ -4,7 +4,6 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Information;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 using Ralrarex.Visuals.Dialogs;

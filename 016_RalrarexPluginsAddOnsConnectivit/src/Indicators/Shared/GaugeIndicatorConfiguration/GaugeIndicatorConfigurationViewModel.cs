@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ralrarex.Common.EventHandling;
 using Ralrarex.Common.Persistance;
-using Ralrarex.Common.Validating.ViewModels;
-using Ralrarex.Common.Validation;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;

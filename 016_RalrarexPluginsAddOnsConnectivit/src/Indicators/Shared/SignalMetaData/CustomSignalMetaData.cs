@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices.Variables;
-using Ralrarex.Common.Import.SignalRanges;
 using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;

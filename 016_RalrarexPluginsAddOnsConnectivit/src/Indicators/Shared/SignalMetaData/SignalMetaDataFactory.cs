@@ -2,7 +2,6 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Import.IoLink.Definitions;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
-using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData.Unit;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
 using System.IO.Ports;
 
