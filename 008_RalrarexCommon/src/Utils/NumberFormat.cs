@@ -209,7 +209,46 @@ namespace Ralrarex.Common.Utils
 
         Value = General,
 
-        U4 = General
+        U4 = General,
+
+        [Description("0.0")] f1 = OneDecimal,
+
+        [Description("0.0")] Float1 = OneDecimal,
+
+        [Description("0.0")] Point0 = OneDecimal,
+
+        [Description("0.00")] Point00 = TwoDecimal,
+
+        [Description("0.000")] Point000 = ThreeDecimal,
+
+        [Description("0.0000")] Float4 = FourDecimal,
+
+        [Description("0.00000")] Float5 = FiveDecimal,
+
+        [Description("0.00000")] F5 = FiveDecimal,
+
+        [Description("0.#E0")] Exponential1 = Scientific,
+
+        [Description("0.#E0")] Exponential2 = Scientific,
+
+        FLOAT_VALUE = General,
+
+        GG = General,
+
+        NF20 = General,
+
+        // The names the Flex sensor plugins give whole and decimal numbers.
+        [Description("0")] Unsigned16 = Integer,
+
+        [Description("0")] Unsigned32 = Integer,
+
+        [Description("0")] Signed16 = Integer,
+
+        [Description("0")] Signed32 = Integer,
+
+        [Description("0.00")] Double2 = TwoDecimal,
+
+        [Description("0.00000")] Double5 = FiveDecimal
     }
 
     public static class NumberFormatConstants

@@ -315,6 +315,11 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Speed]
         [Description("km/h")]
         KilometersPerHour,
+        /// <summary>
+        /// The unit of the conductivity plugin's switching thresholds in concentration mode.
+        /// </summary>
+        [Description("mg/kg")]
+        MilligramPerKilogram,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -422,8 +427,8 @@ namespace Ralrarex.Common.Utils
         Pixel = NotDefinedByUnitCode26 + 2,
 
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
-        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
+        /// The names the analog module and conductivity plugins give <see cref="Volt"/>,
+        /// <see cref="Milliampere"/>, <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -456,5 +461,80 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreesC = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreesF = Fahrenheit,
+
+        /// <summary>
+        /// The names the conductivity plugin gives existing units: µS/cm, the percentage (by mass
+        /// for its concentrations), no unit (a ratio, a user-defined unit), the microampere, the
+        /// milliampere, the second and the temperatures.
+        /// </summary>
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        AS = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MICROSIEMENS_PER_CENTIMETER = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemenPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemensPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        Microsiemens = MicroSiemensPerCentimeter,
+        [Description("%")]
+        PercentByMass = Percentage,
+        [Description("%")]
+        S_PER_M__SUP_m__SUP = Percentage,
+        [Description("")]
+        One = None,
+        [Description("")]
+        Unitless = None,
+        [Description("")]
+        UserDefined = None,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        MicroAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        uAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MILLIAMPERE = Milliampere,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        SECOND = Second,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        C = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        celsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        fahrenheit = Fahrenheit,
+        /// <summary>
+        /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
+        /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("bar")]
+        bar = Bar,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kPa")]
+        Kpa = Kilopascal,
+        [Description("")]
+        BlankString = None,
+        [Description("")]
+        Unspecified = None,
     }
 }

@@ -95,7 +95,9 @@ public static class ContainerConfiguration
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
+            new Plugins.Sensors.PP20x.Installer(),
         };
     }
 
