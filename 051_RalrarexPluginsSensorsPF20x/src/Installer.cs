@@ -6,7 +6,6 @@ namespace Ralrarex.Plugins.Sensors.PF20x
 
     using Ralrarex.Common.App;
     using Ralrarex.Common.Interfaces;
-    using Ralrarex.Common.PluginInterfaces.Help;
     using Ralrarex.Visuals.SensorPlugin.Docs;
     using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
     using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;

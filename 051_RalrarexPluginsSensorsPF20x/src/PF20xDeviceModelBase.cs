@@ -4,6 +4,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Flow;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
@@ -15,7 +16,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.Utils.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.PF20x
 {
@@ -146,15 +146,15 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeCelsius,
-                            traceName: "Flow speed",
-                            deviceSignalIdentifier: $"{CelsiusPdiSignalBaseId}4",
-                            scalingFactor: HundredthScaleFactor),
+                            requiredStateFlag: Unit.DegreeCelsius,
+                            name: "Flow speed",
+                            signalId: $"{CelsiusPdiSignalBaseId}4",
+                            factor: HundredthScaleFactor),
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeFahrenheit,
-                            traceName: "Flow speed",
-                            deviceSignalIdentifier: $"{FahrenheitPdiSignalBaseId}4",
-                            scalingFactor: HundredthScaleFactor),
+                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            name: "Flow speed",
+                            signalId: $"{FahrenheitPdiSignalBaseId}4",
+                            factor: HundredthScaleFactor),
                     });
 
             // Flowvolume
@@ -165,15 +165,15 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeCelsius,
-                            traceName: "Flow volume",
-                            deviceSignalIdentifier: $"{CelsiusPdiSignalBaseId}4",
-                            scalingFactor: 1.0),
+                            requiredStateFlag: Unit.DegreeCelsius,
+                            name: "Flow volume",
+                            signalId: $"{CelsiusPdiSignalBaseId}4",
+                            factor: 1.0),
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeFahrenheit,
-                            traceName: "Flow volume",
-                            deviceSignalIdentifier: $"{FahrenheitPdiSignalBaseId}4",
-                            scalingFactor: 1.0),
+                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            name: "Flow volume",
+                            signalId: $"{FahrenheitPdiSignalBaseId}4",
+                            factor: 1.0),
                     });
 
             // Temperature
@@ -183,15 +183,15 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeCelsius,
-                            traceName: "Temperature",
-                            deviceSignalIdentifier: $"{CelsiusPdiSignalBaseId}5",
-                            scalingFactor: 0.1f),
+                            requiredStateFlag: Unit.DegreeCelsius,
+                            name: "Temperature",
+                            signalId: $"{CelsiusPdiSignalBaseId}5",
+                            factor: 0.1f),
                         new NumericSignalDescription(
-                            sourceId: Unit.DegreeFahrenheit,
-                            traceName: "Temperature",
-                            deviceSignalIdentifier: $"{FahrenheitPdiSignalBaseId}5",
-                            scalingFactor: 0.18f,
+                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            name: "Temperature",
+                            signalId: $"{FahrenheitPdiSignalBaseId}5",
+                            factor: 0.18f,
                             offset: 32),
                     });
         }

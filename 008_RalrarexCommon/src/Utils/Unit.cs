@@ -239,6 +239,8 @@ namespace Ralrarex.Common.Utils
         CubicMetersPerHour,
         [Description("l/h")]
         LitersPerHour,
+        [Description("l/min")]
+        LitersPerMinute,
         [PhysicalQuantityAttributes.Weight]
         [Description("TON")]
         MassInTon,
@@ -329,6 +331,33 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the PF20x plugin gives <see cref="MeterPerSecond"/>, <see cref="Milliampere"/>,
+        /// <see cref="Volt"/>, <see cref="CubicMetersPerHour"/>, <see cref="LitersPerMinute"/> and
+        /// <see cref="VolumeInCubicMeter"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/s")]
+        MetersPerSecond = MeterPerSecond,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        MilliAmperes = Milliampere,
+        [PhysicalQuantityAttributes.Voltage]
+        [Description("V")]
+        Volts = Volt,
+        [Description("m³/h")]
+        MetersPerHour3600 = CubicMetersPerHour,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/s")]
+        Meter_per_Second = MeterPerSecond,
+        [Description("l/min")]
+        Liter_per_Minute = LitersPerMinute,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        Milliamps = Milliampere,
+        [Description("m³")]
+        CubicMeter = VolumeInCubicMeter,
 
         /// <summary>
         /// The names the optical sensor plugins give <see cref="None"/>.

@@ -142,9 +142,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
                 throw new InvalidCastException(nameof(IDeviceSignalDescription));
             }
 
-            // Factor is read at each scaling call, so a new factor also applies to a signal that
-            // is already assigned.
+            // Factor and offset are read at each scaling call, so new ones also apply to a signal
+            // that is already assigned.
             Factor = numericDescription.Factor;
+            Offset = numericDescription.Offset;
             // A description of the longer form also carries the unit, format, offset and range of
             // the signal for its state.
             if (numericDescription.HasNumericProperties)

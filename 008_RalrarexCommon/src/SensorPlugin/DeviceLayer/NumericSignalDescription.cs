@@ -4,16 +4,17 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription
 {
     /// <summary>
-    /// Describes a numeric signal with its scaling factor; the defaults are factor 1 and a 100 ms
-    /// sampling interval.
+    /// Describes a numeric signal with its scaling factor and offset; the defaults are factor 1,
+    /// offset 0 and a 100 ms sampling interval.
     /// </summary>
     public class NumericSignalDescription : DeviceSignalDescriptionBase, IHaveDeviceSignalNumericProperties
     {
         public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId,
-                                        double factor = 1, double intervalMs = 100) 
+                                        double factor = 1, double intervalMs = 100, double offset = 0) 
             : base(requiredStateFlag, name, signalId, intervalMs)
         {
             Factor = factor;
+            Offset = offset;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Flow;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Temperature;
-using Ralrarex.Plugins.Sensors.PF20x.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
@@ -79,7 +78,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
 
         private void InitializeFlowSpeedChart()
         {
-            ChartAxisConfig flowSpeedAxisConfig = new ChartAxisConfig("Flow speed", Common.Utils.Unit.MeterPerSecond, minValue: 0, maxValue: 4);
+            ChartAxisConfig flowSpeedAxisConfig = new ChartAxisConfig("Flow speed", Common.Utils.Unit.MeterPerSecond, min: 0, max: 4);
             ChartTitle chartTitle = new ChartTitle("Flow Speed over Time");
 
             _flowSpeedChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, flowSpeedAxisConfig, CreateChartSettingSelector(ChartKeys.FlowSpeed)));
@@ -89,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
         {
             // Celsius and -25 to 150 are only the starting axis. Activation replaces them with the
             // parameter's unit and limiter range.
-            ChartAxisConfig temperatureAxisConfig = new ChartAxisConfig("Temperature", Common.Utils.Unit.DegreeCelsius, minValue: -25, maxValue: 150);
+            ChartAxisConfig temperatureAxisConfig = new ChartAxisConfig("Temperature", Common.Utils.Unit.DegreeCelsius, min: -25, max: 150);
             ChartTitle chartTitle = new ChartTitle("Temperature over Time");
 
             _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, temperatureAxisConfig, CreateChartSettingSelector(ChartKeys.Temperature)));
@@ -97,7 +96,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
 
         private void InitializeFlowVolumeChart()
         {
-            ChartAxisConfig flowVolumeChartAxisConfig = new ChartAxisConfig("Flow volume", Common.Utils.Unit.CubicMeter, minValue: 0, maxValue: 100000);
+            ChartAxisConfig flowVolumeChartAxisConfig = new ChartAxisConfig("Flow volume", Common.Utils.Unit.CubicMeter, min: 0, max: 100000);
             ChartTitle chartTitle = new ChartTitle("Flow Volume over Time");
 
             _flowVolumeChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, flowVolumeChartAxisConfig, CreateChartSettingSelector(ChartKeys.FlowVolume)));

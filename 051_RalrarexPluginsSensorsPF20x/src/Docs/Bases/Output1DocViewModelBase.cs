@@ -282,7 +282,7 @@ public abstract class Output1DocViewModelBase : DeviceDocBaseViewModel<IPF20xDev
     {
         // The axis starts at 0 to 4 Hz, and initialMax only sets the first upper bound.
         var axisConfig = new ChartAxisConfig("Flow speed", Ralrarex.Common.Utils.Unit.Hertz, min: 0,
-            initialMax: 4);
+            max: 4);
         var chartTitle = new ChartTitle("Flow Speed over Time");
         var chartSettingSelector = CreateChartSettingSelector(ChartKeys.FlowSpeed);
 
@@ -294,7 +294,7 @@ public abstract class Output1DocViewModelBase : DeviceDocBaseViewModel<IPF20xDev
     private void InitializeTemperatureChart()
     {
         var axisConfig = new ChartAxisConfig("Temperature", Ralrarex.Common.Utils.Unit.Celsius, min: -25,
-            initialMax: 150);
+            max: 150);
         var chartTitle = new ChartTitle("Temperature over Time");
         var chartSettingSelector = CreateChartSettingSelector(ChartKeys.Temperature);
 

@@ -3,7 +3,6 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Groups.RightPane
     #region
 
     using Ralrarex.Common.PluginInterfaces.AddOn;
-    using Ralrarex.Common.PluginInterfaces.Groups;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
     using Ralrarex.Plugins.Sensors.PF20x.Docs.Bases;
     using Ralrarex.Plugins.Sensors.PF20x.Docs.Parametrization.SubDocs;

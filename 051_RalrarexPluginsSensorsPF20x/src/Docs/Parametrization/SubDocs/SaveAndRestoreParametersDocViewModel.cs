@@ -1,5 +1,4 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.PF20x.DeviceLayer.DeviceModel;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 

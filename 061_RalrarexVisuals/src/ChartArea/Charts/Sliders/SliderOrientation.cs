@@ -5,5 +5,11 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Sliders;
 /// </summary>
 public enum SliderOrientation
 {
-    Vertical, Horizontal
+    Vertical, Horizontal,
+
+    /// <summary>
+    /// The name the PF20x plugin gives a value slider, a horizontal line with its handle at the
+    /// right.
+    /// </summary>
+    Right = Horizontal
 }

@@ -1,12 +1,10 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Output1;
 
 /// <summary>
 /// Device model key and typed access for <see cref="Output1PinFunctionParameter"/>.
 /// </summary>
-public interface IOutput1PinFunctionParameter : IStateParameter
+public interface IOutput1PinFunctionParameter : IOutputPinFunctionParameter
 {
 }

@@ -1,9 +1,10 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Output1
 {
     /// <summary>
     /// Decides whether output 1 switches on temperature or on flow. The flow set points apply to
@@ -11,7 +12,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// </summary>
     public class Output1PinFunctionParameter : OutputPinFunctionParameterBase, IOutput1PinFunctionParameter
     {
-        public Output1PinFunctionParameter(StateParameter parameter) : base(parameter)
+        public Output1PinFunctionParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -19,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Only two functions are declared: device value 0 is temperature switching and 1 is flow
         /// switching.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<Output1PinFunctionParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Output1PinFunctionParameter>()
                                                                    .WithVariableId("V_A1_PinFunction")
                                                                    .WithTitle("Pin function")
                                                                    .WithSubIndex(64)

@@ -1,7 +1,8 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Output1.Temperature
 {
     /// <summary>
     /// Wraps a long parameter for the first output's first temperature switch point. No unit is set
@@ -17,9 +18,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Sub-index 625 goes with switch point 1 and 624 with switch point 2, so point 1 has the
         /// higher index.
         /// </summary>
-        public static Builder.IDeviceParameterBuilder GetBuilder()
+        public static IDeviceParameterBuilder GetBuilder()
         {
-            return new Builder.LongParameterBuilder<Output1TemperatureSetPoint1Parameter>()
+            return new LongParameterBuilder<Output1TemperatureSetPoint1Parameter>()
                 .WithVariableId("V_A1_SP1_Temperature")
                 .WithSubIndex(625)
                 .WithTitle("Switch point 1");

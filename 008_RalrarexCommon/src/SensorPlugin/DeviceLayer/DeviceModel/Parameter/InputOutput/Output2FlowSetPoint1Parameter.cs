@@ -1,8 +1,9 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Output2.Flow
 {
     /// <summary>
     /// First flow switch point of the second output, measured in meters per second.
@@ -17,9 +18,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Sub-index 625 is the same as the first output's temperature switch point 1. The variable
         /// id tells them apart.
         /// </summary>
-        public static Builder.IDeviceParameterBuilder GetBuilder()
+        public static IDeviceParameterBuilder GetBuilder()
         {
-            return new Builder.LongParameterBuilder<Output2FlowSetPoint1Parameter>()
+            return new LongParameterBuilder<Output2FlowSetPoint1Parameter>()
                 .WithVariableId("V_A2_SP1_Flow")
                 .WithSubIndex(625)
                 .WithUnit(Unit.MeterPerSecond)

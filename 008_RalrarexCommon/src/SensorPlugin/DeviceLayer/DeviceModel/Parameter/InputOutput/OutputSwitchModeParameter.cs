@@ -1,10 +1,12 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc
 {
-    public class OutputSwitchModeParameter : StateParameterDecoratorBase, IOutputSwitchModeParameter
+    public class OutputSwitchModeParameter : LongParameterDecoratorBase, IOutputSwitchModeParameter
     {
         public enum States
         {
@@ -13,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             [Description("NPN")] Npn
         }
         
-        public OutputSwitchModeParameter(StateParameter parameter) : base(parameter)
+        public OutputSwitchModeParameter(LongParameter parameter) : base(parameter)
         {
         }
         
@@ -21,9 +23,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// The overwriting states put Pnp at 0, Npn at 1 and PushPull at 2, which is not the enum
         /// order, so enum positions never equal device values.
         /// </summary>
-        public static Builder.IDeviceParameterBuilder GetBuilder()
+        public static IDeviceParameterBuilder GetBuilder()
         {
-            return new Builder.StateParameterBuilder<OutputSwitchModeParameter>()
+            return new LongParameterBuilder<OutputSwitchModeParameter>()
                 .WithVariableId("V_OutputSwitchMode")
                 .WithSubIndex(544)
                 .WithTitle("Switch mode")

@@ -7,7 +7,7 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.PropertyProviding;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Providing;
 
 /// <summary>
 /// Device model key and typed access for <see cref="TemperatureUnitPropertyProvidingParameter"/>.
