@@ -317,6 +317,11 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Speed]
         [Description("km/h")]
         KilometersPerHour,
+        /// <summary>
+        /// The unit of the conductivity plugin's switching thresholds in concentration mode.
+        /// </summary>
+        [Description("mg/kg")]
+        MilligramPerKilogram,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -387,10 +392,72 @@ namespace Ralrarex.Common.Utils
         Displacement = None,
         [Description("")]
         IntensityGrayLevel = None,
+        [Description("")]
+        Quality = None,
+        [Description("")]
+        Power = None,
+        [Description("")]
+        Digits = None,
+        [Description("")]
+        Number = None,
+        [Description("")]
+        Point = None,
+        [Description("")]
+        Scaled = None,
+        [Description("")]
+        Time = None,
+        [Description("")]
+        Length = None,
+        [Description("")]
+        Distance = None,
+        [Description("")]
+        Metric = None,
+        [Description("")]
+        Em = None,
+        /// <summary>
+        /// More names the optical sensor plugins give the units above.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Mm = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MM = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        Millimetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMetre = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        MilliMeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        DistanceMillimeter = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Cm = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("m")]
+        M = Meter,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        S = Second,
+        [Description("%")]
+        ReflexibilityPercentage = Percentage,
 
         /// <summary>
-        /// The names the analog module plugins give <see cref="Volt"/>, <see cref="Milliampere"/>,
-        /// <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
+        /// Units no other member stands for, after the last member above.
+        /// </summary>
+        [Description("ppm")]
+        Ppm = NotDefinedByUnitCode26 + 1,
+        [Description("px")]
+        Pixel = NotDefinedByUnitCode26 + 2,
+
+        /// <summary>
+        /// The names the analog module and conductivity plugins give <see cref="Volt"/>,
+        /// <see cref="Milliampere"/>, <see cref="Celsius"/> and <see cref="Fahrenheit"/>.
         /// </summary>
         [PhysicalQuantityAttributes.Voltage]
         [Title("Voltage")]
@@ -423,5 +490,66 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreesC = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        DegreesF = Fahrenheit,
+
+        /// <summary>
+        /// The names the conductivity plugin gives existing units: µS/cm, the percentage (by mass
+        /// for its concentrations), no unit (a ratio, a user-defined unit), the microampere, the
+        /// milliampere, the second and the temperatures.
+        /// </summary>
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        AS = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MICROSIEMENS_PER_CENTIMETER = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemenPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemensPerCm = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        Microsiemens = MicroSiemensPerCentimeter,
+        [Description("%")]
+        PercentByMass = Percentage,
+        [Description("%")]
+        S_PER_M__SUP_m__SUP = Percentage,
+        [Description("")]
+        One = None,
+        [Description("")]
+        Unitless = None,
+        [Description("")]
+        UserDefined = None,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        MicroAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("μA")]
+        uAmpere = Microampere,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        MILLIAMPERE = Milliampere,
+        [PhysicalQuantityAttributes.Time]
+        [Description("s")]
+        SECOND = Second,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        C = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        celsius = Celsius,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°F")]
+        fahrenheit = Fahrenheit,
     }
 }

@@ -34,6 +34,7 @@ using Ralrarex.Common.Protocols.Dcp;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.Tracing;
 using Ralrarex.Common.Services;
 using Ralrarex.Common.Services.Update;
 using Ralrarex.Common.UserManagement;
@@ -91,9 +92,11 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
+            new Plugins.Sensors.OGxxx.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
         };
     }
@@ -153,6 +156,7 @@ public static class ContainerConfiguration
         builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
         builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
         builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
+        builder.RegisterType<TraceManager>().As<ITraceManager>().SingleInstance();
         builder.RegisterType<UserManagement>().As<IUserManagement>().SingleInstance();
         builder.RegisterType<DefaultPluginCategorizer>().As<IPluginCategorizer>().SingleInstance();
         builder.RegisterType<PluginTextProvider>().As<IPluginTextProvider>().SingleInstance();

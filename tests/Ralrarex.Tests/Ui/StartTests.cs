@@ -35,9 +35,7 @@ namespace Ralrarex.Tests.Ui
         {
             "ExtensionOverviewViewModel(IExtensionService extensionService)",
             "IoddImporter(IIoddStandardUnits ioddStandardUnits)",
-            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)",
-            // No trace manager (ITraceManager) stands in the tree yet: R600V's FFT service waits for it.
-            "DeviceFftService(ITraceManager traceManager)"
+            "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
         internal static IContainer BuildContainer(AppSettings appSettings = null, params PluginInstaller[] moreInstallers)
