@@ -235,7 +235,9 @@ namespace Ralrarex.Common.Utils
 
         GG = General,
 
-        NF20 = General
+        NF20 = General,
+
+        [Description("0.00")] Double2 = TwoDecimal
     }
 
     public static class NumberFormatConstants

@@ -2,7 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescrip
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
 {
-    public interface IPdoSignalBuilder : IStateSignalBuilder
+    public interface IPdoSignalBuilder : IDeviceSignalBuilder
     {
         /// <summary>
         /// A separate descriptor for the write direction, so reads and writes can describe

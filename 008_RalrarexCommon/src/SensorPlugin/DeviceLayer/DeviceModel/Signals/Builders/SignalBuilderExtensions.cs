@@ -21,6 +21,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             return builder;
         }
 
+        public static IDeviceSignalBuilder WithToolTip(this IDeviceSignalBuilder builder, string toolTip)
+        {
+            builder.TitleToolTip = toolTip;
+            return builder;
+        }
+
         public static IDeviceSignalBuilder WithId(this IDeviceSignalBuilder builder, string id)
         {
             builder.Id = id;
@@ -75,15 +81,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
 
         /// <summary>
         /// Makes the signal read from one of several sources, chosen by the state of
-        /// sourceSelectionParameter. The writable half of a PDO signal of this generation keeps
-        /// the one variable its builder names ("SET_" and its id), which every write description
-        /// names too.
+        /// sourceSelectionParameter; a PDO state signal's builder also takes the descriptions it
+        /// writes to. (The writable half of a numeric PDO signal keeps the one variable its builder
+        /// names, "SET_" and its id, which every write description names too.)
         /// </summary>
         public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
             IParameterWithDeviceStates sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> signalDescriptions,
             IEnumerable<IDeviceSignalDescription> writeSignalDescriptions = null)
         {
             builder.SignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, signalDescriptions);
+            if (builder is IPdoSignalBuilder pdoSignalBuilder && writeSignalDescriptions != null)
+            {
+                pdoSignalBuilder.WriteSignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, writeSignalDescriptions);
+            }
+
             return builder;
         }
 
