@@ -259,7 +259,8 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.00")] Double2 = TwoDecimal,
 
-        [Description("0.00000")] Double5 = FiveDecimal
+        [Description("0.00000")] Double5 = FiveDecimal,
+        [Description("0.00")] Double2 = TwoDecimal
     }
 
     public static class NumberFormatConstants
