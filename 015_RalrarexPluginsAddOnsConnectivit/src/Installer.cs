@@ -23,11 +23,63 @@ using Ralrarex.Plugins.AddOns.Connectivity.Groups;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.Devices;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
+using Ralrarex.Common.PluginInterfaces.Pages;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity
 {
 	public class Installer : PluginInstaller
 	{
+		/// <summary>
+		/// The types RegisterConnectionComponents registers once per connection page.
+		/// </summary>
+		private static readonly Type[] ConnectionComponentTypes =
+			{ typeof(ManageConnectionsGenericViewModel), typeof(DeviceCreationGroupViewModel), typeof(AutoConnectionViewModel) };
+
+		protected override void Load(ContainerBuilder builder)
+		{
+			// The plugin and its module are only registered while the add-on is active.
+			builder.RegisterType<ConnectivityPlugin>()
+				.OnlyIf(IsActive<ConnectivityPlugin>)
+				.AsImplementedInterfaces()
+				.SingleInstance();
+
+			builder.RegisterType<ConnectivityModule>()
+				.OnlyIf(IsActive<ConnectivityPlugin>)
+				.As<IModule>()
+				.SingleInstance();
+
+			// The services the module's item selector, pages, documents and groups take.
+			builder.RegisterType<DeviceItemSelectorViewModelFactory>().As<IDeviceItemSelectorViewModelFactory>().SingleInstance();
+			builder.RegisterType<DeviceViewModelFactory>().As<Visuals.UserControls.ViewModels.IDeviceViewModelFactory>().SingleInstance();
+			builder.RegisterType<DeviceTypeViewModelFactory>().As<IDeviceTypeViewModelFactory>().SingleInstance();
+			builder.RegisterType<TopologyItemsFactory>().As<ITopologyItemsFactory>().SingleInstance();
+			builder.RegisterType<IncrementingIdGenerator>().As<IIdGenerator>().SingleInstance();
+			builder.RegisterAssemblyTypes(typeof(Installer).Assembly)
+				.Where(t => !t.IsAbstract && typeof(ITopologyItemCreator).IsAssignableFrom(t))
+				.As<ITopologyItemCreator>()
+				.SingleInstance();
+
+			// Pages, documents and groups are matched by interface name, as the other add-ons do;
+			// the connection pages' components are registered once per page below.
+			builder.RegisterAssemblyTypes(typeof(Installer).Assembly)
+				.Where(t => t.GetInterfaces().Any(i => i.Name == nameof(IPage)))
+				.As<IPage>()
+				.SingleInstance();
+			builder.RegisterAssemblyTypes(typeof(Installer).Assembly)
+				.Where(t => !ConnectionComponentTypes.Contains(t) && t.GetInterfaces().Any(i => i.Name == nameof(IDocViewModel)))
+				.As<IDocViewModel>()
+				.SingleInstance();
+			builder.RegisterAssemblyTypes(typeof(Installer).Assembly)
+				.Where(t => !ConnectionComponentTypes.Contains(t) && t.GetInterfaces().Any(i => i.Name == nameof(IGroupContentViewModel)))
+				.As<IGroupContentViewModel>()
+				.SingleInstance();
+
+			RegisterConnectionComponents(builder);
+			Dashboard.Installer.Load(builder);
+		}
+
         /// <summary>
         /// Registers a connection view model and two group contents for each connection page, each
         /// bound to that page type.

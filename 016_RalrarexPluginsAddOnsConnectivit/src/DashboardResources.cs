@@ -8,12 +8,13 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard
     {
         /// <summary>
         /// Returns one dictionary under the key "Connectivity.Dashboard". Its source is a pack URI
-        /// into this assembly, so the XAML must be built as a resource with this path.
+        /// into this assembly (where the dashboard's files lie under Dashboard), so the XAML must be
+        /// built as a resource with this path.
         /// </summary>
         public IEnumerable<IResourceDictionary> GetResources()
         {
             var list = new List<IResourceDictionary>();
-            string str = "pack://application:,,,/Ralrarex.Plugins.AddOns.Connectivity.Dashboard;component";
+            string str = "pack://application:,,,/Ralrarex.Plugins.AddOns.Connectivity;component/Dashboard";
             list.Add(new ResourceDictionaryWrapper("Connectivity.Dashboard", new ResourceDictionary()
             {
                 Source = new System.Uri($"{str}/Resources/IndicatorResources.xaml", System.UriKind.RelativeOrAbsolute)

@@ -32,6 +32,31 @@ namespace DevExpress.Diagram.Core
         public string Name { get; }
     }
 
+    /// <summary>
+    /// The automatic layouts a diagram offers.
+    /// </summary>
+    public enum DiagramLayoutKind
+    {
+        Tree,
+        MindMap,
+        Hierarchical,
+        MindMapTree,
+        TipOverTree
+    }
+
+    public enum PointerToolDragMode
+    {
+        Default,
+        Pan,
+        Select
+    }
+
+    public enum DiagramScrollMode
+    {
+        Page,
+        Content
+    }
+
     public static class ArrowDescriptions
     {
         public static ArrowDescription Filled90 { get; } = new ArrowDescription(nameof(Filled90));
@@ -74,6 +99,46 @@ namespace DevExpress.Xpf.Diagram
     public class DiagramControl : Control
     {
         public ObservableCollection<DiagramItem> Items { get; } = new ObservableCollection<DiagramItem>();
+
+        public double ZoomFactor { get; set; } = 1;
+
+        public double MinZoomFactor { get; set; }
+
+        public double MaxZoomFactor { get; set; }
+
+        public PointerToolDragMode PointerToolDragMode { get; set; }
+
+        public DiagramScrollMode ScrollMode { get; set; }
+
+        /// <summary>
+        /// Scales the drawing to the control's size; the stand-in lays nothing out.
+        /// </summary>
+        public void FitToDrawing()
+        {
+        }
+
+        /// <summary>
+        /// Shows no context menu on the diagram.
+        /// </summary>
+        public void HideContextMenu()
+        {
+            ContextMenu = null;
+        }
+
+        /// <summary>
+        /// The automatic layouts; the stand-in positions nothing.
+        /// </summary>
+        public void ApplyTreeLayout()
+        {
+        }
+
+        public void ApplyTipOverTreeLayout()
+        {
+        }
+
+        public void ApplyMindMapTreeLayout()
+        {
+        }
 
         /// <summary>
         /// Scales the page to the control's size; the stand-in lays nothing out.

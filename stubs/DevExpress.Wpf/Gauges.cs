@@ -10,4 +10,20 @@ namespace DevExpress.Xpf.Gauges
     public class LinearGaugeControl : Control
     {
     }
+
+    public enum ArcScaleLayoutMode
+    {
+        Circle,
+        Ellipse,
+        HalfTop,
+        Wide
+    }
+
+    /// <summary>
+    /// The arc scale of a circular gauge, with the layout it takes.
+    /// </summary>
+    public class ArcScale : Control
+    {
+        public ArcScaleLayoutMode LayoutMode { get; set; }
+    }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Ralrarex.Common.Configuration.Exceptions;
+using Ralrarex.Common.Configuration.Migrations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
@@ -14,7 +15,9 @@ namespace Ralrarex.Common.Configuration
     /// <summary>
     /// Keeps configuration objects as JSON files below "{data path}/Configuration", named by
     /// <see cref="IConfigNamingConvention"/>. Errors while reading go to the
-    /// <see cref="IConfigurationErrorHandler"/> registered for the type that failed.
+    /// <see cref="IConfigurationErrorHandler"/> registered for the type that failed. A configuration is
+    /// stored with the hash of its class's shape (<see cref="ConfigContainer{T}"/>); one stored by
+    /// another shape is brought to the current one by the <see cref="IMigration"/>s from its hash.
     /// </summary>
     public class ConfigurationService : IConfigurationService
     {
@@ -23,15 +26,41 @@ namespace Ralrarex.Common.Configuration
 
         private readonly IConfigNamingConvention _namingConvention;
         private readonly IReadOnlyList<IConfigurationErrorHandler> _errorHandlers;
+        private readonly IReadOnlyList<IMigration> _migrations;
+        private readonly ISerializationBinder _serializationBinder;
         private readonly DirectoryInfo _baseDirectory;
         private readonly ConditionalWeakTable<IConfigurationObject, string> _filesOfConfigs = new ConditionalWeakTable<IConfigurationObject, string>();
 
         public ConfigurationService(IPathConfiguration pathConfiguration, IConfigNamingConvention namingConvention,
-            IEnumerable<IConfigurationErrorHandler> errorHandlers)
+            IEnumerable<IConfigurationErrorHandler> errorHandlers, IEnumerable<IMigration> migrations = null)
+            : this(pathConfiguration.DataPath, namingConvention, errorHandlers, migrations)
+        {
+        }
+
+        /// <summary>
+        /// A service on the data folder given by its path.
+        /// </summary>
+        public ConfigurationService(string dataPath, IConfigNamingConvention namingConvention,
+            IEnumerable<IConfigurationErrorHandler> errorHandlers, IEnumerable<IMigration> migrations)
         {
             _namingConvention = namingConvention;
             _errorHandlers = errorHandlers?.ToList() ?? new List<IConfigurationErrorHandler>();
-            _baseDirectory = new DirectoryInfo(Path.Combine(pathConfiguration.DataPath, "Configuration"));
+            _migrations = migrations?.ToList() ?? new List<IMigration>();
+            _baseDirectory = new DirectoryInfo(Path.Combine(dataPath, "Configuration"));
+        }
+
+        /// <summary>
+        /// A service on the configuration files of the given folder (none where no folder is
+        /// given), whose types are resolved by the binder.
+        /// </summary>
+        public ConfigurationService(IConfigNamingConvention namingConvention, ISerializationBinder serializationBinder,
+            IEnumerable<IConfigurationErrorHandler> errorHandlers, string configurationFolder)
+        {
+            _namingConvention = namingConvention;
+            _serializationBinder = serializationBinder;
+            _errorHandlers = errorHandlers?.ToList() ?? new List<IConfigurationErrorHandler>();
+            _migrations = new List<IMigration>();
+            _baseDirectory = configurationFolder == null ? null : new DirectoryInfo(configurationFolder);
         }
 
         public T GetConfig<T>(string key = null) where T : class, IConfigurationObject, new()
@@ -42,7 +71,7 @@ namespace Ralrarex.Common.Configuration
             var isList = typeof(System.Collections.IEnumerable).IsAssignableFrom(typeof(T))
                          && !typeof(System.Collections.IDictionary).IsAssignableFrom(typeof(T));
             var config = File.Exists(filePath)
-                ? Deserialize<T>(File.ReadAllText(filePath))
+                ? Read<T>(File.ReadAllText(filePath))
                 : Deserialize<T>(isList ? "[]" : "{}");
             _filesOfConfigs.AddOrUpdate(config, filePath);
 
@@ -53,7 +82,8 @@ namespace Ralrarex.Common.Configuration
         {
             var filePath = GetFilePath<T>(key);
             Directory.CreateDirectory(Path.GetDirectoryName(filePath));
-            File.WriteAllText(filePath, JsonConvert.SerializeObject(config, CreateSettings()));
+            var container = new ConfigContainer<T> { ConfigurationClassHashCode = ConfigurationClassHash.Of(typeof(T)), Configuration = config };
+            File.WriteAllText(filePath, JsonConvert.SerializeObject(container, CreateSettings()));
             _filesOfConfigs.AddOrUpdate(config, filePath);
         }
 
@@ -108,7 +138,38 @@ namespace Ralrarex.Common.Configuration
 
         private string GetFilePath<T>(string key)
         {
-            return _namingConvention.GetConfigFileFullName(typeof(T), _baseDirectory, key);
+            return _baseDirectory == null ? null : _namingConvention.GetConfigFileFullName(typeof(T), _baseDirectory, key);
+        }
+
+        /// <summary>
+        /// A stored configuration: in its container, migrated where it was stored by another shape
+        /// of its class (a file with no container is the configuration itself).
+        /// </summary>
+        private T Read<T>(string json) where T : new()
+        {
+            var token = JToken.Parse(json);
+            if (!(token is JObject stored) || stored.Property(nameof(ConfigContainer<T>.ConfigurationClassHashCode)) == null)
+            {
+                return Deserialize<T>(json);
+            }
+
+            var serializer = JsonSerializer.Create(CreateSettings());
+            var container = stored.ToObject<ConfigContainer<T>>(serializer);
+            var hash = container.ConfigurationClassHashCode;
+            var data = stored[nameof(ConfigContainer<T>.Configuration)];
+            while (hash != ConfigurationClassHash.Of(typeof(T)) && _migrations.FirstOrDefault(m => m.SourceTypeHash == hash) is { } migration)
+            {
+                var migrated = migration.MigrateUp(data?.ToObject(migration.SourceType, serializer));
+                if (migrated is T result)
+                {
+                    return result;
+                }
+
+                hash = migration.TargetTypeHash;
+                data = migrated == null ? null : JToken.FromObject(migrated, serializer);
+            }
+
+            return container.Configuration == null ? new T() : container.Configuration;
         }
 
         /// <summary>
@@ -131,6 +192,7 @@ namespace Ralrarex.Common.Configuration
                 DefaultValueHandling = DefaultValueHandling.Populate,
                 ContractResolver = DeclaredDefaultsResolver.Instance,
                 ObjectCreationHandling = ObjectCreationHandling.Replace,
+                SerializationBinder = _serializationBinder,
                 Error = (sender, args) =>
                 {
                     var errorObject = args.CurrentObject;

@@ -18,6 +18,14 @@ namespace Ralrarex.Common.Devices
         [JsonIgnore]
         public ConnectionType ConnectionType => ConnectionType.Usb;
 
+        /// <summary>
+        /// Whether the port can be opened now (no other program holds it).
+        /// </summary>
+        public bool CheckComPort(string port)
+        {
+            return UsbComPortParameters.CanOpen(port);
+        }
+
         public object Clone()
         {
             return new ComPortAndBaudrateConnectionParameters { ComPort = ComPort, Baudrate = Baudrate };

@@ -7,11 +7,17 @@ namespace Ralrarex.Common.Devices
     /// </summary>
     public class DeviceCreatedEventArgs : EventArgs
     {
-        public DeviceCreatedEventArgs(IDevice device)
+        public DeviceCreatedEventArgs(IDevice device, IDeviceFactory deviceFactory = null)
         {
             Device = device;
+            DeviceFactory = deviceFactory;
         }
 
         public IDevice Device { get; }
+
+        /// <summary>
+        /// The factory whose connection the device was made of, where it is known.
+        /// </summary>
+        public IDeviceFactory DeviceFactory { get; }
     }
 }

@@ -66,7 +66,7 @@ namespace Ralrarex.Common.Devices
             }
 
             Workstation.AddDevice(device);
-            DeviceCreated?.Invoke(this, new DeviceCreatedEventArgs(device));
+            DeviceCreated?.Invoke(this, new DeviceCreatedEventArgs(device, deviceFactory));
             DevicesUpdatedEvent?.Invoke(this, EventArgs.Empty);
             return true;
         }

@@ -16,6 +16,28 @@ namespace Ralrarex.Common.Devices
         [JsonIgnore]
         public ConnectionType ConnectionType => ConnectionType.Usb;
 
+        /// <summary>
+        /// Whether the port can be opened now (no other program holds it).
+        /// </summary>
+        public bool CheckComPort(string port)
+        {
+            return CanOpen(port);
+        }
+
+        internal static bool CanOpen(string port)
+        {
+            try
+            {
+                using var serialPort = new System.IO.Ports.SerialPort(port);
+                serialPort.Open();
+                return true;
+            }
+            catch (Exception e) when (e is UnauthorizedAccessException || e is System.IO.IOException || e is ArgumentException || e is InvalidOperationException)
+            {
+                return false;
+            }
+        }
+
         public object Clone()
         {
             return new UsbComPortParameters { ComPort = ComPort };

@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json;
 
 namespace Ralrarex.Common.Persistance
@@ -8,10 +9,31 @@ namespace Ralrarex.Common.Persistance
     /// </summary>
     public class PersistentData
     {
+        public PersistentData()
+        {
+        }
+
+        /// <summary>
+        /// Data of a new view model of the given type.
+        /// </summary>
+        public PersistentData(Type viewModelType)
+        {
+            ViewModelType = viewModelType?.FullName;
+        }
+
         /// <summary>
         /// The full name of the view model type that the data restores.
         /// </summary>
         public string ViewModelType { get; set; }
+
+        /// <summary>
+        /// A deep copy, of the same type as this data.
+        /// </summary>
+        public PersistentData Clone()
+        {
+            var settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects };
+            return (PersistentData)JsonConvert.DeserializeObject(JsonConvert.SerializeObject(this, settings), GetType(), settings);
+        }
 
         public static T DeserializeObject<T>(string json)
         {

@@ -21,5 +21,14 @@ namespace Ralrarex.Common.Resources
             image.Freeze();
             return image;
         }
+
+        /// <summary>
+        /// The geometry under <paramref name="geometryKey"/>, filled with the brush of the resources
+        /// under <paramref name="brushKey"/>.
+        /// </summary>
+        public static ImageSource GetGeometryImage(this IResourceManager resourceManager, string geometryKey, string brushKey)
+        {
+            return resourceManager.GetGeometryImage(geometryKey, resourceManager.GetResource<Brush>(brushKey));
+        }
     }
 }

@@ -23,6 +23,14 @@ namespace Ralrarex.Common.Utils
         public static CultureInfo OriginalCurrentCulture { get; } = CultureInfo.CurrentCulture;
 
         /// <summary>
+        /// The custom numeric format of a number with the given decimals, e.g. "0.00" for 2.
+        /// </summary>
+        public static string GetNumberFormat(int decimals)
+        {
+            return decimals > 0 ? "0." + new string('0', decimals) : "0";
+        }
+
+        /// <summary>
         /// Writes the value in the custom numeric format (general format when there is none). A
         /// text longer than maxLength is written in scientific notation instead.
         /// </summary>

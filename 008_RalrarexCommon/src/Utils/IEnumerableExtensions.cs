@@ -74,6 +74,43 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// The items below the item that have no children, depth first (the item itself when it has
+        /// none).
+        /// </summary>
+        public static IEnumerable<T> GetLeaves<T>(this T root, Func<T, IEnumerable<T>> getChildren)
+        {
+            return root.GetSelfAndDescendants(getChildren).Where(item => !getChildren(item).SaveIterate().Any());
+        }
+
+        /// <summary>
+        /// The item and the items above it, nearest first, as far as getParent gives one.
+        /// </summary>
+        public static IEnumerable<T> GetSelfAndAncestors<T>(this T item, Func<T, T> getParent) where T : class
+        {
+            for (var current = item; current != null; current = getParent(current))
+            {
+                yield return current;
+            }
+        }
+
+        /// <summary>
+        /// Puts the item in place of the first item that matches; false where none does.
+        /// </summary>
+        public static bool ReplaceFirst<T>(this IList<T> list, Func<T, bool> match, T item)
+        {
+            for (var i = 0; i < list.Count; i++)
+            {
+                if (match(list[i]))
+                {
+                    list[i] = item;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
         /// Adds the item and returns it, so the added item can be kept in one line.
         /// </summary>
         public static TItem AddChained<T, TItem>(this ICollection<T> collection, TItem item) where TItem : T

@@ -260,7 +260,8 @@ namespace Ralrarex.Common.Utils
         [Description("0.00")] Double2 = TwoDecimal,
 
         [Description("0.00000")] Double5 = FiveDecimal,
-        [Description("0.00")] Double2 = TwoDecimal
+        // The name the dashboard's chart tiles give the scientific format of an axis far from 1.
+        ScientificWithPower = Scientific
     }
 
     public static class NumberFormatConstants

@@ -13,7 +13,9 @@ namespace Ralrarex.Common.J1939.Device
         public enum J1939DeviceEvent
         {
             Created,
-            Removed
+            Removed,
+            // The name the connectivity add-on gives a device created.
+            DeviceAdded = Created
         }
 
         public J1939DeviceChangedEventArgs(ICanChannel canChannel, IJ1939Device device, J1939DeviceEvent @event)

@@ -20,10 +20,10 @@ public class PortInfoDocViewModel : DocViewModelBase
     public PortInfoDocViewModel()
     {
         DisplayName = "Info";
-        SensorHistory = new AddRangeObservableCollection<SensorHistoryItemViewModel>();
+        SensorHistory = new RangeObservableCollection<SensorHistoryItemViewModel>();
     }
 
-    public AddRangeObservableCollection<SensorHistoryItemViewModel> SensorHistory { get; }
+    public RangeObservableCollection<SensorHistoryItemViewModel> SensorHistory { get; }
 
     public override bool IsAssociatedWithItem(IAssociableItem item)
     {

@@ -5,6 +5,7 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
 using Caliburn.Micro;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs;
 

@@ -3,6 +3,7 @@ using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric;
+using Ralrarex.Common.Devices.IoLink.DirectParameterPage1;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
 {

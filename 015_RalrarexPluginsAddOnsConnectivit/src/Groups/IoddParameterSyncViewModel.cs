@@ -17,6 +17,7 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Dashboard;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels;
+using Ralrarex.Common.Devices.IoLink.Variables;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups;
 

@@ -31,7 +31,7 @@ public class OperatingManualsGroupViewModel : GroupContentViewModelBase, IHandle
     private int _deviceId;
     private int _vendorId;
 
-    public AddRangeObservableCollection<DeviceVariantInfo> Links { get; } = new();
+    public RangeObservableCollection<DeviceVariantInfo> Links { get; } = new();
 
     public OperatingManualsGroupViewModel(
         ILorsavoUriService lorsavoUriService,

@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
             var device = e.Device;
 
             // Profinet DCP devices get no tree entry and are not added to the chronological list.
-            if (e.Device is Common.Devices.Profinet.DcpProfinetDevice)
+            if (e.Device is Common.Devices.Profinet.IDcpProfinetDevice)
             {
                 // DCP device is not expected to be displayed.
                 return;

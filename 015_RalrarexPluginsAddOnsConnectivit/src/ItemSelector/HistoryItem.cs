@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
             DeviceUniqueName = connectionHistoryItem.DeviceUniqueName;
             // History entries saved without connection parameters are shown as USB-to-IO-Link
             // connections.
-            ConnectionTypeText = connectionHistoryItem.ConnectionParameters?.ConnectionType.ToString() ?? ConnectionType.USBToIOLink.ToString();
+            ConnectionTypeText = connectionHistoryItem.ConnectionParameters?.ConnectionType.ToString() ?? ConnectionType.Usb.ToString();
             LastConnected = connectionHistoryItem.TimeStamp.ToString(CultureInfo.CurrentUICulture);
             // The name service may hold a user-chosen name for this unique name, with the device
             // name as the fallback.

@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
         public IIoLinkMaster Master { get; }
 
         public IoLinkMasterViewModel(IIoLinkMaster ioLinkMaster, ICoreServices coreServices)
-            : base(ioLinkMaster, "Connecting")
+            : base(ioLinkMaster, "Connecting", coreServices?.ResourceManager)
         {
             Master = ioLinkMaster ?? throw new ArgumentNullException(nameof(ioLinkMaster));
             _coreServices = coreServices ?? throw new ArgumentNullException(nameof(coreServices));

@@ -39,7 +39,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
         private IIdentity _lastConnectedSensor;
 
         public IoLinkPortViewModel(IIoLinkPort port, ICoreServices coreServices)
-            : base(port, "Port ...")
+            : base(port, "Port ...", coreServices?.ResourceManager)
         {
             _port = port;
             _coreServices = coreServices;

@@ -6,6 +6,7 @@ using Ralrarex.Common.Logging;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Caliburn.Micro;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
 {
@@ -61,7 +62,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
         private void DeviceManager_DeviceCreated(object sender, DeviceCreatedEventArgs e)
         {
             // Only DCP Profinet devices belong here; other created devices are ignored.
-            if (e.Device is DcpProfinetDevice)
+            if (e.Device is IDcpProfinetDevice)
             {
                 AddUnconfiguredDevice(sender, e);
             }

@@ -7,6 +7,7 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.Devices;
+using Ralrarex.Plugins.AddOns.Connectivity.FeatureToggles;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Pages
 {

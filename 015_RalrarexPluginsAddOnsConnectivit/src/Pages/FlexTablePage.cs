@@ -5,6 +5,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Common.Resources;
+using Ralrarex.Plugins.AddOns.Connectivity.FeatureToggles;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Pages
 {

@@ -2,6 +2,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Pages;
 using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.Devices;
+using Ralrarex.Plugins.AddOns.Connectivity.ItemSelector;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Pages
 {

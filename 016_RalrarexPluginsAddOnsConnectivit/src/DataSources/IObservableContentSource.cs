@@ -13,6 +13,6 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
         /// stream.
         /// </summary>
         ISampledObservable<Sample<TContent>> Sample<TContent>();
-        IObservable<Sample<TContent>> GetObservable<TContent>();
+        Ralrarex.Common.Interfaces.IObservable<Sample<TContent>> GetObservable<TContent>();
     }
 }

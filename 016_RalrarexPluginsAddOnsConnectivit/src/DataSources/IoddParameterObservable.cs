@@ -1,5 +1,6 @@
 using System;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Signals;
 using System.ComponentModel;

@@ -34,12 +34,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
 		{
 			// The sampled stream goes through CyclicUpdateSwitch, so sampling only starts periodic
 			// reads where the switch allows them.
-			return new SampledParameterObservable<TContent>(_variable, CyclicUpdateSwitch, null);
+			return new SampledIoddParameterObservable<TContent>(_variable, CyclicUpdateSwitch);
 		}
 
 		public Ralrarex.Common.Interfaces.IObservable<Sample<TContent>> GetObservable<TContent>()
 		{
-			return new ParameterObservable<TContent>(_variable); 
+			return new IoddParameterObservable<TContent>(_variable);
 		}
 
 		/// <summary>

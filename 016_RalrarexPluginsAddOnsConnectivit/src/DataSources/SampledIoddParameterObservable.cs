@@ -1,6 +1,7 @@
 using System;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Signals;
 using System.Reactive.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Persistance;
@@ -9,6 +8,7 @@ using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Interfaces;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 using Ralrarex.Visuals.Dialogs;
 using Caliburn.Micro;
+using System.Windows.Forms;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
 {

@@ -203,10 +203,16 @@ public class IndicatorAttribute : Attribute
 
 	public bool IsDefaultForValueType { get; }
 
-	public IndicatorAttribute(Type type, bool isDefaultForValueType = false)
+	/// <summary>
+	/// Whether the indicator is also offered for a process data out value with substitute values.
+	/// </summary>
+	public bool UseBySubstituteValuePdo { get; }
+
+	public IndicatorAttribute(Type type, bool isDefaultForValueType = false, bool useBySubstituteValuePdo = false)
 	{
 		Type = type;
 		IsDefaultForValueType = isDefaultForValueType;
+		UseBySubstituteValuePdo = useBySubstituteValuePdo;
 	}
 }
 public class IndicatorManager : IIndicatorManager

@@ -31,7 +31,7 @@ public static class IndicatorTypes
 		return AllByName[indicatorName];
 	}
 
-	public static string GetIndicatorName(Type indicatorType)
+	public static string GetIndicatorName(this Type indicatorType)
 	{
 		if (indicatorType == null)
 		{

@@ -195,7 +195,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout
         {
             lock (_repositoryCacheLock)
             {
-                foreach (var (sensor, repository) in _repositoryCache.AsTuples())
+                foreach (var (sensor, repository) in _repositoryCache.ToTuples())
                 {
                     if (sensor != null)
                     {

@@ -169,7 +169,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository
             var variableIds = new HashSet<string>();
             _dashboardManager.GetRepositoryFor(sensor).CurrentDashboard.Tiles.OfType<ITileViewModel>().Apply(t =>
             {
-                if (t.TileContentSource is IParameterContentSource { TableItem: IParameterViewModel { Access: DataItem.Access.Readwrite } parameterViewModel })
+                if (t.TileContentSource is IParameterContentSource { TableItem: IParameterViewModel { Access: Ralrarex.Common.Import.DataItem.Access.ReadWrite } parameterViewModel })
                 {
                     variableIds.Add(parameterViewModel.UniqueId);
                 }

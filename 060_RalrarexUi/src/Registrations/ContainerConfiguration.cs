@@ -157,6 +157,8 @@ public static class ContainerConfiguration
         builder.RegisterType<FeatureToggleProvider>().As<Common.Interfaces.IFeatureToggles>().SingleInstance();
         builder.RegisterType<ConfigNamingConvention>().As<IConfigNamingConvention>().SingleInstance();
         builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
+        // The type names of configuration files are resolved as Json.NET does by default.
+        builder.RegisterInstance(new Newtonsoft.Json.Serialization.DefaultSerializationBinder()).As<Newtonsoft.Json.Serialization.ISerializationBinder>();
         builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
         builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
         builder.RegisterType<TraceManager>().As<ITraceManager>().SingleInstance();
@@ -195,6 +197,11 @@ public static class ContainerConfiguration
             .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.IIoddUpdateManager), (p, c) => null)
             .SingleInstance();
         builder.RegisterType<Common.Devices.Can.CanInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
+        // The connection history (kept in the configuration), and the search and connect of the
+        // device factories' devices (Ethernet ones from the history where no adapter searches).
+        builder.RegisterType<Common.Services.ConnectionHistory.ConnectionHistoryService>().As<Common.Services.ConnectionHistory.IConnectionHistoryService>().SingleInstance();
+        builder.RegisterType<Common.Devices.EthernetHistoryConnectionHandler>().As<Common.Devices.IEthernetHistoryConnectionHandler>().SingleInstance();
+        builder.RegisterType<Common.Devices.DeviceSearchHandler>().As<Common.Devices.IDeviceSearchHandler>().SingleInstance();
         builder.RegisterType<Common.Import.IoLink.IoddUpdateNotifier>().As<Common.Import.IoLink.IIoddUpdateNotifier>().SingleInstance();
         builder.RegisterType<Common.Signals.MetaDataBuilder>().As<Common.Signals.IMetaDataBuilder>().SingleInstance();
         builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();

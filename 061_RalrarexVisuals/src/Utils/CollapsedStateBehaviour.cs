@@ -7,6 +7,7 @@ namespace Ralrarex.Visuals.Utils
     {
         Collapsed,
         NotCollapsed,
-        Remember
+        Remember,
+        DoNotAutoExpand
     }
 }

@@ -9,6 +9,7 @@ namespace Ralrarex.Visuals.Utils
         /// Session keeps state only while the app runs; File persists it.
         /// </summary>
         Session,
-        File
+        File,
+        SaveOnCollapseToUpdate
     }
 }

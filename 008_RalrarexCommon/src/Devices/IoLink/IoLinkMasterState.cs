@@ -7,6 +7,10 @@ namespace Ralrarex.Common.Devices.IoLink
     {
         Offline,
         Online,
-        Error
+        Error,
+        // The names the connectivity add-on's item selector gives the same states.
+        None = Offline,
+        Initialized = Online,
+        Failed = Error
     }
 }

@@ -52,6 +52,11 @@ namespace Ralrarex.Common.Devices.IoLink
         public Mode Mode => PortApi.Mode;
         public IoLinkPortState State { get; private set; }
 
+        /// <summary>
+        /// The sensors connected to and disconnected from the port in this run, oldest first.
+        /// </summary>
+        public IList<SensorConnection> SensorConnections { get; } = new List<SensorConnection>();
+
         public IEnumerable<ISignal> GetSignals()
         {
             return new ISignal[] { _processDataInSignal, _processDataOutSignal };
@@ -103,6 +108,7 @@ namespace Ralrarex.Common.Devices.IoLink
             Sensor = await _sensorFactory.CreateSensor(this, deviceInfo);
             _syncManager?.RegisterSensor(Sensor);
             SetState(IoLinkPortState.Operational);
+            SensorConnections.Add(new SensorConnection(Sensor.Identity, ConnectionEvent.Connected));
             SensorConnected?.Invoke(this, new IoLinkPortSensorChangedEventArgs(Sensor.Identity));
         }
 
@@ -118,6 +124,7 @@ namespace Ralrarex.Common.Devices.IoLink
             _syncManager?.DeregisterSensor(sensor);
             SetState(IoLinkPortState.NotConnected);
             (sensor as IDisposable)?.Dispose();
+            SensorConnections.Add(new SensorConnection(sensor.Identity, ConnectionEvent.Disconnected));
             SensorDisconnected?.Invoke(this, new IoLinkPortSensorChangedEventArgs(sensor.Identity));
         }
 

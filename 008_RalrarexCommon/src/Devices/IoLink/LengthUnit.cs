@@ -6,5 +6,6 @@ namespace Ralrarex.Common.Devices.IoLink;
 public enum LengthUnit
 {
     Bit,
-    Byte
+    Byte,
+    Octet = Byte
 }

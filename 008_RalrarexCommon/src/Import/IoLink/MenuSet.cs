@@ -12,5 +12,10 @@ public enum MenuSet
     /// The menus a view shows before a role is chosen: the default parameter menu of the
     /// description (its specialist menus, else its first role's).
     /// </summary>
-    VersionSpecific
+    VersionSpecific,
+    /// <summary>
+    /// Every menu the description gives, which is what its specialist role sees (the default
+    /// parameter menu); the dashboard offers its items as sources.
+    /// </summary>
+    All
 }

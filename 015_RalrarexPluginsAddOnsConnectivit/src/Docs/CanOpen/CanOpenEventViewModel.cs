@@ -8,6 +8,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen
     using System;
     using System.Collections.Generic;
     using System.Windows.Media;
+    using Ralrarex.Common.Devices.CanOpen.Pdo;
 
     public class CanOpenEventViewModel
     {

@@ -2,6 +2,7 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Signals;
+using Ralrarex.Common.Devices.IoLink.Variables;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen;
 
@@ -34,6 +35,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     public event EventHandler<ValueChangedEventArgs>? ValueChanged;
     public event EventHandler<ValueReceivedEventArgs>? ValueReceived;
     public event EventHandler<VariableStateChangedEventArgs>? StateChanged;
+    public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
 
     public IVariableState State
     {
@@ -53,6 +55,10 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     public string Id { get; }
 
     public IDataItem Item { get; }
+
+    DataItemBase ISensorVariable.Item => Item as DataItemBase;
+
+    public bool IsDynamic => false;
 
     public bool IsWritable => false;
 

@@ -11,6 +11,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation
     using System;
     using System.Threading.Tasks;
     using Visuals.Dialogs;
+    using Ralrarex.Common.Devices.Profinet;
 
     /// <summary>
     /// Assigns IP address, subnet mask and gateway to a PROFINET device through DCP, then

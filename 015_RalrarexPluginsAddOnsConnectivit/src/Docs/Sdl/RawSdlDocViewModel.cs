@@ -18,7 +18,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
         private string _rid;
         private string _data;
         private string _routineArgs;
-        private SdlSensor _sensor;
+        private ISdlSensor _sensor;
         public BindableCollection<SdlReadViewModel> History { get; set; } = new();
 
         public RawSdlDocViewModel()
@@ -52,8 +52,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
         public override void UpdateCurrentItem(IItemModelContainer item)
         {
             base.UpdateCurrentItem(item);
-            // Null when the item is not an SdlSensor.
-            _sensor = item?.ItemModel as SdlSensor;
+            // Null when the item is not an ISdlSensor.
+            _sensor = item?.ItemModel as ISdlSensor;
         }
 
         /// <summary>

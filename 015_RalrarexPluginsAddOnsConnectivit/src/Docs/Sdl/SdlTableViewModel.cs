@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
         private readonly INotificationService _notificationService;
         private readonly IDeviceTableColumnFactory _deviceTableColumnFactory = new SdlDeviceTableColumnFactory();
 
-        private SdlSensor _device;
+        private ISdlSensor _device;
         private ITabItem? _selectedMenu;
         private ITableVariableProvider _variableProvider;
 
@@ -87,8 +87,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
         {
             base.UpdateCurrentItem(item);
 
-            // Items that are not SdlSensor leave the current device and tabs untouched.
-            if (item?.ItemModel is not SdlSensor device)
+            // Items that are not ISdlSensor leave the current device and tabs untouched.
+            if (item?.ItemModel is not ISdlSensor device)
                 return;
 
             // Unhook the previous sensor so its disposal no longer clears tabs that now belong to

@@ -7,6 +7,7 @@ using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.J1939.Device;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.J1939.Device.Interfaces;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 

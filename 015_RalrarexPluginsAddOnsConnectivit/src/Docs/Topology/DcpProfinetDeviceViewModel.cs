@@ -5,6 +5,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 

@@ -130,7 +130,7 @@ public class FlexMasterViewModel : TopologyItemViewModel, IChangeTopology
         var drawing = new GeometryDrawing { Brush = _resourceManager.GetResource<SolidColorBrush>("Brush_White") };
         switch (_flexMaster.ConnectionParameters.ConnectionType)
         {
-            case ConnectionType.DemoPortGroup:
+            case ConnectionType.Unknown:
                 drawing.Geometry = _resourceManager.GetResource<Geometry>("GTrash");
                 break;
 

@@ -37,11 +37,11 @@ public class MasterViewModel : TopologyItemViewModel, IChangeTopology
         ImageSource = GenerateImageSource();
         ConnectionTypeSymbol = GenerateConnectionSymbol();
         SetAdditionalConnectionInfo();
-        SetStateBrush(ioLinkMaster.State);
+        SetStateBrush(((IConnectable)ioLinkMaster).State);
         SetName();
         // Handlers are attached last, so no event can reach a half-built item; Dispose must detach
         // both, or the master and name service keep this item alive.
-        _ioLinkMaster.StateChanged += IoLinkMaster_StateChanged;
+        ((IConnectable)_ioLinkMaster).StateChanged += IoLinkMaster_StateChanged;
         _nameService.RenameEvent += NameService_RenameEvent;
     }
 
@@ -49,7 +49,7 @@ public class MasterViewModel : TopologyItemViewModel, IChangeTopology
 
     public override void Dispose()
     {
-        _ioLinkMaster.StateChanged -= IoLinkMaster_StateChanged;
+        ((IConnectable)_ioLinkMaster).StateChanged -= IoLinkMaster_StateChanged;
         _nameService.RenameEvent -= NameService_RenameEvent;
         base.Dispose();
     }
@@ -146,13 +146,13 @@ public class MasterViewModel : TopologyItemViewModel, IChangeTopology
         };
         switch (_ioLinkMaster.ConnectionParameters.ConnectionType)
         {
-            case Common.PluginInterfaces.IoLinkMaster.ConnectionType.NotConnected:
+            case Common.PluginInterfaces.IoLinkMaster.ConnectionType.Unknown:
                 geometryDrawing.Geometry = _resourceManager.GetResource<Geometry>("GTrash");
                 break;
             case Common.PluginInterfaces.IoLinkMaster.ConnectionType.Ethernet:
                 geometryDrawing.Geometry = _resourceManager.GetResource<Geometry>("GEthernet");
                 break;
-            case Common.PluginInterfaces.IoLinkMaster.ConnectionType.UsbComPort:
+            case Common.PluginInterfaces.IoLinkMaster.ConnectionType.Usb:
                 geometryDrawing.Geometry = _resourceManager.GetResource<Geometry>("GUsb");
                 break;
             case Common.PluginInterfaces.IoLinkMaster.ConnectionType.Wifi:

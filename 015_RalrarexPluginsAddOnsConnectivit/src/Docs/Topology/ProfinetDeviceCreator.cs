@@ -4,13 +4,14 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 
 /// <summary>
 /// Builds Profinet device items; selection matches by reference to the device passed in.
 /// </summary>
-public class ProfinetDeviceCreator : TopologyItemCreator<DcpProfinetDevice>
+public class ProfinetDeviceCreator : TopologyItemCreator<IDcpProfinetDevice>
 {
     private readonly ICoreServices _coreServices;
     private readonly IItemSelectorNavigator _navigator;
@@ -24,12 +25,12 @@ public class ProfinetDeviceCreator : TopologyItemCreator<DcpProfinetDevice>
     {
         Func<Task> selectItem = () => _navigator.NavigateTo(model =>
         {
-            DcpProfinetDevice? item = model.ItemModel as DcpProfinetDevice;
+            IDcpProfinetDevice? item = model.ItemModel as IDcpProfinetDevice;
             // The cast to object makes this a reference comparison, so an equal but different
             // instance does not match.
             return item != null && (object)item == device;
         });
-        if (device is DcpProfinetDevice profinetDevice)
+        if (device is IDcpProfinetDevice profinetDevice)
         {
             return new DcpProfinetDeviceViewModel(_coreServices,profinetDevice, selectItem);
         }

@@ -11,7 +11,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 /// <summary>
 /// Builds SDL sensor items; selection matches the same sensor instance by reference.
 /// </summary>
-public class SdlSensorCreator : TopologyItemCreator<SdlSensor>
+public class SdlSensorCreator : TopologyItemCreator<ISdlSensor>
 {
     private readonly ICoreServices _coreServices;
     private readonly IItemSelectorNavigator _navigator;
@@ -25,11 +25,11 @@ public class SdlSensorCreator : TopologyItemCreator<SdlSensor>
     {
         Func<Task> selectItem = () => _navigator.NavigateTo(model =>
         {
-            SdlSensor? item = model.ItemModel as SdlSensor;
+            ISdlSensor? item = model.ItemModel as ISdlSensor;
             // Reference comparison through object, so only the exact sensor instance is selected.
             return item != null && (object)item == device;
         });
-        if (device is SdlSensor deviceSensor)
+        if (device is ISdlSensor deviceSensor)
         {
             return new SdlSensorViewModel(_coreServices, deviceSensor, selectItem);
         }

@@ -15,12 +15,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 /// </summary>
 public class SdlSensorViewModel : TopologyItemViewModel, IChangeTopology
 {
-    private readonly SdlSensor _sdlSensor;
+    private readonly ISdlSensor _sdlSensor;
     private readonly INameService _nameService;
 
     private readonly IResourceManager _resourceManager;
 
-    public SdlSensorViewModel(ICoreServices coreServices, SdlSensor sensor, Func<Task> selectItem) : base(sensor, selectItem)
+    public SdlSensorViewModel(ICoreServices coreServices, ISdlSensor sensor, Func<Task> selectItem) : base(sensor, selectItem)
     {
         _resourceManager = coreServices.ResourceManager;
         _nameService = coreServices.NameService;

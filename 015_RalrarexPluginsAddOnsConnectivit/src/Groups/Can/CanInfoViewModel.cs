@@ -7,7 +7,6 @@ using Ralrarex.Plugins.AddOns.Connectivity.Docs;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Master;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Caliburn.Micro;
-using DevExpress.Diagram.Core.Native;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
 {

@@ -119,7 +119,7 @@ public sealed class CanOpenTraceFilterGroupViewModel : GroupContentViewModelBase
     }
 
 
-    public override string DisplayName { get; } = "Filter";
+    public override string DisplayName { get; set; } = "Filter";
 
     public string FilterString
     {

@@ -7,6 +7,7 @@ using Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using MoreLinq;
+using Ralrarex.Common.Interfaces;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 {

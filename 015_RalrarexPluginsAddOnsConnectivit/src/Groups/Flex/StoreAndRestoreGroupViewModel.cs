@@ -35,7 +35,6 @@ using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 using Ralrarex.Visuals.Utils;
 using Caliburn.Micro;
 using static MoreLinq.Extensions.ForEachExtension;
-using IDeviceParameterExtensions = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.IDeviceParameterExtensions;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 {

@@ -9,6 +9,7 @@ using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Can;
 using Ralrarex.Visuals.Dialogs;
+using Ralrarex.Common.J1939.Device.Interfaces;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939
 {

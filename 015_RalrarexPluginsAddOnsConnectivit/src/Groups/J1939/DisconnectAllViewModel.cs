@@ -8,6 +8,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.Can;
 using Caliburn.Micro;
+using Ralrarex.Common.Interfaces;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939;
 

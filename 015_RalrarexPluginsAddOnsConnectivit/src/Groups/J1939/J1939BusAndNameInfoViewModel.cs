@@ -5,6 +5,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs;
+using Ralrarex.Common.J1939.Device;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939;
 

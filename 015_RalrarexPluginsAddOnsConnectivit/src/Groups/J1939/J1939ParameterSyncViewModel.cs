@@ -17,6 +17,8 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
+using Ralrarex.Common.Devices.DeviceMenu;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
     /// <summary>

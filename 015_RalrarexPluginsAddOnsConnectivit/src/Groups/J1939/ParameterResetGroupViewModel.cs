@@ -9,6 +9,8 @@ using Ralrarex.Plugins.AddOns.Connectivity.Docs.J1939;
 using Ralrarex.Visuals.Dialogs;
 using System;
 using System.Threading.Tasks;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
+using Ralrarex.Common.Devices.DeviceMenu;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
     /// <summary>

@@ -7,6 +7,8 @@ using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.J1939;
 using Ralrarex.Visuals.Dialogs;
 using System.Threading.Tasks;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
+using Ralrarex.Common.Devices.DeviceMenu;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
     /// <summary>

@@ -14,6 +14,8 @@ using Ralrarex.Visuals.Dialogs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using System;
 using System.Threading.Tasks;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
+using Ralrarex.Common.Devices.DeviceMenu;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
     /// <summary>

@@ -13,6 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Profinet
 {
@@ -184,7 +185,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Profinet
         /// </summary>
         private void DeviceManager_DeviceRemoved(object sender, DeviceRemovedEventArgs e)
         {
-            if (e.Device is DcpProfinetDevice)
+            if (e.Device is IDcpProfinetDevice)
             {
                 if (_ipSettingDialog != null)
                 {

@@ -4,6 +4,7 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.Devices.IoLink.Variables;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.CanOpen
 {

@@ -1,6 +1,7 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Utils;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.Flex
 {

@@ -23,6 +23,7 @@ using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 using Caliburn.Micro;
 using MoreLinq;
+using Ralrarex.Common.Devices.IoLink.Variables;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
 {
@@ -170,7 +171,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
         private ImageSource GetDefaultSensorImage(IIoLinkSensor sensor)
         {
             // Falls back to a generic black sensor geometry when the sensor provides no image.
-            var sensorImage = sensor.GetSensorImage();
+            System.Windows.Media.ImageSource sensorImage = sensor.GetSensorImage();
             
             if (sensorImage == null)
             {
@@ -204,7 +205,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             inputSourceNodes.Apply(pdiSource => ReplaceProcessDataIn(signals.InputSignals, pdiSource));
 
             // Process data is always the first root node, followed by the parameter roots.
-            _rootNodes = processDataMenuNode.ToEnumerable().Concat(parameters).ToArray();
+            _rootNodes = processDataMenuNode.ToEnumerable<ITileContentSource>().Concat(parameters).ToArray();
 
             if (_anyDataSourceInitErrors)
             {

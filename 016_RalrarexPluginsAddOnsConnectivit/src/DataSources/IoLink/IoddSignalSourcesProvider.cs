@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             var allSignals = sensor.GetSignals()
                 .Select(s => new SignalContentSource(s, _scheduler)).ToArray();
 
-            var outputSignals = allSignals.Select(v => v.Signal).OfType<IWritableIoLinkSignal>().ToArray();
+            var outputSignals = allSignals.Select(v => v.Signal).OfType<IWritableSignal>().ToArray();
 
             var signals = new List<ISignalContentSource>();
 

@@ -1,5 +1,6 @@
 using System.Reactive.Concurrency;
 using Ralrarex.Common.J1939.Device.Interfaces;
+using Ralrarex.Common.Devices;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939
 {

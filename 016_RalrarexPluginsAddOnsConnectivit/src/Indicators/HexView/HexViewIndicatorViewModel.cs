@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.HexView
     public sealed class HexViewIndicatorViewModel : IndicatorViewModel<byte[]>, IDataErrorInfo
     {
         private readonly OctetStringInputValidator _validator;
-        private readonly IWritableIoLinkSignal _writableSignal;
+        private readonly IWritableSignal _writableSignal;
 
         private string _displayValue;
         private int _length;
@@ -38,7 +38,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.HexView
                 return;
             }
 
-            if (!(signalPair.OutputSignal is IWritableIoLinkSignal writableSignal))
+            if (!(signalPair.OutputSignal is IWritableSignal writableSignal))
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.HexView
             if (Error.IsNullOrEmpty())
             {
 
-                if (this._writableSignal is IWritableIoLinkSignal<byte[]> writableSignal)
+                if (this._writableSignal is IWritableSignal<byte[]> writableSignal)
                 {
 
                     var bytes = HexStringToByteArray(this.DisplayValue);

@@ -28,7 +28,7 @@ public partial class IoddParameterIndicatorView
 
 	private void UIElement_OnKeyUp(object sender, KeyEventArgs e)
 	{
-		if (sender is not (TextInput or ComboBox))
+		if (sender is not (Ralrarex.Visuals.Controls.TextInput or System.Windows.Controls.ComboBox))
 		{
 			return;
 		}
@@ -76,14 +76,14 @@ public partial class IoddParameterIndicatorView
 			return;
 		}
 
-		if (sender is not ComboBox comboBox)
+		if (sender is not System.Windows.Controls.ComboBox comboBox)
 		{
 			return;
 		}
 
 		// Runs on the preview pass, before UIElement_OnKeyUp clears focus, so typed text reaches
 		// the source before committing.
-		var dp = ComboBox.TextProperty;
+		var dp = System.Windows.Controls.ComboBox.TextProperty;
 		BindingExpressionBase? binding = BindingOperations.GetBindingExpression(comboBox, dp);
 		binding?.UpdateSource();
 	}

@@ -98,10 +98,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.IoddParamete
             // longer reacts to the replaced configuration.
             this._configUpdateTracker?.Dispose();
             this._configUpdateTracker = new PropertyChangedDistributor(this.Configuration.CommonConfiguration);
-            this._configUpdateTracker.Add(nameof(IoddParameterIndicatorCommonConfigurationViewModel.Decimals), UpdateStringFormat);
-            this._configUpdateTracker.Add(nameof(IoddParameterIndicatorCommonConfigurationViewModel.Offset), UpdateDisplayedValue);
-            this._configUpdateTracker.Add(nameof(IoddParameterIndicatorCommonConfigurationViewModel.ScaleFactor), UpdateDisplayedValue);
-            this._configUpdateTracker.Add(nameof(IoddParameterIndicatorCommonConfigurationViewModel.UnitText), () => this.NotifyOfPropertyChange(nameof(this.UnitText)));
+            this._configUpdateTracker.Add(nameof(NumericReadOnlyIoddParameterIndicatorCommonConfigurationViewModel.Decimals), UpdateStringFormat);
+            this._configUpdateTracker.Add(nameof(NumericReadOnlyIoddParameterIndicatorCommonConfigurationViewModel.Offset), UpdateDisplayedValue);
+            this._configUpdateTracker.Add(nameof(NumericReadOnlyIoddParameterIndicatorCommonConfigurationViewModel.ScaleFactor), UpdateDisplayedValue);
+            this._configUpdateTracker.Add(nameof(NumericReadOnlyIoddParameterIndicatorCommonConfigurationViewModel.UnitText), () => this.NotifyOfPropertyChange(nameof(this.UnitText)));
             // Called once here so the format and displayed value match the new configuration
             // without waiting for a change.
             UpdateStringFormat();

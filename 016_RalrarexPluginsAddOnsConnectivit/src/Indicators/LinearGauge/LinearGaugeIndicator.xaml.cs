@@ -201,7 +201,7 @@ public partial class LinearGaugeIndicator
     {
         // Only the active flag decides which marker formula applies, so other property changes are
         // ignored.
-        if (e.PropertyName == nameof(Dashboard.Models.Configurations.RangeConfiguration.RangesAreActive))
+        if (e.PropertyName == nameof(Indicators.Shared.RangeConfigurationViewModel.RangesAreActive))
         {
             this.UpdateZeroPositionMarkerOffset();
         }

@@ -19,6 +19,7 @@ using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart.Configuration;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart
 {
@@ -315,7 +316,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
             var chartTitle = new ChartTitle(string.Empty);
 
             ChartAreaVm = _chartAreaFactory
-                .CreateLineOverTimeIndicatorChartAreaViewModel(chartTitle, chartAxisConfig);
+                .CreateLineOverTimeChartAreaViewModel(chartTitle, chartAxisConfig);
 
             var fontSize = (double)ResourceManager.GetResource("Connectivity.Dashboard", "FontSizeExtraSmall");
             ChartAreaVm.SetAxisXTickLabelsFontSize(fontSize);

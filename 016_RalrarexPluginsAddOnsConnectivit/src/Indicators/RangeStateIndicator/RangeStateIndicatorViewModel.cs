@@ -6,7 +6,6 @@ using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
 using Caliburn.Micro;
-using DevExpress.Xpf.Gauges.ValueConverters;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -81,8 +81,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared {
             // A nullable-bool signal enables the three-state checkbox and writes null as is; a
             // plain bool signal writes null as false. Any other output type leaves no write
             // action.
-            if (outputSignal is not IWritableIoLinkSignal<bool?> threeStateSignal) {
-                if (outputSignal is not IWritableIoLinkSignal<bool> signal) {
+            if (outputSignal is not IWritableSignal<bool?> threeStateSignal) {
+                if (outputSignal is not IWritableSignal<bool> signal) {
                     return;
                 }
 

@@ -102,7 +102,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
             _displayedValue = ValueHandler.HandleDoubleValueAndGetDisplayString(Content, 
                 Configuration.ScaleConfiguration.ScaleFactor, 
                 Configuration.ScaleConfiguration.Offset,
-                StringFormat, handleValueAction: HandleValue);
+                StringFormat, handleValue: HandleValue);
 
             // The unit is appended after one space only when UnitText has visible characters, e.g.
             // "12.5" plus "bar" gives "12.5 bar".

@@ -38,19 +38,19 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
             // converted to the exact width and sign of the signal.
             switch (outputSignal)
             {
-                case IWritableIoLinkSignal<ulong> ioLinkSignal:
+                case IWritableSignal<ulong> ioLinkSignal:
                     TryWriteFunc = value => TryWrite(v => ioLinkSignal.Write(Convert.ToUInt64(v)), value);
                     break;
-                case IWritableIoLinkSignal<long> ioLinkSignal:
+                case IWritableSignal<long> ioLinkSignal:
                     TryWriteFunc = value => TryWrite(v => ioLinkSignal.Write(Convert.ToInt64(v)), value);
                     break;
-                case IWritableIoLinkSignal<float> ioLinkSignal:
+                case IWritableSignal<float> ioLinkSignal:
                     TryWriteFunc = value => TryWrite(v => ioLinkSignal.Write(Convert.ToSingle(v)), value);
                     break;
-                case IWritableIoLinkSignal<int> ioLinkSignal:
+                case IWritableSignal<int> ioLinkSignal:
                     TryWriteFunc = value => TryWrite(v => ioLinkSignal.Write(Convert.ToInt32(v)), value);
                     break;
-                case IWritableIoLinkSignal<uint> ioLinkSignal:
+                case IWritableSignal<uint> ioLinkSignal:
                     TryWriteFunc = value => TryWrite(v => ioLinkSignal.Write(Convert.ToUInt32(v)), value);
                     break;
                 default:

@@ -76,7 +76,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
         {
             FillModes = new string[] {null, "15-35-50", "33-33-33", "50-35-15"};
 
-            Ranges.Index().Apply(x => x.Value.IsActive = x.Key < 3);
+            MoreLinq.MoreEnumerable.Index(Ranges).Apply(x => x.Value.IsActive = x.Key < 3);
 
             // Changing either outer bound reapplies the preset so the boundaries stay
             // proportional.

@@ -82,7 +82,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
             FillModes = new string[] {null, "5-10-70-10-5", "5-15-60-15-5", "10-15-50-15-10", 
                 "10-20-40-20-10", "10-25-30-25-10", "20-20-20-20-20"};
 
-            Ranges.Index().Apply(x => x.Value.IsActive = x.Key < 5);
+            MoreLinq.MoreEnumerable.Index(Ranges).Apply(x => x.Value.IsActive = x.Key < 5);
 
             _pcdRange1 = new PropertyChangedDistributor(Ranges[0]);
             _pcdRange1.Add(() => Ranges[0].StartValue, OnMinMaxChanged);

@@ -8,6 +8,8 @@ using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData;
 using Ralrarex.Visuals.Controls.Buttons;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using AutoRangeCalculator = Ralrarex.Plugins.AddOns.Connectivity.Dashboard.RangeCalculators.AutoRangeCalculator;
+using IAutoRangeCalculator = Ralrarex.Plugins.AddOns.Connectivity.Dashboard.RangeCalculators.IAutoRangeCalculator;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
 {

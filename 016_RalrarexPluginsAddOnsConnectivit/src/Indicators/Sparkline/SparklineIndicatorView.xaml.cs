@@ -1,5 +1,4 @@
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Sparkline;
-using DevExpress.Xpf.Core;
 using System.Windows;
 using System.Windows.Controls;
 

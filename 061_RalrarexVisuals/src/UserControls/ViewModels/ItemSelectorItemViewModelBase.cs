@@ -95,6 +95,14 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
             }
         }
 
+        /// <summary>
+        /// When the entry's collapsed state is kept, and whether it expands by itself (an entry
+        /// gives its own).
+        /// </summary>
+        public virtual Utils.CollapsedStateSaveBehaviour SaveBehaviour => Utils.CollapsedStateSaveBehaviour.Session;
+
+        public virtual Utils.CollapsedStateBehaviour CollapsedBehaviour => Utils.CollapsedStateBehaviour.Remember;
+
         public bool IsExpanded
         {
             get => _isExpanded;

@@ -90,6 +90,7 @@ public class IolDeviceMenuFactory : IIolDeviceMenuFactory
             ? specialist
             : menuSets.Values.FirstOrDefault() ?? new ParameterMenu();
         menuSets[nameof(MenuSet.VersionSpecific).ToUpperInvariant()] = defaultParameterMenu;
+        menuSets[nameof(MenuSet.All).ToUpperInvariant()] = defaultParameterMenu;
         return new DeviceUserMenu
         {
             ProcessDataMenu = processDataMenu,

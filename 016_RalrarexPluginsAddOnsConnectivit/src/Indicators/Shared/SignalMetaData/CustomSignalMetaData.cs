@@ -7,6 +7,7 @@ using Ralrarex.Common.Signals;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Utils;
+using Ralrarex.Common.Import.SignalRanges;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.SignalMetaData
 {

@@ -34,10 +34,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared.Signa
             IsAutoRange = rangeMetaData == null || LowerBound == null || UpperBound == null;
             // Missing scaling keeps the identity transform: factor 1 and offset 0.
             ScaleFactor = scalingMetaData?.Scaling.Gradient != null
-                ? Convert.ToDouble(scalingMetaData.Scaling.Gradient.GetValueOrDefault())
+                ? Convert.ToDouble(scalingMetaData.Scaling.Gradient)
                 : 1;
             Offset = scalingMetaData?.Scaling.Offset != null
-                ? Convert.ToDouble(scalingMetaData.Scaling.Offset.GetValueOrDefault())
+                ? Convert.ToDouble(scalingMetaData.Scaling.Offset)
                 : 0;
 
             OnMetaDataChanged();

@@ -1,0 +1,9 @@
+namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric
+{
+    /// <summary>
+    /// A panel that reads or writes one device parameter by index and sub-index.
+    /// </summary>
+    public interface IReadWriteParameterViewModel
+    {
+    }
+}
