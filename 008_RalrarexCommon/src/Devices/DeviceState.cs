@@ -12,11 +12,5 @@ public enum DeviceState
     /// The names the firmware update dialogs give the connection states.
     /// </summary>
     Active = Online,
-    Inactive = Offline,
-    // The names the connectivity add-on gives the same states.
-    Connected = Online,
-    Disconnected = Offline,
-    Ready = Online,
-    Running = Online,
-    Available = Online
+    Inactive = Offline
 }

@@ -259,9 +259,7 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.00")] Double2 = TwoDecimal,
 
-        [Description("0.00000")] Double5 = FiveDecimal,
-        // The name the dashboard's chart tiles give the scientific format of an axis far from 1.
-        ScientificWithPower = Scientific
+        [Description("0.00000")] Double5 = FiveDecimal
     }
 
     public static class NumberFormatConstants

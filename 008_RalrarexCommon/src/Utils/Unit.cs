@@ -389,12 +389,6 @@ namespace Ralrarex.Common.Utils
         Unknown = None,
         [Description("")]
         NoUnit = None,
-        /// <summary>
-        /// The name the dashboard's chart tiles give <see cref="None"/> (values in a unit the user
-        /// names).
-        /// </summary>
-        [Description("")]
-        Arbitrary = None,
         [PhysicalQuantityAttributes.Distance]
         [Description("cm")]
         cm = Centimeter,

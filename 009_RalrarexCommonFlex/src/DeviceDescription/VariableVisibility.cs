@@ -10,8 +10,6 @@ namespace Ralrarex.Common.Flex.DeviceDescription
         /// <summary>
         /// Not shown to the user; its name is marked with a leading "*".
         /// </summary>
-        Hidden = 2,
-        // The name the dashboard gives a variable shown nowhere.
-        None = Hidden
+        Hidden = 2
     }
 }

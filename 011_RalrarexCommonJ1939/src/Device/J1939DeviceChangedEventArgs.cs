@@ -13,9 +13,7 @@ namespace Ralrarex.Common.J1939.Device
         public enum J1939DeviceEvent
         {
             Created,
-            Removed,
-            // The name the connectivity add-on gives a device created.
-            DeviceAdded = Created
+            Removed
         }
 
         public J1939DeviceChangedEventArgs(ICanChannel canChannel, IJ1939Device device, J1939DeviceEvent @event)

@@ -42,7 +42,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs
 			// stays shown.
 			if (item.ItemModel is ICanChannel
 				{
-					State: not DeviceState.Disconnected
+					State: not DeviceState.Offline
 				} canChannel)
 			{
 				ActiveDevice = canChannel;

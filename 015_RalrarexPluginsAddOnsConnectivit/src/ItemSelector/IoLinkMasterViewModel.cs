@@ -81,7 +81,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
             SetIcon();
             // Ports are rebuilt only on the None to Initialized transition; later state changes
             // only swap the icon.
-            if (e.OldState == IoLinkMasterState.None && e.NewState == IoLinkMasterState.Initialized)
+            if (e.OldState == IoLinkMasterState.Offline && e.NewState == IoLinkMasterState.Online)
             {
                 RefreshPorts();
             }
@@ -123,11 +123,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
         /// </summary>
         private void SetIcon()
         {
-            if (Master.State == IoLinkMasterState.Initialized)
+            if (Master.State == IoLinkMasterState.Online)
             {
                 SetDeviceDisplayIcons("Icon_Master", "Icon_MasterActive");
             }
-            else if (Master.State == IoLinkMasterState.Failed)
+            else if (Master.State == IoLinkMasterState.Error)
             {
                 SetDeviceDisplayIcons("Icon_Warning", "Icon_WarningActive");
             }

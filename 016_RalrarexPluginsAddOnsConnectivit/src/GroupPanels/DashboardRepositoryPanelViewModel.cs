@@ -148,7 +148,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
         private void UpdateIsLockedRelatedSettings()
         {
             // While locked, the name box cannot be edited.
-            DashboardNameEditVm.EditingMode = IsLocked ? EditBoxViewModel.EditingModes.Disabled : EditBoxViewModel.EditingModes.StateEditing;
+            DashboardNameEditVm.EditingMode = IsLocked ? EditBoxViewModel.EditingModes.Never : EditBoxViewModel.EditingModes.Toggle;
             NotifyOfPropertyChange(nameof(CanAddNewTile));
             NotifyOfPropertyChange(nameof(CanDeleteDashboard));
             NotifyOfPropertyChange(nameof(CanResetToDefault));

@@ -216,7 +216,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout
             if (mapper.HasInconclusiveMappings)
             {
                 var mappingViewModel = new InactiveSourcesMappingViewModel(mapper);
-                if (await _windowManager.ShowDialogAsync(new DialogViewModel("Map inactive sources", mappingViewModel, DialogSize.Wide, DefaultButtons.OkCancel)) == true)
+                if (await _windowManager.ShowDialogAsync(new DialogViewModel("Map inactive sources", mappingViewModel, DialogSize.Large, DefaultButtons.OkCancel)) == true)
                 {
                     mappingViewModel.Apply();
                 }

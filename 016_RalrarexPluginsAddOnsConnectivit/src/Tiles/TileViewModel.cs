@@ -196,7 +196,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Tiles
             }
 
             var configuration = new TileConfigurationViewModel(this, _indicatorManager, _dashboardActions, _windowManager, skipDataSourceSelection);
-            _configurationDialog = new DialogViewModel("Configure tile", configuration, DialogSize.Wide);
+            _configurationDialog = new DialogViewModel("Configure tile", configuration, DialogSize.Large);
             try
             {
                 await _windowManager.ShowDialogAsync(_configurationDialog);

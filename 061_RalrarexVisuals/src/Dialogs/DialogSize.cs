@@ -18,7 +18,5 @@ public enum DialogSize {
     OneLineMarkup = SmallWidthVariableHeight,
     Huge = XxLarge,
     // The name the HOGxxx plugin gives the medium size.
-    Normal = Medium,
-    // The name the dashboard gives the large size.
-    Wide = Large
+    Normal = Medium
 }

@@ -7,10 +7,6 @@ namespace Ralrarex.Common.Devices.IoLink
     {
         Offline,
         Online,
-        Error,
-        // The names the connectivity add-on's item selector gives the same states.
-        None = Offline,
-        Initialized = Online,
-        Failed = Error
+        Error
     }
 }

@@ -6,6 +6,5 @@ namespace Ralrarex.Common.Devices.IoLink;
 public enum LengthUnit
 {
     Bit,
-    Byte,
-    Octet = Byte
+    Byte
 }

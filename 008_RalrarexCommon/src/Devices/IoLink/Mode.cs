@@ -25,10 +25,5 @@ public enum Mode
     Iolink = IoLink,
     DigitalInput = SioInput,
     DigitalOutput = SioOutput,
-    DioCq = SioInOut,
-    // The names the connectivity add-on's topology gives the same modes.
-    Com1 = IoLinkManual,
-    Com2 = IoLink,
-    IsActive = SioInput,
-    IsInactive = SioOutput
+    DioCq = SioInOut
 }

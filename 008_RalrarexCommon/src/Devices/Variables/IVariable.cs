@@ -41,14 +41,6 @@ public enum VariableState
     Found = SyncWithDevice,
     Ok = SyncWithDevice,
     NotInitialized = Unknown,
-    // The names the connectivity add-on gives the same states: a value not read yet or that
-    // cannot be read, one read (or received), a read or write under way, one written.
-    Unavailable = Unknown,
-    Datavalid = SyncWithDevice,
-    Changed = SyncWithDevice,
-    Available = SyncWithDevice,
-    Sync = SyncWithDevice,
-    Pending = LocallyChanged,
 }
 
 /// <summary>

@@ -19,7 +19,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     /// <summary>
     /// Starts as Unavailable until the first signal value or an explicit set arrives.
     /// </summary>
-    private IVariableState _state = CommonVariableState.Create(VariableState.Unavailable);
+    private IVariableState _state = CommonVariableState.Create(VariableState.Unknown);
     private IDisposable? _subscription;
     private TOut? _value;
 
@@ -74,7 +74,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
             if (!EqualityComparer<TOut>.Default.Equals(this._value, value))
             {
                 this._value = value;
-                State = CommonVariableState.Create(VariableState.Datavalid);
+                State = CommonVariableState.Create(VariableState.SyncWithDevice);
             }
         }
     }
@@ -125,7 +125,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
 
             // Marked Changed on every received value, even an unchanged one, because each
             // reception counts as fresh data.
-            State = CommonVariableState.Create(VariableState.Changed);
+            State = CommonVariableState.Create(VariableState.SyncWithDevice);
             InvokeNewValueEvents(valueHasChanged);
         });
     }

@@ -72,7 +72,7 @@ public class CanInterfaceViewModel : TopologyItemViewModel, IChangeTopology
 
     private void SetStateBrush(DeviceState state)
     {
-        var brushName = state == DeviceState.Connected ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushName = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushName);
     }
 
@@ -81,7 +81,7 @@ public class CanInterfaceViewModel : TopologyItemViewModel, IChangeTopology
         SetStateBrush(e.NewState);
 
         // Only settled states change the diagram, so intermediate states update the colour alone.
-        if (e.NewState is DeviceState.Connected or DeviceState.Disconnected)
+        if (e.NewState is DeviceState.Online or DeviceState.Offline)
         {
             TopologyChanged?.Invoke(this, EventArgs.Empty);
         }

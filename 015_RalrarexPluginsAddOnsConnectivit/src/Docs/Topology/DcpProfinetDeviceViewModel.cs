@@ -63,7 +63,7 @@ public class DcpProfinetDeviceViewModel : TopologyItemViewModel, IChangeTopology
     private void SetStateBrush(DeviceState state)
     {
         // Every state except Connected maps to red.
-        var brushName = state == DeviceState.Connected ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushName = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushName);
     }
 

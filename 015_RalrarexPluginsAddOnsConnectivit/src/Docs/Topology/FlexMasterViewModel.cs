@@ -76,7 +76,7 @@ public class FlexMasterViewModel : TopologyItemViewModel, IChangeTopology
     private void SetStateBrush(DeviceState state)
     {
         // Every state other than Ready, including transitional ones, shows red.
-        var brushId = state == DeviceState.Ready ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushId = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushId);
     }
 
@@ -86,7 +86,7 @@ public class FlexMasterViewModel : TopologyItemViewModel, IChangeTopology
 
         // Sub devices may only become readable once the master is Ready, so the topology is asked
         // to rebuild at that moment.
-        if (DeviceState.Ready == e.NewState)
+        if (DeviceState.Online == e.NewState)
         {
             TopologyChanged?.Invoke(this, EventArgs.Empty);
         }

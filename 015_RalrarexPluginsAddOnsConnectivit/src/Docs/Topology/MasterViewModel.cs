@@ -77,7 +77,7 @@ public class MasterViewModel : TopologyItemViewModel, IChangeTopology
     /// </summary>
     private void SetStateBrush(DeviceState state)
     {
-        var brushKeyName = state == DeviceState.Running ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushKeyName = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushKeyName);
     }
 
@@ -90,7 +90,7 @@ public class MasterViewModel : TopologyItemViewModel, IChangeTopology
     private void IoLinkMaster_StateChanged(object? sender, DeviceStateChangedEventArgs e)
     {
         SetStateBrush(e.NewState);
-        if (e.NewState == DeviceState.Running)
+        if (e.NewState == DeviceState.Online)
         {
             TopologyChanged?.Invoke(this, EventArgs.Empty);
         }

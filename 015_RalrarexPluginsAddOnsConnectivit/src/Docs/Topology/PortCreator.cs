@@ -110,10 +110,10 @@ public class PortViewModel : TopologyItemViewModel, IChangeTopology
     {
         string resourceId = _port.Mode switch
         {
-            Mode.Com1            => "GIoLink",
-            Mode.Com2            => "GIoLink",
-            Mode.IsActive        => "GDigitalInOut",
-            Mode.IsInactive      => "GDigitalInOut",
+            Mode.IoLinkManual            => "GIoLink",
+            Mode.IoLink            => "GIoLink",
+            Mode.SioInput        => "GDigitalInOut",
+            Mode.SioOutput      => "GDigitalInOut",
             Mode.Deactivated     => "GDigitalInOut",
             _                    => "GPortDisabled"
         };

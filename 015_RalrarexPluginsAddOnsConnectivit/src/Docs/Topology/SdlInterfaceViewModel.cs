@@ -66,7 +66,7 @@ public class SdlInterfaceViewModel : TopologyItemViewModel, IChangeTopology
 
     private void SetStateBrush(DeviceState state)
     {
-        var brushKeyName = state == DeviceState.Running ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushKeyName = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushKeyName);
     }
 

@@ -242,7 +242,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
         private void UpdateState()
         {
             // No channel yet is shown as Disconnected.
-            ChannelState = _canChannel?.State ?? DeviceState.Disconnected;
+            ChannelState = _canChannel?.State ?? DeviceState.Offline;
         }
 
         private void UpdateBaudRateSelectionViewModel()

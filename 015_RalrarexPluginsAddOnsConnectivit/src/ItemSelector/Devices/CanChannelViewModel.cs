@@ -86,7 +86,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector.Devices
                 if (e.CanChannel == _channel)
                 {
                     // Any J1939 event other than DeviceAdded is handled as a removal.
-                    if (e.Event == J1939DeviceChangedEventArgs.J1939DeviceEvent.DeviceAdded)
+                    if (e.Event == J1939DeviceChangedEventArgs.J1939DeviceEvent.Created)
                     {
                         this.AddChildSorted(new J1939DeviceViewModel(_coreServices, e.Device, $"{e.Device.Identity}"), IsBeforeJ1939DeviceSortedByAddress);
                     }

@@ -107,7 +107,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.Flex
 
                 // A variable appears in exactly one tab, chosen by its cyclic update flag, and
                 // hidden variables appear in neither.
-                if (variableVisibility == VariableVisibility.None || variableCyclicUpdate != withCyclicUpdate)
+                if (variableVisibility == VariableVisibility.Hidden || variableCyclicUpdate != withCyclicUpdate)
                 {
                     // Don't allow set the variables without visibility.
                     // Only variables for cyclic or acyclic update

@@ -50,9 +50,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.ComboBox
         {
             // The write is synchronous, so Loading is replaced by Success or Error before the
             // method returns.
-            TaskProgressIndicator.State = TaskProgressIndicatorViewModel.StateEnum.Loading;
+            TaskProgressIndicator.State = TaskProgressIndicatorViewModel.StateEnum.InProgress;
             bool success = TryWriteFunc(SelectedValue);
-            TaskProgressIndicator.State = success ? TaskProgressIndicatorViewModel.StateEnum.Success : TaskProgressIndicatorViewModel.StateEnum.Error;
+            TaskProgressIndicator.State = success ? TaskProgressIndicatorViewModel.StateEnum.Successful : TaskProgressIndicatorViewModel.StateEnum.Failed;
         }
 
         protected override void OnSourceValueChanged(bool valueChanged)

@@ -49,7 +49,7 @@ public class IoddParameterIndicatorCommonConfigurationViewModel
                     (
                         ioddParameterContentSource.TableItem as IParameterViewModel
                     )?.ValueEditor.Unit ?? string.Empty,
-                EditingMode = EditBoxViewModel.EditingModes.LeaveFocus,
+                EditingMode = EditBoxViewModel.EditingModes.Always,
                 InputConfirmationCallback = newValue => _data.UnitText = newValue,
             };
 

@@ -136,7 +136,7 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
             var state = parameter.ValueEditor.State;
             // A writable value that is still Changed or NotSynced would be edited on top of
             // unconfirmed data, so the tile stays disabled until the editor reports Synced.
-            if (IsReadWrite(parameterContentSource) && state is ItemState.Changed or ItemState.NotSynced)
+            if (IsReadWrite(parameterContentSource) && state is ItemState.LocallyChanged or ItemState.Empty)
             {
                 DisableUntilSyncWithDevice(parameter);
             }
@@ -194,7 +194,7 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
     {
         // Reacts only to a State change that reaches Synced, then unsubscribes, so the handler
         // runs at most once per disable.
-        if (e.PropertyName != nameof(ValueViewModel.State) || sender is not ValueViewModel { State: ItemState.Synced } editor)
+        if (e.PropertyName != nameof(ValueViewModel.State) || sender is not ValueViewModel { State: ItemState.SyncWithDevice } editor)
         {
             return;
         }
@@ -227,7 +227,7 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
             // sending.
             if (ValueEditor is ComboBoxViewModel)
             {
-                SpinWait.SpinUntil(() => editor.State == ItemState.Downloaded, TimeSpan.FromMilliseconds(100));
+                SpinWait.SpinUntil(() => editor.State == ItemState.LocallyChanged, TimeSpan.FromMilliseconds(100));
             }
 
             string? setValue;
@@ -239,7 +239,7 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
                 editor.Undo();
                 return;
             }
-            if (editor.State != ItemState.Downloaded)
+            if (editor.State != ItemState.LocallyChanged)
             {
                 return;
             }
@@ -248,15 +248,15 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
             // the device is read back.
             setValue = editor.DisplayedValue;
             IsEnabled = false;
-            TaskProgressIndicator.State = TaskProgressIndicatorViewModel.StateEnum.Busy;
+            TaskProgressIndicator.State = TaskProgressIndicatorViewModel.StateEnum.InProgress;
             // Download runs synchronously on this worker thread; the state it leaves decides
             // between Error and Success.
             parameter.Download();
-            TaskProgressIndicator.State = (editor.State == ItemState.OutOfSync)
-                ? TaskProgressIndicatorViewModel.StateEnum.Error
-                : TaskProgressIndicatorViewModel.StateEnum.Success;
+            TaskProgressIndicator.State = (editor.State == ItemState.Error)
+                ? TaskProgressIndicatorViewModel.StateEnum.Failed
+                : TaskProgressIndicatorViewModel.StateEnum.Successful;
 
-            if (editor.State == ItemState.OutOfSync)
+            if (editor.State == ItemState.Error)
             {
                 NotificationService.NotifyWarning("Parameter value not accepted",
                     $"Error setting \"{(parameter as ITabItem)?.DisplayName}\" to \"{setValue}\". {editor.StateDescription}",

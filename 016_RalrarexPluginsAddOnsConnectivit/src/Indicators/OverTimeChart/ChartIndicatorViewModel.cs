@@ -236,7 +236,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
             _numberFormatSelector = new WindowByValuesObjectSelector<NumberFormat>(
                 LowerThresholdForScientificAxisNotation, UpperThresholdForScientificAxisNotation,
                 NumberFormat.Scientific,
-                NumberFormat.ScientificWithPower);
+                NumberFormat.Scientific);
         }
 
         private void HandleStringValue(string stringValue)
@@ -311,7 +311,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
         private void CreateChart()
         {
             var chartAxisConfig = new ChartAxisConfig(
-                Configuration?.ScaleConfiguration?.UnitText, Unit.Arbitrary,
+                Configuration?.ScaleConfiguration?.UnitText, Unit.None,
                 GetYAxisMin(), GetYAxisMax());
             var chartTitle = new ChartTitle(string.Empty);
 

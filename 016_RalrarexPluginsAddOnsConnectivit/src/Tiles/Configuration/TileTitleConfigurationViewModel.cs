@@ -24,7 +24,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Tiles.Configuration
                 InputValidator = new StringNotEmptyInputValidator(),
                 InputConfirmationCallback = SaveTitle,
                 DefaultText = data.SelectedTileContentSource?.Name,
-                EditingMode = EditBoxViewModel.EditingModes.AcceptFilledTextOnly
+                EditingMode = EditBoxViewModel.EditingModes.Always
             };
 
             TitleViewModel.SetText(data.Title, false);

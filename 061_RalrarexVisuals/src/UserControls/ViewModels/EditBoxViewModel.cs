@@ -22,11 +22,6 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
             Never,
             Always,
             Toggle,
-            // The names the dashboard's configuration boxes give the same modes.
-            Disabled = Never,
-            StateEditing = Toggle,
-            LeaveFocus = Always,
-            AcceptFilledTextOnly = Always,
         }
 
         public enum HighlightModes

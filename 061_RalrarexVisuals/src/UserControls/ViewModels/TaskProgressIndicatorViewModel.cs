@@ -56,13 +56,7 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
             Inactive,
             InProgress,
             Successful,
-            Failed,
-            // The names the dashboard's tiles give the same states.
-            Busy = InProgress,
-            Loading = InProgress,
-            Success = Successful,
-            Error = Failed,
-            Fail = Failed
+            Failed
         }
     }
 }

@@ -27,7 +27,7 @@ public class ProcessDataInfo
     {
         var length = value & 0x1F;
         return (value & 0x80) != 0
-            ? new ProcessDataInfo(LengthUnit.Octet, (length + 1) * 8)
+            ? new ProcessDataInfo(LengthUnit.Byte, (length + 1) * 8)
             : new ProcessDataInfo(LengthUnit.Bit, length);
     }
 }

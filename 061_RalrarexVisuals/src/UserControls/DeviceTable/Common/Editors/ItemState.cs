@@ -19,14 +19,6 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors
         /// <summary>
         /// The parameter export's name for a value the user set in the table.
         /// </summary>
-        Visible = LocallyChanged,
-        // The names the dashboard's parameter tiles give the same states: a value read from the
-        // device, one not read yet, one edited (and applied to the variable) but not written, one
-        // the device refused.
-        Synced = SyncWithDevice,
-        NotSynced = Empty,
-        Changed = LocallyChanged,
-        Downloaded = LocallyChanged,
-        OutOfSync = Error
+        Visible = LocallyChanged
     }
 }
