@@ -104,6 +104,16 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
         base.AttachCommands();
     }
 
+    /// <summary>
+    /// The display control value selects the signals' sources (and the unit the documents show),
+    /// so it is attached with the model's parameters.
+    /// </summary>
+    protected override void AttachParameters()
+    {
+        AttachParameter<DisplayControlValueParameter>();
+        base.AttachParameters();
+    }
+
     protected override void AttachParameterCollections()
     {
         // This replaces CalibrationParameters with three custom calibration points 1 to 3. Each

@@ -89,7 +89,7 @@ namespace Ralrarex.Tests.Devices
             public void RegisterDeviceNameProvider(IProvideDeviceNames device) { }
         }
 
-        private class NoMetaData : IMetaDataBuilder
+        internal class NoMetaData : IMetaDataBuilder
         {
             public IEnumerable<IMetaData> CreateMetaData(int vendorId, int deviceId, string groupName, DataItemBase item) => Enumerable.Empty<IMetaData>();
         }

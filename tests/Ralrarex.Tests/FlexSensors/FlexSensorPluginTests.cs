@@ -1,0 +1,122 @@
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using System.Runtime.CompilerServices;
+using Caliburn.Micro;
+using IoLinkMaster.StandIn;
+using LorsavoDevice;
+using Ralrarex.Common.App;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Flex.DeviceDescription;
+using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.Devices.ModBus;
+using Ralrarex.Common.Flex.Protocol;
+using Ralrarex.Common.Import.IoLink;
+using Ralrarex.Common.Import.IoLink.Loader;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.PP20x;
+using Ralrarex.Plugins.Sensors.PTxx;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
+using Ralrarex.Tests.Ui;
+using Xunit;
+
+namespace Ralrarex.Tests.FlexSensors
+{
+    /// <summary>
+    /// The Flex sensor plugins (PTxx, PP20x) in the start's container: a sensor with the identity a
+    /// plugin's type provider names gets that plugin's device model. A model whose parameters are
+    /// long or state parameters cannot be built here (their device states hold WPF colours): for
+    /// those the type provider's choice is tested and the rest is followed through the code.
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public class FlexSensorPluginTests
+    {
+        /// <summary>
+        /// Registers the plugin's type provider as the plugin's installer does (the installer itself
+        /// names WPF-bound documents and cannot load here).
+        /// </summary>
+        private sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
+        {
+            protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
+        }
+
+        /// <summary>
+        /// An IO-Link sensor of the given identity on the master stand-in, described by the test
+        /// IODD under that identity.
+        /// </summary>
+        private static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId, [CallerFilePath] string source = "")
+        {
+            var paths = new DefaultPathConfiguration();
+            var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", $"Test{vendorId}-{deviceId}")).FullName;
+            var iodd = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml"))
+                .Replace("vendorId=\"888\"", $"vendorId=\"{vendorId}\"").Replace("deviceId=\"70001\"", $"deviceId=\"{deviceId}\"");
+            File.WriteAllText(Path.Combine(folder, $"Test{vendorId}-{deviceId}-IODD1.1.xml"), iodd);
+            var notifications = new NotificationService(new EventAggregator());
+            var syncManager = new VariableSyncManager(new VariableRestoreManager());
+            var ioddManager = new IoddManager(new IoddImporter(new IoddLoader(), notifications, null), paths);
+            IConnectedDeviceFactory masterFactory = new IoLinkMasterFactory(ioddManager, null, null, syncManager, notifications,
+                new SensorOnStandIn.NoMetaData(), new Ralrarex.Common.Devices.IoLink.Variables.SensorVariableFactory(), new SensorOnStandIn.Names(), new IolSensorIoddExtensionsFactory());
+            var standIn = new StandInMaster("M1", 1);
+            var master = (IIoLinkMaster)masterFactory.Create(new StandInConnection(standIn));
+            master.Connect().GetAwaiter().GetResult();
+            var page = (byte[])SensorOnStandIn.DirectParameterPage.Clone();
+            (page[7], page[8], page[9], page[10], page[11]) = ((byte)(vendorId >> 8), (byte)vendorId, (byte)(deviceId >> 16), (byte)(deviceId >> 8), (byte)deviceId);
+            standIn.Ports[0].WriteParameter(0, 0, page);
+            standIn.Ports[0].Connect();
+            return (IIoLinkSensor)master.Ports.First().Sensor;
+        }
+
+        /// <summary>
+        /// A Flex sensor of the given device id on the Flex master stand-in (ModBus), described by
+        /// the Flex tests' description under that id.
+        /// </summary>
+        private static async Task<IFlexSensor> FlexSensor(ushort deviceId, [CallerFilePath] string source = "")
+        {
+            var device = new FlexModBusSensor();
+            device.SetText(0, "PWBPM1", 3);
+            device.SetText(3, "SN42", 2);
+            device.HoldingRegisters[69] = 100;
+            device.HoldingRegisters[70] = 1;
+            var master = new FlexMaster(device, new ModBusSensorFactory(new SensorOnStandIn.Names(), new FlexFactorySelector()), new FlexProtocolFactory());
+            var fdd = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Flex", "TestPbmx.fdd"))
+                .Replace("\"DeviceId\": 55659", $"\"DeviceId\": {deviceId}");
+            var manager = new FlexDeviceManager(new NotificationService(new EventAggregator()));
+            Assert.True(await manager.ConnectDevice(master, new[] { new FlexDescription(new FddParser().ParseText(fdd)) }, silent: true));
+            return master.Sensor;
+        }
+
+        [Fact]
+        public void An_io_link_pp20x_sensor_gets_the_plugins_model_from_the_start_containers_model_manager()
+        {
+            using var container = StartTests.BuildContainer(null, new TypeProviderOf<PP20xDeviceModelTypeProvider>());
+            var sensor = IoLinkSensor(350, 50011);
+
+            var model = container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor);
+
+            Assert.IsType<PP20xIolDeviceModel50011>(model);
+            Assert.Same(model, container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
+        }
+
+        [Fact]
+        public async Task Each_plugins_type_provider_picks_its_model_by_the_sensors_kind_and_ids_and_no_other()
+        {
+            var ptxx = new PTxxDeviceModelTypeProvider();
+            var pp20x = new PP20xDeviceModelTypeProvider();
+            var ptxxFlex = await FlexSensor(3875);
+            var pp20xFlex = await FlexSensor(7969);
+            var ptxxIoLink = IoLinkSensor(350, 1019);
+
+            Assert.Equal(typeof(PTxxFlexDeviceModel0x0F23), ptxx.GetDeviceModelType(ptxxFlex));
+            Assert.Equal(typeof(PTxxIolDeviceModel1019), ptxx.GetDeviceModelType(ptxxIoLink));
+            Assert.Equal(typeof(PP20xFlexDeviceModel0x1F21), pp20x.GetDeviceModelType(pp20xFlex));
+            Assert.Null(pp20x.GetDeviceModelType(ptxxFlex));
+            Assert.Null(pp20x.GetDeviceModelType(ptxxIoLink));
+            Assert.Null(ptxx.GetDeviceModelType(pp20xFlex));
+        }
+    }
+}
