@@ -15,5 +15,18 @@ public enum TimeControls
 
     // The names a plugin gives the start time (paused or running) and the time span of the X axis.
     StartTime = IsPaused,
-    TimeContract = XAxisMaxRange
+    TimeContract = XAxisMaxRange,
+    /// <summary>
+    /// The names the optical sensor plugins give the controls above: the pause of the bound charts
+    /// (O500), their time window's duration and scaling (OGxxx).
+    /// </summary>
+    PauseSwitch = IsPaused,
+    Duration = XAxisMaxRange,
+    ViewModelDrivenScaling = XAxisMaxRange,
+
+    /// <summary>
+    /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
+    /// </summary>
+    Start = XAxisMaxRange,
+    Stop = XAxisMaxRange
 }
