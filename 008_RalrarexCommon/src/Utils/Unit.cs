@@ -505,6 +505,10 @@ namespace Ralrarex.Common.Utils
         Milliseconds = Millisecond,
         [Description("dB")]
         dB = Decibel,
+        /// <summary>
+        /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
+        /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
+        /// </summary>
         [PhysicalQuantityAttributes.Temperature]
         [Description("°C")]
         DegreesC = Celsius,
@@ -512,11 +516,9 @@ namespace Ralrarex.Common.Utils
         [Description("°F")]
         DegreesF = Fahrenheit,
 
-        /// <summary>
         /// The names the conductivity plugin gives existing units: µS/cm, the percentage (by mass
         /// for its concentrations), no unit (a ratio, a user-defined unit), the microampere, the
         /// milliampere, the second and the temperatures.
-        /// </summary>
         [PhysicalQuantityAttributes.Conductivity]
         [Description("µS/cm")]
         AS = MicroSiemensPerCentimeter,
@@ -536,11 +538,8 @@ namespace Ralrarex.Common.Utils
         PercentByMass = Percentage,
         [Description("%")]
         S_PER_M__SUP_m__SUP = Percentage,
-        [Description("")]
         One = None,
-        [Description("")]
         Unitless = None,
-        [Description("")]
         UserDefined = None,
         [PhysicalQuantityAttributes.Current]
         [Title("Current")]

@@ -13,6 +13,7 @@ public enum TimeControls
     XAxisMaxRange = 2,
     All = IsPaused | XAxisMaxRange,
 
+    // The names a plugin gives the start time (paused or running) and the time span of the X axis.
     /// <summary>
     /// The names the optical sensor plugins give the controls above: the pause of the bound charts
     /// (O500), their time window's duration and scaling (OGxxx).

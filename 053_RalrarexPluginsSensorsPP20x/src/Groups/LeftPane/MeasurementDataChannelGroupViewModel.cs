@@ -2,6 +2,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.SubDocs;
 using Ralrarex.Plugins.Sensors.PP20x.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
