@@ -246,18 +246,9 @@ namespace Ralrarex.Common.Utils
         NF20 = General,
 
         // The names the Flex sensor plugins give whole and decimal numbers.
-        [Description("0")] Unsigned16 = Integer,
-
         [Description("0")] Unsigned32 = Integer,
 
         [Description("0")] Signed16 = Integer,
-
-        [Description("0")] Signed32 = Integer,
-
-        [Description("0.00")] Double2 = TwoDecimal,
-
-        [Description("0.00000")] Double5 = FiveDecimal,
-        [Description("0.00")] Double2 = TwoDecimal
     }
 
     public static class NumberFormatConstants
