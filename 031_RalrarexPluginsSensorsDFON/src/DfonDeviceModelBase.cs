@@ -32,7 +32,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Temperature;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.ValueProviding;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.DFON.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationTable;
@@ -442,7 +441,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
         {
             // AddItem registers the parameter with the model. The returned instance is what the
             // table entry wraps.
-            return AddItem(new LongParameter(variableId)
+            return AddItem(new LongParameter(variableId, 0)
             {
                 NumberFormat = numberFormat,
                 Unit = unit,

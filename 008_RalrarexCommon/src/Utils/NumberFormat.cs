@@ -223,6 +223,8 @@ namespace Ralrarex.Common.Utils
         [Description("0.00")] Double2 = TwoDecimal,
 
         [Description("0.00000")] Double5 = FiveDecimal,
+
+        [Description("0.00000")] Unit5Format = FiveDecimal,
         [Description("0.0")] f1 = OneDecimal,
         [Description("0.0")] Float1 = OneDecimal,
         [Description("0.0")] Point0 = OneDecimal,

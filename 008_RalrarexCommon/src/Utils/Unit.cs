@@ -320,6 +320,42 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("mg/kg")]
         MilligramPerKilogram,
+        /// <summary>
+        /// Units a display transmitter (DFON) shows for its loop's quantity: magnetic, electric,
+        /// optical, chemical and solid-angle units and their rates.
+        /// </summary>
+        [Description("T")]
+        Tesla,
+        [Description("mT")]
+        MilliTesla,
+        [Description("sr")]
+        Steradian,
+        [Description("S")]
+        Siemens,
+        [Description("S/m")]
+        SiemensPerMetre,
+        [Description("S/m/s")]
+        SiemensPerMetrePerSecond,
+        [Description("µS/cm/s")]
+        MicroSiemensPerCentimetrePerSecond,
+        [Description("Ω/s")]
+        OhmPerSecond,
+        [Description("mΩ")]
+        MilliOhm,
+        [Description("mΩ/s")]
+        MilliOhmPerSecond,
+        [Description("A/m")]
+        AmperePerMeter,
+        [Description("A/m/s")]
+        AmperePerMeterPerSecond,
+        [Description("A/m²")]
+        AmperePerSquareMetre,
+        [Description("A/m²/s")]
+        AmperePerSquareMetrePerSecond,
+        [Description("lx")]
+        Lux,
+        [Description("mol")]
+        Mole,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -531,5 +567,35 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         fahrenheit = Fahrenheit,
+
+        /// <summary>
+        /// The names the Flex sensor plugins give existing units.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("m")]
+        Metre = Meter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Centimetre = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("µm")]
+        Micrometre = Micrometer,
+        [Description("mV")]
+        MilliVolt = Millivolt,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemensPerCentimetre = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        degC = Celsius,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        Current = Milliampere,
+        /// <summary>
+        /// A unit the user names (a display's custom unit text).
+        /// </summary>
+        String = Custom
+
     }
 }

@@ -5,6 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface ICalculatedUserDateDayParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// CalculatedUserDateDayParameter is a specialized parameter for handling the day part of a user date.
 /// </summary>

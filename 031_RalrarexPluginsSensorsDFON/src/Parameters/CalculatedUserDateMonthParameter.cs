@@ -4,6 +4,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface ICalculatedUserDateMonthParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// CalculatedUserDateMonthParameter is a specialized parameter for handling the month part of a user date.
 /// </summary>

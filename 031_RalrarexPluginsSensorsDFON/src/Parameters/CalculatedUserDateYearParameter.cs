@@ -4,6 +4,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface ICalculatedUserDateYearParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// CalculatedUserDateYearParameter is a specialized parameter for handling the year part of a user date.
 /// </summary>

@@ -8,6 +8,10 @@ using System.Collections.Generic;
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+public interface IWarningsEnableParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// Derives whether warning indications are on and writes that to the virtual warnings-enable
 /// setting; its own value is never changed here.

@@ -5,6 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+   public interface ICustomUnitRange5Parameter : ILongParameter
+   {
+   }
+
    /// <summary>
    /// Exposes device variable "CustomUnit5" at sub-index 0. The five custom unit range parameters
    /// share the title "Custom unit" and differ only in variable id and interface.

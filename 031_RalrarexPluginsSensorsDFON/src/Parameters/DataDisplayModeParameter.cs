@@ -6,6 +6,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface IDataDisplayModeParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// Wraps the long parameter behind the "InstReadoutMode" variable and presents it as a choice
 /// between the two States values.

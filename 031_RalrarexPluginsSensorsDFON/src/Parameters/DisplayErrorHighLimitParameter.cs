@@ -5,6 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface IDisplayErrorHighLimitParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// Raw high alarm limit for the display, held in the "ErrorHighLimit" variable.
 /// </summary>

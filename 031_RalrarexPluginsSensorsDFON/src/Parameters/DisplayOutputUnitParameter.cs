@@ -2,9 +2,14 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
+
+public interface IDisplayOutputUnitParameter : ILongParameter, IUnitProvidingParameter
+{
+}
 
 /// <summary>
 /// Wraps the device's unit code parameter and keeps the inherited Unit in step with it, so readings

@@ -5,6 +5,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface IDisplayWarningLowLimitParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// Wraps the device's lower warning limit with no added behaviour; the builder only binds the
 /// variable and gives its title.

@@ -6,6 +6,10 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters;
 
+public interface IInputCurrentMaxParameter : ILongParameter
+{
+}
+
 /// <summary>
 /// Holds the input current that maps to a 100 % reading, as a whole number of milliamperes.
 /// </summary>

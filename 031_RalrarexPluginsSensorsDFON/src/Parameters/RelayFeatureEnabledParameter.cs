@@ -7,6 +7,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+    public interface IRelayFeatureEnabledParameter : ILongParameter
+    {
+    }
+
     /// <summary>
     /// Relay licensing flag, read from sub-index 0 of the "FeaturesEnabled" variable.
     /// </summary>

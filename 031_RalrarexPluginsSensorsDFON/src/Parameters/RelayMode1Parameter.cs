@@ -6,6 +6,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+    public interface IRelayMode1Parameter : ILongParameter
+    {
+    }
+
     /// <summary>
     /// Relay 1 offers no "Reflect relay 1" state, so device value 4 has no label for this relay.
     /// </summary>

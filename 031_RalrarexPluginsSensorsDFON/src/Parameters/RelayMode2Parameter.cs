@@ -6,6 +6,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+    public interface IRelayMode2Parameter : ILongParameter
+    {
+    }
+
     /// <summary>
     /// Relay 2 adds "Reflect relay 1" at device value 4 and otherwise uses the same mapping as
     /// relay 1.

@@ -32,7 +32,11 @@ namespace Ralrarex.Plugins.Sensors.DFON.Parameters
             [Description("Error indication NC")]
             ErrorIndicationNormallyClosed = 5,
             [Description("Reflect relay 1")]
-            ReflectRelay1 = 6
+            ReflectRelay1 = 6,
+            [Description("Set point / reset point")]
+            SetpointResetpoint = 7,
+            [Description("Window")]
+            WindowMode = 8
         }
 
         protected RelayModeParameterBase(LongParameter parameter) : base(parameter) { }

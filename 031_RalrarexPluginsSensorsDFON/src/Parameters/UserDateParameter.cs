@@ -8,6 +8,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 
 namespace Ralrarex.Plugins.Sensors.DFON.Parameters
 {
+    public interface IUserDateParameter : ILongParameter
+    {
+    }
+
     /// <summary>
     /// User date value, exposed through IUserDateParameter for shared code.
     /// </summary>

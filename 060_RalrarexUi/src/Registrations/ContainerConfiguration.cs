@@ -98,6 +98,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
+            new Plugins.Sensors.DFON.Installer(),
         };
     }
 

@@ -20,6 +20,10 @@ public enum DefaultButtons {
     // The names the device library gives the sets.
     Yes_No = YesAndNo,
     OK_Cancel = OkAndCancel,
+    // The names a display transmitter's groups (DFON) give the sets: none set (the dialog's own
+    // buttons) and Ok and Cancel.
+    NotSet = None,
+    OkCancel = OkAndCancel,
     OKCancel = OkAndCancel,
     Remove_Cancel = RemoveAndCancel
 }

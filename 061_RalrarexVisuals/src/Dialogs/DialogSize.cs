@@ -16,5 +16,8 @@ public enum DialogSize {
     Standard = Medium,
     Auto = Variable,
     OneLineMarkup = SmallWidthVariableHeight,
-    Huge = XxLarge
+    Huge = XxLarge,
+    // The names a display transmitter's groups (DFON) give a narrow and a normal dialog.
+    Narrow = Small,
+    Normal = Medium
 }

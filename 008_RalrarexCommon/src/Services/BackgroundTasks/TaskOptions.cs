@@ -28,35 +28,39 @@ namespace Ralrarex.Common.Services.BackgroundTasks
 
         public OutcomeInfo CanceledInfo { get; private set; }
 
-        public void AddCompletionInfo(string text, string details = null, NotificationAction action = null,
+        public TaskOptions AddCompletionInfo(string text, string details = null, NotificationAction action = null,
             NotificationType notificationType = NotificationType.Success)
         {
             CompletionInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
         }
 
         /// <summary>
         /// The texts are made when the task has completed, from what it left (such as the file it
         /// wrote).
         /// </summary>
-        public void AddCompletionInfo(Func<string> text, Func<string> details, NotificationAction action = null,
+        public TaskOptions AddCompletionInfo(Func<string> text, Func<string> details, NotificationAction action = null,
             NotificationType notificationType = NotificationType.Success)
         {
             CompletionInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
         }
 
         /// <summary>
         /// With no details, the notification shows the message of the task's exception.
         /// </summary>
-        public void AddFaultedInfo(string text, string details = null, NotificationAction action = null,
+        public TaskOptions AddFaultedInfo(string text, string details = null, NotificationAction action = null,
             NotificationType notificationType = NotificationType.Error)
         {
             FaultedInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
         }
 
-        public void AddCanceledInfo(string text, string details = null, NotificationAction action = null,
+        public TaskOptions AddCanceledInfo(string text, string details = null, NotificationAction action = null,
             NotificationType notificationType = NotificationType.Warning)
         {
             CanceledInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
         }
 
         public class OutcomeInfo

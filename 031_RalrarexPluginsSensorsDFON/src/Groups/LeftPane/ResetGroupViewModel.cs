@@ -67,7 +67,7 @@ namespace Ralrarex.Plugins.Sensors.DFON.Groups.LeftPane
                     .AddFaultedInfo(
                         "Error while factory reset",
                         "An error occurred while trying to reset parameters.",
-                        type: NotificationType.Error);
+                        notificationType: NotificationType.Error);
 
                 // Pending edits are discarded before the reset so they are not written back over
                 // the factory values; a model of any other type makes the task finish without

@@ -125,6 +125,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// <summary>
         /// The first source of type T; throws when the builder added none.
         /// </summary>
+        /// <summary>
+        /// Whether the builder added a source of type T (a device model may lack it).
+        /// </summary>
+        protected bool HasSourceParameter<T>() where T : IDeviceParameter
+        {
+            return Parameter.SourceParameters.OfType<T>().Any();
+        }
+
         protected T GetSourceParameter<T>() where T : IDeviceParameter
         {
             return Parameter.SourceParameters.OfType<T>().FirstOrDefault()

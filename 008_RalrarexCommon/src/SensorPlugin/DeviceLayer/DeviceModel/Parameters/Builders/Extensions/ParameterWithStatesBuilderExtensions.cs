@@ -40,6 +40,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
         }
 
         /// <summary>
+        /// A state listed at the given place among the parameter's states.
+        /// </summary>
+        public static IDeviceParameterBuilder WithState(this IDeviceParameterBuilder builder, long stateValue, ushort sortingIndex, Enum stateFlag)
+        {
+            return builder.WithState(new DeviceState(stateValue, stateFlag, sortingIndex));
+        }
+
+        /// <summary>
         /// Adds one state per member of the enum, its numeric value being the raw device value.
         /// </summary>
         public static IDeviceParameterBuilder WithStates<TStates>(this IDeviceParameterBuilder builder) where TStates : struct, Enum

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Screen layout, at sub-index 2 of the menu settings variable, which it shares with the
@@ -49,6 +49,27 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             MediaLabelAndTag,
             [Description("Media label + details")]
             MediaLabelAndDetails,
+
+            // The layouts of a display transmitter (DFON).
+            [Description("Unit with description")] UnittWithDescription,
+            [Description("Tag (35 characters) with description")] Tag35CharWithDescription,
+            [Description("Device description with tag")] DevDescWithTag,
+            [Description("Description with tag")] DescrWithTag,
+            [Description("Message with tag")] MessageWithTag,
+            [Description("Date with message")] DateWithMessage,
+            [Description("Tag with user date")] TagWithUserDate,
+            [Description("Message with description")] MessWithDescrip,
+            [Description("Message with device description")] MessWithDevDesc,
+            [Description("Description with date")] DescrWithDate,
+            [Description("Device description with date")] DevDescWithDate,
+            [Description("Device description with description")] DevDescWithDescr,
+            [Description("Large value with tag")] LargeValueWithTag,
+            [Description("Large value with unit")] LargeValueWithUnit,
+            Value,
+            [Description("Value with tag")] ValueWithTag,
+            [Description("Value with bar graph")] ValueWithBargraph,
+            [Description("Value with bar graph and unit")] ValueWithBargraphAndUnit,
+            [Description("Value with unit")] ValueWithUnit
         }
     }
 }

@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Maximum number of decimals the display shows, limited to the four states 0 to 3.
@@ -24,7 +24,18 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             [Description("2")]
             Two = 2,
             [Description("3")]
-            Three = 3
+            Three = 3,
+
+            // The names a display transmitter (DFON) gives the states, and its floating decimals.
+            [Description("0")]
+            no_decimals = Zero,
+            [Description("1")]
+            one_decimals = One,
+            [Description("2")]
+            two_decimals = Two,
+            [Description("3")]
+            three_decimals = Three,
+            Floating = 4
         }
         
         public DisplayMaxDecimalsParameter(StateParameter parameter) : base(parameter)

@@ -3,27 +3,33 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Switches passkey protection of the display on or off.
     /// </summary>
-    public class DisplayPassKeyEnableParameter : StateParameterDecoratorBase, IDisplayPassKeyEnableParameter
+    public class DisplayPassKeyEnableParameter : LongParameterDecoratorBase, IDisplayPassKeyEnableParameter
     {
         public enum States
         {
             Disable = 0,
-            Enable = 1
+            Enable = 1,
+
+            // The names a display transmitter (DFON) gives the two states.
+            Disabled = Disable,
+            Enabled = Enable
         }
         
-        public DisplayPassKeyEnableParameter(StateParameter parameter) : base(parameter)
+        public DisplayPassKeyEnableParameter(LongParameter parameter) : base(parameter)
         { }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
             // Sub index 1 of the access control variable; the passkey itself is sub index 2 of the
             // same variable.
-            return new StateParameterBuilder<DisplayPassKeyEnableParameter>()
+            return new LongParameterBuilder<DisplayPassKeyEnableParameter>()
                 .WithVariableId("V_Display_Access_Control")
                 .WithSubIndex(1)
                 .WithTitle("Passkey enable")

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Menu language, at sub-index 1 of the menu settings variable, which it shares with the
@@ -45,7 +45,13 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             /// ASCII.
             /// </summary>
             [Description("Français")]
-            Francais
+            Francais,
+
+            // The languages of a display transmitter (DFON).
+            [Description("English (US)")] AmericanEnglish,
+            German,
+            [Description("Metric system")] MetricSystem,
+            French
         }
     }
 }

@@ -1,10 +1,11 @@
+using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Backlight colour, stored in sub-index 1 of the same variable that holds the backlight
@@ -40,7 +41,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             None,
             Green,
             Red,
-            White
+            White,
+
+            // The colour schemes of a display transmitter (DFON).
+            Activity,
+            [Description("All purpose")] Allpurpose,
+            Plant
         }
     }
 }

@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Passkey for display access, stored as a long number with no range or unit set here.

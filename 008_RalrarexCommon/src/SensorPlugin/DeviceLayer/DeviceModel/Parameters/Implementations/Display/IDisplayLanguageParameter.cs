@@ -1,6 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
 
 /// <summary>
 /// Device model key and typed access for <see cref="DisplayLanguageParameter"/>.

@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Backlight intensity, stored in sub-index 2 of the same variable as the backlight colour.
@@ -49,7 +49,10 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             [Description("80 %")]
             Eighty,
             [Description("100 %")]
-            Hundred
+            Hundred,
+
+            // A display transmitter (DFON) gives one intensity value.
+            Value
         }
     }
 }

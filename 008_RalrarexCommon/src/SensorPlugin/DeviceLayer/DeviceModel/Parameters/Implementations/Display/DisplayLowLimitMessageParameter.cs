@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Text the display shows for the low limit, kept as a free string with no state list.

@@ -1,0 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
+
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display;
+
+/// <summary>
+/// Device model key and typed access for <see cref="DisplayPassKeyEnableParameter"/>.
+/// </summary>
+public interface IDisplayPassKeyEnableParameter : ILongParameter
+{
+}
