@@ -18,6 +18,7 @@ using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
 using Ralrarex.Tests.Common;
@@ -28,7 +29,7 @@ using Xunit;
 namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
-    /// The Flex sensor plugins (PTxx, PP20x) in the start's container: a sensor with the identity a
+    /// The Flex sensor plugins (PTxx, PP20x, DFON) in the start's container: a sensor with the identity a
     /// plugin's type provider names gets that plugin's device model. A model whose parameters are
     /// long or state parameters cannot be built here (their device states hold WPF colours): for
     /// those the type provider's choice is tested and the rest is followed through the code.
@@ -110,6 +111,8 @@ namespace Ralrarex.Tests.FlexSensors
             var ptxxFlex = await FlexSensor(3875);
             var pp20xFlex = await FlexSensor(7969);
             var ptxxIoLink = IoLinkSensor(350, 1019);
+            var dfon = new DFONDeviceModelTypeProvider();
+            var dfonFlex = await FlexSensor(3853);
 
             Assert.Equal(typeof(PTxxFlexDeviceModel0x0F23), ptxx.GetDeviceModelType(ptxxFlex));
             Assert.Equal(typeof(PTxxIolDeviceModel1019), ptxx.GetDeviceModelType(ptxxIoLink));
@@ -117,6 +120,9 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Null(pp20x.GetDeviceModelType(ptxxFlex));
             Assert.Null(pp20x.GetDeviceModelType(ptxxIoLink));
             Assert.Null(ptxx.GetDeviceModelType(pp20xFlex));
+            Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
+            Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
+            Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
         }
     }
 }
