@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Devices.Exceptions;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Devices.IoLink.Config.Menu;
-using Ralrarex.Common.Devices.IoLink.EventLog;
-using Ralrarex.Common.Devices.IoLink.TimedConfig.Menu;
-using Ralrarex.Common.Primitives;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;

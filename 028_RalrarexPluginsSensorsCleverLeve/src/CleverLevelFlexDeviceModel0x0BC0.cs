@@ -17,7 +17,6 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.CleverLevel.Commands;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Flex;
 using Ralrarex.Plugins.Sensors.CleverLevel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel;

@@ -6,7 +6,6 @@ using Ralrarex.Plugins.Sensors.CleverLevel.Docs.Parametrization.SubDocs.Switch.S
 
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
-using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.AnalogueChannels;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Flex;
 using Ralrarex.Common.App;
 using Ralrarex.Visuals.SensorPlugin.Docs;

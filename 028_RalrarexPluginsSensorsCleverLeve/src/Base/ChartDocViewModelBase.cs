@@ -24,7 +24,6 @@ using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
-using Ralrarex.Visuals.SensorPlugin.VisibilityConditions.SensorVisibilityConditions;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;

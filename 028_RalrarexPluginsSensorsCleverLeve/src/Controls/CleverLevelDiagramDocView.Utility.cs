@@ -6,17 +6,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Caliburn.Micro;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.Extensions;
 using Ralrarex.Plugins.Sensors.CleverLevel.Docs;
-using Ralrarex.Plugins.Sensors.CleverLevel.Documents;
-using Ralrarex.Visuals.SensorPlugin.DeviceAccessibility;
 using System.Windows;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Visuals.Shapes.RoundedStates;
 using Ralrarex.Common.Flex.Devices;
 using Stateless;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Parameters;
-using Ralrarex.Plugins.Sensors.CleverLevel.ParameterTypes;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Controls
 {

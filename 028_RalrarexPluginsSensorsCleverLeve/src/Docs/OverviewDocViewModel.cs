@@ -5,8 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Plugins.Sensors.CleverLevel.Controls;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
-using Ralrarex.Plugins.Sensors.CleverLevel.TypeDefinition.Switch1Base;
-using Ralrarex.Plugins.Sensors.CleverLevel.TypeDefinition.Switch2Base;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 

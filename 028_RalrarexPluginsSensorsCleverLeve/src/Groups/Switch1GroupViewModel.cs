@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups
         /// <summary>
         /// Only the Switch1 parametrization and monitoring docs show this group.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Switch1ParametrizationDocViewModel ||
                    doc is Switch1MonitoringDocViewModel;

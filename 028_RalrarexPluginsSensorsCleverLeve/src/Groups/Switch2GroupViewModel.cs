@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups
         public override string DisplayName => GroupTitles.Switch2;
         public override int SortingIndex => 1;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Switch2ParametrizationDocViewModel ||
                    doc is Switch2MonitoringDocViewModel;

@@ -8,7 +8,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Commands;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Signals;
 using System.Diagnostics.CodeAnalysis;

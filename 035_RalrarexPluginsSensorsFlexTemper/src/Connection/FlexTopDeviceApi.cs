@@ -9,6 +9,10 @@ using Ralrarex.Common.Flex.Devices.ConfigBus;
 using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Protocol;
 using Ralrarex.Common.Flex.Protocol.Application.ConfigBus;
+using Ralrarex.Common.Flex.Protocol.Application.FlexCom;
+using Ralrarex.Common.Flex.Protocol.Application.ModBus;
+using Ralrarex.Common.Flex.Protocol.DataLink.Cpx;
+using Ralrarex.Common.Flex.Protocol.DataLink.Slim;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Interfaces;
 
@@ -68,6 +72,15 @@ public class FlexTopDeviceApi : IFlexApi
 
         return Task.FromResult(configBusApplicationLayer);
     }
+
+    // The USB interface carries the transmitter's ConfigBus alone.
+    public Task<IFlexComApplicationLayer> ConnectFlexComDevice(FlexDeviceDescription product) => throw new NotSupportedException();
+
+    public Task<ISlimProtocol> ConnectSlimDevice(FlexDeviceDescription product) => throw new NotSupportedException();
+
+    public Task<ICpxProtocol> ConnectCpxDevice(FlexDeviceDescription product) => throw new NotSupportedException();
+
+    public Task<IModBusApplicationLayer> ConnectModBusDevice(FlexDeviceDescription product) => throw new NotSupportedException();
 
     public async Task DisconnectFlexDevice()
     {

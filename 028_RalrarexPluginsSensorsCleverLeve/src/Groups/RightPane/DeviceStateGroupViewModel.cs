@@ -1,30 +1,20 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.AddOn.Docking;
-using Ralrarex.Common.Services.ServicingServices;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
-using Ralrarex.Visuals.SensorPlugin.UserControls.Cils;
-using Ralrarex.Visuals.SensorPlugin.UserControls.Cils.DevicePage;
-using Ralrarex.Visuals.SensorPlugin.UserControls.Indicators;
-using Ralrarex.Visuals.Utilities.MVVM;
 using System.Windows;
 using Ralrarex.Common.Flex.Devices.FlexCom;
 using Ralrarex.Visuals;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Visuals.SensorPlugin.Models;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
-using Ralrarex.Visuals.SensorPlugin.Groups.ComplexComponents;
 using Ralrarex.Visuals.SensorPlugin.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
-using Ralrarex.Plugins.Sensors.CleverLevel.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents.Indicators;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane;
 

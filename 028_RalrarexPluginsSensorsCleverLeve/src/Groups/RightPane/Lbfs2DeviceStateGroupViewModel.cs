@@ -5,14 +5,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
-using Ralrarex.Visuals.SensorPlugin.UserControls.Indicators;
-using Ralrarex.Common.PluginInterfaces.AddOn.Docking;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
-using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents.Indicators;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane;

@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane
         /// The group only appears beside the switch 1 and switch 2 monitoring and parametrization
         /// documents; the selected item is not checked.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Switch1MonitoringDocViewModel ||
                    doc is Switch2MonitoringDocViewModel ||

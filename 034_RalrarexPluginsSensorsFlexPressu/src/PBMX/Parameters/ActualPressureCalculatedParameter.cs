@@ -1,10 +1,8 @@
-using Ralrarex.Common.Device.Core.Models.Device.Parameters.Wrappers.Decorators;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.Texts;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters.Utils;
 

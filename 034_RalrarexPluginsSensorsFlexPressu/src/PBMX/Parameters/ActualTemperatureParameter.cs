@@ -1,8 +1,6 @@
-using Ralrarex.Common.Device.Core.Models.Device.Parameters.Wrappers.Decorators;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.Texts;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
 {

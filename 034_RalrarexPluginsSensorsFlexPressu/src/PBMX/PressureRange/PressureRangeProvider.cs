@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Ralrarex.Common.Logging;
-using DevExpress.Xpf.Core.Native;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.PressureRange
 {

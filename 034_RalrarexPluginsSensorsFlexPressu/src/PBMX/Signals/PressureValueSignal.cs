@@ -1,8 +1,6 @@
-using Ralrarex.Common.Device.Core.Models.Device.Parameters.Implementations.Common;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
-using Ralrarex.Common.Texts;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 

@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
-using Ralrarex.Common.Texts;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Signals

@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Write;
 
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Commands

@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Pages;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Signals;
 using Ralrarex.Visuals.ChartArea;

@@ -4,7 +4,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Pages;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationTable;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
 {

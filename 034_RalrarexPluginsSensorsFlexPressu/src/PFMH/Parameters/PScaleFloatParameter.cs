@@ -1,5 +1,4 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 

@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 

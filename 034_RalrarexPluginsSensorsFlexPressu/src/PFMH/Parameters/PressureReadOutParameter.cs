@@ -2,7 +2,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 

@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Utils;
 using System.ComponentModel;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;

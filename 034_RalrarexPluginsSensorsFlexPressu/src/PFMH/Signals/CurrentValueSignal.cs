@@ -1,6 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders.Extensions.Interpretations;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Signals;
 

@@ -6,7 +6,6 @@ using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Pages;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationTable;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationTable.Extensions;
 
 using System.Linq;
 

@@ -3,9 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Statuses;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Wrappers;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters.Variables;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
 {

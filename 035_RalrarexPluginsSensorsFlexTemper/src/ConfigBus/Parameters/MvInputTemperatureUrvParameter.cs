@@ -2,11 +2,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Statuses;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Wrappers;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters.Interfaces;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters.Variables;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Tables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Services;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 
 using Param = Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.FlexTop2203;
@@ -18,21 +16,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Descriptions.Extensions;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Descriptions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Constants;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
-using Ralrarex.Common.Devices.Units;
-using Ralrarex.Common.Devices.Units.Prefixes;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Descriptions.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Descriptions.Common;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Services.DownloadAdjustCorrectOperation.Base;
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Models;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Events;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationTable;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels

@@ -6,7 +6,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.CurveLimiting;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 

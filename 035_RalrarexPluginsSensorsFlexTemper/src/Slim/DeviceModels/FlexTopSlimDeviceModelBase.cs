@@ -7,14 +7,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.Common;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.Configuration;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.CurveLimiting;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.GeneralConfig;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.Identification;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.Reference1;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.Reference2;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.SensorSpecificConfiguration;
 using System.Threading;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels

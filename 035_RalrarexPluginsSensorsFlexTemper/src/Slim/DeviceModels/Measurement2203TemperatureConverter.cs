@@ -1,4 +1,3 @@
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Parameters.Floats.Factories;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters;

@@ -1,5 +1,5 @@
 using System;
-using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndToggleSwitchViewModel;
+using static Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndToggleSwitchViewModel;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
 {

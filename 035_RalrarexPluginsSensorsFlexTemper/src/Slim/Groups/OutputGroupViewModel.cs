@@ -1,3 +1,4 @@
+using Ralrarex.Common.PluginInterfaces;
 using System.Collections.Generic;
 
 using Ralrarex.Common.PluginInterfaces.AddOn;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Visuals.SensorPlugin.Groups.Configurations;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Autofac;
 using Ralrarex.Common.Flex.Devices.FlexCom;

@@ -1,19 +1,11 @@
 using Autofac;
-using Ralrarex.Common.BaseComponents;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Parameters;
-using Ralrarex.Common.SensorPlugin.Extensions;
 using Ralrarex.Plugins.Sensors.CleverLevel.Docs;
-using Ralrarex.Plugins.Sensors.CleverLevel.Documents;
-using Ralrarex.Plugins.Sensors.CleverLevel.ParameterTypes;
-using Ralrarex.Visuals.Parameters.EventParameter;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
-using Ralrarex.Visuals.SensorPlugin.UndoRedo;
-using Ralrarex.Visuals.UndoRedo;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Docs.Monitoring.SubDocs
 {

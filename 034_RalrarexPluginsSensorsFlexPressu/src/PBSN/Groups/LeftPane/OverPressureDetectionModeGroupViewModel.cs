@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.Help;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Docs;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;

@@ -14,7 +14,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.Help;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Docs;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters;
@@ -106,9 +105,9 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
             var taskOptions = new TaskOptions("Performing auto zero", "This procedure may take a while.",
                 progress);
             taskOptions.AddCompletionInfo("Auto zero completed", "Auto zero successfully executed.",
-                type: NotificationType.Info);
+                notificationType: NotificationType.Info);
             taskOptions.AddFaultedInfo("Error while auto zero", "An error occurred while trying to execute auto zero procedure.",
-                type: NotificationType.Error);
+                notificationType: NotificationType.Error);
 
             // Runs on the thread pool so the device traffic and the 3 s pause do not block the UI
             // thread.

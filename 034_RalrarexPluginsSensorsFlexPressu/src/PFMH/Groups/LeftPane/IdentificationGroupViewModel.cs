@@ -7,7 +7,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Docs;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.DeviceLayer;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -15,12 +14,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.Utils.Constants;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.DTP;
-using DevExpress.Utils.Extensions;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Items;
-using Ralrarex.Common.SensorPlugin.PluginLayer;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Autofac;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.SensorPlugin.Attributes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters;

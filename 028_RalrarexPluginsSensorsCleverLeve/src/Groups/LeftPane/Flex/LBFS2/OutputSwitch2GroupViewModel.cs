@@ -5,7 +5,6 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
-using Ralrarex.Plugins.Sensors.CleverLevel.Devices.Flex.FlexDevices;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;

@@ -7,7 +7,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.ResponseDelay;
-using Ralrarex.Plugins.Sensors.CleverLevel.Devices.Flex.FlexDevices;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ralrarex.Common.Flex.Device.General;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;

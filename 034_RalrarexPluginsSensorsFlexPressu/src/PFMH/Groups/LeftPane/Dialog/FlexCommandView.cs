@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Autofac;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Message;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Test;
-using Ralrarex.Visuals.Common.Converters;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane.Dialog;
 /// <summary>

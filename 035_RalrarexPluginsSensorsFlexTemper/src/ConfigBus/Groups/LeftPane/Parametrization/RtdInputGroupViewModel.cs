@@ -1,3 +1,4 @@
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces;

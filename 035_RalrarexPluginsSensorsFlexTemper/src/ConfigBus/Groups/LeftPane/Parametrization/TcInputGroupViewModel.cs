@@ -1,3 +1,4 @@
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces.AddOn;

@@ -5,17 +5,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
-using Ralrarex.Common.SensorPlugin.Extensions;
 using Ralrarex.Plugins.Sensors.CleverLevel.Base;
-using Ralrarex.Plugins.Sensors.CleverLevel.Documents;
-using Ralrarex.Plugins.Sensors.CleverLevel.ParameterTypes;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Visuals.Parameters;
-using Ralrarex.Visuals.Parameters.ParameterBase;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
-using Ralrarex.Visuals.UndoRedo;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Docs.Monitoring.SubDocs.Switch.SubDocs

@@ -2,17 +2,11 @@ using Autofac;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.Extensions;
 using Ralrarex.Plugins.Sensors.CleverLevel.Base;
-using Ralrarex.Plugins.Sensors.CleverLevel.Documents;
-using Ralrarex.Plugins.Sensors.CleverLevel.ParameterTypes;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Visuals.Parameters;
-using Ralrarex.Visuals.Parameters.ParameterBase;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
-using Ralrarex.Visuals.UndoRedo;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Docs.Monitoring.SubDocs.Switch.SubDocs
 {

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters.Interfaces;
+
+/// <summary>
+/// The temperature at the upper range value of the input.
+/// </summary>
+public interface ITemperatureUrvParameter : IFloatParameter
+{
+}
