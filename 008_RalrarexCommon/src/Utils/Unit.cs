@@ -239,6 +239,8 @@ namespace Ralrarex.Common.Utils
         CubicMetersPerHour,
         [Description("l/h")]
         LitersPerHour,
+        [Description("l/min")]
+        LitersPerMinute,
         [PhysicalQuantityAttributes.Weight]
         [Description("TON")]
         MassInTon,
@@ -356,6 +358,24 @@ namespace Ralrarex.Common.Utils
         Lux,
         [Description("mol")]
         Mole,
+        /// <summary>
+        /// Units the HOGxxx encoder plugin (039) shows: years of lifetime, revolutions per second,
+        /// arc minutes of a position, rope speeds per minute.
+        /// </summary>
+        [PhysicalQuantityAttributes.Time]
+        [Description("a")]
+        Year,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rps")]
+        RevolutionsPerSecond,
+        [Description("'")]
+        ArcMinute,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/min")]
+        MetresPerMinute,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("ft/min")]
+        FeetPerMinute,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -370,6 +390,33 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Time]
         [Description("h")]
         Hours = Hour,
+
+        /// <summary>
+        /// The names the PF20x plugin gives <see cref="MeterPerSecond"/>, <see cref="Milliampere"/>,
+        /// <see cref="Volt"/>, <see cref="CubicMetersPerHour"/>, <see cref="LitersPerMinute"/> and
+        /// <see cref="VolumeInCubicMeter"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/s")]
+        MetersPerSecond = MeterPerSecond,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        MilliAmperes = Milliampere,
+        [PhysicalQuantityAttributes.Voltage]
+        [Description("V")]
+        Volts = Volt,
+        [Description("m³/h")]
+        MetersPerHour3600 = CubicMetersPerHour,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("m/s")]
+        Meter_per_Second = MeterPerSecond,
+        [Description("l/min")]
+        Liter_per_Minute = LitersPerMinute,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        Milliamps = Milliampere,
+        [Description("m³")]
+        CubicMeter = VolumeInCubicMeter,
 
         /// <summary>
         /// The names the optical sensor plugins give <see cref="None"/>.
@@ -445,9 +492,6 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Distance]
         [Description("cm")]
         Cm = Centimeter,
-        [PhysicalQuantityAttributes.Distance]
-        [Description("m")]
-        M = Meter,
         [PhysicalQuantityAttributes.Time]
         [Description("s")]
         S = Second,
@@ -501,16 +545,6 @@ namespace Ralrarex.Common.Utils
         /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
         /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
         /// </summary>
-        [PhysicalQuantityAttributes.Pressure]
-        [Description("bar")]
-        bar = Bar,
-        [PhysicalQuantityAttributes.Pressure]
-        [Description("kPa")]
-        Kpa = Kilopascal,
-        [Description("")]
-        BlankString = None,
-        [Description("")]
-        Unspecified = None,
         [PhysicalQuantityAttributes.Temperature]
         [Description("°C")]
         DegreesC = Celsius,
@@ -567,6 +601,140 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         fahrenheit = Fahrenheit,
+        /// <summary>
+        /// The name the GCAxx plugin gives millimetres.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        mm = Millimeter,
+        /// <summary>
+        /// The names the Flex sensor plugins (PP20x, DFON, PTxx, Flex pressure and temperature) give
+        /// <see cref="Bar"/>, <see cref="Kilopascal"/>, <see cref="None"/> and <see cref="Celsius"/>.
+        /// </summary>
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("bar")]
+        bar = Bar,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kPa")]
+        Kpa = Kilopascal,
+        [Description("")]
+        BlankString = None,
+        [Description("")]
+        Unspecified = None,
+        /// <summary>
+        /// The names plugin 039 gives existing units (the SDL profile's unit names with their
+        /// decimal places among them).
+        /// </summary>
+        [PhysicalQuantityAttributes.Time]
+        [Description("h")]
+        hours = Hour,
+        [PhysicalQuantityAttributes.Time]
+        [Description("µs")]
+        MicroSecond = Microsecond,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        oC = Celsius,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("ppr")]
+        ppr = PulsesPerRevolution,
+        [Description("°")]
+        DEG = Degree,
+        [Description("°")]
+        Deg = Degree,
+        [Description("°")]
+        deg = Degree,
+        [Description("°")]
+        degDp3 = Degree,
+        [Description("°")]
+        AngularDegree = Degree,
+        [Description("rad")]
+        Rad = Radian,
+        [Description("rad")]
+        rad = Radian,
+        [Description("rad")]
+        radDp6 = Radian,
+        [Description("rev")]
+        Revolution = Revolutions,
+        [Description("rev")]
+        rev = Revolutions,
+        [Description("'")]
+        degMinDp3 = ArcMinute,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("mm")]
+        mmDp3 = Millimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("in")]
+        inchDp6 = Inch,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Centimetres = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("in")]
+        Inches = Inch,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        RPM = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        Rpm = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        rpm = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        rpmDp3 = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        Rev_or_Min = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rpm")]
+        RotationsPerMinute = RoundsPerMin,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        DEG_S = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        Deg_or_Sec = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        deg_per_sec = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("°/s")]
+        degsDp3 = DegreePerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        RAD_S = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        Rad_or_Sec = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        rad_per_sec = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rad/s")]
+        radsDp6 = RadianPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        MM_S = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        Millimeter_or_Sec = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("mm/s")]
+        mmsDp3 = MillimeterPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        INCH_S = InchPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        Inch_or_Sec = InchPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("inch/s")]
+        inchsDp6 = InchPerSecond,
+        [Description("%")]
+        DecimalPercent = Percentage,
+        [Description("")]
+        Generic = None,
 
         /// <summary>
         /// The names the Flex sensor plugins give existing units.
@@ -596,6 +764,5 @@ namespace Ralrarex.Common.Utils
         /// A unit the user names (a display's custom unit text).
         /// </summary>
         String = Custom
-
     }
 }

@@ -19,5 +19,6 @@ public enum DialogSize {
     Huge = XxLarge,
     // The names a display transmitter's groups (DFON) give a narrow and a normal dialog.
     Narrow = Small,
+    // The name the HOGxxx plugin gives the medium size.
     Normal = Medium
 }

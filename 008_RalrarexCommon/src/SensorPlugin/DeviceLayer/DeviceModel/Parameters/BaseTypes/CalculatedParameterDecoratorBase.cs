@@ -125,18 +125,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         /// <summary>
         /// The first source of type T; throws when the builder added none.
         /// </summary>
-        /// <summary>
-        /// Whether the builder added a source of type T (a device model may lack it).
-        /// </summary>
-        protected bool HasSourceParameter<T>() where T : IDeviceParameter
-        {
-            return Parameter.SourceParameters.OfType<T>().Any();
-        }
-
         protected T GetSourceParameter<T>() where T : IDeviceParameter
         {
             return Parameter.SourceParameters.OfType<T>().FirstOrDefault()
                    ?? throw new InvalidOperationException($"{GetType().Name} has no source parameter of type {typeof(T).Name}");
+        }
+
+        /// <summary>
+        /// Whether the builder added a source of type T.
+        /// </summary>
+        protected bool HasSourceParameter<T>() where T : IDeviceParameter
+        {
+            return Parameter.SourceParameters.OfType<T>().Any();
         }
 
         #endregion
