@@ -249,6 +249,12 @@ namespace Ralrarex.Common.Utils
         [Description("0")] Unsigned32 = Integer,
 
         [Description("0")] Signed16 = Integer,
+
+        [Description("0")] Unsigned32 = Integer,
+
+        [Description("0")] Signed16 = Integer,
+
+        [Description("0.00000")] Unit5Format = FiveDecimal
     }
 
     public static class NumberFormatConstants
