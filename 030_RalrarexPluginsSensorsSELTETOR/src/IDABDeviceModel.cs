@@ -11,5 +11,5 @@ public interface IDABDeviceModel : IDeviceModel
     /// Raised when the evaluable range changes, so consumers can re-read it.
     /// </summary>
     event EventHandler<EvaluableMeasuringRangeChangedEventArgs> EvaluableMeasuringRangeChanged;
-    (double, double) GetActualEvaluableMeasurementRange();
+    (double minimumMeasuringRange, double maximumMeasuringRange) GetActualEvaluableMeasurementRange();
 }

@@ -13,6 +13,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.SELTETOR.DeviceModelAdditions;
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
 
 /// <summary>
 /// Model with a voltage analog output and a fixed set of volume and flow-rate unit codes.

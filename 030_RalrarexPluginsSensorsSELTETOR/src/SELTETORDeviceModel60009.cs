@@ -13,6 +13,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.SELTETOR.DeviceModelAdditions;
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
 
 /// <summary>
 /// Model with a current analog output and the same volume and flow-rate unit codes as 60007.

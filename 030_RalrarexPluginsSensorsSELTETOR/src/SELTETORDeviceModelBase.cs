@@ -12,7 +12,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Length;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.LowPass;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Sios;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Lock;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
@@ -46,10 +45,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Teach;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
+using IDeviceSignalDescription = Ralrarex.Common.SensorPlugin.DeviceLayer.IDeviceSignalDescription;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPassFilter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR
 {
@@ -171,7 +173,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
         /// This returns the evaluable range in scaled units, derived from the customer nominal
         /// process value.
         /// </summary>
-        public (double Min, double Max) GetActualEvaluableMeasurementRange()
+        public (double minimumMeasuringRange, double maximumMeasuringRange) GetActualEvaluableMeasurementRange()
         {
             // The bound is 1.2 times the scaled nominal value, symmetric about zero, matching the
             // "120% nominal value" wording in the detailed status texts. For example, a scaled
@@ -615,7 +617,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
         /// descriptions.
         /// </summary>
         private void AttachPdoSignal<T>(string signalName, int subIndex)
-            where T : PdoSignalDecoratorBase<bool>
+            where T : PdoSignalBase<bool>
         {
             // The first list reads the plain output ids and the second the same ids with the
             // "SET_" prefix. Both lists must cover the same display states in the same pairing.

@@ -10,6 +10,11 @@ namespace Ralrarex.Common.Utils
         /// <summary>
         /// True when both values differ by less than 0.001.
         /// </summary>
+        /// <summary>
+        /// The same comparison for a float value (a float parameter's value).
+        /// </summary>
+        public static bool EqualsToOneThousandth(this float value, double other) => ((double)value).EqualsToOneThousandth(other);
+
         public static bool EqualsToOneThousandth(this double value, double other)
         {
             return Math.Abs(value - other) < OneThousandth;

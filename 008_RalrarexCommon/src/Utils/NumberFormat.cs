@@ -237,7 +237,11 @@ namespace Ralrarex.Common.Utils
 
         NF20 = General,
 
-        [Description("0.00")] Double2 = TwoDecimal
+        [Description("0.00")] Double2 = TwoDecimal,
+
+        [Description("0.0#")] Double = FixedDecimal,
+
+        [Description("0.000000")] Double6 = SixDecimal
     }
 
     public static class NumberFormatConstants

@@ -320,6 +320,21 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         [Description("mg/kg")]
         MilligramPerKilogram,
+        /// <summary>
+        /// The volumes and flows the pressure transmitter plugin's unit codes name.
+        /// </summary>
+        [Description("ft³")]
+        CubicFeet,
+        [Description("bbl/d")]
+        OilBarrelPerDay,
+        [Description("bbl/d (gas)")]
+        GasBarrelPerDay,
+        [Description("bbl/min")]
+        BarrelsPerMinute,
+        [Description("gal/min")]
+        GallonsPerMinute,
+        [Description("US gal/min")]
+        UsGallonsPerMinute,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -522,5 +537,29 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Temperature]
         [Description("°F")]
         fahrenheit = Fahrenheit,
+
+        /// <summary>
+        /// The names the pressure transmitter plugin gives existing units (and no unit for a value
+        /// whose unit is not known yet).
+        /// </summary>
+        [Description("m³")]
+        CubicMeter = VolumeInCubicMeter,
+        [PhysicalQuantityAttributes.Strain]
+        [Description("µm/m")]
+        MicroMeterPerMeter = MicrometerPerMeter,
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V_ = Volt,
+        [Description("%")]
+        PERCENT = Percentage,
+        [Description("")]
+        NONE = None,
+        [Description("")]
+        Undefined = None,
+        [Description("")]
+        Similarity = None,
+        [Description("")]
+        SensorSignal = None,
     }
 }

@@ -8,12 +8,11 @@ using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Charts;
 using Ralrarex.Visuals.ChartArea.Components;
-using Ralrarex.Visuals.ChartArea.Settings;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.DetailedDeviceStatus;
-using Ralrarex.Visuals.SensorPlugin.SignalColors;
+using static Ralrarex.Visuals.SensorPlugin.SignalColors;
 using Ralrarex.Plugins.Sensors.SELTETOR.Pages;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs;
@@ -70,6 +69,6 @@ public sealed class DiagnosisDocViewModel : DeviceDocBaseViewModel<IDABDeviceMod
         _physicalInputSignalChart.ClearGraphs();
         // A new data source is built on each call from the current device model's parameter.
         var physicalInputSignalDataSource = new NumericOverTimeParameterDataSource(DeviceModel.GetParameter<IPhysicalInputSignalParameter>());
-        _physicalInputSignalChart.AddGraph("Physical input signal", physicalInputSignalDataSource, OverTimeValueColor.Default);
+        _physicalInputSignalChart.AddGraph("Physical input signal", physicalInputSignalDataSource, OverTimeValueColor);
     }
 }

@@ -97,6 +97,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.AxMvp.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
+            new Plugins.Sensors.SELTETOR.Installer(),
         };
     }
 

@@ -25,5 +25,10 @@ public enum TimeControls
     /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
     /// </summary>
     Start = XAxisMaxRange,
-    Stop = XAxisMaxRange
+    Stop = XAxisMaxRange,
+
+    /// <summary>
+    /// The controls the pressure transmitter plugin binds between two charts shown together: all.
+    /// </summary>
+    GraphVisibility = All
 }

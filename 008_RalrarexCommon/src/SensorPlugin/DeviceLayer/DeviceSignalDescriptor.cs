@@ -24,7 +24,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         {
             // Returns null when no description has the given flag, and the first one when several
             // share it.
-            return _deviceSignalDescriptions.FirstOrDefault(description => description.RequiredStateFlag.Equals(stateFlag));
+            var description = _deviceSignalDescriptions.FirstOrDefault(d => d.RequiredStateFlag.Equals(stateFlag));
+            // A description with a descriptor of its own hands on the one its source selects.
+            return description is SignalDescriptionWithDescriptor nested
+                ? nested.Descriptor.GetSignalPropertiesFor(nested.Descriptor.SourceSelectionParameter.ActualStateFlag)
+                : description;
         }
     }
 }

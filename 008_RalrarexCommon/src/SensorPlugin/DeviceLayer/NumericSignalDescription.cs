@@ -58,6 +58,26 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         {
         }
 
+        /// <summary>
+        /// The longer form with the title from the selected state or the signal's own.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,
+                                        Unit unit, NumberFormat numberFormat, Func<double, double> setScaledValueNaNIfOutOfRangeFunc,
+                                        double precision, double offset = 0)
+            : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
+                   signalId, factor, unit, numberFormat, setScaledValueNaNIfOutOfRangeFunc, precision, offset)
+        {
+        }
+
+        /// <summary>
+        /// The form with a scale factor and the largest value the signal shows.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double scaleFactor, Unit unit,
+                                        NumberFormat numberFormat, double maximum)
+            : this(requiredStateFlag, name, signalId, scaleFactor, unit, numberFormat, null, 100, maxValue: maximum)
+        {
+        }
+
         public string Title => Name;
 
         public double Factor { get; }

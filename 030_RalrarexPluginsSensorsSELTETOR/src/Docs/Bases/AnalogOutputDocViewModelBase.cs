@@ -1,9 +1,7 @@
 using Autofac;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Data;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.CycleExecutor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -20,12 +18,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.SELTETOR.Auxiliaries;
-using Ralrarex.Plugins.Sensors.SELTETOR.Common.Utils;
 using Ralrarex.Plugins.Sensors.SELTETOR.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Monitoring;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Parametrization;
-using Ralrarex.Plugins.Sensors.SELTETOR.Resources;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
@@ -37,10 +32,10 @@ using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.ParameterContent.Utils;
-using Ralrarex.Visuals.SensorPlugin.Signals;
 using System;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Visuals.ChartArea.Types;
 
 #nullable enable
 

@@ -178,7 +178,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases
                 return;
             }
 
-            throw new ArgumentOutOfRangeException(nameof(ActualDeviceState));
+            throw new ArgumentOutOfRangeException(nameof(Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces.IHaveDeviceStates.ActualDeviceState));
         }
 
         protected override void AddValueOverTimeGraphsToCharts()

@@ -1,6 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
@@ -25,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
         /// Sorts after the states panel, which has index 1, and before process data out, which has
         /// index 100.
         /// </summary>
-        public override int SortingIndex { get; } = 2;
+        public override int SortingIndex => 2;
 
         public override bool IsOnAlternativePane { get; } = true;
 
@@ -34,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
         /// right-pane panels appear and disappear together; a new document type has to be added to
         /// all three.
         /// </summary>
-        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemSelectorItemViewModel item, Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemModelContainer item, Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is Ssc1DocViewModelBase ||
                    doc is Ssc2DocViewModelBase ||
@@ -53,13 +54,13 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
         /// </summary>
         protected override void InitializeDeviceGroupComponents()
         {
-            AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IDeviceStateParameter>(), true));
+            AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus.IDeviceStateParameter>(), true));
             AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IBootCyclesLifeTimeParameter>(), true));
             AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.INumberOfTaringsLifeTimeParameter>(), true));
             AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IOperationTimeLifeTimeParameter>(), true));
             AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IOperationTimePowerUpParameter>(), true));
             AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.ICpuTemperatureParameter>(), true));
-            AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IPhysicalInputSignalParameter>(), true));
+            AddComponent(new Visuals.SensorPlugin.Groups.ElementaryComponents.DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc.IPhysicalInputSignalParameter>(), true));
         }
     }
 }

@@ -2,11 +2,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
 {
@@ -30,12 +32,12 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
         /// <summary>
         /// Index 100 keeps this panel after the states panel (1) and the condition data panel (2).
         /// </summary>
-        public override int SortingIndex { get; } = 100;
+        public override int SortingIndex => 100;
 
         /// <summary>
         /// The document list must stay in step with the states and condition data panels.
         /// </summary>
-        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemSelectorItemViewModel item, Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemModelContainer item, Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is Ssc1DocViewModelBase ||
                    doc is Ssc2DocViewModelBase ||

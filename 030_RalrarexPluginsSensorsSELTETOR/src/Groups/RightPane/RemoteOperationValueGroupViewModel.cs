@@ -8,6 +8,8 @@ using Ralrarex.Plugins.Sensors.SELTETOR.Docs;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Parametrization.SubDocs;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote;
+using IRemoteSignalEnableParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote.IRemoteSignalEnableParameter;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane;
 

@@ -2,6 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
@@ -10,6 +11,9 @@ using Ralrarex.Plugins.Sensors.SELTETOR.Docs;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
 {
@@ -26,14 +30,14 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.RightPane
 
         public override string DisplayName => GroupTitles.States;
 
-        public override int SortingIndex { get; } = 1;
+        public override int SortingIndex => 1;
 
         public override bool IsOnAlternativePane { get; } = true;
 
         /// <summary>
         /// The document list is kept identical to the other right-pane panels.
         /// </summary>
-        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemSelectorItemViewModel item, Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemModelContainer item, Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is Ssc1DocViewModelBase ||
                    doc is Ssc2DocViewModelBase ||

@@ -2,13 +2,16 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
+//IO2DROP using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
 using Ralrarex.Plugins.Sensors.SELTETOR.Help;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.DataAcquisition
 {
@@ -36,7 +39,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.DataAcquisition
         /// The group appears only beside data acquisition documents; the selected item is not
         /// checked.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is DataAcquisitionDocViewModelBase;
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is DataAcquisitionDocViewModelBase;
 
         protected override void InitializeDeviceGroupComponents()
         {

@@ -1,11 +1,11 @@
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.LowPass;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPassFilter;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.DataAcquisition; 
 

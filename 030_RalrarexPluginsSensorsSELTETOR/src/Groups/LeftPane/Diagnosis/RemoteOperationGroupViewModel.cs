@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote;
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.Diagnosis
 {
     using Ralrarex.Common.PluginInterfaces.AddOn;

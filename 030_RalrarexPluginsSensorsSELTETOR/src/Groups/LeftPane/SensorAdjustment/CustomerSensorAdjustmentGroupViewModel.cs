@@ -9,6 +9,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
 using Ralrarex.Plugins.Sensors.SELTETOR.Help;
+using Ralrarex.Common.PluginInterfaces;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.SensorAdjustment;
 

@@ -6,6 +6,7 @@ using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
+using Ralrarex.Common.PluginInterfaces;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.SensorAdjustment;
 

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.SensorAdjustment
 {
     using Ralrarex.Common.PluginInterfaces.AddOn;

@@ -6,7 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
-using Ralrarex.Visuals.SensorPlugin.TeachBox;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox;
 using Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.SELTETOR.Help;
 
@@ -32,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.SwitchingSignalChann
         /// The item argument is ignored; the panel shows only for documents derived from the output
         /// 2 document base.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Ssc2DocViewModelBase;
         }

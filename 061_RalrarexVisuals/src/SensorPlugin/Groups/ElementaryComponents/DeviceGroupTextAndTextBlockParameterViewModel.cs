@@ -31,6 +31,16 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
       InitializeVariables(parameter.Title, parameter.Unit, EnumUtils.GetDescription(parameter.NumberFormat), boldValueText, parameter);
     }
 
+    /// <summary>
+    /// The form an older group calls: the text block shows the value alone (no range, as the
+    /// component never shows one) and with no converter of its own.
+    /// </summary>
+    public DeviceGroupTextAndTextBlockParameterViewModel(INumericParameter parameter, bool withRangeInformation,
+                                                         bool useConverterInTextBlock = false)
+      : this(parameter)
+    {
+    }
+
     public DeviceGroupTextAndTextBlockParameterViewModel(string descriptionText,
                                                          INumericParameter parameter,
                                                          bool boldValueText = false)

@@ -18,7 +18,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         /// The type is read from the code's first byte, the event qualifier: its type bits
         /// (0x30) are 11 for an error and 10 for a warning, as in 0xF4 and 0xE4.
         /// </summary>
-        public DetailedDeviceStatusDescription(byte[] byteArray, string description, string condition)
+        public DetailedDeviceStatusDescription(byte[] byteArray, string description, string condition = null)
             : this(byteArray, description, condition,
                 (byteArray[0] & 0x30) == 0x30 ? DetailedDeviceStatusType.Error : DetailedDeviceStatusType.Warning)
         {

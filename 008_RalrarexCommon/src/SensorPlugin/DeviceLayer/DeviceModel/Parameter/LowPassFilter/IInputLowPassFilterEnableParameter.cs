@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPass
 /// <summary>
 /// Device model key and typed access for <see cref="InputLowPassFilterEnableParameter"/>.
 /// </summary>
-public interface IInputLowPassFilterEnableParameter : IStateParameter
+public interface IInputLowPassFilterEnableParameter : Parameters.BaseTypes.Long.ILongParameter
 {
 }

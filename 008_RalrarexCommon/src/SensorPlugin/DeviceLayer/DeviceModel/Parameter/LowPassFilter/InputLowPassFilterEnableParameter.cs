@@ -1,13 +1,14 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPassFilter
 {
-    public class InputLowPassFilterEnableParameter : StateParameterDecoratorBase, IInputLowPassFilterEnableParameter
+    public class InputLowPassFilterEnableParameter : LongParameterDecoratorBase, IInputLowPassFilterEnableParameter
     {
-        public InputLowPassFilterEnableParameter(StateParameter parameter) : base(parameter)
+        public InputLowPassFilterEnableParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -15,7 +16,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPass
         {
             // Shares the V_PV_FIRFilter variable with the cut-off frequency parameter, and the
             // sub-index selects the field: 1 is the on/off state and 2 is the frequency.
-            return new StateParameterBuilder<InputLowPassFilterEnableParameter>().WithVariableId("V_PV_FIRFilter")
+            return new LongParameterBuilder<InputLowPassFilterEnableParameter>().WithVariableId("V_PV_FIRFilter")
                 .WithSubIndex(1)
                 .WithTitle("State")
                 .WithState(new DeviceState(1, States.Enabled))
@@ -26,7 +27,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPass
         {
             Disabled,
 
-            Enabled
+            Enabled,
+
+            /// <summary>
+            /// The names the pressure transmitter plugin gives Enabled and Disabled.
+            /// </summary>
+            Enable = Enabled,
+            Disable = Disabled
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// Unit code parameter that can supply unit, factor, offset and limits to others.
     /// </summary>
     public interface IMdcUnitCodeParameter
-        : ILongParameter, IHaveUnitProvidingParameter, IHaveFactorProvidingParameter, IHaveOffsetProvidingParameter, IHaveRangeProvidingParameter
+        : ILongParameter, ProvidingInterfaces.IUnitProvidingParameter, IHaveUnitProvidingParameter, IHaveFactorProvidingParameter, IHaveOffsetProvidingParameter, IHaveRangeProvidingParameter
 {
     /// <summary>
     /// Unit that matches the currently selected code.

@@ -70,7 +70,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Title("S&H Process Value")]             [Description("S&H process value")]                      SampleProcessValue = SampleAndHoldProcessValue,
             [Title("S&H Delta Process Value")]       [Description("S&H Delta process value")]                DeltaSampleProcessValue = SampleAndHoldDeltaProcessValue,
             PressureOffset = Pressure,
-            PressureReference = Pressure
+            PressureReference = Pressure,
+
+            /// <summary>
+            /// The names the pressure transmitter plugin gives existing sources, and its physical input signal, output value and logic output.
+            /// </summary>
+            Process_Value = ProcessValue,
+            Process_Value_Peak_Peak = PeakPeakProcessValue,
+            SaHProcessValue = SampleAndHoldProcessValue,
+            SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
+            Physical_Input_Signal,
+            Output_Value,
+            Logic_Output
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }

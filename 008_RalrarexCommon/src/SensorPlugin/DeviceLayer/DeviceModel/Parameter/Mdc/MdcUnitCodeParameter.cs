@@ -11,7 +11,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// </summary>
     public class MdcUnitCodeParameter : LongParameterDecoratorBase, IMdcUnitCodeParameter
     {
-        public MdcUnitCodeParameter(LongParameter parameter) : base(parameter) { }
+        /// <summary>
+        /// As the unit providing parameter of the process values, its unit follows the unit code
+        /// the device reports.
+        /// </summary>
+        public MdcUnitCodeParameter(LongParameter parameter) : base(parameter)
+        {
+            ValueChanged += (_, _) => Unit = ActualUnit;
+        }
 
         /// <summary>
         /// Unit.None is returned when no state flag is active, so callers always get a unit value

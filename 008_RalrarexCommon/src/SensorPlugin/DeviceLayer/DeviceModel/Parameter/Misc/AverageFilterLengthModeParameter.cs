@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.AverageFilterLengthModeParameter.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using static Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Length.AverageFilterLengthModeParameter.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Length
 {
     /// <summary>
     /// Averaging mode stored at sub-index 2 of V_TaringSettings. The raw device value and the enum

@@ -48,7 +48,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             ProcessTemperature,
             TemperatureCelsius,
             TemperatureFahrenheit,
-            TemperatureKelvin
+            TemperatureKelvin,
+
+            /// <summary>
+            /// The display values of the pressure transmitter plugin.
+            /// </summary>
+            Absolute,
+            Effective,
+            Nominal,
+            Minimum,
+            Maximum,
+            InputSignal,
+            OutputValue
         }
     }
 }

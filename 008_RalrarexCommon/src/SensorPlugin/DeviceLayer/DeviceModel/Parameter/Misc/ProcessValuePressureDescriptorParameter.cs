@@ -1,5 +1,5 @@
 using System;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 

@@ -33,9 +33,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         Descriptor,
 
         // The names the sensor plugins give: the title shown on the device's display (its
-        // selected state) and the signal's own title.
+        // selected state, the selecting parameter's state) and the signal's own title.
         Display = StateFlag,
-        Signal = Descriptor
+        Signal = Descriptor,
+        Parameter = StateFlag
     }
 
     /// <summary>

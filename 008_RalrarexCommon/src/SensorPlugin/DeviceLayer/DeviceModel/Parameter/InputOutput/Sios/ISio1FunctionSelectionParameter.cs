@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
 /// <summary>
 /// Device model key and typed access for <see cref="Sio1FunctionSelectionParameter"/>.
 /// </summary>
-public interface ISio1FunctionSelectionParameter : IStateParameter
+public interface ISio1FunctionSelectionParameter : ISioFunctionSelectionParameter
 {
 }

@@ -6,6 +6,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
 /// <summary>
 /// Device model key and typed access for <see cref="Sio2FunctionSelectionParameter"/>.
 /// </summary>
-public interface ISio2FunctionSelectionParameter : IStateParameter
+public interface ISio2FunctionSelectionParameter : ISioFunctionSelectionParameter
 {
 }

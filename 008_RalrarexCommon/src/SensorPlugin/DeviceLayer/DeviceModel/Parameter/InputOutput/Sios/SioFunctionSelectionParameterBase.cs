@@ -59,7 +59,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             [Description("Sample & hold (DO)")]
             SampleAndHold,
             [Description("Teach-In sensitivity (DO)")]
-            TeachInSensitivity
+            TeachInSensitivity,
+
+            /// <summary>
+            /// The names the pressure transmitter plugin gives the SSC, quality and alarm inputs.
+            /// </summary>
+            State = Ssc1,
+            State2 = Ssc2,
+            Quality = QualityBit,
+            Alarm = AlarmBit
         }
     }
 }

@@ -52,7 +52,18 @@ public class AnalogOutputSourceParameter : LongParameterDecoratorBase, IAnalogOu
         /// </summary>
         [Title("Off (Analog Output Alarm)")]
         [Description("Off (analog output alarm)")]
-        Off
+        Off,
+
+        /// <summary>
+        /// The sources of the pressure transmitter plugin's analog outputs, with the raw values it gives them.
+        /// </summary>
+        AbsolutePressure,
+        SealPressure,
+        DifferentialPressure,
+        LevelInterfaceCenter,
+        LevelInterfaceLimit,
+        LevelInterfaceTdr,
+        LevelInterfaceRadar
     }
     #endregion
 
