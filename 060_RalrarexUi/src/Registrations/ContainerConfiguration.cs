@@ -87,17 +87,21 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Zennetra.Installer(),
             new Plugins.IoLinkMasters.Elnero.Installer(),
             new Plugins.Sensors.PADxx.Installer(),
+            new Plugins.Sensors.PF20x.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.GCAxx.Installer(),
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
             new Plugins.Sensors.R600V.Installer(),
+            new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
             new Plugins.Sensors.SELTETOR.Installer(),
+            new Plugins.Sensors.PP20x.Installer(),
         };
     }
 

@@ -4,16 +4,17 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription
 {
     /// <summary>
-    /// Describes a numeric signal with its scaling factor; the defaults are factor 1 and a 100 ms
-    /// sampling interval.
+    /// Describes a numeric signal with its scaling factor and offset; the defaults are factor 1,
+    /// offset 0 and a 100 ms sampling interval.
     /// </summary>
     public class NumericSignalDescription : DeviceSignalDescriptionBase, IHaveDeviceSignalNumericProperties
     {
         public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId,
-                                        double factor = 1, double intervalMs = 100) 
+                                        double factor = 1, double intervalMs = 100, double offset = 0) 
             : base(requiredStateFlag, name, signalId, intervalMs)
         {
             Factor = factor;
+            Offset = offset;
         }
 
         /// <summary>
@@ -52,9 +53,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         /// The title comes from the selected state (its description) or stays the signal's own.
         /// </summary>
         public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,
-                                        Unit unit, NumberFormat numberFormat)
+                                        Unit unit, NumberFormat numberFormat,
+                                        Func<double, double> setScaledValueNaNIfOutOfRangeFunc = null, double precision = 100,
+                                        double offset = 0, double minValue = 0, double maxValue = 0,
+                                        double yMinDefault = 0, double yMaxDefault = 0)
             : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
-                   signalId, factor, unit, numberFormat)
+                   signalId, factor, unit, numberFormat, setScaledValueNaNIfOutOfRangeFunc, precision, offset, minValue,
+                   maxValue, yMinDefault, yMaxDefault)
         {
         }
 

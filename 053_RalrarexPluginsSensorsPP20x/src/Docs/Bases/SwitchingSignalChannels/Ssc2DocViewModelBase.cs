@@ -115,7 +115,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<PP20xDeviceM
         ProcessTempChart =
             AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Process Temperature over Time as Input of SSC 2"),
-                new ChartAxisConfig("Temperature", Unit.Temperature),
+                new ChartAxisConfig("Temperature", Unit.Celsius),
                 CreateChartSettingSelector(ChartKeys.ProcessTemperature)));
         // The tag ties this chart to the process temperature MDC source state.
         ProcessTempChart.Tag = MdcSourceParameter.States.ProcessTemperature;

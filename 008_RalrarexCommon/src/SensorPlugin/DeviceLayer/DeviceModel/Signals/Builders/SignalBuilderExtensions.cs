@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
@@ -63,6 +64,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             return builder;
         }
 
+        public static IDeviceSignalBuilder WithNumberFormatProvidingParameter<T>(this IDeviceSignalBuilder builder) where T : INumberFormatProvidingParameter
+        {
+            Numeric(builder).SetNumberFormatProvidingParameterType<T>();
+            return builder;
+        }
+
         /// <summary>
         /// A scaled value the function maps to NaN (an out-of-range or inactive reading) is shown
         /// as no value.
@@ -96,6 +103,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             }
 
             return builder;
+        }
+
+        /// <summary>
+        /// The same, for descriptions listed by the state they require (each is a full description
+        /// of a source).
+        /// </summary>
+        public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
+            IParameterWithDeviceStates sourceSelectionParameter,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> signalDescriptions,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> writeSignalDescriptions = null)
+        {
+            return builder.WithMultipleSources(sourceSelectionParameter, signalDescriptions.Cast<IDeviceSignalDescription>());
         }
 
         private static INumericSignalBuilder Numeric(IDeviceSignalBuilder builder)
