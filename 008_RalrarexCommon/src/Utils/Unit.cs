@@ -376,6 +376,21 @@ namespace Ralrarex.Common.Utils
         [PhysicalQuantityAttributes.Speed]
         [Description("ft/min")]
         FeetPerMinute,
+        /// <summary>
+        /// The volumes and flows the pressure transmitter plugin's unit codes name.
+        /// </summary>
+        [Description("ft³")]
+        CubicFeet,
+        [Description("bbl/d")]
+        OilBarrelPerDay,
+        [Description("bbl/d (gas)")]
+        GasBarrelPerDay,
+        [Description("bbl/min")]
+        BarrelsPerMinute,
+        [Description("gal/min")]
+        GallonsPerMinute,
+        [Description("US gal/min")]
+        UsGallonsPerMinute,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and
@@ -763,6 +778,23 @@ namespace Ralrarex.Common.Utils
         /// <summary>
         /// A unit the user names (a display's custom unit text).
         /// </summary>
-        String = Custom
+        String = Custom,
+        [PhysicalQuantityAttributes.Strain]
+        [Description("µm/m")]
+        MicroMeterPerMeter = MicrometerPerMeter,
+        [PhysicalQuantityAttributes.Voltage]
+        [Title("Voltage")]
+        [Description("V")]
+        V_ = Volt,
+        [Description("%")]
+        PERCENT = Percentage,
+        [Description("")]
+        NONE = None,
+        [Description("")]
+        Undefined = None,
+        [Description("")]
+        Similarity = None,
+        [Description("")]
+        SensorSignal = None
     }
 }

@@ -100,6 +100,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.AxMvp.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
+            new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
         };
