@@ -1,26 +1,9 @@
 using Autofac;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Devices.IoLink.Containers;
-using Ralrarex.Common.Enums;
-using Ralrarex.Common.IoC;
-using Ralrarex.Common.Messengers;
-using Ralrarex.Common.PluginBase.Analyzation;
-using Ralrarex.Common.Recipes.Items;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Constructors;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Plugins.Sensors.PLPxx.Constructors;
-using Ralrarex.Plugins.Sensors.PLPxx.DeviceCommon.Messages.Messages;
-using Ralrarex.Common.Scenarios.Interfaces.Scenarios;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services;
-using Ralrarex.Plugins.Sensors.PLPxx.DeviceCommon.Recipes;
-using Ralrarex.Common.Resources.Languages;
-using Ralrarex.Common.Applications.Excel;
-using Ralrarex.Common.Events.EventAggregator.Messages;
-using Ralrarex.Common.Events.EventAggregator;
-using Ralrarex.Common.DirectoryPath;
-using Ralrarex.Plugins.Sensors.PLPxx.DeviceCommon.Events;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx
 {

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Bool;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
@@ -31,11 +31,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalSource.UpdateTimeSourceSelector;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
 using MoreLinq;
 using Ralrarex.Plugins.Sensors.PLPxx.Parameters;
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx
 {
@@ -337,9 +337,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
             // parameter uses no offset and no converter, so the only scaling is the factor.
             return AddItem(new FloatParameter(
                 variableId: variableId,
-                subIndex: subIndex,
-                offset: 0,
-                converter: null)
+                subIndex: subIndex)
             {
                 NumberFormat = numberFormat,
                 Unit = unit,

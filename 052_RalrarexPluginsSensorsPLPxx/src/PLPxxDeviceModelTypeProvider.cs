@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.PLPxx.ModelTypes.Devices._1005;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx
 {

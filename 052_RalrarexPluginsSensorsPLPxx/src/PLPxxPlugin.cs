@@ -3,7 +3,6 @@ using Autofac;
 using Ralrarex.Common.PluginInterfaces.Sensor;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.PLPxx.ModelTypes;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx;

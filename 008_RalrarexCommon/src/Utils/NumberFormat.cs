@@ -150,6 +150,10 @@ namespace Ralrarex.Common.Utils
 
         IEEE754Float = Default,
 
+        Float32 = Default,
+
+        [Description("0")] Int32 = Integer,
+
         [Description("0")] Int = Integer,
 
         [Description("0")] Integer0 = Integer,

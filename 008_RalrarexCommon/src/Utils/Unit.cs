@@ -20,6 +20,9 @@ namespace Ralrarex.Common.Utils
         [Description("m")]
         Meter,
         [PhysicalQuantityAttributes.Distance]
+        [Description("dm")]
+        Decimetre,
+        [PhysicalQuantityAttributes.Distance]
         [Description("cm")]
         Centimeter,
         [PhysicalQuantityAttributes.Distance]
@@ -363,6 +366,19 @@ namespace Ralrarex.Common.Utils
         Milliamps = Milliampere,
         [Description("m³")]
         CubicMeter = VolumeInCubicMeter,
+
+        /// <summary>
+        /// The names the PLPxx plugin gives <see cref="Foot"/> and <see cref="Milliampere"/>, and
+        /// the starting unit of its measurement chart (no symbol, until the device's unit is read).
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("ft")]
+        Feet = Foot,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        MA = Milliampere,
+        [Description("")]
+        ME = None,
 
         /// <summary>
         /// The names the optical sensor plugins give <see cref="None"/>.

@@ -3,7 +3,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Visuals.SensorPlugin.Inspectors;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Groups;
 

@@ -1,14 +1,10 @@
 using Autofac;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.PluginInterfaces.Logging;
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Common.SensorPlugin.Comm.Responses;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.Events;
 using Ralrarex.Common.Services.LinkService;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.SensorPlugin;
-using Ralrarex.Visuals.SensorPlugin.Docs.Part;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Pages;
 

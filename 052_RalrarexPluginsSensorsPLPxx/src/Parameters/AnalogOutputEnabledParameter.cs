@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="AnalogOutputEnabledParameter"/>.
+    /// </summary>
+    public interface IAnalogOutputEnabledParameter : ILongParameter
+    {
+    }
+
+    /// <summary>
     /// On/off switch for the analog output, mapped onto subindex 1 of the scale variable.
     /// </summary>
     public class AnalogOutputEnabledParameter : LongParameterDecoratorBase, IAnalogOutputEnabledParameter

@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="CalibrationOffsetParameter"/>.
+    /// </summary>
+    public interface ICalibrationOffsetParameter : IFloatParameter
+    {
+    }
+
+    /// <summary>
     /// Calibration offset, kept within -30000 to 30000 by the builder limits.
     /// </summary>
     public class CalibrationOffsetParameter : FloatParameterDecoratorBase, ICalibrationOffsetParameter

@@ -6,6 +6,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="CurrentOutputSimulationParameter"/>.
+    /// </summary>
+    public interface ICurrentOutputSimulationParameter : ILongParameter
+    {
+    }
+
+    /// <summary>
     /// Selects what the current output simulates, and shares its variable with the simulation value
     /// at subindex 5.
     /// </summary>

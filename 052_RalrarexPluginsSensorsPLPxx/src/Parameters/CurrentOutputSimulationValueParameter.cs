@@ -6,6 +6,13 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="CurrentOutputSimulationValueParameter"/>.
+    /// </summary>
+    public interface ICurrentOutputSimulationValueParameter : ILongParameter
+    {
+    }
+
+    /// <summary>
     /// Simulated output current, entered in mA but stored as a whole number scaled by 1e-3.
     /// </summary>
     public class CurrentOutputSimulationValueParameter : LongParameterDecoratorBase, ICurrentOutputSimulationValueParameter

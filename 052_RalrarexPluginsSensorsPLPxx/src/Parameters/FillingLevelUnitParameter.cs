@@ -1,16 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="FillingLevelUnitParameter"/>.
+    /// </summary>
+    public interface IFillingLevelUnitParameter : ILongParameter
+    {
+    }
+
+    /// <summary>
     /// Unit selection whose chosen state also sets this parameter's displayed unit.
     /// </summary>
-    public class FillingLevelUnitParameter : LongParameterDecoratorBase, IFillingLevelUnitParameter
+    public class FillingLevelUnitParameter : LongParameterDecoratorBase, IFillingLevelUnitParameter, IUnitProvidingParameter
     {
         public FillingLevelUnitParameter(LongParameter parameter) : base(parameter)
         {

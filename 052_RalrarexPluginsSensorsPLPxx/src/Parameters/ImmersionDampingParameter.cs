@@ -4,6 +4,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="ImmersionDampingParameter"/>.
+
+/// </summary>
+
+public interface IImmersionDampingParameter : ILongParameter
+
+{
+
+}
+
 public class ImmersionDampingParameter : LongParameterDecoratorBase, IImmersionDampingParameter
 {
     public ImmersionDampingParameter(LongParameter parameter)

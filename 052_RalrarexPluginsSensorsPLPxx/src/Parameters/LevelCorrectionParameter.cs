@@ -5,6 +5,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="LevelCorrectionParameter"/>.
+
+/// </summary>
+
+public interface ILevelCorrectionParameter : ILongParameter
+
+{
+
+}
+
 public class LevelCorrectionParameter : LongParameterDecoratorBase, ILevelCorrectionParameter
 {
     public LevelCorrectionParameter(LongParameter parameter)

@@ -5,6 +5,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="LevelSimulationParameter"/>.
+
+/// </summary>
+
+public interface ILevelSimulationParameter : ILongParameter
+
+{
+
+}
+
 public class LevelSimulationParameter : LongParameterDecoratorBase, ILevelSimulationParameter
 {
     public LevelSimulationParameter(LongParameter parameter)

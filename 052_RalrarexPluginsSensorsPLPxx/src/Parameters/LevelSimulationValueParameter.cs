@@ -4,6 +4,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="LevelSimulationValueParameter"/>.
+
+/// </summary>
+
+public interface ILevelSimulationValueParameter : IFloatParameter
+
+{
+
+}
+
 public class LevelSimulationValueParameter : FloatParameterDecoratorBase, ILevelSimulationValueParameter
 {
     public LevelSimulationValueParameter(FloatParameter parameter)

@@ -4,6 +4,19 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="LinearCalibrationTableLengthParameter"/>.
+
+/// </summary>
+
+public interface ILinearCalibrationTableLengthParameter : ILongParameter
+
+{
+
+}
+
 public class LinearCalibrationTableLengthParameter : LongParameterDecoratorBase, ILinearCalibrationTableLengthParameter
 {
     public LinearCalibrationTableLengthParameter(LongParameter parameter)

@@ -6,6 +6,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="MeasurementValueAt20MAParameter"/>.
+    /// </summary>
+    public interface IMeasurementValueAt20MAParameter : IFloatParameter
+    {
+    }
+
+    /// <summary>
     /// Upper end of the analog output scaling, the measurement value that maps to 20 mA.
     /// </summary>
     public class MeasurementValueAt20MAParameter : FloatParameterDecoratorBase, IMeasurementValueAt20MAParameter

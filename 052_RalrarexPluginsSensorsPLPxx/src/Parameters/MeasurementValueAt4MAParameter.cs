@@ -6,6 +6,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="MeasurementValueAt4MAParameter"/>.
+    /// </summary>
+    public interface IMeasurementValueAt4MAParameter : IFloatParameter
+    {
+    }
+
+    /// <summary>
     /// Lower end of the analog output scaling, the measurement value that maps to 4 mA.
     /// </summary>
     public class MeasurementValueAt4MAParameter : FloatParameterDecoratorBase, IMeasurementValueAt4MAParameter

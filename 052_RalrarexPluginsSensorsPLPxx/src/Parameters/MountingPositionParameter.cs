@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="MountingPositionParameter"/>.
+    /// </summary>
+    public interface IMountingPositionParameter : ILongParameter
+    {
+    }
+
     public class MountingPositionParameter : LongParameterDecoratorBase, IMountingPositionParameter
     {
         public MountingPositionParameter(LongParameter parameter) : base(parameter) { }

@@ -6,6 +6,13 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="NotImmersedCurrentParameter"/>.
+    /// </summary>
+    public interface INotImmersedCurrentParameter : ILongParameter
+    {
+    }
+
     public class NotImmersedCurrentParameter : LongParameterDecoratorBase, INotImmersedCurrentParameter
     {
         public NotImmersedCurrentParameter(LongParameter parameter) : base(parameter) { }

@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="RodLengthParameter"/>.
+    /// </summary>
+    public interface IRodLengthParameter : ILongParameter
+    {
+    }
+
     public class RodLengthParameter : LongParameterDecoratorBase, IRodLengthParameter
     {
         public RodLengthParameter(LongParameter parameter) : base(parameter) { }

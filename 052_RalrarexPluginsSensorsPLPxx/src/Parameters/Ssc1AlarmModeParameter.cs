@@ -6,6 +6,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="Ssc1AlarmModeParameter"/>.
+    /// </summary>
+    public interface ISsc1AlarmModeParameter : ILongParameter
+    {
+    }
+
     public class Ssc1AlarmModeParameter : LongParameterDecoratorBase, ISsc1AlarmModeParameter
     {
         public Ssc1AlarmModeParameter(LongParameter parameter) : base(parameter) { }

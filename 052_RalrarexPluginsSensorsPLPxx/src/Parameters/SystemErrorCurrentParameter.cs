@@ -5,6 +5,19 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters;
 
+
+/// <summary>
+
+/// Device model key and typed access for <see cref="SystemErrorCurrentParameter"/>.
+
+/// </summary>
+
+public interface ISystemErrorCurrentParameter : ILongParameter
+
+{
+
+}
+
 public class SystemErrorCurrentParameter : LongParameterDecoratorBase, ISystemErrorCurrentParameter
 {
     public SystemErrorCurrentParameter(LongParameter parameter) : base(parameter)

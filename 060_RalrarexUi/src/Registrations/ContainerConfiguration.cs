@@ -88,6 +88,7 @@ public static class ContainerConfiguration
             new Plugins.IoLinkMasters.Elnero.Installer(),
             new Plugins.Sensors.PADxx.Installer(),
             new Plugins.Sensors.PF20x.Installer(),
+            new Plugins.Sensors.PLPxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.O500.Installer(),

@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.PLPxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PLPxx.Pages;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.SensorPlugin.Data.Charts;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 

@@ -1,11 +1,8 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces.Driver;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Interfaces.Plugin;
 using Ralrarex.Plugins.Sensors.PLPxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PLPxx.Pages;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.SensorPlugin.Data.Charts;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Docs.Parametrization.SubDocs

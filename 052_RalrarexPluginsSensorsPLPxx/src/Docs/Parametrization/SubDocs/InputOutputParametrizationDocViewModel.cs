@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.PLPxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.PLPxx.Pages;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.SensorPlugin.Data.Charts;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.PLPxx.Docs.Parametrization.SubDocs

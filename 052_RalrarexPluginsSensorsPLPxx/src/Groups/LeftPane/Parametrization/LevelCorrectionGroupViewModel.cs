@@ -1,6 +1,7 @@
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
@@ -153,7 +154,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx.Groups.LeftPane.Parametrization
         /// the grid's own default row count applies.
         /// </summary>
         private DeviceGroupThreeColumnGridViewModel CreateGrid(IEnumerable<IDeviceParameter> parameters,
-            IObservable<int> rowCountProvider = null)
+            Common.Interfaces.IObservable<int> rowCountProvider = null)
         {
             var axisY = "Measured";
             var axisX = "Calibrated";

@@ -5,5 +5,11 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Sliders;
 /// </summary>
 public enum ChartSliderHorizontalTitleLocation
 {
-    Left, Right
+    Left, Right,
+
+    /// <summary>
+    /// The location the PLPxx plugin gives the titles of its vertical sliders (only a horizontal
+    /// slider's title takes a side).
+    /// </summary>
+    Center
 }

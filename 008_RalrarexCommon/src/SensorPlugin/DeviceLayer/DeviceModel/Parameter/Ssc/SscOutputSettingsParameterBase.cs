@@ -37,7 +37,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Closer, auto mode")]
             State2CloserAutoMode = 9,
             [Description("Closer, active mode")]
-            State3CloserActiveMode = 10
+            State3CloserActiveMode = 10,
+            // The switch functions of a level probe, as it names them.
+            Hi_Q = 11,
+            Hi_F = 12,
+            Low_Q = 13,
+            Low_F = 14
         }
 
         protected SscOutputSettingsParameterBase(LongParameter parameter) : base(parameter)

@@ -44,7 +44,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Window = 4,
             Hysteresis = 5,
             State0Mw = Normal,
-            State1Mw = Inverted
+            State1Mw = Inverted,
+            // The switching logics of a level probe: a normally open or closed contact, and the
+            // window signal, normal or inverted.
+            Open = 6,
+            Closed = 7,
+            HWindowSignal = 8,
+            HWindowSignalInverted = 9
         }
     }
 }
