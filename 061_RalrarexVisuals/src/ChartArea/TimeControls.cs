@@ -13,6 +13,7 @@ public enum TimeControls
     XAxisMaxRange = 2,
     All = IsPaused | XAxisMaxRange,
 
+    // The names a plugin gives the start time (paused or running) and the time span of the X axis.
     /// <summary>
     /// The names the optical sensor plugins give the controls above: the pause of the bound charts
     /// (O500), their time window's duration and scaling (OGxxx).
@@ -25,5 +26,16 @@ public enum TimeControls
     /// The start and stop of the time window, as the PADxx plugin names them: the X axis range.
     /// </summary>
     Start = XAxisMaxRange,
-    Stop = XAxisMaxRange
+    Stop = XAxisMaxRange,
+
+    // The names a plugin gives the start time (paused or running) and the time span of the X axis.
+    StartTime = IsPaused,
+    TimeContract = XAxisMaxRange,
+
+    /// <summary>
+    /// The names the HOGxxx plugin gives: the time interval of the X axis (its range) and the X
+    /// cursor, which the charts bind nowhere.
+    /// </summary>
+    XAxisTimeInterval = XAxisMaxRange,
+    CursorX = 4
 }

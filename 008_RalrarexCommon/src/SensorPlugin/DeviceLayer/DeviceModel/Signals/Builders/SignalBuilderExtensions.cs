@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
@@ -18,6 +19,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
         public static IDeviceSignalBuilder WithTitle(this IDeviceSignalBuilder builder, string title)
         {
             builder.Title = title;
+            return builder;
+        }
+
+        public static IDeviceSignalBuilder WithToolTip(this IDeviceSignalBuilder builder, string toolTip)
+        {
+            builder.TitleToolTip = toolTip;
             return builder;
         }
 
@@ -57,6 +64,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
             return builder;
         }
 
+        public static IDeviceSignalBuilder WithNumberFormatProvidingParameter<T>(this IDeviceSignalBuilder builder) where T : INumberFormatProvidingParameter
+        {
+            Numeric(builder).SetNumberFormatProvidingParameterType<T>();
+            return builder;
+        }
+
         /// <summary>
         /// A scaled value the function maps to NaN (an out-of-range or inactive reading) is shown
         /// as no value.
@@ -75,16 +88,33 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders
 
         /// <summary>
         /// Makes the signal read from one of several sources, chosen by the state of
-        /// sourceSelectionParameter. The writable half of a PDO signal of this generation keeps
-        /// the one variable its builder names ("SET_" and its id), which every write description
-        /// names too.
+        /// sourceSelectionParameter; a PDO state signal's builder also takes the descriptions it
+        /// writes to. (The writable half of a numeric PDO signal keeps the one variable its builder
+        /// names, "SET_" and its id, which every write description names too.)
         /// </summary>
         public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
             IParameterWithDeviceStates sourceSelectionParameter, IEnumerable<IDeviceSignalDescription> signalDescriptions,
             IEnumerable<IDeviceSignalDescription> writeSignalDescriptions = null)
         {
             builder.SignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, signalDescriptions);
+            if (builder is IPdoSignalBuilder pdoSignalBuilder && writeSignalDescriptions != null)
+            {
+                pdoSignalBuilder.WriteSignalDescriptor = new DeviceSignalDescriptor(sourceSelectionParameter, writeSignalDescriptions);
+            }
+
             return builder;
+        }
+
+        /// <summary>
+        /// The same, for descriptions listed by the state they require (each is a full description
+        /// of a source).
+        /// </summary>
+        public static IDeviceSignalBuilder WithMultipleSources(this IDeviceSignalBuilder builder,
+            IParameterWithDeviceStates sourceSelectionParameter,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> signalDescriptions,
+            IEnumerable<SignalDescription.IDeviceSignalDescription> writeSignalDescriptions = null)
+        {
+            return builder.WithMultipleSources(sourceSelectionParameter, signalDescriptions.Cast<IDeviceSignalDescription>());
         }
 
         private static INumericSignalBuilder Numeric(IDeviceSignalBuilder builder)
