@@ -150,6 +150,10 @@ namespace Ralrarex.Common.Utils
 
         IEEE754Float = Default,
 
+        Float32 = Default,
+
+        [Description("0")] Int32 = Integer,
+
         [Description("0")] Int = Integer,
 
         [Description("0")] Integer0 = Integer,
@@ -260,7 +264,10 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0#")] Double = FixedDecimal,
 
-        [Description("0.000000")] Double6 = SixDecimal
+        [Description("0.000000")] Double6 = SixDecimal,
+        [Description("0")] Unsigned32 = Integer,
+
+        [Description("0")] Signed16 = Integer
     }
 
     public static class NumberFormatConstants
