@@ -23,6 +23,16 @@ namespace Ralrarex.Plugins.Sensors.GIMxxx
         /// <inheritdoc />
         public override IOrientationSettings OrientationSettings { get; }
 
+        /// <summary>
+        /// The GIM500 tells its mounting by its axis mapping.
+        /// </summary>
+        public GIM500DeviceModel1Dim0040(ISensor sensor, IVariableSyncManager variableSyncManager, IDeviceCommandFactory deviceCommandFactory,
+            IBuilderContainer builderContainer)
+            : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
+        {
+            OrientationSettings = new AxisMappingParameterOrientationSettings(GetParameter<AxisMappingParameter>);
+        }
+
         /// <inheritdoc />
         protected override IEnumerable<IDeviceModelAddition> CreateModelAdditions()
         {

@@ -1,30 +1,17 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Scripting;
-using Ralrarex.Common.Scripting.Verifier;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Capture;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Composite;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Contract;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Descriptors;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Capture;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Capture.Command.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Descriptors;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Enums;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Inclinometer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Verification.Parameters;
-using Ralrarex.Plugins.Sensors.GIMxxx.Resources;
-using CommandRegistry = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Scripts.Factories.CommandRegistry;
 
 namespace Ralrarex.Plugins.Sensors.GIMxxx;
 

@@ -217,6 +217,13 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0")] Float_1 = OneDecimal,
 
+        /// <summary>
+        /// The names the GIMxxx plugin gives the three-decimal and the general format.
+        /// </summary>
+        [Description("0.000")] Decimal3 = ThreeDecimal,
+
+        Width15 = General,
+
         [Description("0.0")] Point0 = OneDecimal,
 
         [Description("0.00")] Point00 = TwoDecimal,

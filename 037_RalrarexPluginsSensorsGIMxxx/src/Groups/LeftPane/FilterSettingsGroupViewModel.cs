@@ -6,6 +6,8 @@ using Ralrarex.Plugins.Sensors.GIMxxx.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 
+using DocViewModelBase = Ralrarex.Plugins.Sensors.GIMxxx.Docs.DocViewModelBase;
+
 namespace Ralrarex.Plugins.Sensors.GIMxxx.Groups.LeftPane
 {
     /// <summary>

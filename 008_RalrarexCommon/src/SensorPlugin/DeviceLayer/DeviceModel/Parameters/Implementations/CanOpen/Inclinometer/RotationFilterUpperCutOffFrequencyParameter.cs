@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
+
+/// <summary>
+/// The upper cut-off frequency of the rotation filter, in hertz (manufacturer object 2108h sub-
+/// index 3, as the GIMxxx plugin lays its filter objects out: type, order, upper and lower cut-off
+/// frequency).
+/// </summary>
+public class RotationFilterUpperCutOffFrequencyParameter(LongParameter parameter) : LongParameterDecoratorBase(parameter)
+{
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<RotationFilterUpperCutOffFrequencyParameter>()
+            .WithVariableId("2108_03_Filter cutoff high")
+            .WithTitle("Upper cut-off frequency")
+            .WithUnit(Unit.Hertz);
+    }
+}
