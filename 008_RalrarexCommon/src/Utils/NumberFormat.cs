@@ -236,6 +236,13 @@ namespace Ralrarex.Common.Utils
 
         [Description("0.0")] Float_1 = OneDecimal,
 
+        /// <summary>
+        /// The names the GIMxxx plugin gives the three-decimal and the general format.
+        /// </summary>
+        [Description("0.000")] Decimal3 = ThreeDecimal,
+
+        Width15 = General,
+
         [Description("0.0")] Point0 = OneDecimal,
         [Description("0.00")] Point00 = TwoDecimal,
         [Description("0.000")] Point000 = ThreeDecimal,
@@ -267,7 +274,10 @@ namespace Ralrarex.Common.Utils
         [Description("0.000000")] Double6 = SixDecimal,
         [Description("0")] Unsigned32 = Integer,
 
-        [Description("0")] Signed16 = Integer
+        [Description("0")] Signed16 = Integer,
+        [Description("0")] Unsigned32 = Integer,
+
+        [Description("0")] Signed16 = Integer,
     }
 
     public static class NumberFormatConstants
