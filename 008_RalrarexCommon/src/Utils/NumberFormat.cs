@@ -261,23 +261,11 @@ namespace Ralrarex.Common.Utils
 
         [Description("0")] Signed16 = Integer,
 
-        [Description("0")] Unsigned32 = Integer,
-
-        [Description("0")] Signed16 = Integer,
-
         [Description("0.00000")] Unit5Format = FiveDecimal,
-
-
 
         [Description("0.0#")] Double = FixedDecimal,
 
-        [Description("0.000000")] Double6 = SixDecimal,
-        [Description("0")] Unsigned32 = Integer,
-
-        [Description("0")] Signed16 = Integer,
-        [Description("0")] Unsigned32 = Integer,
-
-        [Description("0")] Signed16 = Integer,
+        [Description("0.000000")] Double6 = SixDecimal
     }
 
     public static class NumberFormatConstants

@@ -771,9 +771,6 @@ namespace Ralrarex.Common.Utils
         /// The names the Flex sensor plugins give existing units.
         /// </summary>
         [PhysicalQuantityAttributes.Distance]
-        [Description("m")]
-        Metre = Meter,
-        [PhysicalQuantityAttributes.Distance]
         [Description("cm")]
         Centimetre = Centimeter,
         [PhysicalQuantityAttributes.Distance]

@@ -88,7 +88,7 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             case 20:
                 return Common.Utils.Unit.Hertz;
             case 21:
-                return Common.Utils.Unit.Metre;
+                return Common.Utils.Unit.Meter;
             case 22:
                 return Common.Utils.Unit.Centimetre;
             case 23:
@@ -157,7 +157,7 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             .WithState(18, 18, Common.Utils.Unit.MicroSiemensPerCentimetre)
             .WithState(19, 19, Common.Utils.Unit.MilliAmpere)
             .WithState(20, 20, Common.Utils.Unit.Hertz)
-            .WithState(21, 21, Common.Utils.Unit.Metre)
+            .WithState(21, 21, Common.Utils.Unit.Meter)
             .WithState(22, 22, Common.Utils.Unit.Centimetre)
             .WithState(23, 23, Common.Utils.Unit.Millimetre)
             .WithState(24, 24, Common.Utils.Unit.Micrometre)
