@@ -1,6 +1,5 @@
 using Autofac;
 using Ralrarex.Common.App;
-using Ralrarex.Common.CrossPlatform.Configuration.HintsSerialization;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.SscConfiguration;
 using Ralrarex.Plugins.Sensors.ULxx.Docs;
@@ -9,7 +8,6 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
-using Ralrarex.Visuals.SensorPlugin.Resources.Help;
 
 namespace Ralrarex.Plugins.Sensors.ULxx
 {
@@ -64,7 +62,7 @@ namespace Ralrarex.Plugins.Sensors.ULxx
         private static readonly DigitalOutputAlternativeTitles DigitalOutputAlternativeTitles = new()
         {
             AlternativeLogicTitle = "External teach-in",
-            AlternativeSourceSelectionTitle = nameof(ULxxDeviceModel101015.Function)
+            AlternativeSourceSelectionTitle = "Function"
         };
     }
 }

@@ -399,6 +399,12 @@ namespace Ralrarex.Common.Utils
         ME = None,
 
         /// <summary>
+        /// The name the ULxx plugin gives a value with no unit.
+        /// </summary>
+        [Description("")]
+        Scalar = None,
+
+        /// <summary>
         /// The names the optical sensor plugins give <see cref="None"/>.
         /// </summary>
         [Description("")]

@@ -89,6 +89,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PADxx.Installer(),
             new Plugins.Sensors.PF20x.Installer(),
             new Plugins.Sensors.PLPxx.Installer(),
+            new Plugins.Sensors.ULxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.GCAxx.Installer(),

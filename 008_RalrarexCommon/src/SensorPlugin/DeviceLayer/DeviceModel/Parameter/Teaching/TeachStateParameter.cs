@@ -102,7 +102,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             SetPoint1InProcess = 29,
 
             [Description("Set point 2")]
-            SetPoint2 = 30
+            SetPoint2 = 30,
+
+            /// <summary>
+            /// A reset of the teach is done (ULxx); shown with no text.
+            /// </summary>
+            ResetDone = 31
         }
 
         public TeachStateParameter(LongParameter parameter) : base(parameter)

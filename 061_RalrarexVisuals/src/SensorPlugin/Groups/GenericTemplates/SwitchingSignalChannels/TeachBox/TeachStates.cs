@@ -20,4 +20,11 @@ public enum TeachStates {
     Teaching = StopTeach,
     NotTeached1 = TeachTp1,
     NotTeached2 = TeachTp2,
+
+    // The names the ULxx plugin gives them: waiting for and running a dynamic teach, and the two
+    // teach points.
+    WaitingForStart = StartTeach,
+    Running = StopTeach,
+    Tp1 = TeachTp1,
+    Tp2 = TeachTp2,
 }
