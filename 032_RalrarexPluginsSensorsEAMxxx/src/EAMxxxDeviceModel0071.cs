@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.IoLink;
 using Ralrarex.Plugins.Sensors.EAMxxx.Base;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx

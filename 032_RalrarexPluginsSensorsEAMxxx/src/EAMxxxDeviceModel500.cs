@@ -7,7 +7,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Encoder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.IoLink;
 using Ralrarex.Plugins.Sensors.EAMxxx.Parameters;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx

@@ -10,7 +10,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.PredefinedErrorField;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.DeviceModelAdditions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.IoLink;
 using Ralrarex.Plugins.Sensors.EAMxxx.Base;
 using Ralrarex.Plugins.Sensors.EAMxxx.DeviceModelAdditions;
 using System.Collections.Generic;

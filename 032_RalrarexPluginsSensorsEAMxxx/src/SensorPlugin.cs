@@ -3,14 +3,10 @@ using Autofac;
 using Ralrarex.Common.PluginInterfaces.Sensor;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.CObjects;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Double;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.VisualsPluginInteraction.DeviceConfigurationUi;
-using Ralrarex.Plugins.Sensors.EAMxxx.ViewModel;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx

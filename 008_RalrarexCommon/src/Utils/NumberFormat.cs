@@ -239,6 +239,19 @@ namespace Ralrarex.Common.Utils
 
         Width15 = General,
 
+        /// <summary>
+        /// The names the EAMxxx plugin gives one, two and six decimals.
+        /// </summary>
+        [Description("0.0")] Deci = OneDecimal,
+
+        [Description("0.0")] DotSeparator___0__e = OneDecimal,
+
+        [Description("0.00")] TwoDecimalPlaces = TwoDecimal,
+
+        [Description("0.00")] CustomFormat_0_00 = TwoDecimal,
+
+        [Description("0.000000")] DotSeparator___0_eeeeee = SixDecimal,
+
         [Description("0.0")] Point0 = OneDecimal,
         [Description("0.00")] Point00 = TwoDecimal,
         [Description("0.000")] Point000 = ThreeDecimal,

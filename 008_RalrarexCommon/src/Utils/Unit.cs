@@ -699,5 +699,22 @@ namespace Ralrarex.Common.Utils
         DecimalPercent = Percentage,
         [Description("")]
         Generic = None,
+        /// <summary>
+        /// The names the EAMxxx plugin gives the speeds of its charts, no unit, °C and hours.
+        /// </summary>
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rps")]
+        turnsPerSecond = RevolutionsPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("steps/s")]
+        stepsPerSecond = StepsPerSec,
+        [Description("")]
+        none = None,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreesCelsius = Celsius,
+        [PhysicalQuantityAttributes.Time]
+        [Description("h")]
+        h = Hour,
     }
 }

@@ -4,12 +4,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Events;
-using Ralrarex.Common.SensorPlugin.Documentation.Models.Objects;
-using Ralrarex.Common.SensorPlugin.Enum;
-using Ralrarex.Visuals.Images;
 using Ralrarex.Plugins.Sensors.EAMxxx.Pages;
-using EAMxxxDeviceModels;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
 {

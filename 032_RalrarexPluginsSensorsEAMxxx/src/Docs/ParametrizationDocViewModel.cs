@@ -3,14 +3,9 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.Devices;
 
-using Ralrarex.Visuals.SensorPlugin.Groups.Devices;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.PackageViewLayer.Docs;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.Resources.Icons;
-using Ralrarex.Visuals.Docs;
-using Ralrarex.Visuals.Texts;
 using Autofac;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs

@@ -2,13 +2,8 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Common.Scripting;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Visuals.PackageViewLayer.Docs;
-using Ralrarex.Visuals.Resources.Icons;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Documents.ValueYT;
-using Ralrarex.Visuals.ValueYT;
 using Ralrarex.Plugins.Sensors.EAMxxx.Pages;
 
 namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs

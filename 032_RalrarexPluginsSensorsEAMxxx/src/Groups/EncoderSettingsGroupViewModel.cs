@@ -2,10 +2,6 @@ using Autofac;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.AddOn.Attributes;
-using Ralrarex.Common.PluginInterfaces.Auxiliaries;
-using Ralrarex.Common.PluginInterfaces.DataPlugin;
-using Ralrarex.Common.PluginInterfaces.DataPlugin.MainDocCommandsPlugin;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -13,7 +9,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.Dialogs;
-using Ralrarex.Visuals.Events;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
@@ -211,7 +206,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Groups
                 new DeviceGroupTextAndTextBoxViewModel("Encoder position preset", _explicitPresetParameter)
             );
             possitionSection.AddComponent<DeviceGroupButtonViewModel>(
-                new DeviceGroupButtonViewModel("Set position preset", action: () =>
+                new DeviceGroupButtonViewModel("Set position preset", buttonPressedTask: () =>
                 {
                     // The write runs off the UI thread so the button does not block while the
                     // device is written. The dialog call inside it comes from this worker thread.

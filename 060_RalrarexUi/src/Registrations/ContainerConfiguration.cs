@@ -90,6 +90,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PF20x.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
+            new Plugins.Sensors.EAMxxx.Installer(),
             new Plugins.Sensors.GCAxx.Installer(),
             new Plugins.Sensors.GIMxxx.Installer(),
             new Plugins.Sensors.O500.Installer(),
@@ -220,6 +221,7 @@ public static class ContainerConfiguration
         builder.RegisterType<EdsObjectParser>().As<IEdsObjectParser>().SingleInstance();
         builder.RegisterType<DummyUsageParser>().As<IDummyUsageParser>().SingleInstance();
         builder.RegisterType<DcfFactory>().As<IDcfFactory>().SingleInstance();
+        builder.RegisterType<Common.Utils.CrcToolInfo>().As<Common.Utils.ICrcToolInfo>().SingleInstance();
         // The device services the CANopen device models attach, one per model.
         builder.RegisterType<Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Implementations.DeviceNmtService>().AsSelf();
         builder.RegisterType<Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Implementations.DeviceEmcyService>().AsSelf();

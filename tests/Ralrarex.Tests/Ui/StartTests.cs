@@ -89,7 +89,7 @@ namespace Ralrarex.Tests.Ui
             // among them, are not built here: each constructor's parameters are checked instead).
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
-                .SelectMany(a => MissingParameters(container, a.LimitType))
+                .SelectMany(a => MissingParameters(container, a))
                 .Except(StaysOut)
                 .ToList();
             Assert.True(missing.Count == 0, string.Join(", ", missing));
@@ -144,15 +144,21 @@ namespace Ralrarex.Tests.Ui
         /// <summary>
         /// The parameters of the type's fullest constructor that the container cannot give.
         /// </summary>
-        private static IEnumerable<string> MissingParameters(IContainer container, Type type)
+        private static IEnumerable<string> MissingParameters(IContainer container, ReflectionActivator activator)
         {
+            // The values a registration hands in by name (WithParameter) need no registration.
+            var handedIn = ((IEnumerable<Parameter>)typeof(ReflectionActivator)
+                    .GetField("_defaultParameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?
+                    .GetValue(activator) ?? Enumerable.Empty<Parameter>())
+                .OfType<NamedParameter>().Select(p => p.Name).ToHashSet();
+            var type = activator.LimitType;
             if (type.Assembly.GetName().Name?.StartsWith("Ralrarex") != true)
             {
                 return Enumerable.Empty<string>();
             }
 
             var missing = type.GetConstructors()
-                .Select(c => c.GetParameters().Where(p => !p.HasDefaultValue && !CanResolve(container, p.ParameterType))
+                .Select(c => c.GetParameters().Where(p => !p.HasDefaultValue && !handedIn.Contains(p.Name) && !CanResolve(container, p.ParameterType))
                     .Select(p => $"{type.Name}({p.ParameterType.Name} {p.Name})").ToList())
                 .OrderBy(m => m.Count).FirstOrDefault();
             return missing ?? Enumerable.Empty<string>();

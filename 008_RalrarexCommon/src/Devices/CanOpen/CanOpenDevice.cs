@@ -35,7 +35,7 @@ public sealed class CanOpenDevice : ICanOpenDevice, IDisposable
     public CanOpenDevice(ICanChannel channel, CanOpenDeviceIdentity identity, CanOpenDeviceConfiguration configuration, IDeviceDescription eds,
         IdentificationResult identificationResult, ICanOpenMessageIdProvider messageIdProvider, ISdoService sdoService, INmtService nmtService,
         IEmcyService emcyService, IPdoService pdoService, ISyncService syncService, ILssService lssService, ISrdoService srdoService,
-        IDeviceStorageHandler storageHandler, IPdoConfigurationService pdoConfigurationService, IEnumerable<ISensorVariable> variables,
+        DeviceStorageHandler storageHandler, IPdoConfigurationService pdoConfigurationService, IEnumerable<ISensorVariable> variables,
         IEnumerable<ISignal> signals)
     {
         Channel = channel;
@@ -85,7 +85,8 @@ public sealed class CanOpenDevice : ICanOpenDevice, IDisposable
     public ISyncService SyncService { get; }
     public ILssService LssService { get; }
     public ISrdoService SrdoService { get; }
-    public IDeviceStorageHandler StorageHandler { get; }
+    public DeviceStorageHandler StorageHandler { get; }
+    IDeviceStorageHandler ICanOpenDevice.StorageHandler => StorageHandler;
     public IPdoConfigurationService PdoConfigurationService { get; }
     public IObservable<ICanOpenEvent> ServiceTrace => _serviceTrace;
     public IEnumerable<ISensorVariable> Variables { get; }

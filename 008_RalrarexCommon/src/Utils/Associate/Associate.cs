@@ -31,6 +31,12 @@ namespace Ralrarex.Common.Utils.Associate
             new DeviceModelCondition(condition, model => model is TDeviceModel);
 
         /// <summary>
+        /// True while the condition holds and the document shows a device model of another type.
+        /// </summary>
+        public static IAssociatedCondition WhenNotDeviceModel<TDeviceModel>(IAssociatedCondition condition) =>
+            new DeviceModelCondition(condition, model => model is not TDeviceModel);
+
+        /// <summary>
         /// True while the condition holds and the document's device model has the parameter.
         /// </summary>
         public static IAssociatedCondition WithParameter<TParameter>(IAssociatedCondition condition) where TParameter : IDeviceParameter =>

@@ -10,7 +10,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Utils;
 /// </summary>
 public class NullSignalSelection<TSignal> : ISignalSelection<TSignal> where TSignal : ISignal
 {
-    public NullSignalSelection(params IMetaData[] metaData)
+    public NullSignalSelection(params IEnumerable<IMetaData> metaData)
     {
         // Copies the array so later changes to the caller's array do not affect MetaData.
         MetaData = metaData.ToArray();

@@ -37,7 +37,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Utils
         }
 
         public void AddSignal(TSignal signal, int priority,
-            params IMetaData[] metaData)
+            params IEnumerable<IMetaData> metaData)
         {
             var signalSelection = new SignalSelection<TSignal>(signal, priority, metaData?.ToArray());
             _signals.Add(signalSelection);

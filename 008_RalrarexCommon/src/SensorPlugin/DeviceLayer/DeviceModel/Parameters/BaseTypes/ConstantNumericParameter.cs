@@ -15,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
 /// no variable, is always in sync and keeps the value it was made with; a value set on it is not
 /// taken.
 /// </summary>
-public sealed class ConstantNumericParameter : INumericParameter
+public class ConstantNumericParameter : INumericParameter
 {
     public ConstantNumericParameter(string title, double value)
     {

@@ -1,10 +1,18 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Communication;
 
 /// <summary>
 /// The information direction of SRDO 3 (CiA 304): 1 while the SRDO is sent, 0 while it is not.
-/// No model in the tree attaches it (the safety device model additions that would name its
-/// variable stand nowhere), so it has no builder.
 /// </summary>
-public class Srdo3InformationDirectionParameter(LongParameter parameter) : LongParameterDecoratorBase(parameter), ISrdo3InformationDirectionParameter;
+public class Srdo3InformationDirectionParameter(LongParameter parameter) : LongParameterDecoratorBase(parameter), ISrdo3InformationDirectionParameter
+{
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<Srdo3InformationDirectionParameter>
+        {
+            Id = "1303_01_Information direction", Title = "Information direction"
+        };
+    }
+}

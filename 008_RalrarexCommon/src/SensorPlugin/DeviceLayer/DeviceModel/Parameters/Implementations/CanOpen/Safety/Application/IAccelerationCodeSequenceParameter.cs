@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Application;
+
+/// <summary>
+/// Device model key of the safety acceleration parameter "code sequence".
+/// </summary>
+public interface IAccelerationCodeSequenceParameter : ILongParameter
+{
+}

@@ -1,0 +1,18 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Communication;
+
+/// <summary>
+/// The COB-ID of the normal frame of SRDO 2 (object 1302h sub-index 5 of CiA 304).
+/// </summary>
+public class Srdo2CobId1Parameter(LongParameter parameter) : LongParameterDecoratorBase(parameter), ISrdo2CobId1Parameter
+{
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<Srdo2CobId1Parameter>
+        {
+            Id = "1302_05_COB-ID 1", Title = "COB-ID 1"
+        };
+    }
+}

@@ -1,0 +1,18 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Safety.Communication;
+
+/// <summary>
+/// The COB-ID of the inverted frame of SRDO 3 (object 1303h sub-index 6 of CiA 304).
+/// </summary>
+public class Srdo3CobId2Parameter(LongParameter parameter) : LongParameterDecoratorBase(parameter), ISrdo3CobId2Parameter
+{
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<Srdo3CobId2Parameter>
+        {
+            Id = "1303_06_COB-ID 2", Title = "COB-ID 2"
+        };
+    }
+}
