@@ -150,6 +150,10 @@ namespace Ralrarex.Common.Utils
 
         IEEE754Float = Default,
 
+        Float32 = Default,
+
+        [Description("0")] Int32 = Integer,
+
         [Description("0")] Int = Integer,
 
         [Description("0")] Integer0 = Integer,
@@ -215,51 +219,66 @@ namespace Ralrarex.Common.Utils
         /// The names plugin 039 gives three and two decimals.
         /// </summary>
         [Description("0.000")] N3 = ThreeDecimal,
+        // The names the Flex sensor plugins give whole and decimal numbers.
+        [Description("0")] Unsigned16 = Integer,
 
         [Description("0.000")] Format1_000 = ThreeDecimal,
 
         [Description("0.00")] Fixed2 = TwoDecimal,
 
-        [Description("0.0")] f1 = OneDecimal,
+        [Description("0")] Signed32 = Integer,
 
+        [Description("0.00")] Double2 = TwoDecimal,
+
+        [Description("0.00000")] Double5 = FiveDecimal,
+        [Description("0.0")] f1 = OneDecimal,
         [Description("0.0")] Float1 = OneDecimal,
 
         [Description("0.0")] Float_1 = OneDecimal,
 
+        /// <summary>
+        /// The names the GIMxxx plugin gives the three-decimal and the general format.
+        /// </summary>
+        [Description("0.000")] Decimal3 = ThreeDecimal,
+
+        Width15 = General,
+
+        /// <summary>
+        /// The names the EAMxxx plugin gives one, two and six decimals.
+        /// </summary>
+        [Description("0.0")] Deci = OneDecimal,
+
+        [Description("0.0")] DotSeparator___0__e = OneDecimal,
+
+        [Description("0.00")] TwoDecimalPlaces = TwoDecimal,
+
+        [Description("0.00")] CustomFormat_0_00 = TwoDecimal,
+
+        [Description("0.000000")] DotSeparator___0_eeeeee = SixDecimal,
+
         [Description("0.0")] Point0 = OneDecimal,
-
         [Description("0.00")] Point00 = TwoDecimal,
-
         [Description("0.000")] Point000 = ThreeDecimal,
-
         [Description("0.0000")] Float4 = FourDecimal,
-
         [Description("0.00000")] Float5 = FiveDecimal,
-
         [Description("0.00000")] F5 = FiveDecimal,
-
         [Description("0.#E0")] Exponential1 = Scientific,
-
         [Description("0.#E0")] Exponential2 = Scientific,
-
         FLOAT_VALUE = General,
-
         GG = General,
 
         NF20 = General,
 
         // The names the Flex sensor plugins give whole and decimal numbers.
-        [Description("0")] Unsigned16 = Integer,
-
         [Description("0")] Unsigned32 = Integer,
 
         [Description("0")] Signed16 = Integer,
 
-        [Description("0")] Signed32 = Integer,
+        [Description("0.00000")] Unit5Format = FiveDecimal,
 
-        [Description("0.00")] Double2 = TwoDecimal,
+        [Description("0.0#")] Double = FixedDecimal,
 
-        [Description("0.00000")] Double5 = FiveDecimal
+        [Description("0.000000")] Double6 = SixDecimal
     }
 
     public static class NumberFormatConstants

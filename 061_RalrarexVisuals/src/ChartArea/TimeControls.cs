@@ -13,6 +13,7 @@ public enum TimeControls
     XAxisMaxRange = 2,
     All = IsPaused | XAxisMaxRange,
 
+    // The names a plugin gives the start time (paused or running) and the time span of the X axis.
     /// <summary>
     /// The names the optical sensor plugins give the controls above: the pause of the bound charts
     /// (O500), their time window's duration and scaling (OGxxx).
@@ -36,5 +37,10 @@ public enum TimeControls
     /// cursor, which the charts bind nowhere.
     /// </summary>
     XAxisTimeInterval = XAxisMaxRange,
-    CursorX = 4
+    CursorX = 4,
+
+    /// <summary>
+    /// The controls the pressure transmitter plugin binds between two charts shown together: all.
+    /// </summary>
+    GraphVisibility = All
 }
