@@ -80,7 +80,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard
             builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CustomTextIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CustomTextIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
             builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CustomImageIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CustomImageIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
             builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (ProductPictureIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new ProductPictureIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.RegisterType<SignalMetaDataFactory>().As<ISignalMetaDataFactory>().SingleInstance();
+            // No IODD standard unit definitions stand in the tree: the factory is given none, as the
+            // start gives the IODD importer none.
+            builder.RegisterType<SignalMetaDataFactory>().As<ISignalMetaDataFactory>()
+                .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.Definitions.IIoddStandardUnits), (p, c) => null)
+                .SingleInstance();
             builder.RegisterType<IndicatorViewModelFactory>().As<IIndicatorViewModelFactory>().SingleInstance();
             builder.RegisterType<IndicatorSelectionViewModelFactory>().As<IIndicatorSelectionViewModelFactory>().SingleInstance();
             // The help tip storage is keyed "Dashboard" and reads tooltips from a folder under the

@@ -29,12 +29,13 @@ namespace Ralrarex.Tests.Ui
         /// <summary>
         /// What the build does not hold: the extension service (it reads a key that is not in the
         /// sources), the IODD standard units (no definitions file stands in the tree; the
-        /// importer is handed none) and the IODD update tracking (the sensor factory is handed none).
+        /// importer and the dashboard's signal metadata factory are handed none) and the IODD update tracking (the sensor factory is handed none).
         /// </summary>
         private static readonly string[] StaysOut =
         {
             "ExtensionOverviewViewModel(IExtensionService extensionService)",
             "IoddImporter(IIoddStandardUnits ioddStandardUnits)",
+            "SignalMetaDataFactory(IIoddStandardUnits ioddStandardUnits)",
             "IoLinkMasterFactory(IIoddUpdateManager ioddUpdateManager)"
         };
 
