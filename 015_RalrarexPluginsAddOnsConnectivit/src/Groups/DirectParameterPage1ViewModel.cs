@@ -197,7 +197,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
         /// e.g. 16 gives "2 Bytes"; for other units it is shown as bits.
         /// </summary>
         private string GetProcessDataLengthString(ProcessDataInfo info)
-            => info.LengthUnit == LengthUnit.Octet
+            => info.LengthUnit == LengthUnit.Byte
                 ? $"{info.ProcessDataLength / 8} Bytes"
                 : $"{info.ProcessDataLength} Bit(s)";
     }

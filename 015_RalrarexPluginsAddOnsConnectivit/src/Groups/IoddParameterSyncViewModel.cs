@@ -93,8 +93,8 @@ public class IoddParameterSyncViewModel : IoddSyncViewModelBase
 
             // Block transfer needs both the prepare and execute commands; having only one would
             // leave the device stuck in a half-open block.
-            if (_ioLinkSensor.IoddExt.IsSystemCommandSupported(SystemCommand.PrepareParameterBlockDownload) &&
-                _ioLinkSensor.IoddExt.IsSystemCommandSupported(SystemCommand.ExecuteParameterBlockDownload))
+            if (_ioLinkSensor.IoddExt.IsSystemCommandSupported(SystemCommand.ParamDownloadStart) &&
+                _ioLinkSensor.IoddExt.IsSystemCommandSupported(SystemCommand.ParamDownloadEnd))
             {
                 IsBlockDownloadAvailable = true;
             }
@@ -146,7 +146,7 @@ public class IoddParameterSyncViewModel : IoddSyncViewModelBase
         var backgroundTask = Task.Run(
             () =>
             {
-                _ioLinkSensor.IoddExt.ExecuteSystemCommand(SystemCommand.PrepareParameterBlockDownload);
+                _ioLinkSensor.IoddExt.ExecuteSystemCommand(SystemCommand.ParamDownloadStart);
 
                 IVariableState variableState;
                 try
@@ -157,7 +157,7 @@ public class IoddParameterSyncViewModel : IoddSyncViewModelBase
                 }
                 finally
                 {
-                    variableState = _ioLinkSensor.IoddExt.ExecuteSystemCommand(SystemCommand.ExecuteParameterBlockDownload);
+                    variableState = _ioLinkSensor.IoddExt.ExecuteSystemCommand(SystemCommand.ParamDownloadEnd);
                 }
                 
                 // The device's rejection shows up as an error state of the execute command instead

@@ -195,8 +195,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
         private void ShowWriteAllWithoutBlockTransferNotification(Task task, IncrementalCountProgress progress, ItemContext[] changes)
         {
             var taskOptions = new TaskOptions(
-                header: "Writing parameters...",
-                description: "All changed parameters are being written to the device.",
+                text: "Writing parameters...",
+                details: "All changed parameters are being written to the device.",
                 progress);
 
             // Wording switches on the count: 1 gives "parameter has", any other count, including

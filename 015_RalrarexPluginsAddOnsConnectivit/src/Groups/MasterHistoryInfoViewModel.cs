@@ -239,7 +239,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
 
             // Reconnect is allowed in every state except Available, and only when a factory can
             // create the connection.
-            IsReconnectEnabled = deviceFactoryExists && deviceState != DeviceState.Available;
+            IsReconnectEnabled = deviceFactoryExists && deviceState != DeviceState.Online;
         }
 
 

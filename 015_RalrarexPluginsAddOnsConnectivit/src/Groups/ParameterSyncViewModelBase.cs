@@ -178,13 +178,13 @@ public abstract class ParameterSyncViewModelBase : GroupContentViewModelBase, IG
             "Read parameters canceled",
             "The read operation has been canceled due to a device disconnect.");
 
-        // Indefinite so the outcome stays visible until the user dismisses it.
-        _notificationService.Notify(task, options, new(DisplayDuration.Indefinite));
+        // Infinite so the outcome stays visible until the user dismisses it.
+        _notificationService.Notify(task, options, new(DisplayDuration.Infinite));
     }
 
     private ItemContext[] CreateContextsForVariables(IEnumerable<ISensorVariable> variables)
     {
-        return variables.Select(x => new ItemContext(x.Item, state: () => x.State)).ToArray();
+        return variables.Select(x => new ItemContext(x.Item, null, null, () => x.State)).ToArray();
     }
 
     protected abstract ISensorVariable[] GetReadableVariables();

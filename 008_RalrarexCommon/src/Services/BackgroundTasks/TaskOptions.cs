@@ -56,6 +56,17 @@ namespace Ralrarex.Common.Services.BackgroundTasks
             return this;
         }
 
+        /// <summary>
+        /// The texts are made when the task has faulted, from what it left (such as the items that
+        /// failed).
+        /// </summary>
+        public TaskOptions AddFaultedInfo(Func<string> text, Func<string> details, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Error)
+        {
+            FaultedInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
+        }
+
         public TaskOptions AddCanceledInfo(string text, string details = null, NotificationAction action = null,
             NotificationType notificationType = NotificationType.Warning)
         {

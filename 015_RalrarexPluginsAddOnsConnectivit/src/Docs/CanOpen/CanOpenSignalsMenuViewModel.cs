@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Devices.Variables;
@@ -48,8 +49,8 @@ public class CanOpenSignalsMenuViewModel : IoddNodeItemViewModel
             {
                 // Both entries sit in one try, so if the second fails the signal still appears in
                 // "Mapped" but not in "Not mapped".
-                mappedSignals.Add((IIoddItem) _viewModelFactory.Create(signal, dataItem, ConditionLogic.Mapped));
-                unmappedSignals.Add((IIoddItem) _viewModelFactory.Create(signal, dataItem, ConditionLogic.NotMapped));
+                mappedSignals.Add((IIoddItem) _viewModelFactory.Create(signal, dataItem, ConditionLogic.FulfilledWhenSignalIsActive));
+                unmappedSignals.Add((IIoddItem) _viewModelFactory.Create(signal, dataItem, ConditionLogic.FulfilledWhenSignalIsInactive));
             }
             catch (Exception ex)
             {

@@ -6,6 +6,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Resources;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink;
@@ -50,10 +51,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
         private readonly ISelectedItemReminder _itemReminder = new SelectedItemReminder();
 
         /// <summary>
-        /// Starts at Operator until a role selector reports a different role; every new table is
+        /// Starts at Observer until a role selector reports a different role; every new table is
         /// built with this value.
         /// </summary>
-        private MenuSet _menuSet = MenuSet.Operator;
+        private MenuSet _menuSet = MenuSet.Observer;
 
         public IoddTableViewModel(GenericIoddViewModelHandler viewModelHandler)
         {
@@ -253,7 +254,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
                 // selection.
                 if (_tabbedIoddViewModel.SelectedMenu is ProcessDataViewerTabItemViewModel procDataViewerVm)
                 {
-                    item = procDataViewerVm.SelectedItem;
+                    item = procDataViewerVm.SelectedItem as IHaveDataItem;
                 }
 
                 _dependOnSelectedDataItem?.SetItem(item);
@@ -262,7 +263,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
 
                 if (selectedMenu != null)
                 {
-                    _itemReminder.UpdateLastSelectedInfoVm(selectedMenu.SelectedItem);
+                    _itemReminder.UpdateLastSelectedInfoVm((selectedMenu as IHaveSelectedItem)?.SelectedItem);
                 }
             }
 

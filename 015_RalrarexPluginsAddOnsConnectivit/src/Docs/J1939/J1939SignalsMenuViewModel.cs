@@ -54,7 +54,7 @@ public class J1939SignalsMenuViewModel : IoddNodeItemViewModel
             // signals still appear.
             try
             {
-                mappedSignals.Add((IIoddItem)_viewModelFactory.Create(signal, dataItem, ConditionLogic.Mapped));
+                mappedSignals.Add((IIoddItem)_viewModelFactory.Create(signal, dataItem, ConditionLogic.FulfilledWhenSignalIsActive));
             }
             catch (Exception ex)
             {

@@ -239,7 +239,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.J1939
             {
                 // Only parameter tabs are tracked; edits shown in the signals tab are never
                 // recorded.
-                _changeTrackerManager.InitTracking(parameter);
+                _changeTrackerManager.InitTracking(new[] { parameter });
                 TabBarViewModel.AddTab(new TabViewModel(new ItemTreeTabViewModel(parameter)));
             }
         }

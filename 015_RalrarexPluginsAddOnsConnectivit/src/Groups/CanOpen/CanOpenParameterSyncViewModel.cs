@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Devices.DeviceMenu;

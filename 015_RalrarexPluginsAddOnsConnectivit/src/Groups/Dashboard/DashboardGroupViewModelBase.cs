@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using System;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;

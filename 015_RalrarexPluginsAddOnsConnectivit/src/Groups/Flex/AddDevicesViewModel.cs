@@ -59,7 +59,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 		/// Selection is open only while no sensor is attached, no connect attempt is running and
 		/// the master reports Connected; a null master yields false.
 		/// </summary>
-		public bool DeviceSelectionEnabled => !_isSensorConnected && !_isSearching && _flexMaster?.State == DeviceState.Connected;
+		public bool DeviceSelectionEnabled => !_isSensorConnected && !_isSearching && _flexMaster?.State == DeviceState.Online;
 
 		public string ConnectText => !_isSensorConnected ? "Connect" : "Connected";
 

@@ -53,24 +53,24 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 			);
 
 		/// <summary>
-		/// Uses ConnectionType.ConnectionHead, the same value as ConHeadPositiveNegative below, so
+		/// Uses ConnectionType.ConHead12, the same value as ConHeadPositiveNegative below, so
 		/// both compare equal by Value when a stored selection is restored.
 		/// </summary>
 		public static readonly FlexConnectionViewModel ConnectionHead12 = new
 			(
-				ConnectionType.ConnectionHead,
+				ConnectionType.ConHead12,
 				"Connection head",
 				"Connect the alligator cable to the M12 port of the adapter and the red (1) clamp to the port 1 and black (3) clamp to port 2.",
 				"/Ralrarex.Plugins.AddOns.Connectivity;Component/resources/ConHead_12.png"
 			);
 
 		/// <summary>
-		/// Its Value is ConnectionType.ConnectionHead, not ConHeadPositiveNegative, so it is saved
+		/// Its Value is ConnectionType.ConHead12, not ConHeadPositiveNegative, so it is saved
 		/// and restored as the plain connection head type.
 		/// </summary>
 		public static readonly FlexConnectionViewModel ConHeadPositiveNegative = new
 			(
-				ConnectionType.ConnectionHead,
+				ConnectionType.ConHead12,
 				"Connection head",
 				"Connect the alligator cable to the M12 port of the adapter and the red(1) clamp to the port „+“ and black(3) clamp to port „-“",
 				"/Ralrarex.Plugins.AddOns.Connectivity;Component/resources/ConHead_+-.png"
@@ -78,7 +78,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
 		public static readonly FlexConnectionViewModel ConnectionHeadCom1Com2 = new
 			(
-				ConnectionType.ConnectionHeadCom1Com2,
+				ConnectionType.ConHeadCom1Com2,
 				"Connection head",
 				"Connect the alligator cable to the M12 port of the adapter and the red (1) clamp to Com1 and black (3) clamp to Com2.",
 				"/Ralrarex.Plugins.AddOns.Connectivity;Component/resources/ConHead_Com1Com2.png"

@@ -25,8 +25,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 			{ ConnectionType.CableBrownBlue, FlexConnectionViewModelTemplates.CableBrownBlue },
 			{ ConnectionType.CableRedBlack, FlexConnectionViewModelTemplates.CableRedBlack },
 			{ ConnectionType.CableRedBlue, FlexConnectionViewModelTemplates.CableRedBlue },
-			{ ConnectionType.ConnectionHead, FlexConnectionViewModelTemplates.ConnectionHead12 },
-			{ ConnectionType.ConnectionHeadCom1Com2, FlexConnectionViewModelTemplates.ConnectionHeadCom1Com2 },
+			{ ConnectionType.ConHead12, FlexConnectionViewModelTemplates.ConnectionHead12 },
+			{ ConnectionType.ConHeadCom1Com2, FlexConnectionViewModelTemplates.ConnectionHeadCom1Com2 },
 			{ ConnectionType.DIN43650, FlexConnectionViewModelTemplates.DIN43650 },
 			{ ConnectionType.ConHeadPositiveNegative, FlexConnectionViewModelTemplates.ConHeadPositiveNegative }
 		};

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.DeviceMenu;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Devices;

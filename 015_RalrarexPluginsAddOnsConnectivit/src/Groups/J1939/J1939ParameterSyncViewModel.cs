@@ -184,7 +184,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
         }
 
         private void Changes_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
-            NotifyOfPropertyChange(nameof(Count));
+            NotifyOfPropertyChange("Count");
             NotifyOfPropertyChange(nameof(CanWriteAll));
         }
     }

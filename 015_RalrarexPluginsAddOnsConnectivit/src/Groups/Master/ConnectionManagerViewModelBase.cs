@@ -137,7 +137,7 @@ public abstract class ConnectionManagerViewModelBase : GroupContentViewModelBase
 
         // Reconnect only acts on a device that is not connected; both buttons stay disabled until
         // the awaited reconnect returns and Initialize enables them again.
-        if (Device.State != DeviceState.Connected)
+        if (Device.State != DeviceState.Online)
         {
             IsReconnectEnabled = false;
             IsDisconnectEnabled = false;
@@ -177,7 +177,7 @@ public abstract class ConnectionManagerViewModelBase : GroupContentViewModelBase
             return;
         }
 
-        if (Device.State == DeviceState.Connected)
+        if (Device.State == DeviceState.Online)
         {
             DisconnectText = "Disconnect";
             ReconnectVisibility = Visibility.Collapsed;

@@ -60,7 +60,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
     private bool CanConfigureUserAuthentication =>
         Device is IIoLinkMaster
         {
-            State: DeviceState.Connected
+            State: DeviceState.Online
         } device && device.Extensions.AnyOfType<IAuthenticationBehavior>();
 
     public bool IpSettingsEnabled
