@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Autofac;
+using JsonIoLinkMaster.StandIn;
+using Newtonsoft.Json.Linq;
+using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices;
+using Ralrarex.Common.Services.ConnectionHistory;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository.Migrations;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Ui;
+using Xunit;
+
+namespace Ralrarex.Tests.Connectivity
+{
+    /// <summary>
+    /// The connectivity add-on as the start's container joins it: the connection pages' groups, the
+    /// connection history and the dashboards' storage, on the IO-Link master stand-in. The pages,
+    /// documents and tiles are WPF objects: the groups and services are taken from the container
+    /// as the pages would be given them.
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public sealed class ConnectivityTests : IDisposable
+    {
+        private readonly IContainer _container = StartTests.BuildContainer();
+
+        public void Dispose() => _container.Dispose();
+
+        /// <summary>
+        /// The connection pages' groups (device creation, automatic connection) take the core
+        /// services, whose resource manager is a WPF object: what they call, the device search
+        /// handler, is taken from the container.
+        /// </summary>
+        [Fact]
+        public async Task AMasterConnectedThroughItsFactoryIsKeptInTheConnectionHistoryAndOneWhereNothingAnswersIsRefused()
+        {
+            using var standIn = new JsonIoLinkMasterStandIn(AuthenticationSchemes.Digest, "admin", "secret") { VendorId = 362 };
+            var belden = _container.Resolve<IDeviceFactory[]>().Single(f => f.Description.DisplayName == "Belden LionX IO-Link Master");
+            var manager = _container.Resolve<IDeviceManager>();
+            var search = _container.Resolve<IDeviceSearchHandler>();
+
+            await search.ConnectDevice(belden, new IpAddressAndPortConnectionParameters { IpAddress = "127.0.0.1", Port = standIn.Port });
+
+            var master = manager.Workstation.SubDevices.OfType<IConnectable>().Single();
+            await manager.Disconnect(master);
+            using var nextRun = StartTests.BuildContainer();
+            var item = nextRun.Resolve<IConnectionHistoryService>().GetHistoryItem(master.Identity.UniqueId);
+            Assert.Equal(belden.GetType().FullName, item.DeviceFactoryName);
+            Assert.Equal(standIn.Port, Assert.IsType<IpAddressAndPortConnectionParameters>(item.ConnectionParameters).Port);
+
+            var nobody = new IpAddressAndPortConnectionParameters { IpAddress = "127.0.0.1", Port = FreePort() };
+            await Assert.ThrowsAsync<InvalidOperationException>(() => search.ConnectDevice(belden, nobody));
+            Assert.Empty(manager.Workstation.SubDevices);
+            Assert.False(search.IsBusy);
+        }
+
+        [Fact]
+        public void ADashboardConfigurationIsStoredAndReadAgainAndOneOfTheOlderLayoutIsMigrated()
+        {
+            var configuration = _container.Resolve<IConfigurationService>();
+            var stored = new DashboardConfiguration { Uid = "{STORED}", CurrentDashboard = "Mine" };
+            stored.Dashboards.Add(new DashboardData(typeof(object)) { Name = "Mine", ZoomFactor = 1.5 });
+            configuration.SetConfig(stored, "IoLink_888_70001");
+
+            var read = _container.Resolve<IConfigurationService>().GetConfig<DashboardConfiguration>("IoLink_888_70001");
+            Assert.Equal(("{STORED}", "Mine", 1.5), (read.Uid, read.Dashboards.Single().Name, read.Dashboards.Single().ZoomFactor));
+
+            // A file of the first layout (tiles in a flow, no grid): the migration gives a new,
+            // empty configuration, which the repository fills with its default dashboard.
+            var file = Directory.GetFiles(new DefaultPathConfiguration().DataPath, "*", SearchOption.AllDirectories)
+                .Single(f => File.ReadAllText(f).Contains("{STORED}"));
+            var older = new JObject
+            {
+                ["ConfigurationClassHashCode"] = new DashboardLayoutToGridMigration().SourceTypeHash,
+                ["Configuration"] = JObject.FromObject(new DashboardConfigurationV1 { Uid = "{OLDER}", CurrentDashboard = "Flow", Dashboards = new[] { new DashboardDataV1 { Name = "Flow" } } }),
+            };
+            File.WriteAllText(file, older.ToString());
+
+            var migrated = configuration.GetConfig<DashboardConfiguration>("IoLink_888_70001");
+            Assert.Null(migrated.Uid);
+            Assert.Empty(migrated.Dashboards);
+            File.Delete(file);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
