@@ -251,8 +251,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
                     // falls through to ASCII text.
                     if (result.Length % 2 == 0 && result.Length != 0 && result.Length <= 8)
                     {
-                        text += $"int:\t{SdlDataConverter.BytesToInteger(result)}\n";
-                        text += $"uint:\t{SdlDataConverter.BytesToUInteger(result)}";
+                        text += $"int:\t{SdlDataConverter.BytesToInteger(null, result)}\n";
+                        text += $"uint:\t{SdlDataConverter.BytesToUInteger(null, result)}";
                     }
                     else
                     {

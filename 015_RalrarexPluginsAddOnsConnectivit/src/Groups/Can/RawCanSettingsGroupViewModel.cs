@@ -72,7 +72,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
             // Requires a current channel; with none selected _canChannel is null and this throws.
             // A new trace of up to 1,000,000 samples records both receive and transmit signals and
             // replaces the previous reference without stopping it.
-            _trace = _traceManager.CreateTrace<Sample<CanFrame>>(limit: 1000 * 1000, source: _canChannel,
+            _trace = _traceManager.CreateTrace<Sample<CanFrame>>(bufferSize: 1000 * 1000, context: _canChannel,
                 _canChannel.ReceiveSignal, _canChannel.TransmitSignal);
             TraceStarted?.Invoke(this, _trace);
             // Both guards are raised because Running changes with no notification of its own.

@@ -132,7 +132,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			var dateTime = DateTime.Now.FormatAsFileNamePrefix();
 			var filename = $"{dateTime}_{eds.DeviceInfo.ProductName}_0x{eds.DeviceInfo.ProductNumber:X4}";
 			// The product name may contain characters that are not allowed in file names.
-			return FileEx.CreateValidFileName(filename);
+			return PresentationEx.CreateValidFileName(filename);
 		}
 	}
 }
