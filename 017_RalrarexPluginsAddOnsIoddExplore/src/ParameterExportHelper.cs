@@ -104,7 +104,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer
                 }
 
                 // Only read-only parameters are skipped; any other access level is exported.
-                if (paramVm.Access == Access.Read)
+                if (paramVm.Access == Access.ReadOnly)
                 {
                     continue;
                 }

@@ -153,7 +153,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer
         {
             // Only the first display format decides; FirstOrDefault on an empty list gives the
             // default, whose Type is then compared.
-            return paramVm.GetDisplayFormats().FirstOrDefault().Type == DisplayFormatType.HeXadecimal;
+            return paramVm.GetDisplayFormats().FirstOrDefault().Type == DisplayFormatType.Hex;
         }
 
     }

@@ -191,7 +191,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             var dontAskAgain = false;
             var messageDialog = new DialogViewModel("Failed Firmware Update",
                 $"A previous firmware update on \"{_staticPluginUniqueName}\" wasn't finished successfully and left the device in a non-functional state.\nTry again?",
-                DialogSize.Small, DefaultButtons.YesNo);
+                DialogSize.Small, DefaultButtons.YesAndNo);
             // "Don't ask again" clears the stored record, so the question is not repeated.
             messageDialog.DialogButtonDefinitions.Add(new DialogButtonDefinition("Don't ask again", null, null,
                 () => dontAskAgain = true));

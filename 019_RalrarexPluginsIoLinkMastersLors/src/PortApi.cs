@@ -39,7 +39,7 @@ public class PortApi : PortApiBase, ISupportEvents, IHavePortConfiguration, IDis
 
     public PortApi(Api.Smi api, PortsConfiguration portsConfiguration)
     {
-        Mode = Common.Devices.IoLink.Mode.Iolink;
+        Mode = Common.Devices.IoLink.Mode.IoLink;
 
         _api = api;
         _portsConfiguration = portsConfiguration;

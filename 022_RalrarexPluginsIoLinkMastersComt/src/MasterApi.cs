@@ -157,8 +157,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Comtrol
                     var port = _ports.FirstOrDefault(p => p.PortIndex == portIndex);
 
                     // use the state from port to check if it is stable, otherwise keep the state
-                    if (port != null && port.Mode != Mode.Iolink &&
-                        port.Mode != Mode.DioCq)
+                    if (port != null && port.Mode != Mode.IoLink &&
+                        port.Mode != Mode.SioInOut)
                     {
                         // The cached state changes only here, through the port, and not in Iolink
                         // or DioCq mode. In those modes the comparison stays unequal, and the

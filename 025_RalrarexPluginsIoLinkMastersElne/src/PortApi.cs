@@ -23,7 +23,7 @@ public class PortApi : PortApiBase, ISupportEvents
 
     public PortApi(IClientWrapper client, int masterId, int portIndex)
     {
-        Mode = Mode.Iolink;
+        Mode = Mode.IoLink;
         _client = client;
         _masterId = masterId;
         _portIndex = portIndex;
@@ -289,9 +289,9 @@ public class PortApi : PortApiBase, ISupportEvents
     {
         switch (mode)
         {
-            case 1 << 6: return EventMode.Coming;
-            case 2 << 6: return EventMode.Going;
-            case 3 << 6: return EventMode.Single;
+            case 1 << 6: return EventMode.Appears;
+            case 2 << 6: return EventMode.Disappears;
+            case 3 << 6: return EventMode.SingleShot;
         }
 
         throw new ArgumentException(nameof(mode));

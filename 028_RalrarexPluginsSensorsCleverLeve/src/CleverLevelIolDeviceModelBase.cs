@@ -71,10 +71,10 @@ public abstract class CleverLevelIolDeviceModelBase : CleverLevelDeviceModelBase
         AttachParameter<Switch1OutputPolarityParameter>();
 
         AttachParameter<Switch1WindowMinParameter>()
-            .WithUnit(Unit.Percent)
+            .WithUnit(Unit.Percentage)
             .WithTitle("Switch 1 min.");
         AttachParameter<Switch1WindowMaxParameter>()
-            .WithUnit(Unit.Percent)
+            .WithUnit(Unit.Percentage)
             .WithTitle("Switch 1 max.");
 
         // Both switches share one damping title, so the label alone does not tell them apart.
@@ -90,10 +90,10 @@ public abstract class CleverLevelIolDeviceModelBase : CleverLevelDeviceModelBase
         AttachParameter<Switch2OutputPolarityParameter>();
 
         AttachParameter<Switch2WindowMinParameter>()
-            .WithUnit(Unit.Percent)
+            .WithUnit(Unit.Percentage)
             .WithTitle("Switch 2 min.");
         AttachParameter<Switch2WindowMaxParameter>()
-            .WithUnit(Unit.Percent)
+            .WithUnit(Unit.Percentage)
             .WithTitle("Switch 2 max.");
 
         AttachParameter<Switch2DampingTimeParameter>()

@@ -34,12 +34,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
         /// <summary>
         /// 	Unit for Celsius
         /// </summary>
-        public const Unit CelsiusUnit = Unit.DegreesC;
+        public const Unit CelsiusUnit = Unit.Celsius;
 
         /// <summary>
         /// 	Unit for Fahrenheit
         /// </summary>
-        public const Unit FahrenheitUnit = Unit.DegreesF;
+        public const Unit FahrenheitUnit = Unit.Fahrenheit;
 
         /// <summary>
         /// Signal ids are prefixes with the sub-index appended, e.g. subIndex 2 gives
@@ -307,7 +307,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
             var floatParameter = AddFloatParameter(
                 "V_Adjustment_parameter",
                 subIndex,
-                NumberFormat.Float5,
+                NumberFormat.FiveDecimal,
                 Unit.MicroSiemensPerCentimeter,
                 1000);
 
@@ -326,7 +326,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
                     "V_Adjustment_parameter",
                     subIndex)
                 {
-                    NumberFormat = NumberFormat.Float4,
+                    NumberFormat = NumberFormat.FourDecimal,
                     UnitProvidingParameter = GetParameter<ITemperatureUnitDescriptorParameter>()
                 });
 
@@ -345,22 +345,22 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
             return new List<NumericSignalDescription>
                    {
                        new(
-                           Unit.DegreesC,
+                           Unit.Celsius,
                            name,
                            SignalIdCelsius + subIndex,
                            factor,
-                           Unit.UserDefined,
-                           NumberFormat.Float1,
+                           Unit.None,
+                           NumberFormat.OneDecimal,
                            null,
                            100,
                            0d),
                        new(
-                           Unit.DegreesF,
+                           Unit.Fahrenheit,
                            name,
                            SignalIdFahrenheit + subIndex,
                            factor,
-                           Unit.UserDefined,
-                           NumberFormat.Float1,
+                           Unit.None,
+                           NumberFormat.OneDecimal,
                            null,
                            100,
                            0d)
@@ -375,12 +375,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
             return new List<StateSignalDescription>
                    {
                        new(
-                           Unit.DegreesC,
+                           Unit.Celsius,
                            name,
                            SignalIdCelsius + subIndex,
                            100),
                        new(
-                           Unit.DegreesF,
+                           Unit.Fahrenheit,
                            name,
                            SignalIdFahrenheit + subIndex,
                            100)

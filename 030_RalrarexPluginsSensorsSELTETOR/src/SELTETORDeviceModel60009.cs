@@ -54,7 +54,7 @@ public sealed class SELTETORDeviceModel60009 : SELTETORDeviceModelBase
         // 60011, so keep them in step when adding a unit.
         var deviceStates = new List<DeviceState>
         {
-            new(1088, Unit.CubicMeter),
+            new(1088, Unit.VolumeInCubicMeter),
             new(1092, Unit.CubicFeet),
             new(1120, Unit.OilBarrelPerDay),
             new(1121, Unit.GasBarrelPerDay),

@@ -44,7 +44,7 @@ public sealed class SELTETORDeviceModel60011 : SELTETORDeviceModelBase
         // 60009.
         var deviceStates = new List<DeviceState>
         {
-            new(1088, Unit.CubicMeter),
+            new(1088, Unit.VolumeInCubicMeter),
             new(1092, Unit.CubicFeet),
             new(1120, Unit.OilBarrelPerDay),
             new(1121, Unit.GasBarrelPerDay),

@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
         /// <summary>
         /// This is the number format used for every MDC measurement description.
         /// </summary>
-        public const NumberFormat ProcessValueNumberFormat = NumberFormat.Double2;
+        public const NumberFormat ProcessValueNumberFormat = NumberFormat.TwoDecimal;
 
         /// <summary>
         /// This is the raw limit pair for set points, process value offset and sensitivity. With
@@ -207,7 +207,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                         new SignalDescriptionWithDescriptor(DisplayControlValueParameter.States.OutputValue,
                             CreateMdcDescriptorWith(SignalIdMilliVoltPerVolt, Unit.MilliVoltPerVolt)),
                         new SignalDescriptionWithDescriptor(DisplayControlValueParameter.States.InputSignal,
-                            CreateMdcDescriptorWith(SignalIdMicroMeterPerMeter, Unit.MicroMeterPerMeter))
+                            CreateMdcDescriptorWith(SignalIdMicroMeterPerMeter, Unit.MicrometerPerMeter))
                     });
 
             // PDI sub-indices 3 to 6 follow the measurement value at sub-index 1. The PDO signals
@@ -353,7 +353,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                     new DeviceState(1120, Unit.Newton),
                     new DeviceState(1121, Unit.Meganewton),
                     new DeviceState(1122, Unit.Kilonewton),
-                    new DeviceState(1423, Unit.MicroMeterPerMeter),
+                    new DeviceState(1423, Unit.MicrometerPerMeter),
                     new DeviceState(1425, Unit.MilliVoltPerVolt)
                 });
             AttachParameter<MdcScaleExponentParameter>()
@@ -447,11 +447,11 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
             // The offset is shown with six decimals and shares the ±3.8 input signal limits used
             // by the remote and physical input signal parameters.
             AttachParameter<FsTransducerOffsetParameter>()
-                .WithNumberFormat(NumberFormat.Double6)
+                .WithNumberFormat(NumberFormat.SixDecimal)
                 .WithMinLimit(InputSignalMinRange)
                 .WithMaxLimit(InputSignalMaxRange);
             AttachParameter<CsTransducerOffsetParameter>()
-                .WithNumberFormat(NumberFormat.Double6)
+                .WithNumberFormat(NumberFormat.SixDecimal)
                 .WithMinLimit(InputSignalMinRange)
                 .WithMaxLimit(InputSignalMaxRange);
             // The factory and customer nominal values share the same factor and limits. The
@@ -467,11 +467,11 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
             // Sensitivity is limited to -3..3, narrower than the ±3.8 input signal range, and is
             // shown with six decimals.
             AttachParameter<CsNominalSensitivityParameter>()
-                .WithNumberFormat(NumberFormat.Double6)
+                .WithNumberFormat(NumberFormat.SixDecimal)
                 .WithMinLimit(-3)
                 .WithMaxLimit(3);
             AttachParameter<FsNominalSensitivityParameter>()
-                .WithNumberFormat(NumberFormat.Double6)
+                .WithNumberFormat(NumberFormat.SixDecimal)
                 .WithMinLimit(-3)
                 .WithMaxLimit(3);
             AttachParameter<AverageFilterLengthModeParameter>();
@@ -554,27 +554,27 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
             return new(GetParameter<IMdcSourceParameter>(), new List<NumericSignalDescription>
             {
                 new(MdcSourceParameter.States.Logic_Output,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
                 new(MdcSourceParameter.States.Output_Value,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
                 new(MdcSourceParameter.States.Process_Value,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
                 new(MdcSourceParameter.States.Physical_Input_Signal,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
                 new(MdcSourceParameter.States.Temperature,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
                 new(MdcSourceParameter.States.Process_Value_Peak_Peak,
-                    TitleSource.Parameter,
+                    TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d)
             });
@@ -590,25 +590,25 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                     {
                         new NumericSignalDescription(DisplayControlValueParameter.States.Absolute, signalName,
                             GetSignalIn(SignalIdNewton, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D),
+                            NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.Nominal, signalName,
                             GetSignalIn(SignalIdKiloNewton, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D),
+                            NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.Effective, signalName,
                             GetSignalIn(SignalIdMegaNewton, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D),
+                            NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.Maximum, signalName,
                             GetSignalIn(SignalIdKiloGramm, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D),
+                            NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.Minimum, signalName,
                             GetSignalIn(SignalIdTon, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D),
+                            NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.OutputValue, signalName,
                             GetSignalIn(SignalIdMilliVoltPerVolt, subIndex), scaleFactor: 1D,
-                            Unit.Pascal, NumberFormat.Double, maximum: 100D),
+                            Unit.Pascal, NumberFormat.FixedDecimal, maximum: 100D),
                         new NumericSignalDescription(DisplayControlValueParameter.States.InputSignal, signalName,
                             GetSignalIn(SignalIdMicroMeterPerMeter, subIndex), scaleFactor: 1D, Unit.Pascal,
-                            NumberFormat.Double, maximum: 100D)
+                            NumberFormat.FixedDecimal, maximum: 100D)
                     });
         }
 

@@ -124,9 +124,9 @@ namespace Ralrarex.Plugins.Sensors.DFON
             // The temperature uses the same milli factor and NaN cut-off as the display value. For
             // example, raw 23500 shows as 23.5 degC.
             AttachSignal<TemperatureSignal>()
-                .WithUnit(Unit.degC)
+                .WithUnit(Unit.Celsius)
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithId("Display_Temperature")
                 .WithNaNThresholdForScaledValue(GetInvalidValueFuncFor);
             
@@ -207,7 +207,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithVariableId("Menu timeout")
                 .WithTitle("Menu timeout")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double2);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
             
             AttachParameter<CalculatedInputMinLimitParameter>();
             AttachParameter<CalculatedInputMaxLimitParameter>();
@@ -215,19 +215,19 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithVariableId("Input 0%")
                 .WithTitle("Input 0%")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithLimiterProvidingParameter<CalculatedInputMinLimitParameter>();
             AttachParameter<InputCurrentMaxParameter>()
                 .WithVariableId("Input 100%")
                 .WithTitle("Input 100%")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithLimiterProvidingParameter<CalculatedInputMaxLimitParameter>();
             
             AttachParameter<OutputDampingParameter>()
                 .WithVariableId("Damping")
                 .WithTitle("Damping")
-                .WithNumberFormat(NumberFormat.Double2);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
             
             AttachParameter<LinearizationTableEnableParameter>();
             AttachParameter<LinearisationTableLengthParameter>();
@@ -238,19 +238,19 @@ namespace Ralrarex.Plugins.Sensors.DFON
             AttachParameter<DisplayPasskeyParameter>()
                 .WithVariableId("Password")
                 .WithTitle("Password")
-                .WithNumberFormat(NumberFormat.Int);
+                .WithNumberFormat(NumberFormat.Integer);
 
             AttachParameter<OutputCurrentMinParameter>()
                 .WithVariableId("Display 0%")
                 .WithTitle("Display 0%")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
             AttachParameter<OutputCurrentMaxParameter>()
                 .WithVariableId("Display 100%")
                 .WithTitle("Display 100%")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
 
             AttachParameter<DisplayMaxDecimalsParameter>()
@@ -276,21 +276,21 @@ namespace Ralrarex.Plugins.Sensors.DFON
             AttachParameter<CustomUnitRange5Parameter>();
             
             AttachParameter<DisplayWarningLowLimitParameter>()
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5);
+                .WithNumberFormat(NumberFormat.FiveDecimal);
             AttachParameter<DisplayWarningHighLimitParameter>()
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5);
+                .WithNumberFormat(NumberFormat.FiveDecimal);
             AttachParameter<DisplayErrorLowLimitParameter>()
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5);
+                .WithNumberFormat(NumberFormat.FiveDecimal);
             AttachParameter<DisplayErrorHighLimitParameter>()
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5);
+                .WithNumberFormat(NumberFormat.FiveDecimal);
             
             AttachParameter<VirtualWarningsEnableParameter>();
             // Warning enablement is derived from all four limits and from the virtual enable flag.
@@ -305,7 +305,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
             // display unit and its own raw limit. Changing any of these recomputes the value.
             AttachParameter<CalculatedDisplayWarningLowLimitParameter>()
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithSourceParameter<InputCurrentMinParameter>()
                 .WithSourceParameter<InputCurrentMaxParameter>()
                 .WithSourceParameter<OutputCurrentMinParameter>()
@@ -314,7 +314,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithSourceParameter<DisplayWarningLowLimitParameter>();
             AttachParameter<CalculatedDisplayWarningHighLimitParameter>()
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithSourceParameter<InputCurrentMinParameter>()
                 .WithSourceParameter<InputCurrentMaxParameter>()
                 .WithSourceParameter<OutputCurrentMinParameter>()
@@ -323,7 +323,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithSourceParameter<DisplayWarningHighLimitParameter>();
             AttachParameter<CalculatedDisplayErrorLowLimitParameter>()
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithSourceParameter<InputCurrentMinParameter>()
                 .WithSourceParameter<InputCurrentMaxParameter>()
                 .WithSourceParameter<OutputCurrentMinParameter>()
@@ -332,7 +332,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithSourceParameter<DisplayErrorLowLimitParameter>();
             AttachParameter<CalculatedDisplayErrorHighLimitParameter>()
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithSourceParameter<InputCurrentMinParameter>()
                 .WithSourceParameter<InputCurrentMaxParameter>()
                 .WithSourceParameter<OutputCurrentMinParameter>()
@@ -387,26 +387,26 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithVariableId("Relay_Set_1")
                 .WithTitle("Relay 1 set point (S)")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
             AttachParameter<Ssc1SetPoint2Parameter>()
                 .WithVariableId("Relay_Reset_1")
                 .WithTitle("Relay 1 reset point (R)")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
             
             AttachParameter<Ssc2SetPoint1Parameter>()
                 .WithVariableId("Relay_Set_2")
                 .WithTitle("Relay 2 set point (S)")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
             AttachParameter<Ssc2SetPoint2Parameter>()
                 .WithVariableId("Relay_Reset_2")
                 .WithTitle("Relay 2 reset point (R)")
                 .WithFactor(LoopCurrentScaleFactor)
-                .WithNumberFormat(NumberFormat.Double5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithUnitProvidingParameter<DisplayOutputUnitParameter>();
 
             AttachParameter<LinearisationInputLimitParameter>()
@@ -469,7 +469,7 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 // The factor here is the float literal 0.001f, not LoopCurrentScaleFactor; widened
                 // to double it is not exactly 0.001, so table entries may scale very slightly
                 // differently from the other milli-scaled parameters.
-                var variable = AddLongParameter($"{labelPrefix} {i}", NumberFormat.Double5, Unit.mA, 0.001f, displayOutputUnitParameter:displayOutputUnitParameter);
+                var variable = AddLongParameter($"{labelPrefix} {i}", NumberFormat.FiveDecimal, Unit.Milliampere, 0.001f, displayOutputUnitParameter:displayOutputUnitParameter);
                 // Every entry in one table shares the same limiter. For input entries it is
                 // derived from Input 0% and 100%, and for output entries from Display 0% and 100%.
                 variable.LimiterProvidingParameter = limiterProvidingParameter;

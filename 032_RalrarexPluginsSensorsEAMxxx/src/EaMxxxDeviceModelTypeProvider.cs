@@ -23,19 +23,19 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 112u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.7.2"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.7.2"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 113u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.9.2"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.9.2"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 128u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.0.0"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.0.0"),
                     }
                 },
 
@@ -43,31 +43,31 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 1280u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "2.84"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "2.84"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 144u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.9.1"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.9.1"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 145u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.9.1"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.9.1"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 146u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.0.0"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.0.0"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(95u, 147u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "1.0.0"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "1.0.0"),
                     }
                 },
 
@@ -75,13 +75,13 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(236u, 116u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "2.1.1"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "2.1.1"),
                     }
                 },
                 {
                     Tuple.Create<uint, uint, CanOpenDeviceTag?>(236u, 118u, null), new ISensorValidation[]
                     {
-                        new FirmwareVersionValidation(FirmwareValidationRule.GreaterEqual, "2.1.1"),
+                        new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "2.1.1"),
                     }
                 },
             };

@@ -26,7 +26,7 @@ public class EncoderDeviceModelBase : DeviceModelBase, IEAMxxxDeviceModelBase
         // position signal beside this one.
         AttachSignal<PositionValueSignal>()
             .WithId("6004_Position Value Encoder")
-            .WithNumberFormat(NumberFormat.Float)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Encoder position");
     }
 

@@ -67,7 +67,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
 
             // Device temperature is bounded to -50 to 150 °C.
             AttachParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.DeviceTemperatureParameter>()
-                .WithUnit(Common.Utils.Unit.DegreeCelsius)
+                .WithUnit(Common.Utils.Unit.Celsius)
                 .WithMinLimit(-50d)
                 .WithMaxLimit(150d);
 
@@ -77,14 +77,14 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
             AttachParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter>()
                 .WithVariableId("V_DeviceTemp")
                 .WithSubIndex(4)
-                .WithUnit(Common.Utils.Unit.DegreeCelsius)
+                .WithUnit(Common.Utils.Unit.Celsius)
                 .WithNumberFormat(Common.Utils.NumberFormat.Default)
                 .WithTitle("Min. temperature");
 
             AttachParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter>()
                     .WithVariableId("V_DeviceTemp")
                     .WithSubIndex(5)
-                    .WithUnit(Common.Utils.Unit.DegreeCelsius)
+                    .WithUnit(Common.Utils.Unit.Celsius)
                     .WithNumberFormat(Common.Utils.NumberFormat.Default)
                     .WithTitle("Max. temperature");
         }

@@ -23,7 +23,7 @@ public class GCAxxDeviceModelTypeProvider : CanOpenDeviceModelTypeProviderBase
     /// </summary>
     protected override Dictionary<Tuple<uint, uint, CanOpenDeviceTag?>, ISensorValidation[]> ValidationsDict { get; } = new Dictionary<Tuple<uint, uint, CanOpenDeviceTag?>, ISensorValidation[]>
     {
-        { Tuple.Create<uint, uint, CanOpenDeviceTag?>(95, 1313, null), [new FirmwareVersionValidation(FirmwareValidationRule.DEVICE_EQUAL_OR_NEWER, "3.86")] },
-        { Tuple.Create<uint, uint, CanOpenDeviceTag?>(95, 1315, null), [new FirmwareVersionValidation(FirmwareValidationRule.DEVICE_EQUAL_OR_NEWER, "4.2")] },
+        { Tuple.Create<uint, uint, CanOpenDeviceTag?>(95, 1313, null), [new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "3.86")] },
+        { Tuple.Create<uint, uint, CanOpenDeviceTag?>(95, 1315, null), [new FirmwareVersionValidation(FirmwareValidationRule.AtLeastFirmwareVersion, "4.2")] },
     };
 }

@@ -141,7 +141,7 @@ public abstract class H501xxDeviceModelBase : DeviceModelBase
         AttachParameter<DeviceTemperatureLongParameter>()
             .WithVariableId("V_Temperature_C")
             .WithSubIndex(0) // Force the subindex
-            .WithNumberFormat(NumberFormat.Float32)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(0.001f);
         AttachParameter<DeviceTemperatureFahrenheitParameter>();
         AttachParameter<ActualPowerSupplyVoltageLongParameter>();

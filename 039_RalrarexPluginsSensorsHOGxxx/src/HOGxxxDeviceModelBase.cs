@@ -49,13 +49,13 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx
             AttachSignal<PositionValueSignal>()
                 .WithId(PositionSignalName)
                 .WithTitle("Position value")
-                .WithUnit(Unit.DEG)
+                .WithUnit(Unit.Degree)
                 .WithFactorProvidingParameter<DirectionParameter>();
             AttachSignal<SpeedValueSignal>()
                 .WithId("SDL_DID_PDI2_RPM")
                 .WithTitle("Speed value")
                 .WithNumberFormat(NumberFormat.Decimal)
-                .WithUnit(Unit.RPM);
+                .WithUnit(Unit.RoundsPerMin);
 
             // The three switch-state signals carry separate ids, SSC_STATE1 to SSC_STATE3, one for
             // each switch.
@@ -212,7 +212,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx
                 .WithSubIndex(0)
                 .WithFactor(1.0 / 60.0)
                 .WithUpdateIntervalMs(10 * 1000)
-                .WithUnit(Unit.hours)
+                .WithUnit(Unit.Hour)
                 .WithVariableId("SDL_DID_MON_LIFETIME_OPERATION_TIME");
             AttachParameter<RevolutionsCountTimeLifeTimeParameter>()
                 .WithSubIndex(0)

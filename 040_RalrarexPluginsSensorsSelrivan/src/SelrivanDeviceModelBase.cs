@@ -86,7 +86,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
         /// and the scaling corners.
         /// </summary>
         public const Unit FrequencyUnit = Unit.kHz;
-        public const Unit DistanceUnit = Unit.mm;
+        public const Unit DistanceUnit = Unit.Millimeter;
 
         public const long DistanceMinRangeValue = 0;
         /// <summary>
@@ -137,12 +137,12 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                     GetParameter<IMdcSourceParameter>(),
                     new List<NumericSignalDescription>
                     {
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
                         new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.kHz, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0)
+                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0)
                     },
                     null
                 );
@@ -308,7 +308,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                 .WithUnit(DistanceUnit);
 
             AttachParameter<Ssc1HysteresisWidthParameter>()
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
 
             // Raw values 0 to 3 map to the four switch modes. Channels 1 to 3 register the same
             // table and the same TeachModeParameter dependency, so change them together.
@@ -349,7 +349,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             // Channel 1 keeps the parameter's own sub-index.
             AttachParameter<Ssc2HysteresisWidthParameter>()
                 .WithSubIndex(11)
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
 
             AttachParameter<Ssc2SwitchModeParameter>()
                 .WithState(new DeviceState(0, SscSwitchModeParameterBase.States.Normal))
@@ -387,7 +387,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
 
             AttachParameter<Ssc3HysteresisWidthParameter>()
                 .WithSubIndex(21)
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
 
             AttachParameter<Ssc3SwitchModeParameter>()
                 .WithState(new DeviceState(0, SscSwitchModeParameterBase.States.Normal))
@@ -457,7 +457,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                     new List<DeviceState>
                     {
                         new DeviceState((long)0x00000435, Unit.kHz),
-                        new DeviceState((long)0x000007CD, Unit.mm)
+                        new DeviceState((long)0x000007CD, Unit.Millimeter)
                     })
                 .WithDefaultState((long)0x00000435);
 

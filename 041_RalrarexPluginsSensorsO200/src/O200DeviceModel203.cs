@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             // false. This profile has no second set point.
             return new IDeviceModelAddition[]
             {
-                new SetPoint1Addition(25, 180, false, Unit.NoUnit, logicStatusText: "Background position",
+                new SetPoint1Addition(25, 180, false, Unit.None, logicStatusText: "Background position",
                     suppressTeachModeSection: true),
                 new LocalTeachModeAddition(teachKeyLock: false, teachKeyless: true), new QTeachTimeOutAddition(),
                 new TransmitterSignalAddition(),

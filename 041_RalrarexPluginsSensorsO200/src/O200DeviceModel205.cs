@@ -13,7 +13,7 @@ namespace Ralrarex.Plugins.Sensors.O200
     /// <summary>
     /// Profile for variant 205. It differs from 211 in three ways: keyless local teach is off,
     /// there is no MeasurementModeAddition, and set point 1 is given explicitly as 0 to 2000 in
-    /// Unit.Digits.
+    /// Unit.None.
     /// </summary>
     public sealed class O200DeviceModel205 : O200DeviceModelBase
     {
@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             return new IDeviceModelAddition[]
             {
                 new Mdc.IntensityAddition(2000),
-                new SetPoint1Addition(0, 2000, true, Unit.Digits, logicStatusText: null,
+                new SetPoint1Addition(0, 2000, true, Unit.None, logicStatusText: null,
                     suppressTeachModeSection: true),
                 new Mdc.QualityAddition(2000), new DynamicAndTwoPointTeachAddition(),
                 new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: false), new QTeachTimeOutAddition(),

@@ -33,12 +33,12 @@ namespace Ralrarex.Plugins.Sensors.O200
 
         protected override IEnumerable<IDeviceModelAddition> CreateModelAdditions()
         {
-            // Both set points share 5 to 50 in Unit.Power, and attenuation runs 0 to 100. Teach is
+            // Both set points share 5 to 50 in Unit.None, and attenuation runs 0 to 100. Teach is
             // labelled "Teach background" here, "Teach reflector" in 209.
             return new IDeviceModelAddition[]
             {
-                new Mdc.AttenuationAddition(0, 100), new SetPoint1Addition(5, 50, false, Unit.Power, "Switch point off", true),
-                new SetPoint2Addition(5, 50, Unit.Power, false, true, false, "Switch point on"),
+                new Mdc.AttenuationAddition(0, 100), new SetPoint1Addition(5, 50, false, Unit.None, "Switch point off", true),
+                new SetPoint2Addition(5, 50, Unit.None, false, true, false, "Switch point on"),
                 new Mdc.QualityAddition(32000), new LocalTeachModeAddition(teachKeyLock: false, teachKeyless: false),
                 new QTeachTimeOutAddition(), new TransmitterSignalAddition(),
                 new MeasurementModeAddition(eco: true, edge: false, smartThreshold: false, noisy: false),

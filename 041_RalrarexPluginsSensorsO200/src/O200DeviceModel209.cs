@@ -37,8 +37,8 @@ namespace Ralrarex.Plugins.Sensors.O200
             // has both key lock and keyless off.
             return new IDeviceModelAddition[]
             {
-                new Mdc.AttenuationAddition(-20, 100), new SetPoint1Addition(5, 50, false, Unit.Power, "Switch point off", true),
-                new SetPoint2Addition(5, 50, Unit.Power, false, true, false, "Switch point on"),
+                new Mdc.AttenuationAddition(-20, 100), new SetPoint1Addition(5, 50, false, Unit.None, "Switch point off", true),
+                new SetPoint2Addition(5, 50, Unit.None, false, true, false, "Switch point on"),
                 new Mdc.QualityAddition(32000), new LocalTeachModeAddition(teachKeyLock: false, teachKeyless: false),
                 new QTeachTimeOutAddition(), new TransmitterSignalAddition(),
                 new ReflectorTeachAddition("Teach reflector"), new DetectionModeAddition(),

@@ -24,12 +24,12 @@ namespace Ralrarex.Plugins.Sensors.O200
 
         protected override IEnumerable<IDeviceModelAddition> CreateModelAdditions()
         {
-            // Set point 1 takes 2000 with Unit.Power, unlike 211, 213 and 217, which give no unit.
+            // Set point 1 takes 2000 with Unit.None, unlike 211, 213 and 217, which give no unit.
             // Intensity and quality carry the same 2000.
             return new IDeviceModelAddition[]
             {
                 new Mdc.IntensityAddition(2000),
-                new SetPoint1Addition(2000, Unit.Power, logic: true, suppressTeachModeSection: true),
+                new SetPoint1Addition(2000, Unit.None, logic: true, suppressTeachModeSection: true),
                 new Mdc.QualityAddition(2000), new DynamicAndTwoPointTeachAddition(),
                 new DigitalOutputAddition(), new TeachStateParameterAddition(false), new DeviceAccessLockAddition()
             };

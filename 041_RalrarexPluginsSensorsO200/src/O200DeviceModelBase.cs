@@ -101,7 +101,7 @@ namespace Ralrarex.Plugins.Sensors.O200
                             MeasurementValueId,
                             1,
                             Unit.Percentage,
-                            NumberFormat.Zero,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0,
@@ -112,7 +112,7 @@ namespace Ralrarex.Plugins.Sensors.O200
                             MeasurementValueId,
                             1,
                             Unit.Percentage,
-                            NumberFormat.Zero,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0,
@@ -231,7 +231,7 @@ namespace Ralrarex.Plugins.Sensors.O200
 
             AttachParameter<DeviceStateParameter>();
             AttachParameter<DeviceTemperatureParameter>()
-                .WithNumberFormat(NumberFormat.One);
+                .WithNumberFormat(NumberFormat.OneDecimal);
         }
 
         /// <inheritdoc />

@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.O40
             // alongside the document types.
             builder.RegisterType<SscConfigurationGroupViewModel>()
                 .As<Common.PluginInterfaces.IGroupContentViewModel>()
-                .WithParameter("sscType", SscType.PnpNo)
+                .WithParameter("sscType", SscType.Ssc1)
                 .WithParameter("associatedDocTypes", new[] { typeof(Docs.Bases.SscDocViewModelBase) })
                 .WithParameter("sscHelpIdSet", SscHelpSet);
 

@@ -50,7 +50,7 @@ public abstract class O40DeviceModelBase : DeviceModelBase, INeedTeachAssistantW
     /// <summary>
     /// Unit given to the quality value parameter.
     /// </summary>
-    public const Unit QualityUnit = Unit.Unknown;
+    public const Unit QualityUnit = Unit.None;
 
     protected O40DeviceModelBase(ISensor sensor, IVariableSyncManager variableSyncManager, IDeviceCommandFactory deviceCommandFactory, IBuilderContainer builderContainer)
         : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
@@ -172,7 +172,7 @@ public abstract class O40DeviceModelBase : DeviceModelBase, INeedTeachAssistantW
             .WithDefaultState(1001);
         AttachParameter<DeviceStateParameter>();
         AttachParameter<DeviceTemperatureParameter>()
-            .WithNumberFormat(NumberFormat.F2);
+            .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 
     protected override void AttachValidators()

@@ -27,7 +27,7 @@ public sealed class O500DeviceModel315 : O500DeviceModelBase
         // Millibar here, as in 365 and 515; only 517 reports in bar.
         return new IDeviceModelAddition[]
         {
-                new AnalogOutputAddition(Common.Utils.Unit.Milibar),
+                new AnalogOutputAddition(Common.Utils.Unit.Millibar),
         };
     }
 }

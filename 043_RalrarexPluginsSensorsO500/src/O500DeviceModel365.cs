@@ -28,7 +28,7 @@ public sealed class O500DeviceModel365 : O500DeviceModelBase
         // variant.
         return new IDeviceModelAddition[]
         {
-                new AnalogOutputAddition(Common.Utils.Unit.Milibar),
+                new AnalogOutputAddition(Common.Utils.Unit.Millibar),
         };
     }
 }

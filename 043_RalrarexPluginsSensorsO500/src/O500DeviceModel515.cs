@@ -26,7 +26,7 @@ public sealed class O500DeviceModel515 : O500DeviceModelBase
         // Millibar, matching 315 and 365; 517 is the one variant in the family set to bar.
         return new IDeviceModelAddition[]
         {
-            new AnalogOutputAddition(Common.Utils.Unit.Milibar),
+            new AnalogOutputAddition(Common.Utils.Unit.Millibar),
         };
     }
 }

@@ -77,8 +77,8 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
     public const int MdcMinValue = 600;
     public const int MdcMaxValue = 5500;
 
-    public const Unit MeasurementUnit = Unit.cm;
-    public const Unit QualityUnit = Unit.LinkQuality;
+    public const Unit MeasurementUnit = Unit.Centimeter;
+    public const Unit QualityUnit = Unit.None;
 
     protected O500DeviceModelBase(ISensor sensor, IVariableSyncManager variableSyncManager, IDeviceCommandFactory deviceCommandFactory, IBuilderContainer builderContainer) 
         : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
@@ -97,7 +97,7 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
     protected override void AttachSignals()
     {
         AttachSignal<MeasurementValueSignal>()
-            .WithNumberFormat(NumberFormat.Original)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(AnalogOutputScaleFactor)
             .WithUnit(MeasurementUnit);
         AttachSignal<ScaleSignal>();
@@ -143,12 +143,12 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
         // Set points use the same factor and unit as the measurement signal, so a taught or typed
         // point compares directly with the live distance in cm.
         AttachParameter<Ssc1SetPoint1Parameter>()
-            .WithNumberFormat(NumberFormat.Original)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(AnalogOutputScaleFactor)
             .WithUnit(MeasurementUnit);
 
         AttachParameter<Ssc1SetPoint2Parameter>()
-            .WithNumberFormat(NumberFormat.Original)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(AnalogOutputScaleFactor)
             .WithUnit(MeasurementUnit);
 
@@ -172,12 +172,12 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
         AttachParameter<Ssc1ReleaseDelayParameter>();
 
         AttachParameter<Ssc2SetPoint1Parameter>()
-            .WithNumberFormat(NumberFormat.Original)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(AnalogOutputScaleFactor)
             .WithUnit(MeasurementUnit);
 
         AttachParameter<Ssc2SetPoint2Parameter>()
-            .WithNumberFormat(NumberFormat.Original)
+            .WithNumberFormat(NumberFormat.Default)
             .WithFactor(AnalogOutputScaleFactor)
             .WithUnit(MeasurementUnit);
 
@@ -230,7 +230,7 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
                                                     new DeviceState(1, MeasurementModeParameter.States.Background),
                                                     new DeviceState(3, MeasurementModeParameter.States.DynamicObject),
                                                     new DeviceState(7, MeasurementModeParameter.States.Splash));
-        AttachParameter<PerturbationTimeParameter>().WithTitle("Filter time").WithUnit(Unit.ms);
+        AttachParameter<PerturbationTimeParameter>().WithTitle("Filter time").WithUnit(Unit.Millisecond);
         AttachParameter<ProcessValueFilterModeParameter>().WithTitle("Filter mode");
 
         // The min and max analog output parameters read the same device variable. Their 60 and 550
@@ -240,14 +240,14 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
                 .WithFactor(AnalogOutputScaleFactor)
                 .WithMaxLimit(550)
                 .WithMinLimit(60)
-                .WithUnit(Unit.cm)
+                .WithUnit(Unit.Centimeter)
                 .WithTitle("Input");
         AttachParameter<AnalogOutputMaxProcessValueParameter>()
                 .WithVariableId("V_Output_2PointScaler")
                 .WithFactor(AnalogOutputScaleFactor)
                 .WithMaxLimit(550)
                 .WithMinLimit(60)
-                .WithUnit(Unit.cm)
+                .WithUnit(Unit.Centimeter)
                 .WithTitle("Input");
         // Alarm modes use raw 1, 2 and 4. Values in between, such as 3, are not mapped.
         AttachParameter<AnalogOutputAlarmModeParameter>()
@@ -285,7 +285,7 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
         AttachParameter<DeviceStateParameter>();
 
         // Temperature is shown as a whole number.
-        AttachParameter<DeviceTemperatureParameter>().WithNumberFormat(NumberFormat.Int);
+        AttachParameter<DeviceTemperatureParameter>().WithNumberFormat(NumberFormat.Integer);
         AttachParameter<DetailedDeviceStateParameter>();
     }
 

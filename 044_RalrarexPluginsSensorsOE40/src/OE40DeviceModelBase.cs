@@ -71,8 +71,8 @@ namespace Ralrarex.Plugins.Sensors.OE40
         /// one. The same MeasurementFactor is applied to every distance setting so they stay in one
         /// scale with the signal.
         /// </summary>
-        public const NumberFormat DistanceNumberFormat = NumberFormat.N5;
-        public const Unit DistanceUnit = Unit.MM;
+        public const NumberFormat DistanceNumberFormat = NumberFormat.FiveDecimal;
+        public const Unit DistanceUnit = Unit.Millimeter;
         public const double MeasurementFactor = 1000;
         public const string EdgePositionText = "Edge position";
 
@@ -120,13 +120,13 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 GetParameter<IDetectionModeParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new NumericSignalDescription(DetectionModeParameter.States.EdgePosition, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.EdgeNegative, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.Window, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.RadialDisplacement, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.WindowPlus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.WindowMinus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.Frequency, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.MM, NumberFormat.N1, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.EdgePosition, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.EdgeNegative, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.Window, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.RadialDisplacement, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.WindowPlus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.WindowMinus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.Frequency, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
                 });
             // The alarm and quality bits sit in their own process data subindexes, separate from
             // the distance value in subindex 1.
@@ -166,12 +166,12 @@ namespace Ralrarex.Plugins.Sensors.OE40
             // both if it ever changes.
             AttachParameter<Ssc1SetPoint1FloatParameter>()
                 .WithVariableId("V_SSC1_Param")
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
             AttachParameter<Ssc1SetPoint2FloatParameter>()
                 .WithVariableId("V_SSC1_Param")
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
             AttachParameter<Ssc1PolarityParameter>();
@@ -189,18 +189,18 @@ namespace Ralrarex.Plugins.Sensors.OE40
             AttachParameter<Ssc1HysteresisWidthFloatParameter>()
                 .WithVariableId("V_SSC1_Config")
                 .WithSubIndex(3)
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
 
             AttachParameter<Ssc2SetPoint1FloatParameter>()
                 .WithVariableId("V_SSC2_Param")
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
             AttachParameter<Ssc2SetPoint2FloatParameter>()
                 .WithVariableId("V_SSC2_Param")
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
             AttachParameter<Ssc2PolarityParameter>();
@@ -218,7 +218,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 .WithSubIndex(3)
                 .WithMinLimit(0.0)
                 .WithMaxLimit(24.0)
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
 
@@ -234,18 +234,18 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 .WithSubIndex(1);
             AttachParameter<ZeroPositionFloatParameter>()
                 .WithVariableId("V_SSP_ZeroPosition")
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithFactor(MeasurementFactor);
             // The near and far range are shown as left and right limits, matching an edge position
             // measured across the beam. They use the same factor and format as the set points.
             AttachParameter<NearRangeParameter>()
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithFactor(MeasurementFactor)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithTitle("Left limit");
             AttachParameter<FarRangeParameter>()
-                .WithUnit(Unit.MM)
+                .WithUnit(Unit.Millimeter)
                 .WithFactor(MeasurementFactor)
                 .WithNumberFormat(DistanceNumberFormat)
                 .WithTitle("Right limit");
@@ -274,7 +274,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                     new DeviceState(10,DetectionModeParameter.States.Frequency), //0x06
                 });
             AttachParameter<DetectionThresholdParameter>()
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
             // The median and average filter lengths are sub-indexes 8 and 9 of the same device
             // variable V_OperationModes.
             AttachParameter<FilterMedianLengthParameter>()

@@ -48,7 +48,7 @@ namespace Ralrarex.Plugins.Sensors.OF10
         /// <summary>
         /// Public so other OF10 types can share the three-decimal format used for distance values.
         /// </summary>
-        public const NumberFormat DistanceNumberFormat = NumberFormat.Decimals3;
+        public const NumberFormat DistanceNumberFormat = NumberFormat.ThreeDecimal;
 
         // Variable Ids and SubIndex Ids
         public const string MeasurementValueId = "PI_ProcessDataIn_SubIndex1";

@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx
         /// All distance-like values here (potentiometer, set point, teach points) are shown in
         /// millimetres.
         /// </summary>
-        public const Unit MeasurementUnit = Unit.Mm;
+        public const Unit MeasurementUnit = Unit.Millimeter;
 
         #endregion
 

@@ -213,7 +213,7 @@ public abstract class OM60DeviceModelBase : DeviceModelBase
             .WithUnit(Unit.Millimeter)
             .WithFactor(BaseFactor)
             .WithVariableId("V_SSC1_Config")
-            .WithNumberFormat(NumberFormat.HexWith0x)
+            .WithNumberFormat(NumberFormat.HexaDecimal)
             .WithSubIndex(3);
 
         AttachParameter<Ssc2SwitchModeParameter>().WithOverwritingStates(new[]
@@ -246,7 +246,7 @@ public abstract class OM60DeviceModelBase : DeviceModelBase
             .WithUnit(Unit.Millimeter)
             .WithFactor(BaseFactor)
             .WithVariableId("V_SSC2_Config")
-            .WithNumberFormat(NumberFormat.HexWith0x)
+            .WithNumberFormat(NumberFormat.HexaDecimal)
             .WithSubIndex(3);
 
         // Teach channel codes start at 1, and code 0 has no state here.
@@ -393,7 +393,7 @@ public abstract class OM60DeviceModelBase : DeviceModelBase
             .WithVariableId("V_Temperature");
 
         AttachParameter<TemperatureOperationTimeMaxParameter>()
-            .WithUnit(Unit.DegreeCelsius);
+            .WithUnit(Unit.Celsius);
     }
 
     protected override void AttachValidators()

@@ -62,7 +62,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx
         /// Every distance setting shares this format and unit, so a change here applies to ranges,
         /// set points, output points and hysteresis together.
         /// </summary>
-        private const NumberFormat DistanceNumberFormat = NumberFormat.IEEE754Float;
+        private const NumberFormat DistanceNumberFormat = NumberFormat.Default;
         private const Unit DistanceUnit = Unit.Millimeter;
 
         /// <summary>

@@ -70,7 +70,7 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
         // Carries the same unit and factor as the set points, so a displayed distance can be
         // compared directly with a switching point.
         AttachSignal<MeasurementValueSignal>()
-            .WithUnit(Unit.Mm)
+            .WithUnit(Unit.Millimeter)
             .WithFactor(DistanceFactor);
 
         AttachSignal<ScaleSignal>()
@@ -156,7 +156,7 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
             .WithOverwritingStates(new List<DeviceState>
             {
                 new(1010, Unit.M),
-                new(1997, Unit.Scaled)
+                new(1997, Unit.None)
             });
 
         AttachParameter<MdcScaleExponentParameter>();
@@ -182,11 +182,11 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
     private void DefineSsc1Configuration()
     {
         AttachParameter<Ssc1SetPoint1Parameter>()
-            .WithUnit(Unit.Mm)
+            .WithUnit(Unit.Millimeter)
             .WithFactor(DistanceFactor);
 
         AttachParameter<Ssc1SetPoint2Parameter>()
-            .WithUnit(Unit.Mm)
+            .WithUnit(Unit.Millimeter)
             .WithFactor(DistanceFactor);
 
         // The device codes 0 and 1 map to the two output logics. The title is the text shown for
@@ -230,11 +230,11 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
     private void DefineSsc2Configuration()
     {
         AttachParameter<Ssc2SetPoint1Parameter>()
-            .WithUnit(Unit.Mm)
+            .WithUnit(Unit.Millimeter)
             .WithFactor(DistanceFactor);
 
         AttachParameter<Ssc2SetPoint2Parameter>()
-            .WithUnit(Unit.Mm)
+            .WithUnit(Unit.Millimeter)
             .WithFactor(DistanceFactor);
 
         AttachParameter<Ssc2PolarityParameter>()

@@ -158,7 +158,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                         "PI_ProcessDataInDistance_SubIndex1",
                         1.0,
                         Unit.Millimeter,
-                        NumberFormat.Precision1,
+                        NumberFormat.OneDecimal,
                         value =>
                             value > GetParameter<ISsc1SetPoint1Parameter>().Limiter.Max
                                 ? double.NaN
@@ -167,26 +167,26 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                         TitleSource.State,
                         "PI_ProcessDataInQuality_SubIndex1",
                         1.0,
-                        Unit.Percent,
-                        NumberFormat.Precision1),
+                        Unit.Percentage,
+                        NumberFormat.OneDecimal),
                     new NumericSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
                         TitleSource.State,
                         "PI_ProcessDataInCounterSSC1_SubIndex1",
                         1.0,
-                        Unit.Point,
-                        NumberFormat.Precision1),
+                        Unit.None,
+                        NumberFormat.OneDecimal),
                     new NumericSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
                         TitleSource.State,
                         "PI_ProcessDataInCounterSSC2_SubIndex1",
                         1.0,
-                        Unit.Point,
-                        NumberFormat.Precision1),
+                        Unit.None,
+                        NumberFormat.OneDecimal),
                     new NumericSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
                         TitleSource.State,
                         "PI_ProcessDataInCounterSSC4_SubIndex1",
                         1.0,
-                        Unit.Point,
-                        NumberFormat.Precision1)
+                        Unit.None,
+                        NumberFormat.OneDecimal)
                 });
             AttachSignal<Ssc1StateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
@@ -466,8 +466,8 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachParameter<MdcUnitCodeParameter>().WithOverwritingStates(new List<DeviceState>
             {
                 new DeviceState(1010, Unit.Meter),
-                new DeviceState(1342, Unit.Percent),
-                new DeviceState(1997, Unit.Point)
+                new DeviceState(1342, Unit.Percentage),
+                new DeviceState(1997, Unit.None)
             });
             AttachParameter<MdcScaleExponentParameter>();
         }
@@ -596,12 +596,12 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachParameter<QualityValueLongParameter>()
                 .WithMinLimit(0)
                 .WithMaxLimit(3000.0)
-                .WithUnit(Unit.Percent)
+                .WithUnit(Unit.Percentage)
                 .WithUpdateIntervalMs(1000);
             AttachParameter<QualityBitThresholdLongParameter>()
                 .WithMinLimit(0)
                 .WithMaxLimit(3000.0)
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
         }
 
         private void DefineSsc1Configuration()

@@ -28,8 +28,8 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
 		public const long QualityValueMinRange = 0;
 		public const long QualityValueMaxRange = 3000;
 		public const string DistanceText = "Distance";
-		public const Unit DistanceUnit = Unit.Millimetre;
-		public const Unit QualityUnit = Unit.ReflexibilityPercentage;
+		public const Unit DistanceUnit = Unit.Millimeter;
+		public const Unit QualityUnit = Unit.Percentage;
 
 		/// <summary>
 		/// Constructor with DI.

@@ -33,8 +33,8 @@ public abstract class PADxxDeviceModelBase : DeviceModelBase, IPADxxDeviceModel
     /// <summary>
     /// Public so that views and other code can format values the same way the device model does.
     /// </summary>
-    public const NumberFormat MeasurementValueNumberFormat = NumberFormat.MI5346_21;
-    public const NumberFormat AccumulatedValueNumberFormat = NumberFormat.MI0958_21;
+    public const NumberFormat MeasurementValueNumberFormat = NumberFormat.OneDecimal;
+    public const NumberFormat AccumulatedValueNumberFormat = NumberFormat.Default;
 
     public const double MeasurementValueMinRange = 0;
     public const double MeasurementValueMaxRange = 100;

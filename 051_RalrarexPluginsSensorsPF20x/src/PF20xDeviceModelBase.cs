@@ -48,12 +48,12 @@ namespace Ralrarex.Plugins.Sensors.PF20x
         public const string Output2AnalogStopCurrentTitle = "Stop value (20 mA)";
         public const string Output2AnalogStopVoltageTitle = "Stop value (10 V)";
 
-        public const Unit FlowSpeedUnit = Unit.MetersPerSecond;
+        public const Unit FlowSpeedUnit = Unit.MeterPerSecond;
 
-        public const Unit AnalogOutputCurrentUnit = Unit.MilliAmperes;
-        public const Unit AnalogOutputVoltageUnit = Unit.Volts;
+        public const Unit AnalogOutputCurrentUnit = Unit.Milliampere;
+        public const Unit AnalogOutputVoltageUnit = Unit.Volt;
 
-        public const Unit FlowVolumeUnit = Unit.MetersPerHour3600;
+        public const Unit FlowVolumeUnit = Unit.CubicMetersPerHour;
 
         // Constants
         public const double HundredthScaleFactor = 0.01;
@@ -99,8 +99,8 @@ namespace Ralrarex.Plugins.Sensors.PF20x
         #region Base Methods
 
         /// <summary>
-        /// Every signal lists one description per temperature unit, keyed by Unit.DegreeCelsius and
-        /// Unit.DegreeFahrenheit. Both entries of a signal must use the same subindex, or switching
+        /// Every signal lists one description per temperature unit, keyed by Unit.Celsius and
+        /// Unit.Fahrenheit. Both entries of a signal must use the same subindex, or switching
         /// units reads a different value. Flow speed and flow volume both read subindex 4. Speed is
         /// scaled by 0.01, so raw 250 shows as 2.5. Volume keeps factor 1.0 and takes its factor
         /// from CalculatedFlowVolumeFactorParameter. Temperature uses subindex 5. On the Celsius
@@ -115,8 +115,8 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     this.GetParameter<ITemperatureUnitParameter>(),
                     new List<StateSignalDescription>
                     {
-                        new(Unit.DegreeCelsius, "Output 1 state", $"{CelsiusPdiSignalBaseId}1"),
-                        new(Unit.DegreeFahrenheit, "Output 1 state", $"{FahrenheitPdiSignalBaseId}1"),
+                        new(Unit.Celsius, "Output 1 state", $"{CelsiusPdiSignalBaseId}1"),
+                        new(Unit.Fahrenheit, "Output 1 state", $"{FahrenheitPdiSignalBaseId}1"),
                     });
 
             // Output 2
@@ -125,8 +125,8 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     this.GetParameter<ITemperatureUnitParameter>(),
                     new List<StateSignalDescription>
                     {
-                        new(Unit.DegreeCelsius, "Output 2 state", $"{CelsiusPdiSignalBaseId}2"),
-                        new(Unit.DegreeFahrenheit, "Output 2 state", $"{FahrenheitPdiSignalBaseId}2"),
+                        new(Unit.Celsius, "Output 2 state", $"{CelsiusPdiSignalBaseId}2"),
+                        new(Unit.Fahrenheit, "Output 2 state", $"{FahrenheitPdiSignalBaseId}2"),
                     });
 
             // Flow unstable bit
@@ -135,8 +135,8 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     this.GetParameter<ITemperatureUnitParameter>(),
                     new List<StateSignalDescription>
                     {
-                        new(Unit.DegreeCelsius, "Flow unstable bit", $"{CelsiusPdiSignalBaseId}3"),
-                        new(Unit.DegreeFahrenheit, "Flow unstable bit", $"{FahrenheitPdiSignalBaseId}3"),
+                        new(Unit.Celsius, "Flow unstable bit", $"{CelsiusPdiSignalBaseId}3"),
+                        new(Unit.Fahrenheit, "Flow unstable bit", $"{FahrenheitPdiSignalBaseId}3"),
                     });
 
             // Flow speed
@@ -146,12 +146,12 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeCelsius,
+                            requiredStateFlag: Unit.Celsius,
                             name: "Flow speed",
                             signalId: $"{CelsiusPdiSignalBaseId}4",
                             factor: HundredthScaleFactor),
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            requiredStateFlag: Unit.Fahrenheit,
                             name: "Flow speed",
                             signalId: $"{FahrenheitPdiSignalBaseId}4",
                             factor: HundredthScaleFactor),
@@ -165,12 +165,12 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeCelsius,
+                            requiredStateFlag: Unit.Celsius,
                             name: "Flow volume",
                             signalId: $"{CelsiusPdiSignalBaseId}4",
                             factor: 1.0),
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            requiredStateFlag: Unit.Fahrenheit,
                             name: "Flow volume",
                             signalId: $"{FahrenheitPdiSignalBaseId}4",
                             factor: 1.0),
@@ -183,12 +183,12 @@ namespace Ralrarex.Plugins.Sensors.PF20x
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeCelsius,
+                            requiredStateFlag: Unit.Celsius,
                             name: "Temperature",
                             signalId: $"{CelsiusPdiSignalBaseId}5",
                             factor: 0.1f),
                         new NumericSignalDescription(
-                            requiredStateFlag: Unit.DegreeFahrenheit,
+                            requiredStateFlag: Unit.Fahrenheit,
                             name: "Temperature",
                             signalId: $"{FahrenheitPdiSignalBaseId}5",
                             factor: 0.18f,

@@ -47,7 +47,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
     /// </summary>
     public abstract class PLPxxDeviceModelBase : DeviceModelBase
     {
-        private const Unit PercentUnit = Unit.Percent;
+        private const Unit PercentUnit = Unit.Percentage;
         private const Unit MillimeterUnit = Unit.Millimeter;
         private const Unit CentimeterUnit = Unit.Centimeter;
         private const Unit MeterUnit = Unit.Meter;
@@ -114,7 +114,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
 
             switch (unit)
             {
-                case Unit.Percent:
+                case Unit.Percentage:
                     return Tuple.Create(measurementZeroPoint, 100d);
                 case Unit.Millimeter:
                     return Tuple.Create(measurementZeroPoint, rodLength);
@@ -328,7 +328,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
         private FloatParameter AddFloatParameter(
             string variableId,
             int subIndex,
-            NumberFormat numberFormat = NumberFormat.Float32,
+            NumberFormat numberFormat = NumberFormat.Default,
             Unit unit = Unit.None,
             double factor = 1,
             string? title = null)
@@ -362,7 +362,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     PercentSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,
@@ -374,7 +374,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     MillimeterSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,
@@ -386,7 +386,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     CentimeterSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,
@@ -398,7 +398,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     MeterSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,
@@ -410,7 +410,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     InchSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,
@@ -422,7 +422,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx
                     FootSignalId + subIndex,
                     factor,
                     Unit.None,
-                    NumberFormat.Int32,
+                    NumberFormat.Integer,
                     null,
                     100,
                     0,

@@ -47,19 +47,19 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                 .WithMaxLimit(50000)
                 .WithMinLimit(0)
                 .WithUnitProvidingParameter<PressureRangeParameter>()
-                .WithNumberFormat(NumberFormat.Unsigned32);
+                .WithNumberFormat(NumberFormat.Integer);
 
             AttachParameter<PressureUpperLimitParameter>()
                 .WithMaxLimit(50000)
                 .WithMinLimit(0)
                 .WithUnitProvidingParameter<PressureRangeParameter>()
-                .WithNumberFormat(NumberFormat.Unsigned32);
+                .WithNumberFormat(NumberFormat.Integer);
 
             AttachParameter<ZeroPressureLevelParameter>()
                 .WithMaxLimit(50000)
                 .WithMinLimit(0)
                 .WithUnitProvidingParameter<PressureRangeParameter>()
-                .WithNumberFormat(NumberFormat.Unsigned32);
+                .WithNumberFormat(NumberFormat.Integer);
 
             // Only a unit is set for the output limits, and it follows the output type rather than
             // the pressure range.
@@ -73,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                 .WithMaxLimit(50000)
                 .WithMinLimit(0)
                 .WithUnitProvidingParameter<FlexOutputTypeParameter>()
-                .WithNumberFormat(NumberFormat.Signed16);
+                .WithNumberFormat(NumberFormat.Integer);
 
             // These three take no builder options and keep their own defaults.
             AttachParameter<LatchingParameter>();

@@ -50,13 +50,13 @@ namespace Ralrarex.Plugins.Sensors.PP20x
             // Both set points are bound to the single variable id V_SSC2_Param. With factor 0.1 a
             // stored 253 is shown as 25.3, and negative values are allowed by Signed32.
             AttachParameter<Ssc2SetPoint1Parameter>()
-                .WithNumberFormat(NumberFormat.Signed32)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.1d)
                 .WithVariableId("V_SSC2_Param")
                 .WithUnitProvidingParameter<ProcessValueTemperatureDescriptorParameter>();
 
             AttachParameter<Ssc2SetPoint2Parameter>()
-                .WithNumberFormat(NumberFormat.Signed32)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.1d)
                 .WithVariableId("V_SSC2_Param")
                 .WithUnitProvidingParameter<ProcessValueTemperatureDescriptorParameter>();
@@ -69,7 +69,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
             // text.
             AttachParameter<Ssc2AnalogOutputParameter>()
                 .WithTitle("Level on state signal")
-                .WithUnit(Unit.BlankString);
+                .WithUnit(Unit.None);
 
             // Unlike the temperature offset, these limits are the raw signed 32-bit range with no
             // 0.1 scaling. The unit and factor come from the pressure descriptor, and the value is
@@ -98,61 +98,61 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                     {
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePa0,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePa0_SubIndex5",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP1,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP1_SubIndex5",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP2,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP2_SubIndex5",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP3,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP3_SubIndex5",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP4,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP4_SubIndex5",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessTemperature,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInProcessTemperatureCM1_SubIndex5",
                             1.0d,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
@@ -168,61 +168,61 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                     {
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePa0,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePa0_SubIndex6",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP1,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP1_SubIndex6",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP2,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP2_SubIndex6",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP3,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP3_SubIndex6",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessPressurePaP4,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInPressurePaP4_SubIndex6",
                             1,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),
                         new NumericSignalDescription(
                             DisplayControlValueParameter.States.PdInProcessTemperature,
-                            TitleSource.Parameter,
+                            TitleSource.StateFlag,
                             "P_PdInProcessTemperatureCM1_SubIndex6",
                             1.0d,
                             Unit.Bar,
-                            NumberFormat.Unsigned16,
+                            NumberFormat.Integer,
                             null,
                             100,
                             0),

@@ -55,9 +55,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 2), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 2), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 2), 1, Unit.None, NumberFormat.Integer)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 2), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 2), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 2), 1, Unit.None, NumberFormat.Integer)
                 });
         
         AttachSignal<ConfigurationValidStateSignal>()
@@ -65,21 +65,21 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 3), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 3), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 3), 1, Unit.None, NumberFormat.Integer)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 3), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 3), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 3), 1, Unit.None, NumberFormat.Integer)
                 });
         
-        // The measurement title comes from TitleSource.Display, unlike the other signals, which
-        // use TitleSource.Signal.
+        // The measurement title comes from TitleSource.StateFlag, unlike the other signals, which
+        // use TitleSource.Descriptor.
         AttachSignal<MeasurementValueSignal>()
             .WithMultipleSources(
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 5), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 5), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Display, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 5), 1, Unit.None, NumberFormat.Integer)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.StateFlag, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 5), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.StateFlag, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 5), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.StateFlag, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 5), 1, Unit.None, NumberFormat.Integer)
                 });
         
         AttachSignal<OutputCurrentSignal>()
@@ -87,9 +87,9 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
                 GetParameter<IDisplayControlValueParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 6), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 6), 1, Unit.None, NumberFormat.Integer),
-                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Signal, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 6), 1, Unit.None, NumberFormat.Integer)
+                    new(DisplayControlValueParameter.States.TemperatureCelsius, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureCelsius, 6), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureFahrenheit, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureFahrenheit, 6), 1, Unit.None, NumberFormat.Integer),
+                    new(DisplayControlValueParameter.States.TemperatureKelvin, TitleSource.Descriptor, BuildSignalId(DisplayControlValueParameter.States.TemperatureKelvin, 6), 1, Unit.None, NumberFormat.Integer)
                 });
 
         // The signals above are attached before the ones the base class adds.

@@ -208,7 +208,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     {
         return new List<StateSignalDescription>
         {
-            new(Unit.bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
+            new(Unit.Bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
             new(Unit.psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
         };
     }
@@ -221,7 +221,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     {
         return new List<NumericSignalDescription>
         {
-            new(Unit.bar, "Bar", BuildSignalId(Unit.bar, subIndex), 1, Unit.bar),
+            new(Unit.Bar, "Bar", BuildSignalId(Unit.Bar, subIndex), 1, Unit.Bar),
             new(Unit.psi, "Psi", BuildSignalId(Unit.psi, subIndex), 1, Unit.psi),
         };
     }
@@ -239,7 +239,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             {
                 switch (unitState)
                 {
-                    case Unit.bar:
+                    case Unit.Bar:
                         return $"PI_ProcessDataIn_Bar_SubIndex{subIndex}";
                     case Unit.psi:
                         return $"PI_ProcessDataIn_Psi_SubIndex{subIndex}";

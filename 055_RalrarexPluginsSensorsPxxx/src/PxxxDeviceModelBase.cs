@@ -86,8 +86,8 @@ public abstract class PxxxDeviceModelBase : DeviceModelBase
         AttachParameter<ResponseDelayParameter>()
             .WithVariableId("V_SSC_ResponseDelay")
             .WithSubIndex(32)
-            .WithNumberFormat(NumberFormat.F3)
-            .WithUnit(Unit.S)
+            .WithNumberFormat(NumberFormat.ThreeDecimal)
+            .WithUnit(Unit.Second)
             .WithFactor(0.001)
             .WithTitle("Input damping");
 

@@ -215,7 +215,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 			.WithTitle(_farRangeTitle);
 
 		AttachParameter<Ssc1HysteresisWidthParameter>()
-			.WithUnit(Unit.Percent);
+			.WithUnit(Unit.Percentage);
 
 		// Only device values 0 and 2 are offered for this channel, and SortStates orders them.
 		// Value 1 is offered only on Ssc4.
@@ -254,7 +254,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 
 		AttachParameter<Ssc2HysteresisWidthParameter>()
 			.WithSubIndex(11)
-			.WithUnit(Unit.Percent);
+			.WithUnit(Unit.Percentage);
 
 		AttachParameter<Ssc2SwitchModeParameter>()
 			.WithState(new DeviceState(0, Ssc1SwitchModeParameter.States.PulsedWidth))
@@ -305,7 +305,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 		AttachParameter<MdcUnitCodeParameter>()
 			.WithOverwritingStates(new List<DeviceState>
 			{
-				new(1010, Unit.Time),
+				new(1010, Unit.None),
 				new(1013, Unit.Meter),
 				new(1014, Unit.Millimeter),
 				new(1061, Unit.MeterPerSecond),

@@ -37,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.ULxx
             // parameters; associating it with DocViewModelBase ties it to every document type, not
             // only this device.
             builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
-                .WithParameter("sscType", SscType.AlwaysVisible)
+                .WithParameter("sscType", SscType.Ssc1)
                 .WithParameter("associatedDocTypes", new[] { typeof(DocViewModelBase) })
                 .WithParameter("sscHelpIdSet", SscHelpIdSet)
                 .WithParameter("hintTextCollections",

@@ -53,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
             base.AttachParameters();
 
             AttachParameter<Bdc1SetPoint1Parameter>()
-                .WithUnit(Unit.Cm);
+                .WithUnit(Unit.Centimeter);
 
             // Limits span the full unsigned 16-bit range; values refresh every
             // OneSecondUpdateIntervalInMs.

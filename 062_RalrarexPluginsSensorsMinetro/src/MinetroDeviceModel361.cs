@@ -63,7 +63,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 
 			// Only the unit is set here, so set point 1 is shown in millimetres.
 			AttachParameter<Bdc1SetPoint1Parameter>()
-				.WithUnit(Unit.MilliMeter);
+				.WithUnit(Unit.Millimeter);
 
 			// The limits span the whole ushort range, 0 to 65535, independent of
 			// RelativeSignalStrengthMaxValue.

@@ -51,11 +51,11 @@ namespace Ralrarex.Plugins.Sensors.Minetro
             // Here set point 1 is the off point and set point 2 the on point. Model 506 uses the
             // opposite assignment, so these titles do not carry over between the two.
             AttachParameter<Bdc1SetPoint1Parameter>()
-                .WithUnit(Common.Utils.Unit.S)
+                .WithUnit(Common.Utils.Unit.Second)
                 .WithTitle("Switch point off");
 
             AttachParameter<Bdc1SetPoint2Parameter>()
-                .WithUnit(Common.Utils.Unit.S)
+                .WithUnit(Common.Utils.Unit.Second)
                 .WithTitle("Switch point on");
 
             // This uses sub-index 1 of V_qTeachMode. Device value 0 shows as TeachInput "XPert"

@@ -49,11 +49,11 @@ namespace Ralrarex.Plugins.Sensors.Minetro
             // Here set point 1 is the on point and set point 2 the off point, which is the reverse
             // of model 504.
             AttachParameter<Bdc1SetPoint1Parameter>()
-                .WithUnit(Common.Utils.Unit.S)
+                .WithUnit(Common.Utils.Unit.Second)
                 .WithTitle("Switch point on");
 
             AttachParameter<Bdc1SetPoint2Parameter>()
-                .WithUnit(Common.Utils.Unit.S)
+                .WithUnit(Common.Utils.Unit.Second)
                 .WithTitle("Switch point off");
 
             // Device value 0 maps to TeachInput "XPert" and 1 to TeachKey "XPress" on sub-index 1.

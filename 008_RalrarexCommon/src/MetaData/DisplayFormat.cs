@@ -20,11 +20,6 @@ namespace Ralrarex.Common.MetaData
         /// </summary>
         Text,
         BooleanNumber,
-        Dec = Number,
-        Decimal = Number,
-        Hexadecimal = Hex,
-        HeXadecimal = Hex,
-        Binary = Bin
     }
 
     /// <summary>

@@ -91,7 +91,7 @@ public class FlexDeviceManager : IFlexDeviceManager
             var disconnectTask = flexMaster.DisconnectFlexDevice();
             _notificationService.Notify(disconnectTask,
                 new TaskOptions("Disconnecting device...", sensor.Name ?? "", pr),
-                new DisplayOptions(false, DisplayDuration.Long));
+                new DisplayOptions(false, DisplayDuration.For30Seconds));
 
             await disconnectTask;
             // The entry is removed only after the disconnect succeeds; on failure the sensor stays
@@ -130,7 +130,7 @@ public class FlexDeviceManager : IFlexDeviceManager
         var connectTask = flexMaster.ConnectFlexDevice(deviceDescription);
         _notificationService.Notify(connectTask,
             new TaskOptions("Connecting device...", "This may take up to 10 seconds.", pr),
-            new DisplayOptions(false, DisplayDuration.Long));
+            new DisplayOptions(false, DisplayDuration.For30Seconds));
         var sensor = await connectTask;
 
         // TryAdd keeps an existing mapping for the same sensor instead of throwing.
@@ -152,14 +152,14 @@ public class FlexDeviceManager : IFlexDeviceManager
             _notificationService.NotifySuccess(
                 "Device disconnected",
                 $"Device {e.FlexSensor.Name} with id {e.FlexSensor.Id} was successfully disconnected.",
-                new DisplayOptions(DisplayDuration.Medium));
+                new DisplayOptions(DisplayDuration.For10Seconds));
         }
         else
         {
             _notificationService.NotifyWarning(
                 "Device removed",
                 $"Device {e.FlexSensor.Name} with id {e.FlexSensor.Id} was removed because it did not respond.",
-                new DisplayOptions(DisplayDuration.Medium));
+                new DisplayOptions(DisplayDuration.For10Seconds));
         }
 
         // The notice is shown even for a sensor that is not mapped; only the cleanup is skipped.

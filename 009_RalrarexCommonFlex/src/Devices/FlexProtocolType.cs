@@ -32,8 +32,5 @@ namespace Ralrarex.Common.Flex.Devices
         Dfi,
         Dsci,
         Generic,
-        Canopen = CanOpen,
-        MODBUS = ModBus,
-        Modbus = ModBus,
     }
 }

@@ -575,9 +575,9 @@ public abstract class JsonMasterApiBase : IIoLinkMasterApi, ISupportJsonPortApi,
     {
         return mode switch
         {
-            0 => EventMode.Single,
-            1 => EventMode.Appeared,
-            2 => EventMode.Disappeared,
+            0 => EventMode.SingleShot,
+            1 => EventMode.Appears,
+            2 => EventMode.Disappears,
             _ => throw new ArgumentException(nameof(mode)),
         };
     }

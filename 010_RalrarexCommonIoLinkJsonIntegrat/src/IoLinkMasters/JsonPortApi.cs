@@ -110,12 +110,12 @@ public class JsonPortApi : PortApiBase, ISupportEvents, ICanConfigurePortMode, I
     {
         return portMode switch
         {
-            PortMode.Disabled => Mode.Disabled,
-            PortMode.DigitalIn => Mode.DigitalInput,
-            PortMode.DigitalOut => Mode.DigitalOutput,
+            PortMode.Disabled => Mode.Deactivated,
+            PortMode.DigitalIn => Mode.SioInput,
+            PortMode.DigitalOut => Mode.SioOutput,
             PortMode.IoLink => Mode.IoLink,
             PortMode.IoLinkManual => Mode.IoLinkManual,
-            _ => Mode.Disabled
+            _ => Mode.Deactivated
         };
     }
 
@@ -261,13 +261,13 @@ public class JsonPortApi : PortApiBase, ISupportEvents, ICanConfigurePortMode, I
         {
             // Modes not listed leave Mode unchanged.
             case PortMode.Disabled:
-                Mode = Mode.Disabled;
+                Mode = Mode.Deactivated;
                 break;
             case PortMode.DigitalIn:
-                Mode = Mode.DigitalInput;
+                Mode = Mode.SioInput;
                 break;
             case PortMode.DigitalOut:
-                Mode = Mode.DigitalOutput;
+                Mode = Mode.SioOutput;
                 break;
             case PortMode.IoLink:
                 Mode = Mode.IoLink;
@@ -287,16 +287,16 @@ public class JsonPortApi : PortApiBase, ISupportEvents, ICanConfigurePortMode, I
         switch (portModeConfiguration)
         {
             case PortModeConfiguration.Deactivated:
-                Mode = Mode.Disabled;
+                Mode = Mode.Deactivated;
                 break;
             case PortModeConfiguration.IoLinkManual:
                 Mode = Mode.IoLinkManual;
                 break;
             case PortModeConfiguration.IoLinkDigitalInput:
-                Mode = Mode.DigitalInput;
+                Mode = Mode.SioInput;
                 break;
             case PortModeConfiguration.IoLinkDigitalOutput:
-                Mode = Mode.DigitalOutput;
+                Mode = Mode.SioOutput;
                 break;
             case PortModeConfiguration.IoLinkAutostart:
                 Mode = Mode.IoLink;

@@ -86,11 +86,11 @@ public class DataItemFactory : IDataItemFactory
 
             if (spnDescription.FormatString.StartsWith("%d"))
             {
-                metaDataList.Add(new DisplayFormatsMetaData(new DisplayFormat(DisplayFormatType.Decimal)));
+                metaDataList.Add(new DisplayFormatsMetaData(new DisplayFormat(DisplayFormatType.Number)));
             }
             else if (spnDescription.FormatString.StartsWith("0x"))
             {
-                metaDataList.Add(new DisplayFormatsMetaData(new DisplayFormat(DisplayFormatType.Hexadecimal)));
+                metaDataList.Add(new DisplayFormatsMetaData(new DisplayFormat(DisplayFormatType.Hex)));
             }
 
             // A unit entry is added whenever a format string exists, even when no unit matched and

@@ -9,8 +9,4 @@ public enum DataReceiveState
     Unknown,
     DataCanBeReceived,
     WrongDestinationAddress,
-    /// <summary>
-    /// The name the device models read the same state under.
-    /// </summary>
-    WrongDestinationAddressDetected = WrongDestinationAddress
 }

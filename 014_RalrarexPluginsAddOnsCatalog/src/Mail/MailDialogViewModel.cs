@@ -91,11 +91,11 @@ public class MailDialogViewModel : PropertyChangedBase, IMailDialog, IDialogCont
         
         if (success)
         {
-            _notificationService.NotifySuccess("Contact Sales", "Your request has been submitted.", new DisplayOptions(DisplayDuration.Long), null);
+            _notificationService.NotifySuccess("Contact Sales", "Your request has been submitted.", new DisplayOptions(DisplayDuration.For30Seconds), null);
         }
         else
         {
-            _notificationService.NotifyError("Contact Sales", "Error while submitting your request.", new DisplayOptions(DisplayDuration.Long), null);
+            _notificationService.NotifyError("Contact Sales", "Error while submitting your request.", new DisplayOptions(DisplayDuration.For30Seconds), null);
         }
     }
 }

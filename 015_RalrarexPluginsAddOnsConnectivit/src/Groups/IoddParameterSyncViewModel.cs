@@ -247,6 +247,6 @@ public class IoddParameterSyncViewModel : IoddSyncViewModelBase
         _notificationService.Notify(
             task,
             taskOptions,
-            new(duration: DisplayDuration.Long));
+            new(duration: DisplayDuration.For30Seconds));
     }
 }

@@ -223,7 +223,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
                 null,
                 NotificationType.Error);
 
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
         }
     }
 }

@@ -161,7 +161,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
 
         private Task<bool?> ShowMessageDialog(string header, string message)
         {
-            var selectDeviceVm = new DialogViewModel(header, message, DialogSize.Small, DefaultButtons.YesNo);
+            var selectDeviceVm = new DialogViewModel(header, message, DialogSize.Small, DefaultButtons.YesAndNo);
             return WindowManager.ShowSelfClosingDialogAsync(this, selectDeviceVm);
         }
     }

@@ -44,7 +44,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
         {
             var selectionVm = new NewDashboardSelectionViewModel("Please choose a template for the new dashboard:", CurrentRepository?.DashboardTemplates);
             var dialogVm = new DialogViewModel("Add new dashboard", selectionVm,
-                                               DialogSize.Medium, DefaultButtons.OKCancel);
+                                               DialogSize.Medium, DefaultButtons.OkAndCancel);
             await WindowManager.ShowSelfClosingDialogAsync(this, dialogVm);
             if (dialogVm.Result != true)
             {

@@ -143,7 +143,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicator
                               + "\" referenced in Dashboard configuration. Using \"" 
                               + IndicatorTypes.GetIndicatorName(defaultFactory) 
                               + "\" instead.";
-                _coreServices.NotificationService.NotifyWarning("Unknown indicator type", message, new DisplayOptions(DisplayDuration.Long));
+                _coreServices.NotificationService.NotifyWarning("Unknown indicator type", message, new DisplayOptions(DisplayDuration.For30Seconds));
                 return defaultFactory;
             }
 

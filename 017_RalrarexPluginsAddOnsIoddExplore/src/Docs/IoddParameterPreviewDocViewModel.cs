@@ -170,7 +170,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
             {
                 if (showNotification)
                 {
-                    this._notificationService.NotifySuccess("Opening parameter set", $"Opened file {fileName}.", new DisplayOptions(DisplayDuration.Long), null);
+                    this._notificationService.NotifySuccess("Opening parameter set", $"Opened file {fileName}.", new DisplayOptions(DisplayDuration.For30Seconds), null);
                 }
 
                 return;
@@ -183,7 +183,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
                 importErrorVariables = importErrorVariables + errorId + "\n";
             }
 
-            this._notificationService.NotifyWarning("Error during parameter import", importErrorVariables, new DisplayOptions(DisplayDuration.Long), null);
+            this._notificationService.NotifyWarning("Error during parameter import", importErrorVariables, new DisplayOptions(DisplayDuration.For30Seconds), null);
         }
 
         /// <summary>

@@ -348,7 +348,7 @@ public sealed class ImportIoddsViewModel : Common.PluginInterfaces.GroupContentV
     private async Task<IEnumerable<ImporterItemViewModel>?> ShowIoddImportDialog(IEnumerable<IoddInfo>? ioddSources)
     {
         var importerVm = new ImporterViewModel(ioddSources, _ioddManager);
-        var dialogVm = new DialogViewModel("Select IODDs to Import", importerVm, DialogSize.Huge, DefaultButtons.OK_Cancel);
+        var dialogVm = new DialogViewModel("Select IODDs to Import", importerVm, DialogSize.XxLarge, DefaultButtons.OkAndCancel);
 
         await _coreServices.WindowManager.ShowDialogAsync(dialogVm);
 

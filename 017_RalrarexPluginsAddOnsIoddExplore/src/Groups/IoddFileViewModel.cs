@@ -147,7 +147,7 @@ public class IoddFileViewModel : GroupContentViewModelBase, IHandle<IoddsLoadedE
                         "Info",
                         message,
                         DialogSize.Medium,
-                        DefaultButtons.Yes_No));
+                        DefaultButtons.YesAndNo));
 
                 if (dialogResult ?? false)
                 {
@@ -157,7 +157,7 @@ public class IoddFileViewModel : GroupContentViewModelBase, IHandle<IoddsLoadedE
         }
         catch (Exception ex)
         {
-            await _windowManager.ShowDialogAsync(new DialogViewModel("Error", "IODD export failed: " + ex.Message, DialogSize.Default, DefaultButtons.OK));
+            await _windowManager.ShowDialogAsync(new DialogViewModel("Error", "IODD export failed: " + ex.Message, DialogSize.Small, DefaultButtons.Ok));
         }
     }
 
@@ -174,8 +174,8 @@ public class IoddFileViewModel : GroupContentViewModelBase, IHandle<IoddsLoadedE
             new DialogViewModel(
                 "Info",
                 "Removing the IODD:\n\n" + physicalFileName,
-                DialogSize.Default,
-                DefaultButtons.Remove_Cancel));
+                DialogSize.Small,
+                DefaultButtons.RemoveAndCancel));
 
         // Only an explicit "false" cancels, so a null dialog result still goes ahead with the
         // removal.

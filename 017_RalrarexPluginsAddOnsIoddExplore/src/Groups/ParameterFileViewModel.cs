@@ -237,21 +237,21 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 _notificationService.NotifyError("Parameter import",
                     "Device specified in import file does not match selected IODD of " +
                     _itemModel.DeviceName + ".",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
             catch (ConfigurationCorruptException exception)
             {
                 _logger.Error(exception, exception.Message);
                 _notificationService.NotifyError("Parameter import",
                     "Could not load config file " + fileSystemDialog.Result + ". Maybe it is corrupt",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
             catch (Exception exception)
             {
                 _logger.Error(exception, exception.Message);
                 _notificationService.NotifyError("Parameter import",
                     $"Opening of file {fileSystemDialog.Result} failed: {exception.Message}.",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
         }
 
@@ -277,14 +277,14 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
 
                 _notificationService.NotifyInfo("Parameter set changes saved",
                     "Changes to \"" + SelectedFile.FileName + "\" have been saved.",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
             catch (Exception exception)
             {
                 var error = "Settings could not be saved to file: " + exception.Message;
                 _logger.Error(error + " Exception: " + exception.Message);
                 _notificationService.NotifyError(error, "Saving changes failed",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
         }
 
@@ -326,7 +326,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 );
                 taskOptions.AddFaultedInfo("Error saving new parameter set.");
 
-                _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Short));
+                _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For5Seconds));
                 await task;
             }
             catch (Exception exception)
@@ -346,7 +346,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
             if (!File.Exists(filePath))
             {
                 _notificationService.NotifyError("Parameter import", "No file found.",
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
                 return;
             }
 
@@ -375,7 +375,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 var errorMessage = "Could not load config file " + filePath + ". Maybe it is corrupt";
                 _logger.Error(exception, errorMessage);
                 _notificationService.NotifyError("Opening parameter set", errorMessage,
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
             catch (Exception exception)
             {
@@ -383,7 +383,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 _logger.Error(exception, errorMessage);
                 _notificationService.NotifyError("Opening parameter set",
                     "Failed to open parameter set.\nCouldn't open: " + Path.GetFileName(filePath),
-                    new DisplayOptions(DisplayDuration.Short));
+                    new DisplayOptions(DisplayDuration.For5Seconds));
             }
 
             UnsavedChanges = false;

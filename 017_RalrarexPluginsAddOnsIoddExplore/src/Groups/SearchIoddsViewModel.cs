@@ -186,7 +186,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
 
                     Task<IoddSearchResult> searchTask = _client.SearchIodds(vendorId, deviceId, VendorName, DeviceName);
 
-                    _notificationService.Notify(searchTask, new TaskOptions("Searching IODDs", "Searching for IODDs online", null), new DisplayOptions(false, DisplayDuration.Long));
+                    _notificationService.Notify(searchTask, new TaskOptions("Searching IODDs", "Searching for IODDs online", null), new DisplayOptions(false, DisplayDuration.For30Seconds));
 
                     IoddSearchResult? searchResult = await searchTask;
 
@@ -456,7 +456,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 .ToList();
 
             var searchResultsVm = new SearchResultsViewModel(searchResultViewModels, searchResultViewModels.Count);
-            var dialogVm = new DialogViewModel("Select IODDs to Import", searchResultsVm, DialogSize.Medium, DefaultButtons.OKCancel);
+            var dialogVm = new DialogViewModel("Select IODDs to Import", searchResultsVm, DialogSize.Medium, DefaultButtons.OkAndCancel);
 
             await _windowManager.ShowDialogAsync(dialogVm);
 

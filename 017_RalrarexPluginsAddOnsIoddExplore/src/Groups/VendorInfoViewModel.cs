@@ -130,7 +130,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Groups
                 new DialogViewModel(
                     "Info",
                     $"All {IoddCount} IODDs of:\n\n{VendorName} ({VendorId})\n\nwill be removed",
-                    defaultButtons: DefaultButtons.YesNo));
+                    defaultButtons: DefaultButtons.YesAndNo));
 
             // Only an explicit No cancels. A null dialog result still proceeds with the removal.
             if (confirm == false)

@@ -39,29 +39,29 @@ namespace Ralrarex.Plugins.Sensors.AxMulti.Base
             // process-data id equals the device value that AttachParameters gives that state (1 to
             // 4). Scaling example: 10000 raw counts times 0.0003617 give 3.617 V.
             AttachSignal<MeasurementValueSignal>()
-                .WithNumberFormat(NumberFormat.F4)
+                .WithNumberFormat(NumberFormat.FourDecimal)
                 .WithMultipleSources(GetParameter<IDeviceFunctionParameter>(), new List<NumericSignalDescription>
                 {
                     new NumericSignalDescription(
                         DeviceFunctionParameter.UiStates.Uu_0To10v,
                         "Voltage",
                         "PI_ProcessDataIn" + 1 + "_SubIndex1",
-                        0.000361700, Unit.V, NumberFormat.F4, null, precision:100, minValue:0, maxValue:10),
+                        0.000361700, Unit.Volt, NumberFormat.FourDecimal, null, precision:100, minValue:0, maxValue:10),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.UiStates.Ub_MinPlus10v,
                         "Voltage",
                         "PI_ProcessDataIn" + 2 + "_SubIndex1",
-                        0.000361700, Unit.V, NumberFormat.F4, null, precision:100, minValue:-10, maxValue:10),
+                        0.000361700, Unit.Volt, NumberFormat.FourDecimal, null, precision:100, minValue:-10, maxValue:10),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.UiStates.Iu_0to20ma,
                         "Current",
                         "PI_ProcessDataIn" + 3 + "_SubIndex1",
-                        0.000723400, Unit.mA, NumberFormat.F4, null, precision:100, minValue:0, maxValue:20),
+                        0.000723400, Unit.Milliampere, NumberFormat.FourDecimal, null, precision:100, minValue:0, maxValue:20),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.UiStates.Iu_4to20ma,
                         "Current",
                         "PI_ProcessDataIn" + 4 + "_SubIndex1",
-                        0.000578700, Unit.mA, NumberFormat.F4, null, 100, 4, 4, 20),
+                        0.000578700, Unit.Milliampere, NumberFormat.FourDecimal, null, 100, 4, 4, 20),
                 
                 });
         }

@@ -42,22 +42,22 @@ namespace Ralrarex.Plugins.Sensors.AxMulti.Base
                     DeviceFunctionParameter.UiStates.Uu_0To10v,
                     "Voltage",
                     "PO_ProcessDataOut" + 1 + "_SubIndex1",
-                    0.000361700, Unit.V, NumberFormat.F4, null, precision:100, minValue:0, maxValue:10),
+                    0.000361700, Unit.Volt, NumberFormat.FourDecimal, null, precision:100, minValue:0, maxValue:10),
                 new NumericSignalDescription(
                     DeviceFunctionParameter.UiStates.Ub_MinPlus10v,
                     "Voltage",
                     "PO_ProcessDataOut" + 2 + "_SubIndex1",
-                    0.000361700, Unit.V, NumberFormat.F4, null, precision:100, minValue:-10, maxValue:10),
+                    0.000361700, Unit.Volt, NumberFormat.FourDecimal, null, precision:100, minValue:-10, maxValue:10),
                 new NumericSignalDescription(
                     DeviceFunctionParameter.UiStates.Iu_0to20ma,
                     "Current",
                     "PO_ProcessDataOut" + 3 + "_SubIndex1",
-                    0.000723400, Unit.mA, NumberFormat.F4, null, precision:100, minValue:0, maxValue:20),
+                    0.000723400, Unit.Milliampere, NumberFormat.FourDecimal, null, precision:100, minValue:0, maxValue:20),
                 new NumericSignalDescription(
                     DeviceFunctionParameter.UiStates.Iu_4to20ma,
                     "Current",
                     "PO_ProcessDataOut" + 4 + "_SubIndex1",
-                    0.000578700, Unit.mA, NumberFormat.F4, null, 100, 4, 4, 20),
+                    0.000578700, Unit.Milliampere, NumberFormat.FourDecimal, null, 100, 4, 4, 20),
             };
 
             var pdoSetIdPreFix = "SET_PO_ProcessDataOut";
@@ -78,7 +78,7 @@ namespace Ralrarex.Plugins.Sensors.AxMulti.Base
                 .WithMultipleSources(GetParameter<IDeviceFunctionParameter>(), analogNumeric, analogNumericToPdoSet);
 
             AttachSignal<MeasurementValueSignal>()
-                .WithNumberFormat(NumberFormat.F4)
+                .WithNumberFormat(NumberFormat.FourDecimal)
                 .WithMultipleSources(GetParameter<IDeviceFunctionParameter>(), analogNumeric);
         }
 
@@ -93,7 +93,7 @@ namespace Ralrarex.Plugins.Sensors.AxMulti.Base
                 new DeviceState(7, DeviceFunctionParameter.UiStates.Ub_MinPlus10v, "[U] Bipolar -10..10V"),
                 new DeviceState(8, DeviceFunctionParameter.UiStates.Iu_0to20ma, "[I] Unipolar 0..20mA"),
                 new DeviceState(9, DeviceFunctionParameter.UiStates.Iu_4to20ma, "[I] Unipolar 4..20mA")
-            }).WithUnit(Unit.V);
+            }).WithUnit(Unit.Volt);
 
             AttachParameter<SensorSupplyCurrentOverRunParameter>();
             AttachParameter<ChannelErrorVoltageUnderSetPointParameter>();

@@ -48,32 +48,32 @@ namespace Ralrarex.Plugins.Sensors.AxMulti.Base
                         DeviceFunctionParameter.RtdStates.Pt100_4wire,
                         "Temperature",
                         "PI_ProcessDataIn" + 19 + "_SubIndex1",
-                        0.0100000, Unit.Celsius, NumberFormat.F4, null, precision:100, minValue:-200f, maxValue:850),
+                        0.0100000, Unit.Celsius, NumberFormat.FourDecimal, null, precision:100, minValue:-200f, maxValue:850),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.RtdStates.Pt100_3wire,
                         "Temperature",
                         "PI_ProcessDataIn" + 20 + "_SubIndex1",
-                        0.1000000, Unit.Celsius, NumberFormat.F3, null, precision:100, minValue:-200f, maxValue:850),
+                        0.1000000, Unit.Celsius, NumberFormat.ThreeDecimal, null, precision:100, minValue:-200f, maxValue:850),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.RtdStates.Pt1000_4wire,
                         "Temperature",
                         "PI_ProcessDataIn" + 21 + "_SubIndex1",
-                        0.1000000, Unit.Celsius, NumberFormat.F3, null, precision:100, minValue:-200f, maxValue:850),
+                        0.1000000, Unit.Celsius, NumberFormat.ThreeDecimal, null, precision:100, minValue:-200f, maxValue:850),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.RtdStates.Pt1000_3wire,
                         "Temperature",
                         "PI_ProcessDataIn" + 22 + "_SubIndex1",
-                        0.1000000, Unit.Celsius, NumberFormat.F3, null, precision:100, minValue:-200f, maxValue:850),
+                        0.1000000, Unit.Celsius, NumberFormat.ThreeDecimal, null, precision:100, minValue:-200f, maxValue:850),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.RtdStates.Pt1000_4wire_100ms,
                         "Temperature",
                         "PI_ProcessDataIn" + 23 + "_SubIndex1",
-                        0.1000000, Unit.Celsius, NumberFormat.F3, null, precision:100, minValue:-200f, maxValue:850),
+                        0.1000000, Unit.Celsius, NumberFormat.ThreeDecimal, null, precision:100, minValue:-200f, maxValue:850),
                     new NumericSignalDescription(
                         DeviceFunctionParameter.RtdStates.Res_3wire_100ohm,
                         "Resistance",
                         "PI_ProcessDataIn" + 24 + "_SubIndex1",
-                        0.10850694, Unit.Ohm, NumberFormat.F3, null, precision:100, maxValue:3000)
+                        0.10850694, Unit.Ohm, NumberFormat.ThreeDecimal, null, precision:100, maxValue:3000)
                 });
         }
 

@@ -104,14 +104,14 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Base
             string inputPath = "PI_ProcessDataIn_SubIndex" + index;
             return new List<NumericSignalDescription>
             {
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Inactive, "Inactive", inputPath, 1, Unit.None, NumberFormat.N1,
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Inactive, "Inactive", inputPath, 1, Unit.None, NumberFormat.OneDecimal,
                     _ => double.NaN, 100),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range10, "Voltage", inputPath, 0.0003617, Unit.Volt, NumberFormat.N4, null, 100, yMaxDefault:10),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range11_BIPOLAR, "Voltage", inputPath, 0.0003617, Unit.Volt, NumberFormat.N4, null, 100, yMinDefault:-10, yMaxDefault:10),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range5, "Voltage", inputPath, 0.00018085, Unit.Volt, NumberFormat.N4, null, 100, yMaxDefault:5),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range6_BIPOLAR, "Voltage", inputPath, 0.00018085, Unit.Volt, NumberFormat.N4, null, 100, yMinDefault:-5, yMaxDefault:5),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range7_20MA, "Current", inputPath, 0.0007234, Unit.MilliAmpere,NumberFormat.N4, null, 100, yMaxDefault:20),
-                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range8_4_20MA, "Current", inputPath, 0.0005787, Unit.MilliAmpere, NumberFormat.N4, null, 100, 4, 4, 20)
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range10, "Voltage", inputPath, 0.0003617, Unit.Volt, NumberFormat.FourDecimal, null, 100, yMaxDefault:10),
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range11_BIPOLAR, "Voltage", inputPath, 0.0003617, Unit.Volt, NumberFormat.FourDecimal, null, 100, yMinDefault:-10, yMaxDefault:10),
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range5, "Voltage", inputPath, 0.00018085, Unit.Volt, NumberFormat.FourDecimal, null, 100, yMaxDefault:5),
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range6_BIPOLAR, "Voltage", inputPath, 0.00018085, Unit.Volt, NumberFormat.FourDecimal, null, 100, yMinDefault:-5, yMaxDefault:5),
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range7_20MA, "Current", inputPath, 0.0007234, Unit.Milliampere,NumberFormat.FourDecimal, null, 100, yMaxDefault:20),
+                new NumericSignalDescription(DeviceFunctionParameter.UiStates.Range8_4_20MA, "Current", inputPath, 0.0005787, Unit.Milliampere, NumberFormat.FourDecimal, null, 100, 4, 4, 20)
             };
         }
     }

@@ -57,8 +57,8 @@ namespace Ralrarex.Plugins.Sensors.AxMvp.Parameters
         {
             return new List<DeviceState>
             {
-                new DeviceState(0,Unit.DegreeCelsius, "Celsius"),
-                new DeviceState(1,Unit.DegreeFahrenheit, "Fahrenheit"),
+                new DeviceState(0,Unit.Celsius, "Celsius"),
+                new DeviceState(1,Unit.Fahrenheit, "Fahrenheit"),
             };
         }
         #endregion

@@ -23,6 +23,6 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters {
             new LongParameterBuilder<ActualMeasureValueParameter>()
                 .WithVariableId("Actual measure")
                 .WithTitle("Actual measure")
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
     }
 }

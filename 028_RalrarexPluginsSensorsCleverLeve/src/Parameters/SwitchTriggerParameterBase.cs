@@ -11,6 +11,6 @@ public abstract class SwitchTriggerParameterBase : LongParameterDecoratorBase, I
     /// </summary>
     protected SwitchTriggerParameterBase(LongParameter parameter) : base(parameter)
     {
-        Unit = Unit.Percent;
+        Unit = Unit.Percentage;
     }
 }

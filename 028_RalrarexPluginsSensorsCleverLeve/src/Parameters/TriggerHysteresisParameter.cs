@@ -16,6 +16,6 @@ public class TriggerHysteresisParameter(LongParameter parameter) : LongParameter
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<TriggerHysteresisParameter>().WithVariableId("Trigger Hysteresis")
         .WithTitle("Trigger hysteresis")
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithFactor(0.1);
 }

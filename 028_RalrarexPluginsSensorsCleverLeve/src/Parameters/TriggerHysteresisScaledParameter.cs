@@ -22,7 +22,7 @@ public class TriggerHysteresisScaledParameter(CalculatedFloatParameter parameter
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder() => new CalculatedFloatParameterBuilder<TriggerHysteresisScaledParameter>().WithTitle("Trigger hysteresis")
         .WithSourceParameter<TriggerHysteresisParameter>()
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithMinLimit(0)
         .WithMaxLimit(100)
         .WithNumberFormat(NumberFormat.F1);

@@ -16,6 +16,6 @@ public class TriggerLevelParameter(LongParameter parameter) : LongParameterDecor
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<TriggerLevelParameter>().WithVariableId("Trigger level")
         .WithTitle("Trigger level")
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithFactor(0.1);
 }

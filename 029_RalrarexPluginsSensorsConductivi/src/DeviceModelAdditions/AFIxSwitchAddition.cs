@@ -131,8 +131,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
             var parameter = DeviceModel.AddFloatParameter(
                 variableId,
                 subIndex,
-                NumberFormat.f1,
-                Unit.Percent,
+                NumberFormat.OneDecimal,
+                Unit.Percentage,
                 1,
                 title);
             parameter.UnitProvidingParameter = DeviceModel.GetParameter<ConcentrationConductivityUnitDescriptorParameter>();
@@ -148,8 +148,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
             var parameter = DeviceModel.AddLongParameter(
                 variableId,
                 subIndex,
-                NumberFormat.f1,
-                Unit.Percent,
+                NumberFormat.OneDecimal,
+                Unit.Percentage,
                 0.001,
                 HysteresisTitle);
             parameter.UnitProvidingParameter = DeviceModel.GetParameter<ConcentrationConductivityUnitDescriptorParameter>();
@@ -166,8 +166,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
             var parameter = DeviceModel.AddFloatParameter(
                 variableId,
                 subIndex,
-                NumberFormat.f1,
-                Unit.C,
+                NumberFormat.OneDecimal,
+                Unit.Celsius,
                 1,
                 title);
             parameter.Limiter = new NumericLimiter(-50, 200);
@@ -182,8 +182,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
             DeviceModel.AddLongParameter(
                 variableId,
                 subIndex,
-                NumberFormat.f1,
-                Unit.C,
+                NumberFormat.OneDecimal,
+                Unit.Celsius,
                 0.001,
                 HysteresisTitle);
 

@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
 
         private IDeviceParameter AddResistanceParameter(string id, int subIndex)
         {
-            return DeviceModel.AddFloatParameter(id, subIndex, NumberFormat.Exponential1, Unit.Unitless);
+            return DeviceModel.AddFloatParameter(id, subIndex, NumberFormat.Scientific, Unit.None);
         }
     }
 }

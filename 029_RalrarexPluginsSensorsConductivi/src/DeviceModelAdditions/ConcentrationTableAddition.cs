@@ -72,7 +72,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
         private IDeviceParameter AddConductivityParameter(string id, int subIndex)
         {
             // Stored with a factor of 1000 and limited to 0..2000 in the displayed unit.
-            var param = DeviceModel.AddFloatParameter(id, subIndex, NumberFormat.Exponential2, Unit.MicroSiemensPerCm, 1000);
+            var param = DeviceModel.AddFloatParameter(id, subIndex, NumberFormat.Scientific, Unit.MicroSiemensPerCentimeter, 1000);
             param.Limiter = new NumericLimiter(0, 2000);
             return param;
         }
@@ -81,7 +81,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.DeviceModelAdditions
         {
             // Stored as an integer with a factor of 0.1, so 6553.5 is the largest value, e.g. raw
             // 65535 shows as 6553.5 %.
-            var param = DeviceModel.AddLongParameter(id, subIndex, NumberFormat.Fixed1, Unit.Percentage, 0.1);
+            var param = DeviceModel.AddLongParameter(id, subIndex, NumberFormat.OneDecimal, Unit.Percentage, 0.1);
             param.Limiter = new NumericLimiter(0, 6553.5);
             return param;
         }

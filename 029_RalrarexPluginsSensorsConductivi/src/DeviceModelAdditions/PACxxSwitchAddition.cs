@@ -95,7 +95,7 @@ public class PACxxSwitchAddition : SwitchAdditionBase
     /// parameters with their own scale factor, so the two kinds are not interchangeable.
     /// </summary>
     private IDeviceParameter AddSscWindowConductivityMinMaxParameter(string variableId, int subIndex, string title) =>
-        DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.Point0, Utils.Unit.MicroSiemensPerCentimeter,
+        DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.OneDecimal, Utils.Unit.MicroSiemensPerCentimeter,
             1000.0, title);
 
     /// <summary>
@@ -103,15 +103,15 @@ public class PACxxSwitchAddition : SwitchAdditionBase
     /// are stored in different raw units even though both are shown in µS/cm.
     /// </summary>
     private IDeviceParameter AddSscWindowConductivityHysteresisParameter(string variableId, int subIndex) =>
-        DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.Point0, Utils.Unit.MicroSiemensPerCentimeter,
+        DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.OneDecimal, Utils.Unit.MicroSiemensPerCentimeter,
             0.001, HysteresisTitle);
 
     private IDeviceParameter AddSscWindowConcentrationMinMaxParameter(string variableId, int subIndex, string title) =>
-        DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.Point00, Utils.Unit.MilligramPerKilogram,
+        DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.TwoDecimal, Utils.Unit.MilligramPerKilogram,
             0.1, title);
 
     private IDeviceParameter AddSscWindowConcentrationHysteresisParameter(string variableId, int subIndex) =>
-        DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.Point00,
+        DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.TwoDecimal,
             Utils.Unit.MilligramPerKilogram,
             0.1, HysteresisTitle);
 
@@ -123,7 +123,7 @@ public class PACxxSwitchAddition : SwitchAdditionBase
     private IDeviceParameter AddSscWindowTemperatureMinMaxParameter(string variableId, int subIndex,
         string title)
     {
-        var parameter = DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.Point000,
+        var parameter = DeviceModel.AddFloatParameter(variableId, subIndex, Utils.NumberFormat.ThreeDecimal,
             Utils.Unit.Kelvin, 0.01, title);
 
         parameter.UnitProvidingParameter = DeviceModel.GetParameter<ITemperatureUnitDescriptorParameter>();
@@ -132,7 +132,7 @@ public class PACxxSwitchAddition : SwitchAdditionBase
 
     private IDeviceParameter AddSscWindowTemperatureHysteresisParameter(string variableId, int subIndex)
     {
-        var parameter = DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.Point000,
+        var parameter = DeviceModel.AddLongParameter(variableId, subIndex, Utils.NumberFormat.ThreeDecimal,
             Utils.Unit.Kelvin, 0.01,
             HysteresisTitle);
 

@@ -35,7 +35,7 @@ public abstract class SwitchAdditionBase : ConductivityDeviceModelAdditionBase
         ParameterCollection switchParameterCollection, bool slidersReadOnly)
     {
         return GetTemperatureDescription(switchSourceParameter, switchParameterCollection, slidersReadOnly,
-            Utils.Unit.DegreeCelsius,
+            Utils.Unit.Celsius,
             DeviceModel.YRangeMinCelsius, DeviceModel.YRangeMaxCelsius);
     }
 
@@ -43,7 +43,7 @@ public abstract class SwitchAdditionBase : ConductivityDeviceModelAdditionBase
         ParameterCollection switchParameterCollection, bool slidersReadOnly)
     {
         return GetTemperatureDescription(switchSourceParameter, switchParameterCollection, slidersReadOnly,
-            Utils.Unit.DegreeFahrenheit,
+            Utils.Unit.Fahrenheit,
             DeviceModel.YRangeMinFahrenheit, DeviceModel.YRangeMaxFahrenheit);
     }
 

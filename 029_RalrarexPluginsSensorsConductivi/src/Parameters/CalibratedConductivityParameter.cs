@@ -32,9 +32,9 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<CalibratedConductivityParameter>()
                 .WithVariableId(VariableId.V_Adjustment_parameter)
                 .WithSubIndex(1)
-                .WithUnit(Unit.Microsiemens)
+                .WithUnit(Unit.MicroSiemensPerCentimeter)
                 .WithFactor(1000)
-                .WithNumberFormat(NumberFormat.Float)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle("Calibrated conductivity");
         }
     }

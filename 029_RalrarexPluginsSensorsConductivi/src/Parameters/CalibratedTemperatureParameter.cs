@@ -32,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
                 .WithVariableId(VariableId.V_Adjustment_parameter)
                 .WithSubIndex(2)
                 .WithFactor(0.01)
-                .WithNumberFormat(NumberFormat.Float)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle("Calibrated temperature");
         }
     }

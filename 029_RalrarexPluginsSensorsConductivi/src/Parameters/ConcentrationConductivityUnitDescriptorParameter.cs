@@ -60,8 +60,8 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new ConcentrationConductivityUnitDescriptorBuilder()
                 .WithVariableId(VariableId.V_Meas_Mode)
                 .WithSubIndex(1)
-                .WithState(new DeviceStateWithUnitAndScaleExponent(1L, Unit.Microsiemens, default))
-                .WithState(new DeviceStateWithUnitAndScaleExponent(2L, Unit.Percent, default));
+                .WithState(new DeviceStateWithUnitAndScaleExponent(1L, Unit.MicroSiemensPerCentimeter, default))
+                .WithState(new DeviceStateWithUnitAndScaleExponent(2L, Unit.Percentage, default));
         }
     }
 }

@@ -31,7 +31,7 @@ public class ConductivityOffsetParameter : FloatParameterDecoratorBase, IConduct
         => new FloatParameterBuilder<ConductivityOffsetParameter>()
             .WithVariableId("V_User_Offset")
             .WithSubIndex(1)
-            .WithUnit(Unit.MicroSiemenPerCm)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
             .WithTitle("Conductivity offset");
 }

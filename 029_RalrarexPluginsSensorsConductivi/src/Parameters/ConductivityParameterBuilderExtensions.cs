@@ -19,11 +19,11 @@ public static class ConductivityParameterBuilderExtensions
     public static IDeviceParameterBuilder WithMediumRangeSettings(
         this IDeviceParameterBuilder parameterBuilder)
         => parameterBuilder
-            .WithUnit(Unit.MicroSiemenPerCm)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
             .WithMinLimit(0)
             .WithMaxLimit(2000)
-            .WithNumberFormat(NumberFormat.F5);
+            .WithNumberFormat(NumberFormat.FiveDecimal);
 
     /// <summary>
     /// Adds AFI damping time settings to a FloatParameterBuilder.
@@ -37,7 +37,7 @@ public static class ConductivityParameterBuilderExtensions
             .WithFactor(0.001)
             .WithMinLimit(0)
             .WithMaxLimit(60)
-            .WithNumberFormat(NumberFormat.F4);
+            .WithNumberFormat(NumberFormat.FourDecimal);
 
     /// <summary>
     /// Adds PAC damping time settings to a FloatParameterBuilder.
@@ -51,5 +51,5 @@ public static class ConductivityParameterBuilderExtensions
             .WithFactor(0.001)
             .WithMinLimit(0)
             .WithMaxLimit(30)
-            .WithNumberFormat(NumberFormat.F4);
+            .WithNumberFormat(NumberFormat.FourDecimal);
 }

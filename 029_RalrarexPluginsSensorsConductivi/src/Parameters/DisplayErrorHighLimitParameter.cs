@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<DisplayErrorHighLimitParameter>()
                 .WithVariableId("V_Display_Error_Indication")
                 .WithSubIndex(0x3)
-                .WithNumberFormat(NumberFormat.Float)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle("Error high limit");
         }
     }

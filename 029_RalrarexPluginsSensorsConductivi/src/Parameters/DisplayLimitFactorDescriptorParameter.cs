@@ -41,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new LongParameterBuilder<DisplayLimitFactorDescriptorParameter>()
                 .WithVariableId("V_Meas_Mode")
                 .WithSubIndex(1)
-                .WithState(new DeviceStateWithUnitAndScaleExponent(1L, Unit.Percent, 0L))
+                .WithState(new DeviceStateWithUnitAndScaleExponent(1L, Unit.Percentage, 0L))
                 .WithState(new DeviceStateWithUnitAndScaleExponent(2L, Unit.MicroSiemensPerCentimeter, -1L));
         }
     }

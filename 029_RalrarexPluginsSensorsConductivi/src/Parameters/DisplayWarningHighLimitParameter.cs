@@ -26,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<DisplayWarningHighLimitParameter>()
                 .WithVariableId("V_Display_Warning_Indication")
                 .WithSubIndex(3)
-                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.NF20)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.General)
                 .WithTitle("Warning high limit");
         }
     }

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<DisplayWarningLowLimitParameter>()
                 .WithVariableId("V_Display_Warning_Indication")
                 .WithSubIndex(2)
-                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.NF20)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.General)
                 .WithTitle("Warning low limit");
         }
     }

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<OutputConcentrationRange1LrvParameter>()
                 .WithVariableId("V_Conc_Range1")
                 .WithSubIndex(1)
-                .WithUnit(Unit.S_PER_M__SUP_m__SUP)
+                .WithUnit(Unit.Percentage)
                 .WithFactor(1E-01)
                 .WithTitle("Concentration @ 4 mA");
         }

@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // Swapping them would invert the output scaling.
             return new FloatParameterBuilder<OutputConcentrationRange2UrvParameter>().WithVariableId("V_Conc_Range2")
                                                                                      .WithSubIndex(2)
-                                                                                     .WithUnit(Unit.PercentByMass)
+                                                                                     .WithUnit(Unit.Percentage)
                                                                                      .WithFactor(0.1)
                                                                                      .WithTitle("Concentration @ 20 mA");
         }

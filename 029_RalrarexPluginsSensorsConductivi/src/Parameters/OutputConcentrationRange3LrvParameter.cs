@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // and the 0.1 factor must match the partner entry.
             return new FloatParameterBuilder<OutputConcentrationRange3LrvParameter>().WithVariableId("V_Conc_Range3")
                                                                                      .WithSubIndex(1)
-                                                                                     .WithUnit(Unit.PercentByMass)
+                                                                                     .WithUnit(Unit.Percentage)
                                                                                      .WithFactor(0.1)
                                                                                      .WithTitle("Concentration @ 4 mA");
         }

@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // factor must match the partner, or the two ends are scaled differently.
             return new FloatParameterBuilder<OutputConcentrationRange3UrvParameter>().WithVariableId("V_Conc_Range3")
                                                                                      .WithSubIndex(2)
-                                                                                     .WithUnit(Unit.PercentByMass)
+                                                                                     .WithUnit(Unit.Percentage)
                                                                                      .WithFactor(0.1)
                                                                                      .WithTitle("Concentration @ 20 mA");
         }

@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // sub-index 2 of the same variable with the same 0.1 factor.
             return new FloatParameterBuilder<OutputConcentrationRange4LrvParameter>().WithVariableId("V_Conc_Range4")
                                                                                      .WithSubIndex(1)
-                                                                                     .WithUnit(Unit.PercentByMass)
+                                                                                     .WithUnit(Unit.Percentage)
                                                                                      .WithFactor(0.1)
                                                                                      .WithTitle("Concentration @ 4 mA");
         }

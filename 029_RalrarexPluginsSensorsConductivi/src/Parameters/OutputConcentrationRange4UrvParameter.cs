@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // the lower-end entry so both ends are scaled alike.
             return new FloatParameterBuilder<OutputConcentrationRange4UrvParameter>().WithVariableId("V_Conc_Range4")
                                                                                      .WithSubIndex(2)
-                                                                                     .WithUnit(Unit.PercentByMass)
+                                                                                     .WithUnit(Unit.Percentage)
                                                                                      .WithFactor(0.1)
                                                                                      .WithTitle("Concentration @ 20 mA");
         }

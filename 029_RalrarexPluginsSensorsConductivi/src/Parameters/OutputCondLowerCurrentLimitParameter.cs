@@ -24,7 +24,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             // thousandfold.
             return new LongParameterBuilder<OutputCondLowerCurrentLimitParameter>().WithVariableId("V_Cond_Current_Limit")
                                                                                    .WithSubIndex(1)
-                                                                                   .WithUnit(Unit.uAmpere)
+                                                                                   .WithUnit(Unit.Microampere)
                                                                                    .WithFactor(0.001)
                                                                                    .WithTitle("Lower current limit");
         }

@@ -22,7 +22,7 @@ public class OutputCondUpperCurrentLimitParameter : LongParameterDecoratorBase, 
         return new LongParameterBuilder<OutputCondUpperCurrentLimitParameter>()
             .WithVariableId("V_Cond_Current_Limit")
             .WithSubIndex(2)
-            .WithUnit(Unit.MILLIAMPERE)
+            .WithUnit(Unit.Milliampere)
             .WithFactor(0.001)
             .WithTitle("Upper current limit");
     }

@@ -21,9 +21,9 @@ public class OutputConductivityRange1UrvParameter : FloatParameterDecoratorBase,
         return new FloatParameterBuilder<OutputConductivityRange1UrvParameter>()
             .WithVariableId("V_Cond_Range1")
             .WithSubIndex(2)
-            .WithUnit(Unit.AS)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
-            .WithNumberFormat(NumberFormat.GG)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Conductivity @ 20 mA");
     }
 }

@@ -22,9 +22,9 @@ public class OutputConductivityRange2LrvParameter : FloatParameterDecoratorBase,
         return new FloatParameterBuilder<OutputConductivityRange2LrvParameter>()
             .WithVariableId("V_Cond_Range2")
             .WithSubIndex(1)
-            .WithUnit(Unit.AS)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
-            .WithNumberFormat(NumberFormat.GG)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Conductivity @ 4 mA");
     }
 }

@@ -21,9 +21,9 @@ public class OutputConductivityRange2UrvParameter : FloatParameterDecoratorBase,
         return new FloatParameterBuilder<OutputConductivityRange2UrvParameter>()
             .WithVariableId("V_Cond_Range2")
             .WithSubIndex(2)
-            .WithUnit(Unit.AS)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
-            .WithNumberFormat(NumberFormat.GG)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Conductivity @ 20 mA");
     }
 }

@@ -21,9 +21,9 @@ public class OutputConductivityRange3LrvParameter : FloatParameterDecoratorBase,
         return new FloatParameterBuilder<OutputConductivityRange3LrvParameter>()
             .WithVariableId("V_Cond_Range3")
             .WithSubIndex(1)
-            .WithUnit(Unit.AS)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
-            .WithNumberFormat(NumberFormat.GG)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Conductivity @ 4 mA");
     }
 }

@@ -21,9 +21,9 @@ public class OutputConductivityRange3UrvParameter : FloatParameterDecoratorBase,
         return new FloatParameterBuilder<OutputConductivityRange3UrvParameter>()
             .WithVariableId("V_Cond_Range3")
             .WithSubIndex(2)
-            .WithUnit(Unit.AS)
+            .WithUnit(Unit.MicroSiemensPerCentimeter)
             .WithFactor(1000)
-            .WithNumberFormat(NumberFormat.GG)
+            .WithNumberFormat(NumberFormat.General)
             .WithTitle("Conductivity @ 20 mA");
     }
 }

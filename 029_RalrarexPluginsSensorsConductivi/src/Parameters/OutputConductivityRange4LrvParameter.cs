@@ -24,9 +24,9 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<OutputConductivityRange4LrvParameter>()
                 .WithVariableId("V_Cond_Range4")
                 .WithSubIndex(1)
-                .WithUnit(Unit.MICROSIEMENS_PER_CENTIMETER)
+                .WithUnit(Unit.MicroSiemensPerCentimeter)
                 .WithFactor(1000d)
-                .WithNumberFormat(NumberFormat.FLOAT_VALUE)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle("Conductivity @ 4 mA");
         }
     }

@@ -22,9 +22,9 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<OutputConductivityRange4UrvParameter>()
                 .WithVariableId("V_Cond_Range4")
                 .WithSubIndex(2)
-                .WithUnit(Ralrarex.Common.Utils.Unit.MICROSIEMENS_PER_CENTIMETER)
+                .WithUnit(Ralrarex.Common.Utils.Unit.MicroSiemensPerCentimeter)
                 .WithFactor(1000d)
-                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.FLOAT_VALUE)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.General)
                 .WithTitle("Conductivity @ 20 mA");
         }
     }

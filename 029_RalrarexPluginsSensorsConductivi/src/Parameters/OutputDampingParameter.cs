@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new FloatParameterBuilder<OutputDampingParameter>()
                 .WithVariableId("V_Current_Limit")
                 .WithSubIndex(3)
-                .WithUnit(Unit.SECOND)
+                .WithUnit(Unit.Second)
                 .WithFactor(0.001)
                 .WithTitle("Damping 4-20 mA");
         }

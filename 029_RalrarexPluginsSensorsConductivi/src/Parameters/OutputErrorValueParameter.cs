@@ -23,7 +23,7 @@ public class OutputErrorValueParameter : LongParameterDecoratorBase, IOutputErro
         return new LongParameterBuilder<OutputErrorValueParameter>()
             .WithVariableId("V_Output_Error")
             .WithSubIndex(2)
-            .WithUnit(Unit.MILLIAMPERE)
+            .WithUnit(Unit.Milliampere)
             .WithFactor(0.001)
             .WithTitle("Error value");
     }

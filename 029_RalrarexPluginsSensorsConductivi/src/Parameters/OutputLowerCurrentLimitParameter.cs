@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
             return new LongParameterBuilder<OutputLowerCurrentLimitParameter>()
                 .WithVariableId("V_Current_Limit")
                 .WithSubIndex(1)
-                .WithUnit(Unit.MicroAmpere)
+                .WithUnit(Unit.Microampere)
                 .WithFactor(0.001)
                 .WithTitle("Lower current limit");
         }

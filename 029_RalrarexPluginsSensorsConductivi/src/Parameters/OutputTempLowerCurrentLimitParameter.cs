@@ -21,7 +21,7 @@ public class OutputTempLowerCurrentLimitParameter : LongParameterDecoratorBase, 
         => new LongParameterBuilder<OutputTempLowerCurrentLimitParameter>()
             .WithVariableId("V_Temp_Current_Limit")
             .WithSubIndex(1)
-            .WithUnit(Unit.MicroAmpere)
+            .WithUnit(Unit.Microampere)
             .WithFactor(0.001)
             .WithTitle("Lower current limit");
 }

@@ -20,7 +20,7 @@ public class OutputTempUpperCurrentLimitParameter : LongParameterDecoratorBase, 
         => new LongParameterBuilder<OutputTempUpperCurrentLimitParameter>()
             .WithVariableId("V_Temp_Current_Limit")
             .WithSubIndex(2)
-            .WithUnit(Unit.MicroAmpere)
+            .WithUnit(Unit.Microampere)
             .WithFactor(0.001)
             .WithTitle("Upper current limit");
 }

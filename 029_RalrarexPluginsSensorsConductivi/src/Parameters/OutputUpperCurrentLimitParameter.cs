@@ -20,7 +20,7 @@ public class OutputUpperCurrentLimitParameter : LongParameterDecoratorBase, IOut
         => new LongParameterBuilder<OutputUpperCurrentLimitParameter>()
             .WithVariableId("V_Current_Limit")
             .WithSubIndex(2)
-            .WithUnit(Unit.MicroAmpere)
+            .WithUnit(Unit.Microampere)
             .WithFactor(0.001)
             .WithTitle("Upper current limit");
 }

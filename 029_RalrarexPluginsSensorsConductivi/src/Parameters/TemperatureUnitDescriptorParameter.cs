@@ -46,8 +46,8 @@ public class TemperatureUnitDescriptorParameter : LongParameterDecoratorBase, IT
 	{
 		return new LongParameterBuilder<TemperatureUnitDescriptorParameter>()
 			.WithVariableId("V_Temp_Unit").WithSubIndex(1)
-			.WithState(new DeviceStateWithUnitAndScaleExponent(13, Common.Utils.Unit.celsius, 0))
-			.WithState(new DeviceStateWithUnitAndScaleExponent(14, Common.Utils.Unit.fahrenheit, 0))
+			.WithState(new DeviceStateWithUnitAndScaleExponent(13, Common.Utils.Unit.Celsius, 0))
+			.WithState(new DeviceStateWithUnitAndScaleExponent(14, Common.Utils.Unit.Fahrenheit, 0))
 			;
 	}
 }

@@ -22,8 +22,8 @@ public class TemperatureUnitParameter : LongParameterDecoratorBase, ITemperature
 		return new LongParameterBuilder<TemperatureUnitParameter>()
 			.WithVariableId("V_Temp_Unit").WithSubIndex(1)
 			.WithTitle("Temperature unit")
-			.WithState(13, Unit.celsius)
-			.WithState(14, Unit.fahrenheit)
+			.WithState(13, Unit.Celsius)
+			.WithState(14, Unit.Fahrenheit)
 			;
 	}
 }

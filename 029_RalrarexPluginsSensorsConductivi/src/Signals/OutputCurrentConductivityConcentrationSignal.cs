@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Signals
             // The raw value is scaled by 1/1000 and shown in mA, so a raw 4000 becomes 4 mA. The
             // cast keeps the division from becoming integer 1/1000 = 0.
             return new NumericSignalBuilder<OutputCurrentConductivityConcentrationSignal>().WithFactor((double) 1/1000)
-                .WithUnit(Unit.mA);
+                .WithUnit(Unit.Milliampere);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Signals
             // The scaling is the same as for the concentration current: raw 20000 becomes 20 mA.
             // Without the double cast the factor would be 0.
             return new NumericSignalBuilder<OutputCurrentTemperatureSignal>().WithFactor((double) 1/1000)
-                .WithUnit(Unit.mA);
+                .WithUnit(Unit.Milliampere);
         }
     }
 }

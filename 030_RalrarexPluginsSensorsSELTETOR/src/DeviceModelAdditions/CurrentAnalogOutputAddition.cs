@@ -29,7 +29,7 @@ public class CurrentAnalogOutputAddition : DeviceModelAdditionBase
             .WithTitle("Min. current")
             .WithMinLimit(OutputCurrentMinRange)
             .WithMaxLimit(OutputCurrentMaxRange)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             ;
 
 
@@ -38,7 +38,7 @@ public class CurrentAnalogOutputAddition : DeviceModelAdditionBase
             .WithTitle("Max. current")
             .WithMinLimit(OutputCurrentMinRange)
             .WithMaxLimit(OutputCurrentMaxRange)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             ;
 
         // The alarm level gets no title and sets its lower bound as a literal 0 rather than
@@ -47,7 +47,7 @@ public class CurrentAnalogOutputAddition : DeviceModelAdditionBase
             .AttachParameter<AnalogOutputAlarmVoltageParameter>()
             .WithMinLimit(0)
             .WithMaxLimit(OutputCurrentMaxRange)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             ;
 
         // Both analog signal points share the two-point scaler variable with the two process
@@ -58,7 +58,7 @@ public class CurrentAnalogOutputAddition : DeviceModelAdditionBase
             .WithTitle("Analog signal 1")
             .WithMinLimit(OutputCurrentMinRange)
             .WithMaxLimit(OutputCurrentMaxRange)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             ;
 
         DeviceModel
@@ -67,7 +67,7 @@ public class CurrentAnalogOutputAddition : DeviceModelAdditionBase
             .WithTitle("Analog signal 2")
             .WithMinLimit(OutputCurrentMinRange)
             .WithMaxLimit(OutputCurrentMaxRange)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             ;
 
 

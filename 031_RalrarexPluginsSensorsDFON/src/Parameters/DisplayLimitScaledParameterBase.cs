@@ -99,7 +99,7 @@ public class DisplayLimitScaledParameterBase : CalculatedLongParameterDecoratorB
 	{
 		if (!HasSourceParameter<DisplayOutputUnitParameter>())
 		{
-			return Unit.mA;
+			return Unit.Milliampere;
 		}
 
 		return GetSourceParameter<DisplayOutputUnitParameter>().Unit;

@@ -46,11 +46,11 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
         switch (value)
         {
             case 0:
-                return Common.Utils.Unit.Percent;
+                return Common.Utils.Unit.Percentage;
             case 1:
                 return Common.Utils.Unit.MicroSiemensPerCentimetrePerSecond;
             case 2:
-                return Common.Utils.Unit.MilliVolt;
+                return Common.Utils.Unit.Millivolt;
             case 3:
                 return Common.Utils.Unit.Volt;
             case 4:
@@ -82,19 +82,19 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             case 17:
                 return Common.Utils.Unit.SiemensPerMetrePerSecond;
             case 18:
-                return Common.Utils.Unit.MicroSiemensPerCentimetre;
+                return Common.Utils.Unit.MicroSiemensPerCentimeter;
             case 19:
-                return Common.Utils.Unit.MilliAmpere;
+                return Common.Utils.Unit.Milliampere;
             case 20:
                 return Common.Utils.Unit.Hertz;
             case 21:
                 return Common.Utils.Unit.Meter;
             case 22:
-                return Common.Utils.Unit.Centimetre;
+                return Common.Utils.Unit.Centimeter;
             case 23:
-                return Common.Utils.Unit.Millimetre;
+                return Common.Utils.Unit.Millimeter;
             case 24:
-                return Common.Utils.Unit.Micrometre;
+                return Common.Utils.Unit.Micrometer;
             case 25:
                 return Common.Utils.Unit.Degree;
             case 26:
@@ -108,7 +108,7 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             // Codes 30 to 41 have no unit, so the numbering jumps from 29 to 42; those codes reach
             // the fallback below.
             case 42:
-                return Common.Utils.Unit.DegreeCelsius;
+                return Common.Utils.Unit.Celsius;
             case 43:
                 return Common.Utils.Unit.Kelvin;
             case 44:
@@ -123,7 +123,7 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
 
         // Any code without a case, including negatives and the gap 30 to 41, is shown as Percent,
         // the same as code 0, so an unknown setting cannot be told apart from a real percent.
-        return Common.Utils.Unit.Percent;
+        return Common.Utils.Unit.Percentage;
     }
 
     /// <summary>
@@ -136,9 +136,9 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             .WithVariableId("Display_Unit")
             .WithTitle("Unit")
             .WithSubIndex(0)
-            .WithState(0, 0, Common.Utils.Unit.Percent)
+            .WithState(0, 0, Common.Utils.Unit.Percentage)
             .WithState(1, 1, Common.Utils.Unit.MicroSiemensPerCentimetrePerSecond)
-            .WithState(2, 2, Common.Utils.Unit.MilliVolt)
+            .WithState(2, 2, Common.Utils.Unit.Millivolt)
             .WithState(3, 3, Common.Utils.Unit.Volt)
             .WithState(4, 4, Common.Utils.Unit.AmperePerMeter)
             .WithState(5, 5, Common.Utils.Unit.Ampere)
@@ -154,19 +154,19 @@ public class DisplayOutputUnitParameter : LongParameterDecoratorBase, IDisplayOu
             .WithState(15, 15, Common.Utils.Unit.MilliTesla)
             .WithState(16, 16, Common.Utils.Unit.SiemensPerMetre)
             .WithState(17, 17, Common.Utils.Unit.SiemensPerMetrePerSecond)
-            .WithState(18, 18, Common.Utils.Unit.MicroSiemensPerCentimetre)
-            .WithState(19, 19, Common.Utils.Unit.MilliAmpere)
+            .WithState(18, 18, Common.Utils.Unit.MicroSiemensPerCentimeter)
+            .WithState(19, 19, Common.Utils.Unit.Milliampere)
             .WithState(20, 20, Common.Utils.Unit.Hertz)
             .WithState(21, 21, Common.Utils.Unit.Meter)
-            .WithState(22, 22, Common.Utils.Unit.Centimetre)
-            .WithState(23, 23, Common.Utils.Unit.Millimetre)
-            .WithState(24, 24, Common.Utils.Unit.Micrometre)
+            .WithState(22, 22, Common.Utils.Unit.Centimeter)
+            .WithState(23, 23, Common.Utils.Unit.Millimeter)
+            .WithState(24, 24, Common.Utils.Unit.Micrometer)
             .WithState(25, 25, Common.Utils.Unit.Degree)
             .WithState(26, 26, Common.Utils.Unit.Minute)
             .WithState(27, 27, Common.Utils.Unit.Second)
             .WithState(28, 28, Common.Utils.Unit.Radian)
             .WithState(29, 29, Common.Utils.Unit.Steradian)
-            .WithState(42, 42, Common.Utils.Unit.DegreeCelsius)
+            .WithState(42, 42, Common.Utils.Unit.Celsius)
             .WithState(43, 43, Common.Utils.Unit.Kelvin)
             .WithState(44, 44, Common.Utils.Unit.Kilogram)
             .WithState(45, 45, Common.Utils.Unit.Gram)

@@ -27,6 +27,6 @@ public class InputCurrentMaxParameter : LongParameterDecoratorBase, IInputCurren
             .WithVariableId("Input 100%")
             .WithSubIndex(0)
             .WithTitle("Input 100%")
-            .WithUnit(Unit.MilliAmpere);
+            .WithUnit(Unit.Milliampere);
     }
 }

@@ -24,6 +24,6 @@ public class InputCurrentMinParameter : LongParameterDecoratorBase, IInputCurren
             .WithVariableId("Input 0%")
             .WithSubIndex(0)
             .WithTitle("Input 0%")
-            .WithUnit(Unit.Current);
+            .WithUnit(Unit.Milliampere);
     }
 }

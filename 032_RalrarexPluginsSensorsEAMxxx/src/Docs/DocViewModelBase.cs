@@ -201,7 +201,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
 
             var chartTitleViewModel = new ChartTitle(chartTitle);
             // The range 0..1000000 is only a starting range, since the axis is auto-scaled.
-            var chartAxisYConfig = new ChartAxisConfig(yText, Unit.none, 0, 1000000) { IsAutoScaled = true };
+            var chartAxisYConfig = new ChartAxisConfig(yText, Unit.None, 0, 1000000) { IsAutoScaled = true };
 
             _positionValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitleViewModel, chartAxisYConfig));
             _positionValueChart.ManualAxisTickConfigAxisY = new EquidistantAxisTickConfig(6);
@@ -217,7 +217,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
         {
             // The initial range spans the signed 16-bit range, with auto-scaling on; title and
             // unit are set later from the selected signal's metadata.
-            var chartAxisYConfig = new ChartAxisConfig("Speed", Unit.none, short.MinValue, short.MaxValue) { IsAutoScaled = true };
+            var chartAxisYConfig = new ChartAxisConfig("Speed", Unit.None, short.MinValue, short.MaxValue) { IsAutoScaled = true };
             var chartTitleViewModel = new ChartTitle(string.Empty);
 
             _speedValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitleViewModel, chartAxisYConfig));
@@ -256,9 +256,9 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
             // the clear, each run would add another "Speed" graph.
             _speedValueChart.ClearGraphs();
             // Title and unit come from the selection's metadata, so the chart follows whichever
-            // speed signal is active; a missing unit entry falls back to Unit.none.
+            // speed signal is active; a missing unit entry falls back to Unit.None.
             _speedValueChart.Title = _selectedSpeedSignal.MetaData.FirstOfType<ChartTitleMetaData>()?.ChartTitle;
-            _speedValueChart.AxisYUnit = _selectedSpeedSignal.MetaData.FirstOfType<ChartAxisYUnitMetaData>()?.Unit ?? Unit.none;
+            _speedValueChart.AxisYUnit = _selectedSpeedSignal.MetaData.FirstOfType<ChartAxisYUnitMetaData>()?.Unit ?? Unit.None;
 
             if (_selectedSpeedSignal.Signal != null)
             {

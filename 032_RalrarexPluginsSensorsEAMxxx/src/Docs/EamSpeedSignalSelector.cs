@@ -18,8 +18,8 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
         /// <summary>
         /// Turns per second is used as the unit for the signal typed as RPM speed.
         /// </summary>
-        private const Unit RpmSpeedUnit = Unit.turnsPerSecond;
-        private const Unit StepsSpeedUnit = Unit.stepsPerSecond;
+        private const Unit RpmSpeedUnit = Unit.RevolutionsPerSecond;
+        private const Unit StepsSpeedUnit = Unit.StepsPerSec;
         private readonly PrioritizedActiveSignalSelector<INumericSignal> _wrappedSignalSelector;
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
         {
             _wrappedSignalSelector = new PrioritizedActiveSignalSelector<INumericSignal>();
             // The fallback selection is used when no added signal is active; it carries only a
-            // generic title, so the view falls back to Unit.none for its axis.
+            // generic title, so the view falls back to Unit.None for its axis.
             _wrappedSignalSelector.SetFallback(new NullSignalSelection<INumericSignal>(new List<IMetaData>
             {
                 new ChartTitleMetaData("Speed over Time"),

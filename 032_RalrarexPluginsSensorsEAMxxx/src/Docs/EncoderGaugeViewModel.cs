@@ -130,7 +130,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
         /// NaN marks "no reading yet" and renders as "---". Without a number format, fixed point is
         /// used.
         /// </summary>
-        private string GetValueAsString(double value, NumberFormat? numberFormat) => !double.IsNaN(value) ? value.ToNumberString(numberFormat ?? NumberFormat.FixedPoint, 15) ?? "" : "---";
+        private string GetValueAsString(double value, NumberFormat? numberFormat) => !double.IsNaN(value) ? value.ToNumberString(numberFormat ?? NumberFormat.FixedDecimal, 15) ?? "" : "---";
 
         #endregion
 

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Parameters
             .WithUnit(Common.Utils.Unit.Ampere)
             .WithUpdateIntervalMs(1000)
             .WithFactor(0.001)
-            .WithNumberFormat(Common.Utils.NumberFormat.DotSeparator___0_eeeeee);
+            .WithNumberFormat(Common.Utils.NumberFormat.SixDecimal);
         }
     }
 }

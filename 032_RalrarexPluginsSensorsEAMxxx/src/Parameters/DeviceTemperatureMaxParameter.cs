@@ -23,9 +23,9 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Parameters
             .WithVariableId("2A40_03_Max")
             .WithSubIndex(0)
             .WithTitle("Max.")
-            .WithUnit(Common.Utils.Unit.DegreesCelsius)
+            .WithUnit(Common.Utils.Unit.Celsius)
             .WithUpdateIntervalMs(1000)
-            .WithNumberFormat(Common.Utils.NumberFormat.DotSeparator___0__e);
+            .WithNumberFormat(Common.Utils.NumberFormat.OneDecimal);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Parameters
                 .WithUnit(Unit.Volt)
                 .WithUpdateIntervalMs(1000)
                 .WithFactor(0.001)
-                .WithNumberFormat(NumberFormat.Deci);
+                .WithNumberFormat(NumberFormat.OneDecimal);
         }
     }
 }

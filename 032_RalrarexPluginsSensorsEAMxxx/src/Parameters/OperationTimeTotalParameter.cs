@@ -24,9 +24,9 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Parameters
                 .WithVariableId("2A00_02_Total")
                 .WithSubIndex(0)
                 .WithTitle("Total")
-                .WithUnit(Unit.h)
+                .WithUnit(Unit.Hour)
                 .WithUpdateIntervalMs(1000)
-                .WithNumberFormat(NumberFormat.TwoDecimalPlaces);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
         }
     }
 }

@@ -72,7 +72,7 @@ public class OutputStartupPulseDelayParameter : LongParameterDecoratorBase, IOut
                 .WithVariableId("V_DIDOStartupSettings")
                 .WithSubIndex(3)
                 .WithTitle("Pulse delay")
-                .WithUnit(Unit.ms);
+                .WithUnit(Unit.Millisecond);
     }
 }
 
@@ -108,7 +108,7 @@ public class OutputStartupPulseTimeParameter : LongParameterDecoratorBase, IOutp
                 .WithVariableId("V_DIDOStartupSettings")
                 .WithSubIndex(4)
                 .WithTitle("Pulse time")
-                .WithUnit(Unit.ms);
+                .WithUnit(Unit.Millisecond);
     }
 }
 

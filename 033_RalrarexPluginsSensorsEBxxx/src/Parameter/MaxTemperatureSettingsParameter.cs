@@ -25,7 +25,7 @@ public class MaxTemperatureSettingsParameter : FloatParameterDecoratorBase, IMax
         return new FloatParameterBuilder<MaxTemperatureSettingsParameter>()
             .WithVariableId("V_TemperatureAlarmSettings")
             .WithSubIndex(3)
-            .WithUnit(Unit.DegreeCelsius)
+            .WithUnit(Unit.Celsius)
             ;
     }
 }

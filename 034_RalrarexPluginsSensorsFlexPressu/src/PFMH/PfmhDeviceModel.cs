@@ -339,7 +339,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
             {
                 var linTable = AddLongParameter($"Point {i} {labelPrefix}",
                 NumberFormat.Floating,
-                Unit.MilliAmpere,
+                Unit.Milliampere,
                 0.001f,
                 limiterProvidingParameter: limiterProvidingParameter);
                 // Deferred write keeps table edits pending until a batch write, so that
@@ -362,7 +362,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
                 // AddPScaleParameter, so the pressure points do not use them.
                 var linTable = AddPScaleParameter($"Point {i} {labelPrefix}",
                 NumberFormat.Floating,
-                Unit.MilliAmpere,
+                Unit.Milliampere,
                 0.001f,
                 limiterProvidingParameter: limiterProvidingParameter,
                 displayUnitParameter: unitProvidingParameter);

@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
             // e.g. 12 reads as 0.012 A.
             AttachSignal<MeasurementCurrentSignal>().WithFactor(1e-3).WithUnit(Unit.Ampere);
             AttachSignal<MeasurementTemperatureSignal>().WithUnitProvidingParameter<FlexTemperatureUnitParameter>();
-            AttachSignal<MeasurementPercentageSignal>().WithUnit(Unit.Percent);
+            AttachSignal<MeasurementPercentageSignal>().WithUnit(Unit.Percentage);
             AttachSignal<MeasurementMvSignal>().WithUnit(Unit.Millivolt);
             AttachSignal<MeasurementOhmSignal>().WithUnit(Unit.Ohm);
         }

@@ -59,7 +59,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Docs
       AddDeviceDocComponent(new LinearEncoderGaugeViewModel(DeviceModel));
       ChartTitle chartTitle = new ChartTitle("Position over Time");
       // The Y axis is fixed at -100 to 4700 mm rather than following the data.
-      ChartAxisConfig chartAxisConfig = new ChartAxisConfig("Position", Unit.mm, -100.0, 4700.0);
+      ChartAxisConfig chartAxisConfig = new ChartAxisConfig("Position", Unit.Millimeter, -100.0, 4700.0);
       _measurementValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, chartAxisConfig, null));
       _measurementValueChart.ManualAxisTickConfigAxisY = new EquidistantAxisTickConfig(8);
 

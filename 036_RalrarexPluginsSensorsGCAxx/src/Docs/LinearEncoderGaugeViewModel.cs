@@ -137,7 +137,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Docs
     /// </summary>
     private string GetValueAsString(double value, NumberFormat? numberFormat)
     {
-      return double.IsNaN(value) ? "---" : value.ToNumberString(numberFormat ?? NumberFormat.Int, 15) ?? "";
+      return double.IsNaN(value) ? "---" : value.ToNumberString(numberFormat ?? NumberFormat.Integer, 15) ?? "";
     }
   }
 }

@@ -56,11 +56,11 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.GroupComponents
                 // value is reported as an error.
                 if (res.Length == 1 && res[0] == 0)
                 {
-                    _notificationService.NotifySuccess("Success", successMessage, new DisplayOptions(DisplayDuration.Medium));
+                    _notificationService.NotifySuccess("Success", successMessage, new DisplayOptions(DisplayDuration.For10Seconds));
                 }
                 else
                 {
-                    _notificationService.NotifyError("Error", errorMessage, new DisplayOptions(DisplayDuration.Medium));
+                    _notificationService.NotifyError("Error", errorMessage, new DisplayOptions(DisplayDuration.For10Seconds));
                 }
             }
             catch (Exception ex)
@@ -68,7 +68,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.GroupComponents
                 // The exception is logged and shown with the numeric routine id, not the success
                 // or error text.
                 _logger.Warning(ex, $"Routine with id {value} failed");
-                _notificationService.NotifyError("Error", $"There was an error while executing the command for id {value}", new DisplayOptions(DisplayDuration.Medium));
+                _notificationService.NotifyError("Error", $"There was an error while executing the command for id {value}", new DisplayOptions(DisplayDuration.For10Seconds));
             }
         }
     }

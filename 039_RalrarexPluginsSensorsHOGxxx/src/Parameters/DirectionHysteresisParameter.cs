@@ -17,5 +17,5 @@ public class DirectionHysteresisParameter(FloatParameter parameter) : FloatParam
             .WithTitle("Hysteresis")
             .WithMaxLimit(50)
             .WithMinLimit(1)
-            .WithUnit(Unit.Generic);
+            .WithUnit(Unit.None);
 }

@@ -17,8 +17,8 @@ public class HogLifetimeMaxTempParameter(FloatParameter parameter) : FloatParame
     public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<HogLifetimeMaxTempParameter>()
         .WithVariableId("SDL_DID_MON_MAX_TEMP")
         .WithTitle("Maximum")
-        .WithUnit(Unit.oC)
-        .WithNumberFormat(NumberFormat.Format1_000)
+        .WithUnit(Unit.Celsius)
+        .WithNumberFormat(NumberFormat.ThreeDecimal)
         .WithUpdateIntervalMs(2000);
 }
 
@@ -31,7 +31,7 @@ public class HogLifetimeMinTempParameter(FloatParameter parameter) : FloatParame
     public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<HogLifetimeMinTempParameter>()
         .WithVariableId("SDL_DID_MON_MIN_TEMP")
         .WithTitle("Minimum")
-        .WithUnit(Unit.oC)
-        .WithNumberFormat(NumberFormat.Format1_000)
+        .WithUnit(Unit.Celsius)
+        .WithNumberFormat(NumberFormat.ThreeDecimal)
         .WithUpdateIntervalMs(2000);
 }

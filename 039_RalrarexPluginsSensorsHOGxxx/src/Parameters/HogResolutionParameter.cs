@@ -15,5 +15,5 @@ public class HogResolutionParameter(LongParameter parameter) : LongParameterDeco
         .WithTitle("Resolution (ppr)")
         .WithMaxLimit(32767*1)
         .WithMinLimit(1*1)
-        .WithUnit(Unit.ppr);
+        .WithUnit(Unit.PulsesPerRevolution);
 }

@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
             // This is a float parameter shown as "Max shaft speed" in rotations per minute. No
             // number format is set, unlike the temperature parameter, so display uses the
             // builder's default formatting.
-            return new FloatParameterBuilder<MaxApplicationSpeedParameter>().WithVariableId("SDL_DID_MAX_APPLICATION_SPEED").WithTitle("Max shaft speed").WithUnit(Unit.RotationsPerMinute);
+            return new FloatParameterBuilder<MaxApplicationSpeedParameter>().WithVariableId("SDL_DID_MAX_APPLICATION_SPEED").WithTitle("Max shaft speed").WithUnit(Unit.RoundsPerMin);
         }
     }
 }

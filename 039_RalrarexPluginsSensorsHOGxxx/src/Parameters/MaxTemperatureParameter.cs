@@ -25,9 +25,9 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
         /// </returns>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            // NumberFormat.N3 is applied before the Celsius unit, so the temperature is displayed
+            // NumberFormat.ThreeDecimal is applied before the Celsius unit, so the temperature is displayed
             // with three decimals. For example, 85 would show as 85.000.
-            return new FloatParameterBuilder<MaxTemperatureParameter>().WithVariableId("SDL_DID_MAX_TEMPERATURE").WithTitle("Max. device temperature").WithNumberFormat(Common.Utils.NumberFormat.N3).WithUnit(Unit.Celsius);
+            return new FloatParameterBuilder<MaxTemperatureParameter>().WithVariableId("SDL_DID_MAX_TEMPERATURE").WithTitle("Max. device temperature").WithNumberFormat(Common.Utils.NumberFormat.ThreeDecimal).WithUnit(Unit.Celsius);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
       IDeviceParameterBuilder builder = new FloatParameterBuilder<MinTemperatureParameter>();
       // No limits are set here, so any float the device reports is shown with two decimals in
       // degrees Celsius, for example -20.00.
-      builder = builder.WithVariableId("SDL_DID_MIN_TEMPERATURE").WithTitle("Min. device temperature").WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.Fixed2).WithUnit(Ralrarex.Common.Utils.Unit.Celsius);
+      builder = builder.WithVariableId("SDL_DID_MIN_TEMPERATURE").WithTitle("Min. device temperature").WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal).WithUnit(Ralrarex.Common.Utils.Unit.Celsius);
       return builder;
     }
   }

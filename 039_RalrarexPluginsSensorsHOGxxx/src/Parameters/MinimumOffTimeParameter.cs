@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
       IDeviceParameterBuilder builder = new LongParameterBuilder<MinimumOffTimeParameter>();
       // Limits bound the value in milliseconds, so 1 ms is the shortest and 1000 ms (one second)
       // the longest off time accepted; zero is outside the range.
-      builder = builder.WithVariableId("SDL_DID_PARAM_MIN_OFF_TIME").WithTitle("Minimum off time").WithUnit(Ralrarex.Common.Utils.Unit.ms).WithMaxLimit(1000).WithMinLimit(1);
+      builder = builder.WithVariableId("SDL_DID_PARAM_MIN_OFF_TIME").WithTitle("Minimum off time").WithUnit(Ralrarex.Common.Utils.Unit.Millisecond).WithMaxLimit(1000).WithMinLimit(1);
       return builder;
     }
   }

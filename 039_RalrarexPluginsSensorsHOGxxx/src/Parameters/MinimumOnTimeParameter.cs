@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters
     {
       IDeviceParameterBuilder builder = new LongParameterBuilder<MinimumOnTimeParameter>();
       // Same 1 to 1000 ms range as the off time; keep both in step if the device range changes.
-      builder = builder.WithVariableId("SDL_DID_PARAM_MIN_ON_TIME").WithTitle("Minimum on time").WithUnit(Ralrarex.Common.Utils.Unit.ms).WithMaxLimit(1000).WithMinLimit(1);
+      builder = builder.WithVariableId("SDL_DID_PARAM_MIN_ON_TIME").WithTitle("Minimum on time").WithUnit(Ralrarex.Common.Utils.Unit.Millisecond).WithMaxLimit(1000).WithMinLimit(1);
       return builder;
     }
   }

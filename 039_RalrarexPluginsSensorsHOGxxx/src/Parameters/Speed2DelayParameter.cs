@@ -26,6 +26,6 @@ public class Speed2DelayParameter : LongParameterDecoratorBase, ISpeed2DelayPara
             .WithTitle("Switch delay")
             .WithMaxLimit(5000)
             .WithMinLimit(0)
-            .WithUnit(Unit.Milliseconds);
+            .WithUnit(Unit.Millisecond);
     }
 }

@@ -24,7 +24,7 @@ public class Speed2HysteresisMaxParameter : FloatParameterDecoratorBase, ISpeedH
         return new FloatParameterBuilder<Speed2HysteresisMaxParameter>()
             .WithVariableId("SDL_DID_SPEED2_HYSTERESIS_MAX")
             .WithTitle("Hysteresis")
-            .WithUnit(Unit.Rpm)
+            .WithUnit(Unit.RoundsPerMin)
             .WithMinLimit(0).WithMaxLimit(50);
     }
 }

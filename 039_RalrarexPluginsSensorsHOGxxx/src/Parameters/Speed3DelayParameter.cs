@@ -30,5 +30,5 @@ public class Speed3DelayParameter : LongParameterDecoratorBase, ISpeed3DelayPara
             .WithTitle("Switch delay")
             .WithMaxLimit(5000)
             .WithMinLimit(0)
-            .WithUnit(Unit.Milliseconds);
+            .WithUnit(Unit.Millisecond);
 }

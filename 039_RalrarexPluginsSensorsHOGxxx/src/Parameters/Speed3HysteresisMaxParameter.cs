@@ -28,7 +28,7 @@ public class Speed3HysteresisMaxParameter : FloatParameterDecoratorBase, ISpeedH
         => new FloatParameterBuilder<Speed3HysteresisMaxParameter>()
             .WithVariableId("SDL_DID_SPEED3_HYSTERESIS_MAX")
             .WithTitle("Hysteresis")
-            .WithUnit(Unit.DecimalPercent)
+            .WithUnit(Unit.Percentage)
             .WithMinLimit(0)
             .WithMaxLimit(50);
 }

@@ -49,7 +49,7 @@ public class SpeedUnitParameter : LongParameterDecoratorBase, IHogSpeedUnitParam
     switch (ActualStateFlag)
     {
       case States.UnitsDegPerSec:
-        Unit = Unit.DEG_S;
+        Unit = Unit.DegreePerSecond;
         break;
       case States.UnitRad:
         break;
@@ -58,16 +58,16 @@ public class SpeedUnitParameter : LongParameterDecoratorBase, IHogSpeedUnitParam
       case States.UnitMm:
         break;
       case States.UnitRpm:
-        Unit = Unit.RPM;
+        Unit = Unit.RoundsPerMin;
         break;
       case States.UnitInchPerSec:
-        Unit = Unit.INCH_S;
+        Unit = Unit.InchPerSecond;
         break;
       case States.UnitMmPerSec:
-        Unit = Unit.MM_S;
+        Unit = Unit.MillimeterPerSecond;
         break;
       case States.UnitRadPerSec:
-        Unit = Unit.RAD_S;
+        Unit = Unit.RadianPerSecond;
         break;
     }
   }

@@ -25,7 +25,7 @@ public class StandstillDwellTimeParameter : LongParameterDecoratorBase, IStandst
     // is the shortest accepted dwell.
     return builder.WithVariableId("SDL_DID_STANDSTILL_DWELL_TIME")
       .WithTitle("Dwell time")
-      .WithUnit(Unit.MicroSecond)
+      .WithUnit(Unit.Microsecond)
       .WithMaxLimit(1000000)
       .WithMinLimit(10);
   }

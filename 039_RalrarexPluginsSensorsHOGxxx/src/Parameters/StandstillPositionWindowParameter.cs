@@ -24,7 +24,7 @@ public class StandstillPositionWindowParameter : FloatParameterDecoratorBase, IS
     // Accepted range is 0 to 100 degrees, so a window of 0 is allowed by these limits.
     return builder.WithVariableId("SDL_DID_STANDSTILL_POSITION_WINDOW")
       .WithTitle("Creep window")
-      .WithUnit(Unit.AngularDegree)
+      .WithUnit(Unit.Degree)
       .WithMinLimit(0)
       .WithMaxLimit(100);
   }

@@ -35,13 +35,13 @@ public class DisplayModeParameter : LongParameterDecoratorBase, IDisplayModePara
         {
             case States.Standard:
             case States.Inverted:
-                NumberFormat = NumberFormat.Integer0;
+                NumberFormat = NumberFormat.Integer;
                 Unit = Unit.Ppm;
                 Factor = 1.0;
                 break;
             case States.StandardPercent:
             case States.InvertedPercent:
-                NumberFormat = NumberFormat.Fixed1;
+                NumberFormat = NumberFormat.OneDecimal;
                 Unit = Unit.Percentage;
                 // Percent modes scale raw by 0.1 with one decimal, so raw 215 shows as 21.5 %.
                 Factor = 0.1;

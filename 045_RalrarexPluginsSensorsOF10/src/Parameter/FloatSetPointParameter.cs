@@ -22,7 +22,7 @@ public class FloatSetPointParameter : LongParameterDecoratorBase
         return new LongParameterBuilder<FloatSetPointParameter>()
              .WithSubIndex(0)
              .WithVariableId("V_SSC1_SP")
-             .WithNumberFormat(NumberFormat.Fixed1)
+             .WithNumberFormat(NumberFormat.OneDecimal)
              .WithUnit(Unit.Percentage)
              .WithFactor(0.1);
     }

@@ -19,9 +19,9 @@ namespace Ralrarex.Plugins.Sensors.OF10.Parameter
         public static Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.IDeviceParameterBuilder GetBuilder() =>
                     new Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.LongParameterBuilder<Timer2Parameter>()
             .WithVariableId("V_Timer2Value")
-                    .WithUnit(Unit.ms)
+                    .WithUnit(Unit.Millisecond)
                     .WithTitle("Timer 2")
-                    .WithNumberFormat(NumberFormat.OneDigit)
+                    .WithNumberFormat(NumberFormat.OneDecimal)
                     .WithFactor(0.001f)
                 ;
     }

@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Docs
             // Binds duration and scaling in both directions so the distance and SSC 1 charts stay
             // on the same time window.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(_measurementValueChart as IHaveTimeControls, _ssc1BinaryChart as IHaveTimeControls,
-                TimeControls.Duration | TimeControls.ViewModelDrivenScaling);
+                TimeControls.XAxisMaxRange | TimeControls.XAxisMaxRange);
         }
 
         protected override void AddStateOverTimeGraphsToCharts()
@@ -100,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Docs
                 Title = "Switch point",
                 Parameter = DeviceModel.GetParameter<Ssc1SetPoint1Parameter>(),
                 IsReadOnly = IsDocumentReadOnly(),
-                VisibilityCondition = new StateVisibilityCondition(adjustmentModeParameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Manual)
+                VisibilityCondition = new StateVisibilityCondition(adjustmentModeParameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Remote)
             };
             // The lower or upper band shown follows the SSC 1 polarity, using the same two states
             // as the potentiometer slider below.
@@ -117,7 +117,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Docs
                 Title = "Switch point Potentiometer",
                 Parameter = DeviceModel.GetParameter<Ssc1SetPoint1PotentiometerParameter>(),
                 IsReadOnly = true,
-                VisibilityCondition = new StateVisibilityCondition(adjustmentModeParameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Potentiometer)
+                VisibilityCondition = new StateVisibilityCondition(adjustmentModeParameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Local)
             };
 
             // Band visibility follows the logic switch parameter here, not the polarity parameter

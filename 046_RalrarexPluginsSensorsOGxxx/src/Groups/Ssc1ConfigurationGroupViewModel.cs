@@ -65,7 +65,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Groups
             // and the one below is for local adjustment.
             var section = AddSection(new DeviceGroupSectionViewModel("Switch point"));
             section.AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<Ssc1SetPoint1Parameter>()));
-            section.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.DeviceAdjustment);
+            section.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Remote);
 
             // Static 1 point teach functionality
             var staticTeach = AddSection(new DeviceGroupSectionViewModel("Static teach-in"));
@@ -75,7 +75,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Groups
 
             staticTeach.AddComponent(new DeviceGroupButtonViewModel("Teach SP1 static",
                     () => staticTeachHelper.TryTeachSetPointStatic(DeviceModel.GetCommand<StaticTeachSetPoint1Command>())));
-            staticTeach.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.DeviceAdjustment);
+            staticTeach.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Remote);
 
             // Called between the static teach and polarity sections, so that when the advanced
             // section exists it sits in that place.
@@ -84,12 +84,12 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Groups
             var polaritySection = AddSection(new DeviceGroupSectionViewModel("Polarity"));
             polaritySection.AddComponent(new DeviceGroupRadioBoxViewModel(DeviceModel.GetParameter<Ssc1PolarityParameter>()));
             polaritySection.VisibilityCondition = new StateVisibilityCondition(parameter,
-                DeviceAdjustmentModeParameter.DeviceAdjustmentModes.DeviceAdjustment);
+                DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Remote);
 
             // SSC switch point adjustment
             var switchPointSection = AddSection(new DeviceGroupSectionViewModel("Switch point"));
             switchPointSection.AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<Ssc1SetPoint1PotentiometerParameter>(), false));
-            switchPointSection.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.LocalAdjustment);
+            switchPointSection.VisibilityCondition = new StateVisibilityCondition(parameter, DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Local);
 
             var localAdjustmentPolaritySection = AddSection(new DeviceGroupSectionViewModel("Polarity"));
             // Read-only because under local adjustment the polarity is set on the device; the
@@ -100,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Groups
             };
             localAdjustmentPolaritySection.AddComponent(logicSwitchParameterViewModel);
             localAdjustmentPolaritySection.VisibilityCondition = new StateVisibilityCondition(parameter,
-                DeviceAdjustmentModeParameter.DeviceAdjustmentModes.LocalAdjustment);
+                DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Local);
 
             localAdjustmentPolaritySection.AddComponent(new DeviceGroupButtonViewModel("Adopt local adjustment",
                 DeviceModel.GetCommand<AdoptLocalAdjustmentCommand>()));
@@ -125,7 +125,7 @@ namespace Ralrarex.Plugins.Sensors.OGxxx.Groups
             section.AddComponent(new DeviceGroupButtonViewModel("Open teach assistant", OpenTeachBox));
             // Same visibility rule as the other device adjustment sections, here looked up through
             // the interface type.
-            section.VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<IDeviceAdjustmentModeParameter>(), DeviceAdjustmentModeParameter.DeviceAdjustmentModes.DeviceAdjustment);
+            section.VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<IDeviceAdjustmentModeParameter>(), DeviceAdjustmentModeParameter.DeviceAdjustmentModes.Remote);
         }
 
         private Task OpenTeachBox()

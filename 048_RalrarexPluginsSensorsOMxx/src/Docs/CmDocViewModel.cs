@@ -85,7 +85,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 		{
 			// Exposure reserve is a percentage, so the axis is fixed to 0 to 100 instead of
 			// following device parameters.
-			ChartAxisConfig axisXConfig = new ChartAxisConfig("Exposure reserve", Unit.Percent, 0d, 100d);
+			ChartAxisConfig axisXConfig = new ChartAxisConfig("Exposure reserve", Unit.Percentage, 0d, 100d);
 			ChartTitle chartTitle = new ChartTitle("Exposure Reserve");
 			_helpTipServiceAllocator.Assign(chartTitle, "OMxx.ExposureReserve");
 

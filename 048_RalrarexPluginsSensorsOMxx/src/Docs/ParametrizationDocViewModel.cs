@@ -153,7 +153,7 @@ public class ParametrizationDocViewModel : DeviceDocBaseViewModel<OMxxDeviceMode
         // The axis range comes from the limiter bounds of the near-range parameter, not from the
         // current near or far values, so the axis stays fixed while the user drags the limits.
         var distanceRange = DeviceModel.GetParameter<INearRangeParameter>();
-        var axisY = new ChartAxisConfig("Distance", Unit.MilliMetre, distanceRange.Limiter.Min, distanceRange.Limiter.Max);
+        var axisY = new ChartAxisConfig("Distance", Unit.Millimeter, distanceRange.Limiter.Min, distanceRange.Limiter.Max);
 
         var chartTitle = new ChartTitle("Distance over Time");
         _helpTipServiceAllocator.Assign(chartTitle, "OMxx.DistanceOverTime");
@@ -173,7 +173,7 @@ public class ParametrizationDocViewModel : DeviceDocBaseViewModel<OMxxDeviceMode
         var distanceRange = DeviceModel.GetParameter<INearRangeParameter>();
         // The X axis uses the same limiter bounds as the distance chart's Y axis, so both charts
         // show distance on one scale.
-        var axisX = new ChartAxisConfig("Distance", Unit.MilliMetre, distanceRange.Limiter.Min, distanceRange.Limiter.Max);
+        var axisX = new ChartAxisConfig("Distance", Unit.Millimeter, distanceRange.Limiter.Min, distanceRange.Limiter.Max);
         var axisY = new ChartAxisConfig("Intensity", Unit.Percentage, 0, 100);
 
         var chartTitle = new ChartTitle("Line Signal");

@@ -75,7 +75,7 @@ public  class AnalogOutputAddition : DeviceModelAdditionBase
             .WithSubIndex(2)
             .WithTitle("Min. distance")
             .WithLimiterProvidingParameter<CalculatedAnalogMinProcessValueLimitParameter>()
-            .WithUnit(Unit.mm);
+            .WithUnit(Unit.Millimeter);
 
         // The limit carries the same 0.1 factor as the value it bounds. Without it, the limit and
         // the value would be compared in different scales.
@@ -101,7 +101,7 @@ public  class AnalogOutputAddition : DeviceModelAdditionBase
             .WithSubIndex(4)
             .WithTitle("Max. distance")
             .WithLimiterProvidingParameter<CalculatedAnalogMaxProcessValueLimitParameter>()
-            .WithUnit(Unit.mm);
+            .WithUnit(Unit.Millimeter);
         
         AttachParameter<CalculatedAnalogMaxValueLimitParameter>()
             .WithInitializer(x => ((CalculatedAnalogMaxValueLimitParameter)x).SetBaseLimits(_limiterDescription))

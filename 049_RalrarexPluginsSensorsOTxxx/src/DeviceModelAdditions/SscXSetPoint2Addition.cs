@@ -80,7 +80,7 @@ public class SscXSetPoint2Addition : DeviceModelAdditionBase
         DeviceModel.AttachParameter<Ssc1SetPoint2Parameter>()
             .WithVariableId("V_SSP_SSC01_Param")
             .WithSubIndex(2)
-            .WithUnit(Unit.Metric);
+            .WithUnit(Unit.None);
 
         // Raw device value 2 maps to width teaching and 3 to point teaching. These states are
         // declared on channel 1 and channel 2 alike.
@@ -99,7 +99,7 @@ public class SscXSetPoint2Addition : DeviceModelAdditionBase
         DeviceModel.AttachParameter<Ssc2SetPoint2Parameter>()
             .WithVariableId("V_SSP_SSC02_Param")
             .WithSubIndex(2)
-            .WithUnit(Unit.Metric);
+            .WithUnit(Unit.None);
 
         DeviceModel.AttachParameter<Ssc2SwitchModeParameter>()
             .WithVariableId("V_SSP_SSC02_Config")

@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Parameter
                 .WithVariableId("V_SwitchpointSettings")
                 .WithSubIndex(1)
                 .WithTitle("Teach point offset")
-                .WithUnit(Unit.Percent)
+                .WithUnit(Unit.Percentage)
                 .WithFactor(1d)
                 .WithMinLimit(-50d)
                 .WithMaxLimit(50d);

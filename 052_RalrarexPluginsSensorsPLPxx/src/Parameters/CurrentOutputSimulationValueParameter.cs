@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
             return new LongParameterBuilder<CurrentOutputSimulationValueParameter>()
                 .WithVariableId("V_Remote_Opperation")
                 .WithSubIndex(5)
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithMinLimit(2.4)
                 .WithMaxLimit(23)
                 .WithFactor(1e-3)

@@ -53,12 +53,12 @@ namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
                 .WithVariableId("V_Unit_Selection")
                 .WithSubIndex(3)
                 .WithTitle("Filling level unit")
-                .WithState(new DeviceStateWithUnitAndScaleExponent(20L, Unit.Percent, 1L))
-                .WithState(new DeviceStateWithUnitAndScaleExponent(41L, Unit.Millimetre, 1L))
+                .WithState(new DeviceStateWithUnitAndScaleExponent(20L, Unit.Percentage, 1L))
+                .WithState(new DeviceStateWithUnitAndScaleExponent(41L, Unit.Millimeter, 1L))
                 .WithState(new DeviceStateWithUnitAndScaleExponent(46L, Unit.Decimetre, 1L))
                 .WithState(new DeviceStateWithUnitAndScaleExponent(54L, Unit.Meter, 1L))
                 .WithState(new DeviceStateWithUnitAndScaleExponent(56L, Unit.Inch, 1L))
-                .WithState(new DeviceStateWithUnitAndScaleExponent(55L, Unit.Feet, 1L));
+                .WithState(new DeviceStateWithUnitAndScaleExponent(55L, Unit.Foot, 1L));
         }
     }
 }

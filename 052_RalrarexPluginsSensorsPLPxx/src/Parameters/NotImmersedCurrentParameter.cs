@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.PLPxx.Parameters
             return new LongParameterBuilder<NotImmersedCurrentParameter>()
                 .WithVariableId("V_Analog_Output_Settings")
                 .WithSubIndex(3)
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithMinLimit(2.4)
                 .WithMaxLimit(23)
                 .WithFactor(0.001)

@@ -36,7 +36,7 @@ public class SystemErrorCurrentParameter : LongParameterDecoratorBase, ISystemEr
         return new LongParameterBuilder<SystemErrorCurrentParameter>()
             .WithVariableId("V_Current_Output_Error_Indication")
             .WithSubIndex(2)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             .WithMinLimit(2.4)
             .WithMaxLimit(23)
             .WithFactor(0.001)

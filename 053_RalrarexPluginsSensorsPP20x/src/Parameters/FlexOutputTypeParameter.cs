@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Parameters
 
             // Unit falls back to V for every state that is not a mA variant, including an
             // unrecognized one.
-            Unit = IsInMilliAmpereState() ? Unit.mA : Unit.V;
+            Unit = IsInMilliAmpereState() ? Unit.Milliampere : Unit.Volt;
             ProvidedUiLimit = new NumericLimiter(lowerLimit, higherLimit);
         }
 

@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithVariableId(VariableNames.AnalogOutputScale)
         .WithSubIndex(4)
         .WithTitle("value@2mA")
-        .WithUnit(Unit.MILLIAMPERE)
-        .WithNumberFormat(NumberFormat.F2);
+        .WithUnit(Unit.Milliampere)
+        .WithNumberFormat(NumberFormat.TwoDecimal);
   }
 }

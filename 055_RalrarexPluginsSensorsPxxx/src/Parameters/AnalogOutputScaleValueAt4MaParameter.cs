@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithVariableId(VariableNames.AnalogOutputScale)
         .WithSubIndex(2)
         .WithTitle("value@4mA")
-        .WithUnit(Unit.MILLIAMPERE)
-        .WithNumberFormat(NumberFormat.F2);
+        .WithUnit(Unit.Milliampere)
+        .WithNumberFormat(NumberFormat.TwoDecimal);
   }
 }

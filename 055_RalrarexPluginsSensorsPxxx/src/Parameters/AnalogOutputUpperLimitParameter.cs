@@ -31,6 +31,6 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithSubIndex(9)
         .WithUnit(Unit.AMPERE)
         .WithFactor(0.001)
-        .WithNumberFormat(NumberFormat.F2);
+        .WithNumberFormat(NumberFormat.TwoDecimal);
   }
 }

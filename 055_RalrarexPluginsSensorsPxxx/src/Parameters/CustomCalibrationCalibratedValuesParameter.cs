@@ -24,7 +24,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
                 .WithVariableId("V_PV1_Custom_Calibration_Calibrated_Values")
                 .WithSubIndex(1)
                 .WithTitle("Offset")
-                .WithNumberFormat(NumberFormat.F3)
+                .WithNumberFormat(NumberFormat.ThreeDecimal)
                 ;
         }
     }

@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
                 .WithTitle("Error current")
                 .WithUnit(Unit.Milliampere)
                 .WithFactor(0.001)
-                .WithNumberFormat(NumberFormat.F3)
+                .WithNumberFormat(NumberFormat.ThreeDecimal)
                 ;
         }
     }

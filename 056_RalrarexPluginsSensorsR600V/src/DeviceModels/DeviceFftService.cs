@@ -84,13 +84,13 @@ public class DeviceFftService : IDeviceFftService
         // or folder link is shown.
         if (!_fftTraceHandler.SaveData())
         {
-            _notificationService.NotifyWarning("Data logging failed", $"Did not receive any data to log. Make sure all parameters are set correctly and that FFT data is received.", new DisplayOptions(DisplayDuration.Normal), null);
+            _notificationService.NotifyWarning("Data logging failed", $"Did not receive any data to log. Make sure all parameters are set correctly and that FFT data is received.", new DisplayOptions(DisplayDuration.For5Seconds), null);
             return;
         }
 
         // The action reads LoggingDataPath when the user clicks, not when the notification is
         // created.
-        _notificationService.NotifyInfo("FFT logging data stored", $"Logged FFT data was stored.\nClick to open the folder.", new DisplayOptions(DisplayDuration.Long), new NotificationAction(() => { SystemApps.OpenInWindowsExplorer(_fftTraceHandler.LoggingDataPath); }, "Open"));
+        _notificationService.NotifyInfo("FFT logging data stored", $"Logged FFT data was stored.\nClick to open the folder.", new DisplayOptions(DisplayDuration.For30Seconds), new NotificationAction(() => { SystemApps.OpenInWindowsExplorer(_fftTraceHandler.LoggingDataPath); }, "Open"));
     }
 
     public static IDeviceServiceBuilder GetBuilder()

@@ -18,7 +18,7 @@ public class CanopyConfidenceSignal : NumericSignalDecoratorBase, IConfidenceSig
 	/// the title is what the chart shows.
 	/// </summary>
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<CanopyConfidenceSignal>().WithId("Canopy_Confidence")
-																		 .WithNumberFormat(NumberFormat.FixedPoint)
-																		 .WithUnit(Unit.Percent)
+																		 .WithNumberFormat(NumberFormat.FixedDecimal)
+																		 .WithUnit(Unit.Percentage)
 																		 .WithTitle("Canopy");
 }

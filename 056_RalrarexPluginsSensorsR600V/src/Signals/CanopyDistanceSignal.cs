@@ -18,7 +18,7 @@ public class CanopyDistanceSignal : NumericSignalDecoratorBase, IDistanceSignal
 	/// factor into the gauge.
 	/// </summary>
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<CanopyDistanceSignal>().WithId( "Canopy_Distance" )
-																		 .WithNumberFormat( NumberFormat.ThreeDecimalPlaces )
+																		 .WithNumberFormat( NumberFormat.ThreeDecimal )
 																		 .WithTitle( "Canopy" )
 																		 .WithUnit( Unit.Centimeter )
 																		 .WithFactor( 0.001 );

@@ -19,7 +19,7 @@ public class ConfidenceObject1Signal : NumericSignalDecoratorBase, IConfidenceSi
 	/// from objects 2 and 3.
 	/// </summary>
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<ConfidenceObject1Signal>().WithId("Obj_Dist_Msg_Cfg1")
-																		 .WithNumberFormat(NumberFormat.FixedPoint)
-																		 .WithUnit(Unit.Percent)
+																		 .WithNumberFormat(NumberFormat.FixedDecimal)
+																		 .WithUnit(Unit.Percentage)
 																		 .WithTitle("Object1");
 }

@@ -19,7 +19,7 @@ public class ConfidenceObject2Signal : NumericSignalDecoratorBase, IConfidenceSi
 	/// from objects 1 and 3.
 	/// </summary>
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<ConfidenceObject2Signal>().WithId("Obj_Dist_Msg_Cfg2")
-																		 .WithNumberFormat(NumberFormat.FixedPoint)
-																		 .WithUnit(Unit.Percent)
+																		 .WithNumberFormat(NumberFormat.FixedDecimal)
+																		 .WithUnit(Unit.Percentage)
 																		 .WithTitle("Object2");
 }

@@ -19,7 +19,7 @@ public class ConfidenceObject3Signal : NumericSignalDecoratorBase, IConfidenceSi
 	/// from objects 1 and 2.
 	/// </summary>
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<ConfidenceObject3Signal>().WithId("Obj_Dist_Msg_Cfg3")
-																		 .WithNumberFormat(NumberFormat.FixedPoint)
-																		 .WithUnit(Unit.Percent)
+																		 .WithNumberFormat(NumberFormat.FixedDecimal)
+																		 .WithUnit(Unit.Percentage)
 																		 .WithTitle("Object3");
 }

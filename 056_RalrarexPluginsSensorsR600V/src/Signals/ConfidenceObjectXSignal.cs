@@ -23,8 +23,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
             // No factor is applied, so the raw device value is shown as is, with no unit.
             return new NumericSignalBuilder<ConfidenceObject4Signal>()
                 .WithId("Obj_Dist_Msg_Cfg4")
-                .WithNumberFormat(NumberFormat.Number)
-                .WithUnit(Unit.NoUnits)
+                .WithNumberFormat(NumberFormat.Integer)
+                .WithUnit(Unit.None)
                 .WithTitle("Object4");
         }
     }
@@ -42,8 +42,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<ConfidenceObject5Signal>()
                 .WithId("Obj_Dist_Msg_Cfg5")
-                .WithNumberFormat(NumberFormat.Number)
-                .WithUnit(Unit.NoUnits)
+                .WithNumberFormat(NumberFormat.Integer)
+                .WithUnit(Unit.None)
                 .WithTitle("Object5");
         }
     }
@@ -62,8 +62,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<ConfidenceObject6Signal>()
                 .WithId("Obj_Dist_Msg_Cfg6")
-                .WithNumberFormat(NumberFormat.Number)
-                .WithUnit(Unit.NoUnits)
+                .WithNumberFormat(NumberFormat.Integer)
+                .WithUnit(Unit.None)
                 .WithTitle("Object6");
         }
     }
@@ -81,8 +81,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<ConfidenceObject7Signal>()
                 .WithId("Obj_Dist_Msg_Cfg7")
-                .WithNumberFormat(NumberFormat.Number)
-                .WithUnit(Unit.NoUnits)
+                .WithNumberFormat(NumberFormat.Integer)
+                .WithUnit(Unit.None)
                 .WithTitle("Object7");
         }
     }
@@ -100,8 +100,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<ConfidenceObject8Signal>()
                 .WithId("Obj_Dist_Msg_Cfg8")
-                .WithNumberFormat(NumberFormat.Number)
-                .WithUnit(Unit.NoUnits)
+                .WithNumberFormat(NumberFormat.Integer)
+                .WithUnit(Unit.None)
                 .WithTitle("Object8");
         }
     }

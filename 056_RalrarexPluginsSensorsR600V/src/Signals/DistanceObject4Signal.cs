@@ -15,7 +15,7 @@ public class DistanceObject4Signal(NumericSignal numericSignal) : NumericSignalD
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject4Signal>()
         .WithId("Obj_Dist_Msg_Dist4")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Object4")
         .WithFactor(0.001);

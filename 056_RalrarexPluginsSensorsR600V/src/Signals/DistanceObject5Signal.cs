@@ -15,7 +15,7 @@ public class DistanceObject5Signal(NumericSignal numericSignal) : NumericSignalD
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject5Signal>()
         .WithId("Obj_Dist_Msg_Dist5")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Object5")
         .WithFactor(0.001);

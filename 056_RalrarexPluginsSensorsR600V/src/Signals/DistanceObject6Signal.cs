@@ -15,7 +15,7 @@ public class DistanceObject6Signal(NumericSignal numericSignal) : NumericSignalD
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject6Signal>()
         .WithId("Obj_Dist_Msg_Dist6")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Object6")
         .WithFactor(0.001);

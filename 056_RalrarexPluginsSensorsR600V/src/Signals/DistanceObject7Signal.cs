@@ -15,7 +15,7 @@ public class DistanceObject7Signal(NumericSignal numericSignal) : NumericSignalD
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject7Signal>()
         .WithId("Obj_Dist_Msg_Dist7")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Object7")
         .WithFactor(0.001);

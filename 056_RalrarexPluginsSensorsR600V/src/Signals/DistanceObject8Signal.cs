@@ -15,7 +15,7 @@ public class DistanceObject8Signal(NumericSignal numericSignal) : NumericSignalD
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<DistanceObject8Signal>()
         .WithId("Obj_Dist_Msg_Dist8")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Object8")
         .WithFactor(0.001);

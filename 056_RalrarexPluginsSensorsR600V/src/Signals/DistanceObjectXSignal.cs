@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<DistanceObject1Signal>()
                 .WithId("Obj_Dist_Msg_Dist1")
-                .WithNumberFormat(NumberFormat.DetailedNumber)
+                .WithNumberFormat(NumberFormat.DynamicThreeDecimal)
                 .WithUnit(Unit.Meter)
                 .WithTitle("Object1")
                 .WithFactor(0.001);
@@ -43,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
             return new NumericSignalBuilder<DistanceObject2Signal>()
                 .WithId("Obj_Dist_Msg_Dist2")
                 .WithUnit(Unit.Meter)
-                .WithNumberFormat(NumberFormat.DetailedNumber)
+                .WithNumberFormat(NumberFormat.DynamicThreeDecimal)
                 .WithTitle("Object2")
                 .WithFactor(0.001);
         }
@@ -62,7 +62,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
         {
             return new NumericSignalBuilder<DistanceObject3Signal>()
                 .WithId("Obj_Dist_Msg_Dist3")
-                .WithNumberFormat(NumberFormat.DetailedNumber)
+                .WithNumberFormat(NumberFormat.DynamicThreeDecimal)
                 .WithUnit(Unit.Meter)
                 .WithTitle("Object3")
                 .WithFactor(0.001);

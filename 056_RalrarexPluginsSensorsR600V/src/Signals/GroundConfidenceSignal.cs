@@ -16,6 +16,6 @@ public class GroundConfidenceSignal(NumericSignal numericSignal) : NumericSignal
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<GroundConfidenceSignal>()
         .WithId("Ground_Confidence")
         .WithNumberFormat(NumberFormat.OneDecimal)
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithTitle("Ground");
 }

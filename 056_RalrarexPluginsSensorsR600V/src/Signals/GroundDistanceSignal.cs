@@ -14,7 +14,7 @@ public class GroundDistanceSignal(NumericSignal numericSignal) : NumericSignalDe
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<GroundDistanceSignal>()
         .WithId("Ground_Distance")
-        .WithNumberFormat(NumberFormat.Good)
+        .WithNumberFormat(NumberFormat.DynamicDecimal)
         .WithUnit(Unit.Meter)
         .WithTitle("Ground")
         .WithFactor(0.001);

@@ -22,7 +22,7 @@ public class SpeedObject1Signal : NumericSignalDecoratorBase, ISpeedSignal
     public static IDeviceSignalBuilder GetBuilder() =>
         new NumericSignalBuilder<SpeedObject1Signal>()
             .WithId("Obj_Dist_Msg_Speed1")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.F2)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal)
             .WithTitle("Object1")
             .WithFactor(0.03125)
             .WithUnit(Ralrarex.Common.Utils.Unit.KilometersPerHour); 

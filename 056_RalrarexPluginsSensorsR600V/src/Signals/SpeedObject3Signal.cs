@@ -22,7 +22,7 @@ public class SpeedObject3Signal : NumericSignalDecoratorBase, ISpeedSignal
     public static IDeviceSignalBuilder GetBuilder() =>
         new NumericSignalBuilder<SpeedObject3Signal>()
             .WithId("Obj_Dist_Msg_Speed3")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.F2)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal)
             .WithTitle("Object3")
             .WithFactor(0.03125)
             .WithUnit(Ralrarex.Common.Utils.Unit.KilometersPerHour); 

@@ -21,7 +21,7 @@ public class SpeedObject4Signal : NumericSignalDecoratorBase, ISpeedSignal
     public static IDeviceSignalBuilder GetBuilder() =>
         new NumericSignalBuilder<SpeedObject4Signal>()
             .WithId("Obj_Dist_Msg_Speed4")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.F2)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal)
             .WithTitle("Object4")
             .WithFactor(0.03125)
             .WithUnit(Ralrarex.Common.Utils.Unit.KilometersPerHour); 

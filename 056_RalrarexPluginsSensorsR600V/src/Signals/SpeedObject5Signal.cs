@@ -21,7 +21,7 @@ public class SpeedObject5Signal : NumericSignalDecoratorBase, ISpeedSignal
     public static IDeviceSignalBuilder GetBuilder() =>
         new NumericSignalBuilder<SpeedObject5Signal>()
             .WithId("Obj_Dist_Msg_Speed5")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.F2)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal)
             .WithTitle("Object5")
             .WithFactor(0.03125)
             .WithUnit(Ralrarex.Common.Utils.Unit.KilometersPerHour); 

@@ -20,7 +20,7 @@ public class SpeedObject6Signal : NumericSignalDecoratorBase, ISpeedSignal
     public static IDeviceSignalBuilder GetBuilder() =>
         new NumericSignalBuilder<SpeedObject6Signal>()
             .WithId("Obj_Dist_Msg_Speed6")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.F2)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.TwoDecimal)
             .WithTitle("Object6")
             .WithFactor(0.03125)
             .WithUnit(Ralrarex.Common.Utils.Unit.KilometersPerHour); 

@@ -23,6 +23,6 @@ namespace Ralrarex.Plugins.Sensors.R600V.Signals
                 .WithId("Target_Confidence")
                 .WithNumberFormat(NumberFormat.Integer)
                 .WithTitle("Confidence")
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
     }
 }

@@ -71,9 +71,9 @@ namespace Ralrarex.Plugins.Sensors.R600V.UserControls
         /// <summary>
         /// NaN values render as "---", so a cleared value shows as no reading instead of zero.
         /// </summary>
-        public string DistanceValueText => GetValueAsString(DistanceValue, NumberFormat.Value);
-        public string ConfidenceValueText => GetValueAsString(ConfidenceValue, NumberFormat.Percentage);
-        public string SpeedValueText => GetValueAsString(SpeedValue, NumberFormat.Value);
+        public string DistanceValueText => GetValueAsString(DistanceValue, NumberFormat.General);
+        public string ConfidenceValueText => GetValueAsString(ConfidenceValue, NumberFormat.Integer);
+        public string SpeedValueText => GetValueAsString(SpeedValue, NumberFormat.General);
 
         public double DistanceValue
         {

@@ -61,9 +61,9 @@ public class GroundCanopyGaugeViewModel : PropertyChangedBase, IDisposable, IDep
 		set => Set( ref this._name, value );
 	}
 
-	public string DistanceValueText => GetValueAsString( DistanceValue, NumberFormat.ThreeDecimalPlaces );
+	public string DistanceValueText => GetValueAsString( DistanceValue, NumberFormat.ThreeDecimal );
 
-	public string ConfidenceValueText => GetValueAsString( ConfidenceValue, NumberFormat.FixedPoint );
+	public string ConfidenceValueText => GetValueAsString( ConfidenceValue, NumberFormat.FixedDecimal );
 
 	public double DistanceValue
 	{
@@ -281,7 +281,7 @@ public class GroundCanopyGaugeViewModel : PropertyChangedBase, IDisposable, IDep
 			str = "---";
 		} else
 		{
-			var valueString = CultureUtils.ToNumberString( value, numberFormat ?? NumberFormat.Float, 15 );
+			var valueString = CultureUtils.ToNumberString( value, numberFormat ?? NumberFormat.General, 15 );
 			if ( valueString == null )
 			{
 				return "";

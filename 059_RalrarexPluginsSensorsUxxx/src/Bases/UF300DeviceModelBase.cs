@@ -77,13 +77,13 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 	{
 		/// <summary>
 		/// Multiplies raw distance values before display, together with DistanceUnit. For example,
-		/// a raw 15000 is shown as 15.00 mm with NumberFormat.F2. The measurement signal, the SSC1
+		/// a raw 15000 is shown as 15.00 mm with NumberFormat.TwoDecimal. The measurement signal, the SSC1
 		/// and SSC2 set points and the perturbation distance all use it, so changing it rescales
 		/// all of them at once.
 		/// </summary>
 		public const float DistanceFactor = 0.001f;
 
-		public const Unit DistanceUnit = Unit.mm;
+		public const Unit DistanceUnit = Unit.Millimeter;
 
 		#region Constructors
 
@@ -142,7 +142,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							DistanceFactor,
 																							DistanceUnit,
-																							NumberFormat.F2,
+																							NumberFormat.TwoDecimal,
 																							null,
 																							100,
 																							0),
@@ -273,12 +273,12 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithVariableId("V_SSP_SSC01_Param")
 				.WithFactor(DistanceFactor)
 				.WithUnit(DistanceUnit)
-				.WithNumberFormat(NumberFormat.F2);
+				.WithNumberFormat(NumberFormat.TwoDecimal);
 			base.AttachParameter<Ssc1SetPoint2Parameter>()
 				.WithVariableId("V_SSP_SSC01_Param")
 				.WithFactor(DistanceFactor)
 				.WithUnit(DistanceUnit)
-				.WithNumberFormat(NumberFormat.F2);
+				.WithNumberFormat(NumberFormat.TwoDecimal);
 			// Polarity value 0 is normally open and 1 is normally closed. It shares
 			// V_SSP_SSC01_Config with the switch mode and hysteresis width below.
 			base.AttachParameter<Ssc1PolarityParameter>()
@@ -324,7 +324,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithSubIndex(3)
 				.WithMinLimit(0)
 				.WithMaxLimit(99)
-				.WithUnit(Unit.Percent);
+				.WithUnit(Unit.Percentage);
 			// These delay and pulse parameters keep their builder defaults, with no variable, unit
 			// or limit override.
 			base.AttachParameter<Ssc1ReleaseDelayParameter>();
@@ -337,12 +337,12 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithVariableId("V_SSP_SSC02_Param")
 				.WithFactor(DistanceFactor)
 				.WithUnit(DistanceUnit)
-				.WithNumberFormat(NumberFormat.F2);
+				.WithNumberFormat(NumberFormat.TwoDecimal);
 			base.AttachParameter<Ssc2SetPoint2Parameter>()
 				.WithVariableId("V_SSP_SSC02_Param")
 				.WithFactor(DistanceFactor)
 				.WithUnit(DistanceUnit)
-				.WithNumberFormat(NumberFormat.F2);
+				.WithNumberFormat(NumberFormat.TwoDecimal);
 			// The SSC2 mappings mirror SSC1 but use the V_SSP_SSC02 variables, except for the
 			// hysteresis alignment sub-index.
 			base.AttachParameter<Ssc2PolarityParameter>()
@@ -383,7 +383,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithSubIndex(3)
 				.WithMinLimit(0)
 				.WithMaxLimit(99)
-				.WithUnit(Unit.Percent);
+				.WithUnit(Unit.Percentage);
 			base.AttachParameter<Ssc2ReleaseDelayParameter>();
 			base.AttachParameter<Ssc2ResponseDelayParameter>();
 			base.AttachParameter<Ssc2PulseDurationParameter>();
@@ -427,16 +427,16 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithVariableId("V_SSP_TI_TeachResult");
 
 			// Filter
-			base.AttachParameter<AverageFilterLengthParameter>().WithUnit(Unit.ms);
+			base.AttachParameter<AverageFilterLengthParameter>().WithUnit(Unit.Millisecond);
 
 			// Perturbation time filter
-			base.AttachParameter<PerturbationTimeParameter>().WithUnit(Unit.ms);
+			base.AttachParameter<PerturbationTimeParameter>().WithUnit(Unit.Millisecond);
 
 			// Perturbation distance filter
 			base.AttachParameter<PerturbationDistanceParameter>()
 				.WithFactor(DistanceFactor)
 				.WithUnit(DistanceUnit)
-				.WithNumberFormat(NumberFormat.F2);
+				.WithNumberFormat(NumberFormat.TwoDecimal);
 
 			// Temperature 2.1
 			base.AttachParameter<TemperatureModeParameter>();

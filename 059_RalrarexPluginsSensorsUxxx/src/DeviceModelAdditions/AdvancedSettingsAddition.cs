@@ -61,13 +61,13 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
 
             DeviceModel.AttachParameter<Ssc1SetPoint2Parameter>()
                 .WithFactor(0.001)
-                .WithUnit(Unit.Distance)
+                .WithUnit(Unit.None)
                 .WithMinLimit((long)(deviceModel.DistanceMinRangeValue * 0.001))
                 .WithMaxLimit((long)(deviceModel.DistanceMaxRangeValue * 0.001) + 1);
 
             DeviceModel.AttachParameter<Ssc2SetPoint2Parameter>()
                 .WithFactor(0.001)
-                .WithUnit(Unit.Distance)
+                .WithUnit(Unit.None)
                 .WithMinLimit((long)(deviceModel.DistanceMinRangeValue * 0.001))
                 .WithMaxLimit((long)(deviceModel.DistanceMaxRangeValue * 0.001) + 1);
 

@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
             // Voltage or current is fixed at construction and chosen once for titles, unit and
             // type text.
             AnalogOutputType = _isVoltageType ? "Voltage" : "Current";
-            AnalogOutputUnit = _isVoltageType ? Unit.Voltage : Unit.Current;
+            AnalogOutputUnit = _isVoltageType ? Unit.Voltage : Unit.Milliampere;
         }
 
         public string AnalogOutputType { get; }

@@ -37,7 +37,7 @@ public class DistanceAddition : DeviceModelAdditionBase, IDistanceAddition
     /// </summary>
     public readonly double DistanceScalingFactor = 0.001;
 
-    public readonly Unit DistanceUnit = Unit.Millimetre;
+    public readonly Unit DistanceUnit = Unit.Millimeter;
 
     public readonly double? DistanceMaxRange;
 

@@ -46,7 +46,7 @@ public class LevelAddition : DeviceModelAdditionBase
                 GetParameter<IMdcSourceParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(MdcSourceParameter.States.Level, TitleSource.Array, UxxxDeviceModelBase.IdForPdiMeasurementSignal, unit: Unit.Percent, maxValue: 100,
+                    new(MdcSourceParameter.States.Level, TitleSource.Array, UxxxDeviceModelBase.IdForPdiMeasurementSignal, unit: Unit.Percentage, maxValue: 100,
                         minValue: 0)
                 });
     }
@@ -65,7 +65,7 @@ public class LevelAddition : DeviceModelAdditionBase
         // Device unit code 1997 is overwritten so it displays as percent.
         AttachParameter<MdcUnitCodeParameter>().WithOverwritingStates(new List<DeviceState>
         {
-            new(1997L, Unit.Percent)
+            new(1997L, Unit.Percentage)
         });
 
         AttachParameter<HistogramLevelLifeTimeRangeStartParameter>();

@@ -13,16 +13,16 @@ public class QualityAddition : DeviceModelAdditionBase
         // Refreshed every 1000 ms. With factor 0.1, a raw 123 shows as 12.3.
         AttachParameter<QualityValueLongParameter>()
             .WithUpdateIntervalMs(1000)
-            .WithUnit(Unit.Quality)
+            .WithUnit(Unit.None)
             .WithFactor(0.1)
             .WithNumberFormat(NumberFormat.Float3);
         // With factor 0.1 and one decimal, a raw 6553 displays as 655.3.
         AttachParameter<QualityBitThresholdLongParameter>()
             .WithMinLimit(0)
             .WithMaxLimit(6553)
-            .WithUnit(Unit.Quality)
+            .WithUnit(Unit.None)
             .WithFactor(0.1)
-            .WithNumberFormat(NumberFormat.Float1);
+            .WithNumberFormat(NumberFormat.OneDecimal);
     }
 
     public override void AttachSignals()

@@ -78,7 +78,7 @@ public class AccountViewModel : GroupContentViewModelBase, IHandle<UserAccountCh
         if (!await _pingClient.Ping(DnsResolveTimeoutInMs))
         {
             var messageDialog = new DialogViewModel("Attention", "You are currently offline. To login again, you need be online.\nContinue logging out?",
-                DialogSize.Default, DefaultButtons.YesNo);
+                DialogSize.Small, DefaultButtons.YesAndNo);
             await _windowManager.ShowDialogAsync(messageDialog);
             // "is false" also treats a null result (dialog closed without choosing) as permission
             // to continue.
@@ -102,7 +102,7 @@ public class AccountViewModel : GroupContentViewModelBase, IHandle<UserAccountCh
             return;
         }
 
-        var dialog = new DialogViewModel("Attention", "After deleting your account, you won't be able to use the software any more.\nYour stored configuration and data may be deleted.\nDo you want to continue?", DialogSize.Default, DefaultButtons.YesNo);
+        var dialog = new DialogViewModel("Attention", "After deleting your account, you won't be able to use the software any more.\nYour stored configuration and data may be deleted.\nDo you want to continue?", DialogSize.Small, DefaultButtons.YesAndNo);
         await _windowManager.ShowDialogAsync(dialog);
         // Only an explicit Yes deletes; No and a closed dialog both leave the account alone.
         if (dialog.Result == true)

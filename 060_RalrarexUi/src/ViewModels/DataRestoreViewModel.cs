@@ -51,7 +51,7 @@ public sealed class DataRestoreViewModel : PropertyChangedBase, IAboutDialogItem
     public async Task Restore(IDataRestorer dataRestorer)
     {
         var messageDialog = new DialogViewModel("Attention", "Restoring deletes associated files and cannot be undone.\nThe application will close and restart after data restore.\nContinue?",
-            DialogSize.Default, DefaultButtons.YesNo);
+            DialogSize.Small, DefaultButtons.YesAndNo);
         await _coreServices.WindowManager.ShowDialogAsync(messageDialog);
         if (messageDialog.Result is false)
         {

@@ -145,7 +145,7 @@ namespace Ralrarex.Ui.ViewModels
                 "Click OK to download the offline login request file.\n" +
                 "Send the offline login request file to support@service-desk.example.\n";
 
-            var vm = new DialogViewModel("Request for Offline Account Submitted", dialog, DialogSize.OneLineMarkup,
+            var vm = new DialogViewModel("Request for Offline Account Submitted", dialog, DialogSize.SmallWidthVariableHeight,
                 DefaultButtons.Ok);
 
             return await _windowManager.ShowDialogAsync(vm);

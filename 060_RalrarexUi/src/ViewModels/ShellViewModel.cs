@@ -301,7 +301,7 @@ namespace Ralrarex.Ui.ViewModels
             {
                 Logger.Error(e, $"Error in {nameof(OpenLoginScreen)}");
                 _notificationService.NotifyError("Error during login", "See log file for more details",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
         }
 
@@ -320,7 +320,7 @@ namespace Ralrarex.Ui.ViewModels
             if (appConfig.ShowWelcomeDialog)
             {
                 var welcomeDialog = new DialogViewModel("Welcome", _welcomeDialogViewModel,
-                    DialogSize.Standard);
+                    DialogSize.Medium);
                 await _coreServices.WindowManager.ShowDialogAsync(welcomeDialog);
                 appConfig.ShowWelcomeDialog = false;
                 _coreServices.Configuration.SetConfig(appConfig);
@@ -367,7 +367,7 @@ namespace Ralrarex.Ui.ViewModels
                 {
                     _notificationService.NotifyInfo("Update available",
                         "You can start the update in the software info dialog. Click to open.",
-                        new DisplayOptions(DisplayDuration.VeryLong),
+                        new DisplayOptions(DisplayDuration.For1Minute),
                         new NotificationAction(DisplayAboutBox, "Open info dialog"));
                 }
             });
@@ -383,7 +383,7 @@ namespace Ralrarex.Ui.ViewModels
                           $"{validUntilDateValue.ToShortDateString()}." +
                           "\n\nThe following features are disabled:\n- IODD search\n- Catalog updates\n- Feedback" +
                           "\n\nPlease direct any feedback or questions directly to the developer who supplied you with this version.";
-            var dialog = new DialogViewModel("Development preview version", message, DialogSize.Standard);
+            var dialog = new DialogViewModel("Development preview version", message, DialogSize.Medium);
             return _coreServices.WindowManager.ShowDialogAsync(dialog);
         }
 

@@ -126,7 +126,7 @@ namespace Ralrarex.Ui.ViewModels
             {
                 var dialog = new DialogViewModel("Software update",
                     $"Do you want to update your software to [{_updateInfo.Version}]?\nThe current instance will be closed.",
-                    DialogSize.Auto, DefaultButtons.YesNo);
+                    DialogSize.Variable, DefaultButtons.YesAndNo);
                 await _coreServices.WindowManager.ShowDialogAsync(dialog);
                 if (dialog.Result == true)
                 {
@@ -148,7 +148,7 @@ namespace Ralrarex.Ui.ViewModels
             else
             {
                 var dlg = new DialogViewModel("Error opening log folder",
-                    $"The folder {_pathConfiguration.LogPath} does not exist.", DialogSize.Auto, DefaultButtons.OK);
+                    $"The folder {_pathConfiguration.LogPath} does not exist.", DialogSize.Variable, DefaultButtons.Ok);
                 await _coreServices.WindowManager.ShowDialogAsync(dlg);
             }
         }

@@ -268,7 +268,7 @@ namespace Ralrarex.Ui.ViewModels {
 
 			var vm = new DialogViewModel("Error submitting your request",
 										 "Could not connect to the Lorsavo service.\n\nAlternatively you can send the request per mail to support@vendor.example.\nYour request has been copied to the clipboard.\nDo you want to open a prefilled mail in your default mail program?",
-										 DialogSize.Small, DefaultButtons.YesNo);
+										 DialogSize.Small, DefaultButtons.YesAndNo);
 			
 			bool? result = await _windowManager.ShowDialogAsync(vm);
 			if (result.GetValueOrDefault()) {
@@ -366,14 +366,14 @@ namespace Ralrarex.Ui.ViewModels {
 				ticketDirectory = CreateTicketDirectory(ticket);
 				var submitTask = _userFeedbackService.Submit(ticketDirectory);
 				// The notification tracks the submit task and shows progress until it completes.
-				_notificationService.Notify(submitTask, new TaskOptions("Processing your request.", "This may take a few seconds."), new DisplayOptions(false, DisplayDuration.Long));
+				_notificationService.Notify(submitTask, new TaskOptions("Processing your request.", "This may take a few seconds."), new DisplayOptions(false, DisplayDuration.For30Seconds));
 				int id = await submitTask;
-				_notificationService.NotifyInfo(TextYourTicketWasSubmitted, $"You can refer to using the ticket ID {id}", new DisplayOptions(DisplayDuration.VeryLong));
+				_notificationService.NotifyInfo(TextYourTicketWasSubmitted, $"You can refer to using the ticket ID {id}", new DisplayOptions(DisplayDuration.For1Minute));
 			} catch (Exception e) {
 				var sb = new StringBuilder();
 				sb.AppendLine(DetailsTextYourTicketWasNotSubmitted);
 				sb.AppendLine($"Error: {e.Message}");
-				_notificationService.NotifyWarning(TextYourTicketWasNotSubmitted, sb.ToString(), new DisplayOptions(DisplayDuration.VeryLong));
+				_notificationService.NotifyWarning(TextYourTicketWasNotSubmitted, sb.ToString(), new DisplayOptions(DisplayDuration.For1Minute));
 				throw;
 			} finally {
 				if (ticketDirectory is {Exists: true}) {

@@ -159,7 +159,7 @@ namespace Ralrarex.Visuals.SensorPlugin
             var title = "Sensor version validation";
             var message = "Sensor may not be fully compatible with the Add-on.\r\n" + _deviceModel.SensorValidationResult.Explanation;
 
-            CoreServices.NotificationService.NotifyWarning(title, message, new Common.Notifications.DisplayOptions(Common.Notifications.DisplayDuration.Middle), null);
+            CoreServices.NotificationService.NotifyWarning(title, message, new Common.Notifications.DisplayOptions(Common.Notifications.DisplayDuration.For10Seconds), null);
         }
 
         private bool IsSensorSupportedByDeviceModel(ISensor sensor)

@@ -107,7 +107,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
                         new TaskOptions("Updating firmware...",
                             "The firmware update is continuing in the background.",
                             progress),
-                        new DisplayOptions(false, DisplayDuration.Short));
+                        new DisplayOptions(false, DisplayDuration.For5Seconds));
                 }
             }
         });
@@ -120,7 +120,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
         if (result)
         {
             _notificationService.NotifySuccess("Firmware update successful", "Firmware for \"" + _staticPluginUniqueName + "\" was updated successfully.",
-                new DisplayOptions(DisplayDuration.Long), null);
+                new DisplayOptions(DisplayDuration.For30Seconds), null);
 
             RemoveUnfinishedUpdateInfo();
 
@@ -135,7 +135,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
         else
         {
             _notificationService.NotifyError("Firmware update failed", "Firmware update for \"" + _staticPluginUniqueName + "\" failed.",
-                new DisplayOptions(DisplayDuration.Permanent), null);
+                new DisplayOptions(DisplayDuration.Infinite), null);
 
             // The error notification is shown first. The exception then reaches the caller of
             // Update, and the unfinished-update record is kept.
@@ -168,7 +168,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
             Logger.Error(e, $"Error during reconnection of device {_staticPluginUniqueName} on {creationParameters}.");
             _notificationService.NotifyWarning("Reconnect device failed",
                 "Automatic reconnection of device failed, please try again.",
-                new DisplayOptions(DisplayDuration.Permanent), null);
+                new DisplayOptions(DisplayDuration.Infinite), null);
         }
     }
 

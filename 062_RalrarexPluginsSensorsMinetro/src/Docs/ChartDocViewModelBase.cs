@@ -273,7 +273,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
                 new ChartTitle("Relative Signal Strength over Time"),
                 new ChartAxisConfig(
                     "Relative signal strength value",
-                    Unit.Number,
+                    Unit.None,
                     DeviceModel.RelativeSignalStrengthMinValue,
                     DeviceModel.RelativeSignalStrengthMaxValue
                 ),
@@ -290,7 +290,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
                 new ChartTitle("Relative Signal over Time"),
                 new ChartAxisConfig(
                     "Relative signal value",
-                    Unit.Number,
+                    Unit.None,
                     0,
                     150
                 ),
@@ -338,7 +338,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
                 new ChartTitle("Quality Value over Time"),
                 new ChartAxisConfig(
                     "Quality value",
-                    Unit.Percent,
+                    Unit.Percentage,
                     1,
                     UInt16.MaxValue
                 ),

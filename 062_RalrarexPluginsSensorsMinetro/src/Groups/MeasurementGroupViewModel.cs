@@ -53,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
         protected override void InitializeDeviceGroupComponents()
         {
             const string distanceTitle = "Distance";
-            const Unit unit = Unit.mm;
+            const Unit unit = Unit.Millimeter;
 
             if (DeviceModel.HasSignal<DistanceSignal>())
             {

@@ -156,7 +156,7 @@ namespace Ralrarex.Tests.IoLink
 
             Assert.Equal("DIGITAL_INPUT", master.Ports[2].Mode);
             Assert.Equal("DIGITAL_INPUT", master.Ports[2].IqConfiguration);
-            Assert.Equal(Mode.DigitalInput, port.Mode);
+            Assert.Equal(Mode.SioInput, port.Mode);
             Assert.Equal(1, changed);
             Assert.Equal(Pin2Mode.DigitalInput, port.GetPortConfiguration().Pin2Mode);
         }

@@ -85,7 +85,7 @@ namespace Ralrarex.Tests.Lorsavo
             (api, port) = await Connect();
             api.CyclicTask();
 
-            Assert.Equal((OperationalState.Operate, Mode.Iolink, UsbMaster.ProcessDataMode.Polling), (port.OperationalState, port.Mode, port.SelectedPortConfiguration));
+            Assert.Equal((OperationalState.Operate, Mode.IoLink, UsbMaster.ProcessDataMode.Polling), (port.OperationalState, port.Mode, port.SelectedPortConfiguration));
             Assert.Equal((888, 70001, 2), (port.DeviceInfo.VendorId, port.DeviceInfo.DeviceId, port.DeviceInfo.PdiByteCount));
         }
 

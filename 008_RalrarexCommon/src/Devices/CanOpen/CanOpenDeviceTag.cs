@@ -7,9 +7,4 @@ public enum CanOpenDeviceTag
 {
     OneDim = 0,
     TwoDim = 1,
-    /// <summary>
-    /// The names the type providers give them.
-    /// </summary>
-    Phase1 = OneDim,
-    Phase2 = TwoDim
 }

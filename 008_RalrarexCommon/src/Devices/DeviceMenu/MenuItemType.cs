@@ -9,12 +9,4 @@ public enum MenuItemType
     Command,
     Value,
     Record,
-    /// <summary>
-    /// The names the tables give the item types: a menu is a group, a button runs a command, a
-    /// (device) parameter is a value.
-    /// </summary>
-    Menu = Group,
-    Button = Command,
-    Parameter = Value,
-    DeviceParameter = Value
 }

@@ -14,11 +14,4 @@ public enum EventMode
     Disappears = 2,
     [Description("Event appears")]
     Appears = 3,
-
-    // The names the master plugins use for the same modes.
-    Single = SingleShot,
-    Appeared = Appears,
-    Disappeared = Disappears,
-    Coming = Appears,
-    Going = Disappears
 }

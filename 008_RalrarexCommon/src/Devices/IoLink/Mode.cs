@@ -19,11 +19,4 @@ public enum Mode
     SioOutput = 4,
     [Description("Digital input/output")]
     SioInOut = 5,
-
-    // The names the master plugins use for the same modes.
-    Disabled = Deactivated,
-    Iolink = IoLink,
-    DigitalInput = SioInput,
-    DigitalOutput = SioOutput,
-    DioCq = SioInOut
 }

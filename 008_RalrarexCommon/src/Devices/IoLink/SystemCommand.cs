@@ -31,12 +31,6 @@ public enum SystemCommand
     ParamDownloadStore = 5,
 
     /// <summary>
-    /// The data storage upload request: ParamDownloadStore ends a parameterization and makes the
-    /// device request the upload of its parameter set to the master's data storage.
-    /// </summary>
-    UploadRequest = ParamDownloadStore,
-
-    /// <summary>
     /// Parameter upload/download break (Device -> Cancel Parameter upload/download)
     /// </summary>
     ParamBreak = 6,

@@ -36,22 +36,4 @@ public enum Access
     TriggerIndexing,
     [Description("Trigger (object)")]
     TriggerObject,
-    /// <summary>
-    /// The names the older tables give the access rights: none given, the IODD's short names,
-    /// write (once).
-    /// </summary>
-    None = Unknown,
-    Ro = ReadOnly,
-    Rw = ReadWrite,
-    Wo = WriteOnly,
-    Write = WriteOnly,
-    WriteOnce = WriteOnly,
-    /// <summary>
-    /// The name the J1939 table gives read/write.
-    /// </summary>
-    readWrite = ReadWrite,
-    /// <summary>
-    /// The name the parameter export gives read-only.
-    /// </summary>
-    Read = ReadOnly
 }

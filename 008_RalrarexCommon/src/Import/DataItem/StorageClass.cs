@@ -10,13 +10,5 @@ namespace Ralrarex.Common.Import.DataItem
         NonVolatile = 2,
         NonVolatileReset = 3,
         NonVolatileBuffered = 4,
-        /// <summary>
-        /// The short names the tables show.
-        /// </summary>
-        Unknown = Undefined,
-        V = Volatile,
-        NVC = NonVolatile,
-        NVR = NonVolatileReset,
-        NVB = NonVolatileBuffered
     }
 }

@@ -28,7 +28,7 @@ public class CanSignalViewModelFactory : ICanSignalViewModelFactory
         IDataItem dataItem,
         ConditionLogic conditionLogic)
     {
-        var menuItem = new MenuItem(dataItem.Id, dataItem.Name, MenuItemType.Parameter);
+        var menuItem = new MenuItem(dataItem.Id, dataItem.Name, MenuItemType.Value);
         menuItem.MetaData.Add(new DataItemMetaData(dataItem));
 
         // The adapter subscribes to the signal in its constructor, so it must be disposed to

@@ -37,7 +37,7 @@ public class RecordViewModel : IoddNodeItemViewModel, IIdentity, IHaveDataItem
         foreach (var subVariable in this._variable.Value)
         {
             var valueViewModel = _editorFactory.Create(subVariable);
-            var menuItem = new MenuItem(subVariable.Item.Id, subVariable.Item.Name, MenuItemType.Parameter);
+            var menuItem = new MenuItem(subVariable.Item.Id, subVariable.Item.Name, MenuItemType.Value);
             menuItem.MetaData.Add(new DataItemMetaData(subVariable.Item));
             var rangeInfo = new UnknownRangeInfo();
             var parameterViewModel = new CanOpenParameterViewModel(menuItem, subVariable, null, valueViewModel, rangeInfo, _clipboard, true);

@@ -181,7 +181,7 @@ public class DeviceTypeViewModel : PropertyChangedBase, IDisposable
             ConnectionParameters);
 
         var dialog =
-            new DialogViewModel(viewModel.DialogHeader, viewModel, DialogSize.Wide, DefaultButtons.OkCancel);
+            new DialogViewModel(viewModel.DialogHeader, viewModel, DialogSize.Wide, DefaultButtons.OkAndCancel);
 
         var result = await _coreServices.WindowManager.ShowDialogAsync(dialog);
 

@@ -118,7 +118,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
                     ? $"Detected baud rate: {EnumUtils.GetDescription(_canChannel.CurrentBaudRate)}"
                     : "Couldn't automatically detect baud rate");
 
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Medium));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For10Seconds));
 
             try
             {

@@ -192,7 +192,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			{
 				var message =
 					$"The channels current baud rate is {_canChannel.CurrentBaudRate.GetDescription()}.\nThe node you want to connect had {historyItem.BaudRate.GetDescription()} last time.\nDo you want to continue?";
-				var viewModel = new DialogViewModel("Attention", message, DialogSize.SmallAuto, DefaultButtons.YesNo);
+				var viewModel = new DialogViewModel("Attention", message, DialogSize.SmallAuto, DefaultButtons.YesAndNo);
 				var dialogResult = await _windowManager.ShowSelfClosingDialogAsync(this, viewModel);
 				if (dialogResult == false)
 					return;
@@ -269,7 +269,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 						"A device is already connected for " +
 						$"current " + canChannel.CurrentBaudRate.GetTitle().ToLower() + "\n" +
 						"Additional baud rates will not be checked.",
-						new DisplayOptions(DisplayDuration.Medium));
+						new DisplayOptions(DisplayDuration.For10Seconds));
 
 					return await DiscoverCanOpenDevices(async channel => await _canOpenDeviceDiscovery.DiscoverDevicesByNmt(channel));
 				}
@@ -288,7 +288,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 						"Searching",
 						"Searching for CANopen nodes with " + baudRate.GetTitle().ToLower() + "\n" +
 						"This may take up to 10 seconds.",
-						new DisplayOptions(DisplayDuration.Medium));
+						new DisplayOptions(DisplayDuration.For10Seconds));
 
 					canChannel.CurrentBaudRate = baudRate;
 					var devices = await _canOpenDeviceDiscovery.DiscoverDevicesByNmt(canChannel);
@@ -302,7 +302,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 						_notificationService.NotifySuccess(
 							"Search finished",
 							$"The CANopen node search discovered {newDevices.Count} device{newDevices.Count.IfNotOne("s")}.",
-							new DisplayOptions(DisplayDuration.Medium));
+							new DisplayOptions(DisplayDuration.For10Seconds));
 
 						BaudRateScanActive?.Invoke(this, new BaudRateScanActiveEventArgs(false));
 						return newDevices;
@@ -359,7 +359,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			var message =
 				"Device discovery by NMT will send an NMT reset to all devices.\n" +
 				"Do you want to continue?";
-			var viewModel = new DialogViewModel("Attention", message, DialogSize.Small, DefaultButtons.YesNo);
+			var viewModel = new DialogViewModel("Attention", message, DialogSize.Small, DefaultButtons.YesAndNo);
 			var result = await _windowManager.ShowSelfClosingDialogAsync(this, viewModel);
 			return result == true;
 		}
@@ -415,7 +415,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 				() => "Search finished",
 				() => $"The CANopen node search discovered {discoveryTask.Result.Count()} device{discoveryTask.Result.Count().IfNotOne("s")}.");
 
-			_notificationService.Notify(discoveryTask, taskOptions, new DisplayOptions(DisplayDuration.Medium));
+			_notificationService.Notify(discoveryTask, taskOptions, new DisplayOptions(DisplayDuration.For10Seconds));
 
 			var discoveredDevices = await discoveryTask;
 
@@ -442,7 +442,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 					$"Couldn't connect node ID {device.NodeId}",
 					$"Connecting node ID {device.NodeId}\n{device.DeviceInfo.DeviceName} failed.");
 
-				_notificationService.Notify(connectTask, taskOptions, new DisplayOptions(DisplayDuration.Medium));
+				_notificationService.Notify(connectTask, taskOptions, new DisplayOptions(DisplayDuration.For10Seconds));
 				try
 				{
 					await connectTask;
@@ -464,7 +464,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			var connectTask = ConnectSelectedDevices(selectionVm.SelectedDevices, progress);
 			var taskOptions = new TaskOptions("Connecting", "Connecting selected devices...", progress);
 
-			_notificationService.Notify(connectTask, taskOptions, new DisplayOptions(false, DisplayDuration.Short));
+			_notificationService.Notify(connectTask, taskOptions, new DisplayOptions(false, DisplayDuration.For5Seconds));
 			var result = await connectTask;
 
 			// Full success is measured against the number the user selected. For example, 2 of 3
@@ -476,13 +476,13 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 					? "The selected node was connected successfully."
 					: $"The selected {progress.Total} nodes were connected successfully.";
 				_notificationService.NotifySuccess($"{successfulConnects} node{successfulConnects.IfNotOne("s")} connected", notificationMessage,
-					new DisplayOptions(DisplayDuration.Medium));
+					new DisplayOptions(DisplayDuration.For10Seconds));
 			}
 			else if (successfulConnects > 0)
 			{
 				var notificationMessage = $"Only {successfulConnects} of the selected {totalCount} nodes could be connected";
 				_notificationService.NotifyWarning($"{successfulConnects} node{successfulConnects.IfNotOne("s")} connected",
-					notificationMessage, new DisplayOptions(DisplayDuration.Medium));
+					notificationMessage, new DisplayOptions(DisplayDuration.For10Seconds));
 			}
 			else
 			{
@@ -490,7 +490,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 					? "The selected node could not be connected."
 					: $"None of the selected {progress.Total} nodes could be connected.";
 				_notificationService.NotifyError("No nodes connected", notificationMessage,
-					new DisplayOptions(DisplayDuration.Medium));
+					new DisplayOptions(DisplayDuration.For10Seconds));
 			}
 
 			// The view navigates only when exactly one node connected, whatever the number

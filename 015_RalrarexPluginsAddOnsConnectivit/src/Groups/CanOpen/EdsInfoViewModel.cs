@@ -111,7 +111,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 							SystemApps.OpenInWindowsExplorer(Path.GetDirectoryName(filePath), fileName);
 						},
 						"Show in folder");
-					_notificationService.NotifyInfo("DCF saved", $"Click to show in folder\n\"{filePath}\"", new DisplayOptions(DisplayDuration.Long), action);
+					_notificationService.NotifyInfo("DCF saved", $"Click to show in folder\n\"{filePath}\"", new DisplayOptions(DisplayDuration.For30Seconds), action);
 				}
 				catch (Exception exception)
 				{

@@ -140,7 +140,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			}
 
 			var desiredType =
-				_isDisplayFormatDecimal ? DisplayFormatType.Decimal : DisplayFormatType.Hexadecimal;
+				_isDisplayFormatDecimal ? DisplayFormatType.Number : DisplayFormatType.Hex;
 
 			if (!parameter.ValueEditor.AvailableFormats.ContainsType(desiredType, out var desiredFormat))
 			{

@@ -215,12 +215,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
                 // Reached only when every write succeeded. Any exception from staging or writing
                 // goes to the error notification.
                 _notificationService.NotifySuccess("Parameter restore complete", $"Parameters have been successfully restored",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
             catch (Exception e)
             {
                 _notificationService.NotifyError("Parameter restore failed", GetRestoreFailedDetails(e),
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
                 Logger.Warning(e, "Could not import parameter values");
             }
         }
@@ -315,7 +315,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             var dialogViewModel = new DialogViewModel("Confirm parameter import",
                 "Are you sure you want to write all parameter values from the selected file to the device? " +
                 "Any local changes will be overwritten.",
-                DialogSize.Normal, DefaultButtons.None);
+                DialogSize.Medium, DefaultButtons.None);
 
             dialogViewModel.DialogButtonDefinitions.Add(new DialogButtonDefinition("Yes, import parameters",
                 null,
@@ -333,7 +333,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
         {
             var dialogViewModel = new DialogViewModel("Confirm parameter import",
                 unknownErrorMessage,
-                DialogSize.Normal, DefaultButtons.None);
+                DialogSize.Medium, DefaultButtons.None);
 
             dialogViewModel.DialogButtonDefinitions.Add(new DialogButtonDefinition("Import anyway",
                 null,
@@ -358,7 +358,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             {
                 var dialogViewModel = new DialogViewModel("Confirm revert before export",
                     "Parameter export requires all pending changes to be reverted. Do you want to revert the changes and proceed?",
-                    DialogSize.Normal, DefaultButtons.None);
+                    DialogSize.Medium, DefaultButtons.None);
 
                 dialogViewModel.DialogButtonDefinitions.Add(new DialogButtonDefinition("Revert and proceed",
                     null,
@@ -386,7 +386,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             {
                 var dialogViewModel = new DialogViewModel("Export in spite of errors?",
                    "Some variables are in an error state. Do parameter export anyway?",
-                   DialogSize.Normal, DefaultButtons.Yes | DefaultButtons.No);
+                   DialogSize.Medium, DefaultButtons.Yes | DefaultButtons.No);
 
                 var result = await _windowManager.ShowDialogAsync(dialogViewModel);
 
@@ -414,7 +414,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             taskOptions.AddCompletionInfo("Saving parameters complete", $"Parameters have been saved to {filePath}",
                 new NotificationAction(() => SystemApps.OpenInWindowsExplorer(DirectoryEx.GetFirstExistentDirectory(exportFileInfo.DirectoryName), exportFileInfo.Name)
                         , "Open folder"));
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
         }
 
         private string GetRestoreFailedDetails(Exception exception)
@@ -462,7 +462,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
                 _notificationService.NotifyWarning("Parameter import failed",
                     $"Parameter file seems to be corrupt. Can not import values without risk of damaging the sensor.",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
 
                 return (false, null);
             }
@@ -474,7 +474,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
                 // GetRestoreFailedDetails.
                 var message = e is ExceptionWithUserFriendlyMessage baseException ? baseException.Message : "Couldn't read parameter file";
 
-                _notificationService.NotifyError("Parameter import failed", message, new DisplayOptions(DisplayDuration.Long));
+                _notificationService.NotifyError("Parameter import failed", message, new DisplayOptions(DisplayDuration.For30Seconds));
 
                 return (false, null);
             }

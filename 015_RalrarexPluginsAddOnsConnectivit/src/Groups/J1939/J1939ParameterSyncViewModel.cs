@@ -178,7 +178,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
 
             taskOptions.AddCanceledInfo("Write parameters canceled", "The write operation has been canceled due to a device disconnect.");
 
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
         }
 
         private void Changes_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {

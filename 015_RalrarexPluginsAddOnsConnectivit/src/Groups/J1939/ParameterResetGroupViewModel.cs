@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
             var taskOptions = new TaskOptions("Resetting parameters", "Resetting default values and reloading parameters");
             taskOptions.AddCompletionInfo("Parameters reset", "Parameters has been reset and reloaded successfully.");
             taskOptions.AddFaultedInfo(() => "Error resetting parameters", () => "The device SPN parameters could not be reset", null, NotificationType.Error);
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
         }
     }
 }

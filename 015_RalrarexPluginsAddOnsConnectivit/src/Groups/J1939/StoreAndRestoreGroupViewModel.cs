@@ -104,7 +104,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.J1939 {
             var task = _sensorParameterManager.ImportSpnValuesFromFile(_j1939Device, importFile, progress);
             // The notification shows the generic fault text; the catches below add a specific
             // warning after it.
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
             try {
                 await task;

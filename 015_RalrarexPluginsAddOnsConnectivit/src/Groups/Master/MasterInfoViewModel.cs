@@ -114,7 +114,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
     {
         var authenticationVm = new ConnectionAuthenticationSettingsViewModel(Device as IIoLinkMaster, _deviceManager, _coreServices.WindowManager, _authenticationCredentialService, CloseAuthenticationDialog);
 
-        _dialogAuthenticationVm = new DialogViewModel("Authentication", authenticationVm, DialogSize.Large, DefaultButtons.YesNo);
+        _dialogAuthenticationVm = new DialogViewModel("Authentication", authenticationVm, DialogSize.Large, DefaultButtons.YesAndNo);
 
         await _coreServices.WindowManager.ShowDialogAsync(_dialogAuthenticationVm);
     }
@@ -129,7 +129,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
         if (Device.ConnectionParameters is IpAddressConnectionParameters ipAddress)
         {
             var parameterVm = new ProfinetConnectionParameterViewModel(Device, ipAddress, _deviceManager, _coreServices.WindowManager, _dcpHandler);
-            _ipSettingDialog = new DialogViewModel("IP settings of " + ((IDevice)Device).Identity.Name, parameterVm, DialogSize.Large, DefaultButtons.YesNo);
+            _ipSettingDialog = new DialogViewModel("IP settings of " + ((IDevice)Device).Identity.Name, parameterVm, DialogSize.Large, DefaultButtons.YesAndNo);
             await _coreServices.WindowManager.ShowDialogAsync(_ipSettingDialog);
         }
     }

@@ -214,7 +214,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
 
         private void NotifyOfInitErrors()
         {
-            var options = new DisplayOptions(DisplayDuration.Long);
+            var options = new DisplayOptions(DisplayDuration.For30Seconds);
             _notificationService.NotifyWarning("Error initializing sources", "Something went wrong while initializing the data sources for the current device.", options, null);
         }
 

@@ -260,7 +260,7 @@ public class IoddParameterIndicatorViewModel : IndicatorViewModel<object, IoddPa
             {
                 NotificationService.NotifyWarning("Parameter value not accepted",
                     $"Error setting \"{(parameter as ITabItem)?.DisplayName}\" to \"{setValue}\". {editor.StateDescription}",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
 
             // The value is read back from the device after every download, even a refused one, and

@@ -157,7 +157,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<AxMvpDevice
     }
 
     /// <summary>
-    /// Unit.Unknown marks the channel as inactive, and GetChartTitle turns it into the "Inactive"
+    /// Unit.None marks the channel as inactive, and GetChartTitle turns it into the "Inactive"
     /// title.
     /// </summary>
     private void AnalogModeParameter_OnValueChanged(object sender, ValueChangedEventArgs<object> e)
@@ -166,7 +166,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<AxMvpDevice
 
         if (IsTemperatureMeasurementInactive())
         {
-            newUnit = Unit.Unknown;
+            newUnit = Unit.None;
         }
         else
         {
@@ -182,7 +182,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<AxMvpDevice
     private void MeasurementNumericSignal_OnBaseSignalChanged(object sender, EventArgs e)
     {
         // While inactive, the signal's range is not pushed onto the axis.
-        if (_measurementUnit == Unit.Unknown)
+        if (_measurementUnit == Unit.None)
             return;
 
         _measurementValueChart.SetAxisYRangeByCode(MeasurementNumericSignal.MinValue, MeasurementNumericSignal.MaxValue);
@@ -219,11 +219,11 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<AxMvpDevice
 
     /// <summary>
     /// Example: a unit whose physical quantity is Temperature yields "Temperature over Time";
-    /// Unit.Unknown yields "Inactive".
+    /// Unit.None yields "Inactive".
     /// </summary>
     private string GetChartTitle(Unit unit)
     {
-        if (unit == Unit.Unknown)
+        if (unit == Unit.None)
             return "Inactive";
 
         return $"{unit.GetPhysicalQuantity()} over Time";

@@ -167,7 +167,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane
         private void AddGaugeVm()
         {
             _gaugeVm = AddComponent(new DeviceGroupTextAndSimpleGaugeViewModel(MinAmpere, MaxAmpere,
-                "Output current:", Common.Utils.Unit.mA, _analogOutputCalculator.ScaledValueHandler));
+                "Output current:", Common.Utils.Unit.Milliampere, _analogOutputCalculator.ScaledValueHandler));
 
             // Fetched without a HasSignal check, so the gauge relies on the measurement signal
             // being present whenever switch 2 is in analog mode.

@@ -28,7 +28,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<Conductivit
     /// Placeholder until UpdateTemperatureChart reads the unit from the device; the temperature
     /// axis is created with this value and corrected right after.
     /// </summary>
-    private Unit _currentTemperatureUnit = Unit.One;
+    private Unit _currentTemperatureUnit = Unit.None;
 
     private IMeasurementModeParameter _measurementModeParameter;
 
@@ -116,7 +116,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<Conductivit
         // Title and axis start empty; UpdateMeasurementModeChart fills them from the measurement
         // mode.
         _measurementValueChartTitle = new ChartTitle(string.Empty);
-        _measurementValueChartAxis = new ChartAxisConfig(string.Empty, Unit.One);
+        _measurementValueChartAxis = new ChartAxisConfig(string.Empty, Unit.None);
         _measurementValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
             _measurementValueChartTitle, _measurementValueChartAxis, CreateChartSettingSelector(ChartKeys.MeasurementValue)));
 
@@ -153,7 +153,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<Conductivit
         var upperLimit = isConductivity ? DeviceModel.YRangeMaxConductivity : DeviceModel.YRangeMaxConcentration;
         _measurementValueChart.SetAxisYRangeByCode(lowerLimit, upperLimit);
         _measurementValueChart.AxisYLabel = title;
-        _measurementValueChart.AxisYUnit = isConductivity ? Unit.MilliSiemensPerCentimeter : Unit.Percent;
+        _measurementValueChart.AxisYUnit = isConductivity ? Unit.MilliSiemensPerCentimeter : Unit.Percentage;
         _measurementValueChart.Title = $"{title} over Time";
         // Clears the old graph first so switching modes never leaves a conductivity and a
         // concentration graph together.

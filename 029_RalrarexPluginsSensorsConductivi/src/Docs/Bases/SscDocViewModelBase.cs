@@ -124,7 +124,7 @@ public abstract class SscDocViewModelBase : DeviceDocBaseViewModel<ConductivityD
         // Empty title and axis; the conditional source selector fills them in based on the active
         // source.
         var chartTitle = new ChartTitle(string.Empty);
-        var chartAxisConfig = new ChartAxisConfig(string.Empty, Unit.One);
+        var chartAxisConfig = new ChartAxisConfig(string.Empty, Unit.None);
         var chartSettingSelector = CreateChartSettingSelector(ChartKeys.SwitchSource);
         _switchSourceChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
             chartTitle, chartAxisConfig, chartSettingSelector));

@@ -425,7 +425,7 @@ public abstract class AnalogOutputDocViewModelBase : DeviceDocBaseViewModel<IDAB
         var measurementRange = DeviceModel!.GetActualEvaluableMeasurementRange();
         var yRangeMin = measurementRange.minimumMeasuringRange;
         var yRangeMax = measurementRange.maximumMeasuringRange;
-        var chartXAxisConfig = new ChartAxisConfig(string.Empty, Unit.SensorSignal, yRangeMin, yRangeMax);
+        var chartXAxisConfig = new ChartAxisConfig(string.Empty, Unit.None, yRangeMin, yRangeMax);
         // The Y axis spans the min-signal parameter's limiter range, so all output sliders share
         // that scale.
         var chartYAxisConfig = new ChartAxisConfig(chartAxisYTitle, analogOutputMinValueFloatParameter.Unit, analogOutputMinValueFloatParameter.Limiter.Min, analogOutputMinValueFloatParameter.Limiter.Max);
@@ -549,8 +549,8 @@ public abstract class AnalogOutputDocViewModelBase : DeviceDocBaseViewModel<IDAB
 
     private void UpdateUnitOnCharts()
     {
-        // Unit.Similarity is used until the unit parameter has been read.
-        var adjustedProcessValueUnit = _processValueUnitParameter?.ActualUnit ?? Unit.Similarity;
+        // Unit.None is used until the unit parameter has been read.
+        var adjustedProcessValueUnit = _processValueUnitParameter?.ActualUnit ?? Unit.None;
 
         if (_analogOutputConfigChart != null)
         {

@@ -311,7 +311,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases
         {
             // The axis starts with no unit; the real unit is applied on activation by
             // UpdateUnitOnProcessValueChart.
-            var axisConfig = new ChartAxisConfig(chartKey.GetDescription(), Unit.Undefined);
+            var axisConfig = new ChartAxisConfig(chartKey.GetDescription(), Unit.None);
 
             var areaTitle = new ChartTitle($"{chartKey.GetTitle()} over Time {ProcessValueChartTitleAppendix}");
             ProcessValueChart = AddDeviceDocComponent(ChartAreaFactory.CreateLineOverTimeChartAreaViewModel(areaTitle,
@@ -324,7 +324,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases
         private void UpdateUnitOnProcessValueChart()
         {
             // Falls back to percent when no unit parameter is available.
-            ProcessValueChart.AxisYUnit = _processValueUnitParameter?.ActualUnit ?? Unit.Percent;
+            ProcessValueChart.AxisYUnit = _processValueUnitParameter?.ActualUnit ?? Unit.Percentage;
         }
 
         /// <summary>

@@ -13,8 +13,8 @@ public abstract partial class SensorAdjustmentDocViewModelBase
     private void InitializeSensorAdjustmentChart()
     {
         // Fixed axis ranges; the chart is stationary and the sliders are kept inside these limits.
-        var stationaryAxisConfigX = new ChartAxisConfig("Input signal", Unit.V_, -3.8, 3.8);
-        var stationaryAxisConfigY = new ChartAxisConfig(string.Empty, Unit.PERCENT, min: -10000, max: 10000);
+        var stationaryAxisConfigX = new ChartAxisConfig("Input signal", Unit.Volt, -3.8, 3.8);
+        var stationaryAxisConfigY = new ChartAxisConfig(string.Empty, Unit.Percentage, min: -10000, max: 10000);
 
         var stationaryChartTitleConfig = new ChartTitle("Customer Sensor Adjustment");
 
@@ -94,9 +94,9 @@ public abstract partial class SensorAdjustmentDocViewModelBase
 
     private void UpdateUnitOnSensorAdjustmentChart()
     {
-        // With no process value unit parameter, the axis falls back to Unit.NONE instead of
+        // With no process value unit parameter, the axis falls back to Unit.None instead of
         // throwing.
-        _sensorAdjustmentChart.AxisYUnit = _processValueUnitParameter?.ActualUnit ?? Unit.NONE;
+        _sensorAdjustmentChart.AxisYUnit = _processValueUnitParameter?.ActualUnit ?? Unit.None;
     }
 
     private void UpdateLabelOnSensorAdjustmentChart()

@@ -196,7 +196,7 @@ public abstract class RelayDocViewModelBase : ChartDocBaseViewModel<DfonDeviceMo
         _outputCurrentMinParameter = DeviceModel.GetParameter<OutputCurrentMinParameter>();
         _outputCurrentMaxParameter = DeviceModel.GetParameter<OutputCurrentMaxParameter>();
 
-        var axisYOne = new ChartAxisConfig("Value", Unit.Unitless);
+        var axisYOne = new ChartAxisConfig("Value", Unit.None);
 
         var displayValueChartTitle = new ChartTitle("Display Value over Time");
         _displayValueChart =

@@ -113,13 +113,13 @@ public class OutputGroupViewModel : ShowWhenAllReadGroupViewModelBase<DfonDevice
     }
 
     /// <summary>
-    /// Shows the edit button only when the selected unit is Unit.String, the custom-unit case.
+    /// Shows the edit button only when the selected unit is Unit.Custom, the custom-unit case.
     /// </summary>
     private void CheckDisplayUnit()
     {
         if (_customEditButtonVm == null) return;
         _customEditButtonVm.IsVisible = (Common.Utils.Unit)_controlValueParameter.ActualStateFlag ==
-                                        Common.Utils.Unit.String;
+                                        Common.Utils.Unit.Custom;
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class OutputGroupViewModel : ShowWhenAllReadGroupViewModelBase<DfonDevice
         DeviceModel.CustomUnitCollection = new ParameterCollection(line);
         CustomUnitCreatorViewModel content = new CustomUnitCreatorViewModel(DeviceModel.CustomUnitCollection);
         DialogViewModel vm =
-            new DialogViewModel("Edit custom unit", content, DialogSize.Narrow, DefaultButtons.NotSet);
+            new DialogViewModel("Edit custom unit", content, DialogSize.Small, DefaultButtons.None);
         // The returned task completes when the dialog closes.
         return _windowManager.ShowDialogAsync(vm);
     }

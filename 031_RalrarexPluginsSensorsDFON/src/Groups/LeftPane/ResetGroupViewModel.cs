@@ -53,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.DFON.Groups.LeftPane
             var resetCommand = DeviceModel.GetCommand<IFactoryResetCommand>();
 
             var viewModel = new DialogViewModel(
-                "Attention", "Are you sure that you want to execute the " + resetCommand.Title.ToLower() + "?", DialogSize.Normal, DefaultButtons.OkCancel);
+                "Attention", "Are you sure that you want to execute the " + resetCommand.Title.ToLower() + "?", DialogSize.Medium, DefaultButtons.OkAndCancel);
             var resultCommand = await _windowManager.ShowSelfClosingDialogAsync(this, viewModel);
             // A closed dialog may yield null, which counts as cancel.
             if (resultCommand ?? false)
@@ -86,7 +86,7 @@ namespace Ralrarex.Plugins.Sensors.DFON.Groups.LeftPane
                 _notificationService.Notify(
                     task,
                     taskOptions,
-                    new DisplayOptions(duration: DisplayDuration.Long));
+                    new DisplayOptions(duration: DisplayDuration.For30Seconds));
 
                 // The fault is already reported by the notification, so it is only logged here and
                 // not rethrown into the button handler.

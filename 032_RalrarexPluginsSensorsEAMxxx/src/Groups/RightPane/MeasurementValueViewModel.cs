@@ -237,7 +237,7 @@ public class MeasurementValueViewModel : Screen, IDisposable
         Title = _activePositionValueSignal?.Title + ":";
         // Falls back to two decimals when no position signal is selected; the speed texts reuse
         // this same format.
-        _numberFormat = _activePositionValueSignal?.NumberFormat ?? NumberFormat.CustomFormat_0_00;
+        _numberFormat = _activePositionValueSignal?.NumberFormat ?? NumberFormat.TwoDecimal;
     }
 
     private void InitUnitsPerRevolution()

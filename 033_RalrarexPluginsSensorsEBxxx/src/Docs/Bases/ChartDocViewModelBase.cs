@@ -196,7 +196,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(chart1, chart2,
                     TimeControls.LiveFollow |
-                    TimeControls.Stop);
+                    TimeControls.XAxisMaxRange);
             }
         }
 

@@ -107,7 +107,7 @@ public abstract class DocViewModelBase : ShowWhenAllReadDocBaseViewModel<PbmxDev
         // range.
         _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
             new ChartTitle("Temperature over Time"),
-            new ChartAxisConfig("Temperature", Unit.DegreeCelsius, -500, 500)));
+            new ChartAxisConfig("Temperature", Unit.Celsius, -500, 500)));
 
         // Here the graph is added before the unit and range bindings, the reverse of the pressure
         // chart's order.

@@ -48,7 +48,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
             return new CalculatedFloatParameterBuilder<ActualPressureCalculatedParameter>()
                 .WithVariableId("Pressure with Unit")
                 .WithTitle("Pressure")
-                .WithNumberFormat(NumberFormat.F5);
+                .WithNumberFormat(NumberFormat.FiveDecimal);
         }
     }
 }

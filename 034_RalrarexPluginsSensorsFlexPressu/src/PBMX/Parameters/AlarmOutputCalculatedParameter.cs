@@ -68,7 +68,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
             return new CalculatedLongParameterBuilder<AlarmOutputCalculatedParameter>()
                 .WithVariableId("Alarm_Output_Signal")
                 .WithTitle("Alarm output signal calculated")
-                .WithNumberFormat(NumberFormat.F3);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
             return new LongParameterBuilder<AlarmOutputParameter>()
                 .WithVariableId("Alarm_Output_Signal")
                 .WithTitle("Alarm output signal")
-                .WithNumberFormat(NumberFormat.F3)
+                .WithNumberFormat(NumberFormat.ThreeDecimal)
                 .WithFactor(0.001);
         }
     }

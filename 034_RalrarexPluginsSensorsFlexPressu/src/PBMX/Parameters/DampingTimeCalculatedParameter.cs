@@ -59,7 +59,7 @@ public class DampingTimeCalculatedParameter : CalculatedLongParameterDecoratorBa
         return new CalculatedLongParameterBuilder<DampingTimeCalculatedParameter>()
             .WithVariableId("DampingTimeMS")
             .WithTitle("Damping")
-            .WithUnit(Unit.ms)
+            .WithUnit(Unit.Millisecond)
             .WithMinLimit(20)
             .WithMaxLimit(30000);
     }

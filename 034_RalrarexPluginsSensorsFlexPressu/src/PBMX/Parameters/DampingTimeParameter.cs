@@ -20,7 +20,7 @@ public class DampingTimeParameter : LongParameterDecoratorBase
         return new LongParameterBuilder<DampingTimeParameter>()
             .WithVariableId("DampingTimeMS")
             .WithTitle("Damping")
-            .WithUnit(Unit.ms)
+            .WithUnit(Unit.Millisecond)
             .WithMinLimit(0)
             .WithMaxLimit(30000);
     }

@@ -55,7 +55,7 @@ public class LowSignalRangeLimitCalculatedParameter: CalculatedLongParameterDeco
         // other unit it starts at -0.3.
         return new NumericLimiter
         {
-            Min = mode == Unit.mA ? 3.5 : -0.3,
+            Min = mode == Unit.Milliampere ? 3.5 : -0.3,
             Max = upperValue - 0.01
         };
     }

@@ -59,9 +59,9 @@ internal static class UnitConversionExtension
     public static Func<double, double> GetTemperatureUnitConverterToRaw(this TemperatureUnitParameter p)
     {
         if (p.Value == TemperatureUnit.dDC)
-            return x => UnitConverter.ConvertUnit(x/0.01, Unit.C, Unit.C);//b=0.01 is scale factor
+            return x => UnitConverter.ConvertUnit(x/0.01, Unit.Celsius, Unit.Celsius);//b=0.01 is scale factor
 
-        return x => UnitConverter.ConvertUnit(x, Unit.F, Unit.C)/0.01;//b=0.01 is scale factor
+        return x => UnitConverter.ConvertUnit(x, Unit.F, Unit.Celsius)/0.01;//b=0.01 is scale factor
     }
 
     /// <summary>
@@ -70,10 +70,10 @@ internal static class UnitConversionExtension
     public static Func<double, double> GetTemperatureUnitConverterToScaled(this TemperatureUnitParameter p)
     {
         //for show measurement information
-        //[RawValue][UNIT = Unit.dDC] -> [ScaledValue][UNIT = Unit.C]
+        //[RawValue][UNIT = Unit.dDC] -> [ScaledValue][UNIT = Unit.Celsius]
         if(p.Value == TemperatureUnit.dDC)
-            return x => UnitConverter.ConvertUnit(x*0.01, Unit.C, Unit.C);//b=0.01 is scale factor
+            return x => UnitConverter.ConvertUnit(x*0.01, Unit.Celsius, Unit.Celsius);//b=0.01 is scale factor
 
-        return x => UnitConverter.ConvertUnit(x*0.01, Unit.C, Unit.F);//b=0.01 is scale factor
+        return x => UnitConverter.ConvertUnit(x*0.01, Unit.Celsius, Unit.F);//b=0.01 is scale factor
     }
 }

@@ -24,7 +24,7 @@ public class NominalHighOutputSignalParameter: LongParameterDecoratorBase
         return new LongParameterBuilder<NominalHighOutputSignalParameter>()
             .WithVariableId("Nominal FS output signal point")
             .WithTitle("Signal at high pressure")
-            .WithNumberFormat(NumberFormat.F4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithFactor(0.001);
     }
 }

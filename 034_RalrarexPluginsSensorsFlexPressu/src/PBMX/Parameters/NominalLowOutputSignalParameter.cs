@@ -20,7 +20,7 @@ public class NominalLowOutputSignalParameter: LongParameterDecoratorBase
         return new LongParameterBuilder<NominalLowOutputSignalParameter>()
             .WithVariableId("Nominal zero output signal point")
             .WithTitle("Signal at low pressure")
-            .WithNumberFormat(NumberFormat.F4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithFactor(0.001);
     }
 }

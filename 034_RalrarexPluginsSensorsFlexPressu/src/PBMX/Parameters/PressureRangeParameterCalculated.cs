@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
         public PressureRangeParameterCalculated(CalculatedStringParameter parameter) : base(parameter)
         {
             parameter.CalcValueFunc = CalcValueFunc;
-            Unit = Unit.Undefined;
+            Unit = Unit.None;
         }
 
         public event EventHandler<UnitChangedEventArgs>? UnitChanged;

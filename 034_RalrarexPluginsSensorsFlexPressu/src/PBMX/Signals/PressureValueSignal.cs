@@ -16,7 +16,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Signals
             return new NumericSignalBuilder<PressureValueSignal>()
                 .WithId("Actual pressure value (calculated)")
                 .WithTitle("Pressure")
-                .WithNumberFormat(NumberFormat.F5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithFactorProvidingParameter<PressureSignalScalingFactorParameter>()
                 .WithUnitProvidingParameter<PressureUnitParameter>();
         }

@@ -50,7 +50,7 @@ public class PressureUnitParameter : LongParameterDecoratorBase, IUnitProvidingP
                 }
             case States.Kpa:
                 {
-                    Unit = Unit.Kpa;
+                    Unit = Unit.Kilopascal;
                     break;
                 }
             case States.KgCm2:

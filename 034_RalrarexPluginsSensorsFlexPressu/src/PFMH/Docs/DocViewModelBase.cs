@@ -106,7 +106,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Docs
             // bound below.
             _currentChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Output current over Time"),
-                new ChartAxisConfig("Current", Unit.Current, -500, 500)));
+                new ChartAxisConfig("Current", Unit.Milliampere, -500, 500)));
 
             var currentDataSource =
                 new NumericSignalOverTimeDataSource(

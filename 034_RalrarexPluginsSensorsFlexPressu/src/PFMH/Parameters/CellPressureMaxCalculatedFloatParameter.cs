@@ -80,7 +80,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
         public static IDeviceParameterBuilder GetBuilder()
         {
             return new CalculatedFloatParameterBuilder<CellPressureMaxCalculatedFloatParameter>()
-                .WithTitle("Cell pressure max").WithNumberFormat(NumberFormat.F2);
+                .WithTitle("Cell pressure max").WithNumberFormat(NumberFormat.TwoDecimal);
         }
 
         #endregion [Public Methods]

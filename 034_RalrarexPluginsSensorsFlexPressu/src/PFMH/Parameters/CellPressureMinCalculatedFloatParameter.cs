@@ -83,7 +83,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
         public static IDeviceParameterBuilder GetBuilder()
         {
             return new CalculatedFloatParameterBuilder<CellPressureMinCalculatedFloatParameter>()
-                .WithTitle("Cell pressure min").WithNumberFormat(NumberFormat.F2);
+                .WithTitle("Cell pressure min").WithNumberFormat(NumberFormat.TwoDecimal);
         }
 
         #endregion [Public Methods]

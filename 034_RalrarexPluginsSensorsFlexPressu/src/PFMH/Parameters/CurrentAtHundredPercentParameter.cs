@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
                 .WithTitle("Output at 100% pressure")
                 .WithNumberFormat(NumberFormat.I4)
                 .WithFactor(1/1000d)
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithLimiterProvidingParameter<VersionParameter>();
         }
 

@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
                 .WithTitle("Output at 0% pressure")
                 .WithFactor(1/1000d)
                 .WithNumberFormat(NumberFormat.I4)
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithLimiterProvidingParameter<VersionParameter>();
         }
 

@@ -22,8 +22,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<DampingParameter>()
                 .WithVariableId("Damping")
                 .WithTitle("Damping")
-                .WithNumberFormat(NumberFormat.Double)
-                .WithUnit(Unit.Time)
+                .WithNumberFormat(NumberFormat.FixedDecimal)
+                .WithUnit(Unit.None)
                 .WithFactor(0.001)
                 .WithMinLimit(0)
                 .WithMaxLimit(30);

@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<LinTableUpdateStatusParameter>()
                 .WithVariableId("UserLinTableUpdateStatus")
                 .WithTitle("UserLinTableUpdateStatus")
-                .WithNumberFormat(NumberFormat.Hex);
+                .WithNumberFormat(NumberFormat.HexaDecimal);
         }
     }
 }

@@ -21,6 +21,6 @@ public class PressureAtHundredPercentCalculatedFloatParameter: PScaleFloatParame
         // The title is the label on the settings screen, and the Float format sets how the value
         // is shown there.
         return new CalculatedFloatParameterBuilder<PressureAtHundredPercentCalculatedFloatParameter>().WithTitle("Pressure at 100% (URV)")
-            .WithNumberFormat(NumberFormat.Float);
+            .WithNumberFormat(NumberFormat.General);
     }
 }

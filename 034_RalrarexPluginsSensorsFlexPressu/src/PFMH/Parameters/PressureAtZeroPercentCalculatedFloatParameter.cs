@@ -21,6 +21,6 @@ public class PressureAtZeroPercentCalculatedFloatParameter: PScaleFloatParameter
         // Matches the 100% builder except for the type argument and title. Keep the two formats in
         // step.
         return new CalculatedFloatParameterBuilder<PressureAtZeroPercentCalculatedFloatParameter>().WithTitle("Pressure at 0% (LRV)")
-            .WithNumberFormat(NumberFormat.Float);
+            .WithNumberFormat(NumberFormat.General);
     }
 }

@@ -40,7 +40,7 @@ public class PressureUnitParameter : LongParameterDecoratorBase, IUnitProvidingP
         switch (this.ActualStateFlag)
         {
             case States.Bar:
-                this.Unit = Unit.bar;
+                this.Unit = Unit.Bar;
                 break;
 
             case States.Psi:

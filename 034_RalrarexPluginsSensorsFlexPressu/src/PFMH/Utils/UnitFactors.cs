@@ -12,7 +12,7 @@ public class UnitFactors
         double conversionFactor = 0;
         switch (unit)
         {
-            case Unit.bar:
+            case Unit.Bar:
                 conversionFactor = 1;
                 break;
             case Unit.mbar:

@@ -28,7 +28,7 @@ public class FlexAlarmValueParameter : LongParameterDecoratorBase, IFlexAlarmVal
 			.WithTitle("Alarm value")
 			.WithUnit(Unit.MilliAmp)
 			.WithFactor(0.001f)
-			.WithNumberFormat(NumberFormat.F3)
+			.WithNumberFormat(NumberFormat.ThreeDecimal)
 			.WithMultipleLimits(new List<NumericLimiter>
 			{
 				new (3.5, 4),

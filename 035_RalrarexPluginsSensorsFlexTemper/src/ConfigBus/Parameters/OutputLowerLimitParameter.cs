@@ -24,7 +24,7 @@ public class OutputLowerLimitParameter : LongParameterDecoratorBase, IFlexOutput
         => new LongParameterBuilder<OutputLowerLimitParameter>()
             .WithVariableId("OutputLowerCurrentLimit")
             .WithTitle("Lower current limit")
-            .WithUnit(Unit.mA)
+            .WithUnit(Unit.Milliampere)
             .WithNumberFormat(NumberFormat.Format4)
             .WithFactor(0.001f)
             .WithMaxLimit(4)

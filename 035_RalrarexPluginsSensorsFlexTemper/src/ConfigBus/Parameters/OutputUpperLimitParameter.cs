@@ -24,7 +24,7 @@ public class OutputUpperLimitParameter : LongParameterDecoratorBase, IFlexOutput
         => new LongParameterBuilder<OutputUpperLimitParameter>()
             .WithVariableId("OutputUpperCurrentLimit")
             .WithTitle("Upper current limit")
-            .WithUnit(Unit.mA)
+            .WithUnit(Unit.Milliampere)
             .WithNumberFormat(NumberFormat.Format4)
             .WithFactor(0.001f)
             .WithMaxLimit(23)

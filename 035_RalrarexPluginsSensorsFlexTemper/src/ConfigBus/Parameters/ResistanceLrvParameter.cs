@@ -25,7 +25,7 @@ public class ResistanceLrvParameter(FloatParameter parameter) : FloatParameterDe
             .WithVariableId("InputValueLrvOhm")
             .WithTitle("Resistance at 4 mA (LRV)")
             .WithUnit(Unit.Ohm)
-            .WithNumberFormat(NumberFormat.F3)
+            .WithNumberFormat(NumberFormat.ThreeDecimal)
             .WithMaxLimit(7000d)
             .WithMinLimit(0d);
     }

@@ -26,7 +26,7 @@ public class ResistanceOffsetParameter(FloatParameter parameter) : FloatParamete
             .WithTitle("Sensor offset")
             .WithMaxLimit(7000d)
             .WithMinLimit(0d)
-            .WithNumberFormat(NumberFormat.F4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithUnit(Unit.Ohm);
     }
 }

@@ -25,7 +25,7 @@ public class ResistanceUrvParameter(FloatParameter parameter) : FloatParameterDe
             .WithVariableId("InputValueUrvOhm")
             .WithTitle("Resistance at 20 mA (URV)")
             .WithUnit(Unit.Ohm)
-            .WithNumberFormat(NumberFormat.F3)
+            .WithNumberFormat(NumberFormat.ThreeDecimal)
             .WithMaxLimit(7000d)
             .WithMinLimit(0d);
     }

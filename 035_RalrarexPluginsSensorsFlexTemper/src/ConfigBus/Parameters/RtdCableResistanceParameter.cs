@@ -25,7 +25,7 @@ public class RtdCableResistanceParameter(FloatParameter parameter) : FloatParame
             .WithVariableId("InputCableResistance")
             .WithTitle("Cable resistance")
             .WithUnit(Unit.Ohm)
-            .WithNumberFormat(NumberFormat.F4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithMaxLimit(60d)
             .WithMinLimit(0d);
     }

@@ -109,7 +109,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             AttachSignal<OutputCurrentMeasurementValueSignal>()
                 .WithId("Measurement")
                 .WithTitle("Output current")
-                .WithUnit(Unit.mA)
+                .WithUnit(Unit.Milliampere)
                 .WithParameterBasedConverter(new Measurement2203CurrentConverter());
         }
 
@@ -206,7 +206,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // the input list so points pair up by index.
             for (int i = 0; i < 30; i++)
             {
-                var parameter = AddLongParameter($"TC_Table_Out[{i}]", NumberFormat.Default, Unit.mA, 0.001f, null);
+                var parameter = AddLongParameter($"TC_Table_Out[{i}]", NumberFormat.Default, Unit.Milliampere, 0.001f, null);
                 parameter.Limiter = new NumericLimiter(4, 20);
                 // This replaces the factor of 0.001 passed to AddLongParameter. The stored factor
                 // is 0.0035, and the limit is 4 to 20 mA.

@@ -55,7 +55,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             AttachSignal<OutputCurrentMeasurementValueSignal>()
                 .WithId("Measurement")
                 .WithTitle("Output current")
-                .WithUnit(Common.Utils.Unit.mA)
+                .WithUnit(Common.Utils.Unit.Milliampere)
                 .WithParameterBasedConverter(new OutputCurrentConverter(SpecificValues.ResistanceOffset, SpecificValues.ResistanceFactor));
         }
 

@@ -84,7 +84,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
     /// </summary>
     private void SetupChartFor_2203() {
         if (DeviceModel.GetParameter<InputSignalParameter>().Value == InputSignalParameter.States.Temperature) {
-            _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Temperature"), new ChartAxisConfig("Temperature", Unit.DegreeCelsius, -200, 1500), CreateChartSettingSelector(ChartKeys.Temperature)));
+            _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Temperature"), new ChartAxisConfig("Temperature", Unit.Celsius, -200, 1500), CreateChartSettingSelector(ChartKeys.Temperature)));
             NumericSignalOverTimeDataSource temperatureDataSource = new(DeviceModel.GetSignal<MeasurementValueSignal>(), 1);
             _temperatureChart.AddGraph("Temperature", temperatureDataSource, SignalColors.OverTimeValueColor);
         }
@@ -94,7 +94,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
             _voltageChart.AddGraph("Voltage", voltageDataSource, SignalColors.OverTimeValueColor);
         }
 
-        _outputCurrentChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Output Current"), new ChartAxisConfig("Output Current", Unit.MilliAmpere, 0, 30), CreateChartSettingSelector(ChartKeys.OutputCurrent)));
+        _outputCurrentChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Output Current"), new ChartAxisConfig("Output Current", Unit.Milliampere, 0, 30), CreateChartSettingSelector(ChartKeys.OutputCurrent)));
         NumericSignalOverTimeDataSource outputCurrentDataSource = new(DeviceModel.GetSignal<OutputCurrentMeasurementValueSignal>(), 1);
         _outputCurrentChart.AddGraph("Output Current", outputCurrentDataSource, SignalColors.OverTimeValueColor);
     }
@@ -111,7 +111,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
                 minYAxisValue = -50;
                 maxYAxisValue = 250;
             }
-            _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Temperature"), new ChartAxisConfig("Temperature", Unit.DegreeCelsius, minYAxisValue, maxYAxisValue), CreateChartSettingSelector(ChartKeys.Temperature)));
+            _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Temperature"), new ChartAxisConfig("Temperature", Unit.Celsius, minYAxisValue, maxYAxisValue), CreateChartSettingSelector(ChartKeys.Temperature)));
             NumericSignalOverTimeDataSource temperatureDataSource = new(DeviceModel.GetSignal<MeasurementValueSignal>(), 1);
             _temperatureChart.AddGraph("Temperature", temperatureDataSource, SignalColors.OverTimeValueColor);
         }
@@ -121,7 +121,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
             _resistanceChart.AddGraph("Resistance", resistanceDataSource, SignalColors.OverTimeValueColor);
         }
 
-        _outputCurrentChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Output Current"), new ChartAxisConfig("Output Current", Unit.MilliAmpere, 0, 30), CreateChartSettingSelector(ChartKeys.OutputCurrent)));
+        _outputCurrentChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Output Current"), new ChartAxisConfig("Output Current", Unit.Milliampere, 0, 30), CreateChartSettingSelector(ChartKeys.OutputCurrent)));
         NumericSignalOverTimeDataSource outputCurrentDataSource = new(DeviceModel.GetSignal<OutputCurrentMeasurementValueSignal>(), 1);
         _outputCurrentChart.AddGraph("Output Current", outputCurrentDataSource, SignalColors.OverTimeValueColor);
     }
@@ -145,11 +145,11 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
     /// Old points are dropped because they were recorded in the previous unit.
     /// </summary>
     private void TemperatureUnit_ValueChanged(object sender, ValueChangedEventArgs<object> e) {
-        if (DeviceModel.GetParameter<TemperatureUnitVirtualParameter>().GetUnit() == Unit.DegreeCelsius) {
-            _temperatureChart.AxisYUnit = Unit.DegreeCelsius;
+        if (DeviceModel.GetParameter<TemperatureUnitVirtualParameter>().GetUnit() == Unit.Celsius) {
+            _temperatureChart.AxisYUnit = Unit.Celsius;
         }
         else {
-            _temperatureChart.AxisYUnit = Unit.DegreeFahrenheit;
+            _temperatureChart.AxisYUnit = Unit.Fahrenheit;
         }
 
         // Where the active layout is resistance or voltage and no temperature chart has been

@@ -158,7 +158,7 @@ public class InputGroupViewModel
 		taskOptions.AddCompletionInfo("Auto compensation finished", "The auto compensation has been completed.", null, NotificationType.Success);
 		taskOptions.AddCanceledInfo(() => "Auto compensation not applied", () => cancelledDisplayMsg, null, NotificationType.Info);
 		taskOptions.AddFaultedInfo("Auto compensation failed", "Couldn't complete auto compensation due to an error.", null, NotificationType.Error);		
-		_notificationService.Notify(workerTask, taskOptions, new DisplayOptions(DisplayDuration.Long));
+		_notificationService.Notify(workerTask, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
 		try
 		{
@@ -249,7 +249,7 @@ public class InputGroupViewModel
 				DialogViewModel invalidRangeDialog = new(
 					"2-Wire Cable Compensation",
 					$"The measured cable resistance of {measuredResistance:F2} Ohm is higher than the maximum value of {maxCableResistance:F2} Ohm. Can't apply cable compensation.",
-					DialogSize.Default,
+					DialogSize.Small,
 					DefaultButtons.Ok);
 				await _windowManager.ShowSelfClosingDialogAsync(this, invalidRangeDialog);
 			});
@@ -269,7 +269,7 @@ public class InputGroupViewModel
 			DialogViewModel applyCompensationDialog = new(
 				"2-Wire Cable Compensation",
 				$"The measured cable resistance is {measuredResistance:F2} Ohm.\r\nIf you want to apply the value, remove the short circuit and press 'Apply'.",
-				DialogSize.Default,
+				DialogSize.Small,
 				DefaultButtons.No);
 			applyCompensationDialog.DialogButtonDefinitions.Add(new DialogButtonDefinition("Apply", null, true));
 			applyCompensationDialog.DialogButtonDefinitions.Add(new DialogButtonDefinition("Cancel", null, false));

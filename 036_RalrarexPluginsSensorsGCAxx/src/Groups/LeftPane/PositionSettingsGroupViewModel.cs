@@ -72,8 +72,8 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Groups.LeftPane
 
       var positionResFixedParameter = new ConstantNumericParameter("Position resolution (fixed)", 0.1)
       {
-        Unit = Unit.mm,
-        NumberFormat = NumberFormat.Float_1
+        Unit = Unit.Millimeter,
+        NumberFormat = NumberFormat.OneDecimal
       };
       var positionResFixedComponent = AddComponent(new DeviceGroupTextAndTextBoxViewModel(positionResFixedParameter));
       positionResFixedComponent.IsReadOnly = true;
@@ -84,8 +84,8 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Groups.LeftPane
 
       var speedResFixedParameter = new ConstantNumericParameter("Speed resolution (fixed)", 1.0)
       {
-        Unit = Unit.mm,
-        NumberFormat = NumberFormat.Float_1
+        Unit = Unit.Millimeter,
+        NumberFormat = NumberFormat.OneDecimal
       };
       var speedResFixedComponent = AddComponent(new DeviceGroupTextAndTextBoxViewModel(speedResFixedParameter));
       speedResFixedComponent.IsReadOnly = true;

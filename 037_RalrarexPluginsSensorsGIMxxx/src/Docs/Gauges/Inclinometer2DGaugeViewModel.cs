@@ -302,7 +302,7 @@ public class Inclinometer2DGaugeViewModel : Screen, IDeviceDocComponent, IDispos
     private static string GetValueAsString(double value, NumberFormat? numberFormat)
     {
         return !double.IsNaN(value)
-            ? value.ToNumberString(numberFormat ?? NumberFormat.Width15, 15) ?? ""
+            ? value.ToNumberString(numberFormat ?? NumberFormat.General, 15) ?? ""
             : "---";
     }
 }

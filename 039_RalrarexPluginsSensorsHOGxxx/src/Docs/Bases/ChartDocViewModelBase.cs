@@ -146,7 +146,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.Bases
             if (chart1 != null && chart2 != null)
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(chart1, chart2,
-                    TimeControls.XAxisTimeInterval | TimeControls.CursorX);
+                    TimeControls.XAxisMaxRange | TimeControls.CursorX);
             }
         }
 

@@ -100,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
             {
                 var errorMessage = $"Settings could not be restored from file [{importFile}].";
                 Logger.Error(e, errorMessage + $" Exception: {e.Message}");
-                _notificationService.NotifyInfo("Error during import", errorMessage, new DisplayOptions(DisplayDuration.long3Sec));
+                _notificationService.NotifyInfo("Error during import", errorMessage, new DisplayOptions(DisplayDuration.For3Seconds));
                 return;
             }
 
@@ -167,13 +167,13 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
             try
             {
                 _configurationService.Export(configuration, exportFile);
-                _notificationService.NotifyInfo("Settings exported", $"Saved to \"{exportFile}\"", new DisplayOptions(DisplayDuration.long3Sec), OpenFileLocation(exportFile));
+                _notificationService.NotifyInfo("Settings exported", $"Saved to \"{exportFile}\"", new DisplayOptions(DisplayDuration.For3Seconds), OpenFileLocation(exportFile));
             }
             catch (Exception e)
             {
                 var errorMessage = $"Settings could not be saved to file [{exportFile}].";
                 Logger.Error(e, errorMessage + $" Exception: {e.Message}");
-                _notificationService.NotifyInfo("Error during export", errorMessage, new DisplayOptions(DisplayDuration.long3Sec));
+                _notificationService.NotifyInfo("Error during export", errorMessage, new DisplayOptions(DisplayDuration.For3Seconds));
             }
 
             return Task.CompletedTask;
@@ -217,7 +217,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
                     _logger.Error(e, "Error performing output status reset in HOG device.");
                     // The message points to firmware because older devices may not accept the
                     // arguments passed with this routine.
-                    _notificationService.NotifyError("Error during reset", "There was an error while performing the output status reset. Please make sure you are on the latest firmware.", new DisplayOptions(DisplayDuration.long3Sec));
+                    _notificationService.NotifyError("Error during reset", "There was an error while performing the output status reset. Please make sure you are on the latest firmware.", new DisplayOptions(DisplayDuration.For3Seconds));
                 }
             }
         }
@@ -326,7 +326,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane
         private Task<bool?> AskUserForConfirmation(string message)
         {
             var dialogViewModel = new DialogViewModel("Attention", message,
-                DialogSize.Normal, DefaultButtons.OkCancel);
+                DialogSize.Medium, DefaultButtons.OkAndCancel);
             return _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
         }
 

@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.RightPane
         /// Position units that only apply when a winch is fitted, checked the same way as the speed
         /// units.
         /// </summary>
-        private static readonly List<Unit> OnlyWinchPositionUnits = [Unit.Centimetres, Unit.Inches];
+        private static readonly List<Unit> OnlyWinchPositionUnits = [Unit.Centimeter, Unit.Inch];
         private HasWinchParameter _hasWinchParameter;
         private PositionUnitParameter _positionUnitParameter;
         private MeasurementValueViewModel _positionValueSignalViewModel;

@@ -30,11 +30,11 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application
             // An unlisted unit yields 1, so the raw value passes through unscaled.
             return PositionUnit switch
             {
-                Unit.degDp3 => defaultFactor * gearFactor,
-                Unit.radDp6 => defaultFactor * gearFactor * DegToRadFactor,
-                Unit.degMinDp3 => defaultFactor * (gearFactor / 60),
-                Unit.mmDp3 => defaultFactor * gearFactor * ropeLengthFactor,
-                Unit.inchDp6 => defaultFactor * gearFactor * ropeLengthFactor * MillimeterToInchFactor,
+                Unit.Degree => defaultFactor * gearFactor,
+                Unit.Radian => defaultFactor * gearFactor * DegToRadFactor,
+                Unit.ArcMinute => defaultFactor * (gearFactor / 60),
+                Unit.Millimeter => defaultFactor * gearFactor * ropeLengthFactor,
+                Unit.Inch => defaultFactor * gearFactor * ropeLengthFactor * MillimeterToInchFactor,
                 _ => 1f
             };
         }

@@ -25,11 +25,11 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application
             // plausible value.
             return SpeedUnit switch
             {
-                Unit.rpmDp3 => 1.0 * gearFactor,
-                Unit.radsDp6 => 1.0 * gearFactor * RpmToRadPerSecFactor,
-                Unit.degsDp3 => 6.0 * gearFactor,
-                Unit.mmsDp3 => 6.0 * gearFactor * ropeLengthFactor,
-                Unit.inchsDp6 => 6.0 * gearFactor * ropeLengthFactor * MillimeterToInchFactor,
+                Unit.RoundsPerMin => 1.0 * gearFactor,
+                Unit.RadianPerSecond => 1.0 * gearFactor * RpmToRadPerSecFactor,
+                Unit.DegreePerSecond => 6.0 * gearFactor,
+                Unit.MillimeterPerSecond => 6.0 * gearFactor * ropeLengthFactor,
+                Unit.InchPerSecond => 6.0 * gearFactor * ropeLengthFactor * MillimeterToInchFactor,
                 _ => double.NaN,
             };
         }

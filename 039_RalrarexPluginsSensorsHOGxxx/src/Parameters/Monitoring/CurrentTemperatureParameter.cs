@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Monitoring
             return new FloatParameterBuilder<CurrentTemperatureParameter>()
                 .WithVariableId("SDL_DID_CURRENT_TEMP")
                 .WithTitle("Current. temperature")
-                .WithNumberFormat(NumberFormat.F3)
+                .WithNumberFormat(NumberFormat.ThreeDecimal)
                 .WithUnit(Unit.Celsius);
         }
     }

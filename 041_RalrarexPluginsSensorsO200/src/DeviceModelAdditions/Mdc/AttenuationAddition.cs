@@ -40,7 +40,7 @@ public class AttenuationAddition : DeviceModelAdditionBase
                 {
                     // Mapping MeasurementValueSignal with CIID IO-Link Subindex1 - PI_ProcessDataIn_SubIndex1.
                     new(MdcSourceParameter.States.Attenuation,
-                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat._1)
+                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat.OneDecimal)
                 });
     }
 

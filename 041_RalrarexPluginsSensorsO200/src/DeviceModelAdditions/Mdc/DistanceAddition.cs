@@ -24,7 +24,7 @@ public class DistanceAddition : DeviceModelAdditionBase
                 {
                     // Mapping MeasurementValueSignal with CIID IO-Link Subindex1 - PI_ProcessDataIn_SubIndex1.
                     new(MdcSourceParameter.States.DistanceInsideMeasuringRange,
-                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", unit: Unit.mm, numberFormat: NumberFormat._3, factor: 0.1)
+                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", unit: Unit.Millimeter, numberFormat: NumberFormat.ThreeDecimal, factor: 0.1)
                 });
     }
 

@@ -39,7 +39,7 @@ public class IntensityAddition : DeviceModelAdditionBase
                 {
                     // Mapping MeasurementValueSignal with CIID IO-Link Subindex1 - PI_ProcessDataIn_SubIndex1.
                     new(MdcSourceParameter.States.Intensity,
-                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat._1)
+                        ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat.OneDecimal)
                 });
     }
 

@@ -42,7 +42,7 @@ public class QualityAddition : DeviceModelAdditionBase
                 {
                     new(MdcSourceParameter.States.Quality,
                         ioLinkIndex: "PI_ProcessDataIn_SubIndex1",
-                        unit: Unit.Quality, numberFormat: NumberFormat._1)
+                        unit: Unit.None, numberFormat: NumberFormat.OneDecimal)
                 });
     }
 
@@ -52,13 +52,13 @@ public class QualityAddition : DeviceModelAdditionBase
         // threshold inside them is a reading the device can report.
         AttachParameter<QualityValueLongParameter>()
             .WithUpdateIntervalMs(1000)
-            .WithUnit(Unit.Quality)
+            .WithUnit(Unit.None)
             .WithMinLimit(QualityMinRange)
             .WithMaxLimit(_qualityMaxRange);
 
         // No polling interval is set, unlike the quality value.
         AttachParameter<QualityBitThresholdLongParameter>()
-            .WithUnit(Unit.Quality)
+            .WithUnit(Unit.None)
             .WithMinLimit(QualityMinRange)
             .WithMaxLimit(_qualityMaxRange);
 
@@ -71,7 +71,7 @@ public class QualityAddition : DeviceModelAdditionBase
     #region Private constants
 
     private const double QualityMinRange = 0;
-    private const Unit QualityUnit = Unit.Quality;
+    private const Unit QualityUnit = Unit.None;
 
     #endregion
 

@@ -142,7 +142,7 @@ namespace Ralrarex.Plugins.Sensors.O40.Docs.Bases
         {
             // The axis range is fixed at 0 to 3000 with no unit, so quality values above 3000 fall
             // outside the visible range.
-            var axisConfig = new ChartAxisConfig(QualityText, Unit.NoUnit, 0d, 3000d);
+            var axisConfig = new ChartAxisConfig(QualityText, Unit.None, 0d, 3000d);
             var title = new ChartTitle(QualityChartText);
             // AddDeviceDocComponent returns the added chart, and that chart is kept so graphs and
             // sliders can be attached to it later.

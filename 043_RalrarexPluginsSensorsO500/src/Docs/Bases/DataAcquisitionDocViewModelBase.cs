@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Bases
             // Only the first two items of the range tuple are used, as the axis minimum and
             // maximum.
             var minmaxRange = (distanceRange.Item1, distanceRange.Item2);
-            var chartAxisConfig = new Ralrarex.Visuals.ChartArea.Charts.Axes.ChartAxisConfig("Distance Value", Ralrarex.Common.Utils.Unit.Displacement, minmaxRange.Item1, minmaxRange.Item2);
+            var chartAxisConfig = new Ralrarex.Visuals.ChartArea.Charts.Axes.ChartAxisConfig("Distance Value", Ralrarex.Common.Utils.Unit.None, minmaxRange.Item1, minmaxRange.Item2);
             var title = new ChartTitle("Distance Value over Time");
             var overTimeChartAreaVm = _chartAreaFactory.CreateLineOverTimeChartAreaViewModel(title, chartAxisConfig, 
                 CreateChartSettingSelector(ChartKeys.IntensityValue));
@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Bases
         private void InitializeQualityValueChart() {
             // The quality axis has a fixed span of 0 to 3000, unlike the distance axis, which
             // takes its span from the device.
-            var chartAxisConfig = new Ralrarex.Visuals.ChartArea.Charts.Axes.ChartAxisConfig("Quality Value", Ralrarex.Common.Utils.Unit.IntensityGrayLevel, 0, 3000);
+            var chartAxisConfig = new Ralrarex.Visuals.ChartArea.Charts.Axes.ChartAxisConfig("Quality Value", Ralrarex.Common.Utils.Unit.None, 0, 3000);
             var title = new ChartTitle("Quality over Time");
             var overTimeChartAreaVm = _chartAreaFactory.CreateLineOverTimeChartAreaViewModel(title, chartAxisConfig, 
                 CreateChartSettingSelector(ChartKeys.IntensityValue));

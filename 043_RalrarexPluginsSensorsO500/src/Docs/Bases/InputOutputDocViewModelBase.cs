@@ -356,7 +356,7 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Bases
         private void InitializeQualityValueChart()
         {
             // The quality axis has a fixed 0 to 3000 range, independent of the device.
-            var yAxisConfig = new ChartAxisConfig("Quality Value", Unit.AmplificationInPercent, 0, 3000);
+            var yAxisConfig = new ChartAxisConfig("Quality Value", Unit.Percentage, 0, 3000);
             var title = new ChartTitle("Quality Value over Time as Input of Quality Bit");
             
             _qualityValueChart = AddDeviceDocComponent(
@@ -447,7 +447,7 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Bases
             ChartUtils.BindFunctionOfTimeControlsReciprocal(
                 firstChart as IHaveTimeControls, 
                 secondChart as IHaveTimeControls, 
-                TimeControls.PauseSwitch);
+                TimeControls.IsPaused);
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ public abstract class DataAcquisitionDocViewModelBase : MeasurementChartDocViewM
         var xAxisConfig = new ChartAxisConfig("Edge position", Unit.Pixel, nearRangeParameter.Limiter.Min, nearRangeParameter.Limiter.Max);
         // Intensity is in percent; the extra 20 leaves headroom above 100, so the axis runs from 0
         // to 120.
-        var yAxisConfig = new ChartAxisConfig("Intensity", Unit.Percent, 0, 100 + 20);
+        var yAxisConfig = new ChartAxisConfig("Intensity", Unit.Percentage, 0, 100 + 20);
         var chartTitle = new ChartTitle("Line signal");
         this._helpTipServiceAllocator.Assign(chartTitle, "OE40.LineSignal");
 

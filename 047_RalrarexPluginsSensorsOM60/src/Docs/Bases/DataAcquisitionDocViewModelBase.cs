@@ -110,7 +110,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases
             var nearRange = DeviceModel.GetParameter<INearRangeParameter>();
             // The X axis spans the near range parameter's limiter bounds, not its current value.
             var axisX = new ChartAxisConfig("Distance", Unit.Meter, nearRange.Limiter.Min, nearRange.Limiter.Max);
-            var axisY = new ChartAxisConfig("Intensity", Unit.Em, 0, 120);
+            var axisY = new ChartAxisConfig("Intensity", Unit.None, 0, 120);
 
             var title = new ChartTitle("Line signal");
 

@@ -96,11 +96,11 @@ namespace Ralrarex.Plugins.Sensors.OM60.Groups.Parametrization
 
                 if (CheckTeachResult(zeroPositionBeforeTeach))
                 {
-                    _notificationService.NotifySuccess("Teach succeeded", "Zero position teach succeeded", new DisplayOptions(DisplayDuration.Short), null);
+                    _notificationService.NotifySuccess("Teach succeeded", "Zero position teach succeeded", new DisplayOptions(DisplayDuration.For5Seconds), null);
                 }
                 else
                 {
-                    _notificationService.NotifyWarning("Teach failed", "Zero position teach failed", new DisplayOptions(DisplayDuration.Short), null);
+                    _notificationService.NotifyWarning("Teach failed", "Zero position teach failed", new DisplayOptions(DisplayDuration.For5Seconds), null);
                 }
 
                 _teachIsInProcess = false;

@@ -50,7 +50,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.ConditionMonitoring
                 "Attention",
                 "Are you sure that you want to reset the statistical data?",
                 DialogSize.Small,
-                DefaultButtons.YesNo);
+                DefaultButtons.YesAndNo);
 
             var dialogResult = await _windowManager.ShowSelfClosingDialogAsync(this, model);
 

@@ -98,11 +98,11 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.Parametrization
 
                 if (teachSuccess)
                 {
-                    _notificationService.NotifySuccess("Teach succeeded", "Zero position teach succeeded", new DisplayOptions(DisplayDuration.Long), null);
+                    _notificationService.NotifySuccess("Teach succeeded", "Zero position teach succeeded", new DisplayOptions(DisplayDuration.For30Seconds), null);
                 }
                 else
                 {
-                    _notificationService.NotifyWarning("Teach failed", "Zero position teach failed", new DisplayOptions(DisplayDuration.Long), null);
+                    _notificationService.NotifyWarning("Teach failed", "Zero position teach failed", new DisplayOptions(DisplayDuration.For30Seconds), null);
                 }
 
                 // Cleared only after the user has been notified, so the button stays blocked until

@@ -377,7 +377,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases
             (var minRange, var maxRange) = DeviceModel.GetDistanceRange();
 
             var distanceChartXAxisConfig = new ChartAxisConfig("Distance",
-                                                               Common.Utils.Unit.Length,
+                                                               Common.Utils.Unit.None,
                                                                minRange,
                                                                maxRange);
 

@@ -59,7 +59,7 @@ public abstract class Switch1DocViewModelBase : DeviceDocBaseViewModel<IPADxxDev
         (
             _binaryChart as IHaveTimeControls,
             _accumulatedValueChart as IHaveTimeControls,
-            TimeControls.Start | TimeControls.Stop
+            TimeControls.XAxisMaxRange | TimeControls.XAxisMaxRange
         );
     }
 

@@ -58,7 +58,7 @@ public abstract class Switch2DocViewModelBase : DeviceDocBaseViewModel<IPADxxDev
         (
             _binaryChart as IHaveTimeControls,
             _accumulatedValueChart as IHaveTimeControls,
-            TimeControls.Start | TimeControls.Stop
+            TimeControls.XAxisMaxRange | TimeControls.XAxisMaxRange
         );
     }
 

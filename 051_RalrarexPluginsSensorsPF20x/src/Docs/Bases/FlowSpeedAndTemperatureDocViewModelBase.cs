@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
         {
             // Celsius and -25 to 150 are only the starting axis. Activation replaces them with the
             // parameter's unit and limiter range.
-            ChartAxisConfig temperatureAxisConfig = new ChartAxisConfig("Temperature", Common.Utils.Unit.DegreeCelsius, min: -25, max: 150);
+            ChartAxisConfig temperatureAxisConfig = new ChartAxisConfig("Temperature", Common.Utils.Unit.Celsius, min: -25, max: 150);
             ChartTitle chartTitle = new ChartTitle("Temperature over Time");
 
             _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, temperatureAxisConfig, CreateChartSettingSelector(ChartKeys.Temperature)));
@@ -96,7 +96,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
 
         private void InitializeFlowVolumeChart()
         {
-            ChartAxisConfig flowVolumeChartAxisConfig = new ChartAxisConfig("Flow volume", Common.Utils.Unit.CubicMeter, min: 0, max: 100000);
+            ChartAxisConfig flowVolumeChartAxisConfig = new ChartAxisConfig("Flow volume", Common.Utils.Unit.VolumeInCubicMeter, min: 0, max: 100000);
             ChartTitle chartTitle = new ChartTitle("Flow Volume over Time");
 
             _flowVolumeChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, flowVolumeChartAxisConfig, CreateChartSettingSelector(ChartKeys.FlowVolume)));
@@ -134,7 +134,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
         private void UpdateUnitOnTemperatureChart()
         {
             // Falls back to degrees Celsius when no unit parameter is available.
-            _temperatureChart.AxisYUnit = _temperatureUnitPropertyProvidingParameter?.Unit ?? Common.Utils.Unit.DegreeCelsius;
+            _temperatureChart.AxisYUnit = _temperatureUnitPropertyProvidingParameter?.Unit ?? Common.Utils.Unit.Celsius;
         }
 
         private void UpdateRangeOnTemperatureChart()

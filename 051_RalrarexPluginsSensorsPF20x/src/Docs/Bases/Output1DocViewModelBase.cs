@@ -343,7 +343,7 @@ public abstract class Output1DocViewModelBase : DeviceDocBaseViewModel<IPF20xDev
         // IsLimitationByOtherSliderEnabled is false, and it is kept inside the visible axis range.
         var rangeSliderConfig = new ChartRangeSliderConfig
         {
-            Orientation = SliderOrientation.Right,
+            Orientation = SliderOrientation.Horizontal,
             KeepSliderInChartRange = true,
             ParameterLowerSlider = lowerSliderParameter,
             ParameterUpperSlider = upperSliderParameter,
@@ -361,7 +361,7 @@ public abstract class Output1DocViewModelBase : DeviceDocBaseViewModel<IPF20xDev
         
         var rangeSliderConfig = new ChartRangeSliderConfig
         {
-            Orientation = SliderOrientation.Right,
+            Orientation = SliderOrientation.Horizontal,
             KeepSliderInChartRange = true,
             ParameterLowerSlider = lowerSliderParameter,
             ParameterUpperSlider = upperSliderParameter,

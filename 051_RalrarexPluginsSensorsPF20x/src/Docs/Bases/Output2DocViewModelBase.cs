@@ -283,7 +283,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
 
         private void InitializeTemperatureChart()
         {
-            var chartAxisYConfig = new ChartAxisConfig("Temperature", Unit.DegreeCelsius, -25, 150);
+            var chartAxisYConfig = new ChartAxisConfig("Temperature", Unit.Celsius, -25, 150);
             var chartTitle = new ChartTitle("Temperature over Time");
             _temperatureChart = AddDeviceDocComponent
             (
@@ -300,12 +300,12 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
             var chartTitle = new ChartTitle("Analog Output Configuration");
             // The X axis gets its unit and range later, in UpdateTemperatureUnitOnCharts and
             // UpdateRangesOnCharts; this only happens for the analog temperature function.
-            var chartAxisXConfig = new ChartAxisConfig(string.Empty, Unit.DegreeCelsius);
+            var chartAxisXConfig = new ChartAxisConfig(string.Empty, Unit.Celsius);
             // The Y axis config chosen here is overwritten right after by
             // UpdateAxisYOnAnalogOutputConfigChart with a current or voltage scale.
             var chartAxisYConfig = _output2PinFunctionParameter.IsAnalogFlowActive() == true
                 ? new ChartAxisConfig("Flow speed", Unit.LitersPerMinute, 0, 4)
-                : new ChartAxisConfig("Temperature", Unit.DegreeCelsius, -25, 150);
+                : new ChartAxisConfig("Temperature", Unit.Celsius, -25, 150);
             _analogOutputConfigChart = AddDeviceDocComponent
             (
                 _chartAreaFactory.CreateStationaryChartAreaViewModel
@@ -416,13 +416,13 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
             if (_output2AnalogModeParameter.IsCurrentActive())
             {
                 _analogOutputConfigChart.AxisYLabel = "Output current";
-                _analogOutputConfigChart.AxisYUnit = Unit.Milliamps;
+                _analogOutputConfigChart.AxisYUnit = Unit.Milliampere;
                 _analogOutputConfigChart.SetAxisYRangeByCode(4, 20);
             }
             else if (_output2AnalogModeParameter.IsVoltageActive())
             {
                 _analogOutputConfigChart.AxisYLabel = "Output voltage";
-                _analogOutputConfigChart.AxisYUnit = Unit.Volts;
+                _analogOutputConfigChart.AxisYUnit = Unit.Volt;
                 _analogOutputConfigChart.SetAxisYRangeByCode(0, 10);
             }
             else
@@ -451,7 +451,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
         private void UpdateTemperatureUnitOnCharts()
         {
             // Falls back to degrees Celsius when the unit parameter has not been fetched yet.
-            var unit = _temperatureUnitPropertyProvidingParameter?.Unit ?? Unit.DegreeCelsius;
+            var unit = _temperatureUnitPropertyProvidingParameter?.Unit ?? Unit.Celsius;
 
             if (_temperatureChart != null)
             {

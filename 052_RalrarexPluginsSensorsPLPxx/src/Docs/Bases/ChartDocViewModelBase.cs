@@ -32,7 +32,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<PLPxxDevice
 	/// Only the starting axis unit. The first UpdateMeasurementValueChart replaces it with the unit
 	/// the device reports.
 	/// </summary>
-	private Unit _currentUnit = Unit.ME;
+	private Unit _currentUnit = Unit.None;
 
 	private IRodLengthParameter? _rodLengthParameter;
 
@@ -141,7 +141,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<PLPxxDevice
 		{
 			// The current axis is fixed in mA to the device's analog output range. It does not
 			// follow the unit parameter.
-			AnalogOutputChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Analog Output over Time"), new ChartAxisConfig("Current", Unit.MA, base.DeviceModel.AnalogOutputRangeMin, base.DeviceModel.AnalogOutputRangeMax), CreateChartSettingSelector(ChartKeys.AnalogOutput)));
+			AnalogOutputChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Analog Output over Time"), new ChartAxisConfig("Current", Unit.Milliampere, base.DeviceModel.AnalogOutputRangeMin, base.DeviceModel.AnalogOutputRangeMax), CreateChartSettingSelector(ChartKeys.AnalogOutput)));
 		}
 	}
 

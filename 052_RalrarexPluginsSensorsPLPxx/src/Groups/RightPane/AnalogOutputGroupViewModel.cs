@@ -65,7 +65,7 @@ public class AnalogOutputGroupViewModel : PLPxxGroupViewModelBase
 
         AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(DeviceModel.GetSignal<IOutputCurrentSignal>(), true)
             {
-                Unit = Unit.MilliAmpere
+                Unit = Unit.Milliampere
             })
             .AddVisibilityCondition(analogOutMeasurementCondition);
 

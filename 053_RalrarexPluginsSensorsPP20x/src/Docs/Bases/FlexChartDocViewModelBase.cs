@@ -97,7 +97,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Docs.Bases
                 ChartTitle = _pressureChartText,
                 ChartYAxisTitle = _pressureChartShortText,
                 ChartIdentifier = ChartKeys.Pressure,
-                Unit = Unit.bar,
+                Unit = Unit.Bar,
                 YMinRange = yMin,
                 YMaxRange = yMax
             };

@@ -83,6 +83,6 @@ public class DeviceModelR600V_MOF_01_16_00 : DeviceModelR600VGroundCanopyBase
     AttachParameter<Pdu1DestinationAddressParameter>()
       .WithMaxLimit(255)
       .WithMinLimit(0)
-      .WithNumberFormat(NumberFormat.Hex);
+      .WithNumberFormat(NumberFormat.HexaDecimal);
   }
 }

@@ -108,7 +108,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels.GroundCanopy
             this.AttachParameter<Pdu1DestinationAddressParameter>()
                 .WithMaxLimit(0xFF)
                 .WithMinLimit(0)
-                .WithNumberFormat(NumberFormat.HEX);
+                .WithNumberFormat(NumberFormat.HexaDecimal);
         }
     }
 }

@@ -86,7 +86,7 @@ public class DeviceModelR600V_M8F_03_00_00 : DeviceModelR600VMultiObjectDeviceMo
     AttachParameter<Pdu1DestinationAddressParameter>()
       .WithMaxLimit(255)
       .WithMinLimit(0)
-      .WithNumberFormat(NumberFormat.Hex);
+      .WithNumberFormat(NumberFormat.HexaDecimal);
 
     // Base parameters are attached last, after all the variant-specific ones.
     base.AttachParameters();

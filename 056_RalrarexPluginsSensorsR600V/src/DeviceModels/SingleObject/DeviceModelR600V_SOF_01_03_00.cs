@@ -67,7 +67,7 @@ public class DeviceModelR600V_SOF_01_03_00 : DeviceModelR600VSingleObjectDeviceM
         AttachParameter<Pdu1DestinationAddressParameter>()
             ?.WithMaxLimit(255)
             .WithMinLimit(0)
-            .WithNumberFormat(NumberFormat.Int);
+            .WithNumberFormat(NumberFormat.Integer);
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ public class DeviceModelR600V_SOF_02_00_00 : DeviceModelR600VSingleObjectDeviceM
         new DeviceState(0, SensitivityParameter.States.LowSensitivity),
         new DeviceState(1, SensitivityParameter.States.NormalSensitivity),
         new DeviceState(2, SensitivityParameter.States.HighSensitivity))
-      .WithUnit(Unit.dB);
+      .WithUnit(Unit.Decibel);
 
     // The raw values are not contiguous. 0 and 1 are the general off and standard states, and 11
     // and 12 select the reversible and irreversible error messages.
@@ -95,7 +95,7 @@ public class DeviceModelR600V_SOF_02_00_00 : DeviceModelR600VSingleObjectDeviceM
     AttachParameter<Pdu1DestinationAddressParameter>()
       .WithMaxLimit(255)
       .WithMinLimit(0)
-      .WithNumberFormat(NumberFormat.Hex);
+      .WithNumberFormat(NumberFormat.HexaDecimal);
   }
 
 

@@ -35,5 +35,5 @@ public class MaxDistanceParameter : LongParameterDecoratorBase, IChartRangeDefin
         .WithUnit(Unit.Meter)
         .WithFactor(0.001)
         .WithTitle("Range end")
-        .WithNumberFormat(NumberFormat.U4);
+        .WithNumberFormat(NumberFormat.General);
 }

@@ -35,5 +35,5 @@ public class MinDistanceParameter : LongParameterDecoratorBase, IChartRangeDefin
         .WithUnit(Unit.Meter)
         .WithFactor(0.001)
         .WithTitle("Range start")
-        .WithNumberFormat(NumberFormat.U4);
+        .WithNumberFormat(NumberFormat.General);
 }

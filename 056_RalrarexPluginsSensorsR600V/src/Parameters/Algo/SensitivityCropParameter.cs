@@ -22,7 +22,7 @@ public class SensitivityCropParameter : LongParameterDecoratorBase
     public static IDeviceParameterBuilder GetBuilder() =>
         new LongParameterBuilder<SensitivityCropParameter>()
         .WithVariableId("ALGO Sensitivity Crop")
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithMaxLimit(100)
         .WithMinLimit(0)
         .WithTitle("Sensitivity crop");

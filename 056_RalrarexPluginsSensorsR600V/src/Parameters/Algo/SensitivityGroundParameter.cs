@@ -22,7 +22,7 @@ public class SensitivityGroundParameter : LongParameterDecoratorBase
     public static IDeviceParameterBuilder GetBuilder() =>
         new LongParameterBuilder<SensitivityGroundParameter>()
         .WithVariableId("ALGO Sensitivity Ground")
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithMaxLimit(100)
         .WithMinLimit(0)
         .WithTitle("Sensitivity ground");

@@ -35,7 +35,7 @@ public class SensitivityParameter : LongParameterDecoratorBase
     public static IDeviceParameterBuilder GetBuilder() =>
         new LongParameterBuilder<SensitivityParameter>()
         .WithVariableId("ALGO Sensitivity")
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithMaxLimit(100)
         .WithMinLimit(0)
         .WithTitle("Sensitivity");

@@ -24,7 +24,7 @@ public class MainMessagePeriodParameter : LongParameterDecoratorBase
             .WithVariableId("CAN Main Msg Tx Period")
             .WithTitle("Period")
             .WithFactor(0.001) // accepts milliseconds
-            .WithUnit(Unit.Seconds)
-            .WithNumberFormat(NumberFormat.Float02);
+            .WithUnit(Unit.Second)
+            .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 }

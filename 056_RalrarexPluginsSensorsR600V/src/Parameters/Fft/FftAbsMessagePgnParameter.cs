@@ -29,6 +29,6 @@ public class FftAbsMessagePgnParameter : LongParameterDecoratorBase
             .Long<FftAbsMessagePgnParameter>()
             .WithVariableId("CAN Abs FFT Msg PGN")
             .WithTitle("Abs message PGN")
-            .WithNumberFormat(NumberFormat.Hex32);
+            .WithNumberFormat(NumberFormat.HexaDecimal);
     }
 }

@@ -23,6 +23,6 @@ public class FftAveragingPeriodParameter : LongParameterDecoratorBase
             .Long<FftAveragingPeriodParameter>()
             .WithVariableId("CAN FFT Out Avg Period")
             .WithTitle("Averaging period")
-            .WithUnit(Unit.Milliseconds);
+            .WithUnit(Unit.Millisecond);
     }
 }

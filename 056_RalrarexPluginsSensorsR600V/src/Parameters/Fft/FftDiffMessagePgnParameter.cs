@@ -29,6 +29,6 @@ public class FftDiffMessagePgnParameter : LongParameterDecoratorBase
             .Long<FftDiffMessagePgnParameter>()
             .WithVariableId("CAN Diff FFT Msg PGN")
             .WithTitle("Diff message PGN")
-            .WithNumberFormat(NumberFormat.Hex32);
+            .WithNumberFormat(NumberFormat.HexaDecimal);
     }
 }

@@ -22,6 +22,6 @@ public class FftTransmitPeriodParameter : LongParameterDecoratorBase
             .Long<FftTransmitPeriodParameter>()
             .WithVariableId("CAN FFT Msg Tx Period")
             .WithTitle("Transmit period")
-            .WithUnit(Unit.Milliseconds);
+            .WithUnit(Unit.Millisecond);
     }
 }

@@ -24,6 +24,6 @@ namespace Ralrarex.Plugins.Sensors.R600V.Parameters.Led
                 .WithTitle("Duty cycle")
                 .WithMaxLimit(100)
                 .WithMinLimit(0)
-                .WithUnit(Unit.Percent);
+                .WithUnit(Unit.Percentage);
     }
 }

@@ -88,13 +88,13 @@ public class DoublePeakMDCAddition : MDCAdditionBase
                 0.1, Unit.Dbm),
             new(
                 MdcSourceParameter.States.Ssc1, source: TitleSource.AnotherSignalTitle,  CreateIDForPDI("SSC1"),
-                1, Unit.Scalar),
+                1, Unit.None),
             new(
                 MdcSourceParameter.States.Ssc2, source: TitleSource.AnotherSignalTitle, CreateIDForPDI("SSC2"),
-                1, Unit.Scalar),
+                1, Unit.None),
             new(
                 MdcSourceParameter.States.Ssc4, source: TitleSource.AnotherSignalTitle,  CreateIDForPDI("SSC4"),
-                1, Unit.Scalar),
+                1, Unit.None),
         };
     }
 
@@ -103,7 +103,7 @@ public class DoublePeakMDCAddition : MDCAdditionBase
     /// its title from the configuration, so distances and amplitudes are not converted
     /// individually.
     /// </summary>
-    protected override IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForPDIsWith(int subIndex, double scaleFactor = 1.0,  Unit unit = Unit.Scalar)
+    protected override IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForPDIsWith(int subIndex, double scaleFactor = 1.0,  Unit unit = Unit.None)
     {
         return new List<NumericSignalDescription>
         {

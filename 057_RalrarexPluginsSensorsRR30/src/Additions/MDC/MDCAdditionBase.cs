@@ -122,7 +122,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
         }
 
         protected abstract IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForMDCPDI();
-        protected abstract IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForPDIsWith(int subIndex, double scaleFactor = 1, Unit unit = Unit.none);
+        protected abstract IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForPDIsWith(int subIndex, double scaleFactor = 1, Unit unit = Unit.None);
         protected abstract IEnumerable<NumericSignalDescription> CreateSignalDescriptionsForPDOsWith(int subIndex, bool isSet);
     }
 }

@@ -79,42 +79,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
                 MDCAdditionBase.CreateIDForPDI("Distance", 11),
                 0.001,
                 Unit.Meter,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
                 TitleSource.FromCurrentTitle,
                 MDCAdditionBase.CreateIDForPDI("Velocity", 11),
                 1,
                 Unit.MeterPerSecond,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
                 TitleSource.FromCurrentTitle,
                 MDCAdditionBase.CreateIDForPDI("Amplitude", 11),
                 0.1,
                 Unit.NumberOfPulses,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC1,
                 TitleSource.FromCurrentTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC1", 11),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC2,
                 TitleSource.FromCurrentTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC2", 11),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC4,
                 TitleSource.FromCurrentTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC4", 11),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float)
+                NumberFormat.General)
         };
     }
 
@@ -132,42 +132,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
                 MDCAdditionBase.CreateIDForPDI("Distance", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDI("Velocity", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDI("Amplitude", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC1,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC1", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC2,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC2", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC4,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDI("SSC4", subIndex),
                 scaleFactor,
                 unit,
-                NumberFormat.Float)
+                NumberFormat.General)
         };
     }
 
@@ -185,42 +185,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
                 MDCAdditionBase.CreateIDForPDO("Distance", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDO("Velocity", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDO("Amplitude", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC1,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDO("SSC1", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC2,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDO("SSC2", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float),
+                NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.RawSignalSSC4,
                 TitleSource.FromBaseTitle,
                 MDCAdditionBase.CreateIDForPDO("SSC4", subIndex, isSet),
                 1,
                 Unit.Ampere,
-                NumberFormat.Float)
+                NumberFormat.General)
         };
     }
 }

@@ -404,7 +404,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
         // The axis follows the device's distance range, so different models get different scales.
         double distanceMinValue = DeviceModel.DistanceMinRangeValue;
         double distanceMaxValue = DeviceModel.DistanceMaxRangeValue;
-        ChartAxisConfig distanceChartAxisConfig = new("Distance", Unit.mm, distanceMinValue, distanceMaxValue);
+        ChartAxisConfig distanceChartAxisConfig = new("Distance", Unit.Millimeter, distanceMinValue, distanceMaxValue);
         string distanceChartTitle = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? "Reflector 1 over Time" : "Distance over Time";
 
         // The suffix relies on the SSC charts being built before this one.
@@ -424,7 +424,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
     {
         double distanceMinValue = DeviceModel.DistanceMinRangeValue;
         double distanceMaxValue = DeviceModel.DistanceMaxRangeValue;
-        ChartAxisConfig distanceChartAxisConfig = new("Distance", Unit.mm, distanceMinValue, distanceMaxValue);
+        ChartAxisConfig distanceChartAxisConfig = new("Distance", Unit.Millimeter, distanceMinValue, distanceMaxValue);
         ChartTitle chartTitle = new("Reflector 2 over Time");
         _distance2Chart = AddDeviceDocComponent(chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, distanceChartAxisConfig, CreateChartSettingSelector(ChartKeys.Distance2)));
     }

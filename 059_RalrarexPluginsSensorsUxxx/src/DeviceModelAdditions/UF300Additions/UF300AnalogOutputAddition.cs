@@ -59,7 +59,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.UF300Additions
         {
             // Sets the unit and type first, so the interface properties are valid once parameters
             // exist.
-            AnalogOutputUnit = _unit == OutputUnit.Voltage ? Unit.V : Unit.mA;
+            AnalogOutputUnit = _unit == OutputUnit.Voltage ? Unit.Volt : Unit.Milliampere;
             AnalogOutputType = _unit.ToString();
 
             // The min and max distance share a variable id. The factor 0.001 scales a raw 1500 to
@@ -69,27 +69,27 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.UF300Additions
                 .WithVariableId("V_PV_2PointScaler")
                 .WithFactor(0.001)
                 .WithNumberFormat(NumberFormat.d3)
-                .WithUnit(Unit.mm);
+                .WithUnit(Unit.Millimeter);
 
             // The factor 0.1 scales a raw 100 to 10.000 in V or mA, depending on the output unit.
             AttachParameter<AnalogOutputMinValueLongParameter>()
                 .WithNumberFormat(NumberFormat.d3)
                 .WithFactor(0.1)
                 .WithTitle(_unit == OutputUnit.Voltage ? "Min. voltage" : "Min. current")
-                .WithUnit(_unit == OutputUnit.Voltage ? Unit.V : Unit.mA);
+                .WithUnit(_unit == OutputUnit.Voltage ? Unit.Volt : Unit.Milliampere);
 
             AttachParameter<AnalogOutputMaxProcessValueParameter>()
                 .WithTitle("Max. distance")
                 .WithVariableId("V_PV_2PointScaler")
                 .WithFactor(0.001)
                 .WithNumberFormat(NumberFormat.d3)
-                .WithUnit(Unit.mm);
+                .WithUnit(Unit.Millimeter);
 
             AttachParameter<AnalogOutputMaxValueLongParameter>()
                 .WithNumberFormat(NumberFormat.d3)
                 .WithFactor(0.1)
                 .WithTitle(_unit == OutputUnit.Voltage ? "Max. voltage" : "Max. current")
-                .WithUnit(_unit == OutputUnit.Voltage ? Unit.V : Unit.mA);
+                .WithUnit(_unit == OutputUnit.Voltage ? Unit.Volt : Unit.Milliampere);
         }
 
         public override void AttachCommands()

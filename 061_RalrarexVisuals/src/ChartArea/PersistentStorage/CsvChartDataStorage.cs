@@ -70,7 +70,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     true);
                 _notificationService.NotifyInfo("Chart data saved",
                     $"Click to open \"{filePath}\"",
-                    new DisplayOptions(DisplayDuration.Short),
+                    new DisplayOptions(DisplayDuration.For5Seconds),
                     action);
             }
             catch (IOException ex)
@@ -122,7 +122,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
                     WriteDataToCsv(dataRows, filePath);
                 });
 
-                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.Short));
+                _notificationService.Notify(exportTask, options, new DisplayOptions(DisplayDuration.For5Seconds));
                 // Awaiting rethrows any export exception so that it reaches the catch blocks.
                 await exportTask;
             }
@@ -141,7 +141,7 @@ namespace Ralrarex.Visuals.ChartArea.PersistentStorage
 
         private void HandleException(Exception e, string notificationMessage)
         {
-            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.Long), null);
+            _notificationService.NotifyError("Attention", notificationMessage, new DisplayOptions(DisplayDuration.For30Seconds), null);
             Logger.Warning(e, "Error in saving chart data to csv.");
         }
 

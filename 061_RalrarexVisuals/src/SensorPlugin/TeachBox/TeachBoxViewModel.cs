@@ -208,7 +208,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox
         {
             var cancelTeachCommand = _deviceModel.GetCommand<ICancelTeachCommand>();
             _notificationService.NotifyInfo(cancelTeachCommand.Title + " sent to device.", "Command was sent to device.",
-                new DisplayOptions(DisplayDuration.Short));
+                new DisplayOptions(DisplayDuration.For5Seconds));
         }
 
         private void SetSelectedTabToCurrentTeachVm()

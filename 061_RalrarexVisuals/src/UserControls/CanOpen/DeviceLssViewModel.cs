@@ -128,7 +128,7 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
             _notificationService.Notify(
                 configTask,
                 taskOptions,
-                new DisplayOptions(DisplayDuration.Permanent));
+                new DisplayOptions(DisplayDuration.Infinite));
 
             // The failure is already reported through the faulted notification, so the exception
             // is only logged here and never propagates out of the UI command.

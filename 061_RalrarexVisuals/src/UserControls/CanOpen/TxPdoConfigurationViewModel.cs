@@ -211,19 +211,19 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
             var txPdoString = TxPdo.GetDescription();
             var taskOptions = new TaskOptions($"Applying {txPdoString} settings...",
                 $"The configured settings are being written to the device.");
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(false, DisplayDuration.Short));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(false, DisplayDuration.For5Seconds));
             try
             {
                 await task;
                 _notificationService.NotifySuccess($"{txPdoString} settings applied.",
                     "The new settings have been written to the device successfully.",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
             catch (Exception ex)
             {
                 Logger.Warning(ex, $"Error while applying settings for {TxPdo}");
                 _notificationService.NotifyWarning($"{txPdoString} settings not applied.",
-                    $"Error writing settings: {ex.Message}", new DisplayOptions(DisplayDuration.Long));
+                    $"Error writing settings: {ex.Message}", new DisplayOptions(DisplayDuration.For30Seconds));
             }
             finally
             {
@@ -252,19 +252,19 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
             var txPdoString = TxPdo.GetDescription();
             var taskOptions = new TaskOptions($"Applying {txPdoString} mappings...",
                 $"The configured mappings are being written to the device.");
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(false, DisplayDuration.Short));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(false, DisplayDuration.For5Seconds));
             try
             {
                 await task;
                 _notificationService.NotifySuccess($"{txPdoString} mappings applied.",
                     "The new mappings have been written to the device successfully.",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
             catch (Exception ex)
             {
                 Logger.Warning(ex, $"Error while applying mappings for {TxPdo}");
                 _notificationService.NotifyWarning($"{txPdoString} mappings not applied.",
-                    $"Error writing mappings: {ex.Message}", new DisplayOptions(DisplayDuration.Long));
+                    $"Error writing mappings: {ex.Message}", new DisplayOptions(DisplayDuration.For30Seconds));
 
                 // A failed mapping write can also affect settings, so both are re-read. The
                 // finally block then reloads the mappings.

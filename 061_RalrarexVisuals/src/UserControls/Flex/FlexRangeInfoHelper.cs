@@ -26,13 +26,13 @@ namespace Ralrarex.Visuals.UserControls.Flex
                 return (RangeInfo)new UnknownRangeInfo();
             // The byte limit is whole bytes; for example, 20 bits gives 2 and drops the remainder.
             int maxSize = variable.Item.BitLength / 8;
-            StringItem.EncodingEnum encoding = StringItem.EncodingEnum.Unknown;
+            StringItem.EncodingEnum encoding = StringItem.EncodingEnum.NotSpecified;
             // Only UTF-8 and ASCII are recognised; any other encoding still yields a string range,
             // but with an unknown encoding.
             if (object.Equals((object)valueOrDefault, (object)Encoding.UTF8))
-                encoding = StringItem.EncodingEnum.Utf8;
+                encoding = StringItem.EncodingEnum.UTF8;
             else if (object.Equals((object)valueOrDefault, (object)Encoding.ASCII))
-                encoding = StringItem.EncodingEnum.Ascii;
+                encoding = StringItem.EncodingEnum.ASCII;
             return (RangeInfo)new StringRangeInfo(maxSize, encoding);
         }
     }

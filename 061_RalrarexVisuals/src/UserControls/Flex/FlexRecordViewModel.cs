@@ -69,8 +69,8 @@ namespace Ralrarex.Visuals.UserControls.Flex
             foreach (ISensorVariable variable in (IEnumerable<ISensorVariable>)this._variable.Value)
             {
                 // Editors are created with read-only access and no menu path.
-                Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.ValueViewModel editor = this._editorFactory.Create(variable, (ScalingHandler)null, Ralrarex.Common.Import.DataItem.Access.Ro, null);
-                Ralrarex.Common.Devices.DeviceMenu.MenuItem resource = new Ralrarex.Common.Devices.DeviceMenu.MenuItem(variable.Item.Id, variable.Item.Name, Ralrarex.Common.Devices.DeviceMenu.MenuItemType.Parameter);
+                Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.ValueViewModel editor = this._editorFactory.Create(variable, (ScalingHandler)null, Ralrarex.Common.Import.DataItem.Access.ReadOnly, null);
+                Ralrarex.Common.Devices.DeviceMenu.MenuItem resource = new Ralrarex.Common.Devices.DeviceMenu.MenuItem(variable.Item.Id, variable.Item.Name, Ralrarex.Common.Devices.DeviceMenu.MenuItemType.Value);
                 resource.MetaData.Add((IMetaData)new Ralrarex.Common.Devices.DeviceMenu.DataItemMetaData(variable.Item));
                 // The unit is taken from the member's metadata and attached next to the data item
                 // so the row can show it.

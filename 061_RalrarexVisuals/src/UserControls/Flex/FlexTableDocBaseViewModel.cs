@@ -209,7 +209,7 @@ namespace Ralrarex.Visuals.UserControls.Flex
                 }
 
                 var valueViewModel = valueEditorFactory.Create(variable);
-                var menuItem = new MenuItem(variable.Item.Id, variable.Item.Name, MenuItemType.DeviceParameter);
+                var menuItem = new MenuItem(variable.Item.Id, variable.Item.Name, MenuItemType.Value);
                 menuItem.MetaData.Add(new DataItemMetaData(variable.Item));
                 menuItem.MetaData.Add(new UnitMetaData(variable.Item.GetValue<UnitMetaData, IUnit>()));
                 var rangeInfo = FlexRangeInfoHelper.GetRangeInfo(variable);
@@ -238,7 +238,7 @@ namespace Ralrarex.Visuals.UserControls.Flex
         {
             switch (deviceDescription.ProtocolType)
             {
-                case Common.Flex.Devices.FlexProtocolType.Modbus:
+                case Common.Flex.Devices.FlexProtocolType.ModBus:
                 case Common.Flex.Devices.FlexProtocolType.ModbusTcp:
                     return "ADDRESS";
                 case Common.Flex.Devices.FlexProtocolType.XDevCom:

@@ -89,7 +89,7 @@ public sealed class BaudRateChangeViewModel : GroupContentViewModelBase
         // The task is started first and handed to the notification service along with the fault
         // and completion texts; awaiting it below only adds a final progress line and logging.
         var task = Configure(configDialogViewModel.BaudRate, progress);
-        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
         try
         {
             await task;

@@ -63,7 +63,7 @@ public static class VariableAddressFormatHelper
         {
             case FlexProtocolType.Dfi:
             case FlexProtocolType.Dsci:
-            case FlexProtocolType.Modbus:
+            case FlexProtocolType.ModBus:
                 if (combined)
                 {
                     format = "Index: {0}; Address: {1:X2}h";

@@ -79,13 +79,13 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
         /// </summary>
         private async void CloseAfter(DisplayDuration displayDuration)
         {
-            if (displayDuration == DisplayDuration.Manual)
+            if (displayDuration == DisplayDuration.Infinite)
             {
                 return;
             }
 
             // This duration closes right away.
-            if (displayDuration == DisplayDuration.PermanentTillNextNotificationFromSameSender)
+            if (displayDuration == DisplayDuration.None)
             {
                 Close();
                 return;
@@ -148,21 +148,21 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
         {
             switch (displayDuration)
             {
-                case DisplayDuration.Manual:
+                case DisplayDuration.Infinite:
                     throw new ArgumentException(nameof(displayDuration));
-                case DisplayDuration.PermanentTillNextNotificationFromSameSender:
+                case DisplayDuration.None:
                     return TimeSpan.Zero;
-                case DisplayDuration.OneSecond:
+                case DisplayDuration.For1Second:
                     return TimeSpan.FromSeconds(1);
-                case DisplayDuration.FiveSeconds:
+                case DisplayDuration.For5Seconds:
                     return TimeSpan.FromSeconds(5);
-                case DisplayDuration.TenSeconds:
+                case DisplayDuration.For10Seconds:
                     return TimeSpan.FromSeconds(10);
-                case DisplayDuration.ThirtySeconds:
+                case DisplayDuration.For30Seconds:
                     return TimeSpan.FromSeconds(30);
-                case DisplayDuration.OneMinute:
+                case DisplayDuration.For1Minute:
                     return TimeSpan.FromMinutes(1);
-                case DisplayDuration.FiveMinutes:
+                case DisplayDuration.For5Minutes:
                     return TimeSpan.FromMinutes(5);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(displayDuration), displayDuration, null);

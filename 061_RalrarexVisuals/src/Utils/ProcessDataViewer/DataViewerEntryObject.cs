@@ -33,7 +33,7 @@ public class DataViewerEntryObject
         // Only the first declared display format is used; without any, decimal is the fallback.
         var displayFormatMetaData =
             menuItem.GetMetaDataValueDirectlyOrFromDataItem<DisplayFormatsMetaData, IEnumerable<DisplayFormat>>()?.FirstOrDefault() ??
-            new DisplayFormat(DisplayFormatType.Dec);
+            new DisplayFormat(DisplayFormatType.Number);
         DisplayFormat = displayFormatMetaData;
 
         // Needs DisplayFormat, so it must run after DisplayFormat is assigned above.

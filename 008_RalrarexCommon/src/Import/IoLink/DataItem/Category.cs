@@ -13,15 +13,4 @@ public enum Category
     Variable,
     PdIn,
     PdOut,
-    /// <summary>
-    /// The names the tables give the categories: a variable is read and written by ISDU.
-    /// </summary>
-    Isdu = Variable,
-    ISDU = Variable,
-    Pdi = PdIn,
-    PDI = PdIn,
-    ProcessDataIn = PdIn,
-    Pdo = PdOut,
-    PDO = PdOut,
-    ProcessDataOut = PdOut
 }

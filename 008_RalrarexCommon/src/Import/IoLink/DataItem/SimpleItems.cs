@@ -26,12 +26,6 @@ namespace Ralrarex.Common.Import.IoLink.DataItem
             /// </summary>
             NotSpecified,
             Windows1252,
-            /// <summary>
-            /// The names the Flex tables give them.
-            /// </summary>
-            Unknown = NotSpecified,
-            Utf8 = UTF8,
-            Ascii = ASCII
         }
 
         public StringItem(string id, StringT stringT) : base(id, DataType.String)

@@ -11,9 +11,4 @@ public enum FirmwareValidationRule
     /// At least the given version, or a device that tells no version.
     /// </summary>
     Included_or_Default_or_InRange,
-    /// <summary>
-    /// The names the CANopen type providers give the rule of at least the given version.
-    /// </summary>
-    GreaterEqual = AtLeastFirmwareVersion,
-    DEVICE_EQUAL_OR_NEWER = AtLeastFirmwareVersion
 }

@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane.MeasurementValu
         // via INotifyingPropertyChanged
         public string MeasurementSignalLabel => GetCurrentMeasurementMode().GetDescription();
 
-        public DisplayedValueViewModel TemperatureVm { get; } = new(Unit.DegreeCelsius);
+        public DisplayedValueViewModel TemperatureVm { get; } = new(Unit.Celsius);
 
         // Additionally show conductivity if concentration mode is selected
         public DisplayedValueViewModel AdditionalConductivitySignalDisplay { get; private set; }
@@ -126,7 +126,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane.MeasurementValu
         {
             _showConcentrationSignal = GetCurrentMeasurementMode() is MeasurementModeParameter.States.Concentration;
 
-            MeasurementVm.Unit = _showConcentrationSignal ? Unit.Percent : Unit.MicroSiemensPerCentimeter;
+            MeasurementVm.Unit = _showConcentrationSignal ? Unit.Percentage : Unit.MicroSiemensPerCentimeter;
             MeasurementVm.LastValue = _showConcentrationSignal ? _lastConcentrationValue : _lastConductivityValue;
 
             // MeasurementSignalLabel is computed from the mode, so the view only refreshes it when

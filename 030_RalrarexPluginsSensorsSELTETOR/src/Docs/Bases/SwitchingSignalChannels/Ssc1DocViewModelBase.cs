@@ -85,7 +85,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels
 
             // Runs after the base has created ProcessValueChart, so both charts exist and their
             // time controls can be linked in both directions.
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(ProcessValueChart as IHaveTimeControls, _sscBinaryChart as IHaveTimeControls, TimeControls.GraphVisibility);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(ProcessValueChart as IHaveTimeControls, _sscBinaryChart as IHaveTimeControls, TimeControls.All);
         }
 
         protected override void AddValueOverTimeGraphsToCharts()

@@ -84,7 +84,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases.SwitchingSignalChannels
 
             // Both charts exist only at this point, so their time controls are linked in both
             // directions here.
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(ProcessValueChart as IHaveTimeControls, _sscBinaryChart as IHaveTimeControls, TimeControls.GraphVisibility);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(ProcessValueChart as IHaveTimeControls, _sscBinaryChart as IHaveTimeControls, TimeControls.All);
         }
         
         protected override void AddValueOverTimeGraphsToCharts()

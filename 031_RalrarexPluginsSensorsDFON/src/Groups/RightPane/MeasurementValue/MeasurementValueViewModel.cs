@@ -17,16 +17,16 @@ public class MeasurementValueViewModel : ViewModelWithDisplayOutputUnitBase
     private readonly INumericSignal _measurementSignal;
     private readonly INumericSignal _outputCurrentSignal;
     private readonly INumericSignal _temperatureSignal;
-    public DisplayedValueViewModel DisplayTemperatureVm { get; } = new(Unit.C, NumberFormat.Unit5Format, 1d);
+    public DisplayedValueViewModel DisplayTemperatureVm { get; } = new(Unit.Celsius, NumberFormat.FiveDecimal, 1d);
     /// <summary>
     /// Starts unitless; the real unit is set from the display output unit parameter.
     /// </summary>
-    public DisplayedValueViewModel DisplayValueVm { get; } = new(Unit.Unspecified, NumberFormat.Unit5Format, 1d);
+    public DisplayedValueViewModel DisplayValueVm { get; } = new(Unit.None, NumberFormat.FiveDecimal, 1d);
     /// <summary>
     /// Scale 0.001 turns the scaled current into the shown mA value, so a reading of 12000 displays
     /// as 12.
     /// </summary>
-    public DisplayedValueViewModel LoopCurrentVm { get; } = new(Unit.mA, NumberFormat.Unit5Format, 0.001);
+    public DisplayedValueViewModel LoopCurrentVm { get; } = new(Unit.Milliampere, NumberFormat.FiveDecimal, 0.001);
 
     public MeasurementValueViewModel(IDeviceModel deviceModel) : base(deviceModel)
     {

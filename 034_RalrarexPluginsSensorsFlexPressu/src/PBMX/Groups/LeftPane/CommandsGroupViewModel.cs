@@ -96,7 +96,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
     {
       var factoryResetCommand = DeviceModel.GetCommand<FactoryResetCommand>();
 
-      DialogViewModel dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to execute the " + factoryResetCommand.Title.ToLower() + "? Unsaved changes are lost!", DialogSize.Small, DefaultButtons.YesNo);
+      DialogViewModel dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to execute the " + factoryResetCommand.Title.ToLower() + "? Unsaved changes are lost!", DialogSize.Small, DefaultButtons.YesAndNo);
       bool? result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
 
       // Both a closed dialog (null) and No cancel the reset.
@@ -112,7 +112,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
       // running.
       var task = ResetTask(progress);
 
-      _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+      _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
       try
       {
@@ -140,7 +140,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
     {
       var autoZeroCommand = DeviceModel.GetCommand<AutoZeroCommand>();
 
-      var dialogViewModel = new DialogViewModel("Auto zero correction", "Auto zero correction, have you applied the desired zero pressure value? (Ambient pressure)", DialogSize.Small, DefaultButtons.YesNo);
+      var dialogViewModel = new DialogViewModel("Auto zero correction", "Auto zero correction, have you applied the desired zero pressure value? (Ambient pressure)", DialogSize.Small, DefaultButtons.YesAndNo);
       var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
 
       // Runs only on an explicit Yes.
@@ -183,7 +183,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
           progress.Report("Finished");
         });
 
-        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
         try
         {
@@ -191,7 +191,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
         }
         catch (Exception ex)
         {
-          _notificationService.NotifyError("Auto zero command failed", ex.Message, new DisplayOptions(DisplayDuration.Long));
+          _notificationService.NotifyError("Auto zero command failed", ex.Message, new DisplayOptions(DisplayDuration.For30Seconds));
           Logger.Warning(ex, "Error during auto zero");
         }
       }

@@ -115,7 +115,7 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
 
             // The notification service observes the same task, so its progress, completion and
             // fault messages follow this run.
-            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
             // Awaiting here as well lets a failure also be logged and shown with the exception's
             // own message.
@@ -126,7 +126,7 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
             catch (Exception exception)
             {
                 _notificationService.NotifyError("Auto zero command failed", exception.Message,
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
                 
                 Logger.Warning(exception, "Error during auto zero");
             }

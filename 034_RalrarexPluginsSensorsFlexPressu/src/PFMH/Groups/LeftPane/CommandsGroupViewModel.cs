@@ -93,7 +93,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
             var resetCommand = DeviceModel.GetCommand<FactoryResetCommand>();
             var dialog = new DialogViewModel("Attention",
                 $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}? \nAll pending changes will be reset!",
-                DialogSize.Small, DefaultButtons.YesNo);
+                DialogSize.Small, DefaultButtons.YesAndNo);
             var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
             // A null result is treated like No, so closing the dialog without a choice cancels the
             // reset.
@@ -145,7 +145,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
 
             var dialog = new DialogViewModel("Attention",
                 $"Are you sure that you want to execute the {autoZeroCommand.Title.ToLower()}? \nAll pending changes will be reset!",
-                DialogSize.Small, DefaultButtons.YesNo);
+                DialogSize.Small, DefaultButtons.YesAndNo);
             var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
             if (result == null || !result.Value)
                 return;
@@ -271,7 +271,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
             };
             var commandViewModel = new FlexCommandViewModel(content);
 
-            var dialog = new DialogViewModel("2 Point Trim", commandViewModel, DialogSize.Small, DefaultButtons.OkCancel);
+            var dialog = new DialogViewModel("2 Point Trim", commandViewModel, DialogSize.Small, DefaultButtons.OkAndCancel);
             var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
             return result;
         }
@@ -296,7 +296,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
 
                 var commandViewModel = new FlexCommandViewModel(content);
                 var dialog = new DialogViewModel("1 Point Trim", commandViewModel, DialogSize.Small,
-                    DefaultButtons.OkCancel);
+                    DefaultButtons.OkAndCancel);
                 var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
                 if (result == null || !result.Value)
                     return;

@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             return new LongParameterBuilder<AlarmValueParameter>()
                 .WithVariableId("ErrorScale")
                 .WithTitle("Alarm value")
-                .WithUnit(Unit.MilliAmpere)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(0.0035)
                 .WithMultipleLimits(new[] { new NumericLimiter(3.5, 4), new NumericLimiter(20, 23) })
                 .WithNumberFormat(NumberFormat.General);

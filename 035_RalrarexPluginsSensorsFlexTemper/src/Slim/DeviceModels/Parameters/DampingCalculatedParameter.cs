@@ -64,7 +64,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             return new CalculatedFloatParameterBuilder<DampingCalculatedParameter>()
                 .WithSourceParameter<DampingParameter>()
                 .WithTitle("Damping")
-                .WithUnit(Unit.Percent)
+                .WithUnit(Unit.Percentage)
                 .WithMinLimit(0d)
                 .WithMaxLimit(30d);
         }

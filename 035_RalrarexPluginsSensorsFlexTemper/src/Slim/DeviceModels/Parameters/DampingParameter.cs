@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             return new LongParameterBuilder<DampingParameter>()
                 .WithVariableId("Damping")
                 .WithTitle("Damping")
-                .WithUnit(Unit.Percent)
+                .WithUnit(Unit.Percentage)
                 .WithNumberFormat(NumberFormat.Percent);
         }
     }

@@ -69,7 +69,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithSourceParameter<DacResolutionParameter>()
                 .WithSourceParameter<OutputCurrentUpperLimitCalculatedParameter>()
                 .WithTitle("Lower current limit")
-                .WithUnit(Unit.MilliAmpere)
+                .WithUnit(Unit.Milliampere)
                 .WithMinLimit(3.5)
                 .WithMaxLimit(4)
                 .WithNumberFormat(NumberFormat._0000);

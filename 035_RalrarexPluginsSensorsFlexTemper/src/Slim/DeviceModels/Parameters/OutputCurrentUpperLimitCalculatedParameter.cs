@@ -69,7 +69,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithTitle("Upper current limit")
                 .WithMinLimit(20)
                 .WithMaxLimit(23)
-                .WithUnit(Unit.MilliAmpere)
+                .WithUnit(Unit.Milliampere)
                 .WithNumberFormat(NumberFormat._0000);
         }
     }

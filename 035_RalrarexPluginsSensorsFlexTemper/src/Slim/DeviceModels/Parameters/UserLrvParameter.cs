@@ -36,7 +36,7 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
             return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.DegCelsius : Unit.DegFarenheit;
         if (classType.IsOhmOrPotmeter())
             return Unit.Ohm;
-        return Unit.Undefined;
+        return Unit.None;
 
     }
 

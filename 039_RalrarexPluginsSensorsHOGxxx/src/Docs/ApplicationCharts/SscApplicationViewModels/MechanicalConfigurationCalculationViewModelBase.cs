@@ -149,14 +149,14 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
             }
             if (errorCount == 0)
             {
-                _notificationService.NotifySuccess("Finished reading parameters", $"{_linkBoxesForReadWrite.Count} parameter{pluralSuffix} {pluralVerb} been read successfully.", new DisplayOptions(DisplayDuration.Quick));
+                _notificationService.NotifySuccess("Finished reading parameters", $"{_linkBoxesForReadWrite.Count} parameter{pluralSuffix} {pluralVerb} been read successfully.", new DisplayOptions(DisplayDuration.For3Seconds));
                 // Writing is only enabled after every box has been read. A partial failure leaves
                 // WritingEnabled unchanged.
                 WritingEnabled = true;
             }
             else
             {
-                _notificationService.NotifyWarning("Finished reading parameters", $"{_linkBoxesForReadWrite.Count - errorCount} parameter{pluralSuffix} {pluralVerb} been read successfully. {errorCount} failed to read.", new DisplayOptions(DisplayDuration.Quick));
+                _notificationService.NotifyWarning("Finished reading parameters", $"{_linkBoxesForReadWrite.Count - errorCount} parameter{pluralSuffix} {pluralVerb} been read successfully. {errorCount} failed to read.", new DisplayOptions(DisplayDuration.For3Seconds));
             }
         }
 
@@ -181,11 +181,11 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
 
             if (errorCount == 0)
             {
-                _notificationService.NotifySuccess("Finished writing parameters", $"{_linkBoxesForReadWrite.Count} parameter{pluralSuffix} {pluralVerb} been written successfully.", new DisplayOptions(DisplayDuration.Quick));
+                _notificationService.NotifySuccess("Finished writing parameters", $"{_linkBoxesForReadWrite.Count} parameter{pluralSuffix} {pluralVerb} been written successfully.", new DisplayOptions(DisplayDuration.For3Seconds));
             }
             else
             {
-                _notificationService.NotifyWarning("Finished writing parameters", $"{_linkBoxesForReadWrite.Count - errorCount} parameter{pluralSuffix} {pluralVerb} been written successfully. {errorCount} failed to write.", new DisplayOptions(DisplayDuration.Quick));
+                _notificationService.NotifyWarning("Finished writing parameters", $"{_linkBoxesForReadWrite.Count - errorCount} parameter{pluralSuffix} {pluralVerb} been written successfully. {errorCount} failed to write.", new DisplayOptions(DisplayDuration.For3Seconds));
             }
         }
 
@@ -275,22 +275,22 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
 
             switch (speedUnit)
             {
-                case Unit.Revolution:
-                case Unit.Rev_or_Min:
+                case Unit.Revolutions:
+                case Unit.RoundsPerMin:
                     return gearFactor * directionFactor;
-                case Unit.Rad_or_Sec:
-                case Unit.Rad:
+                case Unit.RadianPerSecond:
+                case Unit.Radian:
                     return gearFactor * directionFactor * RpmToRadPerSecFactor;
-                case Unit.Deg_or_Sec:
-                case Unit.Deg:
+                case Unit.DegreePerSecond:
+                case Unit.Degree:
                     return gearFactor * directionFactor * RpmToDegPerSecFactor;
                 case Unit.Millimeter:
                     return gearFactor * directionFactor * ropeFactor;
-                case Unit.Millimeter_or_Sec:
+                case Unit.MillimeterPerSecond:
                     return gearFactor * directionFactor * linearRopeFactor;
                 case Unit.Inch:
                     return gearFactor * directionFactor * ropeFactor * MillimeterToInchFactor;
-                case Unit.Inch_or_Sec:
+                case Unit.InchPerSecond:
                     return gearFactor * directionFactor * linearRopeFactor * MillimeterToInchFactor;
                 default:
                     // A unit not listed here yields NaN, and that NaN is passed on to the linked
@@ -579,25 +579,25 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
                 switch ((SpeedUnitParameter.States) selectedItemFlag)
                 {
                     case SpeedUnitParameter.States.UnitRpm:
-                        return Unit.Rev_or_Min;
+                        return Unit.RoundsPerMin;
                     case SpeedUnitParameter.States.UnitRevolution:
-                        return Unit.Revolution;
+                        return Unit.Revolutions;
                     case SpeedUnitParameter.States.UnitInch:
                         return Unit.Inch;
                     case SpeedUnitParameter.States.UnitInchPerSec:
-                        return Unit.Inch_or_Sec;
+                        return Unit.InchPerSecond;
                     case SpeedUnitParameter.States.UnitsDeg:
-                        return Unit.Deg;
+                        return Unit.Degree;
                     case SpeedUnitParameter.States.UnitsDegPerSec:
-                        return Unit.Deg_or_Sec;
+                        return Unit.DegreePerSecond;
                     case SpeedUnitParameter.States.UnitMm:
                         return Unit.Millimeter;
                     case SpeedUnitParameter.States.UnitMmPerSec:
-                        return Unit.Millimeter_or_Sec;
+                        return Unit.MillimeterPerSecond;
                     case SpeedUnitParameter.States.UnitRad:
-                        return Unit.Rad;
+                        return Unit.Radian;
                     case SpeedUnitParameter.States.UnitRadPerSec:
-                        return Unit.Rad_or_Sec;
+                        return Unit.RadianPerSecond;
                 }
             }
             throw new InvalidEnumArgumentException();

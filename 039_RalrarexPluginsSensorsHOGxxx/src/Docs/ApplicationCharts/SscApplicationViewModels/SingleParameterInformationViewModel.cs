@@ -210,9 +210,9 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
             // unit gives NaN, which then goes straight into UpdateFactor.
             return speedUnit switch
             {
-                Unit.rpm or Unit.rev => gearFactor * directionFactor * 0.0027777778f,
-                Unit.deg_per_sec or Unit.deg => gearFactor * directionFactor * 0.017453292f,
-                Unit.rad_per_sec or Unit.rad => gearFactor * directionFactor,
+                Unit.RoundsPerMin or Unit.Revolutions => gearFactor * directionFactor * 0.0027777778f,
+                Unit.DegreePerSecond or Unit.Degree => gearFactor * directionFactor * 0.017453292f,
+                Unit.RadianPerSecond or Unit.Radian => gearFactor * directionFactor,
                 SensorDirectionUnitList.WireRopelengthMilliMeter => gearFactor * directionFactor * ropeLengthFactor * 0.0027777778f,
                 SensorDirectionUnitList.WireRopelengthMilliMeterPerSec => gearFactor * directionFactor * distancePerCircle / rapToRpmFactor,
                 SensorDirectionUnitList.WireRopelengthInch => gearFactor * directionFactor * ropeLengthFactor * 0.0027777778f * MillimeterToInchFactor,

@@ -12,7 +12,7 @@ public class MeasurementValueViewModel : Screen, IDisposable
 {
     private readonly INumericSignal _measurementSignal;
     private string _measurementText;
-    private Unit _unit = Unit.Revolution;
+    private Unit _unit = Unit.Revolutions;
     private string _title;
 
     public bool InvalidUnit { get; set; }

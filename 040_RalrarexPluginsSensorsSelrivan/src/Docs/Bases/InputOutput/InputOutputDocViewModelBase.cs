@@ -508,7 +508,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
     {
         // The axis upper bound of 32759 matches the input-scale slider MaxRange and the analog
         // output X range. The charts show the same scaled distance span.
-        ChartAxisConfig xAxisConfig = new("Distance out (scaled)", Unit.Distance, 0, 32759);
+        ChartAxisConfig xAxisConfig = new("Distance out (scaled)", Unit.None, 0, 32759);
 
         string title = "Distance over Time";
 
@@ -662,14 +662,14 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
 
         ChartAxisConfig xAxisConfig = new(
             "Distance in",
-            Unit.Distance,
+            Unit.None,
             twoPointParameterSet.MinX,
             twoPointParameterSet.MaxX
         );
 
         ChartAxisConfig yAxisConfig = new(
             "Distance out (scaled)",
-            Unit.Distance,
+            Unit.None,
             twoPointParameterSet.MinY,
             twoPointParameterSet.MaxY
         );
@@ -890,7 +890,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
 
         ChartAxisConfig xAxisConfig = new(
             "Distance out (scaled)",
-            Unit.Distance,
+            Unit.None,
             twoPointParameterSet.MinX,
             twoPointParameterSet.MaxX
         );

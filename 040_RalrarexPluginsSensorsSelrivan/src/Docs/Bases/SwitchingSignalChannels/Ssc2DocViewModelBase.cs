@@ -192,7 +192,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
         private void InitializeDistanceChart()
         {
             // The distance axis spans 0 to 32759 in scaled distance units.
-            var axisDistanceX = new ChartAxisConfig("Distance out (scaled)", Unit.Distance, 0d, 32759d);
+            var axisDistanceX = new ChartAxisConfig("Distance out (scaled)", Unit.None, 0d, 32759d);
             var chartTitleDistance = new ChartTitle("Distance over Time as Input of SSC 2");
 
             _distanceValueChart = AddDeviceDocComponent(_chartAreaFactory

@@ -46,7 +46,7 @@ public class OverallGroupViewModel : DeviceGroupBaseViewModel<SelrivanDeviceMode
 
     private async Task ResetStatisticsData()
     {
-        var dialog = new DialogViewModel("Attention", "Are you sure that you want to reset the statistical data?", DialogSize.Normal, DefaultButtons.YesNo);
+        var dialog = new DialogViewModel("Attention", "Are you sure that you want to reset the statistical data?", DialogSize.Medium, DefaultButtons.YesAndNo);
 
         // Only an explicit Yes (true) sends the reset; No, closing the dialog (null) or false
         // leave the data untouched.

@@ -97,12 +97,12 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 
                 if (CheckTeachResult())
                 {
-                    _notificationService.NotifySuccess("Teach succeeded", "Teach " + EnumUtils.GetDescription(cornerType) + " In succeeded.", new DisplayOptions(DisplayDuration.Long), null);
+                    _notificationService.NotifySuccess("Teach succeeded", "Teach " + EnumUtils.GetDescription(cornerType) + " In succeeded.", new DisplayOptions(DisplayDuration.For30Seconds), null);
                 }
                 else
                 {
                     _notificationService.NotifyWarning("Teach failed",
-                        CreateFailureMessage(cornerType), new DisplayOptions(DisplayDuration.Long), null);
+                        CreateFailureMessage(cornerType), new DisplayOptions(DisplayDuration.For30Seconds), null);
                 }
 
                 // Not reached if the command, delay or notification throws, which would leave

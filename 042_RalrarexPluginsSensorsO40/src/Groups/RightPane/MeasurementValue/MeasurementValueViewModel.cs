@@ -68,7 +68,7 @@ namespace Ralrarex.Plugins.Sensors.O40.Groups.RightPane.MeasurementValue
             var measurementText = _displayFormatHandlerStandard.FormatForDisplay((ulong)_qualityParam.Value);
             // An empty or null formatted result falls back to the "---" placeholder, the same text
             // shown before the first update.
-            MeasurementText = !measurementText.IsNullOrEmpty() ? measurementText + " " + EnumUtils.GetDescription(Unit.NoUnit) : "---";
+            MeasurementText = !measurementText.IsNullOrEmpty() ? measurementText + " " + EnumUtils.GetDescription(Unit.None) : "---";
         }
     }
 }

@@ -108,10 +108,10 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 
             if (CheckTeachResult(zeroPositionBeforeTeach))
                 _notificationService.NotifySuccess("Teach succeeded", "Zero position teach succeeded",
-                    new DisplayOptions(DisplayDuration.Long), null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), null);
             else
                 _notificationService.NotifyWarning("Teach failed", "Zero position teach failed",
-                    new DisplayOptions(DisplayDuration.Long), null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), null);
 
             _teachIsInProcess = false;
         });

@@ -40,7 +40,7 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.RightPane.MeasurementValue
 
         #endregion
 
-        private static string UnitText => Unit.DistanceMillimeter.GetDescription();
+        private static string UnitText => Unit.Millimeter.GetDescription();
 
         public string MeasurementText
         {

@@ -527,7 +527,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
         var dataSource = new TwoPointStationaryDataSource(parameters);
 
         var xAxis = new ChartAxisConfig("Distance", Unit.Millimeter, parameters.MinX, parameters.MaxX);
-        var yAxis = new ChartAxisConfig("Output", Unit.Percent, parameters.MinY, parameters.MaxY);
+        var yAxis = new ChartAxisConfig("Output", Unit.Percentage, parameters.MinY, parameters.MaxY);
         var analogOutputTitle = new ChartTitle("Analog Output Configuration");
 
         _analogOutputChart = AddDeviceDocComponent(_chartAreaFactory.CreateStationaryChartAreaViewModel(analogOutputTitle, xAxis, yAxis,

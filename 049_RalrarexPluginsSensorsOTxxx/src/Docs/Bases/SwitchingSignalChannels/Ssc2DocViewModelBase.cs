@@ -146,7 +146,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
             // The axis spans the device's distance range, so each device type gets its own scale.
             var (rangeMin, rangeMax) = DeviceModel.GetDistanceRange();
 
-            var aConfig = new ChartAxisConfig("Distance", Unit.Distance, rangeMin, rangeMax);
+            var aConfig = new ChartAxisConfig("Distance", Unit.None, rangeMin, rangeMax);
 
             var chartTitle = new ChartTitle("Distance over Time as Input of SSC 2");
 

@@ -59,7 +59,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
         /// </summary>
         private async Task ResetStatisticsData()
         {
-            var dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to reset the statistical data?", size: DialogSize.Small, defaultButtons: DefaultButtons.YesNo);
+            var dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to reset the statistical data?", size: DialogSize.Small, defaultButtons: DefaultButtons.YesAndNo);
             var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
             if (result.HasValue && result.Value)
             {

@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
         {
             var dialogViewModel = new DialogViewModel("Attention",
                 "Are you sure that you want to reset the monitored minimum/maximum values of the power supply voltage?",
-                DialogSize.S, DefaultButtons.YesNo);
+                DialogSize.S, DefaultButtons.YesAndNo);
             // The result is a nullable bool; a null result counts as "no".
             bool? result = _windowManager.ShowSelfClosingDialog(this, dialogViewModel);
 

@@ -54,13 +54,13 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane.MeasurementGroup
         {
             // Formats with trailing zeros kept and precision capped at 15; a null result is shown
             // as empty text.
-            Switch1ValueText = e.ScaledValue.ToNumberString(NumberFormat.WithDecimalsAndTrailingZeros, maxLength: 15) ?? "";
+            Switch1ValueText = e.ScaledValue.ToNumberString(NumberFormat.OneDecimal, maxLength: 15) ?? "";
         }
 
         private void Switch2ValueSignal_Signaled(object sender,
             Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric.NumericSignaledEventArgs e)
         {
-            Switch2ValueText = e.ScaledValue.ToNumberString(NumberFormat.WithDecimalsAndTrailingZeros, maxLength: 15) ?? "";
+            Switch2ValueText = e.ScaledValue.ToNumberString(NumberFormat.OneDecimal, maxLength: 15) ?? "";
         }
     }
 }

@@ -54,8 +54,8 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Groups.RightPane.MeasurementValue
 			FlowVolumeValueText = _defaultFlowVolumeText;
 		}
 
-		private static string FlowSpeedUnitText => Unit.Meter_per_Second.GetDescription();
-		private static string FlowVolumeUnitText => Unit.Liter_per_Minute.GetDescription();
+		private static string FlowSpeedUnitText => Unit.MeterPerSecond.GetDescription();
+		private static string FlowVolumeUnitText => Unit.LitersPerMinute.GetDescription();
 		
 		/// <summary>
 		/// Setting the unit re-renders the temperature text from the last stored reading, so a unit

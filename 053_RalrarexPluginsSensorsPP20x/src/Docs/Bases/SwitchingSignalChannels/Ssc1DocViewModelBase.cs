@@ -109,7 +109,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Docs.Bases.SwitchingSignalChannels
 
             PressureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Pressure over Time as Input of SSC 1"),
-                new ChartAxisConfig("Pressure", Common.Utils.Unit.Kpa),
+                new ChartAxisConfig("Pressure", Common.Utils.Unit.Kilopascal),
                 CreateChartSettingSelector(ChartKeys.Pressure)));
 
             // Tags the chart with the pressure source state it belongs to.

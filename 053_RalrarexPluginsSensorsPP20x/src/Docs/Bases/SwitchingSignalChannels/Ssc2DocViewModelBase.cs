@@ -125,7 +125,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<PP20xDeviceM
         UpdateAxisYRangeOnMeasurementChart();
         //Binary chart and process temperature chart are using different units. Reciprocal is necessary.
         ChartUtils.BindFunctionOfTimeControlsReciprocal(SscBinaryChart, ProcessTempChart,
-            TimeControls.StartTime | TimeControls.TimeContract);
+            TimeControls.IsPaused | TimeControls.XAxisMaxRange);
     }
 
     protected override void AddValueOverTimeGraphsToCharts()

@@ -231,7 +231,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane.MeasurementGroup
             // always uses two decimals.
             PressureValueInPascalText = double.IsNaN(_lastValue)
                 ? InvalidValueText + " " + unitDescription
-                : PP20xIolDeviceModelBase.ConvertBarToPascal(_lastValue * ScaleFactor).ToNumberString(NumberFormat.F2) + " " + unitDescription;
+                : PP20xIolDeviceModelBase.ConvertBarToPascal(_lastValue * ScaleFactor).ToNumberString(NumberFormat.TwoDecimal) + " " + unitDescription;
         }
 
         private void UpdatePressureValueInPsiText()

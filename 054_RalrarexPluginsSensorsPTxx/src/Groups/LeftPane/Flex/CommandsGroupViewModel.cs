@@ -66,7 +66,7 @@ public class CommandsGroupViewModel : DeviceGroupBaseViewModel<PTxxFlexDeviceMod
         var shouldExecute =
             await _windowManager.ShowSelfClosingDialogAsync(this,
                 new DialogViewModel("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?",
-                    defaultButtons: DefaultButtons.YesNo));
+                    defaultButtons: DefaultButtons.YesAndNo));
         if (shouldExecute ?? false)
         {
             var progress = new StringProgress();
@@ -112,7 +112,7 @@ public class CommandsGroupViewModel : DeviceGroupBaseViewModel<PTxxFlexDeviceMod
         var shouldExecute =
             await _windowManager.ShowSelfClosingDialogAsync(this,
                 new DialogViewModel("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?",
-                    defaultButtons: DefaultButtons.YesNo));
+                    defaultButtons: DefaultButtons.YesAndNo));
         if (shouldExecute ?? false)
         {
             var progress = new StringProgress();

@@ -57,6 +57,6 @@ public sealed class DataReceiveWarningViewModel : Screen, IDisposable
 
     private bool IsWarningVisible(DataReceiveState currentState)
     {
-        return currentState == DataReceiveState.WrongDestinationAddressDetected;
+        return currentState == DataReceiveState.WrongDestinationAddress;
     }
 }

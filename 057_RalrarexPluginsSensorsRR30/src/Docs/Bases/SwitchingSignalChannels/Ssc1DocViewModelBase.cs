@@ -174,7 +174,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
         private void InitializeMeasurementValueChart()
         {
             // The axis spans the device's distance measuring range in millimetres.
-            var measurementValueAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.mm, DeviceModel.DistanceMinRangeValue, DeviceModel.DistanceMaxRangeValue);
+            var measurementValueAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.Millimeter, DeviceModel.DistanceMinRangeValue, DeviceModel.DistanceMaxRangeValue);
 
             // Matches the naming in AddValueOverTimeGraphsToCharts. With the double-peak addition,
             // the first distance is the SSC 1 input.

@@ -170,7 +170,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
         private void InitializeMeasurementValueChart()
         {
             // The axis spans the device's distance measuring range in millimetres.
-            var measurementValueAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.mm, DeviceModel.DistanceMinRangeValue, DeviceModel.DistanceMaxRangeValue);
+            var measurementValueAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.Millimeter, DeviceModel.DistanceMinRangeValue, DeviceModel.DistanceMaxRangeValue);
 
             var distanceName = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? "Distance 1" : "Distance";
             var ssc2OverTimeChartTitle = new ChartTitle($"{distanceName} over Time as Input of SSC 2");

@@ -59,7 +59,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Groups.LeftPane.ConditionMonitoring
         private async Task ResetStatisticsData()
         {
             var dialog = new DialogViewModel("Attention", "Are you sure that you want to reset the statistical data?", DialogSize.Small,
-                DefaultButtons.YesNo);
+                DefaultButtons.YesAndNo);
             var dialogResult = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
 
             // The result is a nullable bool, so comparing to true treats null the same as No.

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Groups.RightPane.ReflectorAmplitudeViewM
             _measurementSignal.Signaled += MeasurementSignal_Signaled;
         }
 
-        private static string UnitText => Unit.Percent.GetDescription();
+        private static string UnitText => Unit.Percentage.GetDescription();
 
         public string MeasurementText
         {

@@ -594,7 +594,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                     };
                 var twoPointStationaryDataSource =
                     new TwoPointStationaryDataSource(twoPointParameterSet, false);
-                var chartXAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.Distance, twoPointParameterSet.MinX, twoPointParameterSet.MaxX);
+                var chartXAxis = new ChartAxisConfig("Distance", Ralrarex.Common.Utils.Unit.None, twoPointParameterSet.MinX, twoPointParameterSet.MaxX);
                 var chartYAxis = new ChartAxisConfig("Output " + analogOutputAddition.AnalogOutputType, analogOutputAddition.AnalogOutputUnit,
                     twoPointParameterSet.MinY, twoPointParameterSet.MaxY);
                 var chartTitle = new ChartTitle("Analog Output Configuration");

@@ -92,12 +92,12 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
             // distance or level addition has no value chart.
             if (_distanceChartAreaVm != null && _sscBinaryLineChartAreaVm != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.Duration);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.XAxisMaxRange);
             }
 
             if (_levelChartAreaVm != null && _sscBinaryLineChartAreaVm != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_levelChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.Duration);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_levelChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.XAxisMaxRange);
             }
         }
 

@@ -113,7 +113,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.ConditionMonitoring
                 "Attention",
                 "Are you sure that you want to reset the monitored minimum/maximum values of the device temperature?",
                 DialogSize.Small,
-                DefaultButtons.YesNo);
+                DefaultButtons.YesAndNo);
 
             bool? dialogResult = _windowManager.ShowSelfClosingDialog(this, dialogVM);
             // A null result, such as a dialog closed without Yes or No, counts as a refusal and

@@ -74,7 +74,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.ConditionMonitoring
                 "Attention",
                 "Are you sure that you want to reset the monitored minimum/maximum values of the power supply voltage?",
                 DialogSize.Small,
-                DefaultButtons.YesNo);
+                DefaultButtons.YesAndNo);
 
             bool? dialogResult = _windowManager.ShowSelfClosingDialog(this, dialogVM);
             // Only an explicit Yes sends the reset; No or a null dialog result leaves the device

@@ -135,7 +135,7 @@ public class ChartAxisConfig : IChartAxisConfig
     ///     The number format if the axis minimum and maximum value are within the
     ///     <see cref="PrimaryAxis.ThresholdForSiPrefixNumberFormat" /> (100,000).
     /// </param>
-    public void SetLinearScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.NonScientificNotationWithoutPostfix)
+    public void SetLinearScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.Default)
     {
         // If the type is not registered, FirstOrDefault gives null and Remove then does nothing,
         // so calling again replaces the format instead of adding a duplicate.
@@ -151,7 +151,7 @@ public class ChartAxisConfig : IChartAxisConfig
     ///     The number format if the axis minimum and maximum value are within the
     ///     <see cref="PrimaryAxis.ThresholdForSiPrefixNumberFormat" /> (100,000).
     /// </param>
-    public void SetLogarithmicScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.NonScientificNotationWithoutPostfix)
+    public void SetLogarithmicScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.Default)
     {
         // Same replace-or-add rule as for the linear scale type: one logarithmic entry at most.
         var scaleTypeAndFormat = _supportedScaleTypesAndItsFormats.FirstOrDefault(scaleTypeAndFormat => scaleTypeAndFormat.ScaleType == ScaleType.Logarithmic);
@@ -166,7 +166,7 @@ public class ChartAxisConfig : IChartAxisConfig
     ///     The number format if the axis minimum and maximum value are within the
     ///     <see cref="PrimaryAxis.ThresholdForSiPrefixNumberFormat" /> (100,000).
     /// </param>
-    public void SetNormalizedScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.NonScientificNotationWithoutPostfix)
+    public void SetNormalizedScaleTypeAsSupported(NumberFormat numberFormatBelowThreshold = NumberFormat.Default)
     {
         // Same replace-or-add rule: one normalized entry at most.
         var scaleTypeAndFormat = _supportedScaleTypesAndItsFormats.FirstOrDefault(scaleTypeAndFormat => scaleTypeAndFormat.ScaleType == ScaleType.Normalized);

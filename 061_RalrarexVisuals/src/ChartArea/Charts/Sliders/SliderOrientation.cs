@@ -6,10 +6,4 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Sliders;
 public enum SliderOrientation
 {
     Vertical, Horizontal,
-
-    /// <summary>
-    /// The name the PF20x plugin gives a value slider, a horizontal line with its handle at the
-    /// right.
-    /// </summary>
-    Right = Horizontal
 }

@@ -125,7 +125,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.PendingChanges
                 _notificationService.NotifySuccess(
                     "Pending changes written",
                     "The pending changes have been written successfully.",
-                    new DisplayOptions(DisplayDuration.Long), action: null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), action: null);
             }
             catch (Exception e)
             {
@@ -133,7 +133,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.PendingChanges
                 _notificationService.NotifyError(
                     "Error while writing pending changes",
                     "An error occurred while trying to write the pending changes.",
-                    new DisplayOptions(DisplayDuration.Long), action: null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), action: null);
             }
             finally
             {

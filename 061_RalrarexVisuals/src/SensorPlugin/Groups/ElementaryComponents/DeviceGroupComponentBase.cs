@@ -214,13 +214,13 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
                 // A notification service must have been set before this is called.
                 _notificationService!.NotifySuccess(
                     "Variable read", $"Successfully read variable {variableName}",
-                    new DisplayOptions(DisplayDuration.Long), action: null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), action: null);
             }
             else
             {
                 _notificationService!.NotifyError(
                     "Variable read", $"There was an error trying to read {variableName}",
-                    new DisplayOptions(DisplayDuration.Long), action: null);
+                    new DisplayOptions(DisplayDuration.For30Seconds), action: null);
             }
         }
 

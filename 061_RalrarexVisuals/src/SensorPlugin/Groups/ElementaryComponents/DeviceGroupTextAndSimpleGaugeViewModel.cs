@@ -71,7 +71,7 @@ public class DeviceGroupTextAndSimpleGaugeViewModel : Screen, IDisposable
         {
             // Formatted with fixed decimals and without the unit; a null result becomes an empty
             // string.
-            ValueText = _valueHandler.GetValue().ToNumberString(NumberFormat.FixedDecimals, 15) ?? "";
+            ValueText = _valueHandler.GetValue().ToNumberString(NumberFormat.FixedDecimal, 15) ?? "";
         }
     }
 

@@ -98,7 +98,7 @@ public class DeviceGroupTextBoxViewModel : DeviceGroupComponentBase
     {
         // Hex format takes precedence over a display mapping function, which takes precedence over
         // the plain numeric box.
-        if (parameter.NumberFormat == NumberFormat.Hex)
+        if (parameter.NumberFormat == NumberFormat.HexaDecimal)
         {
             ValueBoxVm = new HexBoxViewModel(parameter);
         }

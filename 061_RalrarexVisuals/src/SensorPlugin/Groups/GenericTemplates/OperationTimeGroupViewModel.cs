@@ -107,7 +107,7 @@ public sealed class OperationTimeGroupViewModel : DeviceGroupBaseViewModel<IDevi
             _powerUpTimeTextBlockVm!, _lifeTimeTimeTextBlockVm!, _resettableTimeTextBlockVm!
         ]);
         // Seconds is the starting unit until the device state shows otherwise.
-        _unitProvider.SetUnit(Unit.Seconds);
+        _unitProvider.SetUnit(Unit.Second);
     }
 
     private void AddUnitSelection()
@@ -152,15 +152,15 @@ public sealed class OperationTimeGroupViewModel : DeviceGroupBaseViewModel<IDevi
         // with none of them leaves the unit unchanged.
         if (unitParam.ActualDeviceState.Title.Contains("[s]"))
         {
-            _unitProvider?.SetUnit(Unit.Seconds);
+            _unitProvider?.SetUnit(Unit.Second);
         }
         else if (unitParam.ActualDeviceState.Title.Contains("[min]"))
         {
-            _unitProvider?.SetUnit(Unit.Minutes);
+            _unitProvider?.SetUnit(Unit.Minute);
         }
         else if (unitParam.ActualDeviceState.Title.Contains("[h]"))
         {
-            _unitProvider?.SetUnit(Unit.Hours);
+            _unitProvider?.SetUnit(Unit.Hour);
         }
     }
 

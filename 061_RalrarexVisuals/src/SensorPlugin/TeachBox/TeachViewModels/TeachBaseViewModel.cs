@@ -285,7 +285,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
             _notificationService.NotifyInfo(
                 $"{cancelTeachCommand.Title} sent to device.",
                 "Command was sent to device.",
-                new DisplayOptions(DisplayDuration.Short), 
+                new DisplayOptions(DisplayDuration.For5Seconds), 
                 null);
             await cancelTeachCommand.SendCommandAsync();
         }
@@ -303,7 +303,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
             _notificationService.NotifyInfo(
                 $"{applyTeachCommand.Title} sent to device.",
                 "Command was sent to device.",
-                new DisplayOptions(DisplayDuration.Short), 
+                new DisplayOptions(DisplayDuration.For5Seconds), 
                 null);
             await applyTeachCommand.SendCommandAsync();
         }

@@ -80,7 +80,7 @@ public class TableItemFactory : ITableItemFactory
         // of a row of its own.
         return menuItem.Type switch
         {
-            MenuItemType.Button => CreateMenuButton(menuItem),
+            MenuItemType.Command => CreateMenuButton(menuItem),
             MenuItemType.Group => CreateMenuGroup(menuItem, parent),
             MenuItemType.Value => CreateMenuValue(menuItem),
             MenuItemType.Record => CreateMenuRecord(menuItem, parent),

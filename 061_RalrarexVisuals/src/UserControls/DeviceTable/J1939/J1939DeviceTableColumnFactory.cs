@@ -98,17 +98,17 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.J1939
         /// </summary>
         private string StorageClassToShortName(IDataItem item)
         {
-            if (item.AccessRights != Access.readWrite)
+            if (item.AccessRights != Access.ReadWrite)
                 return "-";
 
             var storageClass = item.GetValue<StorageClassMetaData, StorageClass>();
             return storageClass switch
             {
-                StorageClass.Unknown => "?",
-                StorageClass.V => "V",
-                StorageClass.NVC => "NVC",
-                StorageClass.NVR => "NVR",
-                StorageClass.NVB => "NVB",
+                StorageClass.Undefined => "?",
+                StorageClass.Volatile => "V",
+                StorageClass.NonVolatile => "NVC",
+                StorageClass.NonVolatileReset => "NVR",
+                StorageClass.NonVolatileBuffered => "NVB",
                 _ => throw new ArgumentOutOfRangeException(nameof(storageClass), storageClass, null)
             };
         }

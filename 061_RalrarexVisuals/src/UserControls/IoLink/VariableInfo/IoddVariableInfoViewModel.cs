@@ -35,15 +35,15 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 
                 // Record members show as "parent.subindex". For example, subindex 3 of index 64
                 // reads "64.3".
-                if (dataItemBase.Category == Category.ISDU)
+                if (dataItemBase.Category == Category.Variable)
                 {
                     return dataItemBase.IsRecordItem ? string.Format("{0}.{1}", (object)this.DataItem.ParentItem.Index, (object)dataItemBase.RecordInfo.SubIndex) : this.DataItem.Index.ToString();
                 }
-                else if (dataItemBase.Category == Category.PDI)
+                else if (dataItemBase.Category == Category.PdIn)
                 {
                     return "PDI";
                 }
-                else if (dataItemBase.Category == Category.PDO)
+                else if (dataItemBase.Category == Category.PdOut)
                 {
                     return "PDO";
                 }
@@ -94,9 +94,9 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 				// "(Unknown)".
 				switch (this.DataItem.AccessRights)
 				{
-					case Common.Import.DataItem.Access.Ro:
-					case Common.Import.DataItem.Access.Rw:
-					case Common.Import.DataItem.Access.Wo:
+					case Common.Import.DataItem.Access.ReadOnly:
+					case Common.Import.DataItem.Access.ReadWrite:
+					case Common.Import.DataItem.Access.WriteOnly:
 					case Common.Import.DataItem.Access.TriggerIndexing:
 					case Common.Import.DataItem.Access.TriggerObject:
 						return EnumUtils.GetDescription((Enum)this.DataItem.AccessRights);

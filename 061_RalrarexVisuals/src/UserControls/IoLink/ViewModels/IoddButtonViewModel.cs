@@ -114,7 +114,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 			// if the command set an error state on the variable, show the error text to the user
 			if (sensorVariable.State is IVariableErrorState errorState)
 			{
-				_notificationService.NotifyError("Error executing command", errorState.ErrorText, new DisplayOptions(DisplayDuration.Timed));
+				_notificationService.NotifyError("Error executing command", errorState.ErrorText, new DisplayOptions(DisplayDuration.For5Seconds));
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 				message += " Modified variables will be updated.";
 			}
 
-			_notificationService.NotifyInfo("Command sent to device", message, new DisplayOptions(DisplayDuration.Timed));
+			_notificationService.NotifyInfo("Command sent to device", message, new DisplayOptions(DisplayDuration.For5Seconds));
 		}
 
 		string GetButtonTitle()

@@ -19,7 +19,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 
 			if (dataItem != null)
 			{
-				return dataItem.GetCategory() == Category.ProcessDataIn;
+				return dataItem.GetCategory() == Category.PdIn;
 			}
 
 			if (item is IIoddNodeItem node)
@@ -40,7 +40,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 
 			if (dataItem != null)
 			{
-				return dataItem.GetCategory() == Category.ProcessDataOut;
+				return dataItem.GetCategory() == Category.PdOut;
 			}
 
 			if (item is IIoddNodeItem node)

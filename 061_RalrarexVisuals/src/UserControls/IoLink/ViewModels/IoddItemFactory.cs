@@ -54,9 +54,9 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
         {
             switch (menuItem.Type)
             {
-                case MenuItemType.Button:
+                case MenuItemType.Command:
                     return CreateMenuButton(menuItem);
-                case MenuItemType.Menu:
+                case MenuItemType.Group:
                     return CreateMenuGroup(menuItem, parent);
                 case MenuItemType.Value:
                     return CreateMenuValue(menuItem);
@@ -215,7 +215,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
 
             // Menu-level access overrides the data item's rights; None means the menu sets
             // nothing, so the data item decides.
-            if (access == Access.None)
+            if (access == Access.Unknown)
             {
                 access = dataItem.AccessRights;
             }
@@ -238,14 +238,14 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
                     () => pvm.WriteToDevice(),
                     () => pvm.Undo());
 
-            if (access == Access.None)
+            if (access == Access.Unknown)
             {
                 Logger.Error("");
             }
 
             // Only writable parameters are tracked for write-back; read-only values never appear
             // as pending changes.
-            if (access == Access.ReadWrite || access == Access.WriteOnce)
+            if (access == Access.ReadWrite || access == Access.WriteOnly)
             {
                 _changeTrackerManager.AddTrackableItem(pvm, itemContext, valueEditor);
             }

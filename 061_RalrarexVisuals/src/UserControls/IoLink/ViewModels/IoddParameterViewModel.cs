@@ -171,9 +171,9 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels {
 
 		public override string UniqueId => Variable != null ? Variable.Id : string.Empty;
 
-		private bool IsPdiNode => _parentItem != null && _parentItem.Category == Category.ProcessDataIn;
+		private bool IsPdiNode => _parentItem != null && _parentItem.Category == Category.PdIn;
 
-		private bool IsPdoNode => _parentItem != null && _parentItem.Category == Category.ProcessDataOut;
+		private bool IsPdoNode => _parentItem != null && _parentItem.Category == Category.PdOut;
 
 		/// <summary>
 		/// returns the IoLink <see cref="IDataItem"/> associated to this item.

@@ -63,7 +63,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
                     break;
                 }
 
-                case Access.Write:
+                case Access.WriteOnly:
                 {
                     isWritable = true;
                     break;

@@ -39,16 +39,16 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         /// <summary>
         /// Optional entries are kept, so callers must accept a missing value for them.
         /// </summary>
-        public static IEnumerable<DidSpecification> BootloaderDids => AllDids.Where(d => d.BootloaderUsage != DidUsage.NotAvailable);
-        public static IEnumerable<DidSpecification> ApplicationDids => AllDids.Where(d => d.ApplicationUsage != DidUsage.NotAvailable);
+        public static IEnumerable<DidSpecification> BootloaderDids => AllDids.Where(d => d.BootloaderUsage != DidUsage.NotUsed);
+        public static IEnumerable<DidSpecification> ApplicationDids => AllDids.Where(d => d.ApplicationUsage != DidUsage.NotUsed);
 
         public static DidSpecification ProductId { get; } = new DidSpecification
         {
             Name = "Product Id",
             DataIdentifier = 0x8279,
             Converter = d => $"0x{converter.ToUInt16(d, 0):X4}",
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification ProductName { get; } = new DidSpecification
@@ -56,8 +56,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Product Name",
             DataIdentifier = 0x8280,
             Converter = d => Encoding.ASCII.GetString(d),
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification VariantId { get; } = new DidSpecification
@@ -83,8 +83,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Product Version",
             DataIdentifier = 0x8281,
             Converter = d => $"{converter.ToUInt32(d, 0)}",
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification SoftwareVersion { get; } = new DidSpecification
@@ -92,8 +92,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Software Version",
             DataIdentifier = 0x8283,
             Converter = d => Encoding.ASCII.GetString(d),
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification SerialNumber { get; } = new DidSpecification
@@ -102,7 +102,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             DataIdentifier = 0x8284,
             Converter = d => Encoding.ASCII.GetString(d),
             BootloaderUsage = DidUsage.Optional,
-            ApplicationUsage = DidUsage.Available,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         /// <summary>
@@ -113,8 +113,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Profile Id",
             DataIdentifier = 0x8276,
             Converter = d => $"{converter.ToUInt32(d, 0)}",
-            BootloaderUsage = DidUsage.NotAvailable,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.NotUsed,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification ProfileVersion { get; } = new DidSpecification
@@ -122,7 +122,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Profile Version",
             DataIdentifier = 0x8277,
             Converter = d => $"{converter.ToInt32(d, 0)}",
-            BootloaderUsage = DidUsage.NotAvailable,
+            BootloaderUsage = DidUsage.NotUsed,
             ApplicationUsage = DidUsage.Optional,
         };
 
@@ -131,8 +131,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Vendor Id",
             DataIdentifier = 0x8278,
             Converter = d => $"{converter.ToUInt16(d, 0):X4}",
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
 
         public static DidSpecification ProtocolVersion { get; } = new DidSpecification
@@ -140,8 +140,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Name = "Protocol Version",
             DataIdentifier = 0x820B,
             Converter = d => $"{converter.ToUInt32(d, 0)}",
-            BootloaderUsage = DidUsage.Available,
-            ApplicationUsage = DidUsage.Available,
+            BootloaderUsage = DidUsage.Mandatory,
+            ApplicationUsage = DidUsage.Mandatory,
         };
     }
 }

@@ -8,8 +8,5 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         Mandatory,
         Optional,
         NotUsed,
-        // Names the DID specifications use for the same two cases.
-        Available = Mandatory,
-        NotAvailable = NotUsed,
     }
 }

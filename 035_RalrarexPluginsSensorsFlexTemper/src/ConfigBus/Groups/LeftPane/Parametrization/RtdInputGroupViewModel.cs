@@ -277,7 +277,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         {
             var proceedDialog = new DialogViewModel("Start 2-wire cable compensation?",
                 "To start the automatic cable resistance calculation, short circuit the PT100 element and press 'Ok'.",
-                DialogSize.Standard, DefaultButtons.OkCancel);
+                DialogSize.Medium, DefaultButtons.OkAndCancel);
 
             return await _windowManager.ShowSelfClosingDialogAsync(this, proceedDialog);
         }
@@ -290,7 +290,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             var deactivates = new IDeactivate[] {autoClose, this};
 
             var dialogToPreventUserInteraction = new DialogViewModel("Auto compensation in progress...",
-                "Running auto compensation. This may take some time.", DialogSize.Standard, DefaultButtons.OkOnly)
+                "Running auto compensation. This may take some time.", DialogSize.Medium, DefaultButtons.OkOnly)
             {
                 DisableClosingFromUi = true
             };

@@ -29,7 +29,7 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
             case InputSignalParameter.States.Celsius:
                 return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.DegCelsius : Unit.DegFahrenheit;
             case InputSignalParameter.States.MilliVolt:
-                return Unit.MilliVolt;
+                return Unit.Millivolt;
             default:
                 return Unit.Volt;
         }

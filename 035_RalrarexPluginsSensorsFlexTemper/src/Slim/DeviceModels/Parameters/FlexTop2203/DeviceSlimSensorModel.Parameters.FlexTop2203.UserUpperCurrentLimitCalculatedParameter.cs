@@ -39,7 +39,7 @@ public class UserUpperCurrentLimitCalculatedParameter : CalculatedFloatParameter
             .WithTitle("Upper Current Limit")
             .WithMinLimit(20)
             .WithMaxLimit(23)
-            .WithUnit(Unit.MilliAmpere)
+            .WithUnit(Unit.Milliampere)
             .WithNumberFormat(Common.Utils.NumberFormat.TwoDecimals);
     }
 }

@@ -264,7 +264,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithLimiterProvidingParameter<UserFixedCjcLimitProvidingParameter>()
                 .WithUnitProvidingParameter<TemperatureUnitVirtualParameter>()
                 .WithTitle("Fixed CJC temp.")
-                .WithNumberFormat(NumberFormat.Float);
+                .WithNumberFormat(NumberFormat.General);
         }
 
         private double CalcScaleFunc(ICollection<IDeviceParameter> sourceParameters)
@@ -419,7 +419,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithMinLimit(3.5)
                 .WithMaxLimit(4.0)
                 .WithUnit(Unit.Milliampere)
-                .WithNumberFormat(NumberFormat.Float);
+                .WithNumberFormat(NumberFormat.General);
         }
     }
 

@@ -33,7 +33,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety
             Parameter.ValueChanged += Parameter_OnValueChanged;
             Title = ((IHaveTitle)parameter).Title;
 
-            if (((IHaveNumberFormat)parameter).NumberFormat == NumberFormat.Hex )
+            if (((IHaveNumberFormat)parameter).NumberFormat == NumberFormat.HexaDecimal )
             {
                 ParameterValueVm = new HexBoxViewModel(parameter);
             }
@@ -94,7 +94,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety
         {
             // Hex parameters copy the formatted "0x.." string, not the box text, so the clipboard
             // matches the tooltip.
-            if (((IHaveNumberFormat)Parameter).NumberFormat == NumberFormat.Hex)
+            if (((IHaveNumberFormat)Parameter).NumberFormat == NumberFormat.HexaDecimal)
             {
                 _clipboard.SetText(HexValue);
                 return;
@@ -107,7 +107,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety
             string output;
 
             // Output HEX value for Hex parameters
-            if (((IHaveNumberFormat) Parameter).NumberFormat == NumberFormat.Hex)
+            if (((IHaveNumberFormat) Parameter).NumberFormat == NumberFormat.HexaDecimal)
             {
                 // Scaled value is truncated to long; e.g. 26.0 gives "0x1A".
                 output = HexValue = GetHexValue((long)Parameter.ScaledValue);

@@ -132,7 +132,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationT
             IValueBoxViewModel viewModel;
             // Hex-formatted parameters take precedence over display mapping, so a hex parameter
             // with a mapping function still gets a hex box.
-            if (parameter.NumberFormat == NumberFormat.Hexlike)
+            if (parameter.NumberFormat == NumberFormat.HexaDecimal)
             {
                 viewModel = new HexBoxViewModel(parameter);
             }

@@ -15,7 +15,7 @@ public class DisplayedValueViewModel : PropertyChangedBase
     private double _lastValue = double.NaN;
 
     public DisplayedValueViewModel(
-        Unit unit = Unit.Gram, NumberFormat numberFormat = NumberFormat.NA, double scaleFactor = 1)
+        Unit unit = Unit.Gram, NumberFormat numberFormat = NumberFormat.Default, double scaleFactor = 1)
     {
         _unit = unit;
         _numberFormat = numberFormat;

@@ -32,25 +32,25 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
         /// </summary>
         public IMdcStateDescription Ssc1SwitchCounterDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Ssc1SwitchCounter)
         {
-            NumberFormat = NumberFormat.IntegralNumber,
+            NumberFormat = NumberFormat.Integer,
             Unit = Unit.NotDefinedByUnitCode26
         };
 
         public IMdcStateDescription Ssc2SwitchCounterDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Ssc2SwitchCounter)
         {
-            NumberFormat = NumberFormat.IntegralNumber,
+            NumberFormat = NumberFormat.Integer,
             Unit = Unit.NotDefinedByUnitCode26
         };
 
         public IMdcStateDescription Ssc3SwitchCounterDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Ssc3SwitchCounter)
         {
-            NumberFormat = NumberFormat.IntegralNumber,
+            NumberFormat = NumberFormat.Integer,
             Unit = Unit.NotDefinedByUnitCode26
         };
 
         public IMdcStateDescription Ssc4SwitchCounterDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Ssc4SwitchCounter)
         {
-            NumberFormat = NumberFormat.IntegralNumber,
+            NumberFormat = NumberFormat.Integer,
             Unit = Unit.NotDefinedByUnitCode26
         };
 
@@ -70,7 +70,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
         /// Only the number format is fixed here; unit and scale still come from the device
         /// parameters.
         /// </summary>
-        public IMdcStateDescription LevelDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Level) { NumberFormat = NumberFormat.IntegralNumber };
+        public IMdcStateDescription LevelDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Level) { NumberFormat = NumberFormat.Integer };
 
         #endregion
 

@@ -252,19 +252,19 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             if (teachStateParameter.ErrorStateIsActive())
             {
                 _notificationService.NotifyError("Window teach triggered", currentTeachState,
-                    new DisplayOptions(DisplayDuration.Medium));
+                    new DisplayOptions(DisplayDuration.For10Seconds));
                 return;
             }
 
             if (teachStateParameter.Sp1Sp2SucceededStateIsActive())
             {
                 _notificationService.NotifySuccess("Window teach triggered", currentTeachState,
-                    new DisplayOptions(DisplayDuration.Medium));
+                    new DisplayOptions(DisplayDuration.For10Seconds));
                 return;
             }
 
             _notificationService.NotifyWarning("Window teach triggered", currentTeachState,
-                new DisplayOptions(DisplayDuration.Medium));
+                new DisplayOptions(DisplayDuration.For10Seconds));
         }
 
         private void FillHelpIdSetWithDefaults()

@@ -33,18 +33,4 @@ public enum SscType {
     /// read or written by the user.
     /// </summary>
     Irrelevant,
-
-    /// <summary>
-    /// The name the O40 plugin gives its one channel, SSC 1.
-    /// </summary>
-    [Description("SSC 1")]
-    PnpNo = Ssc1,
-    /// <summary>
-    /// The names the ULxx plugin gives its one channel, SSC 1: its group, always shown, and its
-    /// teach hints for a normally open switch point.
-    /// </summary>
-    [Description("SSC 1")]
-    AlwaysVisible = Ssc1,
-    [Description("SSC 1")]
-    PointNormally = Ssc1
 }

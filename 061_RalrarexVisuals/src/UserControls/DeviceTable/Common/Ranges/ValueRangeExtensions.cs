@@ -107,13 +107,13 @@ public static class ValueRangeExtensions
                 // decimal.
                 return handler switch
                 {
-                    IDisplayFormatHandler<float?> handlerFloat when handler.DisplayFormatType == DisplayFormatType.Dec => handlerFloat.FormatForDisplay(valueFloat, 15),
+                    IDisplayFormatHandler<float?> handlerFloat when handler.DisplayFormatType == DisplayFormatType.Number => handlerFloat.FormatForDisplay(valueFloat, 15),
                     _ => new FloatDecDisplayFormatHandler(null).FormatForDisplay(valueFloat, 15)
                 };
             case long valueLong:
                 return handler switch
                 {
-                    IDisplayFormatHandler<long?> handlerLong when handler.DisplayFormatType == DisplayFormatType.Dec => handlerLong.FormatForDisplay(valueLong, 15),
+                    IDisplayFormatHandler<long?> handlerLong when handler.DisplayFormatType == DisplayFormatType.Number => handlerLong.FormatForDisplay(valueLong, 15),
                     _ => new IntegerDecDisplayFormatHandler(0).FormatForDisplay(valueLong, 15)
                 };
             case ulong valueUlong:

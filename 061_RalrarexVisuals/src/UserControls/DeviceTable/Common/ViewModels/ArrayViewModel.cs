@@ -56,7 +56,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels
             {
                 // Children get the parent's menu tree type so they are placed in the same tree as
                 // the array.
-                var menuItem = new MenuItem(i.Id, i.Name, MenuItemType.Parameter)
+                var menuItem = new MenuItem(i.Id, i.Name, MenuItemType.Value)
                 {
                     MetaData =
                     {

@@ -152,7 +152,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels
                 _notificationService.NotifyError(
                     "Error executing command",
                     variableErrorState.ErrorText,
-                    new DisplayOptions(DisplayDuration.Long),
+                    new DisplayOptions(DisplayDuration.For30Seconds),
                     null);
             }
         }
@@ -171,7 +171,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels
             _notificationService.NotifyInfo(
                 "Command sent to device",
                 title,
-                new DisplayOptions(DisplayDuration.Long),
+                new DisplayOptions(DisplayDuration.For30Seconds),
                 null);
         }
 

@@ -14,7 +14,7 @@ public static class ItemViewModelExtensions
     {
         if ((item as IHaveDataItem)?.Item is IDataItem dataItem)
         {
-            return dataItem.GetCategory() == Category.Pdi;
+            return dataItem.GetCategory() == Category.PdIn;
         }
 
         if (item is ICompositeItemViewModel composite)
@@ -35,7 +35,7 @@ public static class ItemViewModelExtensions
     {
         if ((item as IHaveDataItem)?.Item is IDataItem dataItem)
         {
-            return dataItem.GetCategory() == Category.Pdo;
+            return dataItem.GetCategory() == Category.PdOut;
         }
 
         if (item is ICompositeItemViewModel composite)

@@ -164,9 +164,9 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels
     public IEnumerable<IItemViewModel> Children { get; set; }
     public override string UniqueId => Variable?.Id ?? string.Empty;
 
-    private bool IsPdiNode => _parentItem?.GetCategory() == Category.Pdi;
+    private bool IsPdiNode => _parentItem?.GetCategory() == Category.PdIn;
 
-    private bool IsPdoNode => _parentItem?.GetCategory() == Category.Pdo;
+    private bool IsPdoNode => _parentItem?.GetCategory() == Category.PdOut;
 
     public IDataItem Item => _menuItem.GetMetaDataValue<DataItemMetaData, IDataItem>();
 

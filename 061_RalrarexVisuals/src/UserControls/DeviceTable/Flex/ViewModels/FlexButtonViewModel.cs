@@ -94,7 +94,7 @@ public class FlexButtonViewModel : LeafItemViewModelBase, IPinnable, Ralrarex.Co
                     }
                 });
 
-                _notificationService.Notify(task, new TaskOptions("Executing command...", "This may take up to 30 seconds.", progress), new DisplayOptions(false, DisplayDuration.Long));
+                _notificationService.Notify(task, new TaskOptions("Executing command...", "This may take up to 30 seconds.", progress), new DisplayOptions(false, DisplayDuration.For30Seconds));
             };
         }
 
@@ -107,11 +107,11 @@ public class FlexButtonViewModel : LeafItemViewModelBase, IPinnable, Ralrarex.Co
         // state is checked after the call.
         if (sensorVariable.State is IVariableErrorState errorState)
         {
-            _notificationService.NotifyError("Error executing command", errorState.ErrorText, new DisplayOptions(DisplayDuration.Default), null);
+            _notificationService.NotifyError("Error executing command", errorState.ErrorText, new DisplayOptions(DisplayDuration.For5Seconds), null);
         }
         else
         {
-            _notificationService.NotifySuccess("Success", "Command " + sensorVariable.Id + " successfully executed", new DisplayOptions(DisplayDuration.Default), null);
+            _notificationService.NotifySuccess("Success", "Command " + sensorVariable.Id + " successfully executed", new DisplayOptions(DisplayDuration.For5Seconds), null);
         }
     }
 
@@ -123,7 +123,7 @@ public class FlexButtonViewModel : LeafItemViewModelBase, IPinnable, Ralrarex.Co
             message += " Modified variables will be updated.";
         }
 
-        _notificationService.NotifyInfo("Command sent to device", message, new DisplayOptions(DisplayDuration.Default), null);
+        _notificationService.NotifyInfo("Command sent to device", message, new DisplayOptions(DisplayDuration.For5Seconds), null);
     }
 
     private string GetButtonTitle()

@@ -218,8 +218,8 @@ public abstract class FlexTableDocBaseViewModel : DocViewModelBase, IHandleTabsO
         {
             FlexProtocolType.Null => "ADDRESS",
             FlexProtocolType.ITask => "SLOT-INDEX",
-            FlexProtocolType.Canopen => "ADDRESS",
-            FlexProtocolType.MODBUS => "FUNCTION CODE",
+            FlexProtocolType.CanOpen => "ADDRESS",
+            FlexProtocolType.ModBus => "FUNCTION CODE",
             FlexProtocolType.ProfiNET => "COMMAND",
             _ => "INDEX"
         };

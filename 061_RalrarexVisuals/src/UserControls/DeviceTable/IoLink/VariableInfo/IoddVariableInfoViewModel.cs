@@ -27,7 +27,7 @@ public class IoddVariableInfoViewModel : Screen
         {
             if (DataItem is DataItemBase dataItemBase)
             {
-                if (dataItemBase.Category == Category.Isdu)
+                if (dataItemBase.Category == Category.Variable)
                 {
                     // A record item shows as parent index dot subindex, for example 40.2; other
                     // ISDU items show only their own index.
@@ -36,12 +36,12 @@ public class IoddVariableInfoViewModel : Screen
                         : DataItem.Index.ToString();
                 }
 
-                if (dataItemBase.Category == Category.ProcessDataIn)
+                if (dataItemBase.Category == Category.PdIn)
                 {
                     return "PDI";
                 }
 
-                if (dataItemBase.Category == Category.ProcessDataOut)
+                if (dataItemBase.Category == Category.PdOut)
                 {
                     return "PDO";
                 }

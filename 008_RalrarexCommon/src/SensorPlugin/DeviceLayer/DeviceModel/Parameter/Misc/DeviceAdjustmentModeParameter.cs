@@ -40,13 +40,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             Remote = 0,
             Local = 1,
-
-            // The names the OGxxx plugin gives the modes: the set point adjusted through the device's
-            // interface (typed in) or at the device itself (its potentiometer).
-            DeviceAdjustment = Remote,
-            LocalAdjustment = Local,
-            Manual = Remote,
-            Potentiometer = Local,
         }
     }
 }

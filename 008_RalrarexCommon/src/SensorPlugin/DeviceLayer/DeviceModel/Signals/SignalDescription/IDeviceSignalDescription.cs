@@ -31,12 +31,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
     {
         StateFlag,
         Descriptor,
-
-        // The names the sensor plugins give: the title shown on the device's display (its
-        // selected state, the selecting parameter's state) and the signal's own title.
-        Display = StateFlag,
-        Signal = Descriptor,
-        Parameter = StateFlag
     }
 
     /// <summary>

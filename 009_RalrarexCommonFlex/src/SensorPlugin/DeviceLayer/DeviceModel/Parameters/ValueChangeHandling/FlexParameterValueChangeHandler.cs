@@ -86,7 +86,7 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.V
             {
                 _notificationService.NotifyWarning($"Can't write {parameter.Title}",
                                                       $"Value can't be changed while there are pending changes.",
-                                                      new DisplayOptions(DisplayDuration.Long),
+                                                      new DisplayOptions(DisplayDuration.For30Seconds),
                                                       null);
                 // Re-reading from the device discards the rejected edit, so the shown value
                 // matches the device again.

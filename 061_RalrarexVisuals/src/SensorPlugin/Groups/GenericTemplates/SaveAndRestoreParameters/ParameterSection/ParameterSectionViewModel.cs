@@ -149,7 +149,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         public void ActivateDataStorage() {
             // A command in sync with the device is read as success; the flag is then read back from
             // the device instead of being assumed.
-            var result = _sensor.IoddExt.ExecuteSystemCommand(SystemCommand.UploadRequest);
+            var result = _sensor.IoddExt.ExecuteSystemCommand(SystemCommand.ParamDownloadStore);
             if (result.Type == VariableState.SyncWithDevice) {
                 ReadDataStorageRequestFlag();
                 return;
@@ -272,7 +272,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
             try {
                 _configuration.Export(configuration, filePath, false);
                 _notificationService.NotifyInfo("Settings exported", $"Saved to \"{filePath}\"",
-                    new DisplayOptions(DisplayDuration.Long));
+                    new DisplayOptions(DisplayDuration.For30Seconds));
             }
             catch (Exception e) {
                 var message = $"Settings could not be saved to file [{filePath}].";
@@ -363,7 +363,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
                     SystemApps.TryOpenInDefaultApplication(filePath, _notificationService);
                 }, "Open CSV", true);
                 _notificationService.NotifyInfo("Data snapshot saved", $"Click to open \"{filePath}\"",
-                    new DisplayOptions(DisplayDuration.Long), notificationAction);
+                    new DisplayOptions(DisplayDuration.For30Seconds), notificationAction);
             }
             catch (Exception e) {
                 var message = $"Device snapshot could not be saved to file [{filePath}].";
@@ -383,7 +383,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
         }
 
         private void InitializeDataStorage() {
-            _isDataStorageUploadAvailable = _sensor.IoddExt.IsSystemCommandSupported(SystemCommand.UploadRequest);
+            _isDataStorageUploadAvailable = _sensor.IoddExt.IsSystemCommandSupported(SystemCommand.ParamDownloadStore);
             if (_isDataStorageUploadAvailable) {
                 ReadDataStorageRequestFlag();
                 return;
@@ -484,7 +484,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
             taskOptions.AddFaultedInfo("Error applying parameters", "Not all parameters could be applied.");
             // The notification tracks the task itself; the await below still needs its own
             // handling, since the notification does not report the exception to this method.
-            _notificationService.Notify(applyTask, taskOptions, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(applyTask, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
             try {
                 await applyTask;

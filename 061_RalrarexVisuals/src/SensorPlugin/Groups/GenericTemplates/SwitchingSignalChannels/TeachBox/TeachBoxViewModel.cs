@@ -185,7 +185,7 @@ public class TeachBoxViewModel : Conductor<TeachBaseViewModel>.Collection.OneAct
     {
         _notificationService.NotifyInfo($"{_deviceModel.GetCommand<ICancelTeachCommand>().Title} sent to device.",
                                         "Command was sent to device.",
-                                        new DisplayOptions(DisplayDuration.Seconds3));
+                                        new DisplayOptions(DisplayDuration.For3Seconds));
     }
 
     private void SetSelectedTabToCurrentTeachVm()

@@ -102,7 +102,7 @@ public class DisplayFormatHandlerFactory : IDisplayFormatHandlerFactory
         {
             DisplayFormatType.Number => new IntegerDecDisplayFormatHandler(scalingHandler, displayFormat.DecimalDigits),
             DisplayFormatType.Hex => new IntegerHexDisplayFormatHandler(bitLength),
-            DisplayFormatType.Binary => new IntegerBinDisplayFormatHandler(bitLength),
+            DisplayFormatType.Bin => new IntegerBinDisplayFormatHandler(bitLength),
             DisplayFormatType.CombinedDecHex => new DecHexCombinedIntegerDisplayFormatHandler(bitLength),
             _ => new IntegerDecDisplayFormatHandler(scalingHandler),
         };
@@ -121,7 +121,7 @@ public class DisplayFormatHandlerFactory : IDisplayFormatHandlerFactory
                 displayFormat.DecimalDigits
             ),
             DisplayFormatType.Hex => new UIntegerHexDisplayFormatHandler(bitLength),
-            DisplayFormatType.Binary => new UIntegerBinDisplayFormatHandler(bitLength),
+            DisplayFormatType.Bin => new UIntegerBinDisplayFormatHandler(bitLength),
             DisplayFormatType.CombinedDecHex => new DecHexCombinedUIntegerDisplayFormatHandler(bitLength),
             _ => new UIntegerDecDisplayFormatHandler(scalingHandler),
         };

@@ -21,7 +21,7 @@ public class IntegerDecDisplayFormatHandler : IDisplayFormatHandler<long?>
         _decimals = decimals;
     }
 
-    public DisplayFormatType DisplayFormatType => DisplayFormatType.Dec;
+    public DisplayFormatType DisplayFormatType => DisplayFormatType.Number;
 
     public string? FormatForDisplay(long? value, int? maxLength = null)
     {

@@ -21,7 +21,7 @@ public class UIntegerDecDisplayFormatHandler : IDisplayFormatHandler<ulong?>
         _decimals = decimals;
     }
 
-    public DisplayFormatType DisplayFormatType => DisplayFormatType.Dec;
+    public DisplayFormatType DisplayFormatType => DisplayFormatType.Number;
 
     public string? FormatForDisplay(ulong? value, int? maxLength = null)
     {

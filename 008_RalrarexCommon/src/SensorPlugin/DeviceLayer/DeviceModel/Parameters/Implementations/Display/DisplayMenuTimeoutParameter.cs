@@ -22,7 +22,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             return new LongParameterBuilder<DisplayMenuTimeoutParameter>()
                 .WithVariableId("V_Display_Menu_Settings")
                 .WithSubIndex(3)
-                .WithUnit(Unit.Minutes)
+                .WithUnit(Unit.Minute)
                 .WithTitle("Display menu timeout");
         }
     }

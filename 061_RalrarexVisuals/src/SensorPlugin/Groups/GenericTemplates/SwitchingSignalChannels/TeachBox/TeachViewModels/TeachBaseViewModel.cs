@@ -203,7 +203,7 @@ public abstract class TeachBaseViewModel : Screen, ITabItem, IHaveHelpTip, IHave
     public virtual async Task CancelTeachAsync()
     {
         ICancelTeachCommand command = DeviceModel.GetCommand<ICancelTeachCommand>();
-        _notificationService.NotifyInfo($"{command.Title} sent to device.", "Command was sent to device.", new DisplayOptions(DisplayDuration.Seconds3));
+        _notificationService.NotifyInfo($"{command.Title} sent to device.", "Command was sent to device.", new DisplayOptions(DisplayDuration.For3Seconds));
         await command.SendCommandAsync();
     }
 
@@ -213,7 +213,7 @@ public abstract class TeachBaseViewModel : Screen, ITabItem, IHaveHelpTip, IHave
         // apply while the first is running.
         DisableAllTeachButtons();
         IApplyTeachCommand command = DeviceModel.GetCommand<IApplyTeachCommand>();
-        _notificationService.NotifyInfo($"{command.Title} sent to device.", "Command was sent to device.", new DisplayOptions(DisplayDuration.Seconds3));
+        _notificationService.NotifyInfo($"{command.Title} sent to device.", "Command was sent to device.", new DisplayOptions(DisplayDuration.For3Seconds));
         await command.SendCommandAsync();
     }
 
