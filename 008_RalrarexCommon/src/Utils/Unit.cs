@@ -395,12 +395,9 @@ namespace Ralrarex.Common.Utils
         [Description("US gal/min")]
         UsGallonsPerMinute,
 
-        /// <summary>
-        /// Units no other member stands for, after the last member above.
-        /// </summary>
         [Description("ppm")]
-        Ppm = NotDefinedByUnitCode26 + 1,
+        Ppm,
         [Description("px")]
-        Pixel = NotDefinedByUnitCode26 + 2,
+        Pixel,
     }
 }
