@@ -3,10 +3,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Unklassifiziert;
 using Ralrarex.Visuals.SensorPlugin;
 using Caliburn.Micro;
-using Ralrarex.Visuals.SensorPlugin.Pages;
 
 namespace Ralrarex.Plugins.Sensors.OF10.Pages
 {

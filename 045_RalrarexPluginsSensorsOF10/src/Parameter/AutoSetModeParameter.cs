@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter
 {
+    /// <summary>
+    /// Key of the AutoSet mode parameter.
+    /// </summary>
+    public interface IAutoSetModeParameter : ILongParameter
+    {
+    }
+
     public class AutoSetModeParameter : LongParameterDecoratorBase, IAutoSetModeParameter
     {
         /// <summary>

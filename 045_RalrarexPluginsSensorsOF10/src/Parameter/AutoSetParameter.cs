@@ -7,6 +7,13 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the autoset value parameter.
+/// </summary>
+public interface IAutoSetParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Decorates a LongParameter bound to the autoset variable at subindex 0, shown as a percentage. No
 /// title is needed elsewhere because the builder supplies it.
 /// </summary>

@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the button interface setting parameter.
+/// </summary>
+public interface IButtonInterfaceSettingParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Maps the device's button interface mode value to named lock states.
 /// </summary>
 public class ButtonInterfaceSettingParameter : LongParameterDecoratorBase, IButtonInterfaceSettingParameter

@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the anti-crosstalk channel parameter.
+/// </summary>
+public interface ICrossTalkParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Selects the anti-crosstalk channel; value 0 disables it.
 /// </summary>
 public class CrossTalkParameter : LongParameterDecoratorBase, ICrossTalkParameter

@@ -3,16 +3,24 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.Utils;
 
 
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the display mode parameter.
+/// </summary>
+public interface IDisplayModeParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Display mode also switches the unit, number format and scale of the parameter's own value
 /// presentation.
 /// </summary>
-public class DisplayModeParameter : LongParameterDecoratorBase, IDisplayModeParameter
+public class DisplayModeParameter : LongParameterDecoratorBase, IDisplayModeParameter, IUnitProvidingParameter, INumberFormatProvidingParameter, IFactorProvidingParameter
 {
     public DisplayModeParameter(LongParameter parameter) : base(parameter)
     {

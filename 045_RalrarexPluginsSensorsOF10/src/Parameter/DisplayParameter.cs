@@ -8,6 +8,13 @@ using System.ComponentModel;
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the display timeout parameter.
+/// </summary>
+public interface IDisplayParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Chooses whether the display stays on or times out.
 /// </summary>
 public class DisplayParameter : LongParameterDecoratorBase, IDisplayParameter

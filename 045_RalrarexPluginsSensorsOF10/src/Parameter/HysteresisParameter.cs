@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the hysteresis mode parameter.
+/// </summary>
+public interface IHysteresisParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Wraps a LongParameter so the hysteresis setting is exposed through IHysteresisParameter.
 /// </summary>
 public class HysteresisParameter(LongParameter parameter) :

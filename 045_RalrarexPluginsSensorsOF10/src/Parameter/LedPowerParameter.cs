@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the LED power parameter.
+/// </summary>
+public interface ILedPowerParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Wraps a LongParameter so the LED power setting is exposed through ILedPowerParameter.
 /// </summary>
 public class LedPowerParameter(LongParameter parameter) :

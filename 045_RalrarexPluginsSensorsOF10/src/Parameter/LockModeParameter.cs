@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the lock mode parameter.
+/// </summary>
+public interface ILockModeParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Wraps a LongParameter so the lock mode is exposed through ILockModeParameter.
 /// </summary>
 public class LockModeParameter(LongParameter parameter) :

@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the single value teach mode parameter.
+/// </summary>
+public interface IOf10TeachModeParameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Wraps a LongParameter so the single value teach mode is exposed through IOf10TeachModeParameter.
 /// </summary>
 public class Of10TeachModeParameter(LongParameter parameter) :

@@ -7,6 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter;
 
 /// <summary>
+/// Key of the Q2 function parameter.
+/// </summary>
+public interface IQ2Parameter : ILongParameter
+{
+}
+
+/// <summary>
 /// Wraps a LongParameter so the second output's function is exposed through IQ2Parameter.
 /// </summary>
 public class Q2Parameter(LongParameter parameter) :

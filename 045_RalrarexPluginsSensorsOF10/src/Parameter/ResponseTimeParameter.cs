@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter
 {
+    /// <summary>
+    /// Key of the response time parameter.
+    /// </summary>
+    public interface IResponseTimeParameter : ILongParameter
+    {
+    }
+
     public class ResponseTimeParameter : LongParameterDecoratorBase, IResponseTimeParameter
     {
         public ResponseTimeParameter(LongParameter parameter) : base(parameter)

@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 
 namespace Ralrarex.Plugins.Sensors.OF10.Parameter
 {
+    /// <summary>
+    /// Key of the timer function parameter.
+    /// </summary>
+    public interface ITimerFunctionParameter : ILongParameter
+    {
+    }
+
     public class TimerFunctionParameter : LongParameterDecoratorBase, ITimerFunctionParameter
     {
         public TimerFunctionParameter(LongParameter parameter) : base(parameter)

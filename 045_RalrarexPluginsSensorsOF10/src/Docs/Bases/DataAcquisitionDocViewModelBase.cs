@@ -4,7 +4,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Real;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Quality;
@@ -26,7 +25,6 @@ using Ralrarex.Visuals.ChartArea.Configuration;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Services;
 
 namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
 {
@@ -179,8 +177,8 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
                 // Position state the measurement signal is shown instead.
                 var remainingStates = new List<Enum>
                 {
-                    MdcSourceParameter.States.Ssc1SwitchCount,
-                    MdcSourceParameter.States.Ssc2SwitchCount
+                    MdcSourceParameter.States.Ssc1SwitchCounter,
+                    MdcSourceParameter.States.Ssc2SwitchCounter
                 };
                 SetSscXBarLineGraphToCountChart(_ssc1SwitchCountChart, ssc1Parameter, remainingStates, MdcSourceParameter.States.Position, "SSC 1", measurementValueSignal);
             }
@@ -243,7 +241,7 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
             // keeps its own controls.
             if (charts.Count > 1)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(charts[0] as IHaveTimeControls, charts[1] as IHaveTimeControls, TimeControls.XRangeFilterDropDown);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(charts[0] as IHaveTimeControls, charts[1] as IHaveTimeControls, TimeControls.XAxisMaxRange);
             }
         }
 
@@ -354,7 +352,7 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
         private void InitializeQualityValueChart()
         {
             // The axis starts at -100 to 100 percent, and auto-scaling then fits it to the data.
-            var chartAxisConfig = new ChartAxisConfig("Quality Value over Time", Unit.percentage, -100, 100);
+            var chartAxisConfig = new ChartAxisConfig("Quality Value over Time", Unit.Percentage, -100, 100);
             _qualityChart = AddDeviceDocComponent(
                 _chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                     new ChartTitle("Quality Value over Time"), chartAxisConfig, CreateChartSettingSelector(ChartKeys.QualityValue))
@@ -372,7 +370,7 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
 
         private void InitializeSignalLevelChart()
         {
-            var chartAxisConfig = new ChartAxisConfig("Intensity Value over Time", Unit.percentage, -100, 100);
+            var chartAxisConfig = new ChartAxisConfig("Intensity Value over Time", Unit.Percentage, -100, 100);
             _signalLevelValueChart = AddDeviceDocComponent(
                 _chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Intensity Value over Time"), chartAxisConfig, null)
             );

@@ -24,7 +24,6 @@ using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Services;
 
 namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
 {
@@ -141,17 +140,17 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
             if (mdcSourceParameter.IsSsc1SignalLevelActive())
             {
                 chartTitle = "Intensity Value over Time";
-                chartUnit = Unit.percentage;
+                chartUnit = Unit.Percentage;
             }
             else if (mdcSourceParameter.IsSsc1QualityActive())
             {
                 chartTitle = "Quality Value over Time";
-                chartUnit = Unit.percentage;
+                chartUnit = Unit.Percentage;
             }
             else
             {
                 chartTitle = "Switch Points over Time";
-                chartUnit = Unit.percentage;
+                chartUnit = Unit.Percentage;
             }
 
             var chartAxisConfig = new ChartAxisConfig(chartTitle, chartUnit, -100, 100);

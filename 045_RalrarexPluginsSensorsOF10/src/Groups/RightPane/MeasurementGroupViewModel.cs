@@ -1,11 +1,9 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.AddOn.Groups.RightPane;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Plugins.Sensors.OF10.Groups.RightPane.MeasurementValue;
-using Ralrarex.Common.PluginInterfaces.AddOn.Groups;
 using Ralrarex.Common.PluginInterfaces;
 
 namespace Ralrarex.Plugins.Sensors.OF10.Groups.RightPane

@@ -10,6 +10,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters
     /// </summary>
     public static class ParameterSubscriptionExtensions
     {
+        public static void SubscribeUnitChanged(this IHaveUnit parameter, EventHandler<UnitChangedEventArgs> handler)
+        {
+            parameter.UnitChanged += handler;
+        }
+
         public static void UnsubscribeUnitChanged(this IHaveUnit parameter, EventHandler<UnitChangedEventArgs> handler)
         {
             parameter.UnitChanged -= handler;

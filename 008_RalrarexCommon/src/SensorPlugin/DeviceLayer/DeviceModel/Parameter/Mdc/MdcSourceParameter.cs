@@ -82,7 +82,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
             Physical_Input_Signal,
             Output_Value,
-            Logic_Output
+            Logic_Output,
+
+            /// <summary>
+            /// The OF10's sources: the measured value, its peak and valley hold, and the position.
+            /// </summary>
+            [Description("Measured value")]                                                          Measured,
+            [Description("Peak value")]                                                              Peak,
+            [Description("Valley value")]                                                            Valley,
+            [Description("Position")]                                                                Position
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }
