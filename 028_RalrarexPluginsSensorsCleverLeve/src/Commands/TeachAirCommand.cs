@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Commands
 {
     /// <summary>
+    /// Device model key of the TeachAir command.
+    /// </summary>
+    public interface ITeachAirCommand : IDeviceCommand
+    {
+    }
+
+    /// <summary>
     /// Sends system command value 160 through the shared system command variable, and the user is
     /// notified when it runs.
     /// </summary>

@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Commands
 {
     /// <summary>
+    /// Device model key of the TeachSetAdaptiveLevel command.
+    /// </summary>
+    public interface ITeachSetAdaptiveLevelCommand : IDeviceCommand
+    {
+    }
+
+    /// <summary>
     /// Sends system command value 164 to teach the filled tank state, and the user is notified when
     /// it runs.
     /// </summary>

@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Commands
 {
     /// <summary>
+    /// Device model key of the TeachSwitch1 command.
+    /// </summary>
+    public interface ITeachSwitch1Command : IDeviceCommand
+    {
+    }
+
+    /// <summary>
     /// Sends system command value 161; the title matches the one built by TeachSwitch2Command,
     /// which uses value 162.
     /// </summary>

@@ -4,6 +4,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Commands
 {
     /// <summary>
+    /// Device model key of the TeachSwitch2 command.
+    /// </summary>
+    public interface ITeachSwitch2Command : IDeviceCommand
+    {
+    }
+
+    /// <summary>
     /// Sends system command value 162; its title matches the one built by TeachSwitch1Command,
     /// which uses value 161.
     /// </summary>

@@ -1,0 +1,10 @@
+using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
+
+namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
+
+/// <summary>
+/// Device model key of switch 1's advanced mode.
+/// </summary>
+public interface ISwitch1AdvancedModeParameter : ISwitchAdvancedModeParameter
+{
+}
