@@ -5,6 +5,7 @@ using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -127,22 +128,22 @@ public class CleverLevelFlexDeviceModel3014 : CleverLevelFlexDeviceModelWithGrap
             .WithSubIndex(0)
             .WithOverwritingStates(new List<DeviceState>
             {
-                new(0, Ssc1SwitchModeParameter.States.SpNo),
-                new(1, Ssc1SwitchModeParameter.States.SpNc),
-                new(2, Ssc1SwitchModeParameter.States.WindowNo),
-                new(3, Ssc1SwitchModeParameter.States.WindowNc)
+                new(0, Ssc1SwitchModeParameter.States.NormallyOpen),
+                new(1, Ssc1SwitchModeParameter.States.NormallyClosed),
+                new(2, Ssc1SwitchModeParameter.States.WindowNormallyOpen),
+                new(3, Ssc1SwitchModeParameter.States.WindowNormallyClose)
             });
 
         // Switch point shown as a percentage with one decimal; the raw device value is multiplied
         // by MeasurementValueScaleFactor, and the 0 to 100 limits apply to the displayed
         // percentage.
         AttachParameter<Switch1WindowMinParameter>().WithVariableId("Ssc1Sp1").WithTitle("Switch point 1")
-            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimalPlaces)
+            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimal)
             .WithUnit(Unit.Percentage).WithFactor(MeasurementValueScaleFactor)
             .WithMinLimit(0)
             .WithMaxLimit(100);
         AttachParameter<Switch1WindowMaxParameter>().WithVariableId("Ssc1Sp2").WithTitle("Switch point 2")
-            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimalPlaces)
+            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimal)
             .WithUnit(Unit.Percentage).WithFactor(MeasurementValueScaleFactor)
             .WithMinLimit(0)
             .WithMaxLimit(100);
@@ -152,8 +153,8 @@ public class CleverLevelFlexDeviceModel3014 : CleverLevelFlexDeviceModelWithGrap
             .WithSubIndex(0)
             .WithOverwritingStates(new List<DeviceState>
             {
-                new(0, Ssc1PolarityParameter.States.Normally),
-                new(1, Ssc1PolarityParameter.States.Reversed)
+                new(0, Ssc1PolarityParameter.States.Normal),
+                new(1, Ssc1PolarityParameter.States.Inverted)
             });
         // Hysteresis uses the measurement scale and percentage unit, so it is entered in the same
         // units as the switch points it applies to.
@@ -176,29 +177,29 @@ public class CleverLevelFlexDeviceModel3014 : CleverLevelFlexDeviceModelWithGrap
             .WithSubIndex(0)
             .WithOverwritingStates(new List<DeviceState>
             {
-                new(0, Ssc2SwitchModeParameter.States.SpNo),
-                new(1, Ssc2SwitchModeParameter.States.SpNc),
-                new(2, Ssc2SwitchModeParameter.States.WindowNo),
-                new(3, Ssc2SwitchModeParameter.States.WindowNc)
+                new(0, Ssc2SwitchModeParameter.States.NormallyOpen),
+                new(1, Ssc2SwitchModeParameter.States.NormallyClosed),
+                new(2, Ssc2SwitchModeParameter.States.WindowNormallyOpen),
+                new(3, Ssc2SwitchModeParameter.States.WindowNormallyClose)
             });
         // The second channel's switch points use the same scaling and 0 to 100 percentage limits
         // as the first channel.
         AttachParameter<Switch2WindowMinParameter>().WithVariableId("Ssc2Sp1")
-            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimalPlaces)
+            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimal)
             .WithUnit(Unit.Percentage).WithFactor(MeasurementValueScaleFactor)
             .WithMinLimit(0)
             .WithMaxLimit(100).WithTitle("Switch point 1");
         AttachParameter<Switch2WindowMaxParameter>()
             .WithVariableId("Ssc2Sp2").WithTitle("Switch point 2")
-            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimalPlaces)
+            .WithSubIndex(0).WithNumberFormat(NumberFormat.OneDecimal)
             .WithUnit(Unit.Percentage).WithFactor(MeasurementValueScaleFactor)
             .WithMinLimit(0)
             .WithMaxLimit(100);
         AttachParameter<Ssc2PolarityParameter>().WithVariableId("Ssc2Logic").WithSubIndex(0)
             .WithOverwritingStates(new List<DeviceState>
             {
-                new(0, Ssc2PolarityParameter.States.Normally),
-                new(1, Ssc2PolarityParameter.States.Reversed)
+                new(0, Ssc2PolarityParameter.States.Normal),
+                new(1, Ssc2PolarityParameter.States.Inverted)
             });
         AttachParameter<Switch2HysteresisParameter>().WithVariableId("Ssc2Hysteresis")
             .WithSubIndex(0).WithTitle("Hysteresis").WithNumberFormat(NumberFormat.UpToOneDecimalPlace)

@@ -49,7 +49,7 @@ public abstract class CleverLevelIolDeviceModelBase : CleverLevelDeviceModelBase
 
     protected override void AttachCommands()
     {
-        AttachCommand<FactorySettings.FactoryResetCommand>();
+        AttachCommand<Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings.FactoryResetCommand>();
         AttachCommand<TeachAirCommand>();
         // Each teach command is declared together with the hysteresis and window limits of its own
         // switch, so those three parameters are bound to that command.
@@ -112,7 +112,7 @@ public abstract class CleverLevelIolDeviceModelBase : CleverLevelDeviceModelBase
             .WithUpdateIntervalMs(1000)
             .WithOverwritingStates(new List<DeviceState>
             {
-                    new(0, DeviceStateParameter.States.Ok, null),
+                    new(0, DeviceStateParameter.States.DeviceIsOk, null),
                     new(1, DeviceStateParameter.States.SwitchedByUser, null),
                     new(2, DeviceStateParameter.States.Calibrating, null),
                     new(16,DeviceStateParameter.States.OutOfRange, null),

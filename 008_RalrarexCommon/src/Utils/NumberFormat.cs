@@ -102,6 +102,10 @@ namespace Ralrarex.Common.Utils
         SignificantDigits,
 
         /// <summary>
+        /// At most one decimal place, as the CleverLevel shows its hysteresis and damping.
+        /// </summary>
+        [Description("0.#")] UpToOneDecimalPlace,
+        /// <summary>
         /// No format given: it stands for the <see cref="Default"/> format.
         /// </summary>
         NA = Default,

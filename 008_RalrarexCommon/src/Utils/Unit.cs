@@ -394,6 +394,13 @@ namespace Ralrarex.Common.Utils
         GallonsPerMinute,
         [Description("US gal/min")]
         UsGallonsPerMinute,
+        /// <summary>
+        /// The capacitance the CleverLevel switches on, and the unitless value of its trigger level.
+        /// </summary>
+        [Description("pF")]
+        Picofarad,
+        [Description("")]
+        IndividualValue,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and

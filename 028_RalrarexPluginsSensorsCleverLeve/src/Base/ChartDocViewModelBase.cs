@@ -174,9 +174,9 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
         // A range slider needs real values to decide which limit is upper. If any of the three
         // parameters has not been read yet, setup waits for their state changes instead of
         // ordering on uninitialized values.
-        if (_sliderParameter1.VariableState == VariableState.NoInitialized
-            || _sliderParameter2.VariableState == VariableState.NoInitialized
-            || _hysteresisParameter.VariableState == VariableState.NoInitialized)
+        if (_sliderParameter1.VariableState == VariableState.Unknown
+            || _sliderParameter2.VariableState == VariableState.Unknown
+            || _hysteresisParameter.VariableState == VariableState.Unknown)
             DeferRangeSliderInitialize();
         else
             InitializeRangeSlider();
@@ -187,7 +187,7 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
     /// lower.
     /// </summary>
     protected void AddRangeSlider(INumericParameter lowerLimitParam, INumericParameter upperLimitParam,
-        IVisibilityCondition visCon, INumericParameter hysteresisParam)
+        IVisibilityCondition visCon = null, INumericParameter hysteresisParam = null)
     {
         var rangeSliderConfig = new ChartRangeSliderConfig
         {
@@ -334,7 +334,7 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
                 TitleHorizontalLocation = ChartSliderHorizontalTitleLocation.Left,
                 Title = "Trigger hysteresis",
                 Parameter = hysteresisParameter,
-                TitleVerticalLocation = ChartSliderVerticalTitleLocation.Left,
+                TitleVerticalLocation = ChartSliderVerticalTitleLocation.Top,
                 Color = SignalColors.AlertColor,
                 IsReadOnly = true
             };
@@ -390,9 +390,9 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
     /// </summary>
     private void SliderParamStateChange(object sender, IVariableState e)
     {
-        if (_sliderParameter1.VariableState != VariableState.NoInitialized
-            && _sliderParameter2.VariableState != VariableState.NoInitialized
-            && _hysteresisParameter.VariableState != VariableState.NoInitialized)
+        if (_sliderParameter1.VariableState != VariableState.Unknown
+            && _sliderParameter2.VariableState != VariableState.Unknown
+            && _hysteresisParameter.VariableState != VariableState.Unknown)
             InitializeRangeSlider();
     }
 
@@ -461,12 +461,14 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
         // The number of sampled points depends on the device model: 100 for this model, 90 for all
         // others.
         var dataPointsCount = DeviceModel is CleverLevelFlexDeviceModel3014 ? 100 : 90;
+        // The chart's bottom line, as the PADxx's three-point chart draws it (the record gives none).
+        const int ThreePointGraphYBottom = 20;
         if (DeviceModel is IHaveGraphParameter<ulong?> deviceModelUlongGraph)
             return new ThreePointStationaryDataSourceUlong(deviceModelUlongGraph.GraphParameter,
-                CleverLevelDeviceModel.MeasurementXMax, dataPointsCount);
+                CleverLevelDeviceModel.MeasurementXMax, dataPointsCount, ThreePointGraphYBottom);
         if (DeviceModel is IHaveGraphParameter<long?> deviceModelLongGraph)
             return new ThreePointStationaryDataSourceLong(deviceModelLongGraph.GraphParameter,
-                CleverLevelDeviceModel.MeasurementXMax, dataPointsCount);
+                CleverLevelDeviceModel.MeasurementXMax, dataPointsCount, ThreePointGraphYBottom);
 
         // Reaching this point means neither graph parameter type matched.
         throw new InvalidDeviceModelException($"Device model {DeviceModel.GetType().FullName} does not support" +

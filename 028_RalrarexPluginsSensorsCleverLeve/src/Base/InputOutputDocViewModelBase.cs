@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea;
@@ -25,7 +27,7 @@ public class InputOutputDocViewModelBase : ChartDocViewModelBase
     {
         // Range min, max and hysteresis are always in the list. The trigger parameters are added
         // only when the device model has them.
-        _lineSignalDependentParameters = new(new[]
+        _lineSignalDependentParameters = new List<INumericParameter>(new INumericParameter[]
         {
             DeviceModel.GetParameter<RangeMinScaledParameter>(), DeviceModel.GetParameter<RangeMaxScaledParameter>(), DeviceModel.GetParameter<RangeHysteresisScaledParameter>(),
         });

@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Docs;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Signals;
@@ -38,7 +40,7 @@ public class Ssc1DocViewModelBase : ChartDocViewModelBase
 
     protected override void SetLineSignalDependentParameters()
     {
-        _lineSignalDependentParameters = new(new[]
+        _lineSignalDependentParameters = new List<INumericParameter>(new INumericParameter[]
         {
             DeviceModel.GetParameter<Switch1HysteresisParameter>(),
             DeviceModel.GetParameter<Switch1WindowMinParameter>(),

@@ -118,11 +118,11 @@ public class Ssc2DocViewModelBase : ChartDocViewModelBase
             StateVisibilityCondition singlePointModeCondition = new(
                 _switchModeParam,
                 SscSwitchModeParameterBase.States.SinglePoints);
-            _switchWindowVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.AND,
+            _switchWindowVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And,
                 signalStateCondition, windowModeCondition);
-            _switchTwoPointVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.AND,
+            _switchTwoPointVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And,
                 signalStateCondition, twoPointModeCondition);
-            _switchSingleVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.AND,
+            _switchSingleVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And,
                 signalStateCondition, singlePointModeCondition);
             // Switching the mode rebuilds the sliders; Dispose removes this handler.
             _switchModeParam.SubscribeValueChanged(SwitchModeParam_ValueChanged);
@@ -161,7 +161,7 @@ public class Ssc2DocViewModelBase : ChartDocViewModelBase
         {
             0 => null,
             1 => conditions[0],
-            _ => new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.AND, conditions.ToArray())
+            _ => new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And, conditions.ToArray())
         };
     }
 

@@ -314,8 +314,8 @@ public class DiagramDocViewModel : Screen, IDeviceDocComponent, IDisposable
 
   private void Initialize()
   {
-    TriggerTypeParameters? trigger1Parameters = null;
-    TriggerTypeParameters? trigger2Parameters = null;
+    AdaptiveTriggerParameters? trigger1Parameters = null;
+    AdaptiveTriggerParameters? trigger2Parameters = null;
 
     WindowTriggerParameters windowTriggerParameters1 = new WindowTriggerParameters(Switches.Switch1, _deviceModel);
     WindowTriggerParameters windowTriggerParameters2 = new WindowTriggerParameters(Switches.Switch2, _deviceModel);

@@ -45,7 +45,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Controls
 
             // The trigger mode comes from the adaptive set, so without adaptive parameters both
             // window and adaptive controls stay collapsed.
-            _triggerModeParameter = adaptiveTriggerParams?.TriggerMode;
+            _triggerModeParameter = adaptiveTriggerParams?.TriggerType;
 
             WindowMinVm = windowTriggerParams?.CreateMinTriggerVm();
             WindowMaxVm = windowTriggerParams?.CreateMaxTriggerVm();

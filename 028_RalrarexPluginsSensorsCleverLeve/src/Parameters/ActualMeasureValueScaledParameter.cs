@@ -41,6 +41,6 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithMinLimit(0)
                 .WithMaxLimit(100)
                 .WithSourceParameter<ActualMeasureValueParameter>()
-                .WithUnit(Unit.percent);
+                .WithUnit(Unit.Percentage);
     }
 }

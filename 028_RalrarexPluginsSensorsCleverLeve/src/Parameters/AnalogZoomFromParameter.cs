@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithVariableId("V_Analog_Output")
                 .WithSubIndex(3)
                 .WithTitle("Zoom from")
-                .WithUnit(Unit.percent)
+                .WithUnit(Unit.Percentage)
                 .WithFactor(0.1);
     }
 }

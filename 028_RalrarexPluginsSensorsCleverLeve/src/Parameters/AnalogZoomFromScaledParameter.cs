@@ -29,9 +29,9 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithTitle("Zoom from")
                 .WithSourceParameter<AnalogZoomFromParameter>()
                 .WithSourceParameter<AnalogZoomToParameter>()
-                .WithUnit(Unit.percent)
+                .WithUnit(Unit.Percentage)
                 .WithMinLimit(0)
                 .WithMaxLimit(100)
-                .WithNumberFormat(NumberFormat.two_digits);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 }

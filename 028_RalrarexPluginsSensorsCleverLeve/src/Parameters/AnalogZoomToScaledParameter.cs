@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithSourceParameter<AnalogZoomToParameter>()
                 .WithMinLimit(0)
                 .WithMaxLimit(100)
-                .WithUnit(Unit.percent)
-                .WithNumberFormat(NumberFormat.two_digits);
+                .WithUnit(Unit.Percentage)
+                .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 }

@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
 {
-    public class LedStatusParameter : StateParameterDecoratorBase
+    public class LedStatusParameter : LongParameterDecoratorBase
     {
         /// <summary>
         /// Enum values match the raw values the sensor reports for its LED, so 3 is always Green;
@@ -41,7 +42,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
         private const string LedYellowString = "#FFFFFF00";
         private const string LedOrangeString = "#FFFFA500";
 
-        public LedStatusParameter(StateParameter parameter)
+        public LedStatusParameter(LongParameter parameter)
             : base(parameter)
         {
         }
@@ -50,7 +51,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
         {
             // Reads the LED status variable at sub-index 3 every 250 ms and replaces the default
             // states with the nine colour states below.
-            return ((IDeviceParameterBuilder)new StateParameterBuilder<LedStatusParameter>())
+            return new LongParameterBuilder<LedStatusParameter>()
                 .WithVariableId("V_LEDStatus")
                 .WithSubIndex(3)
                 .WithUpdateIntervalMs(250)

@@ -26,7 +26,7 @@ public class PeriodTimeParameter : LongParameterDecoratorBase, IPeriodTimeParame
             .WithTitle("Period time")
             .WithVariableId("PeriodTime")
             .WithUnit(Unit.Seconds)
-            .WithNumberFormat(NumberFormat.INT)
+            .WithNumberFormat(NumberFormat.Integer)
             .WithFactor(0.1f);
     }
 }

@@ -28,10 +28,10 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithTitle("Period time")
                 .WithVariableId("Period Time")
                 .WithFactor(0.1)
-                .WithUnit(Unit.sec)
+                .WithUnit(Unit.Second)
                 .WithMinLimit(0.2f)
                 .WithMaxLimit(60)
-                .WithNumberFormat(NumberFormat.Format_3);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
             return new LongParameterBuilder<RangeHysteresisParameter>()
                 .WithTitle("Range hysteresis")
                 .WithVariableId("Range Hysteresis")
-                .WithUnit(Unit.InchH2O_39_2F);
+                .WithUnit(Unit.InchOfWater);
         }
     }
 }

@@ -34,10 +34,10 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
             return new CalculatedFloatParameterBuilder<RangeHysteresisScaledParameter>()
                 .WithTitle("Range hysteresis")
                 .WithSourceParameter<RangeHysteresisParameter>()
-                .WithUnit(Unit.InchH2O_39_2F)
+                .WithUnit(Unit.InchOfWater)
                 .WithMinLimit(0)
                 .WithMaxLimit(100)
-                .WithNumberFormat(NumberFormat.Format_3);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 }

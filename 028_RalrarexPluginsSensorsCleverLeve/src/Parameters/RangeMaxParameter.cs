@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
             return new LongParameterBuilder<RangeMaxParameter>()
                 .WithVariableId("Range max.")
                 .WithTitle("Range max.")
-                .WithUnit(Unit.InchH2O_39_2F);
+                .WithUnit(Unit.InchOfWater);
         }
     }
 }

@@ -52,10 +52,10 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithTitle("Range max.")
                 .WithSourceParameter<RangeMaxParameter>()
                 .WithSourceParameter<RangeMinParameter>()
-                .WithUnit(Unit.InchH2O_39_2F)
+                .WithUnit(Unit.InchOfWater)
                 .WithMinLimit(0)
                 .WithMaxLimit(100)
-                .WithNumberFormat(NumberFormat.Format_3);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 }

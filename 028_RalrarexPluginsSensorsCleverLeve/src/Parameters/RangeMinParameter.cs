@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
             return new LongParameterBuilder<RangeMinParameter>()
                 .WithVariableId("Range min.")
                 .WithTitle("Range min.")
-                .WithUnit(Unit.METR);
+                .WithUnit(Unit.Meter);
         }
     }
 }

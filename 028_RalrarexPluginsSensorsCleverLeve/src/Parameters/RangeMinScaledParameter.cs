@@ -41,10 +41,10 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters
                 .WithTitle("Range min.")
                 .WithSourceParameter<RangeMinParameter>()
                 .WithSourceParameter<RangeMaxParameter>()
-                .WithUnit(Unit.METR)
+                .WithUnit(Unit.Meter)
                 .WithMinLimit(0d)
                 .WithMaxLimit(100d)
-                .WithNumberFormat(NumberFormat.Float_4_2);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
         }
     }
 }

@@ -19,7 +19,7 @@ public class Switch2HysteresisParameter : HysteresisParameterBase, ISwitch2Hyste
     public static new IDeviceParameterBuilder GetBuilder() =>
         new LongParameterBuilder<Switch2HysteresisParameter>()
         .WithVariableId("V_Switch_Hysteresis")
-        .WithUnit(Unit.Hysteresis)
+        .WithUnit(Unit.Picofarad)
         .WithTitle("Hysteresis")
         .WithSubIndex(11);
 }

@@ -25,5 +25,5 @@ public class TriggerHysteresisScaledParameter(CalculatedFloatParameter parameter
         .WithUnit(Unit.Percent)
         .WithMinLimit(0)
         .WithMaxLimit(100)
-        .WithNumberFormat(NumberFormat.F1);
+        .WithNumberFormat(NumberFormat.OneDecimal);
 }

@@ -32,6 +32,6 @@ public class TriggerLevelScaledParameter : CalculatedRangeParameterBase, ITrigge
 			.WithUnit(Unit.IndividualValue)
 			.WithMinLimit(0)
 			.WithMaxLimit(100)
-			.WithNumberFormat(NumberFormat.OneFractionalDigit)
+			.WithNumberFormat(NumberFormat.OneDecimal)
 			;
 }

@@ -106,7 +106,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.TeachBox {
         public void RestartButtonPressed() {
             TeachSucceeded = false;
             TeachAirButtonVm.IsEnabled = true;
-            _stateMachine.Fire(TeachEvents.Reset);
+            _stateMachine.Fire(TeachEvents.Restarted);
             OnStateMachineChanged();
         }
 
@@ -130,32 +130,32 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.TeachBox {
         /// TeachSucceeded instead.
         /// </summary>
         private void OnStateMachineChanged() {
-            if (_stateMachine.State == TeachStates.TeachSucceeded) {
+            if (_stateMachine.State == TeachStates.Succeeded) {
                 return;
             }
-            HintText = _hintTextCollection.GetHintFor(_stateMachine.State, SscType.CleverLevel);
+            HintText = _hintTextCollection.GetHintFor(_stateMachine.State, SscType.Irrelevant);
         }
 
         private void InitStateMachine() {
             // Transitions not listed for a state throw when fired. TeachFailed permits every step,
             // so the user can retry either button without a reset.
-            _stateMachine = new StateMachine<TeachStates, TeachEvents>(TeachStates.Switch1ReadyForTeach);
-            _stateMachine.Configure(TeachStates.Switch1ReadyForTeach)
-                         .Permit(TeachEvents.TeachAir, TeachStates.ReadyForTeachMedium)
-                         .Permit(TeachEvents.Error, TeachStates.TeachFailed);
-            _stateMachine.Configure(TeachStates.ReadyForTeachMedium)
-                         .Permit(TeachEvents.TeachSucceeded, TeachStates.TeachSucceeded)
-                         .Permit(TeachEvents.Error, TeachStates.TeachFailed)
-                         .Ignore(TeachEvents.TeachAir);
-            _stateMachine.Configure(TeachStates.TeachSucceeded)
-                         .Permit(TeachEvents.Reset, TeachStates.Switch1ReadyForTeach)
-                         .Ignore(TeachEvents.TeachSucceeded)
-                         .Ignore(TeachEvents.Error);
-            _stateMachine.Configure(TeachStates.TeachFailed)
-                         .Permit(TeachEvents.Reset, TeachStates.Switch1ReadyForTeach)
-                         .Permit(TeachEvents.TeachAir, TeachStates.ReadyForTeachMedium)
-                         .Permit(TeachEvents.TeachSucceeded, TeachStates.TeachSucceeded)
-                         .Ignore(TeachEvents.Error);
+            _stateMachine = new StateMachine<TeachStates, TeachEvents>(TeachStates.TeachAir);
+            _stateMachine.Configure(TeachStates.TeachAir)
+                         .Permit(TeachEvents.TaughtAir, TeachStates.TeachMedium)
+                         .Permit(TeachEvents.Failed, TeachStates.Failed);
+            _stateMachine.Configure(TeachStates.TeachMedium)
+                         .Permit(TeachEvents.Succeeded, TeachStates.Succeeded)
+                         .Permit(TeachEvents.Failed, TeachStates.Failed)
+                         .Ignore(TeachEvents.TaughtAir);
+            _stateMachine.Configure(TeachStates.Succeeded)
+                         .Permit(TeachEvents.Restarted, TeachStates.TeachAir)
+                         .Ignore(TeachEvents.Succeeded)
+                         .Ignore(TeachEvents.Failed);
+            _stateMachine.Configure(TeachStates.Failed)
+                         .Permit(TeachEvents.Restarted, TeachStates.TeachAir)
+                         .Permit(TeachEvents.TaughtAir, TeachStates.TeachMedium)
+                         .Permit(TeachEvents.Succeeded, TeachStates.Succeeded)
+                         .Ignore(TeachEvents.Failed);
         }
 
         private void InitWindowParameters() {
@@ -210,11 +210,11 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.TeachBox {
             // fails, the teach ends in TeachFailed and both buttons keep their current enabled
             // state.
             if (IsTeachPrepareRequired() && !SendTeachPrepareCommand()) {
-                _stateMachine.Fire(TeachEvents.Error);
+                _stateMachine.Fire(TeachEvents.Failed);
                 OnStateMachineChanged();
                 return;
             }
-            _stateMachine.Fire(TeachEvents.TeachSucceeded);
+            _stateMachine.Fire(TeachEvents.Succeeded);
             OnStateMachineChanged();
             TeachMediumButtonVm.IsEnabled = false;
             TeachAirButtonVm.IsEnabled = false;
@@ -257,12 +257,12 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.TeachBox {
             if (IsTeachPrepareRequired()) {
                 SuspendCyclicTask();
                 if (!SendTeachPrepareCommand()) {
-                    _stateMachine.Fire(TeachEvents.Error);
+                    _stateMachine.Fire(TeachEvents.Failed);
                     OnStateMachineChanged();
                     return;
                 }
             }
-            _stateMachine.Fire(TeachEvents.TeachAir);
+            _stateMachine.Fire(TeachEvents.TaughtAir);
             OnStateMachineChanged();
             TeachMediumButtonVm.IsEnabled = true;
             TeachAirButtonVm.IsEnabled = false;

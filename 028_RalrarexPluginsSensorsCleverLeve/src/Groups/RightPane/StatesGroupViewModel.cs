@@ -3,6 +3,9 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.CleverLevel.Docs.Monitoring.SubDocs.Switch.SubDocs;
 using Ralrarex.Plugins.Sensors.CleverLevel.Docs.Parametrization.SubDocs.Switch.SubDocs;
@@ -25,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane
         {
         }
 
-        public override string DisplayName => GroupTitles.States;
+        public override string DisplayName => Visuals.SensorPlugin.Groups.GroupTitles.States;
 
         /// <summary>
         /// Shown on the alternative pane rather than the main one.

@@ -3,6 +3,7 @@ using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Services.BackgroundTasks;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Visuals.Dialogs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -57,7 +58,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex
         {
             var resetCommand = DeviceModel.GetCommand<IFactoryResetCommand>();
 
-            DialogViewModel dialog = new("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?", DialogSize.Tiny, DefaultButtons.OkCancel);
+            DialogViewModel dialog = new("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?", DialogSize.Small, DefaultButtons.OkCancel);
             bool? result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
 
             // A dialog closed without a choice returns null. Null is treated the same as Cancel,

@@ -87,7 +87,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.IOLink
         private Task OpenTeachBox()
         {
             var vm = new CleverLevelTeachBoxViewModel(DeviceModel, SwitchType);
-            DialogViewModel dialog = new(vm.DisplayName, vm, DialogSize.Compact, DefaultButtons.Close);
+            DialogViewModel dialog = new(vm.DisplayName, vm, DialogSize.Small, DefaultButtons.Close);
             return _windowManager.ShowSelfClosingDialogAsync(this, dialog);
         }
 
@@ -159,13 +159,13 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.IOLink
             var ouputPolaritySection = AddSection(new DeviceGroupSectionViewModel("Output polarity"));
             SetVisibilityCondition(ouputPolaritySection);
             //Output polarity
-            var ouputPolarity = SwitchType == TypeDefinition.Switches.Switch1 ? CleverLevelDeviceModel.GetParameter<Switch1OutputPolarityParameter>() : CleverLevelDeviceModel.GetParameter<Switch2OutputPolarityParameter>();
+            var ouputPolarity = SwitchType == TypeDefinition.Switches.Switch1 ? (OutputPolarityParameterBase)CleverLevelDeviceModel.GetParameter<Switch1OutputPolarityParameter>() : CleverLevelDeviceModel.GetParameter<Switch2OutputPolarityParameter>();
             ouputPolaritySection.AddComponent(new DeviceGroupRadioBoxViewModel(ouputPolarity));
 
             //Output settings - Section
             var outputSettingsSection = AddSection(new DeviceGroupSectionViewModel("Output settings"));
             //Output settings
-            var outputSettings = SwitchType == TypeDefinition.Switches.Switch1 ? CleverLevelDeviceModel.GetParameter<Switch1OutputSettingsParameter>() : CleverLevelDeviceModel.GetParameter<Switch2OutputSettingsParameter>();
+            var outputSettings = SwitchType == TypeDefinition.Switches.Switch1 ? (SwitchOutputSettingsParameterBase)CleverLevelDeviceModel.GetParameter<Switch1OutputSettingsParameter>() : CleverLevelDeviceModel.GetParameter<Switch2OutputSettingsParameter>();
             outputSettingsSection.AddComponent(new DeviceGroupComboBoxViewModel(outputSettings));
         }
 

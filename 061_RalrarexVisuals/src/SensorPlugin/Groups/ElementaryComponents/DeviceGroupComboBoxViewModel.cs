@@ -21,11 +21,19 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
         /// Initializes a new instance of the <see cref="DeviceGroupComboBoxViewModel"/> class.
         /// </summary>
         /// <param name="parameter">The <see cref="IParameterWithDeviceStates"/>.</param>
-        public DeviceGroupComboBoxViewModel(IParameterWithDeviceStates parameter) : base(parameter)
+        public DeviceGroupComboBoxViewModel(IParameterWithDeviceStates parameter)
+            : this(parameter, new ComboBoxParameterViewModel(parameter))
+        {
+        }
+
+        /// <summary>
+        /// A combo box of the parameter's states shown by the given combo box view model.
+        /// </summary>
+        protected DeviceGroupComboBoxViewModel(IParameterWithDeviceStates parameter, ComboBoxParameterViewModel comboBoxVm)
+            : base(parameter)
         {
             // Kept in a local of the concrete type so the initial display update can be called
             // before the stored property is used.
-            var comboBoxVm = new ComboBoxParameterViewModel(parameter);
             ComboBoxVm = comboBoxVm;
             // Subscribed before the first display update, so the selection change it may cause
             // already sets the short read-only period.

@@ -7,6 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.LBFS2
@@ -55,7 +56,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.LBFS2
             if (DeviceModel.HasParameter<ISwitch1OutputSettingsParameter>())
             {
                 var section = AddSection(new DeviceGroupEmptySectionViewModel());
-                section.AddComponent(new DeviceGroupTextAndTextBlockParameterStateViewModel(DeviceModel.GetParameter<ISwitch1OutputSettingsParameter>(), false, DisplayMode.ValueOnly));
+                section.AddComponent(new DeviceGroupTextAndTextBlockParameterStateViewModel(DeviceModel.GetParameter<ISwitch1OutputSettingsParameter>(), false, DisplayMode.ValueItems));
             }
 
             if (DeviceModel.HasParameter<ISwitch2OutputFunctionParameter>())

@@ -126,7 +126,7 @@ public class InputSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBase<Cle
     {
         // The teach assistant is always opened for Switch1.
         var teachBoxViewModel = new CleverLevelTeachBoxViewModel(DeviceModel, Switches.Switch1);
-        var dialogViewModel = new DialogViewModel(teachBoxViewModel.DisplayName, teachBoxViewModel, DialogSize.Larger, DefaultButtons.Close);
+        var dialogViewModel = new DialogViewModel(teachBoxViewModel.DisplayName, teachBoxViewModel, DialogSize.Large, DefaultButtons.Close);
 
         return _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
     }

@@ -63,15 +63,15 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.PL20
         /// Any SwitchType other than SwitchInput1 is mapped to the switch 2 parameters, here and in
         /// every selection below.
         /// </summary>
-        protected bool HasTriggerTypeParameter => SwitchType == TypeDefinition.Switches.SwitchInput1
+        protected bool HasTriggerTypeParameter => SwitchType == TypeDefinition.Switches.Switch1
             ? DeviceModel.HasParameter<Switch1TriggerTypeParameter>()
             : DeviceModel.HasParameter<Switch2TriggerTypeParameter>();
 
-        protected bool HasTriggerDistanceParameter => SwitchType == TypeDefinition.Switches.SwitchInput1
+        protected bool HasTriggerDistanceParameter => SwitchType == TypeDefinition.Switches.Switch1
             ? DeviceModel.HasParameter<Switch1AdaptiveTriggerDistance>()
             : DeviceModel.HasParameter<Switch2AdaptiveTriggerDistance>();
 
-        protected bool HasStartLevelParameter => SwitchType == TypeDefinition.Switches.SwitchInput1
+        protected bool HasStartLevelParameter => SwitchType == TypeDefinition.Switches.Switch1
             ? DeviceModel.HasParameter<Switch1AdaptiveTriggerStartLevel>()
             : DeviceModel.HasParameter<Switch2AdaptiveTriggerStartLevel>();
 
@@ -101,7 +101,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.PL20
         {
             var vm = new CleverLevelTeachBoxViewModel(DeviceModel, SwitchType);
             var dialogVm = new DialogViewModel(vm.DisplayName, vm,
-                DialogSize.MediumSmaller,
+                DialogSize.Medium,
                 DefaultButtons.Close);
 
             return _windowManager.ShowSelfClosingDialogAsync(this, dialogVm);
@@ -117,28 +117,28 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.PL20
                 return;
             }
 
-            _switchTriggerTypeParameter = SwitchType == TypeDefinition.Switches.SwitchInput1
+            _switchTriggerTypeParameter = SwitchType == TypeDefinition.Switches.Switch1
                 ? DeviceModel.GetParameter<Switch1TriggerTypeParameter>()
                 : DeviceModel.GetParameter<Switch2TriggerTypeParameter>();
         }
 
         private void InitSwitchOutputSettingsParameter()
         {
-            _switchOutputSettingsParameter = SwitchType == TypeDefinition.Switches.SwitchInput1
+            _switchOutputSettingsParameter = SwitchType == TypeDefinition.Switches.Switch1
                 ? DeviceModel.GetParameter<Switch1OutputSettingsParameter>()
                 : DeviceModel.GetParameter<Switch2OutputSettingsParameter>();
         }
 
         private void AddComponents()
         {
-            _outputSettingsParameter = SwitchType == TypeDefinition.Switches.SwitchInput1
+            _outputSettingsParameter = SwitchType == TypeDefinition.Switches.Switch1
                 ? CleverLevelDeviceModel.GetParameter<Switch1OutputSettingsParameter>()
                 : CleverLevelDeviceModel.GetParameter<Switch2OutputSettingsParameter>();
             // This subscription exists before _polarityVm is created further down, so a value
             // change in between reaches SetAlternateNaming while _polarityVm is still null.
             _outputSettingsParameter.SubscribeValueChanged(OutputSettingsParameter_ValueChanged);
 
-            _outputPolarityParameter = SwitchType == TypeDefinition.Switches.SwitchInput1
+            _outputPolarityParameter = SwitchType == TypeDefinition.Switches.Switch1
                 ? CleverLevelDeviceModel.GetParameter<Switch1OutputPolarityParameter>()
                 : CleverLevelDeviceModel.GetParameter<Switch2OutputPolarityParameter>();
 
@@ -148,8 +148,8 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.PL20
 
             var outputSettingVm =
                 new DeviceGroupComboBoxViewModel(
-                    (SwitchType == TypeDefinition.Switches.SwitchInput1
-                        ? CleverLevelDeviceModel.GetParameter<Switch1OutputSettingsParameter>()
+                    (SwitchType == TypeDefinition.Switches.Switch1
+                        ? (SwitchOutputSettingsParameterBase)CleverLevelDeviceModel.GetParameter<Switch1OutputSettingsParameter>()
                         : CleverLevelDeviceModel.GetParameter<Switch2OutputSettingsParameter>()) as
                     IParameterWithDeviceStates);
             outputSettingsSection.AddComponent(outputSettingVm);
@@ -262,7 +262,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex.PL20
                 AddSection(new DeviceGroupSectionViewModel("Adaptive trigger"));
             // One condition instance is shared by all advanced components, so they all show and
             // hide together with the AdvancedSetup value.
-            var advancedSetupVisibilityCondition = new BoolVisibilityCondition(adaptiveTriggerParams.AdvancedSetup);
+            var advancedSetupVisibilityCondition = new BoolVisibilityCondition(adaptiveTriggerParams.AdvancedSetup, true);
 
             _helpTipServiceAllocator.Assign(adaptiveTriggerSetupSection, HelpIds.AdaptiveTrigger);
 

@@ -68,6 +68,40 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             SystemAlarm = 12,
 
             /// <summary>
+            /// The states the CleverLevel models report (IO-Link and Flex).
+            /// </summary>
+            [Description("Switched by user")]
+            SwitchedByUser = 13,
+            [Description("Calibrating")]
+            Calibrating = 14,
+            [Description("Out of range")]
+            OutOfRange = 15,
+            [Description("Configure")]
+            Configure = 16,
+            [Description("Tolerance exceeded")]
+            ToleranceExceeded = 17,
+            [Description("Preconfiguration invalid")]
+            PreconfigurationInvalid = 18,
+            [Description("More than one point registered outside range")]
+            MoreThanOnePointRegisteredOutsideRange = 19,
+            [Description("Zero detection is not active")]
+            ZeroDetectionIsNotActive = 20,
+            [Description("Object reached")]
+            ObjectReached = 21,
+            [Description("Below window")]
+            BelowWindow = 22,
+            [Description("Above window")]
+            AboveWindow = 23,
+            [Description("Excessive")]
+            Excessive = 24,
+            [Description("Measuring range exceeded")]
+            MeasuringRangeExceeded = 25,
+            [Description("Too close")]
+            TooClose = 26,
+            [Description("Reflection missing")]
+            ReflectionMissing = 27,
+
+            /// <summary>
             /// The names plugins give the NE 107 states (PADxx).
             /// </summary>
             [Description("Device is OK")]

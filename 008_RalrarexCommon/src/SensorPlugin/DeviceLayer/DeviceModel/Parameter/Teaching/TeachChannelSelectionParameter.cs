@@ -50,6 +50,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("SP 1")] Sp1,
             [Description("SP 2")] Sp2,
             [Description("Two point")] TwoPoint,
+            // The CleverLevel's teach of the sensor itself and of both switches at once.
+            [Description("Sensor teach")] SensorTeach,
+            [Description("Dual teach")] DualTeach,
 
             // The names the plugins give the channels above.
             [Description("SSC 1")] SscChannel1 = Ssc1,

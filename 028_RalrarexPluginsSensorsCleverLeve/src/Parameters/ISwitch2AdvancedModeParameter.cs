@@ -1,6 +1,5 @@
-using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 
-namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
+namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 
 /// <summary>
 /// Device model key of switch 2's advanced mode.

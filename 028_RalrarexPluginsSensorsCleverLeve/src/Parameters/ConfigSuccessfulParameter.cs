@@ -1,0 +1,20 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
+
+
+/// <summary>
+/// Whether the device took its configuration. The tree names no variable of it: a model that attaches it with none binds none.
+/// </summary>
+public class ConfigSuccessfulParameter : LongParameterDecoratorBase
+{
+    public ConfigSuccessfulParameter(LongParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder() =>
+        new LongParameterBuilder<ConfigSuccessfulParameter>()
+            .WithTitle("Configuration successful");
+}

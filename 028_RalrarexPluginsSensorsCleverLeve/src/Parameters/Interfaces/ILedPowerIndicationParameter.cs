@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters.Interfaces;
+
+/// <summary>
+/// Device model key of <see cref="LedPowerIndicationParameter"/>.
+/// </summary>
+public interface ILedPowerIndicationParameter : ILongParameter
+{
+}
