@@ -18,6 +18,7 @@ using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.CleverLevel;
 using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
@@ -29,7 +30,7 @@ using Xunit;
 namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
-    /// The Flex sensor plugins (PTxx, PP20x, DFON) in the start's container: a sensor with the identity a
+    /// The Flex sensor plugins (PTxx, PP20x, DFON, CleverLevel) in the start's container: a sensor with the identity a
     /// plugin's type provider names gets that plugin's device model. A model whose parameters are
     /// long or state parameters cannot be built here (their device states hold WPF colours): for
     /// those the type provider's choice is tested and the rest is followed through the code.
@@ -123,6 +124,14 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
+            var cleverLevel = new CleverLevelDeviceModelTypeProvider();
+            var cleverLevelFlex = await FlexSensor(3008);
+
+            Assert.Equal(typeof(CleverLevelFlexDeviceModel0x0BC0), cleverLevel.GetDeviceModelType(cleverLevelFlex));
+            Assert.Equal(typeof(CleverLevelIolDeviceModel1011), cleverLevel.GetDeviceModelType(IoLinkSensor(350, 1011)));
+            Assert.Null(cleverLevel.GetDeviceModelType(ptxxIoLink));
+            Assert.Null(cleverLevel.GetDeviceModelType(IoLinkSensor(351, 1011)));
+            Assert.Null(cleverLevel.GetDeviceModelType(dfonFlex));
         }
     }
 }
