@@ -245,6 +245,8 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Flex.DeviceDescription.FlexDescriptionManager>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Common.Flex.Protocol.FlexProtocolFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<FlexFactorySelector>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling.FlexParameterValueChangeHandlerFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling.FlexFactoryResetStrategyFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterAssemblyTypes(typeof(FlexSensorFactoryBase).Assembly)
             .Where(t => typeof(FlexSensorFactoryBase).IsAssignableFrom(t) && !t.IsAbstract)
             .As<IFlexSensorFactory>().SingleInstance();

@@ -14,10 +14,15 @@ using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Devices.ModBus;
 using Ralrarex.Common.Flex.Protocol;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Plugins.Sensors.CleverLevel;
 using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.PP20x;
@@ -90,6 +95,39 @@ namespace Ralrarex.Tests.FlexSensors
             var manager = new FlexDeviceManager(new NotificationService(new EventAggregator()));
             Assert.True(await manager.ConnectDevice(master, new[] { new FlexDescription(new FddParser().ParseText(fdd)) }, silent: true));
             return master.Sensor;
+        }
+
+        /// <summary>
+        /// A model that asks for the Flex factories as the plugins' Flex models do (theirs hold WPF
+        /// values), and collects its edits through the Flex value change handler.
+        /// </summary>
+        public class FlexModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory,
+            IBuilderContainer builderContainer, IFlexParameterValueChangeHandlerFactory handlerFactory,
+            IFlexFactoryResetStrategyFactory resetStrategyFactory)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            public IFlexFactoryResetStrategyFactory ResetStrategyFactory { get; } = resetStrategyFactory;
+
+            protected override IParameterValueChangeHandler CreateParameterValueChangeHandler(ISensor sensor, IVariableSyncEngine syncEngine) =>
+                handlerFactory.Create(sensor as IFlexSensor, syncEngine, new BatchWriteProcessHooks());
+        }
+
+        public class FlexModelProvider : IDeviceModelTypeProvider
+        {
+            public System.Type GetDeviceModelType(ISensor sensor) => sensor is IFlexSensor ? typeof(FlexModel) : null;
+        }
+
+        [Fact]
+        public async Task A_flex_model_gets_the_flex_factories_from_the_start_containers_model_manager()
+        {
+            using var container = StartTests.BuildContainer(null, new TypeProviderOf<FlexModelProvider>());
+            // A device id no plugin's type provider takes.
+            var sensor = await FlexSensor(1234);
+
+            var model = Assert.IsType<FlexModel>(container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
+
+            Assert.IsAssignableFrom<IDeferredParameterValueChangeHandler>(model.ParameterValueChangeHandler);
+            Assert.NotNull(model.ResetStrategyFactory);
         }
 
         [Fact]

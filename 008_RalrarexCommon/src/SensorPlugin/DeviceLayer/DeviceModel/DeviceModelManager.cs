@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Autofac;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -20,6 +21,7 @@ public class DeviceModelManager : IDeviceModelManager
     private readonly IVariableSyncManager _variableSyncManager;
     private readonly IDeviceCommandFactory _deviceCommandFactory;
     private readonly IBuilderContainerFactory _builderContainerFactory;
+    private readonly IComponentContext _componentContext;
     private readonly Dictionary<ISensor, IDeviceModel> _deviceModels = new();
     private readonly object _lock = new();
 
@@ -28,8 +30,10 @@ public class DeviceModelManager : IDeviceModelManager
     #region constructors
 
     public DeviceModelManager(IEnumerable<IDeviceModelTypeProvider> typeProviders, IVariableSyncManager variableSyncManager,
-        IDeviceCommandFactory deviceCommandFactory, IBuilderContainerFactory builderContainerFactory)
+        IDeviceCommandFactory deviceCommandFactory, IBuilderContainerFactory builderContainerFactory,
+        IComponentContext componentContext = null)
     {
+        _componentContext = componentContext;
         _typeProviders = typeProviders;
         _variableSyncManager = variableSyncManager;
         _deviceCommandFactory = deviceCommandFactory;
@@ -55,8 +59,7 @@ public class DeviceModelManager : IDeviceModelManager
                 return deviceModel;
             }
 
-            var deviceModels = GetDeviceModelTypes(sensor).Select(type => (IDeviceModel) Activator.CreateInstance(type, sensor,
-                _variableSyncManager, _deviceCommandFactory, _builderContainerFactory.Create())).ToList();
+            var deviceModels = GetDeviceModelTypes(sensor).Select(type => CreateDeviceModel(type, sensor)).ToList();
             if (deviceModels.Count > 1)
             {
                 throw new MoreThanOneDeviceModelException(deviceModels, (sensor as IIoLinkSensor)?.DeviceId ?? 0);
@@ -73,6 +76,28 @@ public class DeviceModelManager : IDeviceModelManager
             sensor.SensorDisposingEvent += Sensor_SensorDisposingEvent;
             return deviceModel;
         }
+    }
+
+    /// <summary>
+    /// A model takes the sensor, the sync manager, the command factory and a builder container; a
+    /// model whose constructor asks for more after those (the Flex models' value change handler and
+    /// reset strategy factories) gets the rest from the container, where it is registered.
+    /// </summary>
+    private IDeviceModel CreateDeviceModel(Type type, ISensor sensor)
+    {
+        var arguments = new object[] { sensor, _variableSyncManager, _deviceCommandFactory, _builderContainerFactory.Create() };
+        var constructor = type.GetConstructors()
+            .Where(c => c.GetParameters().Length > arguments.Length
+                        && c.GetParameters().Zip(arguments).All(x => x.First.ParameterType.IsInstanceOfType(x.Second))
+                        && c.GetParameters().Skip(arguments.Length).All(p => _componentContext?.IsRegistered(p.ParameterType) == true))
+            .MaxBy(c => c.GetParameters().Length);
+        if (constructor == null)
+        {
+            return (IDeviceModel) Activator.CreateInstance(type, arguments);
+        }
+
+        var services = constructor.GetParameters().Skip(arguments.Length).Select(p => _componentContext.Resolve(p.ParameterType));
+        return (IDeviceModel) constructor.Invoke(arguments.Concat(services).ToArray());
     }
 
     private List<Type> GetDeviceModelTypes(ISensor sensor) =>
