@@ -131,6 +131,18 @@ namespace Ralrarex.Tests.FlexSensors
         }
 
         [Fact]
+        public void The_cleverlevel_chart_takes_each_buffered_byte_as_a_percentage_of_the_full_byte()
+        {
+            using var container = StartTests.BuildContainer(null);
+            var model = new CleverLevelIolDeviceModel1011(null, container.Resolve<IVariableSyncManager>(),
+                container.Resolve<IDeviceCommandFactory>(), container.Resolve<IBuilderContainerFactory>().Create());
+
+            var points = model.BytesToPointYValuesConversionFunc(new byte[] { 0, 128, 255 });
+
+            Assert.Equal(new[] { 0, 50.2, 100 }, points.Select(y => System.Math.Round(y, 1)));
+        }
+
+        [Fact]
         public void An_io_link_pp20x_sensor_gets_the_plugins_model_from_the_start_containers_model_manager()
         {
             using var container = StartTests.BuildContainer(null, new TypeProviderOf<PP20xDeviceModelTypeProvider>());
