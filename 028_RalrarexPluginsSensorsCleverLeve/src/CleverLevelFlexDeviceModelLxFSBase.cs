@@ -4,14 +4,15 @@ using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Facto
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input;
 using Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 
 namespace Ralrarex.Plugins.Sensors.CleverLevel;
 
 /// <summary>
 /// Base of the LxFS models (Flex-3001 and Flex-3003): the measuring range, the analog output's
-/// zoom and PWM period with the output mode calculated from them, and the actual measured value,
-/// which the LxFS groups show.
+/// zoom and PWM period with the output mode calculated from them, the sensor damping and the actual
+/// measured value, which the LxFS groups show.
 /// </summary>
 public abstract class CleverLevelFlexDeviceModelLxFSBase : CleverLevelFlexDeviceModelBase
 {
@@ -43,6 +44,10 @@ public abstract class CleverLevelFlexDeviceModelLxFSBase : CleverLevelFlexDevice
         AttachParameter<AnalogZoomToParameter>();
         AttachParameter<PwmTimePeriodParameter>();
         AttachParameter<ActualMeasureValueParameter>();
+        // The input settings group shows the sensor damping beside the range.
+        AttachParameter<InputDampingParameter>();
+        // The output settings group shows the output polarity (a model maps its raw values).
+        AttachParameter<OutputPolarityParameter>();
         AttachParameter<VirtualRangeHysteresisVisibilityParameter>();
         AttachParameter<RangeMinScaledParameter>();
         AttachParameter<RangeMaxScaledParameter>();
