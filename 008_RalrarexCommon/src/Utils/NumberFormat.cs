@@ -100,6 +100,189 @@ namespace Ralrarex.Common.Utils
         General,
 
         SignificantDigits,
+
+        /// <summary>
+        /// At most one decimal place, as the CleverLevel shows its hysteresis and damping.
+        /// </summary>
+        [Description("0.#")] UpToOneDecimalPlace,
+        /// <summary>
+        /// No format given: it stands for the <see cref="Default"/> format.
+        /// </summary>
+        NA = Default,
+
+        /// <summary>
+        /// The older name of <see cref="HexaDecimal"/>.
+        /// </summary>
+        Hex = HexaDecimal,
+
+        /// <summary>
+        /// The name the linearisation table gives <see cref="HexaDecimal"/>.
+        /// </summary>
+        Hexlike = HexaDecimal,
+
+        /// <summary>
+        /// The formats the PADxx plugin names for its measurement value (scaled by 0.1, so one
+        /// decimal) and its accumulated value (no format the code shows: the default one).
+        /// </summary>
+        MI5346_21 = OneDecimal,
+
+        MI0958_21 = Default,
+
+        /// <summary>
+        /// Decimals with their trailing zeros kept, as the PADxx switch values show them: one.
+        /// </summary>
+        WithDecimalsAndTrailingZeros = OneDecimal,
+
+        /// <summary>
+        /// Plain numbers, neither scientific nor with an SI prefix; it stands for the
+        /// <see cref="Default"/> format, which a chart replaces by its scale type's default.
+        /// </summary>
+        NonScientificNotationWithoutPostfix = Default,
+
+        /// <summary>
+        /// The names the measurement groups and gauges give <see cref="Integer"/> and
+        /// <see cref="FixedDecimal"/>.
+        /// </summary>
+        [Description("0")] IntegralNumber = Integer,
+
+        [Description("0.0#")] FixedDecimals = FixedDecimal,
+
+        [Description("0.00")] F2 = TwoDecimal,
+
+        // The names the sensor plugins give the formats above.
+        Original = Default,
+
+        IEEE754Float = Default,
+
+        Float32 = Default,
+
+        [Description("0")] Int32 = Integer,
+
+        [Description("0")] Int = Integer,
+
+        [Description("0")] Integer0 = Integer,
+
+        [Description("0")] Zero = Integer,
+
+        [Description("0.0")] Fixed1 = OneDecimal,
+
+        [Description("0.0")] One = OneDecimal,
+
+        [Description("0.0")] OneDigit = OneDecimal,
+
+        [Description("0.0")] Precision1 = OneDecimal,
+
+        [Description("0.0")] _1 = OneDecimal,
+
+        [Description("0.000")] Decimals3 = ThreeDecimal,
+
+        [Description("0.000")] _3 = ThreeDecimal,
+
+        [Description("0.00000")] N5 = FiveDecimal,
+
+        HexWith0x = HexaDecimal,
+
+        [Description("0.0")] N1 = OneDecimal,
+
+        [Description("0.000")] F3 = ThreeDecimal,
+
+        [Description("0.0000")] F4 = FourDecimal,
+
+        [Description("0.0000")] N4 = FourDecimal,
+
+        /// <summary>
+        /// The names plugin 056 gives existing formats: two and three decimals, optional decimals
+        /// for distances in metres, integers, hexadecimal, and the general format for a value as
+        /// it is.
+        /// </summary>
+        [Description("0.00")] Float02 = TwoDecimal,
+
+        [Description("0.000")] ThreeDecimalPlaces = ThreeDecimal,
+
+        [Description("0.##")] Good = DynamicDecimal,
+
+        [Description("0.###")] DetailedNumber = DynamicThreeDecimal,
+
+        [Description("0.0#")] FixedPoint = FixedDecimal,
+
+        [Description("0")] Number = Integer,
+
+        [Description("0")] Percentage = Integer,
+
+        HEX = HexaDecimal,
+
+        Hex32 = HexaDecimal,
+
+        Float = General,
+
+        Value = General,
+
+        U4 = General,
+
+        /// <summary>
+        /// The names plugin 039 gives three and two decimals.
+        /// </summary>
+        [Description("0.000")] N3 = ThreeDecimal,
+        // The names the Flex sensor plugins give whole and decimal numbers.
+        [Description("0")] Unsigned16 = Integer,
+
+        [Description("0.000")] Format1_000 = ThreeDecimal,
+
+        [Description("0.00")] Fixed2 = TwoDecimal,
+
+        [Description("0")] Signed32 = Integer,
+
+        [Description("0.00")] Double2 = TwoDecimal,
+
+        [Description("0.00000")] Double5 = FiveDecimal,
+        [Description("0.0")] f1 = OneDecimal,
+        [Description("0.0")] Float1 = OneDecimal,
+
+        [Description("0.0")] Float_1 = OneDecimal,
+
+        /// <summary>
+        /// The names the GIMxxx plugin gives the three-decimal and the general format.
+        /// </summary>
+        [Description("0.000")] Decimal3 = ThreeDecimal,
+
+        Width15 = General,
+
+        /// <summary>
+        /// The names the EAMxxx plugin gives one, two and six decimals.
+        /// </summary>
+        [Description("0.0")] Deci = OneDecimal,
+
+        [Description("0.0")] DotSeparator___0__e = OneDecimal,
+
+        [Description("0.00")] TwoDecimalPlaces = TwoDecimal,
+
+        [Description("0.00")] CustomFormat_0_00 = TwoDecimal,
+
+        [Description("0.000000")] DotSeparator___0_eeeeee = SixDecimal,
+
+        [Description("0.0")] Point0 = OneDecimal,
+        [Description("0.00")] Point00 = TwoDecimal,
+        [Description("0.000")] Point000 = ThreeDecimal,
+        [Description("0.0000")] Float4 = FourDecimal,
+        [Description("0.00000")] Float5 = FiveDecimal,
+        [Description("0.00000")] F5 = FiveDecimal,
+        [Description("0.#E0")] Exponential1 = Scientific,
+        [Description("0.#E0")] Exponential2 = Scientific,
+        FLOAT_VALUE = General,
+        GG = General,
+
+        NF20 = General,
+
+        // The names the Flex sensor plugins give whole and decimal numbers.
+        [Description("0")] Unsigned32 = Integer,
+
+        [Description("0")] Signed16 = Integer,
+
+        [Description("0.00000")] Unit5Format = FiveDecimal,
+
+        [Description("0.0#")] Double = FixedDecimal,
+
+        [Description("0.000000")] Double6 = SixDecimal
     }
 
     public static class NumberFormatConstants
