@@ -75,7 +75,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
         private static bool IsPdi(ISignal signal)
         {
             return signal is ProcessDataSignal && signal.Name == "PDI"
-                   || signal.MetaData.FirstOfType<DataItemMetaData>()?.Value?.GetCategory() == Category.Pdi;
+                   || signal.MetaData.FirstOfType<DataItemMetaData>()?.Value?.GetCategory() == Category.PdIn;
         }
 
         private static Type GetValueType(ISignal signal)
