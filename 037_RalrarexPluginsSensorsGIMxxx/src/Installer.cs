@@ -1,5 +1,6 @@
 using Autofac;
 using Ralrarex.Common.App;
+using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.Sensor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.CanOpen.Inclinometer;
@@ -22,6 +23,7 @@ namespace Ralrarex.Plugins.Sensors.GIMxxx
           
             RegisterDeviceModelTypeProvider<GiMxxxDeviceModelTypeProvider>(builder);
             RegisterPluginTexts<GIMxxxPluginTexts>(builder);
+            builder.RegisterType<GIMxxxDeviceDiscriminator>().As<ICanOpenDeviceDiscriminator>().SingleInstance();
 
            // The error register group is tied to docs of type
            // DeviceDocBaseViewModel<GIMxxxDeviceModelBase>.

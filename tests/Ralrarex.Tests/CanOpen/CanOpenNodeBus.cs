@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
 using LorsavoDevice;
+using Ralrarex.Common.App;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Tests.Devices;
@@ -32,9 +33,14 @@ namespace Ralrarex.Tests.CanOpen
 
         public ICanOpenDeviceManager Manager => Container.Resolve<ICanOpenDeviceManager>();
 
-        public static async Task<CanOpenNodeBus> Start(params CanOpenNode[] nodes)
+        public static Task<CanOpenNodeBus> Start(params CanOpenNode[] nodes) => Start(Array.Empty<PluginInstaller>(), nodes);
+
+        /// <summary>
+        /// The start's container with more installers (a plugin's parts that load here).
+        /// </summary>
+        public static async Task<CanOpenNodeBus> Start(PluginInstaller[] installers, params CanOpenNode[] nodes)
         {
-            var container = StartTests.BuildContainer();
+            var container = StartTests.BuildContainer(null, installers);
             var channels = await IxxatChannels.Connect(container);
             var bus = new CanOpenNodeBus(container, channels[0]);
             foreach (var node in nodes)

@@ -6,10 +6,5 @@ namespace Ralrarex.Common.Devices.CanOpen;
 public enum CanOpenDeviceTag
 {
     OneDim = 0,
-    TwoDim = 1,
-    /// <summary>
-    /// The names the type providers give them.
-    /// </summary>
-    Phase1 = OneDim,
-    Phase2 = TwoDim
+    TwoDim = 1
 }
