@@ -14,7 +14,12 @@ using Ralrarex.Common.Devices.CanOpen.Sdo;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Signals;
+using Ralrarex.Common.App;
+using Ralrarex.Common.Notifications;
+using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.Services.Names;
 using Ralrarex.Tests.Common;
+using Ralrarex.Visuals.UserControls.CanOpen;
 using Xunit;
 
 namespace Ralrarex.Tests.CanOpen
@@ -39,18 +44,22 @@ namespace Ralrarex.Tests.CanOpen
                 (found.NodeId, found.DeviceInfo.VendorId, found.DeviceInfo.ProductCode, found.DeviceInfo.SerialNumber, found.DeviceInfo.DeviceName));
 
             var device = (CanOpenDeviceType)await bus.Manager.ConnectDevice(found.NodeId, found.Channel);
-            var identity = (CanOpenDeviceIdentity)device.Identity;
-            Assert.Equal(("Test encoder", 0x20196u, 0x10001u, "1.2.3", "Test encoder"),
-                (identity.Name, identity.DeviceType, identity.RevisionNumber, identity.SoftwareVersion, device.Eds.DeviceInfo.ProductName));
+            var info = new DeviceInfoViewModel(bus.Container.Resolve<INameService>(), 0);
+            info.UpdateCurrentItem(new Selected(device));
+            Assert.Equal((NodeId, "0x20196", "0x1A2", "0x77", "0x10001", "1.2.3", "Test encoder"),
+                (info.NodeId, info.DeviceType, info.VendorId, info.ProductCode, info.RevisionNumber, info.SoftwareVersion, info.DeviceNameVm.DefaultText));
+            Assert.Equal("Test encoder", device.Eds.DeviceInfo.ProductName);
             Assert.Contains(device, bus.Channel.SubDevices);
-            await CanOpenNodeBus.Eventually(() => device.NmtService.NmtState == NmtState.PreOperational);
+            var nmt = new DeviceNmtViewModel(1);
+            nmt.UpdateCurrentItem(new Selected(device));
+            await CanOpenNodeBus.Eventually(() => nmt.NmtState == NmtState.PreOperational);
 
-            device.NmtService.StartNode();
-            await CanOpenNodeBus.Eventually(() => node.State == 5);
-            device.NmtService.StopNode();
-            await CanOpenNodeBus.Eventually(() => node.State == 4);
-            device.NmtService.EnterPreOperational();
-            await CanOpenNodeBus.Eventually(() => node.State == 127);
+            nmt.StartNode();
+            await CanOpenNodeBus.Eventually(() => node.State == 5 && nmt.NmtState == NmtState.Operational);
+            nmt.StopNode();
+            await CanOpenNodeBus.Eventually(() => node.State == 4 && nmt.NmtState == NmtState.Stopped);
+            nmt.EnterPreOperational();
+            await CanOpenNodeBus.Eventually(() => node.State == 127 && nmt.NmtState == NmtState.PreOperational);
 
             Assert.True(bus.Manager.GetOnlineObservationActive(device));
             node.HeartBeatLost = true;
@@ -137,8 +146,14 @@ namespace Ralrarex.Tests.CanOpen
             Assert.Equal(-5, (await speedValue.WaitAsync(TimeSpan.FromSeconds(10))).Value);
             Assert.Equal(1234u, (await positionValue.WaitAsync(TimeSpan.FromSeconds(10))).Value);
 
+            // Stored through the store and restore group's first button (all parameters); its
+            // restore asks in a dialog (WPF), so the block restores here. The container's core
+            // services hold the WPF resource manager: the group takes those the store button uses.
             await device.SdoService.WriteIndexAsync(0x6000, 0, new byte[] { 7, 0 });
-            await device.StorageHandler.AllParameters.Store();
+            var services = new CoreServices(null, null, null, null, null, bus.Container.Resolve<INotificationService>(), null);
+            var storeAndRestore = new DeviceStoreAndRestoreViewModel(services, 4, null);
+            storeAndRestore.UpdateCurrentItem(new Selected(device));
+            await ((StoreOnCommandViewModel)storeAndRestore.StoreButtons[0]).Execute();
             await device.SdoService.WriteIndexAsync(0x6000, 0, new byte[] { 9, 0 });
             device.NmtService.ResetNode();
             await CanOpenNodeBus.Eventually(() => node[0x6000, 0][0] == 7);
@@ -146,6 +161,11 @@ namespace Ralrarex.Tests.CanOpen
             await device.StorageHandler.AllParameters.Restore();
             device.NmtService.ResetNode();
             await CanOpenNodeBus.Eventually(() => node[0x6000, 0][0] == 0);
+        }
+
+        private sealed class Selected(object itemModel) : IItemModelContainer
+        {
+            public object ItemModel { get; } = itemModel;
         }
     }
 }
