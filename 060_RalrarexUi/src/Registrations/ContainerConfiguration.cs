@@ -206,10 +206,12 @@ public static class ContainerConfiguration
         builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();
 
         // The CANopen device layer: the device manager (one of the CAN device managers a channel
-        // asks for its devices), discovery and the services of a node, and the description (EDS)
-        // import, which reads the files of the Eds folder beside the program.
+        // asks for its devices), the history of the nodes it connected, discovery and the services
+        // of a node, and the description (EDS) import, which reads the files of the Eds folder
+        // beside the program.
         builder.RegisterType<CanOpenDeviceManager>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<CanOpenDeviceDiscovery>().As<ICanOpenDeviceDiscovery>().SingleInstance();
+        builder.RegisterType<Common.Devices.CanOpen.NodeHistory.NodeHistoryService>().As<Common.Devices.CanOpen.NodeHistory.INodeHistoryService>().SingleInstance();
         builder.RegisterType<CanOpenServiceFactory>().As<ICanOpenServiceFactory>().SingleInstance();
         builder.RegisterType<CanOpenNmtManager>().As<ICanOpenNmtManager>().SingleInstance();
         builder.RegisterType<SdoOperationFactory>().As<ISdoOperationFactory>().SingleInstance();

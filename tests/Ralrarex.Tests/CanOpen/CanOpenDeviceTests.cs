@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices.Can;
 using Autofac;
 using Ralrarex.Common.Devices.CanOpen;
+using Ralrarex.Common.Devices.CanOpen.NodeHistory;
 using CanOpenDeviceType = Ralrarex.Common.Devices.CanOpen.CanOpenDevice;
 using Ralrarex.Common.Devices.CanOpen.Pdo;
 using Ralrarex.Common.Devices.CanOpen.Sdo;
@@ -34,7 +35,7 @@ namespace Ralrarex.Tests.CanOpen
         private const byte NodeId = 5;
 
         [Fact]
-        public async Task A_node_found_by_SDO_connects_with_its_identity_follows_NMT_and_is_offline_while_its_heartbeat_is_lost()
+        public async Task A_node_found_by_SDO_connects_into_the_node_history_with_its_identity_follows_NMT_and_is_offline_while_its_heartbeat_is_lost()
         {
             var node = CanOpenNodeBus.Node("TestNode.eds", NodeId);
             await using var bus = await CanOpenNodeBus.Start(node);
@@ -43,7 +44,9 @@ namespace Ralrarex.Tests.CanOpen
             Assert.Equal((NodeId, 0x1A2L, 0x77L, 0xC0FFEEL, "Test encoder"),
                 (found.NodeId, found.DeviceInfo.VendorId, found.DeviceInfo.ProductCode, found.DeviceInfo.SerialNumber, found.DeviceInfo.DeviceName));
 
+            var history = bus.Container.Resolve<INodeHistoryService>();
             var device = (CanOpenDeviceType)await bus.Manager.ConnectDevice(found.NodeId, found.Channel);
+            Assert.Contains(history.HistoryItems, i => (i.NodeId, i.DeviceName, i.BaudRate) == (NodeId, "Test encoder", device.Configuration.BaudRate));
             var info = new DeviceInfoViewModel(bus.Container.Resolve<INameService>(), 0);
             info.UpdateCurrentItem(new Selected(device));
             Assert.Equal((NodeId, "0x20196", "0x1A2", "0x77", "0x10001", "1.2.3", "Test encoder"),

@@ -21,6 +21,11 @@ public class PdoCommunicationSettings
     public bool EventTimerIsWritable { get; set; }
 
     /// <summary>
+    /// Synchronous transmission types (CiA 301: 0 to 240 and 252) wait for SYNC.
+    /// </summary>
+    public bool IsTriggeredBySync() => TransmissionType <= PdoTransmissionType.Synchronous240thSync || TransmissionType == PdoTransmissionType.SynchronousRTRonly;
+
+    /// <summary>
     /// A copy to edit, so the settings read from the device stay as they were.
     /// </summary>
     public PdoCommunicationSettings Clone()

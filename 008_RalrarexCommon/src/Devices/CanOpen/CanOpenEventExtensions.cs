@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using Ralrarex.Common.Devices.Can;
+using Ralrarex.Common.Devices.CanOpen.Pdo;
+using Ralrarex.Common.Devices.CanOpen.Safety;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.Devices.CanOpen;
+
+/// <summary>
+/// The texts a trace shows for a CANopen event: its service (CiA 301), what it carried and its
+/// frames.
+/// </summary>
+public static class CanOpenEventExtensions
+{
+    public static string GetFunction(this ICanOpenEvent canOpenEvent)
+    {
+        return canOpenEvent switch
+        {
+            EmcyMessage => "EMCY",
+            NmtEvent => "NMT",
+            TxPdoEvent pdo => pdo.TxPdo.GetDescription(),
+            SrdoIndication srdo => $"SRDO {srdo.SrdoNumber}",
+            SyncEvent => "SYNC",
+            HeartBeatEvent => "Heartbeat",
+            SdoEvent sdo => sdo.Direction == SdoDirection.Read ? "SDO upload" : "SDO download",
+            _ => canOpenEvent.GetType().Name
+        };
+    }
+
+    public static string GetDetails(this ICanOpenEvent canOpenEvent)
+    {
+        return canOpenEvent switch
+        {
+            EmcyMessage emcy => $"Error code 0x{emcy.ErrorCodeValue:X4}" +
+                                (emcy.ErrorCode is { } code ? $" ({code.GetDescription()})" : emcy.ErrorCodeClass is { } codeClass ? $" ({codeClass.GetDescription()})" : "") +
+                                $", error register 0x{emcy.ErrorRegister:X2}, manufacturer-specific {emcy.ManufacturerSpecificErrorCode.ToHexString()}",
+            NmtEvent nmt => nmt.NmtState.GetDescription(),
+            TxPdoEvent pdo => pdo.Data.ToHexString(),
+            SrdoIndication srdo => srdo.Type.GetDescription(),
+            HeartBeatEvent heartBeat => heartBeat.State.GetDescription(),
+            SdoEvent sdo => $"{sdo.Index:X4}h sub-index {sdo.SubIndex}" +
+                            (sdo.AbortCode is { } abortCode ? $": abort code 0x{(uint)abortCode:X8} ({abortCode.GetDescription()})" : ""),
+            _ => string.Empty
+        };
+    }
+
+    /// <summary>
+    /// One line a frame: identifier, length and data bytes.
+    /// </summary>
+    public static string GetCanFrames(this ICanOpenEvent canOpenEvent)
+    {
+        return string.Join(Environment.NewLine, canOpenEvent.CanFrames.Select(frame => $"{frame.Id:X3}h [{frame.Dlc}] {frame.Data.ToHexString()}"));
+    }
+}
