@@ -34,6 +34,7 @@ public class GIMxxxDeviceDiscriminator : ICanOpenDeviceDiscriminator
             }
         }
 
-        return new IdentificationResult($"{deviceInfo.VendorId}_{deviceInfo.ProductCode}", null, tag);
+        // The compatibility ID and version stay the device's own (vendor and product, 100Ah).
+        return new IdentificationResult(null, null, tag);
     }
 }
