@@ -394,6 +394,42 @@ namespace Ralrarex.Common.Utils
         GallonsPerMinute,
         [Description("US gal/min")]
         UsGallonsPerMinute,
+        /// <summary>
+        /// The pressure units the Flex pressure transmitter (PFMH) names that have no conversion
+        /// factor to bar in the plugin.
+        /// </summary>
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kgf/m²")]
+        kgf_m2,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("cmH₂O (70 °F)")]
+        cmH2O70,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("cmH₂O 70")]
+        cmH20_70,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("mlH₂O")]
+        mlH2O,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("pH₂O")]
+        pH2O,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("inmlc")]
+        inmlc,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("kg/cm")]
+        kg_cm,
+        [PhysicalQuantityAttributes.Pressure]
+        [Description("t/m²")]
+        t_m2,
+        /// <summary>
+        /// The units the Flex temperature transmitters name: thermocouple voltages in microvolts and
+        /// a temperature step in Fahrenheit degrees.
+        /// </summary>
+        [Description("µV")]
+        Microvolt,
+        [Description("°F")]
+        TemperatureStepDifferenceFahrenheit,
 
         /// <summary>
         /// The names the operation time group gives <see cref="Second"/>, <see cref="Minute"/> and

@@ -279,7 +279,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
             // The raw long shares its variable id with the visible float. Its title gets the
             // "RawParameter" prefix to tell the two apart, for example "RawParameterPoint 3
             // pressure".
-            var useParameter = new LongParameter(variableId, Ralrarex.Common.Devices.Variables.SwitchMode.Default) { Title = "RawParameter" + variableId };
+            var useParameter = new LongParameter(variableId, 0) { Title = "RawParameter" + variableId };
             var linearizationRawValueLongParameter = new LinearizationRawValueLongParameter(useParameter);
             this.LinearisationTableRawParameters.Add(linearizationRawValueLongParameter);
             // The raw parameter has to be added to the model as an item, not only to the raw list.
@@ -290,7 +290,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
             plongCalc.AddSourceParameter(GetParameter<PressureUnitParameter>());
             plongCalc.AddSourceParameter(GetParameter<CellTypeLimitsParameterCalculated>());
 
-            var result = new PScaleFloatParameter(plongCalc) { Title = variableId, NumberFormat = NumberFormat.Floating };
+            var result = new PScaleFloatParameter(plongCalc) { Title = variableId, NumberFormat = NumberFormat.General };
 
             return AddItem(result);
         }
@@ -301,7 +301,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
         {
             // The device integer is scaled by Factor for display. With 0.001 for the current
             // points, a raw value of 4000 shows as 4.000 mA.
-            var result = new LongParameter(variableId, Ralrarex.Common.Devices.Variables.SwitchMode.Default)
+            var result = new LongParameter(variableId, 0)
             {
                 NumberFormat = numberFormat,
                 Unit = unit,
@@ -338,7 +338,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
             for (int i = 1; i <= 30; i++)
             {
                 var linTable = AddLongParameter($"Point {i} {labelPrefix}",
-                NumberFormat.Floating,
+                NumberFormat.General,
                 Unit.MilliAmpere,
                 0.001f,
                 limiterProvidingParameter: limiterProvidingParameter);
@@ -361,7 +361,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH
                 // The MilliAmpere unit and the 0.001 factor passed here are ignored by
                 // AddPScaleParameter, so the pressure points do not use them.
                 var linTable = AddPScaleParameter($"Point {i} {labelPrefix}",
-                NumberFormat.Floating,
+                NumberFormat.General,
                 Unit.MilliAmpere,
                 0.001f,
                 limiterProvidingParameter: limiterProvidingParameter,

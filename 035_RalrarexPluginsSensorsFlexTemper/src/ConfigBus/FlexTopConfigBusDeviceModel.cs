@@ -177,7 +177,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
         internal FloatParameter AddFloatParameter(string variableId, NumberFormat numberFormat, Unit unit, double factor = 1.0, string title = null)
         {
             return AddItem(
-                new FloatParameter(variableId)
+                new FloatParameter(variableId, 0)
                 {
                     NumberFormat = numberFormat,
                     Unit = unit,
@@ -193,7 +193,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
         internal LongParameter AddLongParameter(string variableId, NumberFormat numberFormat, Unit unit, double factor = 1.0, string title = null)
         {
             return AddItem(
-                new LongParameter(variableId)
+                new LongParameter(variableId, 0)
                 {
                     NumberFormat = numberFormat,
                     Unit = unit,
@@ -224,7 +224,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
             {
                 // Output points are stored in µA and shown in mA through the 1E-3 factor, e.g. a
                 // raw 12000 is shown as 12 mA.
-                var parameter = AddLongParameter($"Current Table Output {i}", NumberFormat.I5_6, Unit.Ampere, 1E-3f);
+                var parameter = AddLongParameter($"Current Table Output {i}", NumberFormat.Integer, Unit.Ampere, 1E-3f);
                 // The 4 to 20 limit is the loop current range and applies to the value after the
                 // factor is applied.
                 parameter.Limiter = new NumericLimiter(4, 20);
@@ -251,7 +251,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
             {
                 // Output points are stored in µA and shown in mA through the 1E-3 factor, e.g. a
                 // raw 12000 is shown as 12 mA.
-                var parameter = AddLongParameter($"Resistance Table Output {i}", NumberFormat.I5_6, Unit.Ampere, 1E-3f);
+                var parameter = AddLongParameter($"Resistance Table Output {i}", NumberFormat.Integer, Unit.Ampere, 1E-3f);
                 // The 4 to 20 limit is the loop current range and applies to the value after the
                 // factor is applied.
                 parameter.Limiter = new NumericLimiter(4, 20);

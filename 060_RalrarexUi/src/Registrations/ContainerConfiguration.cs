@@ -107,6 +107,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
+            new Plugins.Sensors.Flex.Pressure.Installer(),
         };
     }
 

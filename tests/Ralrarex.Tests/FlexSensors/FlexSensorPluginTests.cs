@@ -19,6 +19,9 @@ using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.DFON;
+using Ralrarex.Plugins.Sensors.Flex.Pressure;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
 using Ralrarex.Tests.Common;
@@ -123,6 +126,22 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
+        }
+
+        /// <summary>
+        /// The Flex pressure plugin (034) picks PBMX and PBSN by the ModBus sensor's device id (its
+        /// PFMH and CPX sensors come on FlexCom and CPX, which do not run here), none for another id
+        /// or kind.
+        /// </summary>
+        [Fact]
+        public async Task The_flex_pressure_type_provider_picks_its_model_by_the_modbus_sensors_device_id()
+        {
+            var pressure = new FlexDeviceModelTypeProvider();
+
+            Assert.Equal(typeof(PbmxDeviceModel), pressure.GetDeviceModelType(await FlexSensor(55659)));
+            Assert.Equal(typeof(PbsnDeviceModel), pressure.GetDeviceModelType(await FlexSensor(63229)));
+            Assert.Null(pressure.GetDeviceModelType(await FlexSensor(3875)));
+            Assert.Null(pressure.GetDeviceModelType(IoLinkSensor(350, 1019)));
         }
     }
 }

@@ -24,6 +24,6 @@ public class SP1LowPressureParameter : LongParameterDecoratorBase
 		.WithUnitProvidingParameter<PressureUnitParameter>()
 		.WithFactorProvidingParameter<NumberOfDecimalsParameter>()
 		.WithLimiterProvidingParameter<CalculatedPressureRangeLimitParameter>()
-		.WithNumberFormat(Common.Utils.NumberFormat.Pressure);
+		.WithNumberFormat(Common.Utils.NumberFormat.DynamicDecimal);
 	}
 }

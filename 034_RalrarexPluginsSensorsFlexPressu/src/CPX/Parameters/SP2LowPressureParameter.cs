@@ -23,6 +23,6 @@ public class SP2LowPressureParameter : LongParameterDecoratorBase
 		.WithUnitProvidingParameter<PressureUnitParameter>()
 		.WithFactorProvidingParameter<NumberOfDecimalsParameter>()
 		.WithLimiterProvidingParameter<CalculatedPressureRangeLimitParameter>()
-		.WithNumberFormat(Common.Utils.NumberFormat.Pressure);
+		.WithNumberFormat(Common.Utils.NumberFormat.DynamicDecimal);
 	}
 }

@@ -22,6 +22,6 @@ public class UpperPressureRangeParameter : LongParameterDecoratorBase
 		.WithTitle("Upper pressure range")
 		.WithUnitProvidingParameter<PressureUnitParameter>()
 		.WithFactorProvidingParameter<NumberOfDecimalsParameter>()
-		.WithNumberFormat(Common.Utils.NumberFormat.Pressure);
+		.WithNumberFormat(Common.Utils.NumberFormat.DynamicDecimal);
 	}
 }

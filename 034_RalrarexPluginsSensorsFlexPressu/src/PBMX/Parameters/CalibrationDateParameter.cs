@@ -8,7 +8,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 /// <summary>
 /// Read-only date text built from the separate calibration day, month and year parameters.
 /// </summary>
-public class CalibrationDateParameter : Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float.CalculatedStringParameterDecoratorBase
+public class CalibrationDateParameter : Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String.CalculatedStringParameterDecoratorBase
 {
     public CalibrationDateParameter(CalculatedStringParameter parameter) : base(parameter)
     {

@@ -65,7 +65,7 @@ public class LowSignalRangeLimitCalculatedParameter: CalculatedLongParameterDeco
         return new CalculatedLongParameterBuilder<LowSignalRangeLimitCalculatedParameter>()
             .WithVariableId("Lower measuring range limitation")
             .WithTitle("Lower limitation")
-            .WithNumberFormat(NumberFormat.kPa)
+            .WithNumberFormat(NumberFormat.DynamicDecimal)
             .WithFactor(0.001);
     }
 }

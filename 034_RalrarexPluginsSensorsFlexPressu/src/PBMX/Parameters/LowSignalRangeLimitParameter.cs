@@ -19,7 +19,7 @@ public class LowSignalRangeLimitParameter: LongParameterDecoratorBase
         return new LongParameterBuilder<LowSignalRangeLimitParameter>()
             .WithVariableId("Lower measuring range limitation")
             .WithTitle("Lower limitation")
-            .WithNumberFormat(NumberFormat.kPa)
+            .WithNumberFormat(NumberFormat.DynamicDecimal)
             .WithFactor(0.001);
     }
 }

@@ -61,7 +61,7 @@ internal static class UnitConversionExtension
         if (p.Value == TemperatureUnit.dDC)
             return x => UnitConverter.ConvertUnit(x/0.01, Unit.C, Unit.C);//b=0.01 is scale factor
 
-        return x => UnitConverter.ConvertUnit(x, Unit.F, Unit.C)/0.01;//b=0.01 is scale factor
+        return x => UnitConverter.ConvertUnit(x, Unit.Fahrenheit, Unit.C)/0.01;//b=0.01 is scale factor
     }
 
     /// <summary>
@@ -74,6 +74,6 @@ internal static class UnitConversionExtension
         if(p.Value == TemperatureUnit.dDC)
             return x => UnitConverter.ConvertUnit(x*0.01, Unit.C, Unit.C);//b=0.01 is scale factor
 
-        return x => UnitConverter.ConvertUnit(x*0.01, Unit.C, Unit.F);//b=0.01 is scale factor
+        return x => UnitConverter.ConvertUnit(x*0.01, Unit.C, Unit.Fahrenheit);//b=0.01 is scale factor
     }
 }

@@ -58,7 +58,7 @@ public class NominalHighPressureAdjustableCalculatedParameter: CalculatedFloatPa
 
     private NumberFormat CalcNumberFormatFunc(System.Collections.Generic.ICollection<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.IDeviceParameter> arg)
     {
-        return NumberFormat.auto;
+        return NumberFormat.Auto;
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ public class NominalHighPressureCalculatedParameter: CalculatedFloatParameterDec
 
     private NumberFormat CalcNumberFormatFunc(System.Collections.Generic.ICollection<IDeviceParameter> arg)
     {
-        return NumberFormat.auto;
+        return NumberFormat.Auto;
     }
 
     private INumericLimiter CalcLimiterFunc(System.Collections.Generic.ICollection<IDeviceParameter> arg)

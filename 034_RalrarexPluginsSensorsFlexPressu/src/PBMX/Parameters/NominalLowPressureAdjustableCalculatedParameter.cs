@@ -40,7 +40,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
 
         private NumberFormat CalcNumberFormatFunc(ICollection<IDeviceParameter> arg)
         {
-            return NumberFormat.E5;
+            return NumberFormat.Scientific;
         }
 
         private Unit CalcUnitFunc(ICollection<IDeviceParameter> arg)

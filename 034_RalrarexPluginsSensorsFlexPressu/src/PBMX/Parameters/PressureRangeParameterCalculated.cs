@@ -53,10 +53,10 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
                     Unit = Unit.Psi;
                     break;
                 case "mbar":
-                    Unit = Unit.Mbar;
+                    Unit = Unit.Millibar;
                     break;
                 case "mH2O":
-                    Unit = Unit.MH2O;
+                    Unit = Unit.MeterOfWater;
                     break;
             }
 

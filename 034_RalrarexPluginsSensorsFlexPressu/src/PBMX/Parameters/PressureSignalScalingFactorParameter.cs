@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
             return new CalculatedFloatParameterBuilder<PressureSignalScalingFactorParameter>()
                 .WithVariableId("")
                 .WithTitle("PressureSignalScalingFactorParameter")
-                .WithNumberFormat(NumberFormat.Factor);
+                .WithNumberFormat(NumberFormat.DynamicDecimal);
         }
     }
 }

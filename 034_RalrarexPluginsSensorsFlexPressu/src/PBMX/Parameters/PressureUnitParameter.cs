@@ -33,19 +33,19 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
                         Unit = Unit.Bar;
                         break;
                     case States.Mbar:
-                        Unit = Unit.Mbar;
+                        Unit = Unit.Millibar;
                         break;
                     case States.Psi:
                         Unit = Unit.Psi;
                         break;
                     case States.KPa:
-                        Unit = Unit.kPa;
+                        Unit = Unit.Kilopascal;
                         break;
                     case States.KgPerCm2:
-                        Unit = Unit.kgpersqcm;
+                        Unit = Unit.DensityKgInCm2;
                         break;
                     case States.MH2O:
-                        Unit = Unit.MH2O;
+                        Unit = Unit.MeterOfWater;
                         break;
                 }
             }

@@ -40,7 +40,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters
 
     private Common.Utils.NumberFormat CalcNumberFormatFunc(ICollection<IDeviceParameter> arg)
     {
-      return Common.Utils.NumberFormat.G5;
+      return Common.Utils.NumberFormat.SignificantDigits;
     }
 
     private Common.Utils.Unit CalcUnitFunc(ICollection<IDeviceParameter> arg)

@@ -46,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.PressureRange
                     Dictionary<string, SensorTypeEntry> unitData = LoadPressureRangeDataFromResource(unit);
                     if (unitData != null)
                     {
-                        _pressureRangeData.AddRange(unitData);
+                        foreach (var entry in unitData) _pressureRangeData[entry.Key] = entry.Value;
                     }
                 }
                 catch (Exception ex)

@@ -40,7 +40,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<PbsnDeviceModel>
         // pressure unit.
         _pressureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
             new ChartTitle("Pressure over Time"),
-            new ChartAxisConfig("Pressure", Unit.a_pascal)));
+            new ChartAxisConfig("Pressure", Unit.Pascal)));
 
         _pressureChart.BindAxisYUnitToParameter(DeviceModel.GetParameter<PressureUnitParameter>());
         // The Y range follows the device's low and high pressure range parameters, so the chart is

@@ -64,6 +64,6 @@ public class CalculatedZeroOffsetPressureParameter : CalculatedFloatParameterDec
             .WithSourceParameter<ZeroOffsetPressureParameter>()
             .WithSourceParameter<PressureUnitParameter>()
             .WithSourceParameter<CalculatedHighPressureRangeParameter>()
-            .WithNumberFormat(NumberFormat._00_00000);
+            .WithNumberFormat(NumberFormat.FiveDecimal);
     }
 }

@@ -39,6 +39,6 @@ public class PressureSignalScalingFactorParameter : CalculatedFloatParameterDeco
             .WithTitle("PressureSignalScalingFactorParameter")
             .WithSourceParameter<PressureUnitParameter>()
             .WithSourceParameter<PressureCoefficientParameter>()
-            .WithNumberFormat(NumberFormat._00_00000);
+            .WithNumberFormat(NumberFormat.FiveDecimal);
     }
 }

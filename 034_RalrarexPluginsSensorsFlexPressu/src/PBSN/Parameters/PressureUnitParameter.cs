@@ -45,7 +45,7 @@ public class PressureUnitParameter : LongParameterDecoratorBase, IUnitProvidingP
                 }
             case States.Psi:
                 {
-                    Unit = Unit.PSI;
+                    Unit = Unit.Psi;
                     break;
                 }
             case States.Kpa:
@@ -55,7 +55,7 @@ public class PressureUnitParameter : LongParameterDecoratorBase, IUnitProvidingP
                 }
             case States.KgCm2:
                 {
-                    Unit = Unit.Kg_Cm2;
+                    Unit = Unit.DensityKgInCm2;
                     break;
                 }
         }

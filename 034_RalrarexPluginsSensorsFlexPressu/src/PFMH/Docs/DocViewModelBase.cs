@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Pages;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -89,7 +90,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Docs
             // pressure min and max bound on the next lines.
             _pressureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Pressure over Time"),
-                new ChartAxisConfig("Pressure", Unit.Pressure, double.MinValue, double.MaxValue)
+                new ChartAxisConfig("Pressure", Unit.Bar, double.MinValue, double.MaxValue)
             ));
 
             _pressureChart.BindAxisYUnitToParameter(DeviceModel.GetParameter<PressureUnitParameter>());
@@ -123,7 +124,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Docs
             // parameters.
             _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(
                 new ChartTitle("Temperature over Time"),
-                new ChartAxisConfig("Temperature", Unit.Temperature, -500, 500)));
+                new ChartAxisConfig("Temperature", Unit.Celsius, -500, 500)));
 
             var temperatureDataSource =
                 new NumericSignalOverTimeDataSource(

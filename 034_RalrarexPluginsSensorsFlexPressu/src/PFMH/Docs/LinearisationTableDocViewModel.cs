@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Pages;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.PluginInterfaces;

@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -21,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new CalculatedFloatParameterBuilder<AutoAdjustBetaCalculatedFloatParameter>()
                 .WithVariableId("AutoAdjustBeta")
                 .WithTitle("Sensor offset")
-                .WithNumberFormat(NumberFormat.Beta);
+                .WithNumberFormat(NumberFormat.DynamicDecimal);
         }
     }
 }

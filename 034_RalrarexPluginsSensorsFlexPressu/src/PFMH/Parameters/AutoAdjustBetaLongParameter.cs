@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -21,7 +22,7 @@ public class AutoAdjustBetaLongParameter : RawPScaleLongParameterDecoratorBase
         return new LongParameterBuilder<AutoAdjustBetaLongParameter>()
             .WithVariableId("AutoAdjustBeta")
             .WithTitle("Sensor offset")
-            .WithNumberFormat(NumberFormat.E2)
+            .WithNumberFormat(NumberFormat.Scientific)
             .WithMaxLimit(20000d)
             .WithMinLimit(0);
     }

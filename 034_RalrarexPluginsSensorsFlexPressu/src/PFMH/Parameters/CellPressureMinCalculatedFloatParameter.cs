@@ -51,7 +51,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
         /// </summary>
         private INumericLimiter CalcLimiterFunc(ICollection<IDeviceParameter> arg)
         {
-            LongParameterDecoratorBase cellTypeIndicatorLimiter = GetSourceParameter<CellTypeLimitsParameterCalculated>();
+            var cellTypeIndicatorLimiter = GetSourceParameter<CellTypeLimitsParameterCalculated>();
             var unitParameter = GetSourceParameter<PressureUnitParameter>();
             var min = (long)cellTypeIndicatorLimiter.Limiter.Min * 0.001 * UnitFactors.GetConversionFactor(unitParameter.Unit);
             var max = (long)cellTypeIndicatorLimiter.Limiter.Max * 0.001 * UnitFactors.GetConversionFactor(unitParameter.Unit);
@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
         /// </summary>
         private double CalcScaleFunc(ICollection<IDeviceParameter> arg)
         {
-            LongParameterDecoratorBase cellTypeIndicatorLimiter = GetSourceParameter<CellTypeLimitsParameterCalculated>();
+            var cellTypeIndicatorLimiter = GetSourceParameter<CellTypeLimitsParameterCalculated>();
             var unitParameter = GetSourceParameter<PressureUnitParameter>();
             var min = (long)cellTypeIndicatorLimiter.Limiter.Min * 0.001 * UnitFactors.GetConversionFactor(unitParameter.Unit);
             return min;

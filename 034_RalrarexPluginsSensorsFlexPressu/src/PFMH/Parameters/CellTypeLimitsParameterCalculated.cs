@@ -40,12 +40,12 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             var cellTypeFlagsParameter = GetSourceParameter<CellTypeParameter>();
             if (cellTypeFlagsParameter.ActualDeviceState == null)
             {
-                return Unit.NotSet;
+                return Unit.None;
             }
 
             if (cellTypeFlagsParameter.ActualDeviceState.Title.Contains("Bar"))
             {
-                return Unit.Pa;
+                return Unit.Pascal;
             }
 
             return Unit.Psi;

@@ -32,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<CurrentAtHundredPercentParameter>()
                 .WithVariableId("Current at 100% pressure")
                 .WithTitle("Output at 100% pressure")
-                .WithNumberFormat(NumberFormat.I4)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(1/1000d)
                 .WithUnit(Unit.mA)
                 .WithLimiterProvidingParameter<VersionParameter>();

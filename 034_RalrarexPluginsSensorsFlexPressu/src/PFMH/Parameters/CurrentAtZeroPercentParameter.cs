@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
                 .WithVariableId("Current at 0% pressure")
                 .WithTitle("Output at 0% pressure")
                 .WithFactor(1/1000d)
-                .WithNumberFormat(NumberFormat.I4)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithUnit(Unit.mA)
                 .WithLimiterProvidingParameter<VersionParameter>();
         }

@@ -23,9 +23,9 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<CurrentLowLimitParameter>()
                 .WithVariableId("Current limit low")
                 .WithTitle("Current limit low")
-                .WithNumberFormat(NumberFormat.Short)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.001)
-                .WithUnit(Unit.Electric_Current)
+                .WithUnit(Unit.Milliampere)
                 .WithMinLimit(3.500)
                 .WithMaxLimit(23.000);
         }

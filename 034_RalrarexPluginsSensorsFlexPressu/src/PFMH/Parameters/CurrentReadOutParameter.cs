@@ -20,10 +20,10 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             // because it is a read-out value from the device, not a user setting.
             return new FloatParameterBuilder<CurrentReadOutParameter>()
                 .WithVariableId("Current_ReadOut")
-                .WithUnit(Unit.Electric_Current)
+                .WithUnit(Unit.Milliampere)
                 .WithTitle("Current")
                 .WithFactor(0.001)
-                .WithNumberFormat(NumberFormat.Short);
+                .WithNumberFormat(NumberFormat.Integer);
         }
     }
 }

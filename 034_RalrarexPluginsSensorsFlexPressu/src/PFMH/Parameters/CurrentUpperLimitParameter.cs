@@ -23,9 +23,9 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<CurrentUpperLimitParameter>()
                 .WithVariableId("Current limit upper")
                 .WithTitle("Current limit upper")
-                .WithNumberFormat(NumberFormat.Short)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.001)
-                .WithUnit(Unit.Electric_Current)
+                .WithUnit(Unit.Milliampere)
                 .WithMinLimit(3.500)
                 .WithMaxLimit(23.000);
         }

@@ -9,7 +9,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
     /// Text view of LongTagParameter that hides trailing NUL padding and keeps one character in
     /// reserve.
     /// </summary>
-    public class LongTagCalculatedParameter : Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float.CalculatedStringParameterDecoratorBase
+    public class LongTagCalculatedParameter : Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String.CalculatedStringParameterDecoratorBase
     {
         /// <summary>
         /// Cached after the first lookup so later reads skip the source search.

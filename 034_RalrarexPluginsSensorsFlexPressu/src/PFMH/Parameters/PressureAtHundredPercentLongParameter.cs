@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -20,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             return new LongParameterBuilder<PressureAtHundredPercentLongParameter>()
                 .WithVariableId("Pressure at 100%")
                 .WithTitle("Pressure at 100% (URV)")
-                .WithNumberFormat(NumberFormat.Decimal5)
+                .WithNumberFormat(NumberFormat.FiveDecimal)
                 .WithMaxLimit(50000)
                 .WithMinLimit(0);
         }

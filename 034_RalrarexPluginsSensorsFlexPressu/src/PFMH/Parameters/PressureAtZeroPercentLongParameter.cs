@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
@@ -26,7 +27,7 @@ public class PressureAtZeroPercentLongParameter : RawPScaleLongParameterDecorato
         new LongParameterBuilder<PressureAtZeroPercentLongParameter>()
             .WithVariableId("Pressure at 0%")
             .WithTitle("Pressure at 0% (LRV)")
-            .WithNumberFormat(NumberFormat.Engineering)
+            .WithNumberFormat(NumberFormat.DynamicDecimalWithSiPrefixes)
             .WithMaxLimit(50000d)
             .WithMinLimit(0d);
 }

@@ -52,7 +52,7 @@ public class PressureReadOutCalculatedParameter : CalculatedFloatParameterDecora
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder() => new CalculatedFloatParameterBuilder<PressureReadOutCalculatedParameter>()
         .WithTitle("Measured pressure")
-        .WithNumberFormat(NumberFormat.Engineering)
+        .WithNumberFormat(NumberFormat.DynamicDecimalWithSiPrefixes)
         .WithMaxLimit(3.4028234663852886E+38d)
         .WithMinLimit(-3.4028234663852886E+38d);
 

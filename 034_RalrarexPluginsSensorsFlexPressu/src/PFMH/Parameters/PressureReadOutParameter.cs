@@ -20,5 +20,5 @@ public class PressureReadOutParameter : FloatParameterDecoratorBase
     public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<PressureReadOutParameter>()
         .WithVariableId("Pressure_ReadOut")
         .WithTitle("Measured pressure")
-        .WithNumberFormat(NumberFormat.Engineering);
+        .WithNumberFormat(NumberFormat.DynamicDecimalWithSiPrefixes);
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -17,6 +18,6 @@ public class PressureReadOutScaledCalculatedParameter(CalculatedFloatParameter p
         // builder.
         return new CalculatedFloatParameterBuilder<PressureReadOutScaledCalculatedParameter>()
             .WithTitle("Measured pressure scaled")
-            .WithNumberFormat(NumberFormat.Pressure);
+            .WithNumberFormat(NumberFormat.DynamicDecimal);
     }
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -15,6 +16,6 @@ public class PressureReadOutScaledUserCalculatedParameter(CalculatedFloatParamet
     {
         return new CalculatedFloatParameterBuilder<PressureReadOutScaledUserCalculatedParameter>()
             .WithTitle("Measured pressure user scaled")
-            .WithNumberFormat(NumberFormat.Pressure);
+            .WithNumberFormat(NumberFormat.DynamicDecimal);
     }
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.Base;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -21,5 +22,5 @@ public class PressureReadOutScaledUserParameter : RawPScaleFloatParameterDecorat
     public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<PressureReadOutScaledUserParameter>()
         .WithVariableId("Scaled_Pressure_User_ReadOut")
         .WithTitle("Measured pressure")
-        .WithNumberFormat(NumberFormat.Engineering);
+        .WithNumberFormat(NumberFormat.DynamicDecimalWithSiPrefixes);
 }

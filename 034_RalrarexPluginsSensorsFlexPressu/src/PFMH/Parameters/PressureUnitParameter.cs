@@ -44,51 +44,51 @@ public class PressureUnitParameter : LongParameterDecoratorBase, IUnitProvidingP
                 break;
 
             case States.Psi:
-                this.Unit = Unit.PSI;
+                this.Unit = Unit.Psi;
                 break;
 
             case States.Kpa:
-                this.Unit = Unit.kPa;
+                this.Unit = Unit.Kilopascal;
                 break;
 
             case States.Mpa:
-                this.Unit = Unit.MPa;
+                this.Unit = Unit.Megapascal;
                 break;
 
             case States.KgCm2:
-                this.Unit = Unit.kgPcm2;
+                this.Unit = Unit.DensityKgInCm2;
                 break;
 
             case States.Mh2o:
-                this.Unit = Unit.mH20;
+                this.Unit = Unit.MeterOfWater;
                 break;
 
             case States.Atm:
-                this.Unit = Unit.atm;
+                this.Unit = Unit.Atmosphere;
                 break;
 
             case States.MBar:
-                this.Unit = Unit.mbar;
+                this.Unit = Unit.Millibar;
                 break;
 
             case States.MmHg:
-                this.Unit = Unit.mmHg;
+                this.Unit = Unit.MercuryInMmHg;
                 break;
 
             case States.InHg:
-                this.Unit = Unit.inHg;
+                this.Unit = Unit.InchOfMercury;
                 break;
 
             case States.InH2O:
-                this.Unit = Unit.inH2O;
+                this.Unit = Unit.InchOfWater;
                 break;
 
             case States.MmH2O:
-                this.Unit = Unit.mmH2O;
+                this.Unit = Unit.MillimetersOfWaterColumn;
                 break;
 
             case States.FtH20:
-                this.Unit = Unit.ftH2O;
+                this.Unit = Unit.FeetOfWater;
                 break;
             default:
                 break;

@@ -25,8 +25,8 @@ public class MeasurementTemperatureConverter : IParameterBasedValueConverter<dou
     {
         return _temperatureUnit.ActualStateFlag switch
         {
-            TemperatureUnitParameter.States.Fahrenheit => UnitConverter.ConvertUnit(value * ScalingFactor, Unit.DegC,
-                Unit.DegF),
+            TemperatureUnitParameter.States.Fahrenheit => UnitConverter.ConvertUnit(value * ScalingFactor, Unit.Celsius,
+                Unit.Fahrenheit),
             _ => value * ScalingFactor
         };
     }
@@ -38,7 +38,7 @@ public class MeasurementTemperatureConverter : IParameterBasedValueConverter<dou
     {
         return _temperatureUnit.ActualStateFlag switch
         {
-            TemperatureUnitParameter.States.Fahrenheit => UnitConverter.ConvertUnit(value, Unit.DegF, Unit.DegC) /
+            TemperatureUnitParameter.States.Fahrenheit => UnitConverter.ConvertUnit(value, Unit.Fahrenheit, Unit.Celsius) /
                                                           ScalingFactor,
             _ => value / ScalingFactor
         };

@@ -15,40 +15,40 @@ public class UnitFactors
             case Unit.bar:
                 conversionFactor = 1;
                 break;
-            case Unit.mbar:
+            case Unit.Millibar:
                 conversionFactor = 1000;
                 break;
-            case Unit.psi:
+            case Unit.Psi:
                 conversionFactor = 14.5037744;
                 break;
-            case Unit.kPa:
+            case Unit.Kilopascal:
                 conversionFactor = 100;
                 break;
-            case Unit.MPa:
+            case Unit.Megapascal:
                 conversionFactor = 0.1;
                 break;
-            case Unit.kgf_cm2:
+            case Unit.DensityKgInCm2:
                 conversionFactor = 1.01972;
                 break;
             case Unit.kgf_m2:
                 conversionFactor = 10.1972;
                 break;
-            case Unit.atm:
+            case Unit.Atmosphere:
                 conversionFactor = 0.98692;
                 break;
-            case Unit.mmHg:
+            case Unit.MercuryInMmHg:
                 conversionFactor = 750.062;
                 break;
-            case Unit.inch_hg:
+            case Unit.InchOfMercury:
                 conversionFactor = 29.53;
                 break;
-            case Unit.inhg:
+            case Unit.MercuryInHg:
                 conversionFactor = 401.463079;
                 break;
-            case Unit.mmH2O:
+            case Unit.MillimetersOfWaterColumn:
                 conversionFactor = 10197.1621;
                 break;
-            case Unit.inh2o:
+            case Unit.InchOfWater:
                 conversionFactor = 33.455257;
                 break;
             // These units have no factor and fall through to return 0, the same as any unlisted
@@ -56,7 +56,7 @@ public class UnitFactors
             case Unit.cmH2O70:
             case Unit.cmH20_70:
             case Unit.mlH2O:
-            case Unit.FtH2O:
+            case Unit.FeetOfWater:
             case Unit.pH2O:
             case Unit.inmlc:
             case Unit.kg_cm:

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
@@ -14,7 +15,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters;
 /// Computes the setpoint limit from the selected sensor class; RTD and TC limits follow the chosen
 /// sensor type and the temperature unit.
 /// </summary>
-public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDecoratorBase
+public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDecoratorBase, ILimiterProvidingParameter
 {
     /// <summary>
     /// Voltage inputs are limited to -500 to 2000 and current and resistance inputs to 0 to 7000;

@@ -26,7 +26,7 @@ public class FlexAlarmValueParameter : LongParameterDecoratorBase, IFlexAlarmVal
 		return new LongParameterBuilder<FlexAlarmValueParameter>()
 			.WithVariableId("OutputAlarmSensorBreak")
 			.WithTitle("Alarm value")
-			.WithUnit(Unit.MilliAmp)
+			.WithUnit(Unit.Milliampere)
 			.WithFactor(0.001f)
 			.WithNumberFormat(NumberFormat.F3)
 			.WithMultipleLimits(new List<NumericLimiter>

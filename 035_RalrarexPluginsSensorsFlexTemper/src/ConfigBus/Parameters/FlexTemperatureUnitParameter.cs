@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -13,7 +14,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters;
 /// Wraps the temperature unit selector and keeps this parameter's own Unit in step with the chosen
 /// state.
 /// </summary>
-public class FlexTemperatureUnitParameter : LongParameterDecoratorBase, IFlexTemperatureUnitParameter
+public class FlexTemperatureUnitParameter : LongParameterDecoratorBase, IFlexTemperatureUnitParameter, IUnitProvidingParameter
 {
 	public FlexTemperatureUnitParameter(LongParameter parameter) : base(parameter)
 	{
@@ -23,8 +24,8 @@ public class FlexTemperatureUnitParameter : LongParameterDecoratorBase, IFlexTem
 
 	private void FlexTemperatureUnitParameter_ValueChanged(object? sender, ValueChangedEventArgs<object> e)
 	{
-		// Falls back to Unit.No when no state flag is active.
-		Unit = ActualStateFlag?.ToUnit() ?? Unit.No;
+		// Falls back to Unit.None when no state flag is active.
+		Unit = ActualStateFlag?.ToUnit() ?? Unit.None;
 	}
 
 	public override void Dispose()

@@ -24,7 +24,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             // value will not bind to the device variable.
             return new FloatParameterBuilder<LookUpResistanceUrvParameter>()
                 .WithVariableId("LookupTableInputValUrv (Ohm)")
-                .WithUnit(Unit.OhmAllowedWithShortHand)
+                .WithUnit(Unit.Ohm)
                 .WithMaxLimit(7000)
                 .WithMinLimit(0);
         }

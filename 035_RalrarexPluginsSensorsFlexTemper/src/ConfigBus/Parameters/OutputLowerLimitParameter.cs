@@ -25,7 +25,7 @@ public class OutputLowerLimitParameter : LongParameterDecoratorBase, IFlexOutput
             .WithVariableId("OutputLowerCurrentLimit")
             .WithTitle("Lower current limit")
             .WithUnit(Unit.mA)
-            .WithNumberFormat(NumberFormat.Format4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithFactor(0.001f)
             .WithMaxLimit(4)
             .WithMinLimit(3.5);

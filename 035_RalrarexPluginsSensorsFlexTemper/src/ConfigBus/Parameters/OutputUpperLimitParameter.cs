@@ -25,7 +25,7 @@ public class OutputUpperLimitParameter : LongParameterDecoratorBase, IFlexOutput
             .WithVariableId("OutputUpperCurrentLimit")
             .WithTitle("Upper current limit")
             .WithUnit(Unit.mA)
-            .WithNumberFormat(NumberFormat.Format4)
+            .WithNumberFormat(NumberFormat.FourDecimal)
             .WithFactor(0.001f)
             .WithMaxLimit(23)
             .WithMinLimit(20);

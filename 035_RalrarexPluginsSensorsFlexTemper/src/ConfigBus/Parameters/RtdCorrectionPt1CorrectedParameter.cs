@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             return new FloatParameterBuilder<RtdCorrectionPt1CorrectedParameter>()
                 .WithVariableId("SensorCorrectionPt1Corrected")
                 .WithTitle("Low")
-                .WithNumberFormat(NumberFormat.FixedPointFourDecimalDigits);
+                .WithNumberFormat(NumberFormat.FourDecimal);
         }
     }
 }

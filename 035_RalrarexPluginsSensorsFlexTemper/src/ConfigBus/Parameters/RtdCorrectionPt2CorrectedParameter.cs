@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             return new FloatParameterBuilder<RtdCorrectionPt2CorrectedParameter>()
                 .WithVariableId("SensorCorrectionPt2Corrected")
                 .WithTitle("High")
-                .WithNumberFormat(NumberFormat.FixedPointFourDecimalDigits);
+                .WithNumberFormat(NumberFormat.FourDecimal);
         }
     }
 }

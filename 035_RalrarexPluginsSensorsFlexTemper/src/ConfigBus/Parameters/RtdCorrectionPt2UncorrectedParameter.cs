@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             return new FloatParameterBuilder<RtdCorrectionPt2UncorrectedParameter>()
                 .WithVariableId("SensorCorrectionPt2Uncorrected")
                 .WithTitle("High")
-                .WithNumberFormat(NumberFormat.FixedPointFourDecimalDigits);
+                .WithNumberFormat(NumberFormat.FourDecimal);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             return new FloatParameterBuilder<RtdCorrectionPt3CorrectedParameter>()
                 .WithVariableId("SensorCorrectionPt3Corrected")
                 .WithTitle("3rd pt.")
-                .WithNumberFormat(NumberFormat.FixedPointFourDecimalDigits);
+                .WithNumberFormat(NumberFormat.FourDecimal);
         }
     }
 }

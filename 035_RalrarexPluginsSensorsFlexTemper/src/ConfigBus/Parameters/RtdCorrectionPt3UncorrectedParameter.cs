@@ -23,7 +23,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             return new FloatParameterBuilder<RtdCorrectionPt3UncorrectedParameter>()
                 .WithVariableId("SensorCorrectionPt3Uncorrected")
                 .WithTitle("3rd pt.")
-                .WithNumberFormat(NumberFormat.FixedPointFourDecimalDigits);
+                .WithNumberFormat(NumberFormat.FourDecimal);
         }
     }
 }

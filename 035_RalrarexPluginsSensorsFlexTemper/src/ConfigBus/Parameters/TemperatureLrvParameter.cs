@@ -26,6 +26,6 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             => new FloatParameterBuilder<TemperatureLrvParameter>()
                 .WithVariableId("TcOutputValLrv")
                 .WithTitle("Temp. at 4 mA (LRV)")
-                .WithNumberFormat(NumberFormat.Auto4);
+                .WithNumberFormat(NumberFormat.DynamicFourDecimal);
     }
 }

@@ -26,6 +26,6 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
             => new FloatParameterBuilder<TemperatureUrvParameter>()
                 .WithVariableId("TcOutputValUrv")
                 .WithTitle("Temp. at 20 mA (URV)")
-                .WithNumberFormat(NumberFormat.Auto4);
+                .WithNumberFormat(NumberFormat.DynamicFourDecimal);
     }
 }

@@ -27,6 +27,6 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
                 .WithVariableId("InputValueLrvMv")
                 .WithTitle("Voltage at 4 mA (LRV)")
                 .WithUnit(Unit.Millivolt)
-                .WithNumberFormat(NumberFormat.Fic2);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 }

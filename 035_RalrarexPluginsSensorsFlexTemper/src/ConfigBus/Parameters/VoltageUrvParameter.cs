@@ -27,6 +27,6 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters
                 .WithVariableId("InputValueUrvMv")
                 .WithTitle("Voltage at 20 mA (URV)")
                 .WithUnit(Unit.Millivolt)
-                .WithNumberFormat(NumberFormat.Fic2);
+                .WithNumberFormat(NumberFormat.TwoDecimal);
     }
 }

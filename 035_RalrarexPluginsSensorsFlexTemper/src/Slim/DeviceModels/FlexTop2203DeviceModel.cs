@@ -87,7 +87,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
 
             // The table service is attached here because the change handlers fetch it with
             // GetService.
-            AttachService<Param.Tables.DeviceTemperatureTableService>();
+            AttachService<Param.DeviceTemperatureTableService>();
         }
 
         protected override void AttachSignals()
@@ -242,7 +242,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
 
             // TypeC input returns here, so the voltage table handling below runs only for other
             // input types.
-            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.TypeC)
+            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.ThermoCouple)
                 return;
 
             var linearisation = GetParameter<Param.LinearizationParameter>();
@@ -253,14 +253,14 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             {
                 var userLrv = GetParameter<Param.UserLrvParameter>();
                 var userUrv = GetParameter<Param.UserUrvParameter>();
-                GetService<Param.Tables.DeviceTemperatureTableService>()
+                GetService<Param.DeviceTemperatureTableService>()
                     .UpdateTables((Param.InputSignalParameter.States)input.Value, (Param.SensorTypeParameter.States)sensorType.Value, userLrv.Value, userUrv.Value, false);
             }
             else
             {
                 var tableLengthParameter = GetParameter<Param.TableLengthParameter>();
 
-                if (tableLengthParameter.VariableState == VariableState.Good || tableLengthParameter.VariableState == VariableState.Suspect)
+                if (tableLengthParameter.VariableState == VariableState.SyncWithDevice || tableLengthParameter.VariableState == VariableState.DefaultValue)
                 {
                     // The table length is written as 3 only when its current variable state is
                     // Good or Suspect. In any other state it is left as it is.
@@ -286,7 +286,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             if (sensorType.IsStateUnknown())
                 return;
 
-            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.Voltage)
+            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.MilliVolt)
                 return;
 
             var userLrv = GetParameter<Param.UserLrvParameter>();
@@ -296,14 +296,14 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // Tables may be written only for TypeC input with Fahrenheit as the unit. Voltage
             // input has already returned above, so every other combination calls UpdateTables with
             // writing disabled.
-            var canWriteTable = (Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.TypeC && (TemperatureUnit.States)unit.Value == TemperatureUnit.States.Fahrenheit;
+            var canWriteTable = (Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.ThermoCouple && (TemperatureUnit.States)unit.Value == TemperatureUnit.States.Fahrenheit;
 
             // Any exception from UpdateTables is caught here, so it never reaches whoever raised
             // the range change event.
             try
             {
                 //for tc mode
-                GetService<Param.Tables.DeviceTemperatureTableService>()
+                GetService<Param.DeviceTemperatureTableService>()
                     .UpdateTables((Param.InputSignalParameter.States)input.Value, (Param.SensorTypeParameter.States)sensorType.Value, userLrv.Value, userUrv.Value, canWriteTable);
             }
             catch (Exception)
@@ -323,7 +323,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // The handler returns early only before the first accepted reading, and only while
             // neither input nor sensor type is Good. After one call gets past this check, the flag
             // stays set for the life of the model and the check is never applied again.
-            if (!_initialReadingProcessed && input.VariableState != VariableState.Good && sensorType.VariableState != VariableState.Good)
+            if (!_initialReadingProcessed && input.VariableState != VariableState.SyncWithDevice && sensorType.VariableState != VariableState.SyncWithDevice)
             {
                 return;
             }
@@ -331,7 +331,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             var tMinParameter = GetParameter<TMinParameter>();
             var tMaxParameter = GetParameter<TMaxParameter>();
 
-            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.TypeC)
+            if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.ThermoCouple)
             {
                 var filterConstantForRealTimeSensorOutput2ToConvertPValueIntoUser = 250;
                 var multiplyingConstantFor1ToConvertPValueIntoUser = 0.05;
@@ -373,7 +373,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
                     default: break;
                 }
             }
-            else if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.Voltage)
+            else if ((Param.InputSignalParameter.States)input.Value == Param.InputSignalParameter.States.MilliVolt)
             {
                 // In voltage mode the limits are the fixed raw values 18000 and 40000. The voltage
                 // linearisation setup then runs on the new state.

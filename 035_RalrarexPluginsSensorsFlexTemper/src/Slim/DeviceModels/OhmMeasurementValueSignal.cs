@@ -17,7 +17,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // Fixes the unit to ohm for this decorated numeric signal.
             return new NumericSignalBuilder<OhmMeasurementValueSignal>()
                 .WithTitle("Measurement value")
-                .WithUnit(Unit.ohm);
+                .WithUnit(Unit.Ohm);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
 
         /// <inheritdoc />
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) =>
-            doc is DocViewModelBase &&
+            doc is Docs.DocViewModelBase &&
             DeviceModelManager.GetDeviceModelFor(item.ItemModel as Common.Devices.ISensor) is FlexTopExcept2203DeviceModelBase;
 
         /// <inheritdoc />

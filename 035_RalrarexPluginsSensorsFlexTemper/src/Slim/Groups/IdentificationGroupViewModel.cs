@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
 
         /// <inheritdoc />
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => 
-            doc is DocViewModelBase;
+            doc is Docs.DocViewModelBase;
 
         /// <inheritdoc />
         protected override void InitializeComponents()

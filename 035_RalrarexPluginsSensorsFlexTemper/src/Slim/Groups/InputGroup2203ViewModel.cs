@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
         {
             // The group attaches only when the document derives from DocViewModelBase and the
             // sensor resolves to the 2203 device model.
-            return doc is DocViewModelBase && DeviceModelManager.GetDeviceModelFor(item.ItemModel as Common.Devices.ISensor) is FlexTop2203DeviceModel;
+            return doc is Docs.DocViewModelBase && DeviceModelManager.GetDeviceModelFor(item.ItemModel as Common.Devices.ISensor) is FlexTop2203DeviceModel;
         }
 
         protected override void InitializeComponents()
@@ -38,8 +38,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
             StateVisibilityCondition fixedInput = new(DeviceModel.GetParameter<ColdJunctionCompensationParameter>(), ColdJunctionCompensationParameter.States.Fixed);
             StateVisibilityCondition extInput = new(DeviceModel.GetParameter<ColdJunctionCompensationParameter>(), ColdJunctionCompensationParameter.States.External);
 
-            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<UserLrvParameter>()));
-            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<UserUrvParameter>()));
+            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.UserLrvParameter>()));
+            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.UserUrvParameter>()));
             // Cold-junction compensation applies only to thermocouples, so the mode selector is
             // hidden for every other input type.
             AddComponent(new DeviceGroupTextAndComboBoxViewModel(DeviceModel.GetParameter<ColdJunctionCompensationParameter>())).AddVisibilityCondition(tcInput);
@@ -52,7 +52,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
             // fixed-temperature field never appear together.
             AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<CableResistanceParameter>()))
                 .AddVisibilityCondition(new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And, [tcInput, extInput]));
-            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<SensorOffsetCalculatedParameter>()))
+            AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.SensorOffsetCalculatedParameter>()))
                 .AddVisibilityCondition(tcInput);
         }
 
@@ -64,12 +64,12 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.Groups
             // collection.
             List<IDeviceParameter> relevantParameters =
             [
-                DeviceModel.GetParameter<UserLrvParameter>(),
-                DeviceModel.GetParameter<UserUrvParameter>(),
+                DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.UserLrvParameter>(),
+                DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.UserUrvParameter>(),
                 DeviceModel.GetParameter<CableResistanceParameter>(),
                 DeviceModel.GetParameter<InputSignalParameter>(),
                 DeviceModel.GetParameter<ColdJunctionCompensationParameter>(),
-                DeviceModel.GetParameter<SensorOffsetCalculatedParameter>(),
+                DeviceModel.GetParameter<DeviceModels.Parameters.FlexTop2203.SensorOffsetCalculatedParameter>(),
                 DeviceModel.GetParameter<TableLengthParameter>(),
                 DeviceModel.GetParameter<CJCTableLengthParameter>()
             ];

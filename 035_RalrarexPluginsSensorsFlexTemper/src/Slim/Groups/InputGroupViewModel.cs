@@ -195,7 +195,7 @@ public class InputGroupViewModel
 		Caliburn.Micro.IDeactivate[] preventUserInteractionParameters = [timedDeactivate, this];
 		var dialogToPreventUserInteraction = new DialogViewModel("Auto compensation in progress...",
 			"Running auto compensation. This may take some time.",
-			buttons: DefaultButtons.No)
+			defaultButtons: DefaultButtons.None)
 		{
 			DisableClosingFromUi = true,
 		};
@@ -270,7 +270,7 @@ public class InputGroupViewModel
 				"2-Wire Cable Compensation",
 				$"The measured cable resistance is {measuredResistance:F2} Ohm.\r\nIf you want to apply the value, remove the short circuit and press 'Apply'.",
 				DialogSize.Default,
-				DefaultButtons.No);
+				DefaultButtons.None);
 			applyCompensationDialog.DialogButtonDefinitions.Add(new DialogButtonDefinition("Apply", null, true));
 			applyCompensationDialog.DialogButtonDefinitions.Add(new DialogButtonDefinition("Cancel", null, false));
 			bool? apply = await _windowManager.ShowSelfClosingDialogAsync(this, applyCompensationDialog);

@@ -1,3 +1,4 @@
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;

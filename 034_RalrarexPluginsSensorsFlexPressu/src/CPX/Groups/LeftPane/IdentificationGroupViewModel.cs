@@ -29,7 +29,7 @@ public class IdentificationGroupViewModel : ShowWhenAllReadGroupViewModelBase<Cp
 	public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 	{
 		// Attaches to every doc derived from DocViewModelBase; the item is not checked.
-		return doc is DocViewModelBase;
+		return doc is Docs.DocViewModelBase;
 	}
 
 	protected override void InitializeComponents()

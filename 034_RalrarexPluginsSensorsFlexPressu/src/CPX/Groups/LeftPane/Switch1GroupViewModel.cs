@@ -30,7 +30,7 @@ public class Switch1GroupViewModel : ShowWhenAllReadGroupViewModelBase<CpxDevice
 	public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 	{
 		// Attaches to every doc derived from DocViewModelBase; the item is not checked.
-		return doc is DocViewModelBase;
+		return doc is Docs.DocViewModelBase;
 	}
 
 	protected override void InitializeComponents()

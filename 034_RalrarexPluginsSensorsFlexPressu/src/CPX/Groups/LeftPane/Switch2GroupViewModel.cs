@@ -48,7 +48,7 @@ public class Switch2GroupViewModel : ShowWhenAllReadGroupViewModelBase<CpxDevice
 
         // Until the switch count has actually been read, the group stays visible rather than
         // hiding settings that may apply.
-        if (numberOfSwitchesParameter is not { VariableState: Common.Devices.Variables.VariableState.Set })
+        if (numberOfSwitchesParameter is not { VariableState: Common.Devices.Variables.VariableState.SyncWithDevice })
             return true;
 
         // A read count of 1 hides the group; any value other than 2 does the same.

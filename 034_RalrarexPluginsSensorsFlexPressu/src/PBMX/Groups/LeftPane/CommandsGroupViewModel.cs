@@ -1,3 +1,5 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Commands;
+using Ralrarex.Common.Devices.IoLink.Variables;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -131,7 +133,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
       // never restarts them.
       DeviceModel.StopCyclicUpdate();
 
-      await DeviceModel.PerformFactoryReset(progress);
+      await DeviceModel.PerformFactoryReset(progress, DeviceModel.GetCommand<FactoryResetCommand>());
     }
 
 

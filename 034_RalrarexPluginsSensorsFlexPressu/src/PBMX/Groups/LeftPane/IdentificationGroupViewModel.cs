@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
         /// not consulted.
         /// </summary>
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
-            => doc is DocViewModelBase;
+            => doc is Docs.DocViewModelBase;
 
         protected override void InitializeComponents()
         {

@@ -1,3 +1,4 @@
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -27,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
 
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
-            return doc is DocViewModelBase;
+            return doc is Docs.DocViewModelBase;
         }
 
         protected override void InitializeComponents()

@@ -1,3 +1,4 @@
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -25,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
 
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
-            return doc is DocViewModelBase;
+            return doc is Docs.DocViewModelBase;
         }
 
         protected override void InitializeComponents()
@@ -82,11 +83,11 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
             // change to the inversion flips when the whole damping section is visible.
             dampingFilter.VisibilityCondition =
                 new BoolVisibilityCondition(
-                    DeviceModel.GetParameter<DampingPossibleParameter>(), invertCondition: true);
+                    DeviceModel.GetParameter<DampingPossibleParameter>(), requiredState: false);
 
             dampingFilter.AddComponent(
                 new DeviceGroupTextAndToggleSwitchViewModel(
-                   label: "Filter enabled",
+                   descriptionText: "Filter enabled",
                    DeviceModel.GetParameter<DampingEnabledParameter>()));
 
             // The reference returned by AddComponent is kept so a second visibility condition can
@@ -99,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
             // section's own condition, so the row is also tied to the enabled toggle above it.
             divampingTime.AddVisibilityCondition(
                 new BoolVisibilityCondition(
-                    DeviceModel.GetParameter<DampingEnabledParameter>(), invertCondition: true));
+                    DeviceModel.GetParameter<DampingEnabledParameter>(), requiredState: false));
 
             DeviceGroupSectionViewModel alarmOutputSignal = AddSection<DeviceGroupSectionViewModel>(
                 new DeviceGroupSectionViewModel("Alarm output signal"));

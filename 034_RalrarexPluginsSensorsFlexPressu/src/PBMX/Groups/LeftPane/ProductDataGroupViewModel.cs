@@ -35,7 +35,7 @@ public class ProductDataGroupViewModel : ShowWhenAllReadGroupViewModelBase<PbmxD
     /// </summary>
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel? doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeComponents()

@@ -31,7 +31,7 @@ public class SetupGroupViewModel : ShowWhenAllReadGroupViewModelBase<PbmxDeviceM
 
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel? doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeComponents()

@@ -4,9 +4,9 @@ using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters.Utils
 {
-  internal class PbmxPressureParameterUtils
+  internal static class PbmxPressureParameterUtils
   {
-    public static double CalculateRawPressureValue(double scaledValue, PressureUnitParameter unitParameter, PressureExponentParameter exponentParameter)
+    public static double CalculateRawPressureValue(this double scaledValue, PressureUnitParameter unitParameter, PressureExponentParameter exponentParameter)
     {
       if (unitParameter == null)
         throw new Exception("Necessary parameters not defined");
@@ -18,7 +18,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters.Utils
     }
 
 
-    public static double CalculateUnitValue(LongParameterDecoratorBase valueParameter, PressureUnitParameter unitParameter, PressureExponentParameter exponentParameter)
+    public static double CalculateUnitValue(this LongParameterDecoratorBase valueParameter, PressureUnitParameter unitParameter, PressureExponentParameter exponentParameter)
     {
       if (valueParameter == null || unitParameter == null)
         throw new InvalidOperationException("Required parameters are missing");

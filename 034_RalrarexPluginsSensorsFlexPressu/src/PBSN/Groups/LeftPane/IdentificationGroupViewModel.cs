@@ -26,7 +26,7 @@ public class IdentificationGroupViewModel : ShowWhenAllReadGroupViewModelBase<Pb
 
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeComponents()

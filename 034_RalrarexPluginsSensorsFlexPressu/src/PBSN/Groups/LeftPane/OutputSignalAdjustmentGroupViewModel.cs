@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.Help;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
@@ -30,7 +31,7 @@ public class OutputSignalAdjustmentGroupViewModel : ShowWhenAllReadGroupViewMode
 
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Flex.Pressure.Help;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
@@ -29,7 +30,7 @@ public class OverPressureDetectionModeGroupViewModel : ShowWhenAllReadGroupViewM
 
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeComponents()

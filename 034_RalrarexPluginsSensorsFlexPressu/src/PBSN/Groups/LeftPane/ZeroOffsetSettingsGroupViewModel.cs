@@ -1,3 +1,5 @@
+using Ralrarex.Common.Devices.IoLink.Variables;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.Help;
 using Ralrarex.Common.Flex.Devices.ModBus;
 using System;
 using System.Collections.Generic;
@@ -60,7 +62,7 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
             _device = newDevice;
         }
             
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeComponents()

@@ -29,7 +29,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<PbsnDeviceMode
     /// </summary>
     public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
     {
-        return doc is DocViewModelBase;
+        return doc is Docs.DocViewModelBase;
     }
 
     protected override void InitializeDeviceGroupComponents()

@@ -1,3 +1,4 @@
+using Ralrarex.Common.PluginInterfaces;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -53,7 +54,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
         {
             // The group is offered only for documents derived from DocViewModelBase and items
             // whose model is a FlexComSensor.
-            if (!(doc is DocViewModelBase))
+            if (!(doc is Docs.DocViewModelBase))
                 return false;
 
             if (item.ItemModel is not FlexComSensor deviceData) return false;
@@ -328,7 +329,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
             {
                 Factor = 0.001,
                 Value = 0,
-                NumberFormat = NumberFormat.Number3DigitsAfterPoint,
+                NumberFormat = NumberFormat.ThreeDecimal,
                 UnitProvidingParameter = DeviceModel.GetParameter<PressureUnitParameter>(),
                 Title = title
             };

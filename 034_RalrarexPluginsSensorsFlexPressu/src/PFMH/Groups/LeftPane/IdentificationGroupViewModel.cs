@@ -1,3 +1,4 @@
+using Ralrarex.Common.Flex.Devices;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
@@ -45,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
         /// </summary>
         public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
-            if (doc is DocViewModelBase && item.ItemModel is FlexComSensor device)
+            if (doc is Docs.DocViewModelBase && item.ItemModel is FlexComSensor device)
             {
                 _device = device;
                 return true;
@@ -102,14 +103,14 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
         {
             // Read once when components are built, so the notification text does not follow later
             // changes to the identity.
-            var prodDate = _device.Identity.ProductionDate;
+            var prodDate = (_device.Identity as FlexDeviceIdentity)?.ProductionDate;
             // Leading empty section places the product code above the titled sections.
             AddSection(new DeviceGroupEmptySectionViewModel());
 
             // Product code is shown on its own, with an empty caption and no edit.
             AddComponent(
                 new DeviceGroupTextAndTextBlockParameterStringViewModel(
-                    DeviceModel.GetParameter<ProductCodeParameter>(), false, display: string.Empty)
+                    DeviceModel.GetParameter<ProductCodeParameter>(), false, descriptionText: string.Empty)
                 { IsReadOnly = true });
 
             var productIdentificationSection =

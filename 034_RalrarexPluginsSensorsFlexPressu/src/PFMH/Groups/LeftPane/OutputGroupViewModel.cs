@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.Attributes;
 using System.Collections.Generic;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;

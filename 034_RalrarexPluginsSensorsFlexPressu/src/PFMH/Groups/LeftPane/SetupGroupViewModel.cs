@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.Attributes;
 using System.Collections.Generic;
 using Autofac;
 using Ralrarex.Common.PluginInterfaces;

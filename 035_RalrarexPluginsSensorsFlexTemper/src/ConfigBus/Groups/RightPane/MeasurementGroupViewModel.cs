@@ -83,7 +83,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.RightPane
             // read-only.
             var cableVisibilityCondition = new StateVisibilityCondition(
                 DeviceModel.GetParameter<IRtdConnectionTypeParameter>(), RtdConnectionTypeParameter.States.Wire2);
-            AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<IRtdCableResistanceParameter>(), readOnly: true))
+            AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<IRtdCableResistanceParameter>()))
                 .AddVisibilityCondition(cableVisibilityCondition);
         }
 

@@ -72,7 +72,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithUnit(Unit.MilliAmpere)
                 .WithMinLimit(3.5)
                 .WithMaxLimit(4)
-                .WithNumberFormat(NumberFormat._0000);
+                .WithNumberFormat(NumberFormat.Integer);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithMinLimit(20)
                 .WithMaxLimit(23)
                 .WithUnit(Unit.MilliAmpere)
-                .WithNumberFormat(NumberFormat._0000);
+                .WithNumberFormat(NumberFormat.Integer);
         }
     }
 }

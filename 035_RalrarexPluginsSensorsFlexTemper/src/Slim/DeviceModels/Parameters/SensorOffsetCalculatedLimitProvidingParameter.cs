@@ -37,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
         {
             return new CalculatedFloatParameterBuilder<SensorOffsetCalculatedLimitProvidingParameter>()
                 .WithSourceParameter<TemperatureUnitVirtualParameter>()
-                .WithNumberFormat(NumberFormat._0000_000);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 

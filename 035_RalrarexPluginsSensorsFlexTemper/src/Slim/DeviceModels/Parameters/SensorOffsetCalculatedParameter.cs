@@ -89,7 +89,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithLimiterProvidingParameter<SensorOffsetCalculatedLimitProvidingParameter>()
                 .WithTitle("Sensor Offset")
                 .WithUnit(Unit.Celsius)
-                .WithNumberFormat(NumberFormat._0000_000);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
         }
     }
 }

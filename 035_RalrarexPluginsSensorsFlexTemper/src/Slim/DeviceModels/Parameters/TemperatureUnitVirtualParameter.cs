@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using System;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -12,7 +13,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
 /// Virtual parameter choosing the display temperature unit; it keeps its Unit in step with its own
 /// value.
 /// </summary>
-public class TemperatureUnitVirtualParameter : LongParameterDecoratorBase, IVirtualParameter
+public class TemperatureUnitVirtualParameter : LongParameterDecoratorBase, IVirtualParameter, IUnitProvidingParameter
 {
     private readonly ILongParameter _parameter;
 
@@ -45,9 +46,9 @@ public class TemperatureUnitVirtualParameter : LongParameterDecoratorBase, IVirt
     {
         // Any value other than Celsius, including unknown codes, yields Fahrenheit.
         if ((States)value is States.Celsius)
-            Unit = Unit.DegCelsius;
+            Unit = Unit.Celsius;
         else
-            Unit = Unit.DegFarenheit;
+            Unit = Unit.Fahrenheit;
     }
 
     private void Parameter_ValueChanged(object sender, ValueChangedEventArgs<object> e)

@@ -33,7 +33,7 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
         TemperatureUnitVirtualParameter.States tempUnit = (TemperatureUnitVirtualParameter.States)(long)GetSourceParameter<TemperatureUnitVirtualParameter>().Value;
 
         if (classType.IsRtd())
-            return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.DegCelsius : Unit.DegFarenheit;
+            return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.Celsius : Unit.Fahrenheit;
         if (classType.IsOhmOrPotmeter())
             return Unit.Ohm;
         return Unit.Undefined;

@@ -30,7 +30,7 @@ public class ZoomMaxCalculatedParameter : CalculatedFloatParameterDecoratorBase
         var selfScaled = GetSourceParameter<ZoomMaxParameter>();
 
         // When disabled, the calculation does not touch ZoomMaxParameter.
-        if (VariableState == VariableState.Disabled)
+        if (VariableState == VariableState.NotSupported)
         {
             return 0;
         }

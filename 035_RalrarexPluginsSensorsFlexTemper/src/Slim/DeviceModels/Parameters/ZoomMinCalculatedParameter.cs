@@ -29,7 +29,7 @@ public class ZoomMinCalculatedParameter : CalculatedFloatParameterDecoratorBase
         var selfScaled = GetSourceParameter<ZoomMinParameter>();
 
         // When disabled, ZoomMinParameter keeps its current value.
-        if (VariableState == VariableState.Disabled)
+        if (VariableState == VariableState.NotSupported)
         {
             return 0;
         }

@@ -31,9 +31,24 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
 
     public override void UpdateDisplayedValues()
     {
-      ParameterValueText = _mode == DisplayMode.ValueItems
-                             ? GetValueItemName()
-                             : TypedParameter.ActualStateTitle;
+      ParameterValueText = _mode switch
+                           {
+                             DisplayMode.ValueItems => GetValueItemName(),
+                             DisplayMode.CodeOnly => GetCode(),
+                             DisplayMode.ValueAndCode => $"{TypedParameter.ActualStateTitle} ({GetCode()})",
+                             _ => TypedParameter.ActualStateTitle
+                           };
+    }
+
+    /// <summary>
+    /// The value the device holds, the code of its state; empty for a parameter that is no long
+    /// parameter.
+    /// </summary>
+    private string GetCode()
+    {
+      return TypedParameter is ILongParameter longParameter
+               ? longParameter.Value.ToString(System.Globalization.CultureInfo.InvariantCulture)
+               : string.Empty;
     }
 
     /// <summary>

@@ -170,7 +170,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 // the background upload do not reach it.
                 _logger.Error(ex, "Error during loading config h file");
                 _notificationService.NotifyError("Configuration import", $"Failed to load file from {fileSystemDialog.Result}",
-                    new DisplayOptions(DisplayDuration.Seconds), null);
+                    new DisplayOptions(DisplayDuration.For5Seconds), null);
             }
 
             return Task.CompletedTask;
@@ -200,7 +200,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 if (string.IsNullOrEmpty(errorMessage))
                 {
                     _notificationService.NotifySuccess("Configuration import", $"Successfully imported configuration from {fileName}",
-                        new DisplayOptions(DisplayDuration.Seconds));
+                        new DisplayOptions(DisplayDuration.For5Seconds));
 
                     // Raised only after a successful upload, so listeners can refresh what was
                     // read from the device.
@@ -210,7 +210,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 {
                     _notificationService.NotifyError("Configuration import",
                         errorMessage,
-                        new DisplayOptions(DisplayDuration.Seconds));
+                        new DisplayOptions(DisplayDuration.For5Seconds));
                 }
             });
         }

@@ -1,3 +1,4 @@
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using System;
 using System.Collections.Generic;
 using System.Linq;

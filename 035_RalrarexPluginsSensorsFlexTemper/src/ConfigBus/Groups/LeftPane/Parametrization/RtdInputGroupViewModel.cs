@@ -257,7 +257,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 "Couldn't complete auto compensation due to an error.");
 
             // Sticky, so the result stays visible until the user dismisses it.
-            _notificationService.Notify(backgroundTask, taskOptions, new DisplayOptions(DisplayDuration.Sticky));
+            _notificationService.Notify(backgroundTask, taskOptions, new DisplayOptions(DisplayDuration.Infinite));
 
             try
             {
@@ -290,7 +290,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             var deactivates = new IDeactivate[] {autoClose, this};
 
             var dialogToPreventUserInteraction = new DialogViewModel("Auto compensation in progress...",
-                "Running auto compensation. This may take some time.", DialogSize.Standard, DefaultButtons.OkOnly)
+                "Running auto compensation. This may take some time.", DialogSize.Standard, DefaultButtons.Ok)
             {
                 DisableClosingFromUi = true
             };

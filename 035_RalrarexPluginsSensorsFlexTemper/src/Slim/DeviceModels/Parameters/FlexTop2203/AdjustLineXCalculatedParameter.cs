@@ -29,7 +29,7 @@ public class AdjustLineXCalculatedParameter : CalculatedFloatParameterDecoratorB
         var self4To20 = GetSourceParameter<AdjustLineXParameter>();
         var type = GetSourceParameter<InputSignalParameter>();
 
-        if (VariableState == VariableState.Disabled)
+        if (VariableState == VariableState.NotSupported)
         {
             return 0;
         }

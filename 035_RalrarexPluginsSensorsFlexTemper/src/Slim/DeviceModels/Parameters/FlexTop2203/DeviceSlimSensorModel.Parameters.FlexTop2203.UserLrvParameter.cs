@@ -26,8 +26,8 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
         var tempUnit = (TemperatureUnitVirtualParameter.States)GetSourceParameter<TemperatureUnitVirtualParameter>().Value;
         switch (inputSignal)
         {
-            case InputSignalParameter.States.Celsius:
-                return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.DegCelsius : Unit.DegFahrenheit;
+            case InputSignalParameter.States.ThermoCouple:
+                return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.Celsius : Unit.Fahrenheit;
             case InputSignalParameter.States.MilliVolt:
                 return Unit.MilliVolt;
             default:

@@ -35,7 +35,7 @@ public class UserUrvLimitProvidingParameter : CalculatedFloatParameterDecoratorB
         var minSpan = 0;
         switch (inputSignal)
         {
-            case InputSignalParameter.States.Celsius:
+            case InputSignalParameter.States.ThermoCouple:
             {
                 var list = new List<NumericLimiter>();
                 // The upper window always exists, from the LRV up to the sensor maximum.

@@ -56,7 +56,7 @@ public class DeviceTemperatureTableService : IDeviceService
     {
         // Thermocouple input takes its tables from the sensor's data file; other signals get a
         // two-point straight line from LRV to URV.
-        if (inputSignal == InputSignalParameter.States.Celsius)
+        if (inputSignal == InputSignalParameter.States.ThermoCouple)
         {
             var tcSpec = DatFileLoader.LoadFile(SensorTypeTable.GetSensorTable(sensorType)); // get sensor type from fle
             var resultTable = TableCalculator.CalculateTCTable(tcSpec, lrv, urv, fahrenheit); // tn values
@@ -111,11 +111,11 @@ public class DeviceTemperatureTableService : IDeviceService
                     _slimSensor.GetVariable<IUIntegerSensorVariable>($"TC_Table_Out[{i}]");
                     // Variables that are already busy are skipped instead of being read twice;
                     // such an entry is not re-read on this call.
-                    if (inputVariable.State.Type != VariableState.Busy)
+                    if (inputVariable.State.Type != VariableState.LocallyChanged)
                     {
                         inputVariable.ReadFromDevice();
                     }
-                    if (ouputVariable.State.Type != VariableState.Busy)
+                    if (ouputVariable.State.Type != VariableState.LocallyChanged)
                     {
                         ouputVariable.ReadFromDevice();
                     }

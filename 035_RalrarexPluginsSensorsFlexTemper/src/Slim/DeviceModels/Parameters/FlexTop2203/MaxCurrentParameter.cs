@@ -46,13 +46,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
         {
             var tempUnitParam = GetSourceParameter<TemperatureUnitVirtualParameter>();
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.EStates.Fahrenheit)
+            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 return Unit.TemperatureStepDifferenceFahrenheit;
             }
             else
             {
-                return Unit.TemperatureStepDifference;
+                return Unit.Kelvin;
             }
         }
 
@@ -77,7 +77,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 scaled = rawValue * resolution;
             }
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.EStates.Fahrenheit)
+            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 // The offset is a temperature difference, so Fahrenheit uses only the 9/5 factor
                 // with no +32 shift.
@@ -92,7 +92,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             var rawValue = GetSourceParameter<SensorOffsetParameter>();
             var tempUnitParam = GetSourceParameter<TemperatureUnitVirtualParameter>();
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.EStates.Fahrenheit)
+            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 // Converting back to Celsius must happen before dividing by the resolution,
                 // because the resolution is defined in Celsius steps.
@@ -135,7 +135,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithSourceParameter<TemperatureUnitVirtualParameter>()
                 .WithLimiterProvidingParameter<SensorOffsetCalculatedLimitProvidingParameter>()
                 .WithTitle("Sensor Offset")
-                .WithUnit(Unit.TemperatureStepDifference)
+                .WithUnit(Unit.Kelvin)
                 .WithNumberFormat(NumberFormat.Integer);
         }
     }
@@ -454,7 +454,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
 
             var tempConv = tempUnitParam.GetTemperatureUnitConverterToScaled();
 
-            if (inputSignalParam == InputSignalParameter.States.Temperature)
+            if (inputSignalParam == InputSignalParameter.States.ThermoCouple)
             {
                 //Create and return "bent" limiters to have smaller gap
                 var limiters = new List<NumericLimiter>();

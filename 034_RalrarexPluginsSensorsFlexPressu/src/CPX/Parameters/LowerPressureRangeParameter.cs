@@ -1,0 +1,27 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Parameters;
+
+/// <summary>
+/// Top of the measuring range, scaled by the decimal count and shown in the current pressure unit.
+/// </summary>
+public class LowerPressureRangeParameter : LongParameterDecoratorBase
+{
+	public LowerPressureRangeParameter(LongParameter parameter)
+		: base(parameter)
+	{ }
+
+	public static IDeviceParameterBuilder GetBuilder()
+	{
+		// No limiter is attached, unlike the switch points, so this value is not range-checked
+		// here.
+		return new LongParameterBuilder<LowerPressureRangeParameter>()
+		.WithVariableId("Lower pressure range")
+		.WithTitle("Lower pressure range")
+		.WithUnitProvidingParameter<PressureUnitParameter>()
+		.WithFactorProvidingParameter<NumberOfDecimalsParameter>()
+		.WithNumberFormat(Common.Utils.NumberFormat.DynamicDecimal);
+	}
+}

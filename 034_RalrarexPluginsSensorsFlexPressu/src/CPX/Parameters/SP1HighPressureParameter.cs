@@ -1,0 +1,29 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+
+namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Parameters;
+
+/// <summary>
+/// Decorates the raw long value of the first switch point's low threshold so the UI shows it as a
+/// pressure.
+/// </summary>
+public class SP1HighPressureParameter : LongParameterDecoratorBase
+{
+	public SP1HighPressureParameter(LongParameter parameter)
+		: base(parameter)
+	{ }
+
+	public static IDeviceParameterBuilder GetBuilder()
+	{
+		// Unit, decimal count and allowed range all come from other parameters, so this value must
+		// be read together with them to display and validate correctly.
+		return new LongParameterBuilder<SP1HighPressureParameter>()
+		.WithVariableId("High switch point 1")
+		.WithTitle("High pressure SP1")
+		.WithUnitProvidingParameter<PressureUnitParameter>()
+		.WithFactorProvidingParameter<NumberOfDecimalsParameter>()
+		.WithLimiterProvidingParameter<CalculatedPressureRangeLimitParameter>()
+		.WithNumberFormat(Common.Utils.NumberFormat.DynamicDecimal);
+	}
+}

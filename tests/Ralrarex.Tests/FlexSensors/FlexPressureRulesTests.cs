@@ -1,0 +1,31 @@
+using Ralrarex.Common.Utils;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Utils;
+using Xunit;
+
+namespace Ralrarex.Tests.FlexSensors
+{
+    /// <summary>
+    /// The Flex pressure plugin's own rules: the PFMH pressure scale (counts 10000 to 50000 over the
+    /// cell's span) and the packed ASCII its strings are written in.
+    /// </summary>
+    public class FlexPressureRulesTests
+    {
+        [Fact]
+        public void The_pressure_scale_maps_counts_over_the_cells_span_and_back_and_an_offset_leaves_out_the_lower_limit()
+        {
+            Assert.Equal(5, PScaleHandler.PScaleToUnit(30000, 10, 0, Unit.Bar), 6);
+            Assert.Equal(-1000, PScaleHandler.PScaleToUnit(10000, 10, -1, Unit.Millibar), 6);
+            Assert.Equal(30000, PScaleHandler.UnitToPScale(72.5188720, 10, 0, Unit.Psi), 3);
+            Assert.Equal(2.75, PScaleHandler.PScaleToUnit(20000, 10, -1, Unit.Bar, isOffsetParameter: true), 6);
+            Assert.Equal(0, UnitFactors.GetConversionFactor(Unit.t_m2));
+        }
+
+        [Fact]
+        public void Packed_ascii_is_upper_case_space_to_underscore_and_pads_with_nul_beyond_the_usable_characters()
+        {
+            Assert.Equal("TAG_1 A ", PackedAsciiHelper.ToPackedAscii("tag_1{a}", 8));
+            Assert.Equal("AB\0 \0\0\0\0", PackedAsciiHelper.ToPackedAscii("ab", 8, 4));
+            Assert.Equal(string.Empty, PackedAsciiHelper.ToPackedAscii(null, 8));
+        }
+    }
+}
