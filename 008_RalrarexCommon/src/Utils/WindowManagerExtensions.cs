@@ -25,6 +25,19 @@ namespace Ralrarex.Common.Utils
                 () => parent.Deactivated -= OnDeactivated);
         }
 
+        /// <summary>
+        /// The dialog closes when the first of the given parents is deactivated.
+        /// </summary>
+        public static Task<bool?> ShowSelfClosingDialogAsync(this IWindowManager windowManager, IEnumerable<IDeactivate> parents, IClose canClose)
+        {
+            var parentList = parents.ToList();
+            Task OnDeactivated(object sender, DeactivationEventArgs e) => canClose.TryCloseAsync();
+
+            return ShowDialogWhile(windowManager, canClose,
+                () => parentList.ForEach(parent => parent.Deactivated += OnDeactivated),
+                () => parentList.ForEach(parent => parent.Deactivated -= OnDeactivated));
+        }
+
         public static Task<bool?> ShowSelfClosingDialogAsync(this IWindowManager windowManager, INotifyDisposed parent, IClose canClose)
         {
             void OnDisposed(object sender, EventArgs e) => canClose.TryCloseAsync();

@@ -208,7 +208,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
             {
                 // The variable id is built from the row number, so the text and the 1-based
                 // numbering must match the device's variable names exactly.
-                var parameter = AddFloatParameter($"Current Table Input {i}", NumberFormat.I1_3, Unit.Millivolt);
+                var parameter = AddFloatParameter($"Current Table Input {i}", NumberFormat.ThreeDecimal, Unit.Millivolt);
                 // Table inputs are limited to -500 to 2000 mV.
                 parameter.Limiter = new NumericLimiter(-500, 2000);
 
@@ -237,7 +237,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus
         {
             for (var i = 1; i <= 30; ++i)
             {
-                var parameter = AddFloatParameter($"Resistance Table Input {i}", NumberFormat.I5_3, Unit.Ohm);
+                var parameter = AddFloatParameter($"Resistance Table Input {i}", NumberFormat.ThreeDecimal, Unit.Ohm);
                 // Resistance table inputs are limited to 0 to 7000 Ω.
                 parameter.Limiter = new NumericLimiter(0, 7000);
 

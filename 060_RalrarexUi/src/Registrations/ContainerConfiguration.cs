@@ -108,6 +108,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
             new Plugins.Sensors.Flex.Pressure.Installer(),
+            new Plugins.Sensors.Flex.Temperature.Installer(),
         };
     }
 

@@ -14,6 +14,8 @@ namespace Ralrarex.Visuals.Dialogs
     /// </summary>
     public class DialogViewModel : Screen
     {
+        private bool _closingFromCode;
+
         private bool _isWidthResizeable;
         private bool _isHeightResizeable;
 
@@ -63,13 +65,19 @@ namespace Ralrarex.Visuals.Dialogs
         public List<DialogButtonDefinition> DialogButtonDefinitions { get; }
 
         /// <summary>
+        /// When set, neither the window nor its buttons close the dialog; only its owner's code does
+        /// (<see cref="TryCloseAsync"/>).
+        /// </summary>
+        public bool DisableClosingFromUi { get; set; }
+
+        /// <summary>
         /// The result of the button that closed the dialog; null until then.
         /// </summary>
         public bool? Result { get; private set; }
 
         public async Task ButtonClicked(DialogButtonDefinition button)
         {
-            if (button == null || !button.IsEnabled)
+            if (button == null || !button.IsEnabled || DisableClosingFromUi)
             {
                 return;
             }
@@ -84,6 +92,24 @@ namespace Ralrarex.Visuals.Dialogs
 
             button.InvokeAction();
             await TryCloseAsync(button.Result);
+        }
+
+        public override async Task TryCloseAsync(bool? dialogResult = null)
+        {
+            _closingFromCode = true;
+            try
+            {
+                await base.TryCloseAsync(dialogResult);
+            }
+            finally
+            {
+                _closingFromCode = false;
+            }
+        }
+
+        public override Task<bool> CanCloseAsync(CancellationToken cancellationToken = default)
+        {
+            return Task.FromResult(!DisableClosingFromUi || _closingFromCode);
         }
 
         protected override async Task OnActivateAsync(CancellationToken cancellationToken)

@@ -18,6 +18,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long
 {
@@ -25,7 +26,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
     /// Device parameter holding a 64-bit integer that can be shown scaled (Offset + raw * Factor),
     /// limited, and mapped to named states keyed by raw value.
     /// </summary>
-    public class LongParameter : DeviceParameter<ISensorVariable>, ILongParameter
+    public class LongParameter : DeviceParameter<ISensorVariable>, ILongParameter, IHaveCustomScaling<long, double>
     {
         private static readonly ILogger Logger = Logger<LongParameter>.Create();
         /// <summary>
@@ -44,9 +45,19 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         private NumberFormat _numberFormat;
         private INumberFormatProvidingParameter _numberFormatProvidingParameter;
 
+        private IDeviceParameterScaling<long, double> _customScaling;
+
         public LongParameter(string variableId, int subIndex)
             : base(variableId, subIndex)
         {
+        }
+
+        /// <summary>
+        /// The scaled value then follows the given scaling instead of factor and offset.
+        /// </summary>
+        public void OverrideDefaultScaling(IDeviceParameterScaling<long, double> scaling)
+        {
+            _customScaling = scaling;
         }
 
         public LongParameter(string variableId, int subIndex, ulong cyclicUpdateTimeMs)
@@ -146,11 +157,22 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         {
             get
             {
+                if (_customScaling != null)
+                {
+                    return _customScaling.Scale(Value);
+                }
+
                 // Example: Offset 10, Factor 0.5, raw 40 gives 10 + 40 * 0.5 = 30.
                 return (Offset + Value * Factor).RoundRobust();
             }
             set
             {
+                if (_customScaling != null)
+                {
+                    Value = _customScaling.Unscale(value);
+                    return;
+                }
+
                 long unscaledLongValue;
                 // Inverse of the getter: 30 with Offset 10 and Factor 0.5 gives (30 - 10) / 0.5 =
                 // 40. A Factor of 0 yields infinity or NaN, the conversion fails and nothing is

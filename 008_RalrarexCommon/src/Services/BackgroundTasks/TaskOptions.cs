@@ -63,6 +63,13 @@ namespace Ralrarex.Common.Services.BackgroundTasks
             return this;
         }
 
+        public TaskOptions AddCanceledInfo(Func<string> text, Func<string> details, NotificationAction action = null,
+            NotificationType notificationType = NotificationType.Warning)
+        {
+            CanceledInfo = new OutcomeInfo(text, details, action, notificationType);
+            return this;
+        }
+
         public class OutcomeInfo
         {
             private readonly Func<string> _text;

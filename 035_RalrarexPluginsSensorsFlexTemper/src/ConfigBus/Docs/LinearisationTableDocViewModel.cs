@@ -91,9 +91,9 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Docs
         protected override bool CheckVisibility()
         {
             return
-                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.MilliVolt) ||
+                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Mv) ||
                 this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm) ||
-                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.IntelligentOhm);
+                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm);
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Docs
             var config = this._milliVoltTableConfig;
 
             if (this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm) ||
-                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.IntelligentOhm))
+                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm))
             {
                 config = this._resistanceTableConfig;
             }
@@ -126,13 +126,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Docs
         /// </summary>
         protected override string GetLeftHeaderText()
         {
-            if (this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.MilliVolt))
+            if (this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Mv))
             {
                 return "Voltage";
             }
 
             if (this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm) ||
-                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.IntelligentOhm))
+                this.TypeClassParameter.IsStateActive(Visuals.SensorPlugin.Groups.GenericTemplates.Flex.SensorTypeClassParameter.States.Ohm))
             {
                 return "Resistance";
             }

@@ -39,9 +39,9 @@ public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDec
         {
             SensorTypeClassParameter.States.Rtd => GetRtdLimiter(),
             SensorTypeClassParameter.States.Tc => GetTcLimiter(),
-            SensorTypeClassParameter.States.Current => _ohmLimiter,
-            SensorTypeClassParameter.States.Resistance => _ohmLimiter,
-            SensorTypeClassParameter.States.Voltage => _mvLimiter,
+            SensorTypeClassParameter.States.PotMeter => _ohmLimiter,
+            SensorTypeClassParameter.States.Ohm => _ohmLimiter,
+            SensorTypeClassParameter.States.Mv => _mvLimiter,
             _ => throw new ArgumentException($"State {sensorClassParameter.ActualStateFlag} not supported")
         };
     }

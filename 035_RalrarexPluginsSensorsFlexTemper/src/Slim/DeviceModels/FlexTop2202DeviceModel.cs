@@ -80,7 +80,7 @@ public class FlexTop2202DeviceModel : FlexTopExcept2203DeviceModelBase {
         AttachSignal<OutputCurrentMeasurementValueSignal>()
             .WithId("Measurement")
             .WithTitle("Output current")
-            .WithUnit(Common.Utils.Unit.PercentageU002082)
+            .WithUnit(Common.Utils.Unit.Percentage)
             .WithParameterBasedConverter(new OutputCurrentConverter(
                 SpecificValues.ResistanceOffset,
                 SpecificValues.ResistanceFactor));

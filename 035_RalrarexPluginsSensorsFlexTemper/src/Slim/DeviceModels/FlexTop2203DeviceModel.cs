@@ -167,9 +167,9 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
 
         internal LongParameter AddLongParameter(string variableId, NumberFormat numberFormat, Unit unit, double factor = 1, string title = null)
         {
-            // Each parameter starts from DefaultValues.LongLongZero and is registered through
+            // Each parameter starts at sub-index 0 and is registered through
             // AddItem, so it appears among the model's items like the attached parameters.
-            var parameter = new LongParameter(variableId, DefaultValues.LongLongZero)
+            var parameter = new LongParameter(variableId, 0)
             {
                 NumberFormat = numberFormat,
                 Unit = unit,
@@ -186,7 +186,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // TC_Table_In[29]. The list index matches the table index.
             for (int i = 0; i < 30; i++)
             {
-                var parameter = AddLongParameter($"TC_Table_In[{i}]", NumberFormat.Default, Unit.mV, 1, null);
+                var parameter = AddLongParameter($"TC_Table_In[{i}]", NumberFormat.Default, Unit.Millivolt, 1, null);
                 // The mV limiter range of -10 to 100 is applied through its own scaling, separate
                 // from the display scaling set on the next line.
                 parameter.Limiter = new CustomScalingNumericLimiter(-10, 100, new LinTableMilliVoltLimiterScaling());

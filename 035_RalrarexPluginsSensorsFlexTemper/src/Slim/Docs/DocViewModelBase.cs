@@ -83,7 +83,7 @@ public abstract class DocViewModelBase : DeviceDocBaseViewModel<FlexTopSlimDevic
     /// chart; the other chart field keeps whatever it held before.
     /// </summary>
     private void SetupChartFor_2203() {
-        if (DeviceModel.GetParameter<InputSignalParameter>().Value == InputSignalParameter.States.ThermoCouple) {
+        if (DeviceModel.GetParameter<InputSignalParameter>().Value == (long)InputSignalParameter.States.ThermoCouple) {
             _temperatureChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(new ChartTitle("Temperature"), new ChartAxisConfig("Temperature", Unit.DegreeCelsius, -200, 1500), CreateChartSettingSelector(ChartKeys.Temperature)));
             NumericSignalOverTimeDataSource temperatureDataSource = new(DeviceModel.GetSignal<MeasurementValueSignal>(), 1);
             _temperatureChart.AddGraph("Temperature", temperatureDataSource, SignalColors.OverTimeValueColor);

@@ -81,7 +81,7 @@ public class LinearisationTableDocViewModel : LinearisationTableDocViewModelBase
     /// rule below.
     /// </summary>
     protected override bool TableCalculationActive() {
-        return DeviceModel.GetParameter<InputSignalParameter>().Value == InputSignalParameter.States.MilliVolt;
+        return DeviceModel.GetParameter<InputSignalParameter>().Value == (long)InputSignalParameter.States.MilliVolt;
     }
 
     protected override bool CheckVisibility() {

@@ -49,8 +49,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.RightPane
             // raw value, hence RTD and TC only.
             var tempVisibilityCondition = new StateVisibilityCondition(sensorType,
                 new List<System.Enum>{
-                    SensorTypeClassParameter.States.RTD,
-                    SensorTypeClassParameter.States.TC
+                    SensorTypeClassParameter.States.Rtd,
+                    SensorTypeClassParameter.States.Tc
                 });
             AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(DeviceModel.GetSignal<MeasurementTemperatureSignal>(), true))
                 .AddVisibilityCondition(tempVisibilityCondition);
@@ -62,9 +62,9 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.RightPane
             // potentiometer.
             var resVisibilityCondition = new StateVisibilityCondition(sensorType,
                  new List<System.Enum>{
-                    SensorTypeClassParameter.States.RTD,
-                    SensorTypeClassParameter.States.Resistance,
-                    SensorTypeClassParameter.States.Potentiometer,
+                    SensorTypeClassParameter.States.Rtd,
+                    SensorTypeClassParameter.States.Ohm,
+                    SensorTypeClassParameter.States.PotMeter,
                 });
             AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(DeviceModel.GetSignal<MeasurementOhmSignal>(), true))
                 .AddVisibilityCondition(resVisibilityCondition); ;
@@ -73,8 +73,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.RightPane
             // types.
             var mvVisibilityCondition = new StateVisibilityCondition(sensorType,
                  new List<System.Enum>{
-                    SensorTypeClassParameter.States.TC,
-                    SensorTypeClassParameter.States.Voltage});
+                    SensorTypeClassParameter.States.Tc,
+                    SensorTypeClassParameter.States.Mv});
 
             AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(DeviceModel.GetSignal<MeasurementMvSignal>(), true))
                 .AddVisibilityCondition(mvVisibilityCondition);

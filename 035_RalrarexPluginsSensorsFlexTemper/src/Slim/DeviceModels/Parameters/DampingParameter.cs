@@ -20,7 +20,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 .WithVariableId("Damping")
                 .WithTitle("Damping")
                 .WithUnit(Unit.Percent)
-                .WithNumberFormat(NumberFormat.Percent);
+                .WithNumberFormat(NumberFormat.Integer);
         }
     }
 }

@@ -23,7 +23,7 @@ public class SensorTypeClassParameter : LongParameterDecoratorBase
         => new LongParameterBuilder<SensorTypeClassParameter>()
             .WithVariableId("ProgFlag_1")
             .WithTitle("Sensor type class")
-            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.Hex8Bit)
+            .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.HexaDecimal)
             .WithStates<SensorTypeClassParameter.States>();
 
     /// <summary>

@@ -35,7 +35,7 @@ public class UserUrvParameter : CalculatedFloatParameterDecoratorBase
         // temperature sensor classes get no unit.
         if (type.IsRtd())
         {
-            return unit == TemperatureUnitVirtualParameter.States.DegreesCelsius ? Unit.DegreesCelsius : Unit.Fahrenheit;
+            return unit == TemperatureUnitVirtualParameter.States.Celsius ? Unit.DegreesCelsius : Unit.Fahrenheit;
         }
 
         if (type.IsOhmOrPotmeter())

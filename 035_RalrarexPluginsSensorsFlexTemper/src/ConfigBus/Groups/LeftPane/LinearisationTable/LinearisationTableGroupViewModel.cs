@@ -90,7 +90,7 @@ public class LinearisationTableGroupViewModel : LinearisationTableGroupViewModel
 
             var sensorTypeVisCondition = new StateVisibilityCondition(
                 DeviceModel.GetParameter<ISensorTypeClassParameter>(),
-                SensorTypeClassParameter.States.LinearisationTableMv
+                SensorTypeClassParameter.States.Mv
             );
 
             // The field shows only when both hold: the table is enabled and the sensor type is the
@@ -125,8 +125,8 @@ public class LinearisationTableGroupViewModel : LinearisationTableGroupViewModel
                 DeviceModel.GetParameter<ISensorTypeClassParameter>(),
                 new List<Enum>
                 {
-                    SensorTypeClassParameter.States.Ptc,
-                    SensorTypeClassParameter.States.Ntc
+                    SensorTypeClassParameter.States.Ohm,
+                    SensorTypeClassParameter.States.Ohm
                 }
             );
 

@@ -67,7 +67,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         {
             var visCon = new StateVisibilityCondition(
                 DeviceModel.GetParameter<ISensorTypeClassParameter>(),
-                SensorTypeClassParameter.States.RTD);
+                SensorTypeClassParameter.States.Rtd);
 
             if (DeviceModel.HasParameter<ISensorTypeRtdParameter>())
             {
@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         {
             var visCon = new StateVisibilityCondition(
                 DeviceModel.GetParameter<ISensorTypeClassParameter>(),
-                SensorTypeClassParameter.States.TC);
+                SensorTypeClassParameter.States.Tc);
 
             if (DeviceModel.HasParameter<ISensorTypeTcParameter>())
             {

@@ -70,16 +70,16 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 // Return the selected state of the selection parameter matching the active type class
                 switch (typeClassState)
                 {
-                    case SensorTypeClassParameter.States.RtdRange:
+                    case SensorTypeClassParameter.States.Rtd:
                         return _rtdSelectionParam.ActualStateFlag;
-                    case SensorTypeClassParameter.States.TcRange:
+                    case SensorTypeClassParameter.States.Tc:
                         return _tcSelectionParam.ActualStateFlag;
-                    case SensorTypeClassParameter.States.MvRange:
+                    case SensorTypeClassParameter.States.Mv:
                         return _mvSelectionParam.ActualStateFlag;
                     // Ohm and potentiometer ranges share one selection parameter, matching the
                     // combined visibility condition in InitializeComponents.
-                    case SensorTypeClassParameter.States.OhmRange:
-                    case SensorTypeClassParameter.States.PotMeterRange:
+                    case SensorTypeClassParameter.States.Ohm:
+                    case SensorTypeClassParameter.States.PotMeter:
                         return _ohmSelectionParam.ActualStateFlag;
                 }
             }
@@ -144,21 +144,21 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             var rtdRadioButtonControl = AddComponent(new DeviceGroupRadioButtonsViewModel(_rtdSelectionParam));
 
             var rtdRadioButtonVisibilityCondition =
-                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.RtdRange);
+                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.Rtd);
             rtdRadioButtonControl.AddVisibilityCondition(rtdRadioButtonVisibilityCondition);
 
             // TC selection
             var tcRadioButtonControl = AddComponent(new DeviceGroupRadioButtonsViewModel(_tcSelectionParam));
 
             var tcRadioButtonVisibilityCondition =
-                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.TcRange);
+                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.Tc);
             tcRadioButtonControl.AddVisibilityCondition(tcRadioButtonVisibilityCondition);
 
             // MV selection
             var mvRadioButtonControl = AddComponent(new DeviceGroupRadioButtonsViewModel(_mvSelectionParam));
 
             var mvRadioButtonVisibilityCondition =
-                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.MvRange);
+                new StateVisibilityCondition(_typeClassParameter, SensorTypeClassParameter.States.Mv);
             mvRadioButtonControl.AddVisibilityCondition(mvRadioButtonVisibilityCondition);
 
             // Ohm selection
@@ -167,8 +167,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             // One radio group covers two type classes, so the condition takes a list of states
             // instead of a single one.
             var ohmRadioButtonVisibilityCondition =
-                new StateVisibilityCondition(_typeClassParameter, new List<Enum> { SensorTypeClassParameter.States.OhmRange,
-                    SensorTypeClassParameter.States.PotMeterRange });
+                new StateVisibilityCondition(_typeClassParameter, new List<Enum> { SensorTypeClassParameter.States.Ohm,
+                    SensorTypeClassParameter.States.PotMeter });
             ohmRadioButtonControl.AddVisibilityCondition(ohmRadioButtonVisibilityCondition);
 
             sectionGroup.AddComponent(rtdRadioButtonControl);

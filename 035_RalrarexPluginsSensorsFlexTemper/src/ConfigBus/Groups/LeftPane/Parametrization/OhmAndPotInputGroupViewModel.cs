@@ -69,7 +69,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             // Initialization is deferred unless Ohm or Pot is active; the value-changed handler
             // covers a later switch to either one.
             if (!_typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Ohm)
-                && !_typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Pot))
+                && !_typeClassParameter.IsStateActive(SensorTypeClassParameter.States.PotMeter))
             {
                 return;
             }
@@ -103,7 +103,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             // Both classes share one set of components. Switching between Ohm and Pot keeps the
             // panel visible and, because the components already exist, adds nothing new.
             IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Ohm) ||
-                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Pot);
+                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.PotMeter);
 
             if (IsVisible && DeviceGroupComponents.None())
             {

@@ -80,8 +80,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 return;
             }
             _typeClassParameter = DeviceModel.GetParameter<ISensorTypeClassParameter>();
-            IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd2Wire) ||
-                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd3Wire);
+            IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd) ||
+                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd);
 
             // Unsubscribing first makes repeated initialization leave exactly one handler
             // attached.
@@ -114,8 +114,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         {
             // Recomputed on every type-class change, because correction applies only to 2- and
             // 3-wire resistance sensors.
-            IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd2Wire) ||
-                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd3Wire);
+            IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd) ||
+                        _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Rtd);
 
             // The section is built only once. A later type change toggles visibility but never
             // adds the components a second time.
@@ -264,7 +264,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
                 var signal = DeviceModel.GetSignal<MeasurementTemperatureSignal>();
                 // Fills the uncorrected field from the live temperature signal. The value reaches
                 // the device only when the parameter is written.
-                uncorrectedParameter.ScaledValue = signal.BaseSignal.UnscaledValue;
+                uncorrectedParameter.ScaledValue = signal.BaseSignal switch
+                {
+                    Ralrarex.Common.Signals.ScaledSignal<float> scaled => scaled.UnscaledValue,
+                    Ralrarex.Common.Signals.ScaledSignal<int> scaled => scaled.UnscaledValue,
+                    Ralrarex.Common.Signals.ScaledSignal<uint> scaled => scaled.UnscaledValue,
+                    _ => double.NaN
+                };
             }
             catch (Exception ex)
             {

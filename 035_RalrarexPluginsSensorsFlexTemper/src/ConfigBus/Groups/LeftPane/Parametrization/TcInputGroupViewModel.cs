@@ -98,7 +98,7 @@ public class TcInputGroupViewModel(IDeviceModelManager deviceModelManager)
 
         // Only a Temperature type class builds components; the ValueChanged subscription above
         // stays so a later switch to Temperature can show the group.
-        if (!_typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Temperature))
+        if (!_typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Tc))
         {
             return;
         }
@@ -146,7 +146,7 @@ public class TcInputGroupViewModel(IDeviceModelManager deviceModelManager)
     /// </summary>
     protected override void InitializeComponents()
     {
-        IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Temperature);
+        IsVisible = _typeClassParameter.IsStateActive(SensorTypeClassParameter.States.Tc);
 
         if (IsVisible && DeviceGroupComponents.None())
         {

@@ -40,6 +40,6 @@ public class UserUpperCurrentLimitCalculatedParameter : CalculatedFloatParameter
             .WithMinLimit(20)
             .WithMaxLimit(23)
             .WithUnit(Unit.MilliAmpere)
-            .WithNumberFormat(Common.Utils.NumberFormat.TwoDecimals);
+            .WithNumberFormat(Common.Utils.NumberFormat.TwoDecimal);
     }
 }

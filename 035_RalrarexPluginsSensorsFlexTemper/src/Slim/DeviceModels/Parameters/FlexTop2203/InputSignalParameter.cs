@@ -24,7 +24,7 @@ public class InputSignalParameter : LongParameterDecoratorBase, ISensorTypeClass
         return new LongParameterBuilder<InputSignalParameter>()
               .WithVariableId("Input signal")
               .WithTitle("Sensor type class")
-              .WithNumberFormat(NumberFormat.Hexadecimal)
+              .WithNumberFormat(NumberFormat.HexaDecimal)
               .WithStates<States>();
     }
 

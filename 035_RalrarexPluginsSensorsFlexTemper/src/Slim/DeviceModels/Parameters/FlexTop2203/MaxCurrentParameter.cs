@@ -46,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
         {
             var tempUnitParam = GetSourceParameter<TemperatureUnitVirtualParameter>();
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
+            if (tempUnitParam.Value == (long)TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 return Unit.TemperatureStepDifferenceFahrenheit;
             }
@@ -77,7 +77,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 scaled = rawValue * resolution;
             }
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
+            if (tempUnitParam.Value == (long)TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 // The offset is a temperature difference, so Fahrenheit uses only the 9/5 factor
                 // with no +32 shift.
@@ -92,7 +92,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             var rawValue = GetSourceParameter<SensorOffsetParameter>();
             var tempUnitParam = GetSourceParameter<TemperatureUnitVirtualParameter>();
 
-            if (tempUnitParam.Value == TemperatureUnitVirtualParameter.States.Fahrenheit)
+            if (tempUnitParam.Value == (long)TemperatureUnitVirtualParameter.States.Fahrenheit)
             {
                 // Converting back to Celsius must happen before dividing by the resolution,
                 // because the resolution is defined in Celsius steps.
