@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -22,6 +23,7 @@ using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.Flex.Pressure;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN;
+using Ralrarex.Plugins.Sensors.Flex.Temperature.Connection;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
 using Ralrarex.Tests.Common;
@@ -47,6 +49,19 @@ namespace Ralrarex.Tests.FlexSensors
         private sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
         {
             protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
+        }
+
+        /// <summary>
+        /// Registers the Flex temperature plugin's direct USB interface as its installer does (the
+        /// installer names WPF-bound documents).
+        /// </summary>
+        private sealed class UsbInterfaceOfFlexTemperature : SensorPluginInstaller
+        {
+            protected override void Load(ContainerBuilder builder)
+            {
+                builder.RegisterType<DeviceFactory>().As<IDeviceFactory>().SingleInstance();
+                builder.RegisterType<FlexDirectUsbMasterFactory>().As<IConnectedDeviceFactory>().SingleInstance();
+            }
         }
 
         /// <summary>
@@ -126,6 +141,25 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
+        }
+
+        /// <summary>
+        /// The Flex temperature plugin's USB interface: its device factory's connection becomes, through
+        /// the start's connected-device factories, the plugin's Flex master (not connected until the
+        /// program connects it; the interface's ConfigBus data link does not run here).
+        /// </summary>
+        [Fact]
+        public void The_flex_temperature_usb_interfaces_connection_becomes_its_flex_master_in_the_start_container()
+        {
+            using var container = StartTests.BuildContainer(null, new UsbInterfaceOfFlexTemperature());
+            var deviceFactory = container.Resolve<IEnumerable<IDeviceFactory>>().OfType<DeviceFactory>().First();
+
+            var connection = deviceFactory.CreateConnection(new UsbComPortParameters { ComPort = "COM7" });
+            var master = container.Resolve<IEnumerable<IConnectedDeviceFactory>>().First(factory => factory.CanCreateFor(connection)).Create(connection);
+
+            var flexMaster = Assert.IsType<FlexDirectUsbMaster>(master);
+            Assert.False(flexMaster.Connected);
+            Assert.Equal("COM7", ((UsbComPortParameters)flexMaster.ConnectionParameters).ComPort);
         }
 
         /// <summary>
