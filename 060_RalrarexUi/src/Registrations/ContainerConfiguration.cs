@@ -98,6 +98,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
+            new Plugins.Sensors.OF10.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
@@ -109,6 +110,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.DFON.Installer(),
             new Plugins.Sensors.Flex.Pressure.Installer(),
             new Plugins.Sensors.Flex.Temperature.Installer(),
+            new Plugins.Sensors.CleverLevel.Installer(),
         };
     }
 
@@ -246,6 +248,8 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Flex.DeviceDescription.FlexDescriptionManager>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Common.Flex.Protocol.FlexProtocolFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<FlexFactorySelector>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling.FlexParameterValueChangeHandlerFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling.FlexFactoryResetStrategyFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterAssemblyTypes(typeof(FlexSensorFactoryBase).Assembly)
             .Where(t => typeof(FlexSensorFactoryBase).IsAssignableFrom(t) && !t.IsAbstract)
             .As<IFlexSensorFactory>().SingleInstance();

@@ -20,5 +20,5 @@ public class TransmitterErrorParameter : LongParameterDecoratorBase
         .WithTitle("Transmitter error")
         .WithNumberFormat(NumberFormat.Integer)
         .WithFactor(1 / 1000d)
-        .WithUnit(Unit.mA);
+        .WithUnit(Unit.Milliampere);
 }

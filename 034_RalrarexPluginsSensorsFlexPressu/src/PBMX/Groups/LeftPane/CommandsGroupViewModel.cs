@@ -98,7 +98,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
     {
       var factoryResetCommand = DeviceModel.GetCommand<FactoryResetCommand>();
 
-      DialogViewModel dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to execute the " + factoryResetCommand.Title.ToLower() + "? Unsaved changes are lost!", DialogSize.Small, DefaultButtons.YesNo);
+      DialogViewModel dialogViewModel = new DialogViewModel("Attention", "Are you sure that you want to execute the " + factoryResetCommand.Title.ToLower() + "? Unsaved changes are lost!", DialogSize.Small, DefaultButtons.YesAndNo);
       bool? result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
 
       // Both a closed dialog (null) and No cancel the reset.
@@ -114,7 +114,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
       // running.
       var task = ResetTask(progress);
 
-      _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+      _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
       try
       {
@@ -142,7 +142,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
     {
       var autoZeroCommand = DeviceModel.GetCommand<AutoZeroCommand>();
 
-      var dialogViewModel = new DialogViewModel("Auto zero correction", "Auto zero correction, have you applied the desired zero pressure value? (Ambient pressure)", DialogSize.Small, DefaultButtons.YesNo);
+      var dialogViewModel = new DialogViewModel("Auto zero correction", "Auto zero correction, have you applied the desired zero pressure value? (Ambient pressure)", DialogSize.Small, DefaultButtons.YesAndNo);
       var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogViewModel);
 
       // Runs only on an explicit Yes.
@@ -185,7 +185,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
           progress.Report("Finished");
         });
 
-        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.Long));
+        _notificationService.Notify(task, taskOptions, new DisplayOptions(DisplayDuration.For30Seconds));
 
         try
         {
@@ -193,7 +193,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
         }
         catch (Exception ex)
         {
-          _notificationService.NotifyError("Auto zero command failed", ex.Message, new DisplayOptions(DisplayDuration.Long));
+          _notificationService.NotifyError("Auto zero command failed", ex.Message, new DisplayOptions(DisplayDuration.For30Seconds));
           Logger.Warning(ex, "Error during auto zero");
         }
       }

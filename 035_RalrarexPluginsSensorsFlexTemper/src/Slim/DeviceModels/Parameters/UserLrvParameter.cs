@@ -36,7 +36,7 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
             return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.Celsius : Unit.Fahrenheit;
         if (classType.IsOhmOrPotmeter())
             return Unit.Ohm;
-        return Unit.Undefined;
+        return Unit.None;
 
     }
 

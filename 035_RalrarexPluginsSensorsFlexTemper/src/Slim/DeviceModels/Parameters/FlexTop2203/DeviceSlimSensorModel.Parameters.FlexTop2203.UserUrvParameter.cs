@@ -28,7 +28,7 @@ public class UserUrvParameter : CalculatedFloatParameterDecoratorBase
             case InputSignalParameter.States.ThermoCouple:
                 return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.Celsius : Unit.Fahrenheit;
             case InputSignalParameter.States.MilliVolt:
-                return Unit.MilliVolt;
+                return Unit.Millivolt;
             default:
                 return Unit.Volt;
         }
