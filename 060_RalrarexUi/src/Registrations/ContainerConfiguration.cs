@@ -108,6 +108,8 @@ public static class ContainerConfiguration
             new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
+            new Plugins.Sensors.Flex.Pressure.Installer(),
+            new Plugins.Sensors.Flex.Temperature.Installer(),
             new Plugins.Sensors.CleverLevel.Installer(),
         };
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -25,6 +26,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Plugins.Sensors.CleverLevel;
 using Ralrarex.Plugins.Sensors.DFON;
+using Ralrarex.Plugins.Sensors.Flex.Pressure;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX;
+using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN;
+using Ralrarex.Plugins.Sensors.Flex.Temperature.Connection;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
 using Ralrarex.Tests.Common;
@@ -50,6 +55,19 @@ namespace Ralrarex.Tests.FlexSensors
         internal sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
         {
             protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
+        }
+
+        /// <summary>
+        /// Registers the Flex temperature plugin's direct USB interface as its installer does (the
+        /// installer names WPF-bound documents).
+        /// </summary>
+        private sealed class UsbInterfaceOfFlexTemperature : SensorPluginInstaller
+        {
+            protected override void Load(ContainerBuilder builder)
+            {
+                builder.RegisterType<DeviceFactory>().As<IDeviceFactory>().SingleInstance();
+                builder.RegisterType<FlexDirectUsbMasterFactory>().As<IConnectedDeviceFactory>().SingleInstance();
+            }
         }
 
         /// <summary>
@@ -182,6 +200,41 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Null(cleverLevel.GetDeviceModelType(ptxxIoLink));
             Assert.Null(cleverLevel.GetDeviceModelType(IoLinkSensor(351, 1011)));
             Assert.Null(cleverLevel.GetDeviceModelType(dfonFlex));
+        }
+
+        /// <summary>
+        /// The Flex temperature plugin's USB interface: its device factory's connection becomes, through
+        /// the start's connected-device factories, the plugin's Flex master (not connected until the
+        /// program connects it; the interface's ConfigBus data link does not run here).
+        /// </summary>
+        [Fact]
+        public void The_flex_temperature_usb_interfaces_connection_becomes_its_flex_master_in_the_start_container()
+        {
+            using var container = StartTests.BuildContainer(null, new UsbInterfaceOfFlexTemperature());
+            var deviceFactory = container.Resolve<IEnumerable<IDeviceFactory>>().OfType<DeviceFactory>().First();
+
+            var connection = deviceFactory.CreateConnection(new UsbComPortParameters { ComPort = "COM7" });
+            var master = container.Resolve<IEnumerable<IConnectedDeviceFactory>>().First(factory => factory.CanCreateFor(connection)).Create(connection);
+
+            var flexMaster = Assert.IsType<FlexDirectUsbMaster>(master);
+            Assert.False(flexMaster.Connected);
+            Assert.Equal("COM7", ((UsbComPortParameters)flexMaster.ConnectionParameters).ComPort);
+        }
+
+        /// <summary>
+        /// The Flex pressure plugin (034) picks PBMX and PBSN by the ModBus sensor's device id (its
+        /// PFMH and CPX sensors come on FlexCom and CPX, which do not run here), none for another id
+        /// or kind.
+        /// </summary>
+        [Fact]
+        public async Task The_flex_pressure_type_provider_picks_its_model_by_the_modbus_sensors_device_id()
+        {
+            var pressure = new FlexDeviceModelTypeProvider();
+
+            Assert.Equal(typeof(PbmxDeviceModel), pressure.GetDeviceModelType(await FlexSensor(55659)));
+            Assert.Equal(typeof(PbsnDeviceModel), pressure.GetDeviceModelType(await FlexSensor(63229)));
+            Assert.Null(pressure.GetDeviceModelType(await FlexSensor(3875)));
+            Assert.Null(pressure.GetDeviceModelType(IoLinkSensor(350, 1019)));
         }
     }
 }
