@@ -16,10 +16,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChann
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common;
 using System.ComponentModel.DataAnnotations;
-using Ralrarex.Common.DeviceModel;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Docs;
-using Ralrarex.Common.PluginInterfaces.SensorPlugin;
 using Ralrarex.Visuals;
 using Ralrarex.Visuals.SensorPlugin;
 using Caliburn.Micro;

@@ -6,9 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Amplitude;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital;
@@ -64,6 +62,9 @@ using Ssc1SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.Device
 using Ssc2SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc.Ssc2SwitchCountParameter;
 using Ssc3SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Misc.Ssc3SwitchCountParameter;
 using Ssc4SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc.Ssc4SwitchCountParameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan
 {
@@ -85,7 +86,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
         /// Units for the set point limits: frequency for channel 3, distance for channels 1 and 2
         /// and the scaling corners.
         /// </summary>
-        public const Unit FrequencyUnit = Unit.kHz;
+        public const Unit FrequencyUnit = Unit.KiloHertz;
         public const Unit DistanceUnit = Unit.mm;
 
         public const long DistanceMinRangeValue = 0;
@@ -138,7 +139,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                     new List<NumericSignalDescription>
                     {
                         new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.kHz, NumberFormat.BasicSiPrefix, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.KiloHertz, NumberFormat.BasicSiPrefix, null, 100, 0),
                         new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
                         new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
                         new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
@@ -456,7 +457,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                 .WithOverwritingStates(
                     new List<DeviceState>
                     {
-                        new DeviceState((long)0x00000435, Unit.kHz),
+                        new DeviceState((long)0x00000435, Unit.KiloHertz),
                         new DeviceState((long)0x000007CD, Unit.mm)
                     })
                 .WithDefaultState((long)0x00000435);

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 namespace Ralrarex.Plugins.Sensors.Selrivan
 {
     using Ralrarex.Common.Devices.IoLink;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Plugins.Sensors.Selrivan.Pages;
@@ -11,7 +10,7 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Groups.ChartSettings;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Docs;
 

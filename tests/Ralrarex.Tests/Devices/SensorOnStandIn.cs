@@ -35,10 +35,25 @@ namespace Ralrarex.Tests.Devices
         private readonly IIoLinkMaster _master;
 
         public SensorOnStandIn(params (int Index, byte[] Value)[] parameters)
+            : this(File.ReadAllText(IoddFile()), "TestDevice", DirectParameterPage, parameters)
+        {
+        }
+
+        /// <summary>
+        /// A device of its own: the IODD text (installed under the given name) and the vendor and
+        /// device id its direct parameter page gives.
+        /// </summary>
+        public SensorOnStandIn(string iodd, string name, int vendorId, int deviceId, params (int Index, byte[] Value)[] parameters)
+            : this(iodd, name, DirectParameterPage.Take(7).Concat(BitConverter.GetBytes(vendorId).Take(2).Reverse())
+                .Concat(BitConverter.GetBytes(deviceId).Take(3).Reverse()).Concat(new byte[4]).ToArray(), parameters)
+        {
+        }
+
+        private SensorOnStandIn(string iodd, string name, byte[] directParameterPage, (int Index, byte[] Value)[] parameters)
         {
             var paths = new DefaultPathConfiguration();
-            var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", "TestDevice")).FullName;
-            File.Copy(IoddFile(), Path.Combine(folder, "TestDevice-IODD1.1.xml"), true);
+            var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", name)).FullName;
+            File.WriteAllText(Path.Combine(folder, name + "-IODD1.1.xml"), iodd);
             var notifications = new NotificationService(new EventAggregator());
             var ioddManager = new IoddManager(new IoddImporter(new IoddLoader(), notifications, null), paths);
             IConnectedDeviceFactory masterFactory = new IoLinkMasterFactory(ioddManager, null, null, SyncManager, notifications,
@@ -47,7 +62,7 @@ namespace Ralrarex.Tests.Devices
             _master = (IIoLinkMaster)masterFactory.Create(new StandInConnection(standIn));
             _master.Connect().GetAwaiter().GetResult();
             Device = standIn.Ports[0];
-            Device.WriteParameter(0, 0, DirectParameterPage);
+            Device.WriteParameter(0, 0, directParameterPage);
             foreach (var (index, value) in parameters)
             {
                 Device.WriteParameter(index, 0, value);

@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.RightPane
         /// Shown alongside the encoder, SSC, input/output and save-and-restore documents, the same
         /// set as the states group.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is EncoderDocViewModelBase ||
                    doc is SscDocViewModelBase ||

@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.RightPane
         public override int SortingIndex => 1;
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is EncoderDocViewModelBase ||
                    doc is SscDocViewModelBase ||

@@ -1,13 +1,12 @@
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Led;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases;
-using Ralrarex.Plugins.Sensors.Selrivan.Groups.GenericTemplates;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane
 {
@@ -27,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane
     /// The group is shown only for pages of the local user interface doc type; the selected item is
     /// ignored.
     /// </summary>
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is LocalUserInterfaceDocViewModelBase;
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is LocalUserInterfaceDocViewModelBase;
 
 
     /// <summary>

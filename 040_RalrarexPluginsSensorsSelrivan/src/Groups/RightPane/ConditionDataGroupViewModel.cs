@@ -1,8 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
 {
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.PluginInterfaces.AddOn;
-    using Ralrarex.Common.PluginInterfaces.TinyMessenger;
     using Ralrarex.Common.SensorPlugin;
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -51,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
         #endregion
 
         #region Public methods
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is Ssc1DocViewModelBase
             || doc is Ssc2DocViewModelBase
             || doc is Ssc3DocViewModelBase

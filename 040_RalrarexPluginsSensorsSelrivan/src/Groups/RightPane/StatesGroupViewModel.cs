@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
 {
     using Ralrarex.Common.PluginInterfaces;
@@ -43,7 +45,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
         #endregion
 
         #region Public methods
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is Ssc1DocViewModelBase
             || doc is Ssc2DocViewModelBase
             || doc is Ssc3DocViewModelBase

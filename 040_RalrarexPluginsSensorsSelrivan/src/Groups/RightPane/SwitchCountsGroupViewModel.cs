@@ -1,12 +1,14 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
 {
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.PluginInterfaces.AddOn;
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc1;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc3;
+    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4;
     using Ralrarex.Plugins.Sensors.Selrivan.Docs;
     using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases;
@@ -71,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
         #endregion
 
         #region Public methods
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is Ssc1DocViewModelBase
             || doc is Ssc2DocViewModelBase
             || doc is Ssc3DocViewModelBase

@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.GeneralDeviceSettings
         /// <summary>
         /// The group is shown only while an encoder document is open; the selected item is ignored.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is EncoderDocViewModelBase;
         }

@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput
         /// </summary>
         public override int SortingIndex => 1;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is InputOutput1ParametrizationDocViewModel ||
                    doc is InputOutput1MonitoringDocViewModel;

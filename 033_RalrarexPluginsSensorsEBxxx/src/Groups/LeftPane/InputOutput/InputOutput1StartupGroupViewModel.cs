@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput
         public override string DisplayName => GroupTitles.Startup;
         public override int SortingIndex => 2;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is InputOutput1ParametrizationDocViewModel ||
                    doc is InputOutput1MonitoringDocViewModel;

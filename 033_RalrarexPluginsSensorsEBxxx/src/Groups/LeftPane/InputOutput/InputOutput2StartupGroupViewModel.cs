@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput
         /// </summary>
         public override int SortingIndex => 4;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is InputOutput2ParametrizationDocViewModel ||
                    doc is InputOutput2MonitoringDocViewModel;

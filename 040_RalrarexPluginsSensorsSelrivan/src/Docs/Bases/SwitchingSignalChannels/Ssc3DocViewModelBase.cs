@@ -6,7 +6,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.ChartArea.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Charts.Sliders;

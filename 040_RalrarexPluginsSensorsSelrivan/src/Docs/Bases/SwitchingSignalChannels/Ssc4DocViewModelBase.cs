@@ -14,7 +14,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.Selrivan.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Monitoring.SubDocs.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Parametrization.SubDocs.SwitchingSignalChannels;
 using Ralrarex.Visuals.ChartArea;
@@ -24,7 +23,6 @@ using Ralrarex.Visuals.ChartArea.Charts.Sliders;
 using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Configuration;
-using Ralrarex.Visuals.ChartArea.Configuration.Model;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;

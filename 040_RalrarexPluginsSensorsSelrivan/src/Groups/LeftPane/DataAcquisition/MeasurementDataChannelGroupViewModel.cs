@@ -1,6 +1,5 @@
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases;
@@ -8,6 +7,8 @@ using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.DataAcquisition
 {
@@ -30,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.DataAcquisition
     /// and 13.
     /// </summary>
     public override int SortingIndex => 1;
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is DataAcquisitionDocViewModelBase;
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is DataAcquisitionDocViewModelBase;
 
 
     protected override void InitializeDeviceGroupComponents()

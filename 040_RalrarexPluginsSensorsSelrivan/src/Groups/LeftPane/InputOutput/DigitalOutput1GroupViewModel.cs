@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {
@@ -25,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
     /// </summary>
     public override int SortingIndex => 12;
 
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
     {
       // Both the doc type and a device model that implements IDeviceModel are required; otherwise
       // the group is not associated and its title stays unchanged.

@@ -6,6 +6,7 @@ using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {
@@ -28,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
     /// <summary>
     /// The group belongs only to the second input and output page; the selected item plays no part.
     /// </summary>
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is InputOutput2DocViewModelBase;
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is InputOutput2DocViewModelBase;
 
     /// <summary>
     /// Mirrors the digital output 1 layout but reads the output 2 circuit and source parameters.

@@ -15,6 +15,7 @@ using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {

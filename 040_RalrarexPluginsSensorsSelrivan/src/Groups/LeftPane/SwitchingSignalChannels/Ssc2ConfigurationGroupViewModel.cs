@@ -3,13 +3,12 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels;
-using Ralrarex.Plugins.Sensors.Selrivan.Groups.GenericTemplates.SwitchingSignalChannels;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
-using Ralrarex.Visuals.SensorPlugin.TeachBox;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChannels
 {
@@ -33,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChann
     /// <summary>
     /// The group belongs only to the channel 2 page; the selected item plays no part.
     /// </summary>
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is Ssc2DocViewModelBase;
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is Ssc2DocViewModelBase;
 
     protected override void InitializeDeviceGroupComponents()
     {
