@@ -20,6 +20,9 @@ namespace Ralrarex.Common.Utils
         [Description("m")]
         Meter,
         [PhysicalQuantityAttributes.Distance]
+        [Description("dm")]
+        Decimetre,
+        [PhysicalQuantityAttributes.Distance]
         [Description("cm")]
         Centimeter,
         [PhysicalQuantityAttributes.Distance]
@@ -323,6 +326,42 @@ namespace Ralrarex.Common.Utils
         [Description("mg/kg")]
         MilligramPerKilogram,
         /// <summary>
+        /// Units a display transmitter (DFON) shows for its loop's quantity: magnetic, electric,
+        /// optical, chemical and solid-angle units and their rates.
+        /// </summary>
+        [Description("T")]
+        Tesla,
+        [Description("mT")]
+        MilliTesla,
+        [Description("sr")]
+        Steradian,
+        [Description("S")]
+        Siemens,
+        [Description("S/m")]
+        SiemensPerMetre,
+        [Description("S/m/s")]
+        SiemensPerMetrePerSecond,
+        [Description("µS/cm/s")]
+        MicroSiemensPerCentimetrePerSecond,
+        [Description("Ω/s")]
+        OhmPerSecond,
+        [Description("mΩ")]
+        MilliOhm,
+        [Description("mΩ/s")]
+        MilliOhmPerSecond,
+        [Description("A/m")]
+        AmperePerMeter,
+        [Description("A/m/s")]
+        AmperePerMeterPerSecond,
+        [Description("A/m²")]
+        AmperePerSquareMetre,
+        [Description("A/m²/s")]
+        AmperePerSquareMetrePerSecond,
+        [Description("lx")]
+        Lux,
+        [Description("mol")]
+        Mole,
+        /// <summary>
         /// Units the HOGxxx encoder plugin (039) shows: years of lifetime, revolutions per second,
         /// arc minutes of a position, rope speeds per minute.
         /// </summary>
@@ -396,6 +435,25 @@ namespace Ralrarex.Common.Utils
         Milliamps = Milliampere,
         [Description("m³")]
         CubicMeter = VolumeInCubicMeter,
+
+        /// <summary>
+        /// The names the PLPxx plugin gives <see cref="Foot"/> and <see cref="Milliampere"/>, and
+        /// the starting unit of its measurement chart (no symbol, until the device's unit is read).
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("ft")]
+        Feet = Foot,
+        [PhysicalQuantityAttributes.Current]
+        [Description("mA")]
+        MA = Milliampere,
+        [Description("")]
+        ME = None,
+
+        /// <summary>
+        /// The name the ULxx plugin gives a value with no unit.
+        /// </summary>
+        [Description("")]
+        Scalar = None,
 
         /// <summary>
         /// The names the optical sensor plugins give <see cref="None"/>.
@@ -715,6 +773,31 @@ namespace Ralrarex.Common.Utils
         [Description("")]
         Generic = None,
 
+        /// <summary>
+        /// The names the Flex sensor plugins give existing units.
+        /// </summary>
+        [PhysicalQuantityAttributes.Distance]
+        [Description("cm")]
+        Centimetre = Centimeter,
+        [PhysicalQuantityAttributes.Distance]
+        [Description("µm")]
+        Micrometre = Micrometer,
+        [Description("mV")]
+        MilliVolt = Millivolt,
+        [PhysicalQuantityAttributes.Conductivity]
+        [Description("µS/cm")]
+        MicroSiemensPerCentimetre = MicroSiemensPerCentimeter,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        degC = Celsius,
+        [PhysicalQuantityAttributes.Current]
+        [Title("Current")]
+        [Description("mA")]
+        Current = Milliampere,
+        /// <summary>
+        /// A unit the user names (a display's custom unit text).
+        /// </summary>
+        String = Custom,
         [PhysicalQuantityAttributes.Strain]
         [Description("µm/m")]
         MicroMeterPerMeter = MicrometerPerMeter,
@@ -731,6 +814,23 @@ namespace Ralrarex.Common.Utils
         [Description("")]
         Similarity = None,
         [Description("")]
-        SensorSignal = None
+        SensorSignal = None,
+        /// <summary>
+        /// The names the EAMxxx plugin gives the speeds of its charts, no unit, °C and hours.
+        /// </summary>
+        [PhysicalQuantityAttributes.Speed]
+        [Description("rps")]
+        turnsPerSecond = RevolutionsPerSecond,
+        [PhysicalQuantityAttributes.Speed]
+        [Description("steps/s")]
+        stepsPerSecond = StepsPerSec,
+        [Description("")]
+        none = None,
+        [PhysicalQuantityAttributes.Temperature]
+        [Description("°C")]
+        DegreesCelsius = Celsius,
+        [PhysicalQuantityAttributes.Time]
+        [Description("h")]
+        h = Hour,
     }
 }

@@ -20,8 +20,10 @@ public enum DefaultButtons {
     // The names the device library gives the sets.
     Yes_No = YesAndNo,
     OK_Cancel = OkAndCancel,
+    // The name a display transmitter's groups (DFON) give none set (the dialog's own buttons).
+    NotSet = None,
     OKCancel = OkAndCancel,
     Remove_Cancel = RemoveAndCancel,
-    // The name the HOGxxx plugin gives OK and Cancel.
+    // The name the HOGxxx and DFON plugins give OK and Cancel.
     OkCancel = OkAndCancel
 }

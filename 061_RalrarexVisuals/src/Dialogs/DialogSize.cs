@@ -17,6 +17,8 @@ public enum DialogSize {
     Auto = Variable,
     OneLineMarkup = SmallWidthVariableHeight,
     Huge = XxLarge,
+    // The names a display transmitter's groups (DFON) give a narrow and a normal dialog.
+    Narrow = Small,
     // The name the HOGxxx plugin gives the medium size.
     Normal = Medium
 }
