@@ -76,7 +76,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
          // calls CreateHintTextCollectionsForTeachBox separately, so the two channels are handed
          // distinct instances at build time.
          builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
-            .WithParameter( "sscType", SscType.One )
+            .WithParameter( "sscType", SscType.Ssc1 )
             .WithParameter( "associatedDocTypes", new[] { typeof( Ssc1DocViewModelBase ) } )
             .WithParameter( "sscHelpIdSet", SscHelpIdSet )
             .WithParameter( "hintTextCollections", SelrivanDeviceModelBase.CreateHintTextCollectionsForTeachBox() );
@@ -85,18 +85,18 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
          // coexist. A collection resolve yields one instance per channel, and sscType plus
          // associatedDocTypes tie each instance to its own channel doc base type.
          builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
-            .WithParameter( "sscType", SscType.Two )
+            .WithParameter( "sscType", SscType.Ssc2 )
             .WithParameter( "associatedDocTypes", new[] { typeof( Ssc2DocViewModelBase ) } )
             .WithParameter( "sscHelpIdSet", SscHelpIdSet )
             .WithParameter( "hintTextCollections", SelrivanDeviceModelBase.CreateHintTextCollectionsForTeachBox() );
 
          builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
-            .WithParameter( "sscType", SscType.Three )
+            .WithParameter( "sscType", SscType.Ssc3 )
             .WithParameter( "associatedDocTypes", new[] { typeof( Ssc3DocViewModelBase ) } )
             .WithParameter( "sscHelpIdSet", SscHelpIdSet );
 
          builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
-            .WithParameter( "sscType", SscType.Four )
+            .WithParameter( "sscType", SscType.Ssc4 )
             .WithParameter( "associatedDocTypes", new[] { typeof( Ssc4DocViewModelBase ) } )
             .WithParameter( "sscHelpIdSet", SscHelpIdSet );
 

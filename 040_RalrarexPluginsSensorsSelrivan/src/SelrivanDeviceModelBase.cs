@@ -66,6 +66,24 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
+
+using BootCyclesLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.LifeTime.BootCyclesLifeTimeParameter;
+using DeviceTemperatureParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.DeviceTemperatureParameter;
+using HistogramFrequencyLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeEndParameter;
+using HistogramFrequencyLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeStartParameter;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
+using InputScaleCorner1InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1InParameter;
+using InputScaleCorner1OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1OutParameter;
+using InputScaleCorner2InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2InParameter;
+using InputScaleCorner2OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2OutParameter;
+using OperationTimeLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeLifeTimeParameter;
+using OperationTimePowerUpParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimePowerUpParameter;
+using OperationTimeResettableParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeResettableParameter;
+using OperationTimeUnitParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeUnitParameter;
+using TemperatureLifeTimeMaxParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter;
+using TemperatureLifeTimeMinParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan
 {
     /// <summary>
@@ -76,6 +94,11 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
     public abstract class SelrivanDeviceModelBase : DeviceModelBase
     {
         #region Constants
+
+        /// <summary>
+        /// The prefix of the plugin's help ids (as its installer names them).
+        /// </summary>
+        public const string HelpIdPrefix = "Selrivan.";
 
         /// <summary>
         /// Shared title of the distance measurement description and DistanceParameter.
@@ -659,16 +682,16 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                 "Press \"Start teach\" to start the data acquisition.\n\v" +
                 "The switch point(s) (SP 1/SP 2) will be defined based on the evaluated minimum and maximum value:\n\v" +
                 "«SP 1 = (min. value + max. value) / 2» for 1-Point teach or\n«SP 1 = min. value» and «SP 2 = max. value» for 2-Point/Window teach.",
-                TeachStates.Ready,
-                SscType.All
+                TeachStates.StartTeach,
+                SscType.Irrelevant
             );
 
             // Shown while acquisition runs. The set points are only set once the teach is stopped.
             dynamicHintTextCollection.SetHintTextFor(
                 "Run the process or move the object in front of the sensor.\n\v" +
                 "Press \"Stop teach\" to stop the data acquisition.",
-                TeachStates.InProgress,
-                SscType.All
+                TeachStates.StopTeach,
+                SscType.Irrelevant
             );
 
             return new HintTextCollections

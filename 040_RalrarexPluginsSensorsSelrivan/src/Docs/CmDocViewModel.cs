@@ -12,6 +12,10 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 
+using HistogramFrequencyLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeEndParameter;
+using HistogramFrequencyLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeStartParameter;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Docs;
 
 /// <summary>

@@ -312,10 +312,8 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases
                 switchModeParameter = DeviceModel.GetParameter<Ssc4SwitchModeParameter>();
                 outPolarityParameter = DeviceModel.GetParameter<Ssc4PolarityParameter>();
 
-                // Counter charts have no measurement axis, so the sliders are not positioned along
-                // it.
                 if (Ssc1SwitchCountChartIsActive)
-                    ChartUtils.SetChartSliderToChart(_ssc1SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter, positionAtMeasurementAxis: false);
+                    ChartUtils.SetChartSliderToChart(_ssc1SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter);
 
                 if (Ssc2SwitchCountChartIsActive)
                     ChartUtils.SetChartSliderToChart(_ssc2SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter, false);

@@ -8,6 +8,8 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
+
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane
 {
   /// <summary>

@@ -37,6 +37,10 @@ using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
 
+using InputScaleCorner1InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1InParameter;
+using InputScaleCorner1OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1OutParameter;
+using InputScaleCorner2InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2InParameter;
+using InputScaleCorner2OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2OutParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.InputOutput;
 
 /// <summary>
@@ -322,8 +326,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
                 setPointXEParam,
                 switchModeParameter,
                 polarityParameter,
-                true,
-                resetInputParameterOnDispose: true
+                true
             );
         }
         else if (DistanceChartIsActive && Ssc2DigOutIsActive)
@@ -338,8 +341,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
                 setPointXEParam,
                 switchModeParameter,
                 polarityParameter,
-                true,
-                resetInputParameterOnDispose: true
+                true
             );
         }
         else if (FrequencyChartIsActive && Ssc3DigOutIsActive)
@@ -354,8 +356,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
                 setPointXEParam,
                 switchModeParameter,
                 polarityParameter,
-                true,
-                resetInputParameterOnDispose: true
+                true
             );
         }
 
@@ -375,8 +376,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
                     setPointXEParam,
                     switchModeParameter,
                     polarityParameter,
-                    false,
-                    resetInputParameterOnDispose: true
+                    false
                 );
             }
 
@@ -387,8 +387,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
                     setPointXEParam,
                     switchModeParameter,
                     polarityParameter,
-                    false,
-                    resetInputParameterOnDispose: true
+                    false
                 );
             }
         }
@@ -643,10 +642,10 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
         // Both axes of the input scale chart reach 33086.59, a little beyond the 32759 slider
         // range. The sliders use KeepSliderInChartRange, so they stay inside the chart.
         TwoPointParameterSet twoPointParameterSet = new(
-            pointAParameterX: DeviceModel.GetParameter<InputScaleCorner1InParameter>(),
-            pointBParameterX: DeviceModel.GetParameter<InputScaleCorner2InParameter>(),
-            pointAParameterY: DeviceModel.GetParameter<InputScaleCorner1OutParameter>(),
-            pointBParameterY: DeviceModel.GetParameter<InputScaleCorner2OutParameter>()
+            x1Parameter: DeviceModel.GetParameter<InputScaleCorner1InParameter>(),
+            x2Parameter: DeviceModel.GetParameter<InputScaleCorner2InParameter>(),
+            y1Parameter: DeviceModel.GetParameter<InputScaleCorner1OutParameter>(),
+            y2Parameter: DeviceModel.GetParameter<InputScaleCorner2OutParameter>()
         )
         {
             MinX = 0,
@@ -656,8 +655,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
         };
 
         TwoPointStationaryDataSource inScaleStationaryDataSource = new(
-            twoPointParameterSet: twoPointParameterSet,
-            autoRemoveSource: true
+            parameterSet: twoPointParameterSet
         );
 
         ChartAxisConfig xAxisConfig = new(
@@ -870,10 +868,10 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
         // therefore spans the full range their limiters allow, using the min parameter's lower
         // bound and the max parameter's upper bound.
         TwoPointParameterSet twoPointParameterSet = new(
-            pointAParameterX: DeviceModel.GetParameter<AnalogOutputMinDistanceValueParameter>(),
-            pointBParameterX: DeviceModel.GetParameter<AnalogOutputMaxDistanceValueParameter>(),
-            pointAParameterY: analogOutputMinValue,
-            pointBParameterY: analogOutputMaxValue
+            x1Parameter: DeviceModel.GetParameter<AnalogOutputMinDistanceValueParameter>(),
+            x2Parameter: DeviceModel.GetParameter<AnalogOutputMaxDistanceValueParameter>(),
+            y1Parameter: analogOutputMinValue,
+            y2Parameter: analogOutputMaxValue
         )
         {
             YFactor = analogOutputMinValue.Factor,
@@ -884,8 +882,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
         };
 
         TwoPointStationaryDataSource analogOutStationaryDataSource = new(
-            twoPointParameterSet: twoPointParameterSet,
-            autoRemoveSource: true
+            parameterSet: twoPointParameterSet
         );
 
         ChartAxisConfig xAxisConfig = new(
@@ -971,16 +968,14 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
         IStateSignal signal
     )
     {
-        // autoRemoveSource is false here, while the stationary scale sources pass true.
         BinaryOverTimeSignalDataSource ssc1SignalDataSource = new(
-            signal: signal,
-            autoRemoveSource: false
+            stateSignal: signal
         );
 
         binaryChart!.SetGraph(
-            graphTitle: title,
-            overTimeDataSource: ssc1SignalDataSource,
-            lineColor: SignalColors.AlertColor
+            title: title,
+            dataSource: ssc1SignalDataSource,
+            color: SignalColors.AlertColor
         );
     }
 }

@@ -10,6 +10,8 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
+
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.DataAcquisition
 {
   /// <summary>

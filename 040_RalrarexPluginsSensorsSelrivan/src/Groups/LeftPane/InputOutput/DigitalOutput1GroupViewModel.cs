@@ -9,6 +9,8 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
+
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {
   /// <summary>

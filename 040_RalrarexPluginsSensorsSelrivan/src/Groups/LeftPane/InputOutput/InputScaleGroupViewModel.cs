@@ -17,6 +17,10 @@ using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
 
+using InputScaleCorner1InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1InParameter;
+using InputScaleCorner1OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1OutParameter;
+using InputScaleCorner2InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2InParameter;
+using InputScaleCorner2OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2OutParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {
     /// <summary>

@@ -10,6 +10,8 @@ using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox;
 
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
+
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChannels
 {
   /// <summary>
@@ -40,7 +42,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChann
       var commandProvider = new SscCommandProvider<SelrivanDeviceModelBase>(DeviceModel, SscType.Ssc3);
 
       // The help ids are the same for all four channels and differ only by the device prefix.
-      var helpIds = new SscConfiguration.HelpIdSet()
+      var helpIds = new HelpIdSet()
       {
         SwitchModes = SelrivanDeviceModelBase.HelpIdPrefix + "SwitchingModes",
         Hysteresis = SelrivanDeviceModelBase.HelpIdPrefix + "Hysteresis",

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Autofac;
+using Ralrarex.Common.App;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.AxMulti;
+using Ralrarex.Plugins.Sensors.AxMvp;
+using Ralrarex.Plugins.Sensors.Conductivity;
+using Ralrarex.Plugins.Sensors.SELTETOR;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.Devices;
+using Ralrarex.Tests.Ui;
+using Xunit;
+
+namespace Ralrarex.Tests.SensorPlugins
+{
+    /// <summary>
+    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, SELTETOR) in the start's
+    /// container: a sensor on the master stand-in with the identity a plugin's type provider names
+    /// has that plugin's device model, and no other plugin's. Their models cannot be built here
+    /// (their device states hold WPF colours): the rest is followed through the code.
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public class IoLinkSensorPluginTests
+    {
+        /// <summary>
+        /// Registers the plugins' type providers as their installers do (the installers themselves
+        /// name WPF-bound documents and cannot load here).
+        /// </summary>
+        private sealed class TypeProviders : SensorPluginInstaller
+        {
+            protected override void Load(ContainerBuilder builder)
+            {
+                RegisterDeviceModelTypeProvider<AxMultiDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<AxMvpDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<ConductivityDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<SELTETORDeviceModelTypeProvider>(builder);
+            }
+        }
+
+        private static string Iodd(int vendorId, int deviceId, [CallerFilePath] string source = "")
+            => File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml"))
+                .Replace("vendorId=\"888\"", $"vendorId=\"{vendorId}\"").Replace("deviceId=\"70001\"", $"deviceId=\"{deviceId}\"");
+
+        [Theory]
+        [InlineData(350, 101029, typeof(AxMultiDeviceModel101029))]
+        [InlineData(303, 264128, typeof(AxMultiDeviceModel264128))]
+        [InlineData(303, 786453, typeof(AxMvpDeviceModel786453))]
+        [InlineData(350, 1021, typeof(ConductivityDeviceModel1021))]
+        [InlineData(350, 60007, typeof(SELTETORDeviceModel60007))]
+        [InlineData(303, 1021, null)]
+        public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
+        {
+            using var container = StartTests.BuildContainer(null, new TypeProviders());
+            using var setup = new SensorOnStandIn(Iodd(vendorId, deviceId), $"Test{vendorId}-{deviceId}", vendorId, deviceId);
+
+            var models = container.Resolve<IEnumerable<IDeviceModelTypeProvider>>()
+                .Select(provider => provider.GetDeviceModelType(setup.Sensor)).Where(type => type != null).Distinct();
+
+            Assert.Equal(model == null ? Array.Empty<Type>() : new[] { model }, models);
+            Assert.Equal(model != null, container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<IDeviceModel>(setup.Sensor));
+        }
+    }
+}
