@@ -161,12 +161,12 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                     GetParameter<IMdcSourceParameter>(),
                     new List<NumericSignalDescription>
                     {
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.KiloHertz, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.BasicSiPrefix, null, 100, 0)
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.DynamicDecimalWithSiPrefixes, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.KiloHertz, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.mm, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0)
                     },
                     null
                 );
@@ -264,13 +264,13 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
 
             // Starting the dynamic teach changes only the teach state. The set points change only
             // when the teach is stopped, cancelled or applied.
-            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachSp1Sp2StartCommand>()
+            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachStartCommand>()
                 .WithDependentParameter<TeachStateParameter>();
 
             // Stop, cancel and apply list the same nine dependents: teach state, both teach flags
             // and both set points of channels 1 to 3. Keep the three lists identical, or one of
             // the three endings will leave some values stale in the tool.
-            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachSp1Sp2StopCommand>()
+            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachStopCommand>()
                 .WithDependentParameter<TeachStateParameter>()
                 .WithDependentParameter<TeachFlagSp1Parameter>()
                 .WithDependentParameter<TeachFlagSp2Parameter>()
@@ -459,8 +459,8 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             // Only raw values 3 and 4 are given states here.
             AttachParameter<Ssc4SourceSelectionParameter>()
                 .WithVariableId("V_SSC_SourceSettings")
-                .WithState(new DeviceState(3, SscXSourceSelectionParameterBase.States.Velocity))
-                .WithState(new DeviceState(4, SscXSourceSelectionParameterBase.States.Frequency));
+                .WithState(new DeviceState(3, Ssc4SourceSelectionParameter.States.Velocity))
+                .WithState(new DeviceState(4, Ssc4SourceSelectionParameter.States.Frequency));
 
             AttachParameter<Ssc4PulseDurationModeParameter>();
 
@@ -514,9 +514,9 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             AttachParameter<TeachChannelSelectionParameter>()
                 .WithVariableId("V_TISelect")
                 .WithState(new DeviceState(0, TeachChannelSelectionParameter.States.AllChannels))
-                .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.ChannelOne))
-                .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.ChannelTwo))
-                .WithState(new DeviceState(3, TeachChannelSelectionParameter.States.ChannelThree))
+                .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.Ssc1))
+                .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.Ssc2))
+                .WithState(new DeviceState(3, TeachChannelSelectionParameter.States.Ssc3))
                 .WithDependentParameter<TeachModeParameter>();
 
             AttachParameter<ActualPowerSupplyVoltageParameter>();

@@ -59,7 +59,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel deviceTemperatureChart = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.DeviceTemperatureHistogram)
@@ -89,7 +89,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel deviceSupplyVoltageChart = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IPowerSupplyVoltageLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram)
@@ -113,8 +113,8 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel distanceResettableHistogramChartViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IDistanceResettableHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
-            new ChartAxisConfig("Distance out (scaled)", Unit.MilliM),
+            HistogramAxisXTickPosition.BetweenBars,
+            new ChartAxisConfig("Distance out (scaled)", Unit.Millimeter),
             null,
             CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram)
         );
@@ -137,7 +137,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel frequencyResettableHistogramChartViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IFrequencyResettableHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.FrequencyResettableHistogram)

@@ -102,6 +102,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.Selrivan.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
             new Plugins.Sensors.SELTETOR.Installer(),

@@ -185,6 +185,11 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         {
             command.SetSyncEngine(syncEngine);
         }
+
+        foreach (var histogramParameterSet in _histogramParameterSets)
+        {
+            histogramParameterSet.SetSyncEngine(syncEngine);
+        }
     }
 
     public void StartCyclicUpdate() => _parameters.ForEach(x => x.StartCyclicUpdate());

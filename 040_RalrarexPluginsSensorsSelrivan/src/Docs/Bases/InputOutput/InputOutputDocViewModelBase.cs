@@ -533,7 +533,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
 
     private void InitializeFrequencyChart()
     {
-        ChartAxisConfig xAxisConfig = new("Frequency", Unit.Frequency, 0, 1250);
+        ChartAxisConfig xAxisConfig = new("Frequency", Unit.KiloHertz, 0, 1250);
         ChartTitle      chartTitle  = new("Frequency over Time as Input of SSC 3");
 
         _frequencyChart = AddDeviceDocComponent(
@@ -894,7 +894,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<Selri
 
         ChartAxisConfig yAxisConfig = new(
             "Output voltage",
-            Unit.AnalogOutput,
+            Unit.Volt,
             twoPointParameterSet.MinY,
             twoPointParameterSet.MaxY
         );

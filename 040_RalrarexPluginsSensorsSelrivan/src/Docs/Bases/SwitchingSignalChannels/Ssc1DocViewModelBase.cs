@@ -169,7 +169,7 @@ public abstract class Ssc1DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
     private void InitializeDistanceChart()
     {
         // Value axis spans 0 to 32759 in micrometers.
-        ChartAxisConfig valueAxisConfig = new("Distance out (scaled)", Unit.micrometer, 0, 32759);
+        ChartAxisConfig valueAxisConfig = new("Distance out (scaled)", Unit.Micrometer, 0, 32759);
         ChartTitle title = new("Distance over Time as Input of SSC 1");
         _distanceValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(title, valueAxisConfig, CreateChartSettingSelector((Enum)ChartKeys.Distance)));
     }

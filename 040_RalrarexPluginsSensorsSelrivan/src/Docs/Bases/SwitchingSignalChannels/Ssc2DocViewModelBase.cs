@@ -75,7 +75,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
             InitializeDistanceChart();
 
             //Bind Charts for Function over Time
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceValueChart as IHaveTimeControls, _ssc2BinaryChart as IHaveTimeControls, TimeControls.Speed | TimeControls.Time);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceValueChart as IHaveTimeControls, _ssc2BinaryChart as IHaveTimeControls, TimeControls.All);
         }
 
         protected override void AddValueOverTimeGraphsToCharts()

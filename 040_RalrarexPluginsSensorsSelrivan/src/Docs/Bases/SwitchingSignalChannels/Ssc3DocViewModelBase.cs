@@ -74,7 +74,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
             InitializeFrequencyChart();
 
             //Bind Charts for Function over Time
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(_frequencyChart as IHaveTimeControls, _ssc3BinaryChart as IHaveTimeControls, TimeControls.Speed | TimeControls.Time);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(_frequencyChart as IHaveTimeControls, _ssc3BinaryChart as IHaveTimeControls, TimeControls.All);
         }
 
         protected override void AddValueOverTimeGraphsToCharts()
@@ -187,7 +187,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
         private void InitializeFrequencyChart()
         {
             // The frequency axis spans 0 to 1250.
-            var axisFrequencyChartX = new ChartAxisConfig("Frequency", Unit.Freq, 0d, 1250d);
+            var axisFrequencyChartX = new ChartAxisConfig("Frequency", Unit.KiloHertz, 0d, 1250d);
             var chartTitleFrequency = new ChartTitle("Frequency over Time as Input of SSC 3");
 
             _frequencyChart = AddDeviceDocComponent(_chartAreaFactory

@@ -102,12 +102,12 @@ public abstract class Ssc4DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
         // Zoom and time range are bound in both directions, so panning either chart moves the
         // other and both time axes stay aligned.
         _sscSwitchCountChart.BindFunctionOfTimeControlsReciprocal(
-            _ssc4BinaryChart, TimeControls.ZoomSynchronized | TimeControls.TimeRangeSynchronized);
+            _ssc4BinaryChart, TimeControls.All);
     }
 
     protected override void AddValueOverTimeGraphsToCharts() {
         BinaryOverTimeSignalDataSource ssc4BinaryDataSource = new(
-            DeviceModel.GetSignal<Ssc4StateSignal>(), EventDrivenEvaluation: false);
+            DeviceModel.GetSignal<Ssc4StateSignal>());
         _ssc4BinaryChart.SetGraph("SSC 4", ssc4BinaryDataSource, SignalColors.AlertColor);
         // The graph is built here and again on activation; the title check in
         // ConfigureSwitchCountChart turns the second call into a no-op when the source is
@@ -173,7 +173,7 @@ public abstract class Ssc4DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
         // The setting key is chosen once, from the source active at initialization. Later source
         // changes retitle and refill the chart but keep this selector.
         IChartSettingSelector ssc12SwitchCountSelector =
-            CreateChartSettingSelector(Ssc1IsActive ? ChartKeys.Ssc1Count : ChartKeys.Ssc2Count);
+            CreateChartSettingSelector(Ssc1IsActive ? ChartKeys.Ssc1SwitchCount : ChartKeys.Ssc2SwitchCount);
         _sscSwitchCountChart = AddDeviceDocComponent(
             _chartAreaFactory.CreateBarOverTimeChartAreaViewModel(ssc4SwitchCountChartTitle, 1, 2.147483e+06,
                 ssc12SwitchCountSelector));
@@ -189,10 +189,10 @@ public abstract class Ssc4DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
         // subtitle below.
         if (_ssc4SourceSelectionParameter.ActualStateFlag is Ssc4SourceSelectionParameter.States sscState) {
             switch (sscState) {
-                case Ssc4SourceSelectionParameter.States.Ssc1:
+                case Ssc4SourceSelectionParameter.States.Ssc1SwitchCounter:
                     SubTitle = DocTitles.Ssc1Count;
                     return;
-                case Ssc4SourceSelectionParameter.States.Ssc2:
+                case Ssc4SourceSelectionParameter.States.Ssc2SwitchCounter:
                     SubTitle = DocTitles.Ssc2Count;
                     return;
             }
@@ -217,11 +217,11 @@ public abstract class Ssc4DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
         if (Ssc1IsActive) {
             ConfigureSscSwitchCountChartForSscX(
                 Ssc1SwitchCountChartTitle, "SSC 1", DeviceModel.GetParameter<Ssc1SwitchCountParameter>(),
-                MdcSourceParameter.States.Ssc1);
+                MdcSourceParameter.States.Ssc1SwitchCounter);
         } else {
             ConfigureSscSwitchCountChartForSscX(
                 Ssc2SwitchCountChartTitle, "SSC 2", DeviceModel.GetParameter<Ssc2SwitchCountParameter>(),
-                MdcSourceParameter.States.Ssc2);
+                MdcSourceParameter.States.Ssc2SwitchCounter);
         }
     }
 

@@ -56,7 +56,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
         {
             var inputScaleContainer = AddSection(new DeviceGroupEmptySectionViewModel());
 
-            inputScaleContainer.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Enable input scale", DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.On, InputScaleEnableParameter.States.Off));
+            inputScaleContainer.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Enable input scale", DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.Enabled, InputScaleEnableParameter.States.Disabled));
 
             var teachValuesSection = AddSection(new DeviceGroupSectionViewModel("Teach values"));
             _helpTipServiceAllocator.Assign(teachValuesSection, "Selrivan.TeachValues");
@@ -73,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
             teachModeSection.AddComponent(new DeviceGroupRadioButtonsViewModel(DeviceModel.GetParameter<InputScaleCornerTeachModeParameter>()));
 
             // One condition instance is shared by both sections, so they appear and hide together.
-            var visibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.On);
+            var visibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.Enabled);
             teachValuesSection.VisibilityCondition = visibilityCondition;
             teachModeSection.VisibilityCondition = visibilityCondition;
         }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led
 {
@@ -17,7 +18,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
             Off,
 
-            Inverted
+            Inverted,
+            /// <summary>
+            /// The red LED mode of the Selrivan plugin.
+            /// </summary>
+            [Description("Red flash when input deactivated")]
+            RedFlashWhenInputDeactivated
         }
     }
 }

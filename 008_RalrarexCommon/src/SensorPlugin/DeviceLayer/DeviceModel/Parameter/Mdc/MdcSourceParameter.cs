@@ -82,7 +82,25 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
             Physical_Input_Signal,
             Output_Value,
-            Logic_Output
+            Logic_Output,
+            /// <summary>
+            /// The sources of the Selrivan plugin: the six its device gives (raw 1 to 6) and those its pages check.
+            /// </summary>
+            StateTeachingSp1 = Temperature2 + 1,
+            StateTeachingSp2,
+            StateZero,
+            StateThree,
+            StateFour,
+            StateFive,
+            Measurement,
+            None,
+            Ssc2SwitchActive,
+            Ssc3SwitchActive,
+            Ssc4SwitchActive,
+            DistanceAndFrequency,
+            FrequencyAndDistanceAlg2,
+            FineMdcAlignment,
+            Triggering
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }

@@ -15,7 +15,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
     /// <summary>
     /// Temperature unit choice that republishes each new state as a Unit through UnitChanged.
     /// </summary>
-    public class TemperatureUnitParameter : LongParameterDecoratorBase, ITemperatureUnitParameter {
+    public class TemperatureUnitParameter : LongParameterDecoratorBase, ITemperatureUnitParameter, ProvidingInterfaces.IUnitProvidingParameter {
         private Unit _unit;
 
         public static IDeviceParameterBuilder GetBuilder () {

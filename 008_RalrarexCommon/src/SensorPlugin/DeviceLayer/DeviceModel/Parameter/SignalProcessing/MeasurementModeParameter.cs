@@ -78,7 +78,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             TransparentObject,
 
             [Description("Transparent reflector")]
-            TransparentReflector
+            TransparentReflector,
+            /// <summary>
+            /// The measurement modes of the Selrivan plugin.
+            /// </summary>
+            Auto,
+            [Description("Material pulse")]
+            MaterialPulse,
+            [Description("Pulse counting")]
+            PulseCounting,
+            Average
         }
     }
 }

@@ -20,7 +20,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             [Description("Center aligned")]
             CenterAligned = 2,
 
-            None = 3
+            None = 3,
+            /// <summary>
+            /// The Selrivan plugin's hysteresis of no width.
+            /// </summary>
+            [Description("No width")]
+            NoWidth
         }
 
         protected SscHysteresisAlignmentModeParameterBase(LongParameter parameter) : base(parameter)

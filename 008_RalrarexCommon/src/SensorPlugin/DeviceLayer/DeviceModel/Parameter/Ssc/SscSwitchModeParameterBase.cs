@@ -159,7 +159,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Window")]
             WindowMode = Window,
             [Description("Window")]
-            Windows = Window
+            Windows = Window,
+            /// <summary>
+            /// The switch modes of the Selrivan plugin's pages.
+            /// </summary>
+            [Description("Window, suppress on")]
+            WindowSuppressOn = 58,
+            Threshold,
+            [Description("Window I/O")]
+            WindowIo
         }
 
         /// <summary>

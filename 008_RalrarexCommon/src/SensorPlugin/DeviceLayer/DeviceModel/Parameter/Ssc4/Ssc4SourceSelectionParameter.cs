@@ -24,6 +24,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
             [Description("SSC 2 switch counter")]
             Ssc2SwitchCounter,
+            /// <summary>
+            /// The Selrivan plugin's velocity and frequency sources.
+            /// </summary>
+            Velocity,
+            Frequency
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)

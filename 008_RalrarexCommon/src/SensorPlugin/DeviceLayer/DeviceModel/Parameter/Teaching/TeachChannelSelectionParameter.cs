@@ -53,7 +53,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
             // The names the plugins give the channels above.
             [Description("SSC 1")] SscChannel1 = Ssc1,
-            [Description("SSC 2")] SscChannel2 = Ssc2
+            [Description("SSC 2")] SscChannel2 = Ssc2,
+            /// <summary>
+            /// The Selrivan plugin's teach of every channel at once.
+            /// </summary>
+            [Description("All channels")]
+            AllChannels = TwoPoint + 1
         }
     }
 }

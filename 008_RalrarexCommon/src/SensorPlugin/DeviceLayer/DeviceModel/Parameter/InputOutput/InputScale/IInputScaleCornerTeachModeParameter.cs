@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
 /// <summary>
 /// Device model key and typed access for <see cref="InputScaleCornerTeachModeParameter"/>.
 /// </summary>
-public interface IInputScaleCornerTeachModeParameter : IStateParameter
+public interface IInputScaleCornerTeachModeParameter : Parameters.BaseTypes.Long.ILongParameter
 {
 }

@@ -7,6 +7,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
 /// <summary>
 /// Device model key and typed access for <see cref="InputScaleEnableParameter"/>.
 /// </summary>
-public interface IInputScaleEnableParameter : IStateParameter
+public interface IInputScaleEnableParameter : Parameters.BaseTypes.Long.ILongParameter
 {
 }

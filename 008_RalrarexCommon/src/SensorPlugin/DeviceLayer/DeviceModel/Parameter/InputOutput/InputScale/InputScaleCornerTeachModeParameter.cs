@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// Teach mode for the scaling corners, at sub-index 1 of the scaler teach variable, next to the
     /// teach status.
     /// </summary>
-    public class InputScaleCornerTeachModeParameter : StateParameterDecoratorBase, IInputScaleCornerTeachModeParameter
+    public class InputScaleCornerTeachModeParameter : LongParameterDecoratorBase, IInputScaleCornerTeachModeParameter
     {
         public enum States
         {
@@ -17,7 +18,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             SinglePoint,
 
             [Description("Fixed slope gradient")]
-            FixedSlopeGradient
+            FixedSlopeGradient,
+            /// <summary>
+            /// The corner teach modes of the Selrivan plugin.
+            /// </summary>
+            [Description("Teach by pin")]
+            TeachByPin,
+            [Description("Teach by software command")]
+            TeachBySoftwareCommand
         }
 
         /// <summary>
@@ -26,12 +34,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<InputScaleCornerTeachModeParameter>()
+            return new LongParameterBuilder<InputScaleCornerTeachModeParameter>()
                 .WithVariableId("V_PV_2PointScalerTeach")
                 .WithSubIndex(1);
         }
 
-        public InputScaleCornerTeachModeParameter(StateParameter parameter) : base(parameter)
+        public InputScaleCornerTeachModeParameter(LongParameter parameter) : base(parameter)
         {
         }
     }

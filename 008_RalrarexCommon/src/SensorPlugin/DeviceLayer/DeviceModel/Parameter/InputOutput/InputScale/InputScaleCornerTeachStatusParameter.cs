@@ -36,7 +36,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             InputLowerThanLowerPoint,
 
             [Description("Success")]
-            Success
+            Success,
+            /// <summary>
+            /// The corner teach status of the Selrivan plugin before a teach.
+            /// </summary>
+            [Description("Ready for teach-in")]
+            ReadyForTeachIn
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -8,7 +9,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
     /// Turns two-point input scaling on or off; it shares the scaler variable with the four corner
     /// values at sub-index 1.
     /// </summary>
-    public class InputScaleEnableParameter : StateParameterDecoratorBase, IInputScaleEnableParameter
+    public class InputScaleEnableParameter : LongParameterDecoratorBase, IInputScaleEnableParameter
     {
         public enum States
         {
@@ -18,14 +19,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
 
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<InputScaleEnableParameter>()
+            return new LongParameterBuilder<InputScaleEnableParameter>()
                 .WithVariableId("V_PV_2PointScaler")
                 .WithSubIndex(1)
                 .WithState(new DeviceState(1, States.Enabled))
                 .WithState(new DeviceState(0, States.Disabled));
         }
 
-        public InputScaleEnableParameter(StateParameter parameter) : base(parameter)
+        public InputScaleEnableParameter(LongParameter parameter) : base(parameter)
         {
         }
     }

@@ -81,7 +81,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             WarnOutsideWindow,
             WarnWithinWindow,
             WindowInner,
-            WindowOuter
+            WindowOuter,
+            /// <summary>
+            /// The window polarities of the Selrivan plugin.
+            /// </summary>
+            Window,
+            WindowReversed
         }
 
         protected PolarityParameterBase(LongParameter parameter) : base(parameter)
