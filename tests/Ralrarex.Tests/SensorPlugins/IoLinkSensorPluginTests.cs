@@ -10,6 +10,7 @@ using Ralrarex.Plugins.Sensors.AxMulti;
 using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.Conductivity;
 using Ralrarex.Plugins.Sensors.SELTETOR;
+using Ralrarex.Plugins.Sensors.Selrivan;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
 using Ralrarex.Tests.Ui;
@@ -18,10 +19,10 @@ using Xunit;
 namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
-    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, SELTETOR) in the start's
-    /// container: a sensor on the master stand-in with the identity a plugin's type provider names
-    /// has that plugin's device model, and no other plugin's. Their models cannot be built here
-    /// (their device states hold WPF colours): the rest is followed through the code.
+    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, SELTETOR, Selrivan) in
+    /// the start's container: a sensor on the master stand-in with the identity a plugin's type
+    /// provider names has that plugin's device model, and no other plugin's. Their models cannot be
+    /// built here (their device states hold WPF colours): the rest is followed through the code.
     /// </summary>
     [Collection(AppDataCollection.Name)]
     public class IoLinkSensorPluginTests
@@ -38,6 +39,7 @@ namespace Ralrarex.Tests.SensorPlugins
                 RegisterDeviceModelTypeProvider<AxMvpDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<ConductivityDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SELTETORDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<SelrivanDeviceModelTypeProvider>(builder);
             }
         }
 
@@ -51,6 +53,7 @@ namespace Ralrarex.Tests.SensorPlugins
         [InlineData(303, 786453, typeof(AxMvpDeviceModel786453))]
         [InlineData(350, 1021, typeof(ConductivityDeviceModel1021))]
         [InlineData(350, 60007, typeof(SELTETORDeviceModel60007))]
+        [InlineData(350, 2011, typeof(SelrivanDeviceModel2011))]
         [InlineData(303, 1021, null)]
         public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
         {

@@ -6,6 +6,7 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Events;
 using Ralrarex.Common.Utils;
@@ -73,15 +74,16 @@ public abstract class HistogramParameterSetBase : IHistogramParameterSet
 
         for (var subIndex = _subIndexOfFirstBin; _numberOfBins == 0 || subIndex < _subIndexOfFirstBin + _numberOfBins; subIndex++)
         {
+            // A variable whose sub-indices are no variables of their own answers itself again.
             var bin = sensor.GetVariable<ISensorVariable>(_variableId, subIndex);
-            if (bin == null)
+            if (bin == null || _bins.Contains(bin))
             {
                 if (_numberOfBins == 0 && _bins.Count > 0)
                 {
                     break;
                 }
 
-                throw new InvalidOperationException($"Variable [{_variableId}:{subIndex}] not found.");
+                throw new InvalidDeviceModelException($"Variable [{_variableId}:{subIndex}] not found.");
             }
 
             bin.PropertyChanged += Bin_PropertyChanged;
