@@ -22,8 +22,8 @@ public class TriggerHysteresisScaledParameter(CalculatedFloatParameter parameter
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder() => new CalculatedFloatParameterBuilder<TriggerHysteresisScaledParameter>().WithTitle("Trigger hysteresis")
         .WithSourceParameter<TriggerHysteresisParameter>()
-        .WithUnit(Unit.Percent)
+        .WithUnit(Unit.Percentage)
         .WithMinLimit(0)
         .WithMaxLimit(100)
-        .WithNumberFormat(NumberFormat.F1);
+        .WithNumberFormat(NumberFormat.OneDecimal);
 }

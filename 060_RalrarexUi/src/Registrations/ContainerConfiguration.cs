@@ -98,6 +98,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
+            new Plugins.Sensors.OF10.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
@@ -108,6 +109,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
+            new Plugins.Sensors.CleverLevel.Installer(),
         };
     }
 
@@ -245,6 +247,8 @@ public static class ContainerConfiguration
         builder.RegisterType<Common.Flex.DeviceDescription.FlexDescriptionManager>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<Common.Flex.Protocol.FlexProtocolFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<FlexFactorySelector>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling.FlexParameterValueChangeHandlerFactory>().AsImplementedInterfaces().SingleInstance();
+        builder.RegisterType<Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling.FlexFactoryResetStrategyFactory>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterAssemblyTypes(typeof(FlexSensorFactoryBase).Assembly)
             .Where(t => typeof(FlexSensorFactoryBase).IsAssignableFrom(t) && !t.IsAbstract)
             .As<IFlexSensorFactory>().SingleInstance();

@@ -83,6 +83,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Physical_Input_Signal,
             Output_Value,
             Logic_Output,
+
+            /// <summary>
+            /// The OF10's sources: the measured value, its peak and valley hold, and the position.
+            /// </summary>
+            [Description("Measured value")]                                                          Measured,
+            [Description("Peak value")]                                                              Peak,
+            [Description("Valley value")]                                                            Valley,
+            [Description("Position")]                                                                Position,
             /// <summary>
             /// The sources of the Selrivan plugin: the six its device gives (raw 1 to 6) and those its pages check.
             /// </summary>
