@@ -6,7 +6,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.ChartArea.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Charts.Sliders;
@@ -75,7 +74,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
             InitializeFrequencyChart();
 
             //Bind Charts for Function over Time
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(_frequencyChart as IHaveTimeControls, _ssc3BinaryChart as IHaveTimeControls, TimeControls.Speed | TimeControls.Time);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(_frequencyChart as IHaveTimeControls, _ssc3BinaryChart as IHaveTimeControls, TimeControls.All);
         }
 
         protected override void AddValueOverTimeGraphsToCharts()
@@ -188,7 +187,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels
         private void InitializeFrequencyChart()
         {
             // The frequency axis spans 0 to 1250.
-            var axisFrequencyChartX = new ChartAxisConfig("Frequency", Unit.Freq, 0d, 1250d);
+            var axisFrequencyChartX = new ChartAxisConfig("Frequency", Unit.KiloHertz, 0d, 1250d);
             var chartTitleFrequency = new ChartTitle("Frequency over Time as Input of SSC 3");
 
             _frequencyChart = AddDeviceDocComponent(_chartAreaFactory

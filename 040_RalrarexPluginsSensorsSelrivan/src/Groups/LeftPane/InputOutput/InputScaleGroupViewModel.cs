@@ -15,7 +15,12 @@ using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
 
+using InputScaleCorner1InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1InParameter;
+using InputScaleCorner1OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1OutParameter;
+using InputScaleCorner2InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2InParameter;
+using InputScaleCorner2OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2OutParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
 {
     /// <summary>
@@ -51,7 +56,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
         {
             var inputScaleContainer = AddSection(new DeviceGroupEmptySectionViewModel());
 
-            inputScaleContainer.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Enable input scale", DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.On, InputScaleEnableParameter.States.Off));
+            inputScaleContainer.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Enable input scale", DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.Enabled, InputScaleEnableParameter.States.Disabled));
 
             var teachValuesSection = AddSection(new DeviceGroupSectionViewModel("Teach values"));
             _helpTipServiceAllocator.Assign(teachValuesSection, "Selrivan.TeachValues");
@@ -68,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.InputOutput
             teachModeSection.AddComponent(new DeviceGroupRadioButtonsViewModel(DeviceModel.GetParameter<InputScaleCornerTeachModeParameter>()));
 
             // One condition instance is shared by both sections, so they appear and hide together.
-            var visibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.On);
+            var visibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<InputScaleEnableParameter>(), InputScaleEnableParameter.States.Enabled);
             teachValuesSection.VisibilityCondition = visibilityCondition;
             teachModeSection.VisibilityCondition = visibilityCondition;
         }
