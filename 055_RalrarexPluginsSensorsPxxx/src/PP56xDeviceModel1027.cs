@@ -5,8 +5,6 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Sensor;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -22,12 +20,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Pxxx.Parameters;
-using CommandsParameterValueChanged = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Parameters.ParameterValueChanged;
-using MeasurementType = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Sensor.MeasurementType;
-using ParameterValueChanged = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ParameterValueChanged;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx;
 

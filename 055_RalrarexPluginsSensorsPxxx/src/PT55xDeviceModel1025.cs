@@ -17,6 +17,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Pxxx.Parameters;

@@ -1,5 +1,4 @@
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Common.SensorPlugin.Frontend.Languages;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx
 {

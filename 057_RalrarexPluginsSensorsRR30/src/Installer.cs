@@ -9,7 +9,6 @@ using Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates;
-using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.ConditionData;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;

@@ -18,15 +18,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.FFT;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Lock;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Peak;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PinMode;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Quality;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Hysteresis;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
@@ -57,7 +53,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 	/// <summary>
 	/// Quality, amplitude and FFT values share the percent quality unit and a factor of 0.1.
 	/// </summary>
-	public const Unit QualityUnit = Unit.PercentQuality;
+	public const Unit QualityUnit = Unit.Percentage;
 	public const double QualityScaleFactor = 0.1;
 
 	public const Unit DistanceUnit = Unit.Meter;
@@ -66,10 +62,10 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 	/// </summary>
 	public const double DistanceScaleFactor = 0.001;
 
-	public const Unit AmplitudeUnit = Unit.PercentQuality;
+	public const Unit AmplitudeUnit = Unit.Percentage;
 	public const double AmplitudeScaleFactor = 0.1;
 
-	public const Unit FftUnit = Unit.PercentQuality;
+	public const Unit FftUnit = Unit.Percentage;
 	public const double FftScaleFactor = 0.1;
 
 	public const Unit VelocityUnit = Unit.MillimeterPerSecond;
@@ -310,7 +306,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 				new(1014, Unit.Millimeter),
 				new(1061, Unit.MeterPerSecond),
 				new(1062, Unit.MillimeterPerSecond),
-				new(1383, Unit.PercentQuality),
+				new(1383, Unit.Percentage),
 				new(1997, Unit.Hertz)
 			})
 			.WithDefaultState(1997);

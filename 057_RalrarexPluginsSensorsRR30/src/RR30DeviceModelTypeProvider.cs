@@ -2,7 +2,6 @@ using System;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.RR30.DataLayer.Sensors.RR30;
 
 namespace Ralrarex.Plugins.Sensors.RR30
 {

@@ -1,5 +1,4 @@
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Plugins.Sensors.RR30.DataLayer.Sensors.RR30;
 
 namespace Ralrarex.Plugins.Sensors.RR30
 {

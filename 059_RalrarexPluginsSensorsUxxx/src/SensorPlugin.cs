@@ -1,5 +1,4 @@
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.PluginInterfaces.Config;
 using Ralrarex.Common.PluginInterfaces.Sensor;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Caliburn.Micro;

@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Sensor;
-using Ralrarex.Common.Sensors.Addendums;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceCetification;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Variables;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.ProcessData;
 using Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx

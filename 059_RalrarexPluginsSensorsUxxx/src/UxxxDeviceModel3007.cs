@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.Sensor;
-using Ralrarex.Common.Sensors.Addendums;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceCetification;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
@@ -12,8 +9,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Variables;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.ProcessData;
 using Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx

@@ -1,4 +1,3 @@
-using Ralrarex.Common.Constants.Enums;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -7,6 +6,13 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+  /// <summary>
+  /// Device model key and typed access for <see cref="AnalogOutputLowerLimitParameter"/>.
+  /// </summary>
+  public interface IAnalogOutputLowerLimitParameter : ILongParameter
+  {
+  }
+
   /// <summary>
   /// Defines the <see cref="AnalogOutputLowerLimitParameter" />
   /// </summary>

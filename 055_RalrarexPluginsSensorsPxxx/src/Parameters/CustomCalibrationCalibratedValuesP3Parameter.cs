@@ -1,4 +1,3 @@
-using Ralrarex.Common.Constants.Enums;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -6,6 +5,13 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+  /// <summary>
+  /// Device model key and typed access for <see cref="CustomCalibrationCalibratedValuesP3Parameter"/>.
+  /// </summary>
+  public interface ICustomCalibrationCalibratedValuesP3Parameter : IFloatParameter
+  {
+  }
+
   /// <summary>
   /// Defines the <see cref="CustomCalibrationCalibratedValuesP3Parameter" />
   /// </summary>

@@ -6,6 +6,13 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
     /// <summary>
+    /// Device model key and typed access for <see cref="CustomCalibrationCalibratedValuesParameter"/>.
+    /// </summary>
+    public interface ICustomCalibrationCalibratedValuesParameter : IFloatParameter
+    {
+    }
+
+    /// <summary>
     /// Float decorator for the custom calibration offset. Reading and writing are left to the
     /// wrapped parameter.
     /// </summary>

@@ -5,6 +5,13 @@ using System.ComponentModel;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="CustomCalibrationSettingsParameter"/>.
+    /// </summary>
+    public interface ICustomCalibrationSettingsParameter : ILongParameter
+    {
+    }
+
     public class CustomCalibrationSettingsParameter : LongParameterDecoratorBase, ICustomCalibrationSettingsParameter
     {
         /// <summary>

@@ -5,6 +5,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="DisplayWarningIndicationParameter"/>.
+    /// </summary>
+    public interface IDisplayLimitFactorDescriptorParameter : ILongParameter
+    {
+    }
+
     public class DisplayWarningIndicationParameter : LongParameterDecoratorBase, IDisplayLimitFactorDescriptorParameter
     {
         /// <summary>

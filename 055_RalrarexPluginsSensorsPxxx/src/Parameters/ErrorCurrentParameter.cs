@@ -5,6 +5,13 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="ErrorCurrentParameter"/>.
+    /// </summary>
+    public interface IErrorCurrentParameter : ILongParameter
+    {
+    }
+
     public class ErrorCurrentParameter : LongParameterDecoratorBase, IErrorCurrentParameter
     {
         public ErrorCurrentParameter(ILongParameter parameter)

@@ -5,6 +5,13 @@ using System.ComponentModel;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="FourToTwentyMaOutputSimulationParameter"/>.
+    /// </summary>
+    public interface IFourToTwentyMaOutputSimulationParameter : ILongParameter
+    {
+    }
+
     public class FourToTwentyMaOutputSimulationParameter : LongParameterDecoratorBase, IFourToTwentyMaOutputSimulationParameter
     {
         /// <summary>

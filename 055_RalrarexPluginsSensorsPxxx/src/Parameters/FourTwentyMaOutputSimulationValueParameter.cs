@@ -5,6 +5,13 @@ using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
+    /// <summary>
+    /// Device model key and typed access for <see cref="FourTwentyMaOutputSimulationValueParameter"/>.
+    /// </summary>
+    public interface IFourTwentyMaOutputSimulationValueParameter : ILongParameter
+    {
+    }
+
     public class FourTwentyMaOutputSimulationValueParameter : LongParameterDecoratorBase, IFourTwentyMaOutputSimulationValueParameter
     {
         public FourTwentyMaOutputSimulationValueParameter(ILongParameter parameter)

@@ -6,6 +6,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
    /// <summary>
+   /// Device model key and typed access for <see cref="Sw1Output1OverlayFunctionParameter"/>.
+   /// </summary>
+   public interface ISw1Output1OverlayFunctionParameter : ILongParameter
+   {
+   }
+
+   /// <summary>
    /// Decorates a long parameter so the switch-output setting at sub-index 5 can be looked up by
    /// its own interface type.
    /// </summary>
@@ -21,6 +28,13 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
          return new LongParameterBuilder<Sw1Output1OverlayFunctionParameter>().WithVariableId( "V_Switch_Output_Settings" ).WithSubIndex( 5 ).WithTitle( "Output 1 overlay function" ).WithStates<OverlayFunctionStates>();
       }
    }
+   /// <summary>
+   /// Device model key and typed access for <see cref="Sw2Output1FunctionParameter"/>.
+   /// </summary>
+   public interface ISw2Output1FunctionParameter : ILongParameter
+   {
+   }
+
    public class Sw2Output1FunctionParameter : LongParameterDecoratorBase, ISw2Output1FunctionParameter
    {
       /// <summary>
@@ -35,6 +49,13 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
          return new LongParameterBuilder<Sw2Output1FunctionParameter>().WithTitle( "Output 2 function" ).WithVariableId( "V_Switch_Output_Settings" ).WithSubIndex( 12 ).WithStates<Sw2Output1FunctionStates>();
       }
    }
+   /// <summary>
+   /// Device model key and typed access for <see cref="Sw2Output2OverlayFunctionParameter"/>.
+   /// </summary>
+   public interface ISw2Output2OverlayFunctionParameter : ILongParameter
+   {
+   }
+
    public class Sw2Output2OverlayFunctionParameter : LongParameterDecoratorBase, ISw2Output2OverlayFunctionParameter
    {
       public Sw2Output2OverlayFunctionParameter( LongParameter parameter ) : base( parameter )

@@ -1,9 +1,15 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx.Signals
 {
+  /// <summary>
+  /// Device model key and typed access for <see cref="InvalidUserConfigurationSignal"/>.
+  /// </summary>
+  public interface IInvalidUserConfigurationSignal : IStateSignal
+  {
+  }
+
   /// <summary>
   /// Defines the <see cref="InvalidUserConfigurationSignal" />
   /// </summary>

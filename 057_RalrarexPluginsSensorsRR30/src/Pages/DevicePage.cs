@@ -1,7 +1,6 @@
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.RR30.DataLayer.Sensors.RR30;
 using Ralrarex.Visuals.SensorPlugin;
 
 namespace Ralrarex.Plugins.Sensors.RR30.Pages

@@ -13,7 +13,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Length;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
@@ -64,7 +63,6 @@ using DeviceStateParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceM
 using PowerSupplyVoltageParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets.PowerSupplyVoltageLifetimeHistogramParameterSet;
 using DistanceResettableHistogramParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets.DistanceResettableHistogramParameterSet;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 {

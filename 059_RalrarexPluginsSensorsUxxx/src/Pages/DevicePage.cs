@@ -1,6 +1,5 @@
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.Texts;
-using Ralrarex.Common.Services.GoTo;
 using Ralrarex.Common.Services.LinkService;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.Uxxx.Bases;

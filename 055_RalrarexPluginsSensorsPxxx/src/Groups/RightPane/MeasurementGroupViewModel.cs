@@ -1,7 +1,5 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Groups;
-using Ralrarex.Common.PluginInterfaces.Groups.Component;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.Pxxx.Groups.RightPane.MeasurementValue;
 using Ralrarex.Visuals.SensorPlugin.Docs;

@@ -2,7 +2,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Peak.Amplitude;
-using Ralrarex.Plugins.Sensors.RR30.DataLayer.Sensors.RR30;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 

@@ -1,9 +1,7 @@
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.AddOn.DocTemplate;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.Uxxx.Bases;
 using Ralrarex.Plugins.Sensors.Uxxx.Pages;
-using Ralrarex.Plugins.Sensors.Uxxx.Utils;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Parametrization

@@ -1,6 +1,4 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Enums;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Common.DisplaySettings;
 using Ralrarex.Plugins.Sensors.Pxxx.Docs.Bases;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.HelpTip.Service;

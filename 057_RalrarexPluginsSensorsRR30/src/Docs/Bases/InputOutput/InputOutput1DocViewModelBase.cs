@@ -2,7 +2,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.Bases.Mvvm.App.InputOutput.Implementations.IO1;
 
 namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput;
 

@@ -1,7 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Plugins.Sensors.RR30.Additions;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;

@@ -1,12 +1,8 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Docking.Anchor;
-using Ralrarex.Common.PluginInterfaces.ToolWindow;
-using Ralrarex.Common.PluginInterfaces.ToolWindow.BaseViewModels;
-using Ralrarex.Common.PluginInterfaces.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases;
 using Ralrarex.Visuals.HelpTip.Service;
@@ -40,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.DataAcquisition
         /// Shown for every data-acquisition document, with no check on which parameters the device
         /// model has attached.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is DataAcquisitionDocViewModelBase;
 
         protected override void InitializeDeviceGroupComponents()

@@ -1,9 +1,5 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
-using Ralrarex.Common.PluginInterfaces.Docking.Anchor;
-using Ralrarex.Common.PluginInterfaces.ToolWindow;
-using Ralrarex.Common.PluginInterfaces.ToolWindow.BaseViewModels;
-using Ralrarex.Common.PluginInterfaces.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.QualityValue;
@@ -33,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.DataAcquisition
         /// Shown only when the device model has both quality parameters attached, so the
         /// GetParameter calls in InitializeDeviceGroupComponents find both.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             var docViewModel = doc as DataAcquisitionDocViewModelBase;
             // Any document that is not a data-acquisition document hides the group.

@@ -53,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
         /// True only when the device model lacks the DigitalOutput2Addition; a null item, a non
         /// IO-Link item or an unknown model still gives false, so no output group is shown then.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             if (!(doc is Docs.Bases.InputOutput.InputOutputDocViewModelBase) || item == null)
                 return false;

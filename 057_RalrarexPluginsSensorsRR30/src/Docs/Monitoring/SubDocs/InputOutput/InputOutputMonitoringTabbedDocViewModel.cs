@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.RR30.DeviceModels;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.RR30.Docs.Monitoring.SubDocs.InputOutput;

@@ -1,15 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital
 {
     /// <summary>
     /// Selects the digital input's mode from subindex 13 of the output settings variable.
     /// </summary>
-    public class DigitalInputModeParameter : StateParameterDecoratorBase, IDigitalInputModeParameter
+    public class DigitalInputModeParameter : LongParameterDecoratorBase, IDigitalInputModeParameter
     {
         /// <summary>
         /// The enum numbers are not the device values. The builder maps them, so adding a state
@@ -25,7 +26,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             Multiplexing = 4,
         }
 
-        public DigitalInputModeParameter(StateParameter parameter) : base(parameter)
+        public DigitalInputModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -33,7 +34,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
         /// Device value 0 maps to None and 1 maps to TeachIn, the reverse of their enum numbers.
         /// Values 2 to 4 match their enum numbers.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new StateParameterBuilder<DigitalInputModeParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<DigitalInputModeParameter>()
                                                                    .WithVariableId("V_OutputSettings")
                                                                    .WithSubIndex(13)
                                                                    .WithState(new DeviceState(0, States.None))

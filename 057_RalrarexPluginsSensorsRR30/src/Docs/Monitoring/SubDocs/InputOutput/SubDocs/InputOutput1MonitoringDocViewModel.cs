@@ -2,7 +2,6 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.RR30.DeviceModels;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;

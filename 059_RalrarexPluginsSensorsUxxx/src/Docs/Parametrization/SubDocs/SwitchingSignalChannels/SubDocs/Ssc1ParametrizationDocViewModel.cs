@@ -1,19 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Switching;
 using Ralrarex.Plugins.Sensors.Uxxx.Bases;
-using Ralrarex.Plugins.Sensors.Uxxx.Bases.Parameters.DeviceModelAdditions.Switching;
 using Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels;
-using Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels.Switching;
 using Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions;
-using Ralrarex.Plugins.Sensors.Uxxx.Files.Epp.Records;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
-using Ralrarex.Visuals.ChartArea.Charts.Panes;
-using Ralrarex.Visuals.ChartArea.Charts.XyCharts;
 using Ralrarex.Visuals.ChartArea.Types;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
-using Condition = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Switching.Condition;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs
 {
