@@ -1,0 +1,40 @@
+using Ralrarex.Plugins.Sensors.PADxx;
+using Ralrarex.Plugins.Sensors.PF20x;
+using Ralrarex.Plugins.Sensors.PLPxx;
+using Ralrarex.Plugins.Sensors.ULxx;
+using Ralrarex.Tests.Common;
+using Ralrarex.Tests.FlexSensors;
+using Xunit;
+
+namespace Ralrarex.Tests.IoLinkSensors
+{
+    /// <summary>
+    /// The IO-Link sensor plugins of issue 32 (PADxx, PF20x, PLPxx, ULxx): a sensor on the master
+    /// stand-in with the identity a plugin's type provider names gets that plugin's model type, and
+    /// the same device id of another vendor gets none. Their models hold long and state parameters,
+    /// whose device states hold WPF colours: building one needs PresentationCore, which the test
+    /// host lacks (the model manager's step is tested for PP20x in FlexSensorPluginTests).
+    /// </summary>
+    [Collection(AppDataCollection.Name)]
+    public class IoLinkSensorPluginTests
+    {
+        [Fact]
+        public void Each_plugins_type_provider_picks_its_model_by_vendor_and_device_id_and_no_other()
+        {
+            var padxx = new PADxxDeviceModelTypeProvider();
+            var pf20x = new PF20XDeviceModelTypeProvider();
+            var plpxx = new PlPxxDeviceModelTypeProvider();
+            var ulxx = new ULxxDeviceModelTypeProvider();
+
+            Assert.Equal(typeof(PADxxDeviceModel1013), padxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1013)));
+            Assert.Equal(typeof(PF20xDeviceModel100002), pf20x.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 100002)));
+            Assert.Equal(typeof(PLPxxDeviceModel1005), plpxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1005)));
+            var ulxxSensor = FlexSensorPluginTests.IoLinkSensor(350, 101015);
+            Assert.Equal(typeof(ULxxDeviceModel101015), ulxx.GetDeviceModelType(ulxxSensor));
+            Assert.Null(padxx.GetDeviceModelType(ulxxSensor));
+            Assert.Null(pf20x.GetDeviceModelType(ulxxSensor));
+            Assert.Null(plpxx.GetDeviceModelType(ulxxSensor));
+            Assert.Null(ulxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(888, 101015)));
+        }
+    }
+}
