@@ -48,7 +48,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     /// </summary>
     public override Unit MeasurementUnit => GetParameter<IPressureUnitParameter>().Unit;
 
-    public override NumberFormat MeasurementNumberFormat => NumberFormat.f5;
+    public override NumberFormat MeasurementNumberFormat => NumberFormat.FiveDecimal;
 
     /// <summary>
     /// Each signal gets one description per unit; the description that matches the current
@@ -142,7 +142,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             .WithVariableId("V_SSP_SSC01_Config")
             .WithSubIndex(3)
             .WithTitle("Hysteresis")
-            .WithNumberFormat(NumberFormat.fFull)
+            .WithNumberFormat(NumberFormat.General)
             .WithUnitProvidingParameter<PressureUnitParameter>();
 
         AttachParameter<Ssc2SetPoint1FloatParameter>()
@@ -159,7 +159,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             .WithVariableId("V_SSP_SSC02_Config")
             .WithSubIndex(3)
             .WithTitle("Hysteresis")
-            .WithNumberFormat(NumberFormat.fFull)
+            .WithNumberFormat(NumberFormat.General)
             .WithUnitProvidingParameter<PressureUnitParameter>();
 
         AttachParameter<DisplayMaxDecimalsParameter>();
@@ -205,7 +205,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
         return new List<StateSignalDescription>
         {
             new(Unit.bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
-            new(Unit.psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
+            new(Unit.Psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
         };
     }
 
@@ -218,12 +218,12 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
         return new List<NumericSignalDescription>
         {
             new(Unit.bar, "Bar", BuildSignalId(Unit.bar, subIndex), 1, Unit.bar),
-            new(Unit.psi, "Psi", BuildSignalId(Unit.psi, subIndex), 1, Unit.psi),
+            new(Unit.Psi, "Psi", BuildSignalId(Unit.Psi, subIndex), 1, Unit.Psi),
         };
     }
 
     /// <summary>
-    /// Builds the process data id for a unit and sub-index. For example, Unit.psi with 7 gives
+    /// Builds the process data id for a unit and sub-index. For example, Unit.Psi with 7 gives
     /// "PI_ProcessDataIn_Psi_SubIndex7".
     /// </summary>
     private static string BuildSignalId(Enum displayState, int subIndex)
@@ -237,7 +237,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
                 {
                     case Unit.bar:
                         return $"PI_ProcessDataIn_Bar_SubIndex{subIndex}";
-                    case Unit.psi:
+                    case Unit.Psi:
                         return $"PI_ProcessDataIn_Psi_SubIndex{subIndex}";
                 }
             }

@@ -121,7 +121,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx
                 .WithVariableId("V_SSP_SSC01_Config")
                 .WithSubIndex(3)
                 .WithTitle("Hysteresis")
-                .WithNumberFormat(NumberFormat.TwoDecimals)
+                .WithNumberFormat(NumberFormat.TwoDecimal)
                 .WithUnitProvidingParameter<TemperatureUnitParameter>();
             AttachParameter<Ssc2SetPoint1FloatParameter>()
                 .WithVariableId("V_SSP_SSC02_Param")
@@ -137,7 +137,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx
                 .WithVariableId("V_SSP_SSC02_Config")
                 .WithSubIndex(3)
                 .WithTitle("Hysteresis")
-                .WithNumberFormat(NumberFormat.TwoDecimals)
+                .WithNumberFormat(NumberFormat.TwoDecimal)
                 .WithUnitProvidingParameter<TemperatureUnitParameter>();
 
             // Maps raw device values 0, 1 and 2 to the decimal-count states. Any other raw value
@@ -145,9 +145,9 @@ namespace Ralrarex.Plugins.Sensors.Pxxx
             AttachParameter<DisplayMaxDecimalsParameter>()
                 .WithOverwritingStates(new[]
                 {
-                    new DeviceState(0, DisplayMaxDecimalsParameter.States.NoDecimals, null),
-                    new DeviceState(1, DisplayMaxDecimalsParameter.States.OneDecimal, null),
-                    new DeviceState(2, DisplayMaxDecimalsParameter.States.TwoDecimals, null)
+                    new DeviceState(0, DisplayMaxDecimalsParameter.States.Zero, null),
+                    new DeviceState(1, DisplayMaxDecimalsParameter.States.One, null),
+                    new DeviceState(2, DisplayMaxDecimalsParameter.States.Two, null)
                 });
             AttachParameter<CustomCalibrationSettingsParameter>()
                 .WithTitle("Calibrated value at point 1");
@@ -222,11 +222,11 @@ namespace Ralrarex.Plugins.Sensors.Pxxx
             {
                 switch (unit)
                 {
-                    case Unit.Temperature_C:
+                    case Unit.Celsius:
                         return $"PI_ProcessDataIn_Celsius_SubIndex{subIndex}";
-                    case Unit.Temperature_F:
+                    case Unit.Fahrenheit:
                         return $"PI_ProcessDataIn_Farenheit_SubIndex{subIndex}";
-                    case Unit.Temperature_K:
+                    case Unit.Kelvin:
                         return $"PI_ProcessDataIn_Kelvin_SubIndex{subIndex}";
                 }
             }

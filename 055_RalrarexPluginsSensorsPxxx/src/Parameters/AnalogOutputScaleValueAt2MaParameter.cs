@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     /// Initializes a new instance of the <see cref="AnalogOutputScaleValueAt2MaParameter"/> class.
     /// </summary>
     /// <param name="parameter">The <see cref="IFloatParameter"/></param>
-    public AnalogOutputScaleValueAt2MaParameter(IFloatParameter parameter)
+    public AnalogOutputScaleValueAt2MaParameter(FloatParameter parameter)
         : base(parameter)
     {
     }

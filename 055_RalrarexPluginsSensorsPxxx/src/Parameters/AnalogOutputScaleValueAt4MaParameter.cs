@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     /// Initializes a new instance of the <see cref="AnalogOutputScaleValueAt4MaParameter"/> class.
     /// </summary>
     /// <param name="parameter">The <see cref="IFloatParameter"/></param>
-    public AnalogOutputScaleValueAt4MaParameter(IFloatParameter parameter)
+    public AnalogOutputScaleValueAt4MaParameter(FloatParameter parameter)
         : base(parameter)
     {
     }

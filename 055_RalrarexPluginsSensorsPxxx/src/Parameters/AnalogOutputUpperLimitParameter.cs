@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithVariableId(VariableNames.AnalogOutputScale)
         .WithTitle("Upper current limit")
         .WithSubIndex(9)
-        .WithUnit(Unit.AMPERE)
+        .WithUnit(Unit.Ampere)
         .WithFactor(0.001)
         .WithNumberFormat(NumberFormat.F2);
   }

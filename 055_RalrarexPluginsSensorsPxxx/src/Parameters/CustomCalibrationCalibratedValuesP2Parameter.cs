@@ -34,6 +34,6 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
       .WithTitle("Calibrated value at point 2")
       .WithVariableId("V_PV1_Custom_Calibration_Calibrated_Values")
       .WithSubIndex(2)
-      .WithNumberFormat(NumberFormat.F);
+      .WithNumberFormat(NumberFormat.General);
   }
 }

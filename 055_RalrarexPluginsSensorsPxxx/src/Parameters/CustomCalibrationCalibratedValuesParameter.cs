@@ -18,7 +18,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     /// </summary>
     public class CustomCalibrationCalibratedValuesParameter : FloatParameterDecoratorBase, ICustomCalibrationCalibratedValuesParameter
     {
-        public CustomCalibrationCalibratedValuesParameter(IFloatParameter parameter)
+        public CustomCalibrationCalibratedValuesParameter(FloatParameter parameter)
             : base(parameter)
         {
         }

@@ -1,6 +1,7 @@
 using Ralrarex.Plugins.Sensors.PADxx;
 using Ralrarex.Plugins.Sensors.PF20x;
 using Ralrarex.Plugins.Sensors.PLPxx;
+using Ralrarex.Plugins.Sensors.Pxxx;
 using Ralrarex.Plugins.Sensors.ULxx;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.FlexSensors;
@@ -9,7 +10,7 @@ using Xunit;
 namespace Ralrarex.Tests.IoLinkSensors
 {
     /// <summary>
-    /// The IO-Link sensor plugins of issue 32 (PADxx, PF20x, PLPxx, ULxx): a sensor on the master
+    /// The IO-Link sensor plugins of issue 32 (PADxx, PF20x, PLPxx, Pxxx, ULxx): a sensor on the master
     /// stand-in with the identity a plugin's type provider names gets that plugin's model type, and
     /// the same device id of another vendor gets none. Their models hold long and state parameters,
     /// whose device states hold WPF colours: building one needs PresentationCore, which the test
@@ -25,15 +26,19 @@ namespace Ralrarex.Tests.IoLinkSensors
             var pf20x = new PF20XDeviceModelTypeProvider();
             var plpxx = new PlPxxDeviceModelTypeProvider();
             var ulxx = new ULxxDeviceModelTypeProvider();
+            var pxxx = new PxxxDeviceModelTypeProvider();
 
             Assert.Equal(typeof(PADxxDeviceModel1013), padxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1013)));
             Assert.Equal(typeof(PF20xDeviceModel100002), pf20x.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 100002)));
             Assert.Equal(typeof(PLPxxDeviceModel1005), plpxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1005)));
+            Assert.Equal(typeof(PT55xDeviceModel1025), pxxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1025)));
+            Assert.Equal(typeof(PP56xDeviceModel1027), pxxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 1027)));
             var ulxxSensor = FlexSensorPluginTests.IoLinkSensor(350, 101015);
             Assert.Equal(typeof(ULxxDeviceModel101015), ulxx.GetDeviceModelType(ulxxSensor));
             Assert.Null(padxx.GetDeviceModelType(ulxxSensor));
             Assert.Null(pf20x.GetDeviceModelType(ulxxSensor));
             Assert.Null(plpxx.GetDeviceModelType(ulxxSensor));
+            Assert.Null(pxxx.GetDeviceModelType(ulxxSensor));
             Assert.Null(ulxx.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(888, 101015)));
         }
     }

@@ -50,6 +50,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         }
 
         /// <summary>
+        /// The shortest form with a unit: the signal keeps its own number format.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double factor, Unit unit)
+            : this(requiredStateFlag, name, signalId, factor, unit, NumberFormat.Default)
+        {
+        }
+
+        /// <summary>
         /// The title comes from the selected state (its description) or stays the signal's own.
         /// </summary>
         public NumericSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId, double factor,

@@ -80,7 +80,7 @@ public abstract class SscDocViewModelBase : ChartDocViewModelBase
 		InitializeSscBinaryChart();
 		// Only subclasses of Ssc1DocViewModelBase get the SSC1 chart settings; every other
 		// subclass falls back to the SSC2 settings.
-		InitializeMeasurementValueChart(this is Ssc1DocViewModelBase ? ChartKeys.Ssc1ValueSettings : ChartKeys.Ssc2ValueSettings);
+		InitializeMeasurementValueChart(this is Ssc1DocViewModelBase ? ChartKeys.Ssc1Measurement : ChartKeys.Ssc2Measurement);
 	}
 
 	/// <summary>

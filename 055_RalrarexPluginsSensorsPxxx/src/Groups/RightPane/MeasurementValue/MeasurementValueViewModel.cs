@@ -17,7 +17,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Groups.RightPane.MeasurementValue
    {
       private readonly INumericSignal _measurementSignal;
 
-      public DisplayedValueViewModel MeasurementVm { get; } = new DisplayedValueViewModel( Unit.Unitless, NumberFormat.TwoDecimals, 1.0 );
+      public DisplayedValueViewModel MeasurementVm { get; } = new DisplayedValueViewModel( Unit.Unitless, NumberFormat.TwoDecimal, 1.0 );
       public string MeasurementTitle { get; set; }
 
       public MeasurementValueViewModel( IDeviceModel deviceModel )

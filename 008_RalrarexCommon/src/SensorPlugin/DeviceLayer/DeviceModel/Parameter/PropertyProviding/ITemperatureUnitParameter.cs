@@ -13,7 +13,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 /// <summary>
 /// Device model key and typed access for <see cref="TemperatureUnitParameter"/>.
 /// </summary>
-public interface ITemperatureUnitParameter : BaseTypes.Long.ILongParameter
+public interface ITemperatureUnitParameter : BaseTypes.Long.ILongParameter, ProvidingInterfaces.IUnitProvidingParameter
 {
     new event EventHandler<UnitChangedEventArgs> UnitChanged;
     new Unit Unit { get; }

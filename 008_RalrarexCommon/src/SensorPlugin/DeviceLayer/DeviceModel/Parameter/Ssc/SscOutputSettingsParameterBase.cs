@@ -42,7 +42,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Hi_Q = 11,
             Hi_F = 12,
             Low_Q = 13,
-            Low_F = 14
+            Low_F = 14,
+            // The output circuits of a pressure or temperature transmitter (Pxxx): a normal
+            // switch, an opener, a closer, an alarm closer, and the analog output.
+            Normal = 15,
+            [Description("Normally closed")]
+            NormallyClosed = 16,
+            [Description("Normally open")]
+            NormallyOpen = 17,
+            [Description("Alarm, normally open")]
+            AlarmNormallyOpen = 18,
+            Analog = 19
         }
 
         protected SscOutputSettingsParameterBase(LongParameter parameter) : base(parameter)

@@ -69,7 +69,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Value with tag")] ValueWithTag,
             [Description("Value with bar graph")] ValueWithBargraph,
             [Description("Value with bar graph and unit")] ValueWithBargraphAndUnit,
-            [Description("Value with unit")] ValueWithUnit
+            [Description("Value with unit")] ValueWithUnit,
+
+            // The display orientations of a pressure or temperature transmitter (Pxxx).
+            Normal,
+            [Description("Rotated by 180°")] Rotate180
         }
     }
 }
