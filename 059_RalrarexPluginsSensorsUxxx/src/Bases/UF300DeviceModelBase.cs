@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 using System.Collections.Generic;
 
 using Ralrarex.Common.Devices;
@@ -149,8 +150,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							TitleSource.LocalizedTitle,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
-																							Unit.Degree_Celsius,
-																							NumberFormat.F0,
+																							Unit.Celsius,
+																							NumberFormat.Integer,
 																							null,
 																							100,
 																							0),
@@ -159,8 +160,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							TitleSource.LocalizedTitle,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
-																							Unit.Degree_Celsius,
-																							NumberFormat.F0,
+																							Unit.Celsius,
+																							NumberFormat.Integer,
 																							null,
 																							100,
 																							0),
@@ -169,8 +170,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 			                                                            TitleSource.LocalizedTitle,
 			                                                            "PI_SSP_PDI48_MSDC48_SubIndex1",
 			                                                            1f,
-			                                                            Unit.Degree_Celsius,
-			                                                            NumberFormat.F0,
+			                                                            Unit.Celsius,
+			                                                            NumberFormat.Integer,
 			                                                            null,
 			                                                            100,
 			                                                            0)
@@ -414,8 +415,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 										{
 											new DeviceState(0,
 															TeachChannelSelectionParameter.States.Disabled),
-											new DeviceState(1, TeachChannelSelectionParameter.States.SP1),
-											new DeviceState(2, TeachChannelSelectionParameter.States.SP2)
+											new DeviceState(1, TeachChannelSelectionParameter.States.Sp1),
+											new DeviceState(2, TeachChannelSelectionParameter.States.Sp2)
 										});
 			// The teach state and both teach flags all read from V_SSP_TI_TeachResult.
 			base.AttachParameter<TeachStateParameter>().WithVariableId("V_SSP_TI_TeachResult");

@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -204,7 +206,7 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
                 [
                     new DeviceState(1010, Unit.Centimeter),
                     new DeviceState(1011, Unit.Inch),
-                    new DeviceState(1012, Unit.Decimeter),
+                    new DeviceState(1012, Unit.Decimetre),
                     new DeviceState(1013, Unit.Meter),
                     new DeviceState(1014, Unit.Kilometer),
                     new DeviceState(1997, Unit.Millimeter),
@@ -226,9 +228,9 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
         _ = AttachParameter<TeachStateParameter>();
         // Raw 0 selects both outputs, 1 selects C1 and 2 selects C2.
         _ = AttachParameter<TeachChannelSelectionParameter>()
-            .WithState(new DeviceState(0, TeachChannelSelectionParameter.States.Both))
-            .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.OutputC1))
-            .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.OutputC2));
+            .WithState(new DeviceState(0, TeachChannelSelectionParameter.States.Switch1And2))
+            .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.OutputChannel1))
+            .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.OutputChannel2));
 
         _ = AttachParameter<ActualPowerSupplyVoltageParameter>();
         _ = AttachParameter<PowerSupplyResettableMinVoltageParameter>();
@@ -281,13 +283,13 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
             .WithMaxLimit(uint.MaxValue * PerturbationDistanceScalingFactor);
         // The time is limited to 0..65535 ms, the ushort range.
         _ = AttachParameter<PerturbationTimeParameter>()
-            .WithUnit(Unit.Ms)
+            .WithUnit(Unit.Millisecond)
             .WithMinLimit(0)
             .WithMaxLimit(ushort.MaxValue);
 
         // The length is limited to the same 0..65535 ms range as the perturbation time.
         _ = AttachParameter<AverageFilterLengthParameter>()
-            .WithUnit(Unit.Ms)
+            .WithUnit(Unit.Millisecond)
             .WithMinLimit(0)
             .WithMaxLimit(ushort.MaxValue);
 

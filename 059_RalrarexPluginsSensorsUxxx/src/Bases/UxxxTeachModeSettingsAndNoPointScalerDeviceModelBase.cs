@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx.Bases;

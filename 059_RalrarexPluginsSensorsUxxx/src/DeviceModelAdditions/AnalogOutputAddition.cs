@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
             // Voltage or current is fixed at construction and chosen once for titles, unit and
             // type text.
             AnalogOutputType = _isVoltageType ? "Voltage" : "Current";
-            AnalogOutputUnit = _isVoltageType ? Unit.Voltage : Unit.Current;
+            AnalogOutputUnit = _isVoltageType ? Unit.Volt : Unit.Current;
         }
 
         public string AnalogOutputType { get; }
@@ -52,13 +52,13 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
         {
             AttachParameter<AnalogOutputMinValueLongParameter>()
                 .WithFactor(AnalogOutputScaleFactor)
-                .WithNumberFormat(NumberFormat.E05FNo0)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle(_isVoltageType ? "Min. voltage" : "Min. current")
                 .WithUnit(AnalogOutputUnit);
 
             AttachParameter<AnalogOutputMaxValueLongParameter>()
                 .WithFactor(AnalogOutputScaleFactor)
-                .WithNumberFormat(NumberFormat.E05FNo0)
+                .WithNumberFormat(NumberFormat.General)
                 .WithTitle(_isVoltageType ? "Max. voltage" : "Max. current")
                 .WithUnit(AnalogOutputUnit);
 
@@ -67,14 +67,14 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
             var proccessValueMin = AttachParameter<AnalogOutputMinProcessValueParameter>()
                 .WithTitle("Min. distance")
                 .WithFactor(DistanceScalingFactor)
-                .WithNumberFormat(NumberFormat.E05FNo0)
-                .WithUnit(Unit.Dist);
+                .WithNumberFormat(NumberFormat.General)
+                .WithUnit(Unit.Distance);
 
             var proccessValueMax = AttachParameter<AnalogOutputMaxProcessValueParameter>()
                 .WithTitle("Max. distance")
                 .WithFactor(DistanceScalingFactor)
-                .WithNumberFormat(NumberFormat.E05FNo0)
-                .WithUnit(Unit.Dist);
+                .WithNumberFormat(NumberFormat.General)
+                .WithUnit(Unit.Distance);
 
             // Both the min and max distance get the same sensor range, so either end of the
             // mapping may lie anywhere in the range; their relative order is not enforced here.

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -113,7 +114,7 @@ public class DistanceAddition : DeviceModelAdditionBase, IDistanceAddition
         AttachParameter<HistogramDistanceRangeStartFloatParameter>();
         AttachParameter<HistogramDistanceRangeEndFloatParameter>();
 
-        var distance = AttachParameter<DistanceParameter>().WithFactor(DistanceScalingFactor).WithNumberFormat(NumberFormat.Float3);
+        var distance = AttachParameter<DistanceParameter>().WithFactor(DistanceScalingFactor).WithNumberFormat(NumberFormat.ThreeDecimal);
 
         // Raw value 1 maps to Distance, which IsDistanceActive and the signal description depend
         // on.

@@ -15,7 +15,7 @@ public class QualityAddition : DeviceModelAdditionBase
             .WithUpdateIntervalMs(1000)
             .WithUnit(Unit.Quality)
             .WithFactor(0.1)
-            .WithNumberFormat(NumberFormat.Float3);
+            .WithNumberFormat(NumberFormat.ThreeDecimal);
         // With factor 0.1 and one decimal, a raw 6553 displays as 655.3.
         AttachParameter<QualityBitThresholdLongParameter>()
             .WithMinLimit(0)

@@ -16,7 +16,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
         {
             // Limits 0 to 255 seconds, so the timeout fits in one byte.
             AttachParameter<QTeachTimeOutParameter>()
-                .WithUnit(Unit.s)
+                .WithUnit(Unit.Second)
                 .WithMinLimit(0)
                 .WithMaxLimit(255);
 

@@ -68,12 +68,12 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.UF300Additions
                 .WithTitle("Min. distance")
                 .WithVariableId("V_PV_2PointScaler")
                 .WithFactor(0.001)
-                .WithNumberFormat(NumberFormat.d3)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithUnit(Unit.mm);
 
             // The factor 0.1 scales a raw 100 to 10.000 in V or mA, depending on the output unit.
             AttachParameter<AnalogOutputMinValueLongParameter>()
-                .WithNumberFormat(NumberFormat.d3)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.1)
                 .WithTitle(_unit == OutputUnit.Voltage ? "Min. voltage" : "Min. current")
                 .WithUnit(_unit == OutputUnit.Voltage ? Unit.V : Unit.mA);
@@ -82,11 +82,11 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.UF300Additions
                 .WithTitle("Max. distance")
                 .WithVariableId("V_PV_2PointScaler")
                 .WithFactor(0.001)
-                .WithNumberFormat(NumberFormat.d3)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithUnit(Unit.mm);
 
             AttachParameter<AnalogOutputMaxValueLongParameter>()
-                .WithNumberFormat(NumberFormat.d3)
+                .WithNumberFormat(NumberFormat.Integer)
                 .WithFactor(0.1)
                 .WithTitle(_unit == OutputUnit.Voltage ? "Max. voltage" : "Max. current")
                 .WithUnit(_unit == OutputUnit.Voltage ? Unit.V : Unit.mA);

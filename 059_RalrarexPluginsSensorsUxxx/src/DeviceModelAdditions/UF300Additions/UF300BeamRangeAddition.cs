@@ -34,9 +34,9 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.UF300Additions
                 DeviceModel.AttachParameter<BeamRangeDistanceParameter>()
                     .WithOverwritingStates(new List<DeviceState>
                     {
-                        new DeviceState(0u, BeamRangeDistanceParameter.States.Min),
-                        new DeviceState(1u, BeamRangeDistanceParameter.States.Nom),
-                        new DeviceState(2u, BeamRangeDistanceParameter.States.Max)
+                        new DeviceState(0u, BeamRangeDistanceParameter.States.ShortDistance),
+                        new DeviceState(1u, BeamRangeDistanceParameter.States.MediumDistance),
+                        new DeviceState(2u, BeamRangeDistanceParameter.States.LongDistance)
                     });
             }
         }

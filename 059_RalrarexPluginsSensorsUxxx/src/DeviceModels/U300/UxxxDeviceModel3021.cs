@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
@@ -65,9 +66,9 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U300
             // the first two, so Sync exists only on this model.
             AttachParameter<DigitalInputModeParameter>()
                 .WithOverwritingStates(new List<DeviceState> {
-                    new DeviceState(0L, DigitalInputModeParameter.States.PNP, null),
-                    new DeviceState(1L, DigitalInputModeParameter.States.NPN, null),
-                    new DeviceState(2L, DigitalInputModeParameter.States.Sync, null)
+                    new DeviceState(0L, DigitalInputModeParameter.States.Pnp, null),
+                    new DeviceState(1L, DigitalInputModeParameter.States.Npn, null),
+                    new DeviceState(2L, DigitalInputModeParameter.States.Synchronization, null)
                 });
         }
 

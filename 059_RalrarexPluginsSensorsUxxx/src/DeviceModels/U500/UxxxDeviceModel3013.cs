@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
@@ -60,8 +61,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U500
             // 2.
             AttachParameter<DigitalInputModeParameter>()
                 .WithOverwritingStates(new List<DeviceState> {
-                    new DeviceState(0L, DigitalInputModeParameter.States.PNP, null),
-                    new DeviceState(1L, DigitalInputModeParameter.States.NPN, null)
+                    new DeviceState(0L, DigitalInputModeParameter.States.Pnp, null),
+                    new DeviceState(1L, DigitalInputModeParameter.States.Npn, null)
                 });
 
             // Output 1 circuit maps device value 1 to NO and 2 to NC, the same mapping as 3007 and

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using System.Collections.Generic;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;

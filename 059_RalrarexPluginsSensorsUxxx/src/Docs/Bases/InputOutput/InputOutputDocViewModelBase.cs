@@ -637,9 +637,9 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
             var dataSource = new NumericMdcDependentOverTimeDataSource(mdcSourceParameter);
             // The level graph shows the live measurement only in the LEVEL MDC state. In every
             // other assigned state it shows the level parameter value.
-            var remainingMdcStates = _mdcSourceParameter!.GetAssignedStateFlagsExcept(MdcSourceParameter.States.LEVEL);
+            var remainingMdcStates = _mdcSourceParameter!.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Level);
 
-            dataSource.AddMdcDependentDataSourceSignal(measurementValueSignal, MdcSourceParameter.States.LEVEL);
+            dataSource.AddMdcDependentDataSourceSignal(measurementValueSignal, MdcSourceParameter.States.Level);
             dataSource.AddMdcDependentDataSourceParameter(levelParameter, remainingMdcStates);
 
             _levelChart.AddGraph("Level", dataSource, SignalColors.OverTimeValueColor);
@@ -654,9 +654,9 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
             var dataSource = new NumericMdcDependentOverTimeDataSource(_mdcSourceParameter!);
             // Same split as for level: live signal in the DISTANCE state, parameter value in every
             // other assigned state.
-            var remainingMdcStates = _mdcSourceParameter!.GetAssignedStateFlagsExcept(MdcSourceParameter.States.DISTANCE);
+            var remainingMdcStates = _mdcSourceParameter!.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Distance);
 
-            dataSource.AddMdcDependentDataSourceSignal(measurementValueSignal, MdcSourceParameter.States.DISTANCE);
+            dataSource.AddMdcDependentDataSourceSignal(measurementValueSignal, MdcSourceParameter.States.Distance);
             dataSource.AddMdcDependentDataSourceParameter(distanceParameter, remainingMdcStates);
 
             _distanceChart.AddGraph("Distance", dataSource, SignalColors.OverTimeValueColor);

@@ -339,10 +339,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
             Ssc2SwitchCountParameter parameter = DeviceModel.GetParameter<Ssc2SwitchCountParameter>();
             MeasurementValueSignal signal = DeviceModel.GetSignal<MeasurementValueSignal>();
             NumericMdcDependentOverTimeDataSource dataSource = new(_mdcSourceParameter);
-            dataSource.AddMdcDependentDataSourceSignal(signal, MdcSourceParameter.States.Ssc2Count);
+            dataSource.AddMdcDependentDataSourceSignal(signal, MdcSourceParameter.States.Ssc2SwitchCounter);
             dataSource.AddMdcDependentDataSourceParameter(
                 parameter,
-                _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2Count));
+                _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2SwitchCounter));
             _sscSwitchCountChart.SetGraph(
                 "SSC 2",
                 dataSource,

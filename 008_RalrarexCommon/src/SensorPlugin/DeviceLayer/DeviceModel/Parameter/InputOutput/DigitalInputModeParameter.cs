@@ -24,6 +24,38 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Trigger = 2,
             Synchronization = 3,
             Multiplexing = 4,
+            // The input modes of the ultrasonic sensors (Uxxx), which map them to their own device
+            // values.
+            [Description("Gate input")]
+            GateInput,
+            [Description("Registration tag input")]
+            RegistrationTagInput,
+            [Description("Tag hopping input")]
+            TagHoppingInput,
+            [Description("Temperature/strain input")]
+            TemperatureStrainInput,
+            [Description("Always high")]
+            AlwaysHigh,
+            [Description("Always low")]
+            AlwaysLow,
+            [Description("Device blind off")]
+            DeviceBlindOff,
+            [Description("Device blind, close measurement off")]
+            DeviceBlindCloseMeasureOff,
+            [Description("Device blind, close measurement on")]
+            DeviceBlindCloseMeasureOn,
+            Neutral,
+            Reference,
+            [Description("PNP")]
+            Pnp,
+            [Description("NPN")]
+            Npn,
+            [Description("PNP normally closed")]
+            PnpNc,
+            [Description("PNP normally open")]
+            PnpNo,
+            [Description("PNP normally open or closed")]
+            PnpNoOrNc,
         }
 
         public DigitalInputModeParameter(LongParameter parameter) : base(parameter)

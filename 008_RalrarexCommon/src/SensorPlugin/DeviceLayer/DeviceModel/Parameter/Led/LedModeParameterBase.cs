@@ -17,7 +17,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
             Off,
 
-            Inverted
+            Inverted,
+            // The LED following output 2 (Uxxx).
+            Output2
         }
     }
 }

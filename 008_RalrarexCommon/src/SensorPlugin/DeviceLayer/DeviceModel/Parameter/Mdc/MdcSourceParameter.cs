@@ -82,7 +82,28 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
             Physical_Input_Signal,
             Output_Value,
-            Logic_Output
+            Logic_Output,
+            // The sources the ultrasonic sensors (Uxxx) name (numbered apart from the implicit values
+            // that follow the names above).
+            Alternative1 = 100,
+            [Description("Analog input")] AnalogInput,
+            [Description("Application data")] ApplicationData,
+            Average,
+            Cog,
+            Current,
+            [Description("Measured value")] MeasuredValue,
+            Measurement,
+            [Description("Operating hours")] OperatingHours,
+            Peak,
+            Primary,
+            [Description("Primary and secondary")] PrimarySecondary,
+            Setup,
+            [Description("SSC 1 stationary value")] SSC1_STATIONARY_VALUE,
+            [Description("SSC 2 stationary value")] SSC2_STATIONARY_VALUE,
+            [Description("Supply voltage")] SupplyVoltage,
+            [Description("SSC 1")] Ssc1,
+            [Description("SSC 2")] Ssc2,
+            [Description("SSC 4")] Ssc4
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }

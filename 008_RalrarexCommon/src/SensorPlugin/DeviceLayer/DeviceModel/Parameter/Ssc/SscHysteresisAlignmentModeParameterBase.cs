@@ -20,7 +20,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             [Description("Center aligned")]
             CenterAligned = 2,
 
-            None = 3
+            None = 3,
+
+            // The alignments the ultrasonic sensors (Uxxx) name: equidistant, or on set point 1,
+            // set point 2 or both.
+            Equidistant = 4,
+            [Description("SP 1")]
+            SP1 = 5,
+            [Description("SP 2")]
+            SP2 = 6,
+            [Description("SP 1 and SP 2")]
+            SP1AndSP2 = 7
         }
 
         protected SscHysteresisAlignmentModeParameterBase(LongParameter parameter) : base(parameter)

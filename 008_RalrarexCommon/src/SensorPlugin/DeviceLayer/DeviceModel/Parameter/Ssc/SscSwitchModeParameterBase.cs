@@ -159,7 +159,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Window")]
             WindowMode = Window,
             [Description("Window")]
-            Windows = Window
+            Windows = Window,
+            // The switch mode of the ultrasonic sensors (Uxxx) of their own.
+            [Description("Fixed frequency point")]
+            FixedFrequencyPoint = 58
         }
 
         /// <summary>

@@ -44,7 +44,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Teach input")] TeachInput,
             [Description("Teach key")] TeachKey,
             XPert,
-            XPress
+            XPress,
+            // The local teach modes of the ultrasonic sensors (Uxxx).
+            [Description("Local teach")] LocalTeach,
+            [Description("Normal operation")] NormalOperation,
+            Point,
+            Static,
+            String,
+            Window
         }
     }
 }

@@ -8,7 +8,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implem
     /// (sub-index 4), which the histogram range parameters read. No refresh interval is named: it is
     /// read when asked (ForceUpdate).
     /// </summary>
-    public class DeviceTemperatureLifetimeHistogramParameterSet : HistogramParameterSet
+    public interface IDeviceTemperatureLifetimeHistogramParameterSet : IHistogramParameterSet
+    {
+    }
+
+    public class DeviceTemperatureLifetimeHistogramParameterSet : HistogramParameterSet, IDeviceTemperatureLifetimeHistogramParameterSet
     {
         public static IHistogramParameterSetBuilder GetBuilder()
         {
