@@ -204,7 +204,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     {
         return new List<StateSignalDescription>
         {
-            new(Unit.bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
+            new(Unit.Bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
             new(Unit.Psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
         };
     }
@@ -217,7 +217,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     {
         return new List<NumericSignalDescription>
         {
-            new(Unit.bar, "Bar", BuildSignalId(Unit.bar, subIndex), 1, Unit.bar),
+            new(Unit.Bar, "Bar", BuildSignalId(Unit.Bar, subIndex), 1, Unit.Bar),
             new(Unit.Psi, "Psi", BuildSignalId(Unit.Psi, subIndex), 1, Unit.Psi),
         };
     }
@@ -235,7 +235,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             {
                 switch (unitState)
                 {
-                    case Unit.bar:
+                    case Unit.Bar:
                         return $"PI_ProcessDataIn_Bar_SubIndex{subIndex}";
                     case Unit.Psi:
                         return $"PI_ProcessDataIn_Psi_SubIndex{subIndex}";

@@ -37,6 +37,6 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithSubIndex(9)
         .WithUnit(Unit.Ampere)
         .WithFactor(0.001)
-        .WithNumberFormat(NumberFormat.F2);
+        .WithNumberFormat(NumberFormat.TwoDecimal);
   }
 }

@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
             // Voltage or current is fixed at construction and chosen once for titles, unit and
             // type text.
             AnalogOutputType = _isVoltageType ? "Voltage" : "Current";
-            AnalogOutputUnit = _isVoltageType ? Unit.Volt : Unit.Current;
+            AnalogOutputUnit = _isVoltageType ? Unit.Volt : Unit.Milliampere;
         }
 
         public string AnalogOutputType { get; }
@@ -68,13 +68,13 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions
                 .WithTitle("Min. distance")
                 .WithFactor(DistanceScalingFactor)
                 .WithNumberFormat(NumberFormat.General)
-                .WithUnit(Unit.Distance);
+                .WithUnit(Unit.None);
 
             var proccessValueMax = AttachParameter<AnalogOutputMaxProcessValueParameter>()
                 .WithTitle("Max. distance")
                 .WithFactor(DistanceScalingFactor)
                 .WithNumberFormat(NumberFormat.General)
-                .WithUnit(Unit.Distance);
+                .WithUnit(Unit.None);
 
             // Both the min and max distance get the same sensor range, so either end of the
             // mapping may lie anywhere in the range; their relative order is not enforced here.

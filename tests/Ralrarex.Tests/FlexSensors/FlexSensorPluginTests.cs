@@ -14,10 +14,16 @@ using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Devices.ModBus;
 using Ralrarex.Common.Flex.Protocol;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
+using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
+using Ralrarex.Plugins.Sensors.CleverLevel;
 using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
@@ -29,7 +35,7 @@ using Xunit;
 namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
-    /// The Flex sensor plugins (PTxx, PP20x, DFON) in the start's container: a sensor with the identity a
+    /// The Flex sensor plugins (PTxx, PP20x, DFON, CleverLevel) in the start's container: a sensor with the identity a
     /// plugin's type provider names gets that plugin's device model. A model whose parameters are
     /// long or state parameters cannot be built here (their device states hold WPF colours): for
     /// those the type provider's choice is tested and the rest is followed through the code.
@@ -41,7 +47,7 @@ namespace Ralrarex.Tests.FlexSensors
         /// Registers the plugin's type provider as the plugin's installer does (the installer itself
         /// names WPF-bound documents and cannot load here).
         /// </summary>
-        private sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
+        internal sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
         {
             protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
         }
@@ -91,6 +97,51 @@ namespace Ralrarex.Tests.FlexSensors
             return master.Sensor;
         }
 
+        /// <summary>
+        /// A model that asks for the Flex factories as the plugins' Flex models do (theirs hold WPF
+        /// values), and collects its edits through the Flex value change handler.
+        /// </summary>
+        public class FlexModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory,
+            IBuilderContainer builderContainer, IFlexParameterValueChangeHandlerFactory handlerFactory,
+            IFlexFactoryResetStrategyFactory resetStrategyFactory)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            public IFlexFactoryResetStrategyFactory ResetStrategyFactory { get; } = resetStrategyFactory;
+
+            protected override IParameterValueChangeHandler CreateParameterValueChangeHandler(ISensor sensor, IVariableSyncEngine syncEngine) =>
+                handlerFactory.Create(sensor as IFlexSensor, syncEngine, new BatchWriteProcessHooks());
+        }
+
+        public class FlexModelProvider : IDeviceModelTypeProvider
+        {
+            public System.Type GetDeviceModelType(ISensor sensor) => sensor is IFlexSensor ? typeof(FlexModel) : null;
+        }
+
+        [Fact]
+        public async Task A_flex_model_gets_the_flex_factories_from_the_start_containers_model_manager()
+        {
+            using var container = StartTests.BuildContainer(null, new TypeProviderOf<FlexModelProvider>());
+            // A device id no plugin's type provider takes.
+            var sensor = await FlexSensor(1234);
+
+            var model = Assert.IsType<FlexModel>(container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
+
+            Assert.IsAssignableFrom<IDeferredParameterValueChangeHandler>(model.ParameterValueChangeHandler);
+            Assert.NotNull(model.ResetStrategyFactory);
+        }
+
+        [Fact]
+        public void The_cleverlevel_chart_takes_each_buffered_byte_as_a_percentage_of_the_full_byte()
+        {
+            using var container = StartTests.BuildContainer(null);
+            var model = new CleverLevelIolDeviceModel1011(null, container.Resolve<IVariableSyncManager>(),
+                container.Resolve<IDeviceCommandFactory>(), container.Resolve<IBuilderContainerFactory>().Create());
+
+            var points = model.BytesToPointYValuesConversionFunc(new byte[] { 0, 128, 255 });
+
+            Assert.Equal(new[] { 0, 50.2, 100 }, points.Select(y => System.Math.Round(y, 1)));
+        }
+
         [Fact]
         public void An_io_link_pp20x_sensor_gets_the_plugins_model_from_the_start_containers_model_manager()
         {
@@ -123,6 +174,14 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
             Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
+            var cleverLevel = new CleverLevelDeviceModelTypeProvider();
+            var cleverLevelFlex = await FlexSensor(3008);
+
+            Assert.Equal(typeof(CleverLevelFlexDeviceModel0x0BC0), cleverLevel.GetDeviceModelType(cleverLevelFlex));
+            Assert.Equal(typeof(CleverLevelIolDeviceModel1011), cleverLevel.GetDeviceModelType(IoLinkSensor(350, 1011)));
+            Assert.Null(cleverLevel.GetDeviceModelType(ptxxIoLink));
+            Assert.Null(cleverLevel.GetDeviceModelType(IoLinkSensor(351, 1011)));
+            Assert.Null(cleverLevel.GetDeviceModelType(dfonFlex));
         }
     }
 }

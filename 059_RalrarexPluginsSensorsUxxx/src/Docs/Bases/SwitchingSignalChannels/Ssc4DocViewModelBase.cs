@@ -323,10 +323,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
                 _mdcSourceParameter);
             dataSource.AddMdcDependentDataSourceSignal(
                 signal,
-                MdcSourceParameter.States.MeasuredValue);
+                MdcSourceParameter.States.Measured);
             dataSource.AddMdcDependentDataSourceParameter(
                 parameter,
-                _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MeasuredValue));
+                _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Measured));
             _sscSwitchCountChart.SetGraph(
                 "SSC 1",
                 dataSource,

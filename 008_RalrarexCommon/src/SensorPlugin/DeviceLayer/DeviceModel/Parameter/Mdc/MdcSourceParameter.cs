@@ -83,6 +83,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Physical_Input_Signal,
             Output_Value,
             Logic_Output,
+
+            /// <summary>
+            /// The OF10's sources: the measured value, its peak and valley hold, and the position.
+            /// </summary>
+            [Description("Measured value")]                                                          Measured,
+            [Description("Peak value")]                                                              Peak,
+            [Description("Valley value")]                                                            Valley,
+            [Description("Position")]                                                                Position,
             // The sources the ultrasonic sensors (Uxxx) name (numbered apart from the implicit values
             // that follow the names above).
             Alternative1 = 100,
@@ -91,10 +99,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Average,
             Cog,
             Current,
-            [Description("Measured value")] MeasuredValue,
             Measurement,
             [Description("Operating hours")] OperatingHours,
-            Peak,
             Primary,
             [Description("Primary and secondary")] PrimarySecondary,
             Setup,

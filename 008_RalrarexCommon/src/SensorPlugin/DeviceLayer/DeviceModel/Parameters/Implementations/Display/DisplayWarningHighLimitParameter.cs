@@ -26,7 +26,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             return new FloatParameterBuilder<DisplayWarningHighLimitParameter>()
                 .WithVariableId("V_Display_Warning_Indication")
                 .WithSubIndex(3)
-                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.NF20)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.General)
                 .WithTitle("Warning high limit");
         }
     }

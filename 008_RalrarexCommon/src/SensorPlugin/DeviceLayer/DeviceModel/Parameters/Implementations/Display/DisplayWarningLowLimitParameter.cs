@@ -25,7 +25,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             return new FloatParameterBuilder<DisplayWarningLowLimitParameter>()
                 .WithVariableId("V_Display_Warning_Indication")
                 .WithSubIndex(2)
-                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.NF20)
+                .WithNumberFormat(Ralrarex.Common.Utils.NumberFormat.General)
                 .WithTitle("Warning low limit");
         }
     }
