@@ -1,4 +1,4 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using SscHysteresisAlignmentModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SscHysteresisAlignmentModeParameterBase;
 using System.Collections.Generic;
 
 using Ralrarex.Common.Devices;

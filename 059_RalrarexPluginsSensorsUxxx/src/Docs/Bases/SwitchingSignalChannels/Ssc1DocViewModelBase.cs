@@ -208,8 +208,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
                 // shows the range slider, HystereticPoint shows a single switch point, and
                 // FixedFrequencyPoint shows switch points 1 and 2 as separate sliders. All layouts
                 // are added at once, and the visibility conditions pick the one that applies.
-                var visibilityConditionForWindow = new StateVisibilityCondition(sscSwitchModeParameter, Ssc1SwitchModeParameter.States.HystereticWindow);
-                var visibilityConditionForPointModeRisingValues = new StateVisibilityCondition(sscSwitchModeParameter, Ssc1SwitchModeParameter.States.HystereticPoint);
+                var visibilityConditionForWindow = new StateVisibilityCondition(sscSwitchModeParameter, Ssc1SwitchModeParameter.States.WindowHysteresis);
+                var visibilityConditionForPointModeRisingValues = new StateVisibilityCondition(sscSwitchModeParameter, Ssc1SwitchModeParameter.States.Hysteresis);
                 // The FixedFrequencyPoint condition is shared by the two separate sliders for
                 // switch points 1 and 2.
                 var visibilityConditionForPointModeFallingValues = new StateVisibilityCondition(sscSwitchModeParameter, Ssc1SwitchModeParameter.States.FixedFrequencyPoint);
