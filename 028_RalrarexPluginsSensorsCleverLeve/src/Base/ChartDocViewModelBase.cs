@@ -542,7 +542,7 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
             ChartTitle = "Measurement over Time",
             ChartYAxisTitle = "Measurement",
             ChartIdentifier = ChartKeys.MeasurementValue,
-            Unit = UnitType.Percent,
+            Unit = UnitType.Percentage,
             YMinRange = -5,
             YMaxRange = 105
         };
@@ -556,9 +556,9 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
     protected abstract void InitializeBinaryChart();
     private void InitializeLineSignalChart()
     {
-        var chartAxisXConfig = new ChartAxisConfig("Range", UnitType.Percent, 0, 100);
+        var chartAxisXConfig = new ChartAxisConfig("Range", UnitType.Percentage, 0, 100);
         // The signal axis goes to 120 so that values above 100 percent remain on screen.
-        var chartAxisYConfig = new ChartAxisConfig("Signal", UnitType.Percent, 0, 120);
+        var chartAxisYConfig = new ChartAxisConfig("Signal", UnitType.Percentage, 0, 120);
 
         var title = new ChartTitle("Line Signal");
         _lineSignalChart = AddDeviceDocComponent(_chartAreaFactory.CreateStationaryChartAreaViewModel(title,

@@ -25,7 +25,7 @@ public class PeriodTimeParameter : LongParameterDecoratorBase, IPeriodTimeParame
         return new LongParameterBuilder<PeriodTimeParameter>()
             .WithTitle("Period time")
             .WithVariableId("PeriodTime")
-            .WithUnit(Unit.Seconds)
+            .WithUnit(Unit.Second)
             .WithNumberFormat(NumberFormat.Integer)
             .WithFactor(0.1f);
     }

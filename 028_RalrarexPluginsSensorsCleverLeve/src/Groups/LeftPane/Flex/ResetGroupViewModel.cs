@@ -58,7 +58,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex
         {
             var resetCommand = DeviceModel.GetCommand<IFactoryResetCommand>();
 
-            DialogViewModel dialog = new("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?", DialogSize.Small, DefaultButtons.OkCancel);
+            DialogViewModel dialog = new("Attention", $"Are you sure that you want to execute the {resetCommand.Title.ToLower()}?", DialogSize.Small, DefaultButtons.OkAndCancel);
             bool? result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
 
             // A dialog closed without a choice returns null. Null is treated the same as Cancel,
@@ -104,7 +104,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Groups.LeftPane.Flex
             });
             // The notification watches the task and shows the completion or fault text depending
             // on how the task ends.
-            _notificationService.Notify(task, options, new DisplayOptions(DisplayDuration.Long));
+            _notificationService.Notify(task, options, new DisplayOptions(DisplayDuration.For30Seconds));
 
             try
             {
