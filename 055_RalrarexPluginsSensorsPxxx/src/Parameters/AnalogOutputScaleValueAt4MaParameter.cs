@@ -1,4 +1,3 @@
-using Ralrarex.Common.Constants.Enums;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -8,6 +7,13 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
   /// <summary>
+  /// Device model key and typed access for <see cref="AnalogOutputScaleValueAt4MaParameter"/>.
+  /// </summary>
+  public interface IAnalogOutputScaleValueAt4MaParameter : IFloatParameter
+  {
+  }
+
+  /// <summary>
   /// Defines the <see cref="AnalogOutputScaleValueAt4MaParameter" />
   /// </summary>
   public class AnalogOutputScaleValueAt4MaParameter : FloatParameterDecoratorBase, IAnalogOutputScaleValueAt4MaParameter
@@ -16,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     /// Initializes a new instance of the <see cref="AnalogOutputScaleValueAt4MaParameter"/> class.
     /// </summary>
     /// <param name="parameter">The <see cref="IFloatParameter"/></param>
-    public AnalogOutputScaleValueAt4MaParameter(IFloatParameter parameter)
+    public AnalogOutputScaleValueAt4MaParameter(FloatParameter parameter)
         : base(parameter)
     {
     }

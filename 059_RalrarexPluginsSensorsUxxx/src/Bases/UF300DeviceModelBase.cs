@@ -1,3 +1,4 @@
+using SscHysteresisAlignmentModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SscHysteresisAlignmentModeParameterBase;
 using System.Collections.Generic;
 
 using Ralrarex.Common.Devices;
@@ -13,7 +14,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Length;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
@@ -64,7 +64,6 @@ using DeviceStateParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceM
 using PowerSupplyVoltageParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets.PowerSupplyVoltageLifetimeHistogramParameterSet;
 using DistanceResettableHistogramParameterSet = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets.DistanceResettableHistogramParameterSet;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 
 namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 {
@@ -151,8 +150,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							TitleSource.LocalizedTitle,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
-																							Unit.Degree_Celsius,
-																							NumberFormat.F0,
+																							Unit.Celsius,
+																							NumberFormat.Integer,
 																							null,
 																							100,
 																							0),
@@ -161,8 +160,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							TitleSource.LocalizedTitle,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
-																							Unit.Degree_Celsius,
-																							NumberFormat.F0,
+																							Unit.Celsius,
+																							NumberFormat.Integer,
 																							null,
 																							100,
 																							0),
@@ -171,8 +170,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 			                                                            TitleSource.LocalizedTitle,
 			                                                            "PI_SSP_PDI48_MSDC48_SubIndex1",
 			                                                            1f,
-			                                                            Unit.Degree_Celsius,
-			                                                            NumberFormat.F0,
+			                                                            Unit.Celsius,
+			                                                            NumberFormat.Integer,
 			                                                            null,
 			                                                            100,
 			                                                            0)
@@ -416,8 +415,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 										{
 											new DeviceState(0,
 															TeachChannelSelectionParameter.States.Disabled),
-											new DeviceState(1, TeachChannelSelectionParameter.States.SP1),
-											new DeviceState(2, TeachChannelSelectionParameter.States.SP2)
+											new DeviceState(1, TeachChannelSelectionParameter.States.Sp1),
+											new DeviceState(2, TeachChannelSelectionParameter.States.Sp2)
 										});
 			// The teach state and both teach flags all read from V_SSP_TI_TeachResult.
 			base.AttachParameter<TeachStateParameter>().WithVariableId("V_SSP_TI_TeachResult");

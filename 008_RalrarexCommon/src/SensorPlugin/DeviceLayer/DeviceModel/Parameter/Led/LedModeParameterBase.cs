@@ -23,7 +23,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The red LED mode of the Selrivan plugin.
             /// </summary>
             [Description("Red flash when input deactivated")]
-            RedFlashWhenInputDeactivated
+            RedFlashWhenInputDeactivated,
+            // The LED following output 2 (Uxxx).
+            Output2
         }
     }
 }

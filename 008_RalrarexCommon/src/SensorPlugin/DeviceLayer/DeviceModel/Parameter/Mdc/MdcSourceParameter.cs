@@ -80,7 +80,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Process_Value_Peak_Peak = PeakPeakProcessValue,
             SaHProcessValue = SampleAndHoldProcessValue,
             SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
-            Physical_Input_Signal,
+            Physical_Input_Signal = 200,
             Output_Value,
             Logic_Output,
 
@@ -108,7 +108,25 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             DistanceAndFrequency,
             FrequencyAndDistanceAlg2,
             FineMdcAlignment,
-            Triggering
+            Triggering,
+            // The sources the ultrasonic sensors (Uxxx) name (numbered apart from the implicit values
+            // that follow the names above).
+            Alternative1 = 100,
+            [Description("Analog input")] AnalogInput,
+            [Description("Application data")] ApplicationData,
+            Average,
+            Cog,
+            Current,
+            [Description("Operating hours")] OperatingHours,
+            Primary,
+            [Description("Primary and secondary")] PrimarySecondary,
+            Setup,
+            [Description("SSC 1 stationary value")] SSC1_STATIONARY_VALUE,
+            [Description("SSC 2 stationary value")] SSC2_STATIONARY_VALUE,
+            [Description("Supply voltage")] SupplyVoltage,
+            [Description("SSC 1")] Ssc1,
+            [Description("SSC 2")] Ssc2,
+            [Description("SSC 4")] Ssc4
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }

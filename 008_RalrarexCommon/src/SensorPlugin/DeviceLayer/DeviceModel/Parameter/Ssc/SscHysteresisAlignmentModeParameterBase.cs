@@ -25,7 +25,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             /// The Selrivan plugin's hysteresis of no width.
             /// </summary>
             [Description("No width")]
-            NoWidth
+            NoWidth,
+
+            // The alignments the ultrasonic sensors (Uxxx) name: equidistant, or on set point 1,
+            // set point 2 or both.
+            Equidistant,
+            [Description("SP 1")]
+            SP1,
+            [Description("SP 2")]
+            SP2,
+            [Description("SP 1 and SP 2")]
+            SP1AndSP2
         }
 
         protected SscHysteresisAlignmentModeParameterBase(LongParameter parameter) : base(parameter)

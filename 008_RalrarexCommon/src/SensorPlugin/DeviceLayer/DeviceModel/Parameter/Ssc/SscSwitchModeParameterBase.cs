@@ -167,7 +167,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             WindowSuppressOn = 58,
             Threshold,
             [Description("Window I/O")]
-            WindowIo
+            WindowIo,
+            // The switch mode of the ultrasonic sensors (Uxxx) of their own.
+            [Description("Fixed frequency point")]
+            FixedFrequencyPoint
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     /// <summary>
     /// Whether the display is shown normally or flipped.

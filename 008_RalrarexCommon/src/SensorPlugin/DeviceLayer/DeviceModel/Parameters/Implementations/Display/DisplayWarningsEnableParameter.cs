@@ -1,4 +1,4 @@
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;

@@ -1,5 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
-namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Display
 {
     using Ralrarex.Common.SensorPlugin.DeviceLayer;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
