@@ -72,7 +72,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 			IHistogramDistanceRangeEndLongParameter distanceEndParameter = DeviceModel.GetParameter<IHistogramDistanceRangeEndLongParameter>();
 
 			// Ticks sit between bars, marking bin edges rather than bin centres.
-			const HistogramAxisXTickPosition axisXTickPosition = HistogramAxisXTickPosition.ShowTicksBetweenBars;
+			const HistogramAxisXTickPosition axisXTickPosition = HistogramAxisXTickPosition.BetweenBars;
 			// The X axis follows the device's histogram range start and end parameters, so
 			// changing them rescales the axis.
 			AddDeviceDocComponent(
@@ -91,7 +91,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 
 			IHistogramChartAreaViewModel histogramChartViewModel =
 				_chartAreaFactory.CreateHistogramChartAreaViewModel(
-					DeviceModel.GetHistogramParameterSet<IExposureReserveResettableHistogramParameterSet>(), HistogramAxisXTickPosition.ShowTicksBetweenBars, axisXConfig, chartTitle, 
+					DeviceModel.GetHistogramParameterSet<IExposureReserveResettableHistogramParameterSet>(), HistogramAxisXTickPosition.BetweenBars, axisXConfig, chartTitle, 
 					CreateChartSettingSelector(ChartKeys.ExposureReserveResettableHistogram));
 			AddDeviceDocComponent(histogramChartViewModel);
 		}

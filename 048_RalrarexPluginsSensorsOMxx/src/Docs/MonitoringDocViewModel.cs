@@ -86,7 +86,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 			var qualityGraphStateList = new List<StateOverTimeGraphState> { new StateOverTimeGraphState("Ok", SignalColors.OkColor, 0), new StateOverTimeGraphState("Critical signal", SignalColors.AlertColor, 1) };
 			var qualitySignalDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<QualityBitStateSignal>());
 			// The quality graph is a group graph, unlike the switching-output graph.
-			_distanceChart.AddStateGraph("Quality", qualitySignalDataSource, qualityGraphStateList, isGroupGraph: true);
+			_distanceChart.AddStateGraph("Quality", qualitySignalDataSource, qualityGraphStateList, true);
 
 			var sscStateGraphStateList = new List<StateOverTimeGraphState> { new StateOverTimeGraphState("Off", SignalColors.InActiveColor, 0), new StateOverTimeGraphState("On", SignalColors.ActiveColor, 1) };
 			var sscStateSignalDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<Ssc1StateSignal>());
@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 			// 1 the upper one.
 			var polaritySetPoint2RangeSliderConfig = new ChartRangeSliderConfig
 			{
-				Orientation = SliderOrientation.HorizontalBottomTop,
+				Orientation = SliderOrientation.Horizontal,
 				TitleLowerSlider = "Near point",
 				TitleUpperSlider = "Far point",
 				ParameterLowerSlider = DeviceModel.GetParameter<Ssc1SetPoint2FloatParameter>(),
@@ -112,7 +112,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 			// of the two markers at a time.
 			var polaritySetPoint1SliderConfig = new ChartSliderConfig
 			{
-				Orientation = SliderOrientation.HorizontalBottomTop,
+				Orientation = SliderOrientation.Horizontal,
 				Title = "Switch point",
 				Parameter = DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>(),
 				VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.SinglePoint),

@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 		/// <summary>
 		/// Shown on both the parametrization and the monitoring document, nowhere else.
 		/// </summary>
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			return doc is ParametrizationDocViewModel ||
 			       doc is MonitoringDocViewModel;

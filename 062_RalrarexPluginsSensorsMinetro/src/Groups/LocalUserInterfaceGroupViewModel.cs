@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 		/// </summary>
 		public override int SortingIndex => 2;
 
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			return doc is ParametrizationDocViewModel ||
 			       doc is MonitoringDocViewModel;

@@ -26,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 		/// </summary>
 		public override int SortingIndex => 1;
 		public override bool IsOnAlternativePane => true;
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			return doc is ParametrizationDocViewModel ||
 			       doc is MonitoringDocViewModel;

@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.BlobTransfer;
 using Ralrarex.Common.Logging;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc
 {
     /// <summary>
     /// Reads one binary block, identified by its blob id, from an IO-Link device.
@@ -27,7 +27,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 
         public void AssignDevice(Devices.ISensor sensor)
         {
-            var portApi = sensor?.Port?.PortApi;
+            var portApi = (sensor as IIoLinkSensor)?.Port?.PortApi;
             if (portApi == null)
             {
                 // Without a port API no transfer can be set up, so assignment fails and the

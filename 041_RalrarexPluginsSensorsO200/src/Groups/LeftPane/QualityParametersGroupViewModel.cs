@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane
 
         public override int SortingIndex => 0;
 
-        public override bool IsGroupAssociatedWith( IItemSelectorItemViewModel item, IDocViewModel doc )
+        public override bool IsGroupAssociatedWith( IItemModelContainer item, IDocViewModel doc )
         {
             return doc is QualityDocViewModelBase;
         }

@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
         /// Shown for the SSC, quality, data acquisition, input/output, local interface and
         /// save/restore docs.
         /// </summary>
-        public override bool IsGroupAssociatedWith( IItemSelectorItemViewModel item, IDocViewModel doc )
+        public override bool IsGroupAssociatedWith( IItemModelContainer item, IDocViewModel doc )
         {
             return doc is Ssc1DocViewModelBase ||
                    doc is Ssc4DocViewModelBase ||

@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 
         public override int SortingIndex => 100;
 
-        public override bool IsGroupAssociatedWith( IItemSelectorItemViewModel item, IDocViewModel doc )
+        public override bool IsGroupAssociatedWith( IItemModelContainer item, IDocViewModel doc )
         {
             return doc is Ssc1DocViewModelBase ||
                 doc is Ssc4DocViewModelBase ||

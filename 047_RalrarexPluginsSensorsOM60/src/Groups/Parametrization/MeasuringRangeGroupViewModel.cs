@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Groups.Parametrization
         public override string DisplayName => GroupTitles.MeasuringRange;
         public override int SortingIndex => 1;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // This group appears only in data acquisition documents, whatever item is selected.
             return doc is DataAcquisitionDocViewModelBase;

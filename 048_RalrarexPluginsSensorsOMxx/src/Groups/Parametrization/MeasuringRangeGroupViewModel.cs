@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.Parametrization
         /// <summary>
         /// The same group is shown on both the monitoring and the parametrization documents.
         /// </summary>
-        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemSelectorItemViewModel item, Common.PluginInterfaces.IDocViewModel doc) =>
+        public override bool IsGroupAssociatedWith(Common.PluginInterfaces.AddOn.IItemModelContainer item, Common.PluginInterfaces.IDocViewModel doc) =>
             doc is MonitoringDocViewModel || doc is ParametrizationDocViewModel;
 
         protected override void InitializeDeviceGroupComponents()

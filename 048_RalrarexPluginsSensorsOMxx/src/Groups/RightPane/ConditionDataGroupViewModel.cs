@@ -49,7 +49,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
         /// Shown only in the monitoring, parametrization and CM documents; the selected item is not
         /// considered.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is MonitoringDocViewModel || doc is ParametrizationDocViewModel || doc is CmDocViewModel;
         }

@@ -48,7 +48,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
         /// <summary>
         /// Same document set as the other right-pane groups, so all three appear together.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is MonitoringDocViewModel || doc is ParametrizationDocViewModel || doc is CmDocViewModel;
         }

@@ -39,7 +39,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
         /// <summary>
         /// Shown only in monitoring, parametrization and CM documents.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is MonitoringDocViewModel || doc is ParametrizationDocViewModel || doc is CmDocViewModel;
         }

@@ -37,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane
         /// </summary>
         public override int SortingIndex => 0;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is LocalUserInterfaceDocViewModelBase;
         }

@@ -46,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// The same document set as the states and process-data groups, so all three panels appear
         /// together.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

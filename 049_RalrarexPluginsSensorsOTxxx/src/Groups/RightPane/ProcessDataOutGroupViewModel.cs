@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// <summary>
         /// Shown for the same documents as the states and condition data groups.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

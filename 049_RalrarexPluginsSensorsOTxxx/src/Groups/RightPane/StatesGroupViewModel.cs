@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// <summary>
         /// Same document set as the other side-panel groups, so they all appear together.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// save-and-restore and CM page, so the counters stay visible while the settings that drive
         /// them are edited.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

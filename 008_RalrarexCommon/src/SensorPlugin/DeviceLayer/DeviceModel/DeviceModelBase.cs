@@ -43,6 +43,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
     private List<IDeviceService> _services = new();
     private List<IHistogramParameterSet> _histogramParameterSets = new();
     private List<IHistogramBinIntervals> _histogramBinIntervals = new();
+    private readonly List<IBlobData> _blobs = new();
     private readonly HashSet<Type> _attachedTypes = new();
     private bool _disposed;
 
@@ -106,6 +107,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         AttachSignals();
         _additions.ForEach(x => x.AttachSignals());
         AttachServices();
+        AttachBlobs();
         AttachValidators();
 
         _histogramBinIntervals = _builderContainer.BuildAttachedHistogramBinIntervals().ToList();
@@ -230,6 +232,8 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
 
     protected virtual void AttachServices() { }
 
+    protected virtual void AttachBlobs() { }
+
     protected void AttachValidator(ISensorValidation validator) => _validators.Add(validator);
 
     protected void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
@@ -237,7 +241,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
     private IEnumerable<IDeviceAssignable> GetAllAssignables() =>
         _parameters.Cast<IDeviceAssignable>().Concat(_signals).Concat(_commands).Concat(_services)
             .Concat(_histogramParameterSets.OfType<IDeviceAssignable>())
-            .Concat(_histogramBinIntervals.OfType<IDeviceAssignable>());
+            .Concat(_histogramBinIntervals.OfType<IDeviceAssignable>()).Concat(_blobs);
 
     #endregion
 
@@ -269,6 +273,15 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         parameter.VariableDecoratorFactory?.InjectParameters(_parameters);
         _parameters.Add(parameter);
         return parameter;
+    }
+
+    /// <summary>
+    /// Adds a BLOB the model reads from its sensor; it is assigned the sensor with the parameters.
+    /// </summary>
+    protected BlobData AddItem(BlobData blob)
+    {
+        _blobs.Add(blob);
+        return blob;
     }
 
     public bool IsParameterAttached<T>() where T : IDeviceParameter => _attachedTypes.Contains(typeof(T));

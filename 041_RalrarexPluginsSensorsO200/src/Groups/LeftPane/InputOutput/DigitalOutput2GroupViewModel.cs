@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
         public override int SortingIndex => 1;
 
         /// <inheritdoc/>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // The group shows only on input/output documents. A null item cannot be resolved to a
             // device, so it is rejected first.

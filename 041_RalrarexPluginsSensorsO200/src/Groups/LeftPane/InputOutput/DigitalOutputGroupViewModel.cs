@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
         /// Shown only on input/output docs, and only when the device has no second-output circuit
         /// parameter; a null item, a non-IO-Link item or no device model all hide it.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             if (!(doc is InputOutputDocViewModelBase) || item is null) return false;
 

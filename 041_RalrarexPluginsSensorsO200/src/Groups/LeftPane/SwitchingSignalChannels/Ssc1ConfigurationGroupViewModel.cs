@@ -49,7 +49,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.SwitchingSignalChannels
 
         /// <inheritdoc/>
         public override
-            bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) =>
+            bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) =>
             doc is Ssc1MonitoringDocViewModel || doc is Ssc1ParametrizationDocViewModel;
 
         /// <inheritdoc/>

@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.SwitchingSignalChannels
 
         /// <inheritdoc/>
         public override bool IsGroupAssociatedWith(
-            IItemSelectorItemViewModel item,
+            IItemModelContainer item,
             IDocViewModel doc) =>
             doc is Ssc4DocViewModelBase;
 

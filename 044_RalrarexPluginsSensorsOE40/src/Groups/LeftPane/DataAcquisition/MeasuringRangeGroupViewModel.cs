@@ -40,7 +40,7 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 
         public override int SortingIndex => 1;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) =>
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) =>
             doc is DataAcquisitionDocViewModelBase;
 
         protected override void InitializeDeviceGroupComponents()

@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
         /// <summary>
         /// Shown only when the active document is a CmDocViewModel; the selected item is ignored.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is CmDocViewModel;
         }

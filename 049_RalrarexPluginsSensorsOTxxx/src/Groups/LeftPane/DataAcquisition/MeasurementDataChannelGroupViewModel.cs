@@ -51,7 +51,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DataAcquisitionDocViewModelBase;
         }

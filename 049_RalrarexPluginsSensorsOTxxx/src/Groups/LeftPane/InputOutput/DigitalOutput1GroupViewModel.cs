@@ -49,7 +49,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.InputOutput
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // This check has a side effect. DisplayName is set here, before the group is attached,
             // because the title depends on the selected sensor's device model.

@@ -41,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.InputOutput
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Attachment depends only on the doc type. It assumes that only devices with a second
             // output offer an input/output 2 doc.

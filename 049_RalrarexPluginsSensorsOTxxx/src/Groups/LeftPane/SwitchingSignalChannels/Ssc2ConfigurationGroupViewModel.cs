@@ -44,7 +44,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 		/// The group is shown only for the channel 2 monitoring and parametrization documents. The
 		/// selected item is not considered.
 		/// </summary>
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) =>
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) =>
 			doc is Ssc2MonitoringDocViewModel ||
 			doc is Ssc2ParametrizationDocViewModel;
 

@@ -43,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // The group is shown only for switching signal channel 4 docs. The selected item is
             // not consulted.

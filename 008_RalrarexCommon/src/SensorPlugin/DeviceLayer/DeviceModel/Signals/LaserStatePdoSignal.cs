@@ -2,7 +2,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo
 {
     /// <summary>
     /// Writable boolean that switches the laser on or off via process-data-out subindex 2.

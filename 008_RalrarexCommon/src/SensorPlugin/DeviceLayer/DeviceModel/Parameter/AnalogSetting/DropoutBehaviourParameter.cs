@@ -1,15 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogSetting
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc
 {
     /// <summary>
     /// Output behaviour when the signal drops out, stored at sub-index 4 of the analog setting
     /// variable.
     /// </summary>
-    public class DropoutBehaviourParameter : StateParameterDecoratorBase, IDropoutBehaviourParameter
+    public class DropoutBehaviourParameter : LongParameterDecoratorBase, IDropoutBehaviourParameter
     {
-        public DropoutBehaviourParameter(StateParameter parameter) : base(parameter)
+        public DropoutBehaviourParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -27,7 +28,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogS
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<DropoutBehaviourParameter>
+            return new LongParameterBuilder<DropoutBehaviourParameter>
             {
                 Id = "V_AnalogSetting",
                 SubIndex = 4,

@@ -1,15 +1,16 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using System.ComponentModel;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogSetting
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc
 {
     /// <summary>
     /// Analog output type, stored at sub-index 2 of the same analog setting variable that the
     /// dropout behaviour uses.
     /// </summary>
-    public class OutputTypeParameter : StateParameterDecoratorBase, IOutputTypeParameter
+    public class OutputTypeParameter : LongParameterDecoratorBase, IOutputTypeParameter
     {
-        public OutputTypeParameter(StateParameter parameter) : base(parameter)
+        public OutputTypeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -37,7 +38,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogS
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<OutputTypeParameter>
+            return new LongParameterBuilder<OutputTypeParameter>
             {
                 Id = "V_AnalogSetting",
                 SubIndex = 2,

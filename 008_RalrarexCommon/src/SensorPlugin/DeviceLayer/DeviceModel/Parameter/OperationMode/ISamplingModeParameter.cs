@@ -1,11 +1,12 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.OperationMode;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
 
 /// <summary>
 /// Device model key and typed access for <see cref="SamplingModeParameter"/>.
 /// </summary>
-public interface ISamplingModeParameter : IStateParameter
+public interface ISamplingModeParameter : ILongParameter
 {
 }

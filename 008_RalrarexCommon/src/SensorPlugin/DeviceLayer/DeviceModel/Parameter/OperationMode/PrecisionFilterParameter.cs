@@ -1,17 +1,18 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.OperationMode
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter.Precision
 {
     /// <summary>
     /// Decorator for sub-index 1 of V_OperationMode. Sampling mode (3) and sampling time (4) share
     /// the same variable, so each sub-index must stay unique.
     /// </summary>
-    public class PrecisionFilterParameter : StateParameterDecoratorBase, IPrecisionFilterParameter
+    public class PrecisionFilterParameter : LongParameterDecoratorBase, IPrecisionFilterParameter
     {
 
-        public PrecisionFilterParameter(StateParameter parameter) : base(parameter)
+        public PrecisionFilterParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -21,7 +22,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Operati
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            var builder = new StateParameterBuilder<PrecisionFilterParameter>
+            var builder = new LongParameterBuilder<PrecisionFilterParameter>
             {
                 Id = "V_OperationMode",
                 SubIndex = 1,

@@ -1,21 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.OperationMode
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode
 {
     /// <summary>
     /// Sub-index 3 of V_OperationMode, which sits beside the precision filter (1) and the sampling
     /// time (4).
     /// </summary>
-    public class SamplingModeParameter : StateParameterDecoratorBase, ISamplingModeParameter
+    public class SamplingModeParameter : LongParameterDecoratorBase, ISamplingModeParameter
     {
-        public SamplingModeParameter(StateParameter parameter) : base(parameter)
+        public SamplingModeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public static IDeviceParameterBuilder GetBuilder()
         {
-            var builder = new StateParameterBuilder<SamplingModeParameter>()
+            var builder = new LongParameterBuilder<SamplingModeParameter>()
             {
                 Id = "V_OperationMode",
                 SubIndex = 3,

@@ -1,0 +1,30 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Builder;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.Histograms;
+using Ralrarex.Common.Utils;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
+
+/// <summary>
+/// The resettable exposure reserve histogram; the exposure reserve histogram reset clears it.
+/// </summary>
+public class ExposureReserveResettableHistogramParameterSet : HistogramParameterSet, IExposureReserveResettableHistogramParameterSet
+{
+    public ExposureReserveResettableHistogramParameterSet(string variableId, int subIndexOfFirstBin, int numberOfBins) : base(variableId, subIndexOfFirstBin, numberOfBins)
+    {
+    }
+
+    public static IHistogramParameterSetBuilder GetBuilder()
+    {
+        var builder = new HistogramParameterSetBuilder<ExposureReserveResettableHistogramParameterSet>
+        {
+            Id = "V_ExposureReserveResetableHistogram",
+            SubIndexOfFirstBin = HistogramLayout.SubIndexOfFirstBin,
+            NumberOfBins = HistogramLayout.NumberOfBins,
+            CyclicUpdateTimeMs = HistogramLayout.CyclicUpdateTimeMs,
+            Unit = Unit.Percentage,
+            Title = "Exposure reserve",
+        };
+        builder.SetResetDataCommandType<IExposureReserveHistogramResetCommand>();
+        return builder;
+    }
+}

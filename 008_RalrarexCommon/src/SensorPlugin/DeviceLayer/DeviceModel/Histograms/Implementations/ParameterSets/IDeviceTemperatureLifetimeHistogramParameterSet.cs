@@ -1,0 +1,5 @@
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
+
+public interface IDeviceTemperatureLifetimeHistogramParameterSet : IHistogramParameterSet
+{
+}
