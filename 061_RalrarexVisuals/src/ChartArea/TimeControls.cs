@@ -37,5 +37,10 @@ public enum TimeControls
     /// cursor, which the charts bind nowhere.
     /// </summary>
     XAxisTimeInterval = XAxisMaxRange,
-    CursorX = 4
+    CursorX = 4,
+
+    /// <summary>
+    /// The controls the pressure transmitter plugin binds between two charts shown together: all.
+    /// </summary>
+    GraphVisibility = All
 }

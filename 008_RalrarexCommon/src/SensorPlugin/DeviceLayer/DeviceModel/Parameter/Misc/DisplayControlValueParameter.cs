@@ -50,6 +50,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             TemperatureFahrenheit,
             TemperatureKelvin,
 
+            /// <summary>
+            /// The display values of the pressure transmitter plugin.
+            /// </summary>
+            Absolute,
+            Effective,
+            Nominal,
+            Minimum,
+            Maximum,
+            InputSignal,
+            OutputValue,
             // The names a plugin gives the process data the display shows.
             PdInProcessPressurePa0 = PressureP0,
             PdInProcessPressurePaP1 = PressureP1,
