@@ -379,7 +379,7 @@ public abstract class OM60DeviceModelBase : DeviceModelBase
         AttachParameter<ExposureReserveParameter>()
             .WithVariableId("V_QualityValue");
 
-        AttachParameter<QualityLevelStatesParameter>();
+        AttachParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ExposureReserve.QualityLevelParameter>();
 
         AttachParameter<DeviceStateParameter>();
 

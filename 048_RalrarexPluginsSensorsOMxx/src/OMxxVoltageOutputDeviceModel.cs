@@ -28,8 +28,8 @@ namespace Ralrarex.Plugins.Sensors.OMxx
 
             // Raw 0 selects 0 to 10 V and raw 1 selects 4 to 20 mA.
             AttachParameter<OutputTypeParameter>()
-                .WithState(0, OutputTypeParameter.States.Analog0to10V)
-                .WithState(1, OutputTypeParameter.States.Analog4to20mA);
+                .WithState(0, OutputTypeParameter.States.Analog0To10V)
+                .WithState(1, OutputTypeParameter.States.Analog4To20mA);
         }
     }
 }

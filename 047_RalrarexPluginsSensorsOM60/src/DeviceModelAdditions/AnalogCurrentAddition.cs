@@ -13,7 +13,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.DeviceModelAdditions
             AttachParameter<OutputTypeParameter>()
                 .WithVariableId("V_AnalogOutputSettings")
                 .WithState(2, OutputTypeParameter.States.AnalogCurrent0To20Ma)
-                .WithState(4, OutputTypeParameter.States.AnalogCurrent4To20Ma);
+                .WithState(4, OutputTypeParameter.States.Analog4To20mA);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.DeviceModelAdditions
             // belong to the current addition on the same variable.
             AttachParameter<OutputTypeParameter>()
                 .WithVariableId("V_AnalogOutputSettings")
-                .WithState(1, OutputTypeParameter.States.AnalogVoltage0To5V)
+                .WithState(1, OutputTypeParameter.States.Analog0To5V)
                 .WithState(3, OutputTypeParameter.States.AnalogVoltage2To10V);
         }
     }

@@ -12,7 +12,7 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.Chart;
+using System;
 
 namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases;
 
@@ -57,8 +57,8 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<OM60DeviceMo
                 ChartYAxisTitle = Docs.ChartTitles.MeasurementChartShortTitle,
                 ChartIdentifier = chartKey,
                 Unit = Common.Utils.Unit.Micrometer,
-                YMinRange = minYRange,
-                YMaxRange = maxYRange,
+                YMinRange = (float)minYRange,
+                YMaxRange = (float)maxYRange,
         };
 
         // The chart is kept in a field so graphs can be added to it later.

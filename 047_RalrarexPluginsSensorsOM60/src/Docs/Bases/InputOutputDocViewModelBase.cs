@@ -12,7 +12,6 @@ using Ralrarex.Plugins.Sensors.OM60.Docs.Parametrization;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
-using Ralrarex.Visuals.Localization;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.HelpTip.Service;
 
@@ -77,7 +76,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases
             {
                 // Always plots the SSC 1 state here. UpdateSioChartTitleAndGraph sets the graph
                 // for the selected source on activation and on every source change.
-                _sioBinaryChartVm.SetGraph(" over Time as SIO 1 (DI)", new BinaryOverTimeSignalDataSource(base.DeviceModel.GetSignal<Ssc1StateSignal>()!, invertData: false), Ralrarex.Visuals.SensorPlugin.SignalColors.AlertColor);
+                _sioBinaryChartVm.SetGraph(" over Time as SIO 1 (DI)", new BinaryOverTimeSignalDataSource(base.DeviceModel.GetSignal<Ssc1StateSignal>()!, invertSignal: false), Ralrarex.Visuals.SensorPlugin.SignalColors.AlertColor);
             }
 
             base.AddValueOverTimeGraphsToCharts();
@@ -107,7 +106,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases
                 _ => throw new ArgumentOutOfRangeException(nameof(_digitalOutputSourceParameter.ActualStateFlag))
             };
 
-            _sioBinaryChartVm.SetGraph(sioChartTitle, new BinaryOverTimeSignalDataSource(sioOutputStateSignal, invertData: false), Ralrarex.Visuals.SensorPlugin.SignalColors.AlertColor);
+            _sioBinaryChartVm.SetGraph(sioChartTitle, new BinaryOverTimeSignalDataSource(sioOutputStateSignal, invertSignal: false), Ralrarex.Visuals.SensorPlugin.SignalColors.AlertColor);
         }
 
         private void InitializeSioBinaryChart()

@@ -60,7 +60,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Groups.RightPane
             // locator buttons are always added.
             if (DeviceModel.HasSignal<ILaserStateSignal>())
             {
-                AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(DeviceModel.GetSignal<ILaserStateSignal>(), enableModelAnimation: true));
+                AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(DeviceModel.GetSignal<ILaserStateSignal>()));
             }
             AddComponent(new DeviceGroupButtonViewModel("Locator start",
                 DeviceModel.GetCommand<LocatorStartCommand>()));

@@ -42,7 +42,7 @@ namespace Ralrarex.Plugins.Sensors.OM60.Groups.RightPane
             // The measurement view model subscribes to the distance signal, so it has to be
             // disposed to unsubscribe.
             AddComponent(new MeasurementValueViewModel(DeviceModel));
-            AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<ZeroPositionFloatParameter>(), enableModelAnimation: true));
+            AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel.GetParameter<ZeroPositionFloatParameter>()));
         }
     }
 }

@@ -4,6 +4,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.ExposureRes
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.OMxx.Docs;
 using Ralrarex.Visuals.HelpTip.Service;
@@ -74,14 +77,14 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
             AddComponent(exposureReserveGaugeViewModel);
 
             // Device state
-            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<DeviceStateParameter>(), highlight: true));
+            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<DeviceStateParameter>(), boldValueText: true));
 
 
             // ResponseDelay
-            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<ResponseDelayParameter>(), highlight: true));
+            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<ResponseDelayParameter>(), boldValueText: true));
 
             // MeasurementRate
-            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<MeasurementRateParameter>(), highlight: true));
+            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<MeasurementRateParameter>(), boldValueText: true));
 
         }
 

@@ -2,6 +2,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.OMxx.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -60,11 +61,11 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
         {
             // Signals are requested by type; the find-me signal is requested through its interface
             // and the laser state through its concrete PDO signal class.
-            var findMeSignal = DeviceModel.GetSignal<Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.IFindMeSignal>();
-            var laserStateSignal = DeviceModel.GetSignal<Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.LaserStatePdoSignal>();
+            var findMeSignal = DeviceModel.GetSignal<Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.IFindMeSignal>();
+            var laserStateSignal = DeviceModel.GetSignal<Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.LaserStatePdoSignal>();
 
             // Created with enabled set to false, so this switch cannot be toggled from this group.
-            var findMeToggleSwitchViewModel = new DeviceGroupTextAndToggleSwitchViewModel("Find me", findMeSignal, enabled: false);
+            var findMeToggleSwitchViewModel = new DeviceGroupTextAndToggleSwitchViewModel("Find me", findMeSignal) { IsReadOnly = true };
             AddComponent(findMeToggleSwitchViewModel);
 
             // No enabled argument is passed here, so this switch takes the view model's default.

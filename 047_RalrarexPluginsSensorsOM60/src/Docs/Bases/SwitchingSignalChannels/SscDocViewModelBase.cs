@@ -10,7 +10,6 @@ using Ralrarex.Visuals.ChartArea.Charts.Sliders;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Visuals.HelpTip.Service;
-using SwitchingSignalChannelColors = Ralrarex.Visuals.SensorPlugin.SwitchingSignalChannelColors;
 
 namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases.SwitchingSignalChannels
 {

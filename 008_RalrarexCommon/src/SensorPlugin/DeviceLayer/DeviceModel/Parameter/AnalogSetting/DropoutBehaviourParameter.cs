@@ -19,7 +19,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Last valid")]
             LastValid,
             Near,
-            Far
+            Far,
+
+            // The behaviours the OMxx names.
+            Invalid,
+            Clamped,
+            Last,
+
+            // The behaviours the OM60 names.
+            [Description("Zero value")]
+            ZeroValue,
+            [Description("Scale end")]
+            ScaleEnd
         }
 
         /// <summary>

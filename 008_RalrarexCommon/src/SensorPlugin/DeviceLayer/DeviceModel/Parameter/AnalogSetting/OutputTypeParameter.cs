@@ -29,7 +29,21 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Analog0To5V,
 
             [Description("0-10 V")]
-            Analog0To10V
+            Analog0To10V,
+
+            // The switching outputs the OMxx names.
+            [Description("Switching current saturated")]
+            SwitchingCurrentSaturated,
+
+            [Description("Switching current not saturated")]
+            SwitchingCurrentNotSaturated,
+
+            // The analog outputs the OM60 names beside the ones above.
+            [Description("0-20 mA")]
+            AnalogCurrent0To20Ma,
+
+            [Description("2-10 V")]
+            AnalogVoltage2To10V
         }
 
         /// <summary>

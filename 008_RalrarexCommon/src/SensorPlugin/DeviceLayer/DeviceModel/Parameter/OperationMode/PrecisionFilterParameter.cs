@@ -43,6 +43,19 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             High = 2,
             Highest = 3,
             Custom = 4,
+
+            // The filter settings the OMxx and OM60 name.
+            Off = 5,
+            On = 6,
+            Advanced = 7,
+            Fast = 8,
+            [Description("Filter 3x")]
+            Filter3x = 9,
+            Precise = 10,
+            [Description("User defined")]
+            UserDefined = 11,
+            [Description("User defined (locator)")]
+            UserDefinedLocator = 12,
         }
     }
 }

@@ -35,6 +35,20 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Free running")]
             FreeRunning = 0,
             Interval = 1,
+
+            // The modes the OMxx names.
+            Auto = 2,
+            Hardware = 3,
+
+            // The modes the OM60 names.
+            [Description("Single shot")]
+            SingleShot = 4,
+            [Description("Point based only")]
+            PointBasedOnly = 5,
+            [Description("Point based")]
+            PointBased = 6,
+            [Description("Time based")]
+            TimeBased = 7,
         }
     }
 }

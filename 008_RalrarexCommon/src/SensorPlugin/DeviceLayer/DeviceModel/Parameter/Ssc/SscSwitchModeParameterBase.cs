@@ -130,6 +130,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             WindowSolid = 55,
             Wnc = 56,
             Wno = 57,
+            Invalid = 58,
+            [Description("Outer window")]
+            OuterWindow = 59,
 
             // The names the sensor plugins give the modes above.
             [Description("Disabled")]

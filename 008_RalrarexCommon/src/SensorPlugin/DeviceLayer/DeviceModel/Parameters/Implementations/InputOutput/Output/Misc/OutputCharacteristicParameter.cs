@@ -2,6 +2,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using System.ComponentModel;
 
 public class OutputCharacteristicParameter(LongParameter parameter)
     : LongParameterDecoratorBase(parameter), IOutputCharacteristicParameter
@@ -12,7 +13,23 @@ public class OutputCharacteristicParameter(LongParameter parameter)
     public enum States
     {
         Normal,
-        Inverted
+        Inverted,
+
+        // The characteristics the OMxx names.
+        Rising,
+        Falling,
+        [Description("Normally de-energized")]
+        NormallyDeenergized,
+        [Description("Normally energized")]
+        NormallyEnergized,
+
+        // The characteristics the OM60 names.
+        Linear,
+        Invalid,
+        [Description("High active")]
+        HighActive,
+        [Description("Low active")]
+        LowActive
     }
 
     /// <summary>

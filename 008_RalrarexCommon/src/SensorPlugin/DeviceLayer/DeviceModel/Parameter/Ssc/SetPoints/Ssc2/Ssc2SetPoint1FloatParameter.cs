@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints
+{
+    /// <summary>
+    /// Float switch point 1 of channel two, the float form of Ssc2SetPoint1Parameter.
+    /// </summary>
+    public class Ssc2SetPoint1FloatParameter : FloatParameterDecoratorBase, ISscSetPointParameter
+    {
+        public Ssc2SetPoint1FloatParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<Ssc2SetPoint1FloatParameter>()
+            .WithVariableId("V_SSC2_Setpoints")
+            .WithSubIndex(1)
+            .WithTitle("Switch point 1");
+    }
+}

@@ -1,0 +1,22 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints
+{
+    /// <summary>
+    /// Float switch point 2 of channel two, the float form of Ssc2SetPoint2Parameter.
+    /// </summary>
+    public class Ssc2SetPoint2FloatParameter : FloatParameterDecoratorBase, ISscSetPointParameter
+    {
+        public Ssc2SetPoint2FloatParameter(FloatParameter parameter) : base(parameter)
+        {
+        }
+
+        public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<Ssc2SetPoint2FloatParameter>()
+            .WithVariableId("V_SSC2_Setpoints")
+            .WithSubIndex(2)
+            .WithTitle("Switch point 2");
+    }
+}
