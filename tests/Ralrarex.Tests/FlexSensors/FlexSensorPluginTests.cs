@@ -50,7 +50,7 @@ namespace Ralrarex.Tests.FlexSensors
         /// An IO-Link sensor of the given identity on the master stand-in, described by the test
         /// IODD under that identity.
         /// </summary>
-        private static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId, [CallerFilePath] string source = "")
+        internal static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId, [CallerFilePath] string source = "")
         {
             var paths = new DefaultPathConfiguration();
             var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", $"Test{vendorId}-{deviceId}")).FullName;
