@@ -1,6 +1,5 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.PluginService.Connection.Common.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
@@ -29,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 		{
 			return new[]
 			{
-				new StaticTeachSetPoint1Addition(title: "Teach SP1")
+				new StaticTeachSetPoint1Addition(commandTitle: "Teach SP1")
 			};
 		}
 
@@ -38,9 +37,9 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 			// base.AttachValidators() is not called, so this override adds only the IODD revision
 			// 1.1.0 check and none from the base.
 			base.AttachValidator(new IoddValidator(
-				majorRevision: 1,
-				minorRevision: 1,
-				bugFixRevision: 0));
+				major: 1,
+				minor: 1,
+				patch: 0));
 		}
 	}
 }

@@ -1,14 +1,13 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.PluginService.Connection.Common.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Plugins.Sensors.Minetro.DeviceModelAdditions;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
 
 namespace Ralrarex.Plugins.Sensors.Minetro
 {
@@ -42,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 		{
 			return new[]
 			{
-				new StaticTeachSetPoint1Addition(title: "Teach background")
+				new StaticTeachSetPoint1Addition(commandTitle: "Teach background")
 			};
 		}
 
@@ -63,9 +62,9 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 			// base.AttachValidators() is not called. This override adds only the revision 1.1.0
 			// check.
 			base.AttachValidator(new IoddValidator(
-				majorRevision: 1,
-				minorRevision: 1,
-				bugFixRevision: 0));
+				major: 1,
+				minor: 1,
+				patch: 0));
 		}
 	}
 }

@@ -1,13 +1,9 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.PluginService.Connection.Common.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc.SetPoints;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.RelativeSignal;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
@@ -15,6 +11,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Plugins.Sensors.Minetro.DeviceModelAdditions;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
 
 namespace Ralrarex.Plugins.Sensors.Minetro
 {
@@ -41,7 +38,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 		{
 			return new[]
 			{
-				new StaticTeachSetPoint1Addition(title: "Teach SP1")
+				new StaticTeachSetPoint1Addition(commandTitle: "Teach SP1")
 			};
 		}
 
@@ -91,9 +88,9 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 		protected override void AttachValidators()
 		{
 			base.AttachValidator(new IoddValidator(
-				majorRevision: 1,
-				minorRevision: 1,
-				bugFixRevision: 0));
+				major: 1,
+				minor: 1,
+				patch: 0));
 		}
 	}
 }

@@ -1,15 +1,14 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.PluginService.Connection.Common.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Plugins.Sensors.Minetro.DeviceModelAdditions;
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
 
 namespace Ralrarex.Plugins.Sensors.Minetro
 {
@@ -32,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 		{
 			return new[]
 			{
-				new StaticTeachSetPoint1Addition(title: "Teach background")
+				new StaticTeachSetPoint1Addition(commandTitle: "Teach background")
 			};
 		}
 

@@ -100,6 +100,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.OGxxx.Installer(),
             new Plugins.Sensors.OM60.Installer(),
             new Plugins.Sensors.OMxx.Installer(),
+            new Plugins.Sensors.Minetro.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),

@@ -1,9 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Quality;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.RelativeSignal;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
@@ -18,6 +15,9 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 
 namespace Ralrarex.Plugins.Sensors.Minetro.Docs
 {
@@ -99,10 +99,10 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
             var qualityValueLongOverTimeDataSource = new NumericOverTimeParameterDataSource(DeviceModel.GetParameter<QualityValueLongParameter>());
             _qualityOverTimeLiveChart.AddGraph("Quality value", qualityValueLongOverTimeDataSource, SignalColors.OverTimeValueColor);
 
-            var binaryOutputOverTimeDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<BinaryOutStateSignal>(), negated: false);
+            var binaryOutputOverTimeDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<BinaryOutStateSignal>(), invertSignal: false);
             _binaryOutputChart.SetGraph("Binary output", binaryOutputOverTimeDataSource, SignalColors.OkColor);
 
-            var qualityBitOverTimeDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<QualityBitStateSignal>(), negated: false);
+            var qualityBitOverTimeDataSource = new BinaryOverTimeSignalDataSource(DeviceModel.GetSignal<QualityBitStateSignal>(), invertSignal: false);
             _qualityBitChart.SetGraph("Quality bit", qualityBitOverTimeDataSource, SignalColors.OkColor);
         }
 
@@ -161,21 +161,21 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
             // change reaches every chart on the doc.
             if (_distanceOverTimeLiveChart != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceOverTimeLiveChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.TimeSpan);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceOverTimeLiveChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
             }
 
             if (_relativeSignalOverTimeLiveChart != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_relativeSignalOverTimeLiveChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.TimeSpan);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_relativeSignalOverTimeLiveChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
             }
 
             if (_relativeSignalStrengthOverTimeChart != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_relativeSignalStrengthOverTimeChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.TimeSpan);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_relativeSignalStrengthOverTimeChart as IHaveTimeControls, _qualityOverTimeLiveChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
             }
 
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(_qualityOverTimeLiveChart as IHaveTimeControls, _binaryOutputChart as IHaveTimeControls, TimeControls.TimeSpan);
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(_binaryOutputChart as IHaveTimeControls, _qualityBitChart as IHaveTimeControls, TimeControls.TimeSpan);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(_qualityOverTimeLiveChart as IHaveTimeControls, _binaryOutputChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(_binaryOutputChart as IHaveTimeControls, _qualityBitChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.LocalDevice.DetectedDeviceMetadata.Categories.SensorPluginData.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.ChartArea;

@@ -1,4 +1,3 @@
-using Ralrarex.Common.LocalDevice.DetectedDeviceMetadata.Categories.SensorPluginData.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.ChartArea;

@@ -6,9 +6,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static2Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Enumeration;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Bdc.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Ralrarex.Common.Utils;
@@ -21,6 +18,8 @@ using Nito.AsyncEx;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
 
 namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 {
@@ -236,7 +235,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
         private void ShowTeachingIsNioMessage()
         {
             var message = new DialogViewModel("Error", "Teaching was not possible. Please make sure that the measured value, which is used for teaching, is valid.",
-                                              DialogSize.S, DefaultButtons.None);
+                                              DialogSize.Small, DefaultButtons.None);
 
             // AsyncContext.Run blocks the UI-thread callback until the dialog is closed.
             Execute.OnUIThread(() => AsyncContext.Run(() => _windowManager.ShowDialogAsync(message)));
@@ -245,7 +244,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
         private void ShowTeachingIsIoMessage()
         {
             var message = new DialogViewModel("Success", "Teaching was successful. Do you want to save the parameters persistently?",
-                                              DialogSize.S, DefaultButtons.Yes | DefaultButtons.No);
+                                              DialogSize.Small, DefaultButtons.YesAndNo);
 
             // Stays null when the dialog closes without a Yes or No answer; in that case neither
             // apply nor cancel is sent, and the teach stays pending.

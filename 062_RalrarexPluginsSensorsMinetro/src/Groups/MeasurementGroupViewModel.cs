@@ -1,13 +1,10 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.RelativeSignal;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Distance;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.ParameterSignal;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Minetro.Docs;
 using Ralrarex.Visuals.Controls.Buttons;
-using Ralrarex.Visuals.LayoutCreator.Contents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using System;
@@ -16,6 +13,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
 using Caliburn.Micro;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 
 namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 {

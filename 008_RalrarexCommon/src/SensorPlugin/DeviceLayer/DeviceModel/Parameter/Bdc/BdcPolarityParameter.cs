@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
@@ -6,16 +8,22 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc
     /// <summary>
     /// Switching polarity, stored at sub-index 1 of the switch point variable.
     /// </summary>
-    public class BdcPolarityParameter : StateParameterDecoratorBase, IBdcPolarityParameter
+    public class BdcPolarityParameter : LongParameterDecoratorBase, IBdcPolarityParameter
     {
-        public BdcPolarityParameter(StateParameter parameter) : base(parameter)
+        public BdcPolarityParameter(LongParameter parameter) : base(parameter)
         {
         }
 
         public enum States
         {
             Normal,
-            Inverted
+            Inverted,
+
+            // The polarities the Minetro names.
+            [Description("Activated on close")]
+            ActivatedOnClose,
+            [Description("Activated on far")]
+            ActivatedOnFar
         }
 
         /// <summary>
@@ -24,7 +32,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<BdcPolarityParameter>()
+            return new LongParameterBuilder<BdcPolarityParameter>()
                    .WithVariableId("V_BDC1_Switchpoint")
                    .WithSubIndex(1)
                    .WithTitle("Switching mode")

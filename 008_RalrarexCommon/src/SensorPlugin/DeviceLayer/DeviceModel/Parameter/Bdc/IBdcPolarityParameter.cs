@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
 
@@ -6,6 +7,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Bdc;
 /// <summary>
 /// Device model key and typed access for <see cref="BdcPolarityParameter"/>.
 /// </summary>
-public interface IBdcPolarityParameter : IStateParameter
+public interface IBdcPolarityParameter : ILongParameter
 {
 }

@@ -107,7 +107,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// <summary>
             /// A reset of the teach is done (ULxx); shown with no text.
             /// </summary>
-            ResetDone = 31
+            ResetDone = 31,
+
+            // The background teach results the Minetro names.
+            [Description("Teaching IO")]
+            Ble_TeachingIordIsIo = 32,
+            [Description("Teaching not IO")]
+            Ble_TeachingIordIsNio = 33
         }
 
         public TeachStateParameter(LongParameter parameter) : base(parameter)
