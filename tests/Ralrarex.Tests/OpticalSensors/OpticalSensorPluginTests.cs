@@ -1,3 +1,4 @@
+using Ralrarex.Plugins.Sensors.Minetro;
 using Ralrarex.Plugins.Sensors.OM60;
 using Ralrarex.Plugins.Sensors.OMxx;
 using Ralrarex.Tests.Common;
@@ -7,7 +8,7 @@ using Xunit;
 namespace Ralrarex.Tests.OpticalSensors
 {
     /// <summary>
-    /// The optical sensor plugins of issue 30 that joined the start with this branch. Their installers
+    /// The optical sensor plugins of issue 30 (OM60, OMxx, Minetro) that joined the start with this branch. Their installers
     /// name documents and their models long and state parameters, which hold WPF values: the type
     /// provider's choice of model for an IO-Link sensor (on the master stand-in, described by the
     /// test IODD under its identity) is tested, the rest is followed through the code.
@@ -34,6 +35,17 @@ namespace Ralrarex.Tests.OpticalSensors
             Assert.Equal(typeof(OMxxVoltageOutputDeviceModel), provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 603)));
             Assert.Null(provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(888, 603)));
             Assert.Null(provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 0x0321)));
+        }
+
+        [Fact]
+        public void The_minetro_type_provider_picks_the_model_of_the_device_id_and_none_for_another()
+        {
+            var provider = new MinetroDeviceModelTypeProvider();
+
+            Assert.Equal(typeof(MinetroDeviceModel511), provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 0x1ff)));
+            Assert.Equal(typeof(MinetroDeviceModel301), provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 0x12D)));
+            Assert.Null(provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(888, 0x1ff)));
+            Assert.Null(provider.GetDeviceModelType(FlexSensorPluginTests.IoLinkSensor(350, 603)));
         }
     }
 }
