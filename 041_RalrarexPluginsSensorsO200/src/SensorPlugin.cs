@@ -1,5 +1,4 @@
 using System.Reflection;
-using Ralrarex.Common.DataContext;
 using Ralrarex.Common.PluginInterfaces.Sensor;
 
 using Caliburn.Micro;

@@ -3,10 +3,6 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Pages;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.StatusTypes;
-using Ralrarex.Common.SensorPlugin.Model;
-using Ralrarex.Plugins.Sensors.OE40.Localization;
 
 namespace Ralrarex.Plugins.Sensors.OE40
 {

@@ -1,8 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.OE40.Devices.Oe40_Series.Oe40HighPerformance;
-using Ralrarex.Plugins.Sensors.OE40.Devices.Oe40_Series.Standard;
 using System;
 
 namespace Ralrarex.Plugins.Sensors.OE40

@@ -4,13 +4,14 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching;
 using Ralrarex.Common.Utils;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
 namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
 {

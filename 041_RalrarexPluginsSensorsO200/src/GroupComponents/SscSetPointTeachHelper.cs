@@ -4,8 +4,9 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Teaching;
 using Ralrarex.Visuals.SensorPlugin;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 
 namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
 {

@@ -1,12 +1,6 @@
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Factories.SwitchOffDisplay;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Factories.SwitchOnDisplay;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Integer16;
-using Ralrarex.Visuals.SensorPlugin.Pages;
-using Ralrarex.Visuals.SensorPlugin.Pages.ElementaryComponents;
 
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces.Texts;

@@ -1,13 +1,11 @@
 using System.ComponentModel;
 using System.Windows;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Docking;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Plugins.Sensors.OE40.Pages;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.DetailedDeviceStatus;
-using Ralrarex.Visuals.SensorPlugin.Docs.Monitoring.StatisticalStructure;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs

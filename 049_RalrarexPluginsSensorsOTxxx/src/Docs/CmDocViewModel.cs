@@ -11,6 +11,7 @@ using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Docs;
 

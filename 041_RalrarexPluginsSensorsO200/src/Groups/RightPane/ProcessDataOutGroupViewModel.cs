@@ -8,6 +8,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.O200.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 {

@@ -10,6 +10,9 @@ using Ralrarex.Visuals.SensorPlugin.UserControls;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.O200.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 {

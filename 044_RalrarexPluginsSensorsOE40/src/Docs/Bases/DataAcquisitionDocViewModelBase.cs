@@ -18,8 +18,8 @@ using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.SignalViewModels;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 /// <summary>
 /// Data acquisition page shared by both tabs. Monitoring shows only the measurement value chart;

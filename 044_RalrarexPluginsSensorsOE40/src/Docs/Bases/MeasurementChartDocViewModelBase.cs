@@ -17,6 +17,7 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 

@@ -1,12 +1,8 @@
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Docking;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Keys;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Monitoring.SubDocs;
 using Ralrarex.Plugins.Sensors.OE40.Pages;
-using Ralrarex.Visuals.Docking.Paths;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.Monitoring.DataAcquisition;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Monitoring
 {

@@ -7,10 +7,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Uncertainty;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
-using Ralrarex.Common.SensorPlugin.OTxxx.DeviceModel.Parameters.Quality;
-using Ralrarex.Common.SensorPlugin.OTxxx.DeviceModel.Parameters.Uncertainty;
-using Ralrarex.Common.SensorPlugin.OTxxx.DeviceModel.Signals.Measurement;
-using Ralrarex.Common.SensorPlugin.OTxxx.DeviceModel.SignalSupport;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Monitoring;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Parametrization;
 using Ralrarex.Visuals.ChartArea;

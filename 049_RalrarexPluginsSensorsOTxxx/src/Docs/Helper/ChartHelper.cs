@@ -1,7 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Visuals.ChartArea.Charts;
 using Ralrarex.Visuals.ChartArea.Charts.Sliders;
-using Ralrarex.Visuals.ChartArea.Charts.Sref.DataPoint;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using System;

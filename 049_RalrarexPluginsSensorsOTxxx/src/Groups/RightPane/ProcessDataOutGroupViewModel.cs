@@ -10,6 +10,7 @@ using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
 {

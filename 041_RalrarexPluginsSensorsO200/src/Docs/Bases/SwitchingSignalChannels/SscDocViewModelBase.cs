@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ralrarex.Common.DeviceLayer.Monitoring;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;

@@ -3,16 +3,11 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using Ralrarex.Visuals.ChartArea.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValue;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
-using Ralrarex.Common.Interfaces.EventAggregating;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection.Events;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection;
 using System.Timers;
-using Ralrarex.Visuals.HelpTip.Model;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 

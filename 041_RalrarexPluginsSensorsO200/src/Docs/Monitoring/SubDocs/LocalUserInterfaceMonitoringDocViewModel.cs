@@ -4,9 +4,6 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.Interfaces.EventAggregating;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection.Events;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection;
 using System.Timers;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 

@@ -1,15 +1,10 @@
 using Ralrarex.Common.Devices;
-using Ralrarex.Common.Display;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
-using Ralrarex.Plugins.Sensors.O200.Sensors;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
-using Ralrarex.Visuals.SelectionField.SelectionFieldValues;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.ControlCenter;
-using Ralrarex.Visuals.SensorPlugin.Dragging;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Caliburn.Micro;
 using Ralrarex.Common.HelpTip;

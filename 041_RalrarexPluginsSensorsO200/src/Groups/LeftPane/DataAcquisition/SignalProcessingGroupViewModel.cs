@@ -1,9 +1,5 @@
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Devices.IoLink;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Communication.IO;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Connection;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Factories.SwitchOffDisplay;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Factories.SwitchOnDisplay;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -13,11 +9,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Misc;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValue;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach.Auto;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Plugins.Sensors.O200.Docs.Monitoring;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 {

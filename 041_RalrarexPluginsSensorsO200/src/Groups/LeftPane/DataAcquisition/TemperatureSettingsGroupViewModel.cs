@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 {

@@ -1,3 +1,8 @@
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
+using Ralrarex.Visuals.SensorPlugin.Groups;
+using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
 {
     using Ralrarex.Common.Devices.IoLink;

@@ -8,6 +8,8 @@ using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
 {

@@ -1,3 +1,9 @@
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.SscCounters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.ReleaseDelay;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.ResponseDelay;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.SetPoints;
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.SwitchingSignalChannels
 {
     using Ralrarex.Common.PluginInterfaces;
@@ -5,7 +11,6 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.SwitchingSignalChannels
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SetPoints.Ssc4;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.TimeFilter.Ssc4;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc4;
     using Ralrarex.Common.SensorPlugin.TitleTemplates;

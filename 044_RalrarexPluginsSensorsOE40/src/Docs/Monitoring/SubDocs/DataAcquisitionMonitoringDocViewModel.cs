@@ -1,15 +1,12 @@
 using Autofac;
 using Ralrarex.Common;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.PluginInterfaces.Docking;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Visuals.SensorPlugin.Docs.Monitoring.DataAcquisition;
-using Ralrarex.Visuals.SensorPlugin.Groups.Helpers;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Monitoring.SubDocs

@@ -4,14 +4,10 @@ using System.Windows.Controls;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Calculation;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Filter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Signal;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Timing;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Visuals.SensorPlugin.Controls;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SaveAndRestoreParameters;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.Parametrization.SaveAndRestoreParameters;
 using Caliburn.Micro;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Parametrization.SubDocs

@@ -3,12 +3,12 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
-using Ralrarex.Plugins.Sensors.OE40.Commands;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Visuals.HelpTip.Service;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 {

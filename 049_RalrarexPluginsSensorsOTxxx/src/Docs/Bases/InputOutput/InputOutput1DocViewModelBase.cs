@@ -1,5 +1,4 @@
 using System.Timers;
-using Ralrarex.Common.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;

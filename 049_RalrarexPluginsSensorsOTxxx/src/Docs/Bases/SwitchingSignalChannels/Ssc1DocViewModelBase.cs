@@ -9,22 +9,23 @@ using Visuals.ChartArea.Components;
 using Common.Devices.IoLink;
 using Common.PluginInterfaces;
 using Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 using Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
-using Common.SensorPlugin.OTxxx.DeviceModel.Parameters.Quality;
-using Common.SensorPlugin.OTxxx.DeviceModel.Parameters.Uncertainty;
-using Common.SensorPlugin.OTxxx.DeviceModel.Signals.SscState;
 using Common.Utils;
-using DeviceModel.Parameters.Ssc;
 using Monitoring.SubDocs.SwitchingSignalChannels;
 using Parametrization.SubDocs.SwitchingSignalChannels;
 using Visuals.ChartArea.Charts.Types.Interfaces;
 using Visuals.SensorPlugin;
 using Visuals.SensorPlugin.Docs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 
 /// <summary>
 /// Switching signal channel 1 doc: the distance input plotted over time with set-point sliders,

@@ -1,13 +1,15 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.OTxxx.Help;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
+using Ralrarex.Visuals.UserControls.ViewModels;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
 {

@@ -7,6 +7,8 @@ using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
+using Ralrarex.Visuals.UserControls.ViewModels;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.InputOutput
 {

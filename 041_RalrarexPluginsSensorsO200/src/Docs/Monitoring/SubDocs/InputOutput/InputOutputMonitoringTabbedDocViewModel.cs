@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Visuals.SelectionField.SelectionFieldValues;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Caliburn.Micro;
 // ReSharper disable ArrangeObjectCreationWhenTypeEvident

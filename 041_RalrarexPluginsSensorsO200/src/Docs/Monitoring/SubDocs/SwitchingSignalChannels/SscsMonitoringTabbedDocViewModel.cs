@@ -1,6 +1,5 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Visuals.SelectionField.SelectionFieldValues;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Caliburn.Micro;
 // ReSharper disable ArrangeObjectCreationWhenTypeEvident

@@ -2,7 +2,6 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Monitoring.SubDocs.SwitchingSignalChannels.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.Monitoring.SwitchingSignalChannels;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Monitoring.SubDocs.SwitchingSignalChannels
 {

@@ -2,10 +2,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases.InputOutput;
-using Ralrarex.Plugins.Sensors.O200.Sensors;
 using Ralrarex.Visuals.ChartArea;
-using Ralrarex.Visuals.SensorPlugin.Docs.ControlCenter;
-using Ralrarex.Visuals.SensorPlugin.Dragging;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 using Caliburn.Micro;
 

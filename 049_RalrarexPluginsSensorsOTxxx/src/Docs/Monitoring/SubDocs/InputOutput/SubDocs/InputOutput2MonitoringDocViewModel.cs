@@ -1,14 +1,7 @@
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ThreeStates;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel._Interfaces;
-using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.Generic;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.InputOutput;
-using Ralrarex.Plugins.Sensors.OTxxx.Misc;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts;
-using Ralrarex.Visuals.ChartArea.Charts.Formatters;
-using Ralrarex.Visuals.ChartArea.Charts.Sref.DataPoint;
-using Ralrarex.Visuals.ChartArea.Chartvalues;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 

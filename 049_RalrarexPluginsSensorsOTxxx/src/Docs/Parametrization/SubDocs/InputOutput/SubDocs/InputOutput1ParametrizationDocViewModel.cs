@@ -1,7 +1,6 @@
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.DataProviders;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.SensorPlugin.Docs;

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Plugins.Sensors.OTxxx.Commands;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ActivateAlignmentAssistanceCommand"/>.
+/// </summary>
+public interface IActivateAlignmentAssistanceCommand : IDeviceCommand
+{
+}
