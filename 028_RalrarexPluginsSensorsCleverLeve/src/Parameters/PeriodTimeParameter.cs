@@ -25,8 +25,8 @@ public class PeriodTimeParameter : LongParameterDecoratorBase, IPeriodTimeParame
         return new LongParameterBuilder<PeriodTimeParameter>()
             .WithTitle("Period time")
             .WithVariableId("PeriodTime")
-            .WithUnit(Unit.Seconds)
-            .WithNumberFormat(NumberFormat.INT)
+            .WithUnit(Unit.Second)
+            .WithNumberFormat(NumberFormat.Integer)
             .WithFactor(0.1f);
     }
 }
