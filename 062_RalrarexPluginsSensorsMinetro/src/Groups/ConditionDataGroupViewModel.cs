@@ -6,6 +6,7 @@ using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Minetro.Docs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 {
@@ -28,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 		/// <summary>
 		/// Shown on both the parametrization and the monitoring document, nowhere else.
 		/// </summary>
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			return doc is ParametrizationDocViewModel ||
 			       doc is MonitoringDocViewModel;

@@ -2,6 +2,10 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Plugins.Sensors.OMxx.Docs;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
@@ -39,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.RightPane
         /// <summary>
         /// Shown only in monitoring, parametrization and CM documents.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, Ralrarex.Common.PluginInterfaces.IDocViewModel doc)
         {
             return doc is MonitoringDocViewModel || doc is ParametrizationDocViewModel || doc is CmDocViewModel;
         }

@@ -10,6 +10,7 @@ using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
 {
@@ -34,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// <summary>
         /// Shown for the same documents as the states and condition data groups.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

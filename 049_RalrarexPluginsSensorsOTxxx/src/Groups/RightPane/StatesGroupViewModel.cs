@@ -12,6 +12,9 @@ using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
 {
@@ -34,7 +37,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         /// <summary>
         /// Same document set as the other side-panel groups, so they all appear together.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is SscDocViewModelBase
                    || doc is QualityDocViewModelBase

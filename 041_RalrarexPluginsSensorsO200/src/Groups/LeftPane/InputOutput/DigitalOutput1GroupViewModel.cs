@@ -1,3 +1,8 @@
+using Ralrarex.Common.PluginInterfaces;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
+using Ralrarex.Visuals.SensorPlugin.Groups;
+using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
 {
     using Ralrarex.Common.Devices.IoLink;
@@ -36,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
         public override int SortingIndex => 0;
 
         /// <inheritdoc/>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // The group shows only on input/output documents. A null item cannot be resolved to a
             // device, so it is rejected first.

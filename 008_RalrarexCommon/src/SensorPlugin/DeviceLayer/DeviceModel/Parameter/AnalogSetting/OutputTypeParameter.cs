@@ -1,15 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using System.ComponentModel;
 
-namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogSetting
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Misc
 {
     /// <summary>
     /// Analog output type, stored at sub-index 2 of the same analog setting variable that the
     /// dropout behaviour uses.
     /// </summary>
-    public class OutputTypeParameter : StateParameterDecoratorBase, IOutputTypeParameter
+    public class OutputTypeParameter : LongParameterDecoratorBase, IOutputTypeParameter
     {
-        public OutputTypeParameter(StateParameter parameter) : base(parameter)
+        public OutputTypeParameter(LongParameter parameter) : base(parameter)
         {
         }
 
@@ -28,7 +29,21 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogS
             Analog0To5V,
 
             [Description("0-10 V")]
-            Analog0To10V
+            Analog0To10V,
+
+            // The switching outputs the OMxx names.
+            [Description("Switching current saturated")]
+            SwitchingCurrentSaturated,
+
+            [Description("Switching current not saturated")]
+            SwitchingCurrentNotSaturated,
+
+            // The analog outputs the OM60 names beside the ones above.
+            [Description("0-20 mA")]
+            AnalogCurrent0To20Ma,
+
+            [Description("2-10 V")]
+            AnalogVoltage2To10V
         }
 
         /// <summary>
@@ -37,7 +52,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.AnalogS
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder()
         {
-            return new StateParameterBuilder<OutputTypeParameter>
+            return new LongParameterBuilder<OutputTypeParameter>
             {
                 Id = "V_AnalogSetting",
                 SubIndex = 2,
