@@ -12,7 +12,7 @@ namespace Ralrarex.Plugins.Sensors.GIMxxx
     {
         /// <summary>
         /// Keys are (vendor, product, tag). Tuple compares items by value, and a null tag matches
-        /// only a null-tag key, never Phase1 or Phase2. A repeated key throws when this initializer
+        /// only a null-tag key, never OneDim or TwoDim. A repeated key throws when this initializer
         /// runs.
         /// </summary>
         protected override Dictionary<Tuple<uint, uint, CanOpenDeviceTag?> , Type> DeviceModelTypeDict { get; } = new Dictionary<Tuple<uint, uint, CanOpenDeviceTag?> , Type>()

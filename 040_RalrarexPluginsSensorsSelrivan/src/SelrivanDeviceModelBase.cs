@@ -6,9 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Amplitude;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital;
@@ -64,7 +62,28 @@ using Ssc1SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.Device
 using Ssc2SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc.Ssc2SwitchCountParameter;
 using Ssc3SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Misc.Ssc3SwitchCountParameter;
 using Ssc4SwitchCountParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc.Ssc4SwitchCountParameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.InputScale;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
 
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
+
+using BootCyclesLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.LifeTime.BootCyclesLifeTimeParameter;
+using DeviceTemperatureParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.DeviceTemperatureParameter;
+using HistogramFrequencyLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeEndParameter;
+using HistogramFrequencyLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeStartParameter;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
+using InputScaleCorner1InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1InParameter;
+using InputScaleCorner1OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner1OutParameter;
+using InputScaleCorner2InParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2InParameter;
+using InputScaleCorner2OutParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Scale.InputScaleCorner2OutParameter;
+using OperationTimeLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeLifeTimeParameter;
+using OperationTimePowerUpParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimePowerUpParameter;
+using OperationTimeResettableParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeResettableParameter;
+using OperationTimeUnitParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeUnitParameter;
+using TemperatureLifeTimeMaxParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter;
+using TemperatureLifeTimeMinParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan
 {
     /// <summary>
@@ -77,6 +96,11 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
         #region Constants
 
         /// <summary>
+        /// The prefix of the plugin's help ids (as its installer names them).
+        /// </summary>
+        public const string HelpIdPrefix = "Selrivan.";
+
+        /// <summary>
         /// Shared title of the distance measurement description and DistanceParameter.
         /// </summary>
         public const string DistanceOutText = "Distance out (scaled)";
@@ -85,7 +109,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
         /// Units for the set point limits: frequency for channel 3, distance for channels 1 and 2
         /// and the scaling corners.
         /// </summary>
-        public const Unit FrequencyUnit = Unit.kHz;
+        public const Unit FrequencyUnit = Unit.KiloHertz;
         public const Unit DistanceUnit = Unit.Millimeter;
 
         public const long DistanceMinRangeValue = 0;
@@ -137,12 +161,12 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                     GetParameter<IMdcSourceParameter>(),
                     new List<NumericSignalDescription>
                     {
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.kHz, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0),
-                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.State, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.BasicSiPrefix, null, 100, 0)
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp1, DistanceOutText, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.DynamicDecimalWithSiPrefixes, (double n) => n > 32759 ? double.NaN : n, 100, 0, 0, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateTeachingSp2, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.KiloHertz, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateZero, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateThree, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFour, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0),
+                        new NumericSignalDescription(MdcSourceParameter.States.StateFive, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", 1, Unit.Millimeter, NumberFormat.DynamicDecimalWithSiPrefixes, null, 100, 0)
                     },
                     null
                 );
@@ -240,13 +264,13 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
 
             // Starting the dynamic teach changes only the teach state. The set points change only
             // when the teach is stopped, cancelled or applied.
-            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachSp1Sp2StartCommand>()
+            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachStartCommand>()
                 .WithDependentParameter<TeachStateParameter>();
 
             // Stop, cancel and apply list the same nine dependents: teach state, both teach flags
             // and both set points of channels 1 to 3. Keep the three lists identical, or one of
             // the three endings will leave some values stale in the tool.
-            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachSp1Sp2StopCommand>()
+            AttachCommand<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic.DynamicTeachStopCommand>()
                 .WithDependentParameter<TeachStateParameter>()
                 .WithDependentParameter<TeachFlagSp1Parameter>()
                 .WithDependentParameter<TeachFlagSp2Parameter>()
@@ -435,8 +459,8 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             // Only raw values 3 and 4 are given states here.
             AttachParameter<Ssc4SourceSelectionParameter>()
                 .WithVariableId("V_SSC_SourceSettings")
-                .WithState(new DeviceState(3, SscXSourceSelectionParameterBase.States.Velocity))
-                .WithState(new DeviceState(4, SscXSourceSelectionParameterBase.States.Frequency));
+                .WithState(new DeviceState(3, Ssc4SourceSelectionParameter.States.Velocity))
+                .WithState(new DeviceState(4, Ssc4SourceSelectionParameter.States.Frequency));
 
             AttachParameter<Ssc4PulseDurationModeParameter>();
 
@@ -456,7 +480,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                 .WithOverwritingStates(
                     new List<DeviceState>
                     {
-                        new DeviceState((long)0x00000435, Unit.kHz),
+                        new DeviceState((long)0x00000435, Unit.KiloHertz),
                         new DeviceState((long)0x000007CD, Unit.Millimeter)
                     })
                 .WithDefaultState((long)0x00000435);
@@ -490,9 +514,9 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             AttachParameter<TeachChannelSelectionParameter>()
                 .WithVariableId("V_TISelect")
                 .WithState(new DeviceState(0, TeachChannelSelectionParameter.States.AllChannels))
-                .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.ChannelOne))
-                .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.ChannelTwo))
-                .WithState(new DeviceState(3, TeachChannelSelectionParameter.States.ChannelThree))
+                .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.Ssc1))
+                .WithState(new DeviceState(2, TeachChannelSelectionParameter.States.Ssc2))
+                .WithState(new DeviceState(3, TeachChannelSelectionParameter.States.Ssc3))
                 .WithDependentParameter<TeachModeParameter>();
 
             AttachParameter<ActualPowerSupplyVoltageParameter>();
@@ -658,16 +682,16 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
                 "Press \"Start teach\" to start the data acquisition.\n\v" +
                 "The switch point(s) (SP 1/SP 2) will be defined based on the evaluated minimum and maximum value:\n\v" +
                 "«SP 1 = (min. value + max. value) / 2» for 1-Point teach or\n«SP 1 = min. value» and «SP 2 = max. value» for 2-Point/Window teach.",
-                TeachStates.Ready,
-                SscType.All
+                TeachStates.StartTeach,
+                SscType.Irrelevant
             );
 
             // Shown while acquisition runs. The set points are only set once the teach is stopped.
             dynamicHintTextCollection.SetHintTextFor(
                 "Run the process or move the object in front of the sensor.\n\v" +
                 "Press \"Stop teach\" to stop the data acquisition.",
-                TeachStates.InProgress,
-                SscType.All
+                TeachStates.StopTeach,
+                SscType.Irrelevant
             );
 
             return new HintTextCollections

@@ -5,8 +5,6 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Misc;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Sensor;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -22,12 +20,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementatio
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Pxxx.Parameters;
-using CommandsParameterValueChanged = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Parameters.ParameterValueChanged;
-using MeasurementType = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Sensor.MeasurementType;
-using ParameterValueChanged = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ParameterValueChanged;
 
 namespace Ralrarex.Plugins.Sensors.Pxxx;
 
@@ -52,7 +48,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
     /// </summary>
     public override Unit MeasurementUnit => GetParameter<IPressureUnitParameter>().Unit;
 
-    public override NumberFormat MeasurementNumberFormat => NumberFormat.f5;
+    public override NumberFormat MeasurementNumberFormat => NumberFormat.FiveDecimal;
 
     /// <summary>
     /// Each signal gets one description per unit; the description that matches the current
@@ -146,7 +142,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             .WithVariableId("V_SSP_SSC01_Config")
             .WithSubIndex(3)
             .WithTitle("Hysteresis")
-            .WithNumberFormat(NumberFormat.fFull)
+            .WithNumberFormat(NumberFormat.General)
             .WithUnitProvidingParameter<PressureUnitParameter>();
 
         AttachParameter<Ssc2SetPoint1FloatParameter>()
@@ -163,7 +159,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
             .WithVariableId("V_SSP_SSC02_Config")
             .WithSubIndex(3)
             .WithTitle("Hysteresis")
-            .WithNumberFormat(NumberFormat.fFull)
+            .WithNumberFormat(NumberFormat.General)
             .WithUnitProvidingParameter<PressureUnitParameter>();
 
         AttachParameter<DisplayMaxDecimalsParameter>();
@@ -209,7 +205,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
         return new List<StateSignalDescription>
         {
             new(Unit.Bar, name, $"PI_ProcessDataIn_Bar_SubIndex{subIndex}", 100),
-            new(Unit.psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
+            new(Unit.Psi, name, $"PI_ProcessDataIn_Psi_SubIndex{subIndex}", 100),
         };
     }
 
@@ -222,12 +218,12 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
         return new List<NumericSignalDescription>
         {
             new(Unit.Bar, "Bar", BuildSignalId(Unit.Bar, subIndex), 1, Unit.Bar),
-            new(Unit.psi, "Psi", BuildSignalId(Unit.psi, subIndex), 1, Unit.psi),
+            new(Unit.Psi, "Psi", BuildSignalId(Unit.Psi, subIndex), 1, Unit.Psi),
         };
     }
 
     /// <summary>
-    /// Builds the process data id for a unit and sub-index. For example, Unit.psi with 7 gives
+    /// Builds the process data id for a unit and sub-index. For example, Unit.Psi with 7 gives
     /// "PI_ProcessDataIn_Psi_SubIndex7".
     /// </summary>
     private static string BuildSignalId(Enum displayState, int subIndex)
@@ -241,7 +237,7 @@ public sealed class PP56xDeviceModel1027 : PxxxDeviceModelBase
                 {
                     case Unit.Bar:
                         return $"PI_ProcessDataIn_Bar_SubIndex{subIndex}";
-                    case Unit.psi:
+                    case Unit.Psi:
                         return $"PI_ProcessDataIn_Psi_SubIndex{subIndex}";
                 }
             }

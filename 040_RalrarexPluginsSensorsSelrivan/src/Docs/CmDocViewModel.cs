@@ -1,7 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Plugins.Sensors.Selrivan.Pages;
@@ -11,8 +10,12 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Groups.ChartSettings;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 
+using HistogramFrequencyLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeEndParameter;
+using HistogramFrequencyLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramFrequencyLifeTimeRangeStartParameter;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
 namespace Ralrarex.Plugins.Sensors.Selrivan.Docs;
 
 /// <summary>
@@ -56,7 +59,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel deviceTemperatureChart = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.DeviceTemperatureHistogram)
@@ -86,7 +89,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel deviceSupplyVoltageChart = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IPowerSupplyVoltageLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram)
@@ -110,8 +113,8 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel distanceResettableHistogramChartViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IDistanceResettableHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
-            new ChartAxisConfig("Distance out (scaled)", Unit.MilliM),
+            HistogramAxisXTickPosition.BetweenBars,
+            new ChartAxisConfig("Distance out (scaled)", Unit.Millimeter),
             null,
             CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram)
         );
@@ -134,7 +137,7 @@ public sealed class CmDocViewModel : DeviceDocBaseViewModel<SelrivanDeviceModelB
         IHistogramChartAreaViewModel frequencyResettableHistogramChartViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel
         (
             DeviceModel.GetHistogramParameterSet<IFrequencyResettableHistogramParameterSet>(),
-            HistogramAxisXTickPosition.Outside,
+            HistogramAxisXTickPosition.BetweenBars,
             null,
             null,
             CreateChartSettingSelector(ChartKeys.FrequencyResettableHistogram)

@@ -1,4 +1,3 @@
-using Ralrarex.Common.Constants.Enums;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
@@ -8,6 +7,13 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 {
   /// <summary>
+  /// Device model key and typed access for <see cref="AnalogOutputScaleValueAt2MaParameter"/>.
+  /// </summary>
+  public interface IAnalogOutputScaleValueAt2MaParameter : IFloatParameter
+  {
+  }
+
+  /// <summary>
   /// Defines the <see cref="AnalogOutputScaleValueAt2MaParameter" />
   /// </summary>
   public class AnalogOutputScaleValueAt2MaParameter : FloatParameterDecoratorBase, IAnalogOutputScaleValueAt2MaParameter
@@ -16,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     /// Initializes a new instance of the <see cref="AnalogOutputScaleValueAt2MaParameter"/> class.
     /// </summary>
     /// <param name="parameter">The <see cref="IFloatParameter"/></param>
-    public AnalogOutputScaleValueAt2MaParameter(IFloatParameter parameter)
+    public AnalogOutputScaleValueAt2MaParameter(FloatParameter parameter)
         : base(parameter)
     {
     }

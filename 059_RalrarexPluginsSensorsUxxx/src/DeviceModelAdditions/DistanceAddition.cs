@@ -1,12 +1,11 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint2;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
@@ -115,7 +114,7 @@ public class DistanceAddition : DeviceModelAdditionBase, IDistanceAddition
         AttachParameter<HistogramDistanceRangeStartFloatParameter>();
         AttachParameter<HistogramDistanceRangeEndFloatParameter>();
 
-        var distance = AttachParameter<DistanceParameter>().WithFactor(DistanceScalingFactor).WithNumberFormat(NumberFormat.Float3);
+        var distance = AttachParameter<DistanceParameter>().WithFactor(DistanceScalingFactor).WithNumberFormat(NumberFormat.ThreeDecimal);
 
         // Raw value 1 maps to Distance, which IsDistanceActive and the signal description depend
         // on.

@@ -90,6 +90,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PF20x.Installer(),
             new Plugins.Sensors.PLPxx.Installer(),
             new Plugins.Sensors.ULxx.Installer(),
+            new Plugins.Sensors.Pxxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.EAMxxx.Installer(),
@@ -98,17 +99,23 @@ public static class ContainerConfiguration
             new Plugins.Sensors.O500.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
+            new Plugins.Sensors.OM60.Installer(),
+            new Plugins.Sensors.OMxx.Installer(),
+            new Plugins.Sensors.Minetro.Installer(),
             new Plugins.Sensors.OF10.Installer(),
             new Plugins.Sensors.R600V.Installer(),
             new Plugins.Sensors.HOGxxx.Installer(),
             new Plugins.AddOns.IoddExplorer.Installer(),
             new Plugins.Sensors.AxMvp.Installer(),
+            new Plugins.Sensors.Selrivan.Installer(),
             new Plugins.Sensors.Conductivity.Installer(),
             new Plugins.Sensors.PTxx.Installer(),
             new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
             new Plugins.AddOns.Connectivity.Installer(),
+            new Plugins.Sensors.Flex.Pressure.Installer(),
+            new Plugins.Sensors.Flex.Temperature.Installer(),
             new Plugins.Sensors.CleverLevel.Installer(),
         };
     }
@@ -216,10 +223,12 @@ public static class ContainerConfiguration
         builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();
 
         // The CANopen device layer: the device manager (one of the CAN device managers a channel
-        // asks for its devices), discovery and the services of a node, and the description (EDS)
-        // import, which reads the files of the Eds folder beside the program.
+        // asks for its devices), the history of the nodes it connected, discovery and the services
+        // of a node, and the description (EDS) import, which reads the files of the Eds folder
+        // beside the program.
         builder.RegisterType<CanOpenDeviceManager>().AsImplementedInterfaces().SingleInstance();
         builder.RegisterType<CanOpenDeviceDiscovery>().As<ICanOpenDeviceDiscovery>().SingleInstance();
+        builder.RegisterType<Common.Devices.CanOpen.NodeHistory.NodeHistoryService>().As<Common.Devices.CanOpen.NodeHistory.INodeHistoryService>().SingleInstance();
         builder.RegisterType<CanOpenServiceFactory>().As<ICanOpenServiceFactory>().SingleInstance();
         builder.RegisterType<CanOpenNmtManager>().As<ICanOpenNmtManager>().SingleInstance();
         builder.RegisterType<SdoOperationFactory>().As<ISdoOperationFactory>().SingleInstance();

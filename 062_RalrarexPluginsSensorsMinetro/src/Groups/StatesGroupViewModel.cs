@@ -8,6 +8,9 @@ using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.UserControls;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 {
@@ -26,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Groups
 		/// </summary>
 		public override int SortingIndex => 1;
 		public override bool IsOnAlternativePane => true;
-		public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			return doc is ParametrizationDocViewModel ||
 			       doc is MonitoringDocViewModel;

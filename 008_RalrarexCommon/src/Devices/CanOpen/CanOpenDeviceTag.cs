@@ -6,5 +6,5 @@ namespace Ralrarex.Common.Devices.CanOpen;
 public enum CanOpenDeviceTag
 {
     OneDim = 0,
-    TwoDim = 1,
+    TwoDim = 1
 }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using System;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
@@ -14,7 +15,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters;
 /// Computes the setpoint limit from the selected sensor class; RTD and TC limits follow the chosen
 /// sensor type and the temperature unit.
 /// </summary>
-public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDecoratorBase
+public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDecoratorBase, ILimiterProvidingParameter
 {
     /// <summary>
     /// Voltage inputs are limited to -500 to 2000 and current and resistance inputs to 0 to 7000;
@@ -38,9 +39,9 @@ public class CalculatedTemperatureLimiterParameter : CalculatedFloatParameterDec
         {
             SensorTypeClassParameter.States.Rtd => GetRtdLimiter(),
             SensorTypeClassParameter.States.Tc => GetTcLimiter(),
-            SensorTypeClassParameter.States.Current => _ohmLimiter,
-            SensorTypeClassParameter.States.Resistance => _ohmLimiter,
-            SensorTypeClassParameter.States.Voltage => _mvLimiter,
+            SensorTypeClassParameter.States.PotMeter => _ohmLimiter,
+            SensorTypeClassParameter.States.Ohm => _ohmLimiter,
+            SensorTypeClassParameter.States.Mv => _mvLimiter,
             _ => throw new ArgumentException($"State {sensorClassParameter.ActualStateFlag} not supported")
         };
     }

@@ -6,7 +6,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
@@ -29,7 +28,6 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Components;
-using Ralrarex.Visuals.ChartArea.Components.XAxis;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
@@ -314,10 +312,8 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases
                 switchModeParameter = DeviceModel.GetParameter<Ssc4SwitchModeParameter>();
                 outPolarityParameter = DeviceModel.GetParameter<Ssc4PolarityParameter>();
 
-                // Counter charts have no measurement axis, so the sliders are not positioned along
-                // it.
                 if (Ssc1SwitchCountChartIsActive)
-                    ChartUtils.SetChartSliderToChart(_ssc1SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter, positionAtMeasurementAxis: false);
+                    ChartUtils.SetChartSliderToChart(_ssc1SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter);
 
                 if (Ssc2SwitchCountChartIsActive)
                     ChartUtils.SetChartSliderToChart(_ssc2SwitchCountChart, setPoint1Parameter, setPoint2Parameter, switchModeParameter, outPolarityParameter, false);

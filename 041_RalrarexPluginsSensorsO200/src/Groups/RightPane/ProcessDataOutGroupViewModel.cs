@@ -8,6 +8,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.O200.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 {
@@ -29,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 
         public override int SortingIndex => 100;
 
-        public override bool IsGroupAssociatedWith( IItemSelectorItemViewModel item, IDocViewModel doc )
+        public override bool IsGroupAssociatedWith( IItemModelContainer item, IDocViewModel doc )
         {
             return doc is Ssc1DocViewModelBase ||
                 doc is Ssc4DocViewModelBase ||

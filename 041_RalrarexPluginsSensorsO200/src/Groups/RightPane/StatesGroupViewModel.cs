@@ -10,6 +10,9 @@ using Ralrarex.Visuals.SensorPlugin.UserControls;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Plugins.Sensors.O200.Docs.Bases.SwitchingSignalChannels;
 using Ralrarex.Plugins.Sensors.O200.Docs.Parametrization.SubDocs;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Quality;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 {
@@ -29,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith( IItemSelectorItemViewModel item, IDocViewModel doc )
+        public override bool IsGroupAssociatedWith( IItemModelContainer item, IDocViewModel doc )
         {
             return doc is Ssc1DocViewModelBase ||
                 doc is Ssc4DocViewModelBase ||

@@ -3,13 +3,14 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases.SwitchingSignalChannels;
-using Ralrarex.Plugins.Sensors.Selrivan.Groups.GenericTemplates.SwitchingSignalChannels;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
-using Ralrarex.Visuals.SensorPlugin.TeachBox;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox;
+
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChannels
 {
@@ -33,7 +34,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChann
     /// <summary>
     /// The group belongs only to the channel 3 page; the selected item plays no part.
     /// </summary>
-    public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc) => doc is Ssc3DocViewModelBase;
+    public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc) => doc is Ssc3DocViewModelBase;
 
     protected override void InitializeDeviceGroupComponents()
     {
@@ -41,7 +42,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.LeftPane.SwitchingSignalChann
       var commandProvider = new SscCommandProvider<SelrivanDeviceModelBase>(DeviceModel, SscType.Ssc3);
 
       // The help ids are the same for all four channels and differ only by the device prefix.
-      var helpIds = new SscConfiguration.HelpIdSet()
+      var helpIds = new HelpIdSet()
       {
         SwitchModes = SelrivanDeviceModelBase.HelpIdPrefix + "SwitchingModes",
         Hysteresis = SelrivanDeviceModelBase.HelpIdPrefix + "Hysteresis",

@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 {
@@ -25,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 
         public override int SortingIndex => 2;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DataAcquisitionDocViewModelBase;
         }

@@ -1,13 +1,15 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Mdc;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.OTxxx.Help;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
+using Ralrarex.Visuals.UserControls.ViewModels;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
 {
@@ -51,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DataAcquisitionDocViewModelBase;
         }

@@ -7,6 +7,8 @@ using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output2;
+using Ralrarex.Visuals.UserControls.ViewModels;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.InputOutput
 {
@@ -41,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.InputOutput
         /// <param name="item">A selected item viewmodel.</param>
         /// <param name="doc">A current active doc.</param>
         /// <returns>Is a doc associated with the group.</returns>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Attachment depends only on the doc type. It assumes that only devices with a second
             // output offer an input/output 2 doc.

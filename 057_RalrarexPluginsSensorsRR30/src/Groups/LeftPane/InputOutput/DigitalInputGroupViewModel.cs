@@ -1,7 +1,7 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Plugins.Sensors.RR30.Additions;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput;
 using Ralrarex.Visuals.SensorPlugin.Groups;

@@ -130,6 +130,9 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             WindowSolid = 55,
             Wnc = 56,
             Wno = 57,
+            Invalid = 58,
+            [Description("Outer window")]
+            OuterWindow = 59,
 
             // The names the sensor plugins give the modes above.
             [Description("Disabled")]
@@ -159,7 +162,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Window")]
             WindowMode = Window,
             [Description("Window")]
-            Windows = Window
+            Windows = Window,
+            /// <summary>
+            /// The switch modes of the Selrivan plugin's pages.
+            /// </summary>
+            [Description("Window, suppress on")]
+            WindowSuppressOn = 58,
+            Threshold,
+            [Description("Window I/O")]
+            WindowIo,
+            // The switch mode of the ultrasonic sensors (Uxxx) of their own.
+            [Description("Fixed frequency point")]
+            FixedFrequencyPoint
         }
 
         /// <summary>
