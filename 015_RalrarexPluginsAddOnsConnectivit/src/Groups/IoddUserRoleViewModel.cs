@@ -6,6 +6,7 @@ using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Visuals.UserControls;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using System;
+using UserInterface = Ralrarex.Common.Import.IoLink.UserInterface;
 using System.Linq;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
