@@ -47,6 +47,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Utils;
+using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
+using Ralrarex.Plugins.Sensors.RR30.Additions;
 
 public abstract class RR30DeviceModelBase : DeviceModelBase
 {
@@ -104,6 +106,11 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 	/// </summary>
 	public virtual long DistanceMinRangeValue { get; set; }
 	public virtual long DistanceMaxRangeValue { get; set; }
+
+	/// <summary>
+	/// The analog output's process value range is configured where the model has the analog output.
+	/// </summary>
+	public bool HasAnalogOutputProcessValueConfiguration() => HasAddition<AnalogOutputAddition>();
 
 	/// <summary>
 	/// OctetString 'ChartData' will be converted via client library.

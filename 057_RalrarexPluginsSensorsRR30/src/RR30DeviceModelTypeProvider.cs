@@ -7,7 +7,7 @@ namespace Ralrarex.Plugins.Sensors.RR30
 {
     /// <summary>
     /// Maps an IO-Link sensor to the device model type for this plugin. Only vendor 350 with device
-    /// id 5003, 5001 or 5009 is recognised.
+    /// id 5003, 5001, 5007 or 5009 is recognised.
     /// </summary>
     public class RR30DeviceModelTypeProvider : IDeviceModelTypeProvider
     {
@@ -28,6 +28,8 @@ namespace Ralrarex.Plugins.Sensors.RR30
                         return typeof(RR30DeviceModel5003);
                     case 5001:
                         return typeof(RR30DeviceModel5001);
+                    case 5007:
+                        return typeof(RR30DeviceModel5007);
                     case 5009:
                         return typeof(RR30DeviceModel5009);
                 }

@@ -442,5 +442,7 @@ namespace Ralrarex.Common.Utils
         Ppm,
         [Description("px")]
         Pixel,
+        [Description("dBm")]
+        Dbm,
     }
 }

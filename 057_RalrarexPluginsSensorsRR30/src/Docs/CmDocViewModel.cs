@@ -1,3 +1,5 @@
+using IHistogramVoltageLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IHistogramVoltageLifeTimeRangeEndParameter;
+using IHistogramVoltageLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.IHistogramVoltageLifeTimeRangeStartParameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -54,7 +56,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs
 			// mean the lifetime parameter set can be fetched.
 			var	parameterSet	= DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>();
 
-			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.Outside, titleComponent:CreateChartSettingSelector(ChartKeys.TemperatureHistogram));
+			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.BetweenBars, chartSettingSelector:CreateChartSettingSelector(ChartKeys.TemperatureHistogram));
 
 			// The X axis follows the device's start and end range parameters rather than a fixed
 			// span.
@@ -80,7 +82,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs
 			// Fetched only after the voltage addition check, like the temperature set.
 			var	parameterSet	= DeviceModel.GetHistogramParameterSet<IPowerSupplyVoltageLifetimeHistogramParameterSet>();
 
-			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.Outside, titleComponent:CreateChartSettingSelector(ChartKeys.VoltageHistogram));
+			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.BetweenBars, chartSettingSelector:CreateChartSettingSelector(ChartKeys.VoltageHistogram));
 
 			// The voltage axis binds only its range; its unit is not bound to any parameter here.
 			histogram.BindAxisXRangeToParameters(
@@ -99,7 +101,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs
 
 			var	parameterSet	= DeviceModel.GetHistogramParameterSet<IDistanceResettableHistogramParameterSet>();
 
-			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.Outside, titleComponent:CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram));
+			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.BetweenBars, chartSettingSelector:CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram));
 
 			histogram.BindAxisXRangeToParameters(
 				DeviceModel.GetParameter<IHistogramDistanceRangeStartFloatParameter>(),
@@ -121,7 +123,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs
 			// parameter set.
 			var	axisConfig		= new ChartAxisConfig("Velocity", parameterSet.Unit);
 
-			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.Outside, axisConfig, titleComponent:CreateChartSettingSelector(ChartKeys.VelocityResettableHistogram));
+			var	histogram		= _chartAreaFactory.CreateHistogramChartAreaViewModel(parameterSet, HistogramAxisXTickPosition.BetweenBars, axisConfig, chartSettingSelector:CreateChartSettingSelector(ChartKeys.VelocityResettableHistogram));
 
 			// The range uses the lifetime velocity parameters even though the chart shows the
 			// resettable histogram.

@@ -144,7 +144,8 @@ namespace Ralrarex.Visuals.ChartArea
         public static void SetChartSliderToChart(this IChartViewModel chart,
                                                  ILongParameter setPoint1Parameter, ILongParameter setPoint2Parameter, ILongParameter switchModeParameter, ILongParameter polarityParameter,
                                                  bool withTwoPointMode = true,
-                                                 string lowerSliderTitle = "", string upperSliderTitle = "", bool readOnly = true
+                                                 string lowerSliderTitle = "", string upperSliderTitle = "", bool readOnly = true,
+                                                 bool horizontal = true
         )
         {
             // Both kinds of slider are cleared first, so calling this again does not stack
@@ -156,7 +157,7 @@ namespace Ralrarex.Visuals.ChartArea
 
             var slider = new ChartSliderConfig
                          {
-                             Orientation = SliderOrientation.Horizontal,
+                             Orientation = horizontal ? SliderOrientation.Horizontal : SliderOrientation.Vertical,
                              Title = "Switch point",
                              Parameter = setPoint1Parameters,
                              VisibilityCondition = switchModeParameter == null ? null : new StateVisibilityCondition(switchModeParameter, SscSwitchModeParameterBase.States.Window),
@@ -195,7 +196,7 @@ namespace Ralrarex.Visuals.ChartArea
 
             var rangeSlider = new ChartRangeSliderConfig
                               {
-                                  Orientation = SliderOrientation.Horizontal,
+                                  Orientation = horizontal ? SliderOrientation.Horizontal : SliderOrientation.Vertical,
                                   TitleLowerSlider = lowerSliderTitle,
                                   TitleUpperSlider = upperSliderTitle,
                                   ParameterLowerSlider = setPoint2Parameters,

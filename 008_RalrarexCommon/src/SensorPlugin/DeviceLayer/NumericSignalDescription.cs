@@ -83,6 +83,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         }
 
         /// <summary>
+        /// The RR30 plugin's form: the title from the selected state or the signal's own, with a
+        /// scale factor and a unit and the signal's own number format.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, TitleSource source, string id, double scaleFactor = 1,
+                                        Unit unit = Unit.None)
+            : this(requiredStateFlag, source, id, scaleFactor, unit, NumberFormat.Default)
+        {
+        }
+
+        /// <summary>
         /// The form with a scale factor and the largest value the signal shows.
         /// </summary>
         public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double scaleFactor, Unit unit,

@@ -3,6 +3,7 @@ using Ralrarex.Common.Utils;
 using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
@@ -47,10 +48,10 @@ public class DoublePeakMDCAddition : MDCAdditionBase
         // contiguous: distances are 1 and 7, amplitudes 3 and 9, status codes 4 to 6. They must
         // match the codes the device reports.
         AttachParameter<MdcSourceParameter>()
-            .WithState(new DeviceState(1, MdcSourceParameter.States.PeakDistance1, "Reflector 1"))
-            .WithState(new DeviceState(3, MdcSourceParameter.States.PeakAmplitude1, null))
-            .WithState(new DeviceState(7, MdcSourceParameter.States.PeakDistance2, "Reflector 2"))
-            .WithState(new DeviceState(9, MdcSourceParameter.States.PeakAmplitude2, null))
+            .WithState(new DeviceState(1, MdcSourceParameter.States.Distance1, "Reflector 1"))
+            .WithState(new DeviceState(3, MdcSourceParameter.States.Amplitude1, null))
+            .WithState(new DeviceState(7, MdcSourceParameter.States.Distance2, "Reflector 2"))
+            .WithState(new DeviceState(9, MdcSourceParameter.States.Amplitude2, null))
             .WithState(new DeviceState(4, MdcSourceParameter.States.Ssc1, null))
             .WithState(new DeviceState(5, MdcSourceParameter.States.Ssc2, null))
             .WithState(new DeviceState(6, MdcSourceParameter.States.Ssc4, null))
@@ -72,25 +73,25 @@ public class DoublePeakMDCAddition : MDCAdditionBase
         return new List<NumericSignalDescription>
         {
             new(
-                MdcSourceParameter.States.PeakDistance1, "Reflector 1", CreateIDForPDI("Distance1"),
-                1e-3, Unit.Metres),
+                MdcSourceParameter.States.Distance1, "Reflector 1", CreateIDForPDI("Distance1"),
+                1e-3, Unit.Meter),
             new(
-                MdcSourceParameter.States.PeakAmplitude1, source: TitleSource.AnotherSignalTitle, CreateIDForPDI("Amplitude1"),
+                MdcSourceParameter.States.Amplitude1, source: TitleSource.StateFlag, CreateIDForPDI("Amplitude1"),
                 0.1, Unit.Dbm),
             new(
-                MdcSourceParameter.States.PeakDistance2, "Reflector 2", CreateIDForPDI("Distance2"),
-                1e-3, Unit.Metres),
+                MdcSourceParameter.States.Distance2, "Reflector 2", CreateIDForPDI("Distance2"),
+                1e-3, Unit.Meter),
             new(
-                MdcSourceParameter.States.PeakAmplitude2, source: TitleSource.AnotherSignalTitle, CreateIDForPDI("Amplitude2"),
+                MdcSourceParameter.States.Amplitude2, source: TitleSource.StateFlag, CreateIDForPDI("Amplitude2"),
                 0.1, Unit.Dbm),
             new(
-                MdcSourceParameter.States.Ssc1, source: TitleSource.AnotherSignalTitle,  CreateIDForPDI("SSC1"),
+                MdcSourceParameter.States.Ssc1, source: TitleSource.StateFlag,  CreateIDForPDI("SSC1"),
                 1, Unit.None),
             new(
-                MdcSourceParameter.States.Ssc2, source: TitleSource.AnotherSignalTitle, CreateIDForPDI("SSC2"),
+                MdcSourceParameter.States.Ssc2, source: TitleSource.StateFlag, CreateIDForPDI("SSC2"),
                 1, Unit.None),
             new(
-                MdcSourceParameter.States.Ssc4, source: TitleSource.AnotherSignalTitle,  CreateIDForPDI("SSC4"),
+                MdcSourceParameter.States.Ssc4, source: TitleSource.StateFlag,  CreateIDForPDI("SSC4"),
                 1, Unit.None),
         };
     }
@@ -105,32 +106,32 @@ public class DoublePeakMDCAddition : MDCAdditionBase
         return new List<NumericSignalDescription>
         {
             new(
-                MdcSourceParameter.States.PeakDistance1,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Distance1,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("Distance1", subIndex), scaleFactor, unit),
             new(
-                MdcSourceParameter.States.PeakAmplitude1,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Amplitude1,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("Amplitude1", subIndex), scaleFactor, unit),
             new(
-                MdcSourceParameter.States.PeakDistance2,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Distance2,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("Distance2", subIndex), scaleFactor, unit),
             new(
-                MdcSourceParameter.States.PeakAmplitude2,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Amplitude2,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("Amplitude2", subIndex), scaleFactor, unit),
             new(
                 MdcSourceParameter.States.Ssc1,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("SSC1", subIndex), scaleFactor, unit),
             new(
                 MdcSourceParameter.States.Ssc2,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("SSC2", subIndex), scaleFactor, unit),
             new(
                 MdcSourceParameter.States.Ssc4,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDI("SSC4", subIndex), scaleFactor, unit)
         };
     }
@@ -144,32 +145,32 @@ public class DoublePeakMDCAddition : MDCAdditionBase
         return new List<NumericSignalDescription>
         {
             new(
-                MdcSourceParameter.States.PeakDistance1,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Distance1,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("Distance1", subIndex, isSet)),
             new(
-                MdcSourceParameter.States.PeakAmplitude1,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Amplitude1,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("Amplitude1", subIndex, isSet)),
             new(
-                MdcSourceParameter.States.PeakDistance2,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Distance2,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("Distance2", subIndex, isSet)),
             new(
-                MdcSourceParameter.States.PeakAmplitude2,
-                source: TitleSource.ConfigurationTitle,
+                MdcSourceParameter.States.Amplitude2,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("Amplitude2", subIndex, isSet)),
             new(
                 MdcSourceParameter.States.Ssc1,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("SSC1", subIndex, isSet)),
             new(
                 MdcSourceParameter.States.Ssc2,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("SSC2", subIndex, isSet)),
             new(
                 MdcSourceParameter.States.Ssc4,
-                source: TitleSource.ConfigurationTitle,
+                source: TitleSource.Descriptor,
                 id: CreateIDForPDO("SSC4", subIndex, isSet))
         };
     }

@@ -49,22 +49,22 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
             // Peak subindices count down from 10 to 1, and each distance is followed by its
             // amplitude. Peak0 distance is 10 and its amplitude is 9, and Peak4 distance is 2 and
             // its amplitude is 1.
-            AttachSignal<Peak0DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(10, PeakDistanceScaleFactor, Unit.m));
+            AttachSignal<Peak0DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(10, PeakDistanceScaleFactor, Unit.Meter));
             // Amplitudes use a fixed factor of 0.1 in dB, so a raw value of 235 gives 23.5 dB.
             // Only the distance factor can be overridden.
-            AttachSignal<Peak0AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(9, 0.1, Unit.db));
+            AttachSignal<Peak0AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(9, 0.1, Unit.Decibel));
 
-            AttachSignal<Peak1DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(8, PeakDistanceScaleFactor, Unit.m));
-            AttachSignal<Peak1AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(7, 0.1, Unit.db));
+            AttachSignal<Peak1DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(8, PeakDistanceScaleFactor, Unit.Meter));
+            AttachSignal<Peak1AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(7, 0.1, Unit.Decibel));
 
-            AttachSignal<Peak2DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(6, PeakDistanceScaleFactor, Unit.m));
-            AttachSignal<Peak2AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(5, 0.1, Unit.db));
+            AttachSignal<Peak2DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(6, PeakDistanceScaleFactor, Unit.Meter));
+            AttachSignal<Peak2AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(5, 0.1, Unit.Decibel));
 
-            AttachSignal<Peak3DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(4, PeakDistanceScaleFactor, Unit.m));
-            AttachSignal<Peak3AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(3, 0.1, Unit.db));
+            AttachSignal<Peak3DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(4, PeakDistanceScaleFactor, Unit.Meter));
+            AttachSignal<Peak3AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(3, 0.1, Unit.Decibel));
 
-            AttachSignal<Peak4DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(2, PeakDistanceScaleFactor, Unit.m));
-            AttachSignal<Peak4AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(1, 0.1, Unit.db));
+            AttachSignal<Peak4DistanceSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(2, PeakDistanceScaleFactor, Unit.Meter));
+            AttachSignal<Peak4AmplitudeSignal>().WithMultipleSources(GetParameter<IMdcSourceParameter>(), CreateSignalDescriptionsForPDIsWith(1, 0.1, Unit.Decibel));
 
             // State signals keep the default factor of 1 and no unit. Subindices 13, 14, 18, 15
             // and 16 belong to the respective states, and subindex 12 is used for scale only when
@@ -108,7 +108,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
             return value > _distanceMaxRangeValue ? double.NaN : value;
         }
 
-        protected static string CreateIDForPDI(string signalType, int subIndex) 
+        protected static string CreateIDForPDI(string signalType, int subIndex = 11) 
         {
             return $"PI_ProcessDataIn_{signalType}_SubIndex{subIndex}";
         }

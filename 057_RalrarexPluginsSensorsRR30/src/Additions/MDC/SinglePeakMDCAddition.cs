@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
@@ -41,23 +43,23 @@ public class SinglePeakMDCAddition : MDCAdditionBase
         // them would select a different source on the device.
         AttachParameter<MdcSourceParameter>()
             .WithState(new DeviceState(
-                stateId: 1,
+                1,
                 MdcSourceParameter.States.Distance))
             .WithState(new DeviceState(
-                stateId: 2,
+                2,
                 MdcSourceParameter.States.Velocity))
             .WithState(new DeviceState(
-                stateId: 3,
+                3,
                 MdcSourceParameter.States.Amplitude))
             .WithState(new DeviceState(
-                stateId: 4,
-                MdcSourceParameter.States.RawSignalSSC1))
+                4,
+                MdcSourceParameter.States.Ssc1))
             .WithState(new DeviceState(
-                stateId: 5,
-                MdcSourceParameter.States.RawSignalSSC2))
+                5,
+                MdcSourceParameter.States.Ssc2))
             .WithState(new DeviceState(
-                stateId: 6,
-                MdcSourceParameter.States.RawSignalSSC4))
+                6,
+                MdcSourceParameter.States.Ssc4))
             .WithDependentParameter<MdcMinRangeParameter>()
             .WithDependentParameter<MdcMaxRangeParameter>()
             .WithDependentParameter<MdcUnitCodeParameter>()
@@ -74,42 +76,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
         {
             new NumericSignalDescription(
                 MdcSourceParameter.States.Distance,
-                TitleSource.FromCurrentTitle,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("Distance", 11),
                 0.001,
                 Unit.Meter,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
-                TitleSource.FromCurrentTitle,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("Velocity", 11),
                 1,
                 Unit.MeterPerSecond,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
-                TitleSource.FromCurrentTitle,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("Amplitude", 11),
                 0.1,
-                Unit.NumberOfPulses,
+                Unit.Pulses,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC1,
-                TitleSource.FromCurrentTitle,
+                MdcSourceParameter.States.Ssc1,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("SSC1", 11),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC2,
-                TitleSource.FromCurrentTitle,
+                MdcSourceParameter.States.Ssc2,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("SSC2", 11),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC4,
-                TitleSource.FromCurrentTitle,
+                MdcSourceParameter.States.Ssc4,
+                TitleSource.StateFlag,
                 MDCAdditionBase.CreateIDForPDI("SSC4", 11),
                 1,
                 Unit.Ampere,
@@ -127,42 +129,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
         {
             new NumericSignalDescription(
                 MdcSourceParameter.States.Distance,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("Distance", subIndex),
                 scaleFactor,
                 unit,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("Velocity", subIndex),
                 scaleFactor,
                 unit,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("Amplitude", subIndex),
                 scaleFactor,
                 unit,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC1,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc1,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("SSC1", subIndex),
                 scaleFactor,
                 unit,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC2,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc2,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("SSC2", subIndex),
                 scaleFactor,
                 unit,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC4,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc4,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDI("SSC4", subIndex),
                 scaleFactor,
                 unit,
@@ -180,42 +182,42 @@ public class SinglePeakMDCAddition : MDCAdditionBase
         {
             new NumericSignalDescription(
                 MdcSourceParameter.States.Distance,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("Distance", subIndex, isSet),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Velocity,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("Velocity", subIndex, isSet),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
                 MdcSourceParameter.States.Amplitude,
-                TitleSource.FromBaseTitle,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("Amplitude", subIndex, isSet),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC1,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc1,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("SSC1", subIndex, isSet),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC2,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc2,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("SSC2", subIndex, isSet),
                 1,
                 Unit.Ampere,
                 NumberFormat.General),
             new NumericSignalDescription(
-                MdcSourceParameter.States.RawSignalSSC4,
-                TitleSource.FromBaseTitle,
+                MdcSourceParameter.States.Ssc4,
+                TitleSource.Descriptor,
                 MDCAdditionBase.CreateIDForPDO("SSC4", subIndex, isSet),
                 1,
                 Unit.Ampere,

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -238,7 +239,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
         if (chartAreaViewModelList.Count == 2)
         {
             ChartUtils.BindFunctionOfTimeControlsReciprocal(chartAreaViewModelList[0] as IHaveTimeControls, chartAreaViewModelList[1] as IHaveTimeControls
-                , TimeControls.All ^ TimeControls.TimeSpace);
+                , TimeControls.All ^ TimeControls.XAxisMaxRange);
         }
     }
 
@@ -430,7 +431,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
     private void InitializeVelocityChart()
     {
         // Fixed symmetric range of ±11000 mm/s, covering motion in both directions.
-        ChartAxisConfig velocityChartAxisConfig = new("Velocity", Unit.mm_sec, -11000, 11000);
+        ChartAxisConfig velocityChartAxisConfig = new("Velocity", Unit.MillimeterPerSecond, -11000, 11000);
         ChartTitle chartTitle = new("Velocity over Time");
         _velocityChart = AddDeviceDocComponent(chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, velocityChartAxisConfig, CreateChartSettingSelector(ChartKeys.Velocity)));
     }
@@ -438,7 +439,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
     private void InitializeAmplitudeOrAmplitude1Chart()
     {
         // Fixed amplitude range of 0 to 70 dBm, shared with the Amplitude 2 chart.
-        ChartAxisConfig amplitudeChartAxisConfig = new("Amplitude", Unit.dBm, 0, 70);
+        ChartAxisConfig amplitudeChartAxisConfig = new("Amplitude", Unit.Dbm, 0, 70);
         string amplitudeChartTitle = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? "Amplitude 1 over Time" : "Amplitude over Time";
         ChartTitle chartTitle = new(amplitudeChartTitle);
         _amplitudeOrAmplitude1Chart = AddDeviceDocComponent(chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, amplitudeChartAxisConfig, CreateChartSettingSelector(ChartKeys.Amplitude1)));
@@ -446,7 +447,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
 
     private void InitializeAmplitude2Chart()
     {
-        ChartAxisConfig amplitudeChartAxisConfig = new("Amplitude", Unit.dBm, 0, 70);
+        ChartAxisConfig amplitudeChartAxisConfig = new("Amplitude", Unit.Dbm, 0, 70);
         ChartTitle chartTitle = new("Amplitude 2 over Time");
         _amplitude2Chart = AddDeviceDocComponent(chartAreaFactory.CreateLineOverTimeChartAreaViewModel(chartTitle, amplitudeChartAxisConfig, CreateChartSettingSelector(ChartKeys.Amplitude2)));
     }
@@ -527,8 +528,8 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
         // Devices with the double peak addition use the reflector 1 state. Other devices use the
         // single distance/amplitude state.
         MdcSourceParameter.States graphFlag = DeviceModel.HasAddition<DoublePeakMDCAddition>()
-                                                ? MdcSourceParameter.States.Distance1OrAmplitude1
-                                                : MdcSourceParameter.States.DistanceOrAmplitude;
+                                                ? MdcSourceParameter.States.Distance1
+                                                : MdcSourceParameter.States.Distance;
 
         IEnumerable<Enum> remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(graphFlag);
 
@@ -560,7 +561,7 @@ public abstract class DataAcquisitionDocViewModelBase(IDeviceModelManager device
         _velocityChart!.AddGraph("Velocity", velocityDataSource, SignalColors.OverTimeValueColor);
     }
 
-    private void SetLineGraphToAmplitudeChart(ILineOverTimeChartViewModel amplitudeChart)
+    private void SetLineGraphToAmplitudeChart(ILineOverTimeChartAreaViewModel amplitudeChart)
     {
         amplitudeChart!.ClearGraphs();
 

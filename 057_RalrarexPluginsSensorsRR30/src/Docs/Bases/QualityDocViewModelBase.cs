@@ -103,7 +103,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases
             // other and both stay aligned on time.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(_qualityOverTimeLiveChart as IHaveTimeControls,
                 _qualityBitBinaryChart as IHaveTimeControls,
-                TimeControls.SelectionOfTimeFunctionOutOfRange | TimeControls.MovableViewArea);
+                TimeControls.IsPaused | TimeControls.XAxisMaxRange);
         }
 
         #endregion

@@ -35,31 +35,31 @@ namespace Ralrarex.Plugins.Sensors.RR30.Groups.RightPane
         {
             // Each section pairs a peak's amplitude with its distance. Adding a peak means adding
             // a section with both signals.
-            var peak0Section = this.AddComponent(new DeviceGroupSectionViewModel(title: "Peak 0"));
+            var peak0Section = this.AddComponent(new DeviceGroupSectionViewModel(displayName: "Peak 0"));
             peak0Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak0AmplitudeSignal>(), true));
             peak0Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak0DistanceSignal>(), true));
 
-            var peak1Section = this.AddComponent(new DeviceGroupSectionViewModel(title: "Peak 1"));
+            var peak1Section = this.AddComponent(new DeviceGroupSectionViewModel(displayName: "Peak 1"));
             peak1Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak1AmplitudeSignal>(), true));
             peak1Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak1DistanceSignal>(), true));
 
-            var peak2Section = this.AddComponent(new DeviceGroupSectionViewModel(title: "Peak 2"));
+            var peak2Section = this.AddComponent(new DeviceGroupSectionViewModel(displayName: "Peak 2"));
             peak2Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak2AmplitudeSignal>(), true));
             peak2Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak2DistanceSignal>(), true));
 
-            var peak3Section = this.AddComponent(new DeviceGroupSectionViewModel(title: "Peak 3"));
+            var peak3Section = this.AddComponent(new DeviceGroupSectionViewModel(displayName: "Peak 3"));
             peak3Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak3AmplitudeSignal>(), true));
             peak3Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak3DistanceSignal>(), true));
 
-            var peak4Section = this.AddComponent(new DeviceGroupSectionViewModel(title: "Peak 4"));
+            var peak4Section = this.AddComponent(new DeviceGroupSectionViewModel(displayName: "Peak 4"));
             peak4Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(
                 DeviceModel.GetSignal<IPeak4AmplitudeSignal>(), true));
             peak4Section.AddComponent(new DeviceGroupTextAndTextBlockSignalViewModel(

@@ -1,4 +1,5 @@
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
@@ -190,9 +191,9 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
                 // The count chart shows the live measurement signal while the MDC source is in the
                 // Value state, and the count parameter in every other assigned state. The required
                 // state is excluded so that the two sources never overlap.
-                var remainingMeasurementStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Value);
+                var remainingMeasurementStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc1);
                 var ssc4StateSignal = DeviceModel.GetSignal<Ssc4StateSignal>();
-                SetSscXBarLineGraphToCountChart(_ssc1SwitchCountChart, ssc1SwitchCountParameter, remainingMeasurementStates, MdcSourceParameter.States.Value, "SSC 1", measurementValueSignal);
+                SetSscXBarLineGraphToCountChart(_ssc1SwitchCountChart, ssc1SwitchCountParameter, remainingMeasurementStates, MdcSourceParameter.States.Ssc1, "SSC 1", measurementValueSignal);
                 SetSscXBinaryLineGraphToBinaryChart(_ssc4BinaryChart, "SSC 4", ssc4StateSignal);
                 return;
             }
@@ -202,9 +203,9 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
                 var ssc2SwitchCountParameter = DeviceModel.GetParameter<Ssc2SwitchCountParameter>();
                 // For SSC 2 the live signal is tied to the ShortDistance state rather than Value.
                 // All other assigned states fall back to the SSC 2 count parameter.
-                var remainingMeasurementStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.ShortDistance);
+                var remainingMeasurementStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2);
                 var ssc4StateSignal = DeviceModel.GetSignal<Ssc4StateSignal>();
-                SetSscXBarLineGraphToCountChart(_ssc2SwitchCountChart, ssc2SwitchCountParameter, remainingMeasurementStates, MdcSourceParameter.States.ShortDistance, "SSC 2", measurementValueSignal);
+                SetSscXBarLineGraphToCountChart(_ssc2SwitchCountChart, ssc2SwitchCountParameter, remainingMeasurementStates, MdcSourceParameter.States.Ssc2, "SSC 2", measurementValueSignal);
                 SetSscXBinaryLineGraphToBinaryChart(_ssc4BinaryChart, "SSC 4", ssc4StateSignal);
             }
         }
@@ -222,7 +223,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
                 var ssc1SetPoint2Parameter = DeviceModel.GetParameter<Ssc1SetPoint2Parameter>();
                 var ssc1SwitchModeParameter = DeviceModel.GetParameter<Ssc1SwitchModeParameter>();
                 var ssc1PolarityParameter = DeviceModel.GetParameter<Ssc1PolarityParameter>();
-                _distanceChart.SetChartSliderToChart(ssc1SetPoint1Parameter, ssc1SetPoint2Parameter, ssc1SwitchModeParameter, ssc1PolarityParameter, isReadonly: false);
+                _distanceChart.SetChartSliderToChart(ssc1SetPoint1Parameter, ssc1SetPoint2Parameter, ssc1SwitchModeParameter, ssc1PolarityParameter, readOnly: false);
                 return;
             }
 
@@ -232,7 +233,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
                 var ssc2SetPoint2Parameter = DeviceModel.GetParameter<Ssc2SetPoint2Parameter>();
                 var ssc2SwitchModeParameter = DeviceModel.GetParameter<Ssc2SwitchModeParameter>();
                 var ssc2PolarityParameter = DeviceModel.GetParameter<Ssc2PolarityParameter>();
-                _distanceChart.SetChartSliderToChart(ssc2SetPoint1Parameter, ssc2SetPoint2Parameter, ssc2SwitchModeParameter, ssc2PolarityParameter, isReadonly: false);
+                _distanceChart.SetChartSliderToChart(ssc2SetPoint1Parameter, ssc2SetPoint2Parameter, ssc2SwitchModeParameter, ssc2PolarityParameter, readOnly: false);
                 return;
             }
 
@@ -247,12 +248,12 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
 
                 if (Ssc1SwitchCountAndSsc4BinaryChartsAreActive)
                 {
-                    _ssc1SwitchCountChart.SetChartSliderToChart(ssc4SetPoint1Parameter, ssc4SetPoint2Parameter, ssc4SwitchModeParameter, ssc4PolarityParameter, isReadonly: false);
+                    _ssc1SwitchCountChart.SetChartSliderToChart(ssc4SetPoint1Parameter, ssc4SetPoint2Parameter, ssc4SwitchModeParameter, ssc4PolarityParameter, readOnly: false);
                 }
 
                 if (Ssc2SwitchCountAndSsc4BinaryChartsAreActive)
                 {
-                    _ssc2SwitchCountChart.SetChartSliderToChart(ssc4SetPoint1Parameter, ssc4SetPoint2Parameter, ssc4SwitchModeParameter, ssc4PolarityParameter, isReadonly: false);
+                    _ssc2SwitchCountChart.SetChartSliderToChart(ssc4SetPoint1Parameter, ssc4SetPoint2Parameter, ssc4SwitchModeParameter, ssc4PolarityParameter, readOnly: false);
                 }
             }
         }
@@ -431,7 +432,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
             var signalDs = new NumericMdcDependentOverTimeDataSource(_mdcSourceParameter);
             var requiredMdcState = DeviceModel.HasAddition<DoublePeakMDCAddition>()
                 ? MdcSourceParameter.States.Distance1
-                : MdcSourceParameter.States.LongDistance;
+                : MdcSourceParameter.States.Distance;
             var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(requiredMdcState);
 
             // The measurement signal feeds the chart only while the MDC source is in the required
@@ -515,7 +516,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.InputOutput
         private static void BindFunctionOfTimeControlsReciprocal(IChartAreaViewModel firstChart, IChartAreaViewModel secondChart)
         {
             // The two casts return null for a chart that does not implement IHaveTimeControls.
-            ChartUtils.BindFunctionOfTimeControlsReciprocal(firstChart as IHaveTimeControls, secondChart as IHaveTimeControls, TimeControls.SelectedLowerTimeframe);
+            ChartUtils.BindFunctionOfTimeControlsReciprocal(firstChart as IHaveTimeControls, secondChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
         }
 
         private static void SetSscXBinaryLineGraphToBinaryChart(IBinaryLineOverTimeChartAreaViewModel binaryChart, string title,

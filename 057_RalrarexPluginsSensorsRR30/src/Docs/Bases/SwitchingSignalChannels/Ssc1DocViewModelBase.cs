@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -90,7 +91,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
 
             // With the double-peak addition, the distance feeding SSC 1 is reported under a
             // separate MDC state. Otherwise it is reported as Distance1.
-            var ssc1MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc1Distance : MdcSourceParameter.States.Distance1;
+            var ssc1MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc1 : MdcSourceParameter.States.Distance1;
             var distanceParameter = DeviceModel.GetParameter<DistanceParameter>();
 
             // Every assigned MDC state except the SSC 1 state. In those states the chart falls

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
@@ -87,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
             var mdcParameter = DeviceModel.GetParameter<MdcSourceParameter>();
             var measurementSignal = DeviceModel.GetSignal<MeasurementValueSignal>();
 
-            var ssc2MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc1Distance : MdcSourceParameter.States.Distance1;
+            var ssc2MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc1 : MdcSourceParameter.States.Distance1;
             var distanceParameter = DeviceModel.GetParameter<DistanceParameter>();
 
             // Every assigned MDC state except the chosen one. In those states the chart shows the

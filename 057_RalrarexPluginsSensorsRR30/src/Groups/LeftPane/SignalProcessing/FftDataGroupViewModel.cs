@@ -32,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Groups.LeftPane.SignalProcessing
             counterGroup.AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(
                 DeviceModel.GetParameter<IFftNumberOfDataSamplesParameter>()));
 
-            var rangeSection = AddSection(new DeviceGroupSectionViewModel(title: "Range"));
+            var rangeSection = AddSection(new DeviceGroupSectionViewModel(displayName: "Range"));
             // Range start uses a text box component, while range end and the other values use text
             // blocks.
             rangeSection.AddComponent(
@@ -41,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Groups.LeftPane.SignalProcessing
                 DeviceModel.GetParameter<IFftRangeEndParameter>()));
 
             // The on and off thresholds are shown together as a pair for peak detection.
-            var peakThresh = AddSection(new DeviceGroupSectionViewModel(title: "Peak thresholds"));
+            var peakThresh = AddSection(new DeviceGroupSectionViewModel(displayName: "Peak thresholds"));
             peakThresh.AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel
                 .GetParameter<IThresholdPeakDetectionOnParameter>()));
             peakThresh.AddComponent(new DeviceGroupTextAndTextBlockParameterNumericViewModel(DeviceModel

@@ -33,4 +33,7 @@ public enum SscType {
     /// read or written by the user.
     /// </summary>
     Irrelevant,
+
+    [Description("SSC 2 & 3")]
+    Ssc2Ssc3,
 }

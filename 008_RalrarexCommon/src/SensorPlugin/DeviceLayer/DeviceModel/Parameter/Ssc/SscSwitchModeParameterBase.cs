@@ -173,7 +173,10 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             WindowIo,
             // The switch mode of the ultrasonic sensors (Uxxx) of their own.
             [Description("Fixed frequency point")]
-            FixedFrequencyPoint
+            FixedFrequencyPoint,
+            // The pulse mode of the RR30's switching channels.
+            [Description("Pulsed width")]
+            PulsedWidth
         }
 
         /// <summary>

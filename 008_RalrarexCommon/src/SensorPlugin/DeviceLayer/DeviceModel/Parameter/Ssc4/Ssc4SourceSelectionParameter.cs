@@ -28,7 +28,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The Selrivan plugin's velocity and frequency sources.
             /// </summary>
             Velocity,
-            Frequency
+            Frequency,
+            // The RR30's sources: counting on its own, or following the set point source.
+            [Description("Autonomous")]
+            Autonomous,
+            [Description("Depends on SP source")]
+            DependsOnSpSource
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)

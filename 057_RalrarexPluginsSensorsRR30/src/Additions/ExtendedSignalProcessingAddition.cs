@@ -1,0 +1,16 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Additions;
+
+/// <summary>
+/// The extended signal processing the signal processing group shows in its expert section.
+/// </summary>
+public class ExtendedSignalProcessingAddition : DeviceModelAdditionBase
+{
+    public override void AttachParameters()
+    {
+        AttachParameter<ObjectTrackingModeParameter>();
+        AttachParameter<PeakFilterTimeParameter>();
+        AttachParameter<HoldTimeParameter>();
+    }
+}

@@ -1,0 +1,23 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Additions;
+
+/// <summary>
+/// The teach mode, on which the switch modes of SSC 1 and 2 depend.
+/// </summary>
+public class TeachModeAddition : DeviceModelAdditionBase
+{
+    /// <summary>
+    /// The models pass true for the double-peak model 5007 and false for the others; nothing in the
+    /// tree tells what the flag changes, so it is taken and not read.
+    /// </summary>
+    public TeachModeAddition(bool isDoublePeakModel)
+    {
+    }
+
+    public override void AttachParameters()
+    {
+        AttachParameter<TeachModeParameter>();
+    }
+}

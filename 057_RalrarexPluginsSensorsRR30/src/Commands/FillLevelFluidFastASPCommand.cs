@@ -1,0 +1,24 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Commands;
+
+/// <summary>
+/// Loads the "Fill level fluid fast" application specific profile. The system command value is not in the tree: the
+/// profiles take the vendor-specific values from 160 on, in the order the predefined profiles group
+/// lists them (this build's choice).
+/// </summary>
+public class FillLevelFluidFastASPCommand : CommandDecoratorBase, IFillLevelFluidFastASPCommand
+{
+    public FillLevelFluidFastASPCommand(IDeviceCommand command) : base(command)
+    {
+    }
+
+    public static IDeviceCommandBuilder GetBuilder()
+    {
+        return new DeviceCommandBuilder<FillLevelFluidFastASPCommand>()
+            .WithTitle("Fill level fluid fast")
+            .WithValue(165)
+            .WithVariableId("V_SystemCommand");
+    }
+}

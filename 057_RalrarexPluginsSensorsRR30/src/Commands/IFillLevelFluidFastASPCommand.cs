@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Commands;
+
+/// <summary>
+/// Device model key of <see cref="FillLevelFluidFastASPCommand"/>.
+/// </summary>
+public interface IFillLevelFluidFastASPCommand : IDeviceCommand
+{
+}

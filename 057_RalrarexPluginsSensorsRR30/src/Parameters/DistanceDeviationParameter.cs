@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+
+/// <summary>
+/// The distance jump the disruption filter tolerates, beside its time at sub-index 2. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// the RR30's other variables.
+/// </summary>
+public class DistanceDeviationParameter : LongParameterDecoratorBase, IDistanceDeviationParameter
+{
+    public DistanceDeviationParameter(LongParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<DistanceDeviationParameter>
+        {
+            Id = "V_PV_DisruptionFilter",
+            SubIndex = 3,
+            Title = "Distance deviation"
+        };
+    }
+}

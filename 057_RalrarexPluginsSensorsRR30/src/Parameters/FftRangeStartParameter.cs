@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+
+/// <summary>
+/// The distance where the FFT samples start; the FFT chart's movable slider. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// the RR30's other variables.
+/// </summary>
+public class FftRangeStartParameter : LongParameterDecoratorBase, IFftRangeStartParameter
+{
+    public FftRangeStartParameter(LongParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<FftRangeStartParameter>
+        {
+            Id = "V_FftData",
+            SubIndex = 2,
+            Title = "FFT range start"
+        };
+    }
+}

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ThresholdPeakDetectionOnParameter"/>.
+/// </summary>
+public interface IThresholdPeakDetectionOnParameter : ILongParameter
+{
+}

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+
+/// <summary>
+/// The far end of the measuring range, in raw millimetres. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// the RR30's other variables.
+/// </summary>
+public class MaxDistanceParameter : LongParameterDecoratorBase, IMaxDistanceParameter
+{
+    public MaxDistanceParameter(LongParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<MaxDistanceParameter>
+        {
+            Id = "V_MeasuringRange",
+            SubIndex = 2,
+            Title = "Max. distance"
+        };
+    }
+}

@@ -1,0 +1,25 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+
+namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+
+/// <summary>
+/// Which reflector peak the double-peak model measures. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// the RR30's other variables.
+/// </summary>
+public class PeakSelectionParameter : LongParameterDecoratorBase, IPeakSelectionParameter
+{
+    public PeakSelectionParameter(LongParameter parameter) : base(parameter)
+    {
+    }
+
+    public static IDeviceParameterBuilder GetBuilder()
+    {
+        return new LongParameterBuilder<PeakSelectionParameter>
+        {
+            Id = "V_PeakSelection",
+            SubIndex = 0,
+            Title = "Peak selection"
+        };
+    }
+}
