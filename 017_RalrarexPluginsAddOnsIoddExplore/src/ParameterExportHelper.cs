@@ -133,7 +133,7 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer
                 else
                 {
                     // only overwrite if has been "visible"
-                    if (paramVm.ValueEditor.State == ItemState.Visible)
+                    if (paramVm.ValueEditor.State == ItemState.LocallyChanged)
                     {
                         // A later visible editor replaces the earlier entry, even with null.
                         _exportDictionary[paramVm.Variable.Id] = paramValue;

@@ -29,8 +29,5 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
         RESULT_NOT_SUPPORTED = 2,
         RESULT_SERVICE_PENDING = 3,
         RESULT_WRONG_PARAMETER_STACK = 4,
-
-        // The name PortApi checks for OK.
-        Success = OK,
     }
 }

@@ -211,7 +211,7 @@ public class PortApi : PortApiBase, ISupportEvents
         {
             var error = (Error)result;
 
-            if (error == Error.Success)
+            if (error == Error.OK)
             {
                 return;
             }

@@ -287,7 +287,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                 .WithState(new DeviceState(2,
                     Ssc1SwitchModeParameter.States.NormallyClosed))
                 .WithState(new DeviceState(3,
-                    Ssc1SwitchModeParameter.States.WindowFunction));
+                    Ssc1SwitchModeParameter.States.Window));
 
             AttachParameter<Ssc2PolarityParameter>();
             AttachParameter<Ssc2HysteresisWidthModeParameter>();
@@ -333,7 +333,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                 .WithState(new DeviceState(2,
                     Ssc2SwitchModeParameter.States.NormallyClosed))
                 .WithState(new DeviceState(3,
-                    Ssc2SwitchModeParameter.States.WindowFunction));
+                    Ssc2SwitchModeParameter.States.Window));
 
             // The four MDC descriptor parameters share one device variable and are listed as
             // dependents of MdcSourceParameter further down, so a source change refreshes them.
@@ -367,13 +367,13 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                 .WithState(new DeviceState(3,
                     MdcSourceParameter.States.Output_Value))
                 .WithState(new DeviceState(4,
-                    MdcSourceParameter.States.Process_Value))
+                    MdcSourceParameter.States.ProcessValue))
                 .WithState(new DeviceState(5,
                     MdcSourceParameter.States.Physical_Input_Signal))
                 .WithState(new DeviceState(6,
-                    MdcSourceParameter.States.Temperature))
+                    MdcSourceParameter.States.ProcessTemperature))
                 .WithState(new DeviceState(7,
-                    MdcSourceParameter.States.Process_Value_Peak_Peak))
+                    MdcSourceParameter.States.PeakPeakProcessValue))
                 .WithDependentParameter<MdcMinRangeParameter>()
                 .WithDependentParameter<MdcMaxRangeParameter>()
                 .WithDependentParameter<MdcUnitCodeParameter>()
@@ -561,7 +561,7 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                     TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
-                new(MdcSourceParameter.States.Process_Value,
+                new(MdcSourceParameter.States.ProcessValue,
                     TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
@@ -569,11 +569,11 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
                     TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
-                new(MdcSourceParameter.States.Temperature,
+                new(MdcSourceParameter.States.ProcessTemperature,
                     TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d),
-                new(MdcSourceParameter.States.Process_Value_Peak_Peak,
+                new(MdcSourceParameter.States.PeakPeakProcessValue,
                     TitleSource.StateFlag,
                     GetSignalIn(signalId, 1), HundredThousandthScaleFactor, unit, ProcessValueNumberFormat,
                     null, 100d, 0d)

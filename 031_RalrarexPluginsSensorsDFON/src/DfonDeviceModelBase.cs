@@ -258,10 +258,10 @@ namespace Ralrarex.Plugins.Sensors.DFON
                 .WithTitle("Display decimals")
                 .WithOverwritingStates(
                 [
-                    new DeviceState((int)DisplayMaxDecimalsParameter.States.no_decimals, DisplayMaxDecimalsParameter.States.no_decimals, "no decimals"),
-                    new DeviceState((int)DisplayMaxDecimalsParameter.States.one_decimals, DisplayMaxDecimalsParameter.States.one_decimals, "1 decimals"),
-                    new DeviceState((int)DisplayMaxDecimalsParameter.States.two_decimals, DisplayMaxDecimalsParameter.States.two_decimals, "2 decimals"),
-                    new DeviceState((int)DisplayMaxDecimalsParameter.States.three_decimals, DisplayMaxDecimalsParameter.States.three_decimals, "3 decimals"),
+                    new DeviceState((int)DisplayMaxDecimalsParameter.States.Zero, DisplayMaxDecimalsParameter.States.Zero, "no decimals"),
+                    new DeviceState((int)DisplayMaxDecimalsParameter.States.One, DisplayMaxDecimalsParameter.States.One, "1 decimals"),
+                    new DeviceState((int)DisplayMaxDecimalsParameter.States.Two, DisplayMaxDecimalsParameter.States.Two, "2 decimals"),
+                    new DeviceState((int)DisplayMaxDecimalsParameter.States.Three, DisplayMaxDecimalsParameter.States.Three, "3 decimals"),
                     new DeviceState(241, DisplayMaxDecimalsParameter.States.Floating, "floating")
                 ]);
 

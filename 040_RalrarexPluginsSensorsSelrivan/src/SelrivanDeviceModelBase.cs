@@ -570,10 +570,10 @@ namespace Ralrarex.Plugins.Sensors.Selrivan
             // while 0 selects the sensing output.
             AttachParameter<DigitalOutput1SourceParameter>()
                 .WithState(new DeviceState(0, DigitalOutputSourceParameterBase.States.SensingOutput))
-                .WithState(new DeviceState(100, DigitalOutputSourceParameterBase.States.SwitchingSignalChannel1))
-                .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.SwitchingSignalChannel2))
-                .WithState(new DeviceState(300, DigitalOutputSourceParameterBase.States.SwitchingSignalChannel3))
-                .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.SwitchingSignalChannel4));
+                .WithState(new DeviceState(100, DigitalOutputSourceParameterBase.States.Ssc1))
+                .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.Ssc2))
+                .WithState(new DeviceState(300, DigitalOutputSourceParameterBase.States.Ssc3))
+                .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.Ssc4));
 
             AttachParameter<InputScaleCornerTeachStatusParameter>();
 

@@ -153,8 +153,8 @@ public abstract class O40DeviceModelBase : DeviceModelBase, INeedTeachAssistantW
             .WithOverwritingStates(new DeviceState[]
             {
                 new(0, DigitalOutput1SourceParameter.States.ProcessDataComm),
-                new(100, DigitalOutput1SourceParameter.States.SwitchingSignalChannel),
-                new(101, DigitalOutput1SourceParameter.States.SignalQuality),
+                new(100, DigitalOutput1SourceParameter.States.Ssc1),
+                new(101, DigitalOutput1SourceParameter.States.Quality),
                 new(102, DigitalOutput1SourceParameter.States.Alarm)
             });
 

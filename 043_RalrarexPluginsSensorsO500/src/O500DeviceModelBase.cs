@@ -161,7 +161,7 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
         // Switch mode raw 0 disables the channel, 1 is a single switch point and 2 is window mode,
         // which uses both set points.
         AttachParameter<Ssc1SwitchModeParameter>()
-            .WithOverwritingStates(new DeviceState(0, SscSwitchModeParameterBase.States.NotActive),
+            .WithOverwritingStates(new DeviceState(0, SscSwitchModeParameterBase.States.Disabled),
                                    new DeviceState(1, SscSwitchModeParameterBase.States.Normal),
                                    new DeviceState(2, SscSwitchModeParameterBase.States.Window));
 
@@ -186,7 +186,7 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
                                    new DeviceState(1, PolarityParameterBase.States.NormallyClosed));
 
         AttachParameter<Ssc2SwitchModeParameter>()
-            .WithOverwritingStates(new DeviceState(0, SscSwitchModeParameterBase.States.NotActive),
+            .WithOverwritingStates(new DeviceState(0, SscSwitchModeParameterBase.States.Disabled),
                                    new DeviceState(1, SscSwitchModeParameterBase.States.Normal),
                                    new DeviceState(2, SscSwitchModeParameterBase.States.Window));
 
@@ -252,8 +252,8 @@ public abstract class O500DeviceModelBase : DeviceModelBase, INeedTeachAssistant
         // Alarm modes use raw 1, 2 and 4. Values in between, such as 3, are not mapped.
         AttachParameter<AnalogOutputAlarmModeParameter>()
                 .WithVariableId("V_AnalogSettings")
-                .WithOverwritingStates(new DeviceState(1, AnalogOutputAlarmModeParameter.States.Low),
-                                       new DeviceState(2, AnalogOutputAlarmModeParameter.States.High),
+                .WithOverwritingStates(new DeviceState(1, AnalogOutputAlarmModeParameter.States.OutputLow),
+                                       new DeviceState(2, AnalogOutputAlarmModeParameter.States.OutputHigh),
                                        new DeviceState(4, AnalogOutputAlarmModeParameter.States.NoAlarm));
         AttachParameter<DigitalOutput1CircuitParameter>();
         // The source lives at subindex 2. Static set points are raw 0, while the teach-based

@@ -286,11 +286,11 @@ namespace Ralrarex.Plugins.Sensors.OGxxx
             var dynamicTeachHintTextCollection = new DynamicTeachHintTextCollection();
             dynamicTeachHintTextCollection.SetHintTextFor(
                 "Press \"Start teach\" to start the data acquisition.\n\u000BThe switch point will be defined based on the evaluated minimum and maximum value:\n\u000B«TP 1 = min. value» and «TP 2 = max. value»",
-                TeachStates.NotTeached,
+                TeachStates.StartTeach,
                 SscType.Ssc1);
             dynamicTeachHintTextCollection.SetHintTextFor(
                 "Run the process or move the object through the fork of the sensor.\n\u000BPress \"Stop teach\" to stop the data acquisition and store the evaluated threshold value or press \"Cancel teach\" to cancel the teach process and reject the value.",
-                TeachStates.Teaching,
+                TeachStates.StopTeach,
                 SscType.Ssc1);
 
             var twoPointTeachHintTextCollection = new TwoPointTeachHintTextCollection();
@@ -298,11 +298,11 @@ namespace Ralrarex.Plugins.Sensors.OGxxx
             // TP 2 without it (maximum).
             twoPointTeachHintTextCollection.SetHintTextFor(
                 "Place the object within the fork of the sensor and press \"Teach TP 1\" in order to evaluate the minimum value.",
-                TeachStates.NotTeached1,
+                TeachStates.TeachTp1,
                 SscType.Ssc1);
             twoPointTeachHintTextCollection.SetHintTextFor(
                 "Place no object within the fork of the sensor and press \"Teach TP 2\" in order to evaluate the maximum value.",
-                TeachStates.NotTeached2,
+                TeachStates.TeachTp2,
                 SscType.Ssc1);
 
             return new HintTextCollections

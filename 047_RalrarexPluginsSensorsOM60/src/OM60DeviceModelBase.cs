@@ -360,7 +360,7 @@ public abstract class OM60DeviceModelBase : DeviceModelBase
             {
                 new DeviceState(100, DigitalOutputSourceParameterBase.States.DataValid),
                 new DeviceState(200, DigitalOutputSourceParameterBase.States.SwitchingOutput1),
-                new DeviceState(101, DigitalOutputSourceParameterBase.States.Ssc)
+                new DeviceState(101, DigitalOutputSourceParameterBase.States.Ssc1)
             });
 
         AttachParameter<DigitalOutput2SourceParameter>()

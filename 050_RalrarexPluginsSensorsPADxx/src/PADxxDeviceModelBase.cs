@@ -124,10 +124,10 @@ public abstract class PADxxDeviceModelBase : DeviceModelBase, IPADxxDeviceModel
         // listed here.
         _ = AttachParameter<DeviceStateParameter>()
             .WithOverwritingStates([
-            new(0, DeviceStateParameter.States.Normal, null),
-            new(1, DeviceStateParameter.States.OutOfDeviceSpecification, null),
-            new(2, DeviceStateParameter.States.CheckFunction, null),
-            new(3, DeviceStateParameter.States.Maintenance, null),
+            new(0, DeviceStateParameter.States.DeviceIsOk, null),
+            new(1, DeviceStateParameter.States.OutOfSpecification, null),
+            new(2, DeviceStateParameter.States.FunctionalCheck, null),
+            new(3, DeviceStateParameter.States.MaintenanceRequired, null),
             new(4, DeviceStateParameter.States.Failure, null),
         ]);
     }

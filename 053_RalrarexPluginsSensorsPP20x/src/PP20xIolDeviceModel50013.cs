@@ -63,7 +63,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
 
             // For this model, switch mode state 3 means Off.
             AttachParameter<Ssc2SwitchModeParameter>()
-                .WithState(3, SscSwitchModeParameterBase.States.Off);
+                .WithState(3, SscSwitchModeParameterBase.States.Disabled);
 
             // Title and unit are overridden here; the blank unit shows the level without any unit
             // text.
@@ -97,7 +97,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                     new List<IDeviceSignalDescription>
                     {
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePa0,
+                            DisplayControlValueParameter.States.PressureP0,
                             TitleSource.StateFlag,
                             "P_PdInPressurePa0_SubIndex5",
                             1,
@@ -107,7 +107,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP1,
+                            DisplayControlValueParameter.States.PressureP1,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP1_SubIndex5",
                             1,
@@ -117,7 +117,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP2,
+                            DisplayControlValueParameter.States.PressureP2,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP2_SubIndex5",
                             1,
@@ -127,7 +127,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP3,
+                            DisplayControlValueParameter.States.PressureP3,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP3_SubIndex5",
                             1,
@@ -137,7 +137,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP4,
+                            DisplayControlValueParameter.States.PressureP4,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP4_SubIndex5",
                             1,
@@ -147,7 +147,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessTemperature,
+                            DisplayControlValueParameter.States.ProcessTemperature,
                             TitleSource.StateFlag,
                             "P_PdInProcessTemperatureCM1_SubIndex5",
                             1.0d,
@@ -167,7 +167,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                     new List<IDeviceSignalDescription>
                     {
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePa0,
+                            DisplayControlValueParameter.States.PressureP0,
                             TitleSource.StateFlag,
                             "P_PdInPressurePa0_SubIndex6",
                             1,
@@ -177,7 +177,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP1,
+                            DisplayControlValueParameter.States.PressureP1,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP1_SubIndex6",
                             1,
@@ -187,7 +187,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP2,
+                            DisplayControlValueParameter.States.PressureP2,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP2_SubIndex6",
                             1,
@@ -197,7 +197,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP3,
+                            DisplayControlValueParameter.States.PressureP3,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP3_SubIndex6",
                             1,
@@ -207,7 +207,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessPressurePaP4,
+                            DisplayControlValueParameter.States.PressureP4,
                             TitleSource.StateFlag,
                             "P_PdInPressurePaP4_SubIndex6",
                             1,
@@ -217,7 +217,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x
                             100,
                             0),
                         new NumericSignalDescription(
-                            DisplayControlValueParameter.States.PdInProcessTemperature,
+                            DisplayControlValueParameter.States.ProcessTemperature,
                             TitleSource.StateFlag,
                             "P_PdInProcessTemperatureCM1_SubIndex6",
                             1.0d,

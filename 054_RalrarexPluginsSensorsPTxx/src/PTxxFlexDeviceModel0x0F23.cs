@@ -81,10 +81,10 @@ public class PTxxFlexDeviceModel0x0F23 : PTxxFlexDeviceModelBase
             .WithSubIndex(0)
             .WithTitle("Alarm mode")
             .WithOverwritingStates([
-                new DeviceState(1, AnalogOutputAlarmModeParameter.States.State3),
-                new DeviceState(2, AnalogOutputAlarmModeParameter.States.State4),
-                new DeviceState(3, AnalogOutputAlarmModeParameter.States.State5),
-                new DeviceState(4, AnalogOutputAlarmModeParameter.States.State6)
+                new DeviceState(1, AnalogOutputAlarmModeParameter.States.OutputHigh),
+                new DeviceState(2, AnalogOutputAlarmModeParameter.States.OutputLow),
+                new DeviceState(3, AnalogOutputAlarmModeParameter.States.OutputFloating),
+                new DeviceState(4, AnalogOutputAlarmModeParameter.States.OutputFrozen)
             ]);
 
         // One converter factory serves both set points, so both follow the unit chosen through the
@@ -125,8 +125,8 @@ public class PTxxFlexDeviceModel0x0F23 : PTxxFlexDeviceModelBase
             .WithSubIndex(0)
             .WithTitle("Switching logic")
             .WithOverwritingStates([
-                new DeviceState(0, Ssc1ConfigLogicSwitchParameter.States.State0Mw),
-                new DeviceState(1, Ssc1ConfigLogicSwitchParameter.States.State1Mw)
+                new DeviceState(0, Ssc1ConfigLogicSwitchParameter.States.Normal),
+                new DeviceState(1, Ssc1ConfigLogicSwitchParameter.States.Inverted)
             ]);
 
         AttachParameter<Ssc1OutputLogicParameter>()

@@ -129,7 +129,7 @@ public abstract class PxxxDeviceModelBase : DeviceModelBase
             .WithTitle("Mode")
             .WithOverwritingStates(
                 new DeviceState(0, SscSwitchModeParameterBase.States.SwitchPointLower),
-                new DeviceState(1, SscSwitchModeParameterBase.States.Off),
+                new DeviceState(1, SscSwitchModeParameterBase.States.Disabled),
                 new DeviceState(2, SscSwitchModeParameterBase.States.SwitchPointUpper),
                 new DeviceState(3, SscSwitchModeParameterBase.States.Window));
         // Output 2 polarity and mode share one device variable in the same way as output 1.
@@ -144,7 +144,7 @@ public abstract class PxxxDeviceModelBase : DeviceModelBase
             .WithTitle("Mode")
             .WithOverwritingStates(
                 new DeviceState(0, SscSwitchModeParameterBase.States.SwitchPointLower),
-                new DeviceState(1, SscSwitchModeParameterBase.States.Off),
+                new DeviceState(1, SscSwitchModeParameterBase.States.Disabled),
                 new DeviceState(2, SscSwitchModeParameterBase.States.SwitchPointUpper),
                 new DeviceState(3, SscSwitchModeParameterBase.States.Window));
 

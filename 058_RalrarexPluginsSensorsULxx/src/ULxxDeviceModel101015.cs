@@ -255,17 +255,17 @@ public sealed class ULxxDeviceModel101015 : DeviceModelBase
         // "\n\v" splits each hint into a first line and a following paragraph.
         dynamicTeachHintTextCollection.SetHintTextFor("Press \"Start teach\" to start the data acquisition.\n\v" +
                                                       "The switch point will be defined based on the evaluated minimum (carrier) and maximum value (carrier + label).",
-                                                      TeachStates.WaitingForStart, SscType.Ssc1);
+                                                      TeachStates.StartTeach, SscType.Ssc1);
         dynamicTeachHintTextCollection.SetHintTextFor("Run the process or guide the label roll through the fork of the sensor.\n\v" +
                                                       "Press \"Stop teach\" to stop the data acquisition and store the evaluated threshold value or press \"Cancel teach\" to cancel the teach process and reject the value.",
-                                                      TeachStates.Running, SscType.Ssc1);
+                                                      TeachStates.StopTeach, SscType.Ssc1);
 
         var twoPointTeachHintTextCollection = new TwoPointTeachHintTextCollection();
         twoPointTeachHintTextCollection.SetHintTextFor("Place the carrier (gap between the labels) and press \"Teach TP 1\".",
-                                                       TeachStates.Tp1, SscType.Ssc1);
+                                                       TeachStates.TeachTp1, SscType.Ssc1);
         twoPointTeachHintTextCollection.SetHintTextFor("Place the label and press \"Teach TP 2\".\n\v" +
                                                        "The switch point will be defined based on the evaluated minimum and maximum value.",
-                                                       TeachStates.Tp2, SscType.Ssc1);
+                                                       TeachStates.TeachTp2, SscType.Ssc1);
 
         return new HintTextCollections
         {

@@ -8,9 +8,4 @@ public enum DeviceState
     Offline,
     Online,
     Error,
-    /// <summary>
-    /// The names the firmware update dialogs give the connection states.
-    /// </summary>
-    Active = Online,
-    Inactive = Offline
 }

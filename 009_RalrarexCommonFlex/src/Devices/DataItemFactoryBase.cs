@@ -42,7 +42,7 @@ public abstract class DataItemFactoryBase : IDataItemFactory
     {
         switch (variable.Type)
         {
-            case DataType.Signed:
+            case DataType.Integer:
             {
                 long? low = null;
                 long? high = null;
@@ -92,7 +92,7 @@ public abstract class DataItemFactoryBase : IDataItemFactory
 
                 return null;
             }
-            case DataType.Unsigned:
+            case DataType.UInteger:
             {
                 ulong? low = null;
                 ulong? high = null;
@@ -304,14 +304,14 @@ public abstract class DataItemFactoryBase : IDataItemFactory
             new AccessMetaData(AccessOverride ?? flexVar.Access)
         };
 
-        if (flexVar.Type == DataType.RawData && flexVar.BitLength != null)
+        if (flexVar.Type == DataType.String && flexVar.BitLength != null)
         {
             // Bit length is turned into bytes with integer division, so 20 bits gives 2 and any
             // remainder bits are dropped.
             varDescription.Add(new StringLengthMetaData(flexVar.BitLength.Value / 8));
         }
 
-        if (flexVar.Type == DataType.RawData)
+        if (flexVar.Type == DataType.String)
         {
             varDescription.Add(new StringEncodingMetaData(GetStringEncoding(flexVar.Access)));
         }

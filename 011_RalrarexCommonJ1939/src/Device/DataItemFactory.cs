@@ -185,16 +185,16 @@ public class DataItemFactory : IDataItemFactory
                 // becomes a float, double when wider than 32 bits.
                 metaDataList.Add(IsSignalFloatingPoint(signal)
                     ? signal.Length > SpnLength
-                        ? new DataTypeMetaData(DataType.Real64)
-                        : new DataTypeMetaData(DataType.Real32)
+                        ? new DataTypeMetaData(DataType.Double)
+                        : new DataTypeMetaData(DataType.Float)
                     : new DataTypeMetaData(DataType.Integer));
                 break;
             case DbcValueType.Unsigned:
                 if (IsSignalFloatingPoint(signal))
                 {
                     metaDataList.Add(signal.Length > SpnLength
-                        ? new DataTypeMetaData(DataType.Real64)
-                        : new DataTypeMetaData(DataType.Real32));
+                        ? new DataTypeMetaData(DataType.Double)
+                        : new DataTypeMetaData(DataType.Float));
                 }
                 else if (IsSignalSignedValue(signal))
                 {
@@ -202,14 +202,14 @@ public class DataItemFactory : IDataItemFactory
                 }
                 else
                 {
-                    metaDataList.Add(new DataTypeMetaData(DataType.Unsigned));
+                    metaDataList.Add(new DataTypeMetaData(DataType.UInteger));
                 }
                 break;
             case DbcValueType.IEEEDouble:
-                metaDataList.Add(new DataTypeMetaData(DataType.Real64));
+                metaDataList.Add(new DataTypeMetaData(DataType.Double));
                 break;
             case DbcValueType.IEEEFloat:
-                metaDataList.Add(new DataTypeMetaData(DataType.Real32));
+                metaDataList.Add(new DataTypeMetaData(DataType.Float));
                 break;
         }
 
@@ -253,7 +253,7 @@ public class DataItemFactory : IDataItemFactory
         {
             if (matches[0].Groups["type"].Value == "U" || matches[0].Groups["type"].Value == "ENUMU")
             {
-                metaDataList.Add(new DataTypeMetaData(DataType.Unsigned));
+                metaDataList.Add(new DataTypeMetaData(DataType.UInteger));
             }
             else if (matches[0].Groups["type"].Value == "S" || matches[0].Groups["type"].Value == "ENUMS")
             {
@@ -390,7 +390,7 @@ public class DataItemFactory : IDataItemFactory
                 {
                     new IntegerValueRange("Default", minLowerIntLimit, minUpperIntLimit)
                 });
-            case DataType.Unsigned:
+            case DataType.UInteger:
                 var (lowerUIntValue, upperUIntValue) = RangeHelper.UIntegerValueRangeFromTypeSize(SpnLength);
 
                 var minLowerUIntLimit = 0UL;

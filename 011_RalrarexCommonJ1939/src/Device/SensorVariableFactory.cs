@@ -30,9 +30,9 @@ namespace Ralrarex.Common.J1939.Device
             // Only Undefined gets a warning. Any other data type falls through to null silently.
             switch (item.DataType)
             {
-                case DataType.Int:
+                case DataType.Integer:
                     return new IntegerSensorVariable(item, CreateIntegerVariableHandler(item, accessor));
-                case DataType.UInt:
+                case DataType.UInteger:
                     return new UIntegerSensorVariable(item, CreateUIntegerVariableHandler(item, accessor));
                 case DataType.Undefined:
                     Logger.Warning("Cannot create sensor variable with undefined type: " + item.Id);

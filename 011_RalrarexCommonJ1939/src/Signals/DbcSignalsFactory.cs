@@ -20,8 +20,8 @@ public class DbcSignalsFactory : IDbcSignalsFactory
     {
         return item.DataType switch
         {
-            DataType.Real32 => new DbcSignal<float>(item, processDataSignal, value => (float)value),
-            DataType.Real64 => new DbcSignal<double>(item, processDataSignal, value => value),
+            DataType.Float => new DbcSignal<float>(item, processDataSignal, value => (float)value),
+            DataType.Double => new DbcSignal<double>(item, processDataSignal, value => value),
             DataType.Integer => new DbcSignal<long>(item, processDataSignal, value => (long)Math.Round(value)),
             _ => new DbcSignal<ulong>(item, processDataSignal, value => (ulong)Math.Round(value))
         };

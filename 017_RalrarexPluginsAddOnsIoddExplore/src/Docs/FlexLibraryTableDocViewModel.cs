@@ -34,11 +34,11 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
             // unchanged.
             if (!(item?.ItemModel is FlexDeviceDescription deviceDescription) || _deviceDescription == deviceDescription)
             {
-                return RefreshNeeded.None;
+                return RefreshNeeded.No;
             }
             
             _deviceDescription = deviceDescription;
-            return RefreshNeeded.EntireList;
+            return RefreshNeeded.Yes;
         }
 
         protected override IEnumerable<ISensorVariable> GetVariables()

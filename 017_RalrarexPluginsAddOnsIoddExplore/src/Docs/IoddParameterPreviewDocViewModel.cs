@@ -297,9 +297,9 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
 
             return dataItem.DataType switch
             {
-                Common.Import.DataItem.DataType.UnsignedInteger => $"{scalingHandler.ScaleForDisplay(ulong.Parse(value))}",
+                Common.Import.DataItem.DataType.UInteger => $"{scalingHandler.ScaleForDisplay(ulong.Parse(value))}",
                 Common.Import.DataItem.DataType.Integer => $"{scalingHandler.ScaleForDisplay(long.Parse(value))}",
-                Common.Import.DataItem.DataType.FloatingPointNumber => $"{scalingHandler.ScaleForDisplay(float.Parse(value))}",
+                Common.Import.DataItem.DataType.Float => $"{scalingHandler.ScaleForDisplay(float.Parse(value))}",
                 _ => value
             };
         }

@@ -86,7 +86,7 @@ public class Ssc1DocViewModelBase : ChartDocViewModelBase
             var outputFunctionSscOneVisCond = new StateVisibilityCondition(DeviceModel.GetParameter<Switch1OutputFunctionParameter>(), Switch1OutputFunctionParameter.States.Ssc1State);
             var windowModeVisCond = new StateVisibilityCondition(_switchModeParam, SscDeviceParameters.Base.Misc.SscSwitchModeParameterBase.States.Window);
             var twoPointDetectionVisCond = new StateVisibilityCondition(_switchModeParam, SscDeviceParameters.Base.Misc.SscSwitchModeParameterBase.States.TwoPoint);
-            var pointDetectionVisCond = new StateVisibilityCondition(_switchModeParam, SscDeviceParameters.Base.Misc.SscSwitchModeParameterBase.States.Point);
+            var pointDetectionVisCond = new StateVisibilityCondition(_switchModeParam, SscDeviceParameters.Base.Misc.SscSwitchModeParameterBase.States.SinglePoint);
 
             _switchWindowVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And, [outputFunctionSscOneVisCond, windowModeVisCond]);
             _switchTwoPointVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And, [outputFunctionSscOneVisCond, twoPointDetectionVisCond]);

@@ -111,13 +111,13 @@ public class Ssc2DocViewModelBase : ChartDocViewModelBase
                 Switch2OutputFunctionParameter.States.Ssc2State);
             StateVisibilityCondition windowModeCondition = new(
                 _switchModeParam,
-                SscSwitchModeParameterBase.States.Windows);
+                SscSwitchModeParameterBase.States.Window);
             StateVisibilityCondition twoPointModeCondition = new(
                 _switchModeParam,
-                SscSwitchModeParameterBase.States.TwoPoints);
+                SscSwitchModeParameterBase.States.TwoPoint);
             StateVisibilityCondition singlePointModeCondition = new(
                 _switchModeParam,
-                SscSwitchModeParameterBase.States.SinglePoints);
+                SscSwitchModeParameterBase.States.SinglePoint);
             _switchWindowVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And,
                 signalStateCondition, windowModeCondition);
             _switchTwoPointVisCon = new CombinedVisibilityCondition(CombinedVisibilityCondition.Operator.And,

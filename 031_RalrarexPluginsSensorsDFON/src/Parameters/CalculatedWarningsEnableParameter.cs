@@ -45,22 +45,22 @@ public class CalculatedWarningsEnableParameter : CalculatedLongParameterDecorato
 
             // Each limit must be found on the device first; until then nothing is written and a
             // later call retries.
-            if (displayErrorHighLimit.VariableState != Common.Devices.Variables.VariableState.Found)
+            if (displayErrorHighLimit.VariableState != Common.Devices.Variables.VariableState.SyncWithDevice)
             {
                 return Value;
             }
 
-            if (displayErrorLowLimit.VariableState != Common.Devices.Variables.VariableState.Found)
+            if (displayErrorLowLimit.VariableState != Common.Devices.Variables.VariableState.SyncWithDevice)
             {
                 return Value;
             }
 
-            if (displayWarningHighLimit.VariableState != Common.Devices.Variables.VariableState.Found)
+            if (displayWarningHighLimit.VariableState != Common.Devices.Variables.VariableState.SyncWithDevice)
             {
                 return Value;
             }
 
-            if (displayWarningLowLimit.VariableState != Common.Devices.Variables.VariableState.Found)
+            if (displayWarningLowLimit.VariableState != Common.Devices.Variables.VariableState.SyncWithDevice)
             {
                 return Value;
             }

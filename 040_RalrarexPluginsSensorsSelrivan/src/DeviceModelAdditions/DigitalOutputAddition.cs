@@ -17,10 +17,10 @@ public class DigitalOutputAddition : DeviceModelAdditionBase
         // Source values step by 100 per switching channel, and 0 means no source; a device value
         // outside this list has no state here.
         DeviceModel.AttachParameter<DigitalOutput2SourceParameter>()
-            .WithState(new DeviceState(0, DigitalOutputSourceParameterBase.States.NoSource))
-            .WithState(new DeviceState(100, DigitalOutputSourceParameterBase.States.Ssc1PresentStatus))
-            .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.Ssc2PresentStatus))
-            .WithState(new DeviceState(300, DigitalOutputSourceParameterBase.States.Ssc3PresentStatus))
-            .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.Ssc4PresentStatus));
+            .WithState(new DeviceState(0, DigitalOutputSourceParameterBase.States.None))
+            .WithState(new DeviceState(100, DigitalOutputSourceParameterBase.States.Ssc1))
+            .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.Ssc2))
+            .WithState(new DeviceState(300, DigitalOutputSourceParameterBase.States.Ssc3))
+            .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.Ssc4));
     }
 }

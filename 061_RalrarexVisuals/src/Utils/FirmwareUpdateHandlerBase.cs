@@ -184,7 +184,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
         };
 
         // The dialog is shown for the master and closes by itself on the listed device states.
-        var result = await _windowManager.ShowSelfClosingDialogAsync(master, vm, new[] { DeviceState.Active, DeviceState.Inactive });
+        var result = await _windowManager.ShowSelfClosingDialogAsync(master, vm, new[] { DeviceState.Online, DeviceState.Offline });
 
         return result != false;
     }

@@ -48,23 +48,6 @@ namespace Ralrarex.Common.Import.DataItem
         Array,
         Record,
         /// <summary>
-        /// The names other device descriptions (Flex, J1939) give the same types.
-        /// </summary>
-        Int = Integer,
-        Signed = Integer,
-        SignedInt = Integer,
-        UInt = UInteger,
-        Uint = UInteger,
-        Unsigned = UInteger,
-        UnsignedInt = UInteger,
-        Real32 = Float,
-        Real64 = Double,
-        VisibleString = String,
-        /// <summary>
-        /// Flex: bytes kept as text of a fixed length (string length and encoding metadata).
-        /// </summary>
-        RawData = String,
-        /// <summary>
         /// Flex: a 24-bit signed value, for which no variable is made.
         /// </summary>
         SignedInt24 = Record + 1,
@@ -77,13 +60,5 @@ namespace Ralrarex.Common.Import.DataItem
         /// </summary>
         IntegerArray,
         UIntegerArray,
-        Float32 = Float,
-        /// <summary>
-        /// The names the parameter preview gives the IODD types.
-        /// </summary>
-        UnsignedInteger = UInteger,
-        FloatingPointNumber = Float,
-        ArrayItem = Array,
-        RecordItem = Record,
     }
 }

@@ -48,7 +48,7 @@ namespace Ralrarex.Common.Flex.Devices.Cpx
             // Only unsigned ints carry a string length, given in bytes; for example, a BitLength
             // of 8 gives length 1, which the sensor variable factory reads and writes as a single
             // raw byte.
-            if (cpxVariable.Type == DataType.UnsignedInt)
+            if (cpxVariable.Type == DataType.UInteger)
             {
                 if (cpxVariable.BitLength.HasValue)
                 {

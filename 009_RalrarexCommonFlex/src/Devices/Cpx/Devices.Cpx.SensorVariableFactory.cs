@@ -32,11 +32,11 @@ namespace Ralrarex.Common.Flex.Devices.Cpx
 
             switch (item.DataType)
             {
-                case DataType.SignedInt:
+                case DataType.Integer:
                     return new IntegerSensorVariable(item, CreateIntegerVariableHandler(item, accessor));
-                case DataType.UnsignedInt:
+                case DataType.UInteger:
                     return new UIntegerSensorVariable(item, CreateUIntegerVariableHandler(item, accessor));
-                case DataType.VisibleString:
+                case DataType.String:
                     return new StringSensorVariable(item, CreateStringVariableHandler(item, accessor));
                 // SignedInt24 gets no sensor variable, and null is returned.
                 case DataType.SignedInt24:

@@ -44,7 +44,7 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
             {
                 new IdMetaData(command.Name),
                 new NameMetaData(command.Name),
-                new DataTypeMetaData(DataType.Uint),
+                new DataTypeMetaData(DataType.UInteger),
                 new AccessMetaData(Access.ReadWrite),
                 new FlexCommandMetaData(command)
             });

@@ -44,11 +44,11 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
                 case GenericDataItem _:
                     switch (item.DataType)
                     {
-                        case DataType.Int:
+                        case DataType.Integer:
                             return new IntegerSensorVariable(
                                 item,
                                 CreateIntegerVariableHandler(item, accessor));
-                        case DataType.Uint:
+                        case DataType.UInteger:
                             // An unsigned item carrying a command becomes a command trigger
                             // instead of a readable number.
                             var hasCommandMetaData = item.GetValue<FlexCommandMetaData, IFlexCommand>() != null;
@@ -399,7 +399,7 @@ namespace Ralrarex.Common.Flex.Devices.ModBus
                     default:
                         // Any other value is narrowed to 16 bits, so 70000 throws an overflow,
                         // which is rethrown as unsupported.
-                        byteValue = item.DataType == DataType.Uint
+                        byteValue = item.DataType == DataType.UInteger
                             ? BitConverter.GetBytes(Convert.ToUInt16(value))
                             : BitConverter.GetBytes(Convert.ToInt16(value));
                         break;

@@ -36,9 +36,9 @@ namespace Ralrarex.Common.Flex.Devices.Slim
                 case DataType.Undefined:
                     Logger.Warning("Cannot create sensor variable with undefined type: " + item.Id);
                     return null;
-                case DataType.Int:
+                case DataType.Integer:
                     return _decoratorFactory.Create(new IntegerSensorVariable(item, CreateIntegerVariableHandler(item, accessor)));
-                case DataType.UInt:
+                case DataType.UInteger:
                     return _decoratorFactory.Create(new UIntegerSensorVariable(item, CreateUIntegerVariableHandler(item, accessor)));
                 case DataType.String:
                     return _decoratorFactory.Create(new StringSensorVariable(item, CreateStringVariableHandler(item, accessor)));

@@ -63,7 +63,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex
             // the tabs.
             if (item?.ItemModel is not IFlexSensor sensor || _device == sensor)
             {
-                return RefreshNeeded.None;
+                return RefreshNeeded.No;
             }
             
             if(_device != null)
@@ -74,7 +74,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex
             _device = sensor;
             _device.SensorDisposingEvent += OnSensorDisposingEvent;
 
-            return RefreshNeeded.NewDevice;
+            return RefreshNeeded.Yes;
         }
 
         private void OnSensorDisposingEvent(object sender, EventArgs e)

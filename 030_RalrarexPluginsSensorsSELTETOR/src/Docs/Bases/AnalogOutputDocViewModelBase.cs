@@ -236,11 +236,11 @@ public abstract class AnalogOutputDocViewModelBase : DeviceDocBaseViewModel<IDAB
         }
         else if (SampleAndHoldProcessValueChartIsActive)
         {
-            SetLineGraphToSignalSourceChart(DeviceModel?.GetParameter<ISampleAndHoldProcessValueParameter>()!, MdcSourceParameter.States.SaHProcessValue);
+            SetLineGraphToSignalSourceChart(DeviceModel?.GetParameter<ISampleAndHoldProcessValueParameter>()!, MdcSourceParameter.States.SampleAndHoldProcessValue);
         }
         else if (SampleAndHoldDeltaProcessValueChartIsActive)
         {
-            SetLineGraphToSignalSourceChart(DeviceModel?.GetParameter<ISampleAndHoldDeltaProcessValueParameter>()!, MdcSourceParameter.States.SaHDeltaProcessValue);
+            SetLineGraphToSignalSourceChart(DeviceModel?.GetParameter<ISampleAndHoldDeltaProcessValueParameter>()!, MdcSourceParameter.States.SampleAndHoldDeltaProcessValue);
         }
     }
 

@@ -71,10 +71,10 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
     /// The chart's Tag records which function it was built for, and it is compared against the
     /// current selection to find stale charts. A null chart counts as inactive.
     /// </summary>
-    private bool Ssc1Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.State) ?? false;
-    private bool Ssc2Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.State2) ?? false;
-    private bool AlarmSio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Alarm) ?? false;
-    private bool QualitySio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Quality) ?? false;
+    private bool Ssc1Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc1) ?? false;
+    private bool Ssc2Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc2) ?? false;
+    private bool AlarmSio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.AlarmBit) ?? false;
+    private bool QualitySio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.QualityBit) ?? false;
     
     private bool Sio2ChartIsActive =>
         Ssc1Sio2ChartIsActive
@@ -82,10 +82,10 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         || AlarmSio2ChartIsActive
         || QualitySio2ChartIsActive;
     
-    private bool Ssc1Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.State) ?? false;
-    private bool Ssc2Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.State2) ?? false;
-    private bool AlarmSio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Alarm) ?? false;
-    private bool QualitySio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Quality) ?? false;
+    private bool Ssc1Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc1) ?? false;
+    private bool Ssc2Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc2) ?? false;
+    private bool AlarmSio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.AlarmBit) ?? false;
+    private bool QualitySio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.QualityBit) ?? false;
 
     /// <summary>
     /// This view applies only to IO-Link sensors whose device model is one of the two listed types.
@@ -331,22 +331,22 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         if (Ssc1Sio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 1 State over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.State;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc1;
         }
         else if (Ssc2Sio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 2 State over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.State2;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc2;
         }
         else if (AlarmSio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Alarm Bit over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.AlarmBit)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Alarm;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.AlarmBit;
         }
         else if (QualitySio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Quality Bit over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.QualityBit)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Quality;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.QualityBit;
         }
     }
 
@@ -359,22 +359,22 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         if (Ssc1Sio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 1 State over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.State;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc1;
         }
         else if (Ssc2Sio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 2 State over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.State2;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc2;
         }
         else if (AlarmSio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Alarm Bit over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.AlarmBit)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Alarm;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.AlarmBit;
         }
         else if (QualitySio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Quality Bit over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.QualityBit)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Quality;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.QualityBit;
         }
     }
 

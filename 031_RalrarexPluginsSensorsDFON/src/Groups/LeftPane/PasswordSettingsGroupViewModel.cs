@@ -38,13 +38,13 @@ namespace Ralrarex.Plugins.Sensors.DFON.Groups.LeftPane
         protected override void InitializeComponents()
         {
             var passkeyEnableParameter = DeviceModel.GetParameter<IDisplayPassKeyEnableParameter>();
-            AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(passkeyEnableParameter, DisplayPassKeyEnableParameter.States.Enabled, DisplayPassKeyEnableParameter.States.Disabled));
+            AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(passkeyEnableParameter, DisplayPassKeyEnableParameter.States.Enable, DisplayPassKeyEnableParameter.States.Disable));
 
             var passkeyVm = AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IDisplayPasskeyParameter>()));
 
             // The passkey box is shown only while the enable switch reads Enabled, so a disabled
             // passkey cannot be edited.
-            var stateVisibilityCondition = new StateVisibilityCondition(passkeyEnableParameter, DisplayPassKeyEnableParameter.States.Enabled);
+            var stateVisibilityCondition = new StateVisibilityCondition(passkeyEnableParameter, DisplayPassKeyEnableParameter.States.Enable);
             passkeyVm.AddVisibilityCondition(stateVisibilityCondition);
         }
 

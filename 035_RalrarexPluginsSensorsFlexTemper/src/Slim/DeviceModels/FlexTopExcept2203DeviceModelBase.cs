@@ -89,7 +89,7 @@ public class FlexTopExcept2203DeviceModelBase : FlexTopSlimDeviceModelBase
 
         // A non-Ok value is only recorded, so the next Ok change compares against it and no limits
         // are written now.
-        if (sensorTypeClassParameter.VariableState != VariableState.Ok)
+        if (sensorTypeClassParameter.VariableState != VariableState.SyncWithDevice)
         {
             _previousSensorType = (SensorTypeClassParameter.States)sensorTypeClassParameter.Value;
 

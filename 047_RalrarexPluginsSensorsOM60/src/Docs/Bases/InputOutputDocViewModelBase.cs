@@ -99,10 +99,10 @@ namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases
             // throws, so a new source state needs its own case here.
             IStateSignal sioOutputStateSignal = (object)_digitalOutputSourceParameter.ActualStateFlag switch
             {
-                DigitalOutputSourceParameterBase.States.SscState1 => DeviceModel.GetSignal<Ssc1StateSignal>()!,
-                DigitalOutputSourceParameterBase.States.SscState2 => DeviceModel.GetSignal<Ssc2StateSignal>()!,
-                DigitalOutputSourceParameterBase.States.AlarmState => DeviceModel.GetSignal<AlarmStateSignal>()!,
-                DigitalOutputSourceParameterBase.States.QualityBitState => DeviceModel.GetSignal<QualityBitStateSignal>()!,
+                DigitalOutputSourceParameterBase.States.Ssc1 => DeviceModel.GetSignal<Ssc1StateSignal>()!,
+                DigitalOutputSourceParameterBase.States.Ssc2 => DeviceModel.GetSignal<Ssc2StateSignal>()!,
+                DigitalOutputSourceParameterBase.States.Alarm => DeviceModel.GetSignal<AlarmStateSignal>()!,
+                DigitalOutputSourceParameterBase.States.Quality => DeviceModel.GetSignal<QualityBitStateSignal>()!,
                 _ => throw new ArgumentOutOfRangeException(nameof(_digitalOutputSourceParameter.ActualStateFlag))
             };
 

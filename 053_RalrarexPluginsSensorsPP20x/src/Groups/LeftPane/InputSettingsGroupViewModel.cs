@@ -117,7 +117,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
 
         private void EnsureRangeValueIsLoaded()
         {
-            if (_pressureRangeParam.VariableState != VariableState.UpdatedSuccessfully)
+            if (_pressureRangeParam.VariableState != VariableState.SyncWithDevice)
             {
                 _pressureRangeParam.ForceUpdate();
             }

@@ -128,7 +128,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
         {
             // Forces a device read only when no value has been obtained yet. This avoids a read on
             // every rebuild.
-            if (_outputTypeParam.VariableState is not VariableState.ObtainedValue)
+            if (_outputTypeParam.VariableState is not VariableState.SyncWithDevice)
             {
                 _outputTypeParam.ForceUpdate();
             }

@@ -112,7 +112,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
         {
             // MoreLINQ None is true for an empty collection, so a group with no relevant
             // parameters builds at once. A single NotInitialized parameter defers the whole group.
-            return deviceModelCalibrationParameters.Parameters.None(x => x.VariableState == VariableState.NotInitialized);
+            return deviceModelCalibrationParameters.Parameters.None(x => x.VariableState == VariableState.Unknown);
         }
     }
 }

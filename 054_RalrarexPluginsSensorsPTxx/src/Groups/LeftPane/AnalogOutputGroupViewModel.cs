@@ -52,8 +52,8 @@ namespace Ralrarex.Plugins.Sensors.PTxx.Groups.LeftPane
 			var section1 = AddSection(new DeviceGroupSectionViewModel("Wire break"));
 			// The switch offers only the two states passed, LT_3MA and GT_3MA.
 			section1.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(DeviceModel.GetParameter<IWireBreakDetectParameter>(),
-				WireBreakDetectParameter.States.LT_3MA,
-				WireBreakDetectParameter.States.GT_3MA));
+				WireBreakDetectParameter.States.Disabled,
+				WireBreakDetectParameter.States.Enabled));
 
 			//Not all PTxx devices have the wire break current parameter
 			if (DeviceModel.HasParameter<IWireBreakCurrentParameter>())

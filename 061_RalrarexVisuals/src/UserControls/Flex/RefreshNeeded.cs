@@ -8,10 +8,5 @@ namespace Ralrarex.Visuals.UserControls.Flex
         /// </summary>
         No,
         Yes,
-        /// <summary>
-        /// The names the tables give the answers: nothing to rebuild, or a new list to show.
-        /// </summary>
-        None = No,
-        EntireList = Yes
     }
 }

@@ -27,7 +27,7 @@ namespace Ralrarex.Visuals.UserControls.Shared
                 return VariableAddressFormatHelper.GetDisplayAddress(vai, ToolTip);
             }
             // Record and array members have no address of their own, so they show no text.
-            if (dataItemVM.Item.DataType == DataType.RecordItem || dataItemVM.Item.DataType == DataType.ArrayItem)
+            if (dataItemVM.Item.DataType == DataType.Record || dataItemVM.Item.DataType == DataType.Array)
             {
                 return null;
             }

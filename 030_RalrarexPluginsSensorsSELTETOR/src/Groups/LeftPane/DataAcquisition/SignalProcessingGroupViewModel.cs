@@ -45,13 +45,13 @@ public class SignalProcessingGroupViewModel : DeviceGroupBaseViewModel<SELTETORD
         inputLowPassFilterSection.AddComponent(
             new DeviceGroupTextAndToggleSwitchViewModel(
                 inputLowPassFilterEnableParameter,
-                InputLowPassFilterEnableParameter.States.Enable,
-                InputLowPassFilterEnableParameter.States.Disable));
+                InputLowPassFilterEnableParameter.States.Enabled,
+                InputLowPassFilterEnableParameter.States.Disabled));
 
         var cutOffFrequencyComponent = new DeviceGroupTextAndComboBoxViewModel(DeviceModel.GetParameter<IInputLowPassFilterCutOffFrequencyParameter>());
         // The cut-off selector is shown only while the filter state is Enable, since the frequency
         // has no effect when the filter is off.
-        cutOffFrequencyComponent.AddVisibilityCondition(new StateVisibilityCondition(inputLowPassFilterEnableParameter, InputLowPassFilterEnableParameter.States.Enable));
+        cutOffFrequencyComponent.AddVisibilityCondition(new StateVisibilityCondition(inputLowPassFilterEnableParameter, InputLowPassFilterEnableParameter.States.Enabled));
         inputLowPassFilterSection.AddComponent(cutOffFrequencyComponent);
     }
 }

@@ -123,7 +123,7 @@ public abstract class Ssc4DocViewModelBase : DeviceDocBaseViewModel<SelrivanDevi
         StateVisibilityCondition visibilityCondition4Bands = new(
             DeviceModel.GetParameter<Ssc4SwitchModeParameter>(), Ssc4SwitchModeParameter.States.WindowIo);
         StateVisibilityCondition visibilityCondition4Point = new(
-            DeviceModel.GetParameter<Ssc4SwitchModeParameter>(), Ssc4SwitchModeParameter.States.Point);
+            DeviceModel.GetParameter<Ssc4SwitchModeParameter>(), Ssc4SwitchModeParameter.States.SinglePoint);
         // The lower handle is set point 2 and the upper handle is set point 1. Handles may cross
         // because limitation by the other slider is off.
         ChartRangeSliderConfig ssc4RangeSlider = new() {

@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.Sensors.O500.Docs.Bases.SwitchingSignalChannels
             };
 
             //Slider for window mode 
-            StateVisibilityCondition oneThresholdTwoValuesCondition = new(switchModePara, SscSwitchModeParameterBase.States.WindowFunction);
+            StateVisibilityCondition oneThresholdTwoValuesCondition = new(switchModePara, SscSwitchModeParameterBase.States.Window);
             // In window mode set point 2 drives the lower slider and set point 1 the upper one, so
             // the window lies between them.
             ChartRangeSliderConfig setPoint1WindowSliderConfig = new()

@@ -54,8 +54,8 @@ public class FlexAnalogInputGroupViewModel : DeviceGroupBaseViewModel<PTxxDevice
             AddComponent(
                 new DeviceGroupTextAndToggleSwitchViewModel(
                     DeviceModel.GetParameter<IWireBreakDetectParameter>(),
-                    WireBreakDetectParameter.States.On,
-                    WireBreakDetectParameter.States.Off));
+                    WireBreakDetectParameter.States.Enabled,
+                    WireBreakDetectParameter.States.Disabled));
 
         // The wire break current parameter is optional. Its field is added only when the device
         // model exposes it, so models without it show only the toggle.

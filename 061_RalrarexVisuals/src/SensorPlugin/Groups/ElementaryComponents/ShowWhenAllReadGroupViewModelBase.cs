@@ -181,7 +181,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
             }
 
             return parameterCollection.Parameters
-                .Where(x => x.VariableState is Common.Devices.Variables.VariableState.Unknown or Common.Devices.Variables.VariableState.Demanded)
+                .Where(x => x.VariableState is Common.Devices.Variables.VariableState.Unknown or Common.Devices.Variables.VariableState.Unknown)
                 .ToArray();
         }
     }

@@ -7,13 +7,5 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Flex
     {
         No,
         Yes,
-        /// <summary>
-        /// The names the tables give the answers: nothing to rebuild, or a new device or list to
-        /// show.
-        /// </summary>
-        NotNeeded = No,
-        None = No,
-        NewDevice = Yes,
-        EntireList = Yes
     }
 }

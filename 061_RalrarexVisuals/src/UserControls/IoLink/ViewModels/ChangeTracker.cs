@@ -85,7 +85,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
             {
                 ChangedParameters.Remove(key.Key);
             }
-            if (valueViewModel.State == ItemState.StatesSynced
+            if (valueViewModel.State == ItemState.SyncWithDevice
                 && ChangedParameters.Contains(key.Key))
             {
                 ChangedParameters.Remove(key.Key);

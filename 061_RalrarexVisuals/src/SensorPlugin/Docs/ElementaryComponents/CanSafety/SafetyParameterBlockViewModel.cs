@@ -259,7 +259,7 @@ public class SafetyParameterBlockViewModel : PropertyChangedBase, IDeviceDocComp
         var deviceParameter = sender as IDeviceParameter;
         // A value that was not modified locally, arriving while the device is not pre-operational,
         // only triggers the dialog. Display and hex text keep their old values.
-        if (deviceParameter is not null && deviceParameter.VariableState != VariableState.ValueModified
+        if (deviceParameter is not null && deviceParameter.VariableState != VariableState.LocallyChanged
             && !_preOperationalStateHelper.IsPreOperationalStateEnabled())
         {
             _preOperationalStateHelper.ShowPreOperationlDialogIfRequired();

@@ -123,8 +123,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.LinearisationT
         /// </summary>
         private void UpdateChangePending()
         {
-            ChangePending = _inputParameter.VariableState == VariableState.PendingConfiguration ||
-                            _outputParameter.VariableState == VariableState.PendingConfiguration;
+            ChangePending = _inputParameter.VariableState == VariableState.LocallyChanged ||
+                            _outputParameter.VariableState == VariableState.LocallyChanged;
         }
 
         private IValueBoxViewModel InitializeValueBox(INumericParameter parameter)

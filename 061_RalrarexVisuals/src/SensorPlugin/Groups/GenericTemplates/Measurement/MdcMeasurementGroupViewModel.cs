@@ -123,7 +123,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.AttenuationIndicator));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.AttenuationValue));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -134,7 +134,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.IntensityIndicator));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.IntensityValue));
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -145,7 +145,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    MdcSourceParameter.States.PressureOffset);
+                    MdcSourceParameter.States.Pressure);
 
                 AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -193,7 +193,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MinimumProcessValue));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MinProcessValue));
 
                 _minProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -206,7 +206,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MaximumProcessValue));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.MaxProcessValue));
 
                 _maxProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -232,7 +232,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.SampleProcessValue));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.SampleAndHoldProcessValue));
 
                 _sampleAndHoldProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(
@@ -245,7 +245,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
             {
                 var mdcSourceVisibilityCondition = new StateVisibilityCondition(
                     mdcSource,
-                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.DeltaSampleProcessValue));
+                    mdcSource.GetAssignedStateFlagsExcept(MdcSourceParameter.States.SampleAndHoldDeltaProcessValue));
 
                 _sampleAndHoldDeltaProcessValueVm = AddComponent(
                     new DeviceGroupTextAndTextBlockParameterViewModel(

@@ -14,13 +14,13 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
 
         public IMdcStateDescription PressureDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Pressure);
 
-        public IMdcStateDescription QualityDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Quality);
+        public IMdcStateDescription QualityDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.QualityValue);
 
-        public IMdcStateDescription IntensityDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Intensity);
+        public IMdcStateDescription IntensityDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.IntensityValue);
 
-        public IMdcStateDescription AttenuationDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Attenuation);
+        public IMdcStateDescription AttenuationDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.AttenuationValue);
 
-        public IMdcStateDescription ProcessTempDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.ProcessTemp);
+        public IMdcStateDescription ProcessTempDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.ProcessTemperature);
 
         public IMdcStateDescription DistanceDescription { get; set; } = new MdcStateDescription(MdcSourceParameter.States.Distance);
 

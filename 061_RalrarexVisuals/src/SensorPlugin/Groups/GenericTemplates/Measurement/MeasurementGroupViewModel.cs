@@ -118,7 +118,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<IDeviceModel>
             AddMdcDependentTextBlockFor(
                 DeviceModel.GetParameter<IAttenuationValueParameter>(),
                 true,
-                MdcSourceParameter.States.Attenuation);
+                MdcSourceParameter.States.AttenuationValue);
         }
 
         if (DeviceModel.HasParameter<IIntensityValueParameter>())
@@ -126,7 +126,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<IDeviceModel>
             AddMdcDependentTextBlockFor(
                 DeviceModel.GetParameter<IIntensityValueParameter>(),
                 true,
-                MdcSourceParameter.States.Intensity);
+                MdcSourceParameter.States.IntensityValue);
         }
 
         // Offsets are shown only while their source is selected, unlike the measured values which
@@ -136,7 +136,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<IDeviceModel>
             AddMdcDependentTextBlockFor(
                 DeviceModel.GetParameter<IPressureOffsetParameter>(),
                 false,
-                MdcSourceParameter.States.PressureReference);
+                MdcSourceParameter.States.Pressure);
         }
 
         if (DeviceModel.HasParameter<IProcessTemperatureOffsetParameter>())
@@ -144,7 +144,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<IDeviceModel>
             AddMdcDependentTextBlockFor(
                 DeviceModel.GetParameter<IProcessTemperatureOffsetParameter>(),
                 false,
-                MdcSourceParameter.States.Temperature);
+                MdcSourceParameter.States.ProcessTemperature);
         }
 
         // The process temperature uses the same state as its offset but inverted, so exactly one
@@ -154,7 +154,7 @@ public class MeasurementGroupViewModel : DeviceGroupBaseViewModel<IDeviceModel>
             AddMdcDependentTextBlockFor(
                 DeviceModel.GetParameter<IProcessTemperatureParameter>(),
                 true,
-                MdcSourceParameter.States.Temperature);
+                MdcSourceParameter.States.ProcessTemperature);
         }
 
         if (DeviceModel.HasParameter<IProcessValueParameter>())

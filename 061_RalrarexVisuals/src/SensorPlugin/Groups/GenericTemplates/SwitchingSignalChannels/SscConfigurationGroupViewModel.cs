@@ -210,7 +210,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             // SwitchingWindow state. The condition is kept in a field so it can be disposed with
             // the other conditions.
             _visConWindowModeActive = new StateVisibilityCondition(_parameterProvider.GetSwitchModeParameter(),
-                SscSwitchModeParameterBase.States.SwitchingWindow);
+                SscSwitchModeParameterBase.States.Window);
 
             var windowTeachSectionVm = AddSection(new DeviceGroupSectionViewModel("Window Teach"));
             windowTeachSectionVm.VisibilityCondition = _visConWindowModeActive;
@@ -373,7 +373,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                     new DeviceGroupTextAndComboBoxViewModel(_parameterProvider.GetSwitchModeParameter()));
 
                 _visConOneSwitchPoint = new StateVisibilityCondition(_parameterProvider.GetSwitchModeParameter(),
-                    SscSwitchModeParameterBase.States.OneSwitchingPoint);
+                    SscSwitchModeParameterBase.States.SinglePoint);
 
                 _switchPointVm.AddVisibilityCondition(_visConOneSwitchPoint);
             }
@@ -706,8 +706,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     _responseDelaySectionVm.AddComponent(
                         new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscResponseDelayEnableParameter(),
-                            SscResponseDelayEnabledParameterBase.States.Off,
-                            SscResponseDelayEnabledParameterBase.States.On));
+                            SscResponseDelayEnabledParameterBase.States.Disabled,
+                            SscResponseDelayEnabledParameterBase.States.Enabled));
                 }
 
                 var responseDelayVm = _responseDelaySectionVm.AddComponent(
@@ -720,7 +720,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                     // enable parameter.
                     responseDelayVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscResponseDelayEnableParameter(),
-                        SscResponseDelayEnabledParameterBase.States.Off));
+                        SscResponseDelayEnabledParameterBase.States.Disabled));
                 }
 
                 _releaseDelaySectionVm = AddSection(new DeviceGroupSectionViewModel("Release delay"));
@@ -729,8 +729,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     _releaseDelaySectionVm.AddComponent(
                         new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscReleaseDelayEnableParameter(),
-                            SscReleaseDelayEnabledParameterBase.States.Off,
-                            SscReleaseDelayEnabledParameterBase.States.On));
+                            SscReleaseDelayEnabledParameterBase.States.Disabled,
+                            SscReleaseDelayEnabledParameterBase.States.Enabled));
                 }
 
                 var releaseDelayVm =
@@ -743,7 +743,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                     // parameter, the same way as the response delay.
                     releaseDelayVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscReleaseDelayEnableParameter(),
-                        SscReleaseDelayEnabledParameterBase.States.Off));
+                        SscReleaseDelayEnabledParameterBase.States.Disabled));
                 }
             }
             else if (_parameterProvider.ResponseOrReleaseDelayParameterIsAssigned)
@@ -776,8 +776,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     _pulseDurationSectionVm.AddComponent(
                         new DeviceGroupTextAndToggleSwitchViewModel(_parameterProvider.GetSscMinPulseDurationEnableParameter(),
-                            SscMinPulseDurationEnabledParameterBase.States.Off,
-                            SscMinPulseDurationEnabledParameterBase.States.On));
+                            SscMinPulseDurationEnabledParameterBase.States.Disabled,
+                            SscMinPulseDurationEnabledParameterBase.States.Enabled));
                 }
 
                 if (_parameterProvider.SscMinPulseDurationModeParameterIsAssigned())
@@ -789,7 +789,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                     {
                         modeVm.AddVisibilityCondition(new StateVisibilityCondition(
                             _parameterProvider.GetSscMinPulseDurationEnableParameter(),
-                            SscMinPulseDurationEnabledParameterBase.States.Off));
+                            SscMinPulseDurationEnabledParameterBase.States.Disabled));
                     }
                 }
 
@@ -801,7 +801,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
                 {
                     durationVm.AddVisibilityCondition(new StateVisibilityCondition(
                         _parameterProvider.GetSscMinPulseDurationEnableParameter(),
-                        SscMinPulseDurationEnabledParameterBase.States.Off));
+                        SscMinPulseDurationEnabledParameterBase.States.Disabled));
                 }
             }
             else if (_parameterProvider.SscMinPulseDurationParameterIsAssigned())

@@ -16,9 +16,5 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors
         /// changed ones.
         /// </summary>
         Other,
-        /// <summary>
-        /// The parameter export's name for a value the user set in the table.
-        /// </summary>
-        Visible = LocallyChanged
     }
 }

@@ -171,10 +171,10 @@ public abstract class ValueViewModel : PropertyChangedBase, IDisposable
     {
         return variableState.Type switch
         {
-            VariableState.NoValue => ItemState.Empty,
+            VariableState.Unknown => ItemState.Empty,
             VariableState.DefaultValue => ItemState.DefaultValue,
-            VariableState.SyncedToDevice => ItemState.SyncWithDevice,
-            VariableState.LocalChangePendingWriteToDevice => ItemState.LocallyChanged,
+            VariableState.SyncWithDevice => ItemState.SyncWithDevice,
+            VariableState.LocallyChanged => ItemState.LocallyChanged,
             VariableState.Error => ItemState.Error,
             _ => throw new ArgumentOutOfRangeException(nameof(variableState), variableState, null),
         };

@@ -124,7 +124,7 @@ public abstract class FlexTableDocBaseViewModel : DocViewModelBase, IHandleTabsO
     {
         base.UpdateCurrentItem(item);
 
-        if (HandleCurrentItemChanged(item) == RefreshNeeded.NotNeeded)
+        if (HandleCurrentItemChanged(item) == RefreshNeeded.No)
         {
             return;
         }

@@ -270,7 +270,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
             {
                 Ralrarex.Common.Import.DataItem.DataType.Boolean => dataTypeMeta.ToString(),
                 Ralrarex.Common.Import.DataItem.DataType.OctetString => $"{bitLength / 8}-octet {dataTypeMeta}",
-                Ralrarex.Common.Import.DataItem.DataType.Float32 => $"Float{bitLength}",
+                Ralrarex.Common.Import.DataItem.DataType.Float => $"Float{bitLength}",
                 _ => $"{bitLength}-bit {dataTypeMeta}"
             };
         }

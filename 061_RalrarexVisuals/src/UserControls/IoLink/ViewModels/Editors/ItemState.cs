@@ -11,9 +11,5 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
         LocallyChanged,
         LoadedFromFile,
         Error,
-        /// <summary>
-        /// The change tracking's name for a value in sync with the device.
-        /// </summary>
-        StatesSynced = SyncWithDevice
     }
 }

@@ -111,10 +111,10 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
         {
             switch (variableState.Type)
             {
-                case VariableState.Empty:
+                case VariableState.Unknown:
                     return ItemState.Empty;
 
-                case VariableState.Default:
+                case VariableState.DefaultValue:
                     return ItemState.DefaultValue;
 
                 case VariableState.SyncWithDevice:

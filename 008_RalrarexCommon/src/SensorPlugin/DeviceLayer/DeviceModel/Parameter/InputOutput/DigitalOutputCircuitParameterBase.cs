@@ -33,22 +33,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Deactivated = 10,
             Type1 = 11,
             Type2 = 12,
-
-            // The names the plugins give the states above.
-            [Description("Normally open")]
-            NO = NormallyOpen,
-            [Description("Normally open")]
-            NormalyOpen = NormallyOpen,
-            [Description("Normally closed")]
-            NC = NormallyClosed,
-            [Description("Normally closed")]
-            NormalyClose = NormallyClosed,
-            [Description("Push-Pull")]
-            PushPullSwitching = PushPull,
-            [Description("PNP")]
-            PnpSwitching = Pnp,
-            [Description("NPN")]
-            NpnSwitching = Npn,
         }
 
         protected DigitalOutputCircuitParameterBase(LongParameter parameter) : base(parameter)

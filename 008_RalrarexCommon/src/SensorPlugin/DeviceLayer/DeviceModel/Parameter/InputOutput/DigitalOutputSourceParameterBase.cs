@@ -56,46 +56,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Static1Point = 30,
             SwitchingPoint = 31,
             Sc = 32,
-
-            // The names the plugins give the states above.
-            [Description("SSC 1 state")]
-            SSC1 = Ssc1,
-            [Description("SSC 2 state")]
-            SSC2 = Ssc2,
-            [Description("SSC 1 state")]
-            Ssc = Ssc1,
-            [Description("SSC 1 state")]
-            SscState1 = Ssc1,
-            [Description("SSC 2 state")]
-            SscState2 = Ssc2,
-            [Description("SSC 1 state")]
-            SscStatus1 = Ssc1,
-            [Description("SSC 4 state")]
-            SscStatus4 = Ssc4,
-            [Description("SSC 1 state")]
-            Ssc1PresentStatus = Ssc1,
-            [Description("SSC 2 state")]
-            Ssc2PresentStatus = Ssc2,
-            [Description("SSC 3 state")]
-            Ssc3PresentStatus = Ssc3,
-            [Description("SSC 4 state")]
-            Ssc4PresentStatus = Ssc4,
-            [Description("SSC 1 state")]
-            SwitchingSignalChannel = Ssc1,
-            [Description("SSC 1 state")]
-            SwitchingSignalChannel1 = Ssc1,
-            [Description("SSC 2 state")]
-            SwitchingSignalChannel2 = Ssc2,
-            [Description("SSC 3 state")]
-            SwitchingSignalChannel3 = Ssc3,
-            [Description("SSC 4 state")]
-            SwitchingSignalChannel4 = Ssc4,
-            AlarmState = Alarm,
-            QualityBitState = Quality,
-            SignalQuality = Quality,
-            NoSource = None,
-            [Description("Process data")]
-            PD = ProcessDataComm
         }
 
         protected DigitalOutputSourceParameterBase(LongParameter parameter) : base(parameter)

@@ -28,12 +28,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPass
             Disabled,
 
             Enabled,
-
-            /// <summary>
-            /// The names the pressure transmitter plugin gives Enabled and Disabled.
-            /// </summary>
-            Enable = Enabled,
-            Disable = Disabled
         }
     }
 }

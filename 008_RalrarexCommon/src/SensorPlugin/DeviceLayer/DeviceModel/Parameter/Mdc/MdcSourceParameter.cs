@@ -55,31 +55,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Peak0AmplitudeAndDistance,
             Peak1AmplitudeAndDistance,
             [Title("Process Temperature 2")]         [Description("Process temperature 2")]                  Temperature2,
-            /// <summary>
-            /// The names the measurement groups and their state descriptions give the sources
-            /// above.
-            /// </summary>
-            [Title("Quality Value")]                 [Description("Quality value")]                          Quality = QualityValue,
-            [Title("Intensity Value")]               [Description("Intensity value")]                        Intensity = IntensityValue,
-            [Title("Intensity Value")]               [Description("Intensity value")]                        IntensityIndicator = IntensityValue,
-            [Title("Attenuation Value")]             [Description("Attenuation value")]                      Attenuation = AttenuationValue,
-            [Title("Attenuation Value")]             [Description("Attenuation value")]                      AttenuationIndicator = AttenuationValue,
-            [Title("Process Temperature")]           [Description("Process temperature")]                    ProcessTemp = ProcessTemperature,
-            [Title("Process Temperature")]           [Description("Process temperature")]                    Temperature = ProcessTemperature,
-            [Title("Min. Process Value")]            [Description("Min. process value")]                     MinimumProcessValue = MinProcessValue,
-            [Title("Max. Process Value")]            [Description("Max. process value")]                     MaximumProcessValue = MaxProcessValue,
-            [Title("S&H Process Value")]             [Description("S&H process value")]                      SampleProcessValue = SampleAndHoldProcessValue,
-            [Title("S&H Delta Process Value")]       [Description("S&H Delta process value")]                DeltaSampleProcessValue = SampleAndHoldDeltaProcessValue,
-            PressureOffset = Pressure,
-            PressureReference = Pressure,
-
-            /// <summary>
-            /// The names the pressure transmitter plugin gives existing sources, and its physical input signal, output value and logic output.
-            /// </summary>
-            Process_Value = ProcessValue,
-            Process_Value_Peak_Peak = PeakPeakProcessValue,
-            SaHProcessValue = SampleAndHoldProcessValue,
-            SaHDeltaProcessValue = SampleAndHoldDeltaProcessValue,
             Physical_Input_Signal = 200,
             Output_Value,
             Logic_Output,

@@ -100,18 +100,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             TooClose = 26,
             [Description("Reflection missing")]
             ReflectionMissing = 27,
-
-            /// <summary>
-            /// The names plugins give the NE 107 states (PADxx).
-            /// </summary>
-            [Description("Device is OK")]
-            Normal = DeviceIsOk,
-            [Description("Out of specification")]
-            OutOfDeviceSpecification = OutOfSpecification,
-            [Description("Functional check")]
-            CheckFunction = FunctionalCheck,
-            [Description("Maintenance required")]
-            Maintenance = MaintenanceRequired,
         }
     }
 }

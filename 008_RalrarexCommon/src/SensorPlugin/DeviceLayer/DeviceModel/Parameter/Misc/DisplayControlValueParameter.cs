@@ -60,13 +60,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Maximum,
             InputSignal,
             OutputValue,
-            // The names a plugin gives the process data the display shows.
-            PdInProcessPressurePa0 = PressureP0,
-            PdInProcessPressurePaP1 = PressureP1,
-            PdInProcessPressurePaP2 = PressureP2,
-            PdInProcessPressurePaP3 = PressureP3,
-            PdInProcessPressurePaP4 = PressureP4,
-            PdInProcessTemperature = ProcessTemperature
         }
     }
 }

@@ -19,12 +19,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             [Description("Disabled")]       Disabled = 0,
             [Description("Enabled")]        Enabled = 1,
-
-            // The names plugins give the two raw values.
-            [Description("Disabled")]       Off = Disabled,
-            [Description("Enabled")]        On = Enabled,
-            [Description("Disabled")]       LT_3MA = Disabled,
-            [Description("Enabled")]        GT_3MA = Enabled
         }
 
         public WireBreakDetectParameter(LongParameter parameter) : base(parameter) { }

@@ -13,16 +13,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc
             Enabled = 0,
 
             Disabled = 1,
-
-            /// <summary>
-            /// The names the switching channel group gives <see cref="Enabled"/> and
-            /// <see cref="Disabled"/>.
-            /// </summary>
-            [Description("Enabled")]
-            On = Enabled,
-
-            [Description("Disabled")]
-            Off = Disabled
         }
         
         public SscResponseDelayEnabledParameterBase(LongParameter parameter) : base(parameter)

@@ -30,18 +30,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// </summary>
             WindowHysteresis = 4,
 
-            /// <summary>
-            /// The name the switching channel group gives <see cref="SinglePoint"/>.
-            /// </summary>
-            [Description("Single point")]
-            OneSwitchingPoint = SinglePoint,
-
-            /// <summary>
-            /// The name the switching channel group gives <see cref="Window"/>.
-            /// </summary>
-            [Description("Window")]
-            SwitchingWindow = Window,
-
             // The switch modes the sensor plugins name.
             Active = 5,
             [Description("Adjustable switch point")]
@@ -133,36 +121,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Invalid = 58,
             [Description("Outer window")]
             OuterWindow = 59,
-
-            // The names the sensor plugins give the modes above.
-            [Description("Disabled")]
-            Inactive = Disabled,
-            [Description("Disabled")]
-            None = Disabled,
-            [Description("Disabled")]
-            NotActive = Disabled,
-            [Description("Disabled")]
-            Off = Disabled,
-            [Description("Single point")]
-            OnePointMode = SinglePoint,
-            [Description("Single point")]
-            Point = SinglePoint,
-            [Description("Single point")]
-            SinglePointMode = SinglePoint,
-            [Description("Single point")]
-            SinglePoints = SinglePoint,
-            [Description("Two point")]
-            Two = TwoPoint,
-            [Description("Two point")]
-            TwoPointMode = TwoPoint,
-            [Description("Two point")]
-            TwoPoints = TwoPoint,
-            [Description("Window")]
-            WindowFunction = Window,
-            [Description("Window")]
-            WindowMode = Window,
-            [Description("Window")]
-            Windows = Window,
             /// <summary>
             /// The switch modes of the Selrivan plugin's pages.
             /// </summary>

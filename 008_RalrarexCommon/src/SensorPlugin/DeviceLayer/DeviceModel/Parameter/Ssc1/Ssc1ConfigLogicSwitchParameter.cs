@@ -43,8 +43,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             // hysteresis band, and the names a plugin gives the states by their number.
             Window = 4,
             Hysteresis = 5,
-            State0Mw = Normal,
-            State1Mw = Inverted,
             // The switching logics of a level probe: a normally open or closed contact, and the
             // window signal, normal or inverted.
             Open = 6,

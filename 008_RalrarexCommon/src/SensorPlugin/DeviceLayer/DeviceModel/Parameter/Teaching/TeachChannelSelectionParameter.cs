@@ -53,10 +53,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             // The CleverLevel's teach of the sensor itself and of both switches at once.
             [Description("Sensor teach")] SensorTeach,
             [Description("Dual teach")] DualTeach,
-
-            // The names the plugins give the channels above.
-            [Description("SSC 1")] SscChannel1 = Ssc1,
-            [Description("SSC 2")] SscChannel2 = Ssc2,
             /// <summary>
             /// The Selrivan plugin's teach of every channel at once.
             /// </summary>

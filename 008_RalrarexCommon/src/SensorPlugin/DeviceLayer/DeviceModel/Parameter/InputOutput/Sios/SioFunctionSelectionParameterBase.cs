@@ -60,14 +60,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOu
             SampleAndHold,
             [Description("Teach-In sensitivity (DO)")]
             TeachInSensitivity,
-
-            /// <summary>
-            /// The names the pressure transmitter plugin gives the SSC, quality and alarm inputs.
-            /// </summary>
-            State = Ssc1,
-            State2 = Ssc2,
-            Quality = QualityBit,
-            Alarm = AlarmBit
         }
     }
 }

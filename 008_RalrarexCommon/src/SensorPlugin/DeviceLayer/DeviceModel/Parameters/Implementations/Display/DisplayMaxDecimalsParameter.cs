@@ -25,16 +25,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Two = 2,
             [Description("3")]
             Three = 3,
-
-            // The names a display transmitter (DFON) gives the states, and its floating decimals.
-            [Description("0")]
-            no_decimals = Zero,
-            [Description("1")]
-            one_decimals = One,
-            [Description("2")]
-            two_decimals = Two,
-            [Description("3")]
-            three_decimals = Three,
             Floating = 4
         }
         

@@ -16,10 +16,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         {
             Disable = 0,
             Enable = 1,
-
-            // The names a display transmitter (DFON) gives the two states.
-            Disabled = Disable,
-            Enabled = Enable
         }
         
         public DisplayPassKeyEnableParameter(LongParameter parameter) : base(parameter)

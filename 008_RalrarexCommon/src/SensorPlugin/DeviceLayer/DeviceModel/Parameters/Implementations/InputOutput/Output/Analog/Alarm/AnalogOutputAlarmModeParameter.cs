@@ -56,18 +56,5 @@ public class AnalogOutputAlarmModeParameter : LongParameterDecoratorBase, IAnalo
         [Description("High limit")] HighLimit = 11,
 
         [Description("Low limit")] LowLimit = 12,
-
-        // The names the plugins give the states above.
-        [Description("High")] High = OutputHigh,
-
-        [Description("Low")] Low = OutputLow,
-
-        [Description("Last valid")] HoldLastValue = LastValid,
-
-        // The names a plugin gives the states by their number.
-        [Description("High")] State3 = OutputHigh,
-        [Description("Low")] State4 = OutputLow,
-        [Description("Floating")] State5 = OutputFloating,
-        [Description("Frozen")] State6 = OutputFrozen,
     }
 }
