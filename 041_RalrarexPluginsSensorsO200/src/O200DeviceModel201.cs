@@ -33,8 +33,8 @@ namespace Ralrarex.Plugins.Sensors.O200
                 new DynamicAndTwoPointTeachAddition(), new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: true),
                 new QTeachTimeOutAddition(), new TransmitterSignalAddition(),
                 new MeasurementModeAddition(eco: true, edge: false, smartThreshold: false, noisy: false),
-                new Mdc.QualityAddition(32000), new SetPoint1Addition(0, 65535, logic: true, Unit.None,
-                    logicStatusText: null, suppressTeachModeSection: true),
+                new Mdc.QualityAddition(32000), new SetPoint1Addition(0, 65535, hasTeachPointOffset: true, Unit.None,
+                    title: null, hasStaticTeachCommand: true),
                 new SetPoint2Addition(0, 65535, Unit.None, true, false, true, null), new HysteresisAlignmentModeAddition(false),
                 new TeachStateParameterAddition(true), new DeviceAccessLockAddition()
             };

@@ -29,8 +29,8 @@ namespace Ralrarex.Plugins.Sensors.O200
             // false. This profile has no second set point.
             return new IDeviceModelAddition[]
             {
-                new SetPoint1Addition(25, 180, false, Unit.None, logicStatusText: "Background position",
-                    suppressTeachModeSection: true),
+                new SetPoint1Addition(25, 180, false, Unit.None, title: "Background position",
+                    hasStaticTeachCommand: true),
                 new LocalTeachModeAddition(teachKeyLock: false, teachKeyless: true), new QTeachTimeOutAddition(),
                 new TransmitterSignalAddition(),
                 new ReflectorTeachAddition("Teach background"), new Mdc.QualityAddition(32000),

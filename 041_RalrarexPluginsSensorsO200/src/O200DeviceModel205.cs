@@ -30,8 +30,8 @@ namespace Ralrarex.Plugins.Sensors.O200
             return new IDeviceModelAddition[]
             {
                 new Mdc.IntensityAddition(2000),
-                new SetPoint1Addition(0, 2000, true, Unit.None, logicStatusText: null,
-                    suppressTeachModeSection: true),
+                new SetPoint1Addition(0, 2000, true, Unit.None, title: null,
+                    hasStaticTeachCommand: true),
                 new Mdc.QualityAddition(2000), new DynamicAndTwoPointTeachAddition(),
                 new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: false), new QTeachTimeOutAddition(),
                 new TransmitterSignalAddition(), new TeachStateParameterAddition(false), new DeviceAccessLockAddition()

@@ -43,7 +43,7 @@ namespace Ralrarex.Plugins.Sensors.O200
                 new QTeachTimeOutAddition(), new TransmitterSignalAddition(),
                 new MeasurementModeAddition(eco: true, edge: false, smartThreshold: false, noisy: false),
                 new ReflectorTeachAddition("Teach background"), new ExtendedSignalProcessingAddition(),
-                new TeachStateParameterAddition(suppressAlignment: false), new DeviceAccessLockAddition()
+                new TeachStateParameterAddition(hasSetPoint2States: false), new DeviceAccessLockAddition()
             };
         }
     }

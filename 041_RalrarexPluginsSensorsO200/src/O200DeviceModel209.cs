@@ -42,7 +42,7 @@ namespace Ralrarex.Plugins.Sensors.O200
                 new Mdc.QualityAddition(32000), new LocalTeachModeAddition(teachKeyLock: false, teachKeyless: false),
                 new QTeachTimeOutAddition(), new TransmitterSignalAddition(),
                 new ReflectorTeachAddition("Teach reflector"), new DetectionModeAddition(),
-                new ExtendedSignalProcessingAddition(), new TeachStateParameterAddition(suppressAlignment: false),
+                new ExtendedSignalProcessingAddition(), new TeachStateParameterAddition(hasSetPoint2States: false),
                 new DeviceAccessLockAddition()
             };
         }

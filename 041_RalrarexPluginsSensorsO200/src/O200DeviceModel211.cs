@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             // point 1 and quality share 2000. MeasurementModeAddition has every option false.
             return new IDeviceModelAddition[]
             {
-                new Mdc.IntensityAddition(2000), new SetPoint1Addition(2000, logic: true, suppressTeachModeSection: true),
+                new Mdc.IntensityAddition(2000), new SetPoint1Addition(2000, hasTeachPointOffset: true, hasStaticTeachCommand: true),
                 new Mdc.QualityAddition(2000), new DynamicAndTwoPointTeachAddition(),
                 new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: true), new QTeachTimeOutAddition(),
                 new TransmitterSignalAddition(), new MeasurementModeAddition(eco: false, edge: false,

@@ -28,7 +28,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             // all three.
             return new IDeviceModelAddition[]
             {
-                new Mdc.IntensityAddition(3000), new SetPoint1Addition(3000, logic: true, suppressTeachModeSection: true),
+                new Mdc.IntensityAddition(3000), new SetPoint1Addition(3000, hasTeachPointOffset: true, hasStaticTeachCommand: true),
                 new Mdc.QualityAddition(3000), new DynamicAndTwoPointTeachAddition(),
                 new QTeachTimeOutAddition(), new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: true),
                 new TeachStateParameterAddition(false),

@@ -27,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             // without a unit, so this file needs no Ralrarex.Common.Utils import.
             return new IDeviceModelAddition[]
             {
-                new Mdc.IntensityAddition(5000), new SetPoint1Addition(5000, logic: true, suppressTeachModeSection: true),
+                new Mdc.IntensityAddition(5000), new SetPoint1Addition(5000, hasTeachPointOffset: true, hasStaticTeachCommand: true),
                 new Mdc.QualityAddition(5000), new DynamicAndTwoPointTeachAddition(),
                 new LocalTeachModeAddition(teachKeyLock: true, teachKeyless: true), new QTeachTimeOutAddition(),
                 new TransmitterSignalAddition(),

@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             return new IDeviceModelAddition[]
             {
                 new Mdc.IntensityAddition(2000),
-                new SetPoint1Addition(2000, Unit.None, logic: true, suppressTeachModeSection: true),
+                new SetPoint1Addition(2000, Unit.None, hasTeachPointOffset: true, hasStaticTeachCommand: true),
                 new Mdc.QualityAddition(2000), new DynamicAndTwoPointTeachAddition(),
                 new DigitalOutputAddition(), new TeachStateParameterAddition(false), new DeviceAccessLockAddition()
             };

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
@@ -40,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
         //------------------------------------------------------------------------------
         // SSC 4+
         //------------------------------------------------------------------------------
-        public ILongParameter Ssc4SourceSelectionParameter { get; set; }
+        public IStateParameter Ssc4SourceSelectionParameter { get; set; }
         /// <summary>
         /// Source selection and auto reset mode apply from channel 4 upward, so they may stay null
         /// for lower channels.

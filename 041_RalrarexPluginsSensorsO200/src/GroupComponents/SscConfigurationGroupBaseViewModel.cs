@@ -10,6 +10,9 @@ using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
+using System.Threading.Tasks;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
@@ -168,11 +171,11 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
                 // The single-point button and the TP1 button both run the static set point 1
                 // action; their visibility conditions keep them from showing at the same time.
                 var teachSP1TP1Button = 
-                    new DeviceGroupButtonViewModel(textButtonSetPointStatic, staticTeachSp1Action);
+                    new DeviceGroupButtonViewModel(textButtonSetPointStatic, AsTask(staticTeachSp1Action));
                 var teachTP1Button = 
-                    new DeviceGroupButtonViewModel(textButtonSetPoint1Static, staticTeachSp1Action);
+                    new DeviceGroupButtonViewModel(textButtonSetPoint1Static, AsTask(staticTeachSp1Action));
                 var teachTP2Button = 
-                    new DeviceGroupButtonViewModel(textButtonSetPoint2Static, staticTeachSp2Action);
+                    new DeviceGroupButtonViewModel(textButtonSetPoint2Static, AsTask(staticTeachSp2Action));
                 
                 teachSP1TP1Button.AddVisibilityCondition(staticStateInputVisibilityCondition);
                 teachTP1Button.AddVisibilityCondition(dependentStateInputVisibilityCondition);
@@ -206,9 +209,9 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
                     static2PointTeachingSection.VisibilityCondition = staticStateInputVisibilityCondition;
 
                     var teachSP1TP1SpecialTeachButton = new DeviceGroupButtonViewModel(
-                        "Teach SP1 TP1 ", teachSetPoint1Tp1Action);
+                        "Teach SP1 TP1 ", AsTask(teachSetPoint1Tp1Action));
                     var teachSP1TP2SpecialTeachButton = new DeviceGroupButtonViewModel(
-                        "Teach SP1 TP2 ", teachSetPoint1Tp2Action);
+                        "Teach SP1 TP2 ", AsTask(teachSetPoint1Tp2Action));
                     static2PointTeachingSection.VisibilityCondition = staticStateInputVisibilityCondition;
                     teachSP1TP1SpecialTeachButton.AddVisibilityCondition(staticStateInputVisibilityCondition);
                     teachSP1TP2SpecialTeachButton.AddVisibilityCondition(staticStateInputVisibilityCondition);
@@ -220,9 +223,9 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
                 {
                     var dynamicTeachingSection = AddSection(new DeviceGroupSectionViewModel("Dynamic teach"));
                     var dynamicTeachStartButton = new DeviceGroupButtonViewModel(
-                        "Start dynamic teach", dynamicTeachStartAction);
+                        "Start dynamic teach", AsTask(dynamicTeachStartAction));
                     var dynamicTeachStopButton = new DeviceGroupButtonViewModel(
-                        "Stop dynamic teach", dynamicTeachStopAction);
+                        "Stop dynamic teach", AsTask(dynamicTeachStopAction));
                     var enableDisableStates = new List<Enum>
                     {
                         SscSwitchModeParameterBase.States.Window,
@@ -250,13 +253,14 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
             // placed there.
             if (ssc4AutoResetModeParameter is not null)
             {
-                switchPointSection.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Auto reset source", ssc4AutoResetModeParameter));
+                switchPointSection.AddComponent(new DeviceGroupTextAndToggleSwitchViewModel("Auto reset source", ssc4AutoResetModeParameter,
+                    Ssc4AutoResetModeParameter.States.On, Ssc4AutoResetModeParameter.States.Off));
             }
 
             if (sscXCounterResetCommand is not null)
             {
                 var resetSection = AddSection(new DeviceGroupSectionViewModel(@"Switch counter"));
-                resetSection.AddComponent(new DeviceGroupButtonViewModel(@"Reset switch counter", () => ResetSscXCounter(sscXCounterResetCommand)));
+                resetSection.AddComponent(new DeviceGroupButtonViewModel(@"Reset switch counter", AsTask(() => ResetSscXCounter(sscXCounterResetCommand))));
             }
 
             var hysteresisSection = default(DeviceGroupSectionViewModel);
@@ -312,6 +316,21 @@ namespace Ralrarex.Plugins.Sensors.O200.GroupComponents
         private static void ResetSscXCounter(IDeviceCommand sscXCounterResetCommand)
         {
             sscXCounterResetCommand.SendCommand();
+        }
+
+        /// <summary>
+        /// The buttons run a task; the group's actions run at once, so the task is done when the
+        /// action returns (none for no action).
+        /// </summary>
+        private static Func<Task> AsTask(Action action)
+        {
+            if (action is null)
+                return null;
+            return () =>
+            {
+                action();
+                return Task.CompletedTask;
+            };
         }
         
         #endregion

@@ -50,6 +50,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDes
         }
 
         /// <summary>
+        /// The form the O200 plugin names: the process data entry and number format, the name being
+        /// the state's description.
+        /// </summary>
+        public NumericSignalDescription(Enum requiredStateFlag, string ioLinkIndex, NumberFormat numberFormat,
+                                        Unit unit = Unit.None, double factor = 1)
+            : this(requiredStateFlag, requiredStateFlag.GetDescription(), ioLinkIndex, factor, unit, numberFormat)
+        {
+        }
+
+        /// <summary>
         /// The shortest form with a unit: the signal keeps its own number format.
         /// </summary>
         public NumericSignalDescription(Enum requiredStateFlag, string name, string signalId, double factor, Unit unit)

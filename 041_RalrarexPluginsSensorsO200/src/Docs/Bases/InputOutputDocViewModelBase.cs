@@ -5,7 +5,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
@@ -27,9 +26,9 @@ namespace Ralrarex.Plugins.Sensors.O200.Docs.Bases
         private readonly object _chartInstancesLock = new object();
         private readonly IChartAreaFactory _chartAreaFactory;
 
-        private IStateParameter _digitalOutput2SourceParameter;
-        private IStateParameter _digitalOutputSourceParameter;
-        private List<IStateParameter> _listeningParameters;
+        private IDigitalOutputSourceParameter _digitalOutput2SourceParameter;
+        protected IDigitalOutputSourceParameter _digitalOutputSourceParameter;
+        private List<IDigitalOutputSourceParameter> _listeningParameters;
 
         protected bool IsMonitoringDoc;
 
@@ -153,7 +152,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Docs.Bases
                 // once; a duplicate would subscribe the handler twice.
                 if (_listeningParameters == null)
                 {
-                    _listeningParameters = new List<IStateParameter> { _digitalOutputSourceParameter };
+                    _listeningParameters = new List<IDigitalOutputSourceParameter> { _digitalOutputSourceParameter };
                 }
                 else if (!_listeningParameters.Contains(_digitalOutputSourceParameter))
                 {
@@ -166,7 +165,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Docs.Bases
                 _digitalOutput2SourceParameter = DeviceModel.GetParameter<DigitalOutput2SourceParameter>();
                 if (_listeningParameters == null)
                 {
-                    _listeningParameters = new List<IStateParameter> { _digitalOutput2SourceParameter };
+                    _listeningParameters = new List<IDigitalOutputSourceParameter> { _digitalOutput2SourceParameter };
                 }
                 else if (!_listeningParameters.Contains(_digitalOutput2SourceParameter))
                 {
@@ -193,8 +192,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Docs.Bases
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(_ssc1BinaryChart as IHaveTimeControls,
                                                                 _ssc4BinaryChart as IHaveTimeControls,
-                                                                TimeControls.Current |
-                                                                TimeControls.NumericUpDown);
+                                                                TimeControls.All);
             }
         }
 

@@ -138,11 +138,11 @@ public abstract class QualityDocViewModelBase : DeviceDocBaseViewModel<O200Devic
         ChartUtils.BindFunctionOfTimeControlsReciprocal(
             _ssc1StateBinaryChart as IHaveTimeControls,
             _qualityOverTimeLiveChart as IHaveTimeControls,
-            TimeControls.XMinAndInterval);
+            TimeControls.XAxisMaxRange);
 
         ChartUtils.BindFunctionOfTimeControlsReciprocal(
             _qualityOverTimeLiveChart as IHaveTimeControls,
             _qualityBitBinaryChart as IHaveTimeControls,
-            TimeControls.XMinAndInterval);
+            TimeControls.XAxisMaxRange);
     }
 }

@@ -12,7 +12,6 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.InputOutput
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput;
     using Ralrarex.Common.SensorPlugin.TitleTemplates;
     using Ralrarex.Plugins.Sensors.O200.Docs.Bases;
-    using Ralrarex.Visuals.SensorPlugin.Groups;
     using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 
     /// <summary>

@@ -1,5 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.SscCounters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Dynamic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static1Point.SetPoint2;
@@ -138,12 +139,13 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.SwitchingSignalChannels
                 DeviceModel.IsCommandAttached<TeachSp1Tp2Command>())
             {
                 // Teach-Points by digital-input
-                var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices);
+                var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices,
+                    DeviceModel.GetParameter<ITeachStateParameter>(), DeviceModel.GetCommand<ApplyTeachCommand>());
 
                 groupArguments.TeachSetPoint1Tp1Action =
-                    () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp1);
+                    () => twoPointTeachHelper.TryTeachTwoPoint1(DeviceModel.GetCommand<TeachSp1Tp1Command>());
                 groupArguments.TeachSetPoint1Tp2Action =
-                    () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp2);
+                    () => twoPointTeachHelper.TryTeachTwoPoint2(DeviceModel.GetCommand<TeachSp1Tp2Command>());
             }
 
             // Runs after the static teach branches, so its fixed texts replace any command titles

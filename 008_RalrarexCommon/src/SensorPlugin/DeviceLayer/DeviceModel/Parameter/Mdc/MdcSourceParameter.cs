@@ -109,6 +109,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             FrequencyAndDistanceAlg2,
             FineMdcAlignment,
             Triggering,
+            /// <summary>
+            /// The O200's distance source (raw 1), numbered apart from the others.
+            /// </summary>
+            [Description("Distance inside measuring range")]
+            DistanceInsideMeasuringRange = 300,
             // The sources the ultrasonic sensors (Uxxx) name (numbered apart from the implicit values
             // that follow the names above).
             Alternative1 = 100,

@@ -87,7 +87,15 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             MaterialPulse,
             [Description("Pulse counting")]
             PulseCounting,
-            Average
+            Average,
+            /// <summary>
+            /// The measurement modes of the O200 plugin.
+            /// </summary>
+            Eco,
+            Edge,
+            [Description("Smart threshold")]
+            SmartThreshold,
+            Noisy
         }
     }
 }

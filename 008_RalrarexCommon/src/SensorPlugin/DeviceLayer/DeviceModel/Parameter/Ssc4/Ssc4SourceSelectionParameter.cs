@@ -28,7 +28,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The Selrivan plugin's velocity and frequency sources.
             /// </summary>
             Velocity,
-            Frequency
+            Frequency,
+            /// <summary>
+            /// The O200's distance source (numbered apart from the others).
+            /// </summary>
+            Distance = 100
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
