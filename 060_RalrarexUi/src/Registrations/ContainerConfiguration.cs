@@ -113,6 +113,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.SELTETOR.Installer(),
             new Plugins.Sensors.PP20x.Installer(),
             new Plugins.Sensors.DFON.Installer(),
+            new Plugins.AddOns.Connectivity.Installer(),
             new Plugins.Sensors.Flex.Pressure.Installer(),
             new Plugins.Sensors.Flex.Temperature.Installer(),
             new Plugins.Sensors.CleverLevel.Installer(),
@@ -172,6 +173,8 @@ public static class ContainerConfiguration
         builder.RegisterType<FeatureToggleProvider>().As<Common.Interfaces.IFeatureToggles>().SingleInstance();
         builder.RegisterType<ConfigNamingConvention>().As<IConfigNamingConvention>().SingleInstance();
         builder.RegisterType<ConfigurationService>().As<IConfigurationService>().SingleInstance();
+        // The type names of configuration files are resolved as Json.NET does by default.
+        builder.RegisterInstance(new Newtonsoft.Json.Serialization.DefaultSerializationBinder()).As<Newtonsoft.Json.Serialization.ISerializationBinder>();
         builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
         builder.RegisterType<NotificationHistory>().As<INotificationHistory>().SingleInstance();
         builder.RegisterType<TraceManager>().As<ITraceManager>().SingleInstance();
@@ -210,6 +213,11 @@ public static class ContainerConfiguration
             .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.IIoddUpdateManager), (p, c) => null)
             .SingleInstance();
         builder.RegisterType<Common.Devices.Can.CanInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
+        // The connection history (kept in the configuration), and the search and connect of the
+        // device factories' devices (Ethernet ones from the history where no adapter searches).
+        builder.RegisterType<Common.Services.ConnectionHistory.ConnectionHistoryService>().As<Common.Services.ConnectionHistory.IConnectionHistoryService>().SingleInstance();
+        builder.RegisterType<Common.Devices.EthernetHistoryConnectionHandler>().As<Common.Devices.IEthernetHistoryConnectionHandler>().SingleInstance();
+        builder.RegisterType<Common.Devices.DeviceSearchHandler>().As<Common.Devices.IDeviceSearchHandler>().SingleInstance();
         builder.RegisterType<Common.Import.IoLink.IoddUpdateNotifier>().As<Common.Import.IoLink.IIoddUpdateNotifier>().SingleInstance();
         builder.RegisterType<Common.Signals.MetaDataBuilder>().As<Common.Signals.IMetaDataBuilder>().SingleInstance();
         builder.RegisterType<IolSensorIoddExtensionsFactory>().As<IIolSensorIoddExtensionsFactory>().SingleInstance();

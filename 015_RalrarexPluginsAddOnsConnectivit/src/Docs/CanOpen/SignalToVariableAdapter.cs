@@ -2,6 +2,7 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Logging;
 using Ralrarex.Common.Signals;
+using Ralrarex.Common.Devices.IoLink.Variables;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen;
 
@@ -18,7 +19,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     /// <summary>
     /// Starts as Unavailable until the first signal value or an explicit set arrives.
     /// </summary>
-    private IVariableState _state = CommonVariableState.Create(VariableState.Unavailable);
+    private IVariableState _state = CommonVariableState.Create(VariableState.Unknown);
     private IDisposable? _subscription;
     private TOut? _value;
 
@@ -34,6 +35,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     public event EventHandler<ValueChangedEventArgs>? ValueChanged;
     public event EventHandler<ValueReceivedEventArgs>? ValueReceived;
     public event EventHandler<VariableStateChangedEventArgs>? StateChanged;
+    public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
 
     public IVariableState State
     {
@@ -54,6 +56,10 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
 
     public IDataItem Item { get; }
 
+    DataItemBase ISensorVariable.Item => Item as DataItemBase;
+
+    public bool IsDynamic => false;
+
     public bool IsWritable => false;
 
     public bool IsReadable => false;
@@ -68,7 +74,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
             if (!EqualityComparer<TOut>.Default.Equals(this._value, value))
             {
                 this._value = value;
-                State = CommonVariableState.Create(VariableState.Datavalid);
+                State = CommonVariableState.Create(VariableState.SyncWithDevice);
             }
         }
     }
@@ -119,7 +125,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
 
             // Marked Changed on every received value, even an unchanged one, because each
             // reception counts as fresh data.
-            State = CommonVariableState.Create(VariableState.Changed);
+            State = CommonVariableState.Create(VariableState.SyncWithDevice);
             InvokeNewValueEvents(valueHasChanged);
         });
     }

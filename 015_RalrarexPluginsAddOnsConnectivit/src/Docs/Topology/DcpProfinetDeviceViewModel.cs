@@ -5,6 +5,7 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.Resources;
 using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.Devices.Profinet;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 
@@ -62,7 +63,7 @@ public class DcpProfinetDeviceViewModel : TopologyItemViewModel, IChangeTopology
     private void SetStateBrush(DeviceState state)
     {
         // Every state except Connected maps to red.
-        var brushName = state == DeviceState.Connected ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
+        var brushName = state == DeviceState.Online ? "Brush_LorsavoWebGreen" : "Brush_LorsavoWebRed";
         StateBrush = _resourceManager.GetResource<SolidColorBrush>(brushName);
     }
 

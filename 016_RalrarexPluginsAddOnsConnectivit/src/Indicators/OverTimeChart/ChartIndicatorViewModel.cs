@@ -19,6 +19,7 @@ using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart.Configuration;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChart
 {
@@ -235,7 +236,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
             _numberFormatSelector = new WindowByValuesObjectSelector<NumberFormat>(
                 LowerThresholdForScientificAxisNotation, UpperThresholdForScientificAxisNotation,
                 NumberFormat.Scientific,
-                NumberFormat.ScientificWithPower);
+                NumberFormat.Scientific);
         }
 
         private void HandleStringValue(string stringValue)
@@ -310,12 +311,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
         private void CreateChart()
         {
             var chartAxisConfig = new ChartAxisConfig(
-                Configuration?.ScaleConfiguration?.UnitText, Unit.Arbitrary,
+                Configuration?.ScaleConfiguration?.UnitText, Unit.None,
                 GetYAxisMin(), GetYAxisMax());
             var chartTitle = new ChartTitle(string.Empty);
 
             ChartAreaVm = _chartAreaFactory
-                .CreateLineOverTimeIndicatorChartAreaViewModel(chartTitle, chartAxisConfig);
+                .CreateLineOverTimeChartAreaViewModel(chartTitle, chartAxisConfig);
 
             var fontSize = (double)ResourceManager.GetResource("Connectivity.Dashboard", "FontSizeExtraSmall");
             ChartAreaVm.SetAxisXTickLabelsFontSize(fontSize);
