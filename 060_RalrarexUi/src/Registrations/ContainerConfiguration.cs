@@ -97,6 +97,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.GCAxx.Installer(),
             new Plugins.Sensors.GIMxxx.Installer(),
             new Plugins.Sensors.O500.Installer(),
+            new Plugins.Sensors.O200.Installer(),
             new Plugins.Sensors.AxMulti.Installer(),
             new Plugins.Sensors.OGxxx.Installer(),
             new Plugins.Sensors.OM60.Installer(),
