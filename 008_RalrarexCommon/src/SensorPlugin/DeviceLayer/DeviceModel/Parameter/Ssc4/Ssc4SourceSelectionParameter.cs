@@ -33,7 +33,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Autonomous")]
             Autonomous,
             [Description("Depends on SP source")]
-            DependsOnSpSource
+            DependsOnSpSource,
+            /// <summary>
+            /// The O200's distance source (numbered apart from the others).
+            /// </summary>
+            Distance = 100
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
