@@ -224,7 +224,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 		// Value 1 is offered only on Ssc4.
 		AttachParameter<Ssc1SwitchModeParameter>()
 			.WithState(new DeviceState(0, Ssc1SwitchModeParameter.States.PulsedWidth))
-			.WithState(new DeviceState(2, Ssc1SwitchModeParameter.States.WindowMode))
+			.WithState(new DeviceState(2, Ssc1SwitchModeParameter.States.Window))
 			.SortStates()
 			.WithDependentParameter<TeachModeParameter>();
 
@@ -261,7 +261,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 
 		AttachParameter<Ssc2SwitchModeParameter>()
 			.WithState(new DeviceState(0, Ssc1SwitchModeParameter.States.PulsedWidth))
-			.WithState(new DeviceState(2, Ssc1SwitchModeParameter.States.WindowMode))
+			.WithState(new DeviceState(2, Ssc1SwitchModeParameter.States.Window))
 			.SortStates()
 			.WithDependentParameter<TeachModeParameter>();
 
@@ -280,7 +280,7 @@ public abstract class RR30DeviceModelBase : DeviceModelBase
 		AttachParameter<Ssc4SwitchModeParameter>()
 			.WithState(new DeviceState(0, Ssc4SwitchModeParameter.States.PulsedWidth))
 			.WithState(new DeviceState(1, Ssc4SwitchModeParameter.States.NormallyClosed))
-			.WithState(new DeviceState(2, Ssc4SwitchModeParameter.States.WindowMode));
+			.WithState(new DeviceState(2, Ssc4SwitchModeParameter.States.Window));
 
 		// Ssc4 set points are counts, not distances: no factor or unit, and the range runs from 1
 		// to int.MaxValue.

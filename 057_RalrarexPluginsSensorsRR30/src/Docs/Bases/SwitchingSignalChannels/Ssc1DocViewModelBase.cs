@@ -121,7 +121,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
             // Only one slider kind is visible at a time, chosen by the switch mode. The other kind
             // stays on the chart but hidden.
             var rangeModeVisibilityCondition = new StateVisibilityCondition(ssc1ModeParameter, SscSwitchModeParameterBase.States.Range);
-            var pointModeVisibilityCondition = new StateVisibilityCondition(ssc1ModeParameter, SscSwitchModeParameterBase.States.Point);
+            var pointModeVisibilityCondition = new StateVisibilityCondition(ssc1ModeParameter, SscSwitchModeParameterBase.States.SinglePoint);
 
             var rangeSliderConfig = new ChartRangeSliderConfig
             {

@@ -117,7 +117,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
 
             // Only one slider kind is visible at a time, chosen by the SSC 2 switch mode.
             var rangeModeVisibilityCondition = new StateVisibilityCondition(ssc2ModeParameter, SscSwitchModeParameterBase.States.Range);
-            var pointModeVisibilityCondition = new StateVisibilityCondition(ssc2ModeParameter, SscSwitchModeParameterBase.States.Point);
+            var pointModeVisibilityCondition = new StateVisibilityCondition(ssc2ModeParameter, SscSwitchModeParameterBase.States.SinglePoint);
 
             var rangeSliderConfig = new ChartRangeSliderConfig
             {
