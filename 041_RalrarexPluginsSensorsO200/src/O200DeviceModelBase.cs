@@ -107,8 +107,8 @@ namespace Ralrarex.Plugins.Sensors.O200
                             0,
                             0,
                             0),
-                        new NumericSignalDescription(MdcSourceParameter.States.Intensity,
-                            MdcSourceParameter.States.Intensity.GetDescription(),
+                        new NumericSignalDescription(MdcSourceParameter.States.IntensityValue,
+                            MdcSourceParameter.States.IntensityValue.GetDescription(),
                             MeasurementValueId,
                             1,
                             Unit.Percentage,
@@ -204,7 +204,7 @@ namespace Ralrarex.Plugins.Sensors.O200
             // description above.
             AttachParameter<MdcSourceParameter>()
                 .WithState(new DeviceState(3, MdcSourceParameter.States.Distance))
-                .WithState(new DeviceState(6, MdcSourceParameter.States.Intensity))
+                .WithState(new DeviceState(6, MdcSourceParameter.States.IntensityValue))
                 .WithDefaultState(3)
                 .WithDependentParameter<MdcMinRangeParameter>()
                 .WithDependentParameter<MdcMaxRangeParameter>()

@@ -46,7 +46,7 @@ public class SetPoint2Addition : DeviceModelAdditionBase
 
         if (_hasTwoPointMode)
             AttachParameter<Ssc1SwitchModeParameter>()
-                .WithState(new DeviceState(3, SscSwitchModeParameterBase.States.Two));
+                .WithState(new DeviceState(3, SscSwitchModeParameterBase.States.TwoPoint));
 
         // Unlike SetPoint1Addition, the teach command is attached here inside AttachParameters
         // rather than in AttachCommands.

@@ -39,7 +39,7 @@ public class AttenuationAddition : DeviceModelAdditionBase
                 new List<NumericSignalDescription>
                 {
                     // Mapping MeasurementValueSignal with CIID IO-Link Subindex1 - PI_ProcessDataIn_SubIndex1.
-                    new(MdcSourceParameter.States.Attenuation,
+                    new(MdcSourceParameter.States.AttenuationValue,
                         ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat.OneDecimal)
                 });
     }
@@ -57,7 +57,7 @@ public class AttenuationAddition : DeviceModelAdditionBase
         // Attenuation is selected as source value 1. Distance and intensity also use value 1, so
         // only one of the three should go into a model.
         AttachParameter<MdcSourceParameter>()
-            .WithState(new(1, MdcSourceParameter.States.Attenuation));
+            .WithState(new(1, MdcSourceParameter.States.AttenuationValue));
     }
 
     #endregion

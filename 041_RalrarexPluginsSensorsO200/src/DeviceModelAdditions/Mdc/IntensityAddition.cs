@@ -38,7 +38,7 @@ public class IntensityAddition : DeviceModelAdditionBase
                 new List<NumericSignalDescription>
                 {
                     // Mapping MeasurementValueSignal with CIID IO-Link Subindex1 - PI_ProcessDataIn_SubIndex1.
-                    new(MdcSourceParameter.States.Intensity,
+                    new(MdcSourceParameter.States.IntensityValue,
                         ioLinkIndex: "PI_ProcessDataIn_SubIndex1", numberFormat: NumberFormat.OneDecimal)
                 });
     }
@@ -56,7 +56,7 @@ public class IntensityAddition : DeviceModelAdditionBase
         // Intensity is selected as source value 1, the same value that distance and attenuation
         // use.
         AttachParameter<MdcSourceParameter>()
-            .WithState(new(1, MdcSourceParameter.States.Intensity));
+            .WithState(new(1, MdcSourceParameter.States.IntensityValue));
     }
 
     #endregion

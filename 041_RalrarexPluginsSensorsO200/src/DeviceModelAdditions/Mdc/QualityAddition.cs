@@ -40,7 +40,7 @@ public class QualityAddition : DeviceModelAdditionBase
             .WithMultipleSources(GetParameter<IMdcSourceParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(MdcSourceParameter.States.Quality,
+                    new(MdcSourceParameter.States.QualityValue,
                         ioLinkIndex: "PI_ProcessDataIn_SubIndex1",
                         unit: Unit.None, numberFormat: NumberFormat.OneDecimal)
                 });
@@ -63,7 +63,7 @@ public class QualityAddition : DeviceModelAdditionBase
             .WithMaxLimit(_qualityMaxRange);
 
         AttachParameter<MdcSourceParameter>()
-            .WithState(new(2, MdcSourceParameter.States.Quality));
+            .WithState(new(2, MdcSourceParameter.States.QualityValue));
     }
 
     #endregion

@@ -31,7 +31,7 @@ public class ChartHelper {
         var switchModeStateVisibilityCondition =
             new StateVisibilityCondition(
                 deviceModel.GetParameter<Ssc1SwitchModeParameter>(),
-                SscSwitchModeParameterBase.States.SinglePointMode);
+                SscSwitchModeParameterBase.States.SinglePoint);
 
         var chartSliderConfig = new ChartSliderConfig
         {
@@ -69,13 +69,13 @@ public class ChartHelper {
                 deviceModel.GetParameter<Ssc1SwitchModeParameter>(),
                 new List<Enum>
                 {
-                    SscSwitchModeParameterBase.States.WindowMode, 
-                    SscSwitchModeParameterBase.States.TwoPointMode
+                    SscSwitchModeParameterBase.States.Window, 
+                    SscSwitchModeParameterBase.States.TwoPoint
                 });
         var switchModeSinglePointVisibilityCondition =
             new StateVisibilityCondition(
                 deviceModel.GetParameter<Ssc1SwitchModeParameter>(),
-                SscSwitchModeParameterBase.States.SinglePointMode);
+                SscSwitchModeParameterBase.States.SinglePoint);
 
         // The two handles are not limited by each other, so set point 2 can be dragged below set
         // point 1; any ordering rule must come from the parameters themselves.

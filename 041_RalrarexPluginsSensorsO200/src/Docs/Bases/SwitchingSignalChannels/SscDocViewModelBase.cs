@@ -133,7 +133,7 @@ public abstract class SscDocViewModelBase : DeviceDocBaseViewModel<O200DeviceMod
             SscSwitchModeParameterBase.States.Window
         };
         var windowOrHysteresisVisibilityCondition = new StateVisibilityCondition(ssc4SwitchMode, switchModesWindowOrHysteresis);
-        var pointModeVisibilityCondition = new StateVisibilityCondition(ssc4SwitchMode, SscSwitchModeParameterBase.States.Point);
+        var pointModeVisibilityCondition = new StateVisibilityCondition(ssc4SwitchMode, SscSwitchModeParameterBase.States.SinglePoint);
 
         if (setPoint1 != null && setPoint2 != null)
         {
