@@ -50,8 +50,6 @@ using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChann
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachBox.HintTexts;
 using System.Collections.Generic;
 using System.Windows;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40
 {
@@ -118,13 +116,13 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 GetParameter<IDetectionModeParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new NumericSignalDescription(DetectionModeParameter.States.EdgePosition, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.EdgeNegative, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.Window, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.RadialDisplacement, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.WindowPlus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.WindowMinus, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
-                    new NumericSignalDescription(DetectionModeParameter.States.Frequency, TitleSource.Overwritten, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.EdgePosition, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.EdgeNegative, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.Window, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.RadialDisplacement, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.WindowPlus, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.WindowMinus, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
+                    new NumericSignalDescription(DetectionModeParameter.States.Frequency, TitleSource.StateFlag, "PI_ProcessDataIn_SubIndex1", MeasurementFactor, Unit.Millimeter, NumberFormat.OneDecimal, null, 100.0, 0.0),
                 });
             // The alarm and quality bits sit in their own process data subindexes, separate from
             // the distance value in subindex 1.
@@ -143,7 +141,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
             // The zero position setting is declared as depending on this command, because teaching
             // sets a new zero position.
             AttachCommand<TeachZeroPositionCommand>().WithDependentParameter<ZeroPositionFloatParameter>();
-            AttachCommand<TeachTransparentReflectorPositionCommand>();
+            AttachCommand<TeachReflectorPositionCommand>();
             AttachCommand<TransparentReflectorResetCommand>();
             AttachCommand<StaticTeachSetPoint1Command>();
             AttachCommand<StaticTeachSetPoint2Command>();
@@ -292,7 +290,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                     new DeviceState(2, AnalogOutputAlarmModeParameter.States.LowLimit),
                     new DeviceState(4, AnalogOutputAlarmModeParameter.States.HighLimit),
                 });
-            DeviceState outputCharacteristicDefaultState = new DeviceState(1, OutputCharacteristicParameter.States.Standard);
+            DeviceState outputCharacteristicDefaultState = new DeviceState(1, OutputCharacteristicParameter.States.Normal);
             // Device value 1 is Standard and 0 is Inverted, with Standard listed first.
             AttachParameter<OutputCharacteristicParameter>()
                 .WithVariableId("V_AnalogOutputScale")
@@ -358,11 +356,11 @@ namespace Ralrarex.Plugins.Sensors.OE40
             // 2 = 15. A 2-point or window teach gives SP 1 = 10 and SP 2 = 20.
             teachPointHintTextCollection.SetHintTextFor(
                 $"Press \"Start teach\" to start the data acquisition.{"\n\v"}The switch point(s) (SP 1/SP 2) will be defined based on the evaluated minimum and maximum value:{"\n\v"}«SP 1 = (min. value + max. value) / 2» for 1-Point teach or{"\n"}«SP 1 = min. value» and «SP 2 = max. value» for 2-Point/Window teach.",
-                TeachStates.Ready, SscType.SSC1AndSSC2);
+                TeachStates.StartTeach, SscType.Irrelevant);
             teachPointHintTextCollection.SetHintTextFor(
                 $"Run the process or move the object in front of the sensor.{ "\n\v" }" +
                 $"Press \"Stop teach\" to stop the data acquisition.",
-                TeachStates.Running, SscType.SSC1AndSSC2);
+                TeachStates.Running, SscType.Irrelevant);
 
             return new HintTextCollections
             {

@@ -19,7 +19,7 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
+using SignalColors = Ralrarex.Visuals.SensorPlugin.SignalColors;
 
 /// <summary>
 /// Data acquisition page shared by both tabs. Monitoring shows only the measurement value chart;

@@ -26,7 +26,6 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 
@@ -183,7 +182,7 @@ public abstract class InputOutputDocViewModelBase : MeasurementChartDocViewModel
 
         // With an Undefined function there is no signal to pick, so the previously set graph stays
         // in place.
-        if (_sioFunctionSelectionParameterParameter.ActualStateFlag is BasicParameterStates.Undefined)
+        if (_sioFunctionSelectionParameterParameter.ActualStateFlag is BasicParameterStates.Unknown)
             return;
 
         // Each pin function maps to the state signal it outputs. Any state not listed here,

@@ -17,7 +17,6 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 
@@ -78,7 +77,7 @@ public abstract class MeasurementChartDocViewModelBase : DeviceDocBaseViewModel<
 
         // In the distance states the axis keeps its fixed limits. In all other states the
         // near-range limiter sets the limits and the axis is shifted by the zero position below.
-        var axisConfigY = new ChartAxisConfig(_detectionModeParameter.ActualStateTitle, unit: Unit.Millimeter, fixedMin: min, fixedMax: max);
+        var axisConfigY = new ChartAxisConfig(_detectionModeParameter.ActualStateTitle, unit: Unit.Millimeter, min: min, max: max);
 
         _measurementValueChart = AddDeviceDocComponent(_chartAreaFactory.CreateLineOverTimeChartAreaViewModel(title, axisConfigY, CreateChartSettingSelector(ChartKeys.MeasurementValue)));
         // The zero-position offset applies only outside the distance states, where the axis

@@ -11,7 +11,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
 using Ralrarex.Plugins.Sensors.OE40.Groups.RightPane.MeasurementValue;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Groups.RightPane
 {

@@ -4,7 +4,6 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.InputOutput
     using Ralrarex.Common.PluginInterfaces.AddOn;
     using Ralrarex.Common.PluginInterfaces;
     using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-    using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Sios;
     using Ralrarex.Plugins.Sensors.SELTETOR.Help;
     using Ralrarex.Visuals.HelpTip.Service;
     using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;

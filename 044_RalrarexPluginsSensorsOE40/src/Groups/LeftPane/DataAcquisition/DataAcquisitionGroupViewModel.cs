@@ -2,13 +2,13 @@ using System.CodeDom.Compiler;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode;
 using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 {
@@ -80,7 +80,7 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 
             transparentReflectorSettingsSection.AddComponent(
                 new DeviceGroupButtonViewModel("Teach reflector", DeviceModel
-                    .GetCommand<TeachTransparentReflectorPositionCommand>()));
+                    .GetCommand<TeachReflectorPositionCommand>()));
 
             transparentReflectorSettingsSection.AddComponent(new DeviceGroupButtonViewModel(
                 "Reset reflector", DeviceModel.GetCommand<TransparentReflectorResetCommand>()));

@@ -16,7 +16,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
 {
@@ -69,7 +68,7 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.DataAcquisition
             // ExtendedRange.
             var visibilityConditions = new List<Enum>
             {
-                States.DetailedRange, States.ExtendedRange
+                DetectionModeParameter.States.DetailedRange, DetectionModeParameter.States.ExtendedRange
             };
             zeroPosition.VisibilityCondition = new StateVisibilityCondition(
                 DeviceModel.GetParameter<DetectionModeParameter>(), visibilityConditions);

@@ -52,8 +52,8 @@ namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.InputOutput
             // The toggle switches between high-active and low-active switching; any other
             // characteristic state is not offered by this control.
             var characteristicComponent = new DeviceGroupTextAndToggleSwitchViewModel(
-                out1CharacteristicParameter, OutputCharacteristicParameter.States.SwitchingHighActive,
-                OutputCharacteristicParameter.States.SwitchingLowActive);
+                out1CharacteristicParameter, OutputCharacteristicParameter.States.HighActive,
+                OutputCharacteristicParameter.States.LowActive);
 
             AddComponent(analogOut1AlarmModeComponent);
             AddComponent(characteristicComponent);

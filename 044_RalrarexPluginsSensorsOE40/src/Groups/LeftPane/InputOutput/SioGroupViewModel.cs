@@ -7,7 +7,6 @@ using Ralrarex.Plugins.Sensors.OE40.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.HelpTip.Service;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
 
 namespace Ralrarex.Plugins.Sensors.OE40.Groups.LeftPane.InputOutput
 {
