@@ -82,7 +82,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Sdl
                 var applicationTagVariable = Sensor.Variables.FirstOrDefault(x => x.Item.Index == ApplicationTagString) as IStringSensorVariable;
                 // The tag is shown read-only at first; editing is enabled through the edit box
                 // itself.
-                ApplicationTagVm.SetText(applicationTagVariable?.Value, isEditable: false);
+                ApplicationTagVm.SetText(applicationTagVariable?.Value);
+                ApplicationTagVm.IsEditing = false;
             }
             Refresh();
         }
@@ -100,7 +101,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Sdl
                 var variable = Sensor.Variables.FirstOrDefault(x => x.Id.Equals(ApplicationTagString)) as IStringSensorVariable;
                 // The box is set back to read-only with the new text before the write is
                 // attempted.
-                ApplicationTagVm.SetText(appTag, isEditable: false);
+                ApplicationTagVm.SetText(appTag);
+                ApplicationTagVm.IsEditing = false;
                 if (variable != null)
                 {
                     variable.Value = appTag;
