@@ -31,6 +31,7 @@ namespace Ralrarex.Common.Devices
         public IEnumerable<IDevice> SubDevices => _ioLinkMaster.SubDevices;
 
         public IMasterInfo MasterInfo => _ioLinkMaster.MasterInfo;
+        public IEnumerable<Interfaces.IApiExtension> Extensions => _ioLinkMaster.Extensions;
 
         public IDeviceConnectionParameters ConnectionParameters => _ioLinkMaster.ConnectionParameters;
 

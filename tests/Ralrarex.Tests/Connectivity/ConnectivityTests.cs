@@ -9,6 +9,8 @@ using JsonIoLinkMaster.StandIn;
 using Newtonsoft.Json.Linq;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
+using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Services.ConnectionHistory;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
@@ -48,6 +50,8 @@ namespace Ralrarex.Tests.Connectivity
             await search.ConnectDevice(belden, new IpAddressAndPortConnectionParameters { IpAddress = "127.0.0.1", Port = standIn.Port });
 
             var master = manager.Workstation.SubDevices.OfType<IConnectable>().Single();
+            // The master info group offers the user authentication the master's API brings.
+            Assert.Contains(((IIoLinkMaster)master).Extensions, e => e is IAuthenticationBehavior);
             await manager.Disconnect(master);
             using var nextRun = StartTests.BuildContainer();
             var item = nextRun.Resolve<IConnectionHistoryService>().GetHistoryItem(master.Identity.UniqueId);

@@ -13,6 +13,11 @@ namespace Ralrarex.Common.Devices.IoLink
         event EventHandler<IoLinkMasterStateChangedEventArgs> StateChanged;
 
         IMasterInfo MasterInfo { get; }
+
+        /// <summary>
+        /// The extensions of the master's API (such as its authentication), once connected.
+        /// </summary>
+        IEnumerable<Interfaces.IApiExtension> Extensions { get; }
         IDeviceConnectionParameters ConnectionParameters { get; }
         IEnumerable<IIoLinkPort> Ports { get; }
         string PluginName { get; }

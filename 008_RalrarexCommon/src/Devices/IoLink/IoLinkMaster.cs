@@ -44,6 +44,7 @@ namespace Ralrarex.Common.Devices.IoLink
         public IIdentity Identity { get; private set; }
         public IEnumerable<IDevice> SubDevices => _ports;
         public IMasterInfo MasterInfo { get; private set; }
+        public IEnumerable<Interfaces.IApiExtension> Extensions { get; private set; } = Enumerable.Empty<Interfaces.IApiExtension>();
         public IDeviceConnectionParameters ConnectionParameters => _connection.ConnectionParameters;
         public IEnumerable<IIoLinkPort> Ports => _ports;
         public string PluginName { get; private set; }
@@ -57,6 +58,7 @@ namespace Ralrarex.Common.Devices.IoLink
             {
                 var api = (IIoLinkMasterApi)await _connection.ConnectAsync();
                 MasterInfo = api.MasterInfo;
+                Extensions = (api as IIoLinkApiExtensions)?.Extensions ?? Enumerable.Empty<Interfaces.IApiExtension>();
                 Identity = new IoLinkMasterIdentity(MasterInfo);
                 PluginName = api.PluginUniqueName;
                 _ports = api.PortApis.Select(portApi => _portFactory.Create(this, portApi)).ToList();

@@ -60,7 +60,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
     private bool CanConfigureUserAuthentication =>
         Device is IIoLinkMaster
         {
-            State: DeviceState.Online
+            State: IoLinkMasterState.Online
         } device && device.Extensions.AnyOfType<IAuthenticationBehavior>();
 
     public bool IpSettingsEnabled
