@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             // as a collection. A single resolve of SscConfigurationGroupViewModel would return
             // only the last registration, the one for SscType.Four.
             builder.RegisterType<SscConfigurationGroupViewModel>()
-                .WithParameter("sscType", SscType.One)
+                .WithParameter("sscType", SscType.Ssc1)
                 .WithParameter("associatedDocTypes", new[] {
                     typeof(Ssc1MonitoringDocViewModel),
                     typeof(Ssc1ParametrizationDocViewModel)
@@ -97,7 +97,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                 .As<IGroupContentViewModel>();
 
             builder.RegisterType<SscConfigurationGroupViewModel>()
-                .WithParameter("sscType", SscType.Two)
+                .WithParameter("sscType", SscType.Ssc2)
                 .WithParameter("associatedDocTypes", new[] {
                     typeof(Ssc2MonitoringDocViewModel),
                     typeof(Ssc2ParametrizationDocViewModel)
@@ -106,7 +106,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                 .As<IGroupContentViewModel>();
 
             builder.RegisterType<SscConfigurationGroupViewModel>()
-                .WithParameter("sscType", SscType.Four)
+                .WithParameter("sscType", SscType.Ssc4)
                 .WithParameter("associatedDocTypes", new[] {
                     typeof(Ssc4MonitoringDocViewModel),
                     typeof(Ssc4ParametrizationDocViewModel)

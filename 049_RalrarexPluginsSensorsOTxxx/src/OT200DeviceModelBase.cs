@@ -139,9 +139,9 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
     {
         // Requires device description version 1.0.0.
         AttachValidator(new IoddValidator(
-            majorVersion: 1,
-            minorVersion: 0,
-            bugfixVersion: 0)
+            major: 1,
+            minor: 0,
+            patch: 0)
         );
     }
 
@@ -155,7 +155,7 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
         AttachParameter<MdcUnitCodeParameter>()
             .WithOverwritingStates(new List<DeviceState>
             {
-                new(1010, Unit.M),
+                new(1010, Unit.Meter),
                 new(1997, Unit.None)
             });
 
@@ -214,17 +214,17 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
         AttachParameter<Ssc1ReleaseDelayParameter>()
             .WithVariableId("V_SSC_ReleaseDelay")
             .WithSubIndex(2)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
 
         AttachParameter<Ssc1ResponseDelayParameter>()
             .WithVariableId("V_SSC_ResponseDelay")
             .WithSubIndex(2)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
 
         AttachParameter<Ssc1PulseDurationParameter>()
             .WithVariableId("V_SSC_MinPulseDuration")
             .WithSubIndex(2)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
     }
 
     private void DefineSsc2Configuration()
@@ -258,17 +258,17 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
         AttachParameter<Ssc2ReleaseDelayParameter>()
             .WithVariableId("V_SSC_ReleaseDelay")
             .WithSubIndex(12)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
 
         AttachParameter<Ssc2ResponseDelayParameter>()
             .WithVariableId("V_SSC_ResponseDelay")
             .WithSubIndex(12)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
 
         AttachParameter<Ssc2PulseDurationParameter>()
             .WithVariableId("V_SSC_MinPulseDuration")
             .WithSubIndex(12)
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
     }
 
     private void DefineLocalUserInterfaceParameters()
@@ -333,7 +333,7 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
             });
 
         AttachParameter<PerturbationTimeParameter>()
-            .WithUnit(Unit.Time_sec_scaled);
+            .WithUnit(Unit.Second);
     }
 
     private void DefineTeachConfiguration()

@@ -65,6 +65,19 @@ using Ralrarex.Plugins.Sensors.OTxxx.Commands;
 using Ralrarex.Plugins.Sensors.OTxxx.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.OTxxx.Parameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using StateSignalDescription = Ralrarex.Common.SensorPlugin.DeviceLayer.StateSignalDescription;
+using BootCyclesLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.LifeTime.BootCyclesLifeTimeParameter;
+using DeviceTemperatureParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.DeviceTemperatureParameter;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
+using OperationTimeLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeLifeTimeParameter;
+using OperationTimePowerUpParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimePowerUpParameter;
+using OperationTimeResettableParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeResettableParameter;
+using PerturbationTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.PerturbationTimeParameter;
+using Ssc1TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc1TeachPointOffsetParameter;
+using Ssc2TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc2TeachPointOffsetParameter;
+using TemperatureLifeTimeMaxParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter;
+using TemperatureLifeTimeMinParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx
 {
@@ -153,8 +166,8 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachSignal<MeasurementValueSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new NumericSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.State,
+                    new NumericSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.StateFlag,
                         "PI_ProcessDataInDistance_SubIndex1",
                         1.0,
                         Unit.Millimeter,
@@ -163,26 +176,26 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                             value > GetParameter<ISsc1SetPoint1Parameter>().Limiter.Max
                                 ? double.NaN
                                 : value),
-                    new NumericSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.State,
+                    new NumericSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.StateFlag,
                         "PI_ProcessDataInQuality_SubIndex1",
                         1.0,
                         Unit.Percentage,
                         NumberFormat.OneDecimal),
-                    new NumericSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.State,
+                    new NumericSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.StateFlag,
                         "PI_ProcessDataInCounterSSC1_SubIndex1",
                         1.0,
                         Unit.None,
                         NumberFormat.OneDecimal),
-                    new NumericSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.State,
+                    new NumericSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.StateFlag,
                         "PI_ProcessDataInCounterSSC2_SubIndex1",
                         1.0,
                         Unit.None,
                         NumberFormat.OneDecimal),
-                    new NumericSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.State,
+                    new NumericSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.StateFlag,
                         "PI_ProcessDataInCounterSSC4_SubIndex1",
                         1.0,
                         Unit.None,
@@ -191,96 +204,96 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachSignal<Ssc1StateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInDistance_SubIndex3"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInQuality_SubIndex3"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC1_SubIndex3"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC2_SubIndex3"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC4_SubIndex3")
                 });
             AttachSignal<Ssc2StateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInDistance_SubIndex4"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInQuality_SubIndex4"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC1_SubIndex4"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC2_SubIndex4"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC4_SubIndex4")
                 });
             AttachSignal<QualityBitStateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInDistance_SubIndex5"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInQuality_SubIndex5"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC1_SubIndex5"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC2_SubIndex5"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC4_SubIndex5")
                 });
             AttachSignal<AlarmStateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInDistance_SubIndex6"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInQuality_SubIndex6"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC1_SubIndex6"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC2_SubIndex6"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC4_SubIndex6")
                 });
             AttachSignal<Ssc4StateSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInDistance_SubIndex7"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInQuality_SubIndex7"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC1_SubIndex7"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC2_SubIndex7"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PI_ProcessDataInCounterSSC4_SubIndex7")
                 });
             // Output signals take two lists. The first holds the read process-data variables, and
@@ -288,73 +301,73 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachSignal<LaserStatePdoSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutDistance_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutQuality_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC1_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC2_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC4_SubIndex1")
                 }, new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutDistance_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutQuality_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC1_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC2_SubIndex1"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC4_SubIndex1")
                 });
             AttachSignal<FindMePdoSignal>().WithMultipleSources(GetParameter<MdcSourceParameter>(),
                 new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutDistance_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutQuality_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC1_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC2_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "PO_ProcessDataOutCounterSSC4_SubIndex2")
                 }, new List<IDeviceSignalDescription>
                 {
-                    new StateSignalDescription(MdcSourceParameter.States.DistanceInMm,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Distance,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutDistance_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.QualityInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.QualityValue,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutQuality_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc1CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc1,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC1_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc2CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc2,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC2_SubIndex2"),
-                    new StateSignalDescription(MdcSourceParameter.States.Ssc4CounterValueInPercent,
-                        TitleSource.Unit,
+                    new StateSignalDescription(MdcSourceParameter.States.Ssc4,
+                        TitleSource.Descriptor,
                         "SET_PO_ProcessDataOutCounterSSC4_SubIndex2")
                 });
         }
@@ -449,11 +462,11 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                 .WithSubIndex(1)
                 .WithOverwritingStates(new List<DeviceState>
                 {
-                    new DeviceState(0, MdcSourceParameter.States.DistanceInMm),
-                    new DeviceState(1, MdcSourceParameter.States.QualityInPercent),
-                    new DeviceState(2, MdcSourceParameter.States.Ssc1CounterValueInPercent),
-                    new DeviceState(3, MdcSourceParameter.States.Ssc2CounterValueInPercent),
-                    new DeviceState(4, MdcSourceParameter.States.Ssc4CounterValueInPercent)
+                    new DeviceState(0, MdcSourceParameter.States.Distance),
+                    new DeviceState(1, MdcSourceParameter.States.QualityValue),
+                    new DeviceState(2, MdcSourceParameter.States.Ssc1),
+                    new DeviceState(3, MdcSourceParameter.States.Ssc2),
+                    new DeviceState(4, MdcSourceParameter.States.Ssc4)
                 })
                 .WithDependentParameter<MdcMinRangeParameter>()
                 .WithDependentParameter<MdcMaxRangeParameter>()
@@ -698,8 +711,8 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
             AttachParameter<Ssc4SourceSelectionParameter>()
                 .WithVariableId("V_SSC_SourceSettings")
                 .WithSubIndex(31)
-                .WithState(new DeviceState(0, Ssc4SourceSelectionParameter.States.Ssc2))
-                .WithState(new DeviceState(1, Ssc4SourceSelectionParameter.States.Ssc1))
+                .WithState(new DeviceState(0, Ssc4SourceSelectionParameter.States.Ssc2SwitchCounter))
+                .WithState(new DeviceState(1, Ssc4SourceSelectionParameter.States.Ssc1SwitchCounter))
                 .WithState(new DeviceState(2, Ssc4SourceSelectionParameter.States.Both));
             AttachParameter<Ssc4AutoResetModeParameter>()
                 .WithVariableId("V_SSC_SourceSettings")

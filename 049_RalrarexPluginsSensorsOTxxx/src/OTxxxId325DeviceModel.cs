@@ -67,7 +67,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
 			};
 			// analog output addition
 			var analogOutputAddition
-				= new AnalogOutputAddition (Unit.Volt, limiterDescription, withAlarm: false, factor: 0.1);
+				= new AnalogOutputAddition (Unit.Volt, limiterDescription, withAlarmModeFreeze: false, outputXFactor: 0.1);
 
 			// This variant has only the analog output addition: no static teach, no second set
 			// point and no second digital output circuit.

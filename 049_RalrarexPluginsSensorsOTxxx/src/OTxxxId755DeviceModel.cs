@@ -38,7 +38,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
 			};
 			// analog output addition
 			var analogOutputAddition
-				= new AnalogOutputAddition(Unit.Volt, limiterDescription, withAlarm: true, factor: 1);
+				= new AnalogOutputAddition(Unit.Volt, limiterDescription, withAlarmModeFreeze: true, outputXFactor: 1);
 
 			// This variant has static two-point teaching, analog voltage output with alarm, and
 			// set point 2 for SSC x.

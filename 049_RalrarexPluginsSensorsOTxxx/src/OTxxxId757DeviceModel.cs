@@ -38,7 +38,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
 			};
 			// analog output addition
 			var analogOutputAddition
-				= new AnalogOutputAddition(Unit.Ampere, limiterDescription, withAlarm: true, factor: 1);
+				= new AnalogOutputAddition(Unit.Ampere, limiterDescription, withAlarmModeFreeze: true, outputXFactor: 1);
 
 			// The additions are the same as in the 755 variant. Only the unit and output limits of
 			// the analog addition differ.

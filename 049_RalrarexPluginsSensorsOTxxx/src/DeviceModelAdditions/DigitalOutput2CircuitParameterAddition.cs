@@ -51,7 +51,7 @@ public class DigitalOutput2CircuitParameterAddition : DeviceModelAdditionBase
                 new DeviceState(Ssc4DigitalOutputState,
                     DigitalOutputSourceParameterBase.States.Ssc4),
                 new DeviceState(AlarmDigitalOutputState,
-                    DigitalOutputSourceParameterBase.States.Alarm_Sensor),
+                    DigitalOutputSourceParameterBase.States.Alarm),
                 new DeviceState(QualityDigitalOutputState,
                     DigitalOutputSourceParameterBase.States.Quality)
             });

@@ -12,6 +12,8 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using HistogramTemperatureLifeTimeRangeEndParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeEndParameter;
+using HistogramTemperatureLifeTimeRangeStartParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram.HistogramTemperatureLifeTimeRangeStartParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Docs;
 
@@ -58,8 +60,8 @@ public sealed class CmDocViewModel
         // Ticks sit between bin edges, so each label marks a bin rather than a boundary.
         var chartAreaViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel(
             DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.BetweenTicks,
-            chartSetting: CreateChartSettingSelector(ChartKeys.DeviceTemperatureLifetimeHistogram));
+            HistogramAxisXTickPosition.BetweenBars,
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.DeviceTemperatureLifetimeHistogram));
 
         // The X axis range follows the device's start and end parameters, so a change on the
         // device moves the axis.
@@ -81,8 +83,8 @@ public sealed class CmDocViewModel
         var chartAreaViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel(
             DeviceModel
                 .GetHistogramParameterSet<IPowerSupplyVoltageLifetimeHistogramParameterSet>(),
-            HistogramAxisXTickPosition.BetweenTicks,
-            chartSetting: CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram));
+            HistogramAxisXTickPosition.BetweenBars,
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram));
 
         // The voltage axis has a range binding but no unit binding.
         chartAreaViewModel.BindAxisXRangeToParameters(
@@ -96,8 +98,8 @@ public sealed class CmDocViewModel
     {
         var chartAreaViewModel = _chartAreaFactory.CreateHistogramChartAreaViewModel(
             DeviceModel.GetHistogramParameterSet<IDistanceResettableHistogramParameterSet>(),
-            HistogramAxisXTickPosition.BetweenTicks,
-            chartSetting: CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram));
+            HistogramAxisXTickPosition.BetweenBars,
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram));
 
         // The distance range comes from float parameters, unlike the temperature and voltage
         // ranges.

@@ -38,7 +38,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
         /// <summary>
         /// Only meaningful for channel 4; other channels leave these unset.
         /// </summary>
-        public ILongParameter Ssc4SourceSelectionParameter { get; set; }
+        public Ralrarex.Common.SensorPlugin.DeviceLayer.IStateParameter Ssc4SourceSelectionParameter { get; set; }
         public ILongParameter Ssc4AutoResetModeParameter { get; set; }
 
         public IBackGroundToleranceParameter BackGroundToleranceParameter { get; set; }

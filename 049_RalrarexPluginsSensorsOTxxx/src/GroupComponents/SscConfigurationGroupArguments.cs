@@ -1,6 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.SscConfiguration;
 using System;
+using System.Threading.Tasks;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
 {
@@ -24,20 +25,20 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
         public T DeviceModel { get; }
         public ParameterSet ParameterSet { get; }
         public HelpIdSet HelpIdSet { get; }
-        public Action StaticTeachSp1Action { get; set; }
-        public Action StaticTeachSp2Action { get; set; }
+        public Func<Task> StaticTeachSp1Action { get; set; }
+        public Func<Task> StaticTeachSp2Action { get; set; }
         /// <summary>
         /// Dynamic teach runs as a start/stop pair for each switching point, unlike the single-call
         /// static teach actions.
         /// </summary>
-        public Action DynamicTeachSp1StartAction { get; set; }
-        public Action DynamicTeachSp1StopAction { get; set; }
-        public Action DynamicTeachSp2StartAction { get; set; }
-        public Action DynamicTeachSp2StopAction { get; set; }
-        public Action TeachSetPoint1Tp1Action { get; set; }
-        public Action TeachSetPoint1Tp2Action { get; set; }
-        public Action TeachSetPoint2Tp1Action { get; set; }
-        public Action TeachSetPoint2Tp2Action { get; set; }
+        public Func<Task> DynamicTeachSp1StartAction { get; set; }
+        public Func<Task> DynamicTeachSp1StopAction { get; set; }
+        public Func<Task> DynamicTeachSp2StartAction { get; set; }
+        public Func<Task> DynamicTeachSp2StopAction { get; set; }
+        public Func<Task> TeachSetPoint1Tp1Action { get; set; }
+        public Func<Task> TeachSetPoint1Tp2Action { get; set; }
+        public Func<Task> TeachSetPoint2Tp1Action { get; set; }
+        public Func<Task> TeachSetPoint2Tp2Action { get; set; }
         public string TextButtonSetPointStatic { get; set; }
         public string TextButtonSetPoint1Static { get; set; }
         public string TextButtonSetPoint2Static { get; set; }

@@ -17,6 +17,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 
@@ -99,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
             // later code must check for null before attaching it.
             if (sourceSelectionParameter != null)
             {
-                _visConSourceSelected = new StateVisibilityCondition(sourceSelectionParameter, new List<Enum> {Ssc4SourceSelectionParameter.States.Ssc1Ssc2, Ssc4SourceSelectionParameter.States.Ssc3Ssc4});
+                _visConSourceSelected = new StateVisibilityCondition(sourceSelectionParameter, new List<Enum> {Ssc4SourceSelectionParameter.States.Both, Ssc4SourceSelectionParameter.States.Ssc3Ssc4});
             }
 
             var setPointSection = AddSection(new DeviceGroupSectionViewModel("Switch points"));
@@ -208,7 +209,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
             // existing only on devices that also have source selection.
             if (sscXAutoResetModeParameter != null)
             {
-                var autoResetParameterViewModel = new DeviceGroupTextAndToggleSwitchViewModel("Auto reset source", sscXAutoResetModeParameter);
+                var autoResetParameterViewModel = new DeviceGroupTextAndToggleSwitchViewModel("Auto reset source", sscXAutoResetModeParameter, Ssc4AutoResetModeParameter.States.On, Ssc4AutoResetModeParameter.States.Off);
                 autoResetParameterViewModel.AddVisibilityCondition(_visConSourceSelected);
                 setPointSection.AddComponent(autoResetParameterViewModel);
             }
@@ -223,7 +224,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
                 }
 
                 // The lambda captures the command, so each click sends a fresh reset.
-                switchCounterSection.AddComponent(new DeviceGroupButtonViewModel("Reset switch counter", () => ResetSscXCounter(ssc1CounterResetParameter)));
+                switchCounterSection.AddComponent(new DeviceGroupButtonViewModel("Reset switch counter", () => { ResetSscXCounter(ssc1CounterResetParameter); return Task.CompletedTask; }));
             }
 
             // Stays null when the device has neither hysteresis parameter. Help assignment below

@@ -14,5 +14,9 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Help
         internal static string PredefinedProfileSettings = Prefix + "PredefinedProfileSettings";
         internal static string SignalProcessingExpertSettings = Prefix + "SignalProcessingExpertSettings";
         internal static string SwitchModes = Prefix + "SwitchModes";
+        internal static string Polarity = Prefix + "Polarity";
+        internal static string TimeFilter = Prefix + "TimeFilter";
+        internal static string Hysteresis = Prefix + "Hysteresis";
+        internal static string QTeachSettings = Prefix + "QTeachSettings";
     }
 }

@@ -4,13 +4,14 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Analog.Minimum;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers;
 using Ralrarex.Plugins.Sensors.OTxxx.Utils;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Parameter
 {
-    public class CalculatedAnalogMaxProcessValueLimitParameter : CalculatedFloatParameterDecoratorBase
+    public class CalculatedAnalogMaxProcessValueLimitParameter : CalculatedFloatParameterDecoratorBase, ILimiterProvidingParameter
     {
         private double _upperLimit;
 

@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Analog.Maximum;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.OTxxx.Utils;
 
@@ -14,7 +15,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Parameter
     /// Same pattern as the process value variant, but bounded by the analog maximum value parameter
     /// scaled by Factor.
     /// </summary>
-    public class CalculatedAnalogMinValueLimitParameter : CalculatedFloatParameterDecoratorBase
+    public class CalculatedAnalogMinValueLimitParameter : CalculatedFloatParameterDecoratorBase, ILimiterProvidingParameter
     {
         private double _lowerLimit;
 

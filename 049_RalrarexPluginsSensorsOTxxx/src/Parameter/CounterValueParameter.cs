@@ -1,3 +1,4 @@
+using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -30,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Parameter
 
             builder.Title = "Counter";
 
-            builder.Unit = UnitPresets.COUNT;
+            builder.Unit = Unit.None;
 
             return builder;
         }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Utils;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -28,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Parameter
             builder.SubIndex = 2;
             builder.Title = "Smoothing factor";
 
-            builder.Unit = UnitPresets.PERCENTAGE;
+            builder.Unit = Unit.Percentage;
 
             return builder;
         }

@@ -1,4 +1,6 @@
 using System;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescription;
+using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 {
@@ -10,6 +12,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
         public StateSignalDescription(Enum requiredStateFlag, string name, string signalId,
                                         double intervalMs = 100) 
             : base(requiredStateFlag, name, signalId, intervalMs)
+        {
+        }
+
+        /// <summary>
+        /// The title comes from the selected state (its description) or stays the signal's own.
+        /// </summary>
+        public StateSignalDescription(Enum requiredStateFlag, TitleSource titleSource, string signalId,
+                                        double intervalMs = 100)
+            : this(requiredStateFlag, titleSource == TitleSource.StateFlag ? requiredStateFlag.GetDescription() : null,
+                   signalId, intervalMs)
         {
         }
     }

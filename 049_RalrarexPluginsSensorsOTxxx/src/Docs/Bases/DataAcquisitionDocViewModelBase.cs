@@ -190,7 +190,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(chartAreas[0] as IHaveTimeControls,
                                                                 chartAreas[1] as IHaveTimeControls,
-                                                                Visuals.ChartArea.TimeControls.TimeSpan | Visuals.ChartArea.TimeControls.StartOffset);
+                                                                Visuals.ChartArea.TimeControls.XAxisMaxRange);
             }
         }
 

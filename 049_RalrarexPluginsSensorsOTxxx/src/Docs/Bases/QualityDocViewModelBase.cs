@@ -157,6 +157,6 @@ public abstract class QualityDocViewModelBase : DeviceDocBaseViewModel<OTxxxDevi
         
         // Links time range and pause/resume both ways, so scrolling or pausing one chart does the
         // same to the other.
-        ChartUtils.BindFunctionOfTimeControlsReciprocal(_qualityOverTimeLiveChart as IHaveTimeControls, _qualityBitBinaryChart as IHaveTimeControls, TimeControls.TimeRange | TimeControls.PauseResume);
+        ChartUtils.BindFunctionOfTimeControlsReciprocal(_qualityOverTimeLiveChart as IHaveTimeControls, _qualityBitBinaryChart as IHaveTimeControls, TimeControls.XAxisMaxRange | TimeControls.IsPaused);
     }
 }

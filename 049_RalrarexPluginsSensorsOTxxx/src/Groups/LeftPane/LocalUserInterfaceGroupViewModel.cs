@@ -10,6 +10,7 @@ using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Plugins.Sensors.OTxxx.Help;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Led;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane
 {

@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Visuals.HelpTip.Service;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane
 {

@@ -1,3 +1,4 @@
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin;
@@ -17,6 +18,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
+using DeviceTemperatureParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.DeviceTemperatureParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
 {
@@ -39,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         {
         }
 
-        public override string DisplayName => TitleTemplates.GroupTitles.ConditionData;
+        public override string DisplayName => GroupTitles.ConditionData;
 
         public override int SortingIndex => 3;
 

@@ -1,3 +1,4 @@
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin;
@@ -24,7 +25,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         {
         }
 
-        public override string DisplayName => TitleTemplates.GroupTitles.ProcessDataOut;
+        public override string DisplayName => GroupTitles.ProcessDataOut;
 
         public override bool IsOnBottom => true;
 

@@ -1,3 +1,4 @@
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin;
@@ -28,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
         {
         }
 
-        public override string DisplayName => TitleTemplates.GroupTitles.States;
+        public override string DisplayName => GroupTitles.States;
 
         public override int SortingIndex => 1;
 

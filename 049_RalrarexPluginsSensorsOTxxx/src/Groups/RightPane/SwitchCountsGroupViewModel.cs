@@ -16,6 +16,7 @@ using Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
 {
@@ -132,14 +133,14 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.RightPane
             if (Ssc1CountIsActive)
             {
                 AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(
-                    DeviceModel.GetParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc1.Ssc1SwitchCountParameter>(), true));
+                    DeviceModel.GetParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc.Ssc1SwitchCountParameter>(), true));
             }
 
 
             if (Ssc2CountIsActive)
             {
                 AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(
-                    DeviceModel.GetParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc2.Ssc2SwitchCountParameter>(), true));
+                    DeviceModel.GetParameter<Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc.Ssc2SwitchCountParameter>(), true));
             }
 
             if (Ssc4CountIsActive)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
@@ -18,21 +19,21 @@ public class StateVisibilityCondition : IVisibilityCondition
 {
     private readonly Dictionary<ILongParameter, IEnumerable<Enum>> _multipleOrConditions = new();
     private readonly IEnumerable<Enum> _multipleOrStates;
-    private readonly IEnumerable<ILongParameter> _parameters;
+    private readonly IEnumerable<IParameterWithDeviceStates> _parameters;
     private bool _oldIsFulfilled;
 
-    public StateVisibilityCondition(ILongParameter parameter, Enum requiredState)
+    public StateVisibilityCondition(IParameterWithDeviceStates parameter, Enum requiredState)
     {
-        _parameters = new List<ILongParameter> { parameter };
+        _parameters = new List<IParameterWithDeviceStates> { parameter };
         _multipleOrStates = new List<Enum> { requiredState };
         // Records the starting result so the first value change reports only a real transition.
         _oldIsFulfilled = IsFulfilled;
         _parameters.ForEach(stateParameter => stateParameter.ValueChanged += Parameter_ValueChanged);
     }
 
-    public StateVisibilityCondition(ILongParameter parameter, IEnumerable<Enum> multipleOrStates)
+    public StateVisibilityCondition(IParameterWithDeviceStates parameter, IEnumerable<Enum> multipleOrStates)
     {
-        _parameters = new List<ILongParameter> { parameter };
+        _parameters = new List<IParameterWithDeviceStates> { parameter };
         _multipleOrStates = multipleOrStates;
         _oldIsFulfilled = IsFulfilled;
         _parameters.ForEach(stateParameter => stateParameter.ValueChanged += Parameter_ValueChanged);

@@ -336,7 +336,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
                     : null;
                 var ssc1SwitchMode = DeviceModel.GetParameter<Ssc1SwitchModeParameter>();
                 var ssc1Polarity = DeviceModel.GetParameter<Ssc1PolarityParameter>();
-                _distanceChart.SetChartSliderToChart(ssc1SetPoint1, ssc1SetPoint2, ssc1SwitchMode, ssc1Polarity, keepSliderInChartRange: true);
+                _distanceChart.SetChartSliderToChart(ssc1SetPoint1, ssc1SetPoint2, ssc1SwitchMode, ssc1Polarity);
             }
             else
             {
@@ -348,7 +348,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
                         : null;
                     var ssc2SwitchMode = DeviceModel.GetParameter<Ssc2SwitchModeParameter>();
                     var ssc2Polarity = DeviceModel.GetParameter<Ssc2PolarityParameter>();
-                    _distanceChart.SetChartSliderToChart(ssc2SetPoint1, ssc2SetPoint2, ssc2SwitchMode, ssc2Polarity, keepSliderInChartRange: true);
+                    _distanceChart.SetChartSliderToChart(ssc2SetPoint1, ssc2SetPoint2, ssc2SwitchMode, ssc2Polarity);
                 }
             }
         }
@@ -506,8 +506,8 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
         var outputMin = DeviceModel.GetParameter<AnalogOutputMinValueLongParameter>();
         var outputMax = DeviceModel.GetParameter<AnalogOutputMaxValueLongParameter>();
         var distanceRange = DeviceModel.GetDistanceRange();
-        var minX = distanceRange.MinMeasuringRange;
-        var maxX = distanceRange.MaxMeasuringRange;
+        var minX = distanceRange.min;
+        var maxX = distanceRange.max;
 
         var parameters = new TwoPointParameterSet(
             DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>(),
@@ -539,8 +539,8 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
     private void InitializeDistanceChart()
     {
         var distanceRange = DeviceModel.GetDistanceRange();
-        var minX = distanceRange.MinMeasuringRange;
-        var maxX = distanceRange.MaxMeasuringRange;
+        var minX = distanceRange.min;
+        var maxX = distanceRange.max;
         var xAxis = new ChartAxisConfig("Distance", Unit.Millimeter, minX, maxX);
         // The suffix uses the same SSC 1 over SSC 2 precedence as the slider selection.
         var distOverTimeTitle = "Distance over Time";
@@ -597,7 +597,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
         var chartTitle = CreateTitleForSscXBinaryChart(1);
 
         _ssc1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(chartTitle,
-            settingSelector: CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
     }
 
     private void InitializeSsc2BinaryChart()
@@ -605,7 +605,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
         var chartTitle = CreateTitleForSscXBinaryChart(2);
 
         _ssc2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(chartTitle,
-            settingSelector: CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
     }
 
     private void InitializeSsc4BinaryChart()
@@ -613,7 +613,7 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
         var chartTitle = CreateTitleForSscXBinaryChart(4);
 
         _ssc4BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(chartTitle,
-            settingSelector: CreateChartSettingSelector(ChartKeys.Ssc4Binary)));
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.Ssc4Binary)));
     }
 
     private void InitializeQualityBitBinaryChart()
@@ -625,13 +625,13 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
             : "Uncertainty Flag as Digital Output";
 
         _qualityBinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle(title),
-            settingSelector: CreateChartSettingSelector(ChartKeys.QualityBit)));
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.QualityBit)));
     }
 
     private void InitializeAlarmBitBinaryChart()
     {
         _alarmBinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Alarm Bit as Digital Output"),
-            settingSelector: CreateChartSettingSelector(ChartKeys.AlarmBit)));
+            chartSettingSelector: CreateChartSettingSelector(ChartKeys.AlarmBit)));
     }
 
     /// <summary>
@@ -682,8 +682,8 @@ public abstract class InputOutputDocViewModelBase : DeviceDocBaseViewModel<OTxxx
             var distanceParameter = DeviceModel.GetParameter<DistanceParameter>();
             var mdcDependentDataSource = new NumericMdcDependentOverTimeDataSource(_mdcSourceParameter);
             distOverTimeDataSource = mdcDependentDataSource;
-            var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.DistanceValue);
-            mdcDependentDataSource.AddMdcDependentDataSourceSignal(distanceSignal, MdcSourceParameter.States.DistanceValue);
+            var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Distance);
+            mdcDependentDataSource.AddMdcDependentDataSourceSignal(distanceSignal, MdcSourceParameter.States.Distance);
             mdcDependentDataSource.AddMdcDependentDataSourceParameter(distanceParameter, remainingMdcStates);
         }
 

@@ -58,7 +58,7 @@ public abstract class Ssc1DocViewModelBase : SscDocViewModelBase
         // sliders are added to them.
         InitializeSsc1BinaryChart();
         InitializeMeasurementValueChart();
-        ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceValueChart as IHaveTimeControls, _ssc1BinaryChart as IHaveTimeControls, TimeControls.TimeRange | TimeControls.PauseResume);
+        ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceValueChart as IHaveTimeControls, _ssc1BinaryChart as IHaveTimeControls, TimeControls.XAxisMaxRange | TimeControls.IsPaused);
     }
 
     protected override void AddValueOverTimeGraphsToCharts()

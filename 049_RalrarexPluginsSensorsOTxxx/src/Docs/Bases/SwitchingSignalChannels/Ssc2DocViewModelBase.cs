@@ -87,7 +87,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
             // other.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceValueChart as IHaveTimeControls,
                 _ssc2BinaryChart as IHaveTimeControls,
-                TimeControls.XMin | TimeControls.XMax);
+                TimeControls.XAxisMaxRange);
         }
 
         /// <inheritdoc />

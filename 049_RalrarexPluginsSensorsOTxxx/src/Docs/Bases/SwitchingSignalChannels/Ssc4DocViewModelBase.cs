@@ -191,7 +191,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(_sscSwitchCountChart as IHaveTimeControls,
                     _ssc4BinaryChart as IHaveTimeControls,
-                    TimeControls.XMin | TimeControls.XMax);
+                    TimeControls.XAxisMaxRange);
             }
         }
 
@@ -259,7 +259,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
                 return;
             }
 
-            IChartSettingSelector chartKey = CreateChartSettingSelector(Ssc1SwitchCountChartShouldBeActive ? ChartKeys.Ssc1Count : ChartKeys.Ssc2Count);
+            IChartSettingSelector chartKey = CreateChartSettingSelector(Ssc1SwitchCountChartShouldBeActive ? ChartKeys.Ssc1SwitchCount : ChartKeys.Ssc2SwitchCount);
             // The chart is created with an empty title and the fixed range 1 to 32000; the title
             // and Tag are set below from the active source.
             _sscSwitchCountChart = AddDeviceDocComponent<IBarOverTimeChartAreaViewModel>(ChartAreaFactory.CreateBarOverTimeChartAreaViewModel(new ChartTitle(string.Empty), 1d, 32000d, chartKey));
@@ -354,14 +354,14 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
             var actualState = _ssc4SourceSelectionParameter.ActualStateFlag;
             // ActualStateFlag is an object; any value other than the two counter states, including
             // null, falls back to the generic subtitle.
-            if (actualState is SscXSourceSelectionParameterBase.States)
+            if (actualState is Ssc4SourceSelectionParameter.States)
             {
-                switch ((SscXSourceSelectionParameterBase.States)actualState)
+                switch ((Ssc4SourceSelectionParameter.States)actualState)
                 {
-                    case SscXSourceSelectionParameterBase.States.Ssc1Counter:
+                    case Ssc4SourceSelectionParameter.States.Ssc1SwitchCounter:
                         SubTitle = DocTitles.Ssc1Count;
                         return;
-                    case SscXSourceSelectionParameterBase.States.Ssc2Counter:
+                    case Ssc4SourceSelectionParameter.States.Ssc2SwitchCounter:
                         SubTitle = DocTitles.Ssc2Count;
                         return;
                 }

@@ -19,6 +19,9 @@ using Caliburn.Micro;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
+using TemperatureLifeTimeMaxParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter;
+using TemperatureLifeTimeMinParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
 {
@@ -111,7 +114,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
                 new DeviceGroupTextAndTextBlockParameterViewModel(
                     DeviceModel.GetParameter<TemperatureResettableMaxParameter>());
             // The button sends nothing by itself. The handler asks for confirmation first.
-            var resetButtonVm = new DeviceGroupButtonViewModel("Reset min./max.", ResetTemperatureResettableData);
+            var resetButtonVm = new DeviceGroupButtonViewModel("Reset min./max.", () => { ResetTemperatureResettableData(); return System.Threading.Tasks.Task.CompletedTask; });
             resettableSection.AddComponent(_temperatureResettableMinTextBlockVm);
             resettableSection.AddComponent(_temperatureResettableMaxTextBlockVm);
             resettableSection.AddComponent(resetButtonVm);

@@ -14,6 +14,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Caliburn.Micro;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.ConditionData;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.PowerSupply;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
 {
@@ -52,7 +53,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
             var resettableMaxVoltageViewModel = new DeviceGroupTextAndTextBlockParameterViewModel(
                 deviceModel.GetParameter<PowerSupplyResettableMaxVoltageParameter>(), false);
             // Only the resettable pair gets a reset button; the lifetime section has none.
-            var resetVoltageButton = new DeviceGroupButtonViewModel("Reset min./max.", ResetVoltageResettableData);
+            var resetVoltageButton = new DeviceGroupButtonViewModel("Reset min./max.", () => { ResetVoltageResettableData(); return System.Threading.Tasks.Task.CompletedTask; });
 
             deviceGroupSectionViewModel.AddComponent(resettableMinVoltageViewModel);
             deviceGroupSectionViewModel.AddComponent(resettableMaxVoltageViewModel);
@@ -73,7 +74,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.ConditionMonitoring
         {
             var dialogViewModel = new DialogViewModel("Attention",
                 "Are you sure that you want to reset the monitored minimum/maximum values of the power supply voltage?",
-                DialogSize.S, DefaultButtons.YesAndNo);
+                DialogSize.Small, DefaultButtons.YesAndNo);
             // The result is a nullable bool; a null result counts as "no".
             bool? result = _windowManager.ShowSelfClosingDialog(this, dialogViewModel);
 

@@ -10,6 +10,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
 {

@@ -12,6 +12,7 @@ using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
+using PerturbationTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.PerturbationTimeParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.DataAcquisition
 {

@@ -4,6 +4,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Monitoring.SubDocs.SwitchingSignalChannels.SubDocs;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs;
@@ -27,6 +28,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachHelper;
+using Ssc1TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc1TeachPointOffsetParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 {
@@ -118,16 +120,16 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// instance.
 			if (DeviceModel.IsCommandAttached<TeachSp1Tp1Command>() && DeviceModel.IsCommandAttached<TeachSp1Tp2Command>())
 			{
-				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices);
-				arguments.TeachSetPoint1Tp1Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp1, DeviceModel.GetCommand<TeachSp1Tp1Command>());
-				arguments.TeachSetPoint1Tp2Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp2, DeviceModel.GetCommand<TeachSp1Tp2Command>());
+				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices, DeviceModel.GetParameter<ITeachStateParameter>(), DeviceModel.GetCommand<ApplyTeachCommand>());
+				arguments.TeachSetPoint1Tp1Action = () => twoPointTeachHelper.TryTeachTwoPoint1(DeviceModel.GetCommand<TeachSp1Tp1Command>());
+				arguments.TeachSetPoint1Tp2Action = () => twoPointTeachHelper.TryTeachTwoPoint2(DeviceModel.GetCommand<TeachSp1Tp2Command>());
 			}
 
 			if (DeviceModel.IsCommandAttached<TeachSp2Tp1Command>() && DeviceModel.IsCommandAttached<TeachSp2Tp2Command>())
 			{
-				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices);
-				arguments.TeachSetPoint2Tp1Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp1, DeviceModel.GetCommand<TeachSp2Tp1Command>());
-				arguments.TeachSetPoint2Tp2Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp2, DeviceModel.GetCommand<TeachSp2Tp2Command>());
+				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices, DeviceModel.GetParameter<ITeachStateParameter>(), DeviceModel.GetCommand<ApplyTeachCommand>());
+				arguments.TeachSetPoint2Tp1Action = () => twoPointTeachHelper.TryTeachTwoPoint1(DeviceModel.GetCommand<TeachSp2Tp1Command>());
+				arguments.TeachSetPoint2Tp2Action = () => twoPointTeachHelper.TryTeachTwoPoint2(DeviceModel.GetCommand<TeachSp2Tp2Command>());
 			}
 
 			// This block must stay after the static-teach blocks. When dynamic teach exists, its
@@ -135,7 +137,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// distinguishable. Moving it earlier would let the titles win.
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StartCommand>())
 			{
-				var startDynamicTeachSp1TeachHelper = new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var startDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
 				arguments.DynamicTeachSp1StartAction = () => startDynamicTeachSp1TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StartCommand>());
 				arguments.TextButtonSetPointStatic = "Teach SP1 static";
 				arguments.TextButtonSetPoint1Static = "Teach SP1 static";
@@ -146,7 +148,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// is not visible to the stop helper.
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StopCommand>())
 			{
-				var stopDynamicTeachSp1TeachHelper = new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var stopDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
 				arguments.DynamicTeachSp1StopAction = () => stopDynamicTeachSp1TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StopCommand>());
 			}
 
@@ -154,13 +156,13 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// concrete command types. Each lookup below uses the same type as its check.
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StartCommand>())
 			{
-				var startDynamicTeachSp2TeachHelper = new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var startDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
 				arguments.DynamicTeachSp2StartAction = () => startDynamicTeachSp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StartCommand>());
 			}
 
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StopCommand>())
 			{
-				var stopDynamicTeachSp2TeachHelper = new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var stopDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
 				arguments.DynamicTeachSp2StopAction = () => stopDynamicTeachSp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StopCommand>());
 			}
 

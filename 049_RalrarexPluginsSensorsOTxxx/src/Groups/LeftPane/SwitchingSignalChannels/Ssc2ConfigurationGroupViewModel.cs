@@ -4,6 +4,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Monitoring.SubDocs.SwitchingSignalChannels.SubDocs;
 using Ralrarex.Plugins.Sensors.OTxxx.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs;
@@ -27,6 +28,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels.TeachHelper;
+using Ssc2TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc2TeachPointOffsetParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 {
@@ -119,18 +121,18 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// instance per set point.
 			if (DeviceModel.IsCommandAttached<TeachSp1Tp1Command>() && DeviceModel.IsCommandAttached<TeachSp1Tp2Command>())
 			{
-				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices);
+				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices, DeviceModel.GetParameter<ITeachStateParameter>(), DeviceModel.GetCommand<ApplyTeachCommand>());
 				// Commands are resolved inside the lambdas, so each lookup happens when the user
 				// presses the button.
-				arguments.TeachSetPoint1Tp1Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp1, DeviceModel.GetCommand<TeachSp1Tp1Command>());
-				arguments.TeachSetPoint1Tp2Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp2, DeviceModel.GetCommand<TeachSp1Tp2Command>());
+				arguments.TeachSetPoint1Tp1Action = () => twoPointTeachHelper.TryTeachTwoPoint1(DeviceModel.GetCommand<TeachSp1Tp1Command>());
+				arguments.TeachSetPoint1Tp2Action = () => twoPointTeachHelper.TryTeachTwoPoint2(DeviceModel.GetCommand<TeachSp1Tp2Command>());
 			}
 
 			if (DeviceModel.IsCommandAttached<TeachSp2Tp1Command>() && DeviceModel.IsCommandAttached<TeachSp2Tp2Command>())
 			{
-				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices);
-				arguments.TeachSetPoint2Tp1Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp1, DeviceModel.GetCommand<TeachSp2Tp1Command>());
-				arguments.TeachSetPoint2Tp2Action = () => twoPointTeachHelper.TryTeachTp(DeviceModel, TwoPointTeachHelper.TeachPoint.Tp2, DeviceModel.GetCommand<TeachSp2Tp2Command>());
+				var twoPointTeachHelper = new TwoPointTeachHelper(_coreServices, DeviceModel.GetParameter<ITeachStateParameter>(), DeviceModel.GetCommand<ApplyTeachCommand>());
+				arguments.TeachSetPoint2Tp1Action = () => twoPointTeachHelper.TryTeachTwoPoint1(DeviceModel.GetCommand<TeachSp2Tp1Command>());
+				arguments.TeachSetPoint2Tp2Action = () => twoPointTeachHelper.TryTeachTwoPoint2(DeviceModel.GetCommand<TeachSp2Tp2Command>());
 			}
 
 			// This block has to run after the static-teach blocks, because it replaces the command
@@ -140,7 +142,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 				// Each helper is bound to SscChannel2 at construction. The variable name is shared
 				// with the stop block but refers to a separate instance.
 				var sscSetPoint1Tp2TeachHelper =
-					new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
 				arguments.DynamicTeachSp1StartAction = () => sscSetPoint1Tp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StartCommand>());
 				arguments.TextButtonSetPointStatic = "Teach SP1 static";
 				arguments.TextButtonSetPoint1Static = "Teach SP1 static";
@@ -150,7 +152,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StopCommand>())
 			{
 				var sscSetPoint1Tp2TeachHelper =
-					new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
 				arguments.DynamicTeachSp1StopAction = () => sscSetPoint1Tp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StopCommand>());
 			}
 
@@ -159,14 +161,14 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StartCommand>())
 			{
 				var startDynamicTeachSp2TeachHelper =
-					new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
 				arguments.DynamicTeachSp2StartAction = () => startDynamicTeachSp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StartCommand>());
 			}
 
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StopCommand>())
 			{
 				var stopDynamicTeachSp2TeachHelper =
-					new SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
 				arguments.DynamicTeachSp2StopAction = () => stopDynamicTeachSp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StopCommand>());
 			}
 

@@ -17,6 +17,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.ResponseDelay;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.SetPoints;
 using Ralrarex.Visuals.UserControls.ViewModels;
+using ParameterSet = Ralrarex.Plugins.Sensors.OTxxx.GroupComponents.ParameterSet;
+using Ssc4PolarityParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc.Ssc4PolarityParameter;
 
 namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 {
@@ -87,7 +89,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
                 TimeFilter = HelpIds.TimeFilter,
                 Hysteresis = HelpIds.Hysteresis
             };
-            var arguments = new SscConfigurationGroupArguments<OTxxxDeviceModelBase>(DeviceModel, parameterSet,
+            var arguments = new GroupComponents.SscConfigurationGroupArguments<OTxxxDeviceModelBase>(DeviceModel, parameterSet,
                 helpIdSet);
             // Builds the components from the arguments. It must run after the parameter and help
             // id sets are complete, since it reads them from the arguments.

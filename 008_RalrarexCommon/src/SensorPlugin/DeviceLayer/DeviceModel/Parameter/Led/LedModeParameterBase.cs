@@ -25,7 +25,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Red flash when input deactivated")]
             RedFlashWhenInputDeactivated,
             // The LED following output 2 (Uxxx).
-            Output2
+            Output2,
+            // The red LED modes of the OTxxx: power, switching state, and 24 V output overcurrent.
+            PowerSignal,
+            SsIndication,
+            Ssc24vOutput89mAOverCurrent
         }
     }
 }

@@ -126,7 +126,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Supply voltage")] SupplyVoltage,
             [Description("SSC 1")] Ssc1,
             [Description("SSC 2")] Ssc2,
-            [Description("SSC 4")] Ssc4
+            [Description("SSC 4")] Ssc4,
+            // The sources the OTxxx's documents name besides those above (numbered after them).
+            MeasurementWithQuality,
+            FsmMode,
+            PointMode,
+            TempObj,
+            TempMeas,
+            CurrentDropped
         }
 
         public MdcSourceParameter(LongParameter parameter) : base(parameter) { }

@@ -28,7 +28,14 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The Selrivan plugin's velocity and frequency sources.
             /// </summary>
             Velocity,
-            Frequency
+            Frequency,
+            /// <summary>
+            /// The OTxxx's sources: both counters (SSC 1 and SSC 2) and the SSC 3 and SSC 4 pair
+            /// its switching channel group checks.
+            /// </summary>
+            [Description("SSC 1 and SSC 2 switch counters")]
+            Both,
+            Ssc3Ssc4
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)

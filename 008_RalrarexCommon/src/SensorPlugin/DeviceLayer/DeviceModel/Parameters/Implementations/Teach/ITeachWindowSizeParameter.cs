@@ -4,7 +4,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
 /// <summary>
 /// Device model key of the window size, shown in the switching channel group's window teach
-/// section. No sensor in the tree names its variable, so no parameter class implements it here.
+/// section; plugin 049 attaches <see cref="TeachWindowSizeParameter"/>.
 /// </summary>
 public interface ITeachWindowSizeParameter : INumericParameter
 {
