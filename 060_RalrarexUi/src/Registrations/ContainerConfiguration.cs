@@ -117,6 +117,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.Flex.Pressure.Installer(),
             new Plugins.Sensors.Flex.Temperature.Installer(),
             new Plugins.Sensors.CleverLevel.Installer(),
+            new Plugins.Sensors.OTxxx.Installer(),
         };
     }
 
