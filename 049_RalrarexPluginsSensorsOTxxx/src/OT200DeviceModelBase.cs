@@ -298,9 +298,9 @@ public abstract class OT200DeviceModelBase : OTxxxDeviceModelBase
             .WithOverwritingStates(new List<DeviceState>
             {
                 new(0, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.Off),
-                new(100, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.PD),
-                new(101, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.SSC1),
-                new(102, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.SSC2)
+                new(100, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.ProcessDataComm),
+                new(101, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.Ssc1),
+                new(102, Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.DigitalOutputSourceParameterBase.States.Ssc2)
             });
     }
 

@@ -705,7 +705,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                 {
                     new DeviceState(DisabledSscSwitchModeState, Ssc4SwitchModeParameter.States.Disabled),
                     new DeviceState(SinglePointSscSwitchModeState, Ssc4SwitchModeParameter.States.SinglePoint),
-                    new DeviceState(WindowSscSwitchModeState, Ssc4SwitchModeParameter.States.WindowMode)
+                    new DeviceState(WindowSscSwitchModeState, Ssc4SwitchModeParameter.States.Window)
                 });
             // Source raw values: 0 is SSC2, 1 is SSC1, 2 is both.
             AttachParameter<Ssc4SourceSelectionParameter>()
@@ -762,9 +762,9 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
                 .WithSubIndex(1)
                 .WithOverwritingStates(new List<DeviceState>
                 {
-                    new DeviceState(1, DigitalOutput1CircuitParameter.States.PushPullSwitching),
-                    new DeviceState(2, DigitalOutput1CircuitParameter.States.NpnSwitching),
-                    new DeviceState(3, DigitalOutput1CircuitParameter.States.PnpSwitching)
+                    new DeviceState(1, DigitalOutput1CircuitParameter.States.PushPull),
+                    new DeviceState(2, DigitalOutput1CircuitParameter.States.Npn),
+                    new DeviceState(3, DigitalOutput1CircuitParameter.States.Pnp)
                 });
             // Output source raw values are device codes. Only the four listed sources can be
             // selected.

@@ -33,10 +33,10 @@ public class DigitalOutput2CircuitParameterAddition : DeviceModelAdditionBase
             {
                 new DeviceState(
                     1,
-                    DigitalOutputCircuitParameterBase.States.NormalyOpen),
+                    DigitalOutputCircuitParameterBase.States.NormallyOpen),
                 new DeviceState(
                     2,
-                    DigitalOutputCircuitParameterBase.States.NormalyClose),
+                    DigitalOutputCircuitParameterBase.States.NormallyClosed),
                 new DeviceState(
                     3,
                     DigitalOutputCircuitParameterBase.States.NormalyOpenAndNormalyClose)

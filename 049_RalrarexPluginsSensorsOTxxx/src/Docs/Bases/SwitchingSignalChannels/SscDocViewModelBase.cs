@@ -72,7 +72,7 @@ public abstract class
         }
 
         var wdwModeBandVisibilityCondition = new StateVisibilityCondition(switchModePara,
-            SscSwitchModeParameterBase.States.WindowMode);
+            SscSwitchModeParameterBase.States.Window);
 
         var fdwModeBandVisibilityCondition =
             new StateVisibilityCondition(switchModePara, SscSwitchModeParameterBase.States.FDWMode);

@@ -102,7 +102,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// built.
 			if (DeviceModel.IsCommandAttached<StaticTeachSetPoint1Command>())
 			{
-				arguments.StaticTeachSp1Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint1Command>(), TeachChannelSelectionParameter.States.SscChannel1);
+				arguments.StaticTeachSp1Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint1Command>(), TeachChannelSelectionParameter.States.Ssc1);
 				// The button texts come from the device command title. A later dynamic-teach block
 				// may overwrite them.
 				arguments.TextButtonSetPointStatic = DeviceModel.GetCommand<StaticTeachSetPoint1Command>().Title;
@@ -111,7 +111,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 
 			if (DeviceModel.IsCommandAttached<StaticTeachSetPoint2Command>())
 			{
-				arguments.StaticTeachSp2Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint2Command>(), TeachChannelSelectionParameter.States.SscChannel1);
+				arguments.StaticTeachSp2Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint2Command>(), TeachChannelSelectionParameter.States.Ssc1);
 				arguments.TextButtonSetPoint2Static = DeviceModel.GetCommand<StaticTeachSetPoint2Command>().Title;
 			}
 
@@ -137,7 +137,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// distinguishable. Moving it earlier would let the titles win.
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StartCommand>())
 			{
-				var startDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var startDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc1, _coreServices);
 				arguments.DynamicTeachSp1StartAction = () => startDynamicTeachSp1TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StartCommand>());
 				arguments.TextButtonSetPointStatic = "Teach SP1 static";
 				arguments.TextButtonSetPoint1Static = "Teach SP1 static";
@@ -148,7 +148,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// is not visible to the stop helper.
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StopCommand>())
 			{
-				var stopDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var stopDynamicTeachSp1TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc1, _coreServices);
 				arguments.DynamicTeachSp1StopAction = () => stopDynamicTeachSp1TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StopCommand>());
 			}
 
@@ -156,13 +156,13 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			// concrete command types. Each lookup below uses the same type as its check.
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StartCommand>())
 			{
-				var startDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var startDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc1, _coreServices);
 				arguments.DynamicTeachSp2StartAction = () => startDynamicTeachSp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StartCommand>());
 			}
 
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StopCommand>())
 			{
-				var stopDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel1, _coreServices);
+				var stopDynamicTeachSp2TeachHelper = new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc1, _coreServices);
 				arguments.DynamicTeachSp2StopAction = () => stopDynamicTeachSp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StopCommand>());
 			}
 

@@ -103,7 +103,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<StaticTeachSetPoint1Command>())
 			{
 				arguments.StaticTeachSp1Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint1Command>(),
-					TeachChannelSelectionParameter.States.SscChannel2);
+					TeachChannelSelectionParameter.States.Ssc2);
 				// The command title is the default button text. The dynamic-teach block further
 				// down may overwrite it.
 				arguments.TextButtonSetPointStatic = DeviceModel.GetCommand<StaticTeachSetPoint1Command>().Title;
@@ -113,7 +113,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<StaticTeachSetPoint2Command>())
 			{
 				arguments.StaticTeachSp2Action = () => SendStaticTeachCommand(DeviceModel.GetCommand<IStaticTeachSetPoint2Command>(),
-					TeachChannelSelectionParameter.States.SscChannel2);
+					TeachChannelSelectionParameter.States.Ssc2);
 				arguments.TextButtonSetPoint2Static = DeviceModel.GetCommand<StaticTeachSetPoint2Command>().Title;
 			}
 
@@ -142,7 +142,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 				// Each helper is bound to SscChannel2 at construction. The variable name is shared
 				// with the stop block but refers to a separate instance.
 				var sscSetPoint1Tp2TeachHelper =
-					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc2, _coreServices);
 				arguments.DynamicTeachSp1StartAction = () => sscSetPoint1Tp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StartCommand>());
 				arguments.TextButtonSetPointStatic = "Teach SP1 static";
 				arguments.TextButtonSetPoint1Static = "Teach SP1 static";
@@ -152,7 +152,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<DynamicTeachSp1StopCommand>())
 			{
 				var sscSetPoint1Tp2TeachHelper =
-					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc2, _coreServices);
 				arguments.DynamicTeachSp1StopAction = () => sscSetPoint1Tp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<DynamicTeachSp1StopCommand>());
 			}
 
@@ -161,14 +161,14 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Groups.LeftPane.SwitchingSignalChannels
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StartCommand>())
 			{
 				var startDynamicTeachSp2TeachHelper =
-					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc2, _coreServices);
 				arguments.DynamicTeachSp2StartAction = () => startDynamicTeachSp2TeachHelper.TryStartDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StartCommand>());
 			}
 
 			if (DeviceModel.IsCommandAttached<IDynamicTeachSp2StopCommand>())
 			{
 				var stopDynamicTeachSp2TeachHelper =
-					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.SscChannel2, _coreServices);
+					new GroupComponents.SscSetPointTeachHelper<OTxxxDeviceModelBase>(DeviceModel, TeachChannelSelectionParameter.States.Ssc2, _coreServices);
 				arguments.DynamicTeachSp2StopAction = () => stopDynamicTeachSp2TeachHelper.TryStopDynamicTeach(DeviceModel.GetCommand<IDynamicTeachSp2StopCommand>());
 			}
 

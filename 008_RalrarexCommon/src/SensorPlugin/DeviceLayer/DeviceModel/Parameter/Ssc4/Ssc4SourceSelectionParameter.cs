@@ -35,7 +35,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// </summary>
             [Description("SSC 1 and SSC 2 switch counters")]
             Both,
-            Ssc3Ssc4
+            Ssc3Ssc4,
+            /// <summary>
+            /// The O200's distance source (numbered apart from the others).
+            /// </summary>
+            Distance = 100
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
