@@ -33,10 +33,10 @@ public class DigitalOutput2CircuitParameterAddition : DeviceModelAdditionBase
             {
                 new DeviceState(
                     1,
-                    DigitalOutputCircuitParameterBase.States.NormalyOpen),
+                    DigitalOutputCircuitParameterBase.States.NormallyOpen),
                 new DeviceState(
                     2,
-                    DigitalOutputCircuitParameterBase.States.NormalyClose),
+                    DigitalOutputCircuitParameterBase.States.NormallyClosed),
                 new DeviceState(
                     3,
                     DigitalOutputCircuitParameterBase.States.NormalyOpenAndNormalyClose)
@@ -51,7 +51,7 @@ public class DigitalOutput2CircuitParameterAddition : DeviceModelAdditionBase
                 new DeviceState(Ssc4DigitalOutputState,
                     DigitalOutputSourceParameterBase.States.Ssc4),
                 new DeviceState(AlarmDigitalOutputState,
-                    DigitalOutputSourceParameterBase.States.Alarm_Sensor),
+                    DigitalOutputSourceParameterBase.States.Alarm),
                 new DeviceState(QualityDigitalOutputState,
                     DigitalOutputSourceParameterBase.States.Quality)
             });

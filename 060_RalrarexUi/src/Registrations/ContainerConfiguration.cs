@@ -120,6 +120,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.CleverLevel.Installer(),
             new Plugins.Sensors.RR30.Installer(),
             new Plugins.Sensors.OE40.Installer(),
+            new Plugins.Sensors.OTxxx.Installer(),
         };
     }
 

@@ -24,11 +24,11 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Helper
             // slider.
             List<Enum> list = new List<Enum>
             {
-                SscSwitchModeParameterBase.States.WindowMode,
+                SscSwitchModeParameterBase.States.Window,
                 SscSwitchModeParameterBase.States.WindowModeEnhanced,
             };
             var rangeSliderVisibilityCondition = new StateVisibilityCondition(switchModeParameter, list);
-            var visibilityCondition = new StateVisibilityCondition(switchModeParameter, SscSwitchModeParameterBase.States.Off);
+            var visibilityCondition = new StateVisibilityCondition(switchModeParameter, SscSwitchModeParameterBase.States.Disabled);
 
             // The two handles limit each other, so the lower value cannot be dragged past the
             // upper one.
@@ -77,11 +77,11 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Helper
         {
             List<Enum> list = new List<Enum>
             {
-                SscSwitchModeParameterBase.States.WindowMode,
+                SscSwitchModeParameterBase.States.Window,
                 SscSwitchModeParameterBase.States.WindowModeEnhanced,
             };
             var rangeSliderVisibilityCondition = new StateVisibilityCondition(switchModeParameter, list);
-            var visibilityCondition = new StateVisibilityCondition(switchModeParameter, SscSwitchModeParameterBase.States.Off);
+            var visibilityCondition = new StateVisibilityCondition(switchModeParameter, SscSwitchModeParameterBase.States.Disabled);
 
             // With only the lower parameter present, the chart gets the switch-point slider and no
             // range slider.

@@ -35,6 +35,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Depends on SP source")]
             DependsOnSpSource,
             /// <summary>
+            /// The OTxxx's sources: both counters (SSC 1 and SSC 2) and the SSC 3 and SSC 4 pair
+            /// its switching channel group checks.
+            /// </summary>
+            [Description("SSC 1 and SSC 2 switch counters")]
+            Both,
+            Ssc3Ssc4,
+            /// <summary>
             /// The O200's distance source (numbered apart from the others).
             /// </summary>
             Distance = 100
