@@ -178,7 +178,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 {
                     new DeviceState(0, SscSwitchModeParameterBase.States.NormallyOpen),
                     new DeviceState(1, SscSwitchModeParameterBase.States.NormallyClosed),
-                    new DeviceState(2, SscSwitchModeParameterBase.States.Inactive),
+                    new DeviceState(2, SscSwitchModeParameterBase.States.Disabled),
                 });
             // The SSC1 hysteresis width is sub-index 3 of V_SSC1_Config. Unlike the SSC2 width
             // below, no min or max limits are attached to it here.
@@ -205,7 +205,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 {
                     new DeviceState(0, SscSwitchModeParameterBase.States.NormallyOpen),
                     new DeviceState(1, SscSwitchModeParameterBase.States.NormallyClosed),
-                    new DeviceState(2, SscSwitchModeParameterBase.States.Inactive),
+                    new DeviceState(2, SscSwitchModeParameterBase.States.Disabled),
                 });
             // Only the SSC2 hysteresis width carries limits, 0 to 24, set next to its factor and
             // unit.
@@ -286,7 +286,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
                 .WithTitle("Value after dropout")
                 .WithOverwritingStates(new[]
                 {
-                    new DeviceState(1, AnalogOutputAlarmModeParameter.States.HoldLastValue),
+                    new DeviceState(1, AnalogOutputAlarmModeParameter.States.LastValid),
                     new DeviceState(2, AnalogOutputAlarmModeParameter.States.LowLimit),
                     new DeviceState(4, AnalogOutputAlarmModeParameter.States.HighLimit),
                 });
@@ -360,7 +360,7 @@ namespace Ralrarex.Plugins.Sensors.OE40
             teachPointHintTextCollection.SetHintTextFor(
                 $"Run the process or move the object in front of the sensor.{ "\n\v" }" +
                 $"Press \"Stop teach\" to stop the data acquisition.",
-                TeachStates.Running, SscType.Irrelevant);
+                TeachStates.StopTeach, SscType.Irrelevant);
 
             return new HintTextCollections
             {

@@ -14,6 +14,7 @@ using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Plugins.Sensors.O200.Docs.Monitoring;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
+using DetectionModeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode.DetectionModeParameter;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 {
