@@ -143,6 +143,14 @@ namespace Ralrarex.Common.Utils
             return source == null || !source.Any();
         }
 
+        /// <summary>
+        /// True when both sequences hold the same items, in any order.
+        /// </summary>
+        public static bool HasEqualItems<T>(this IEnumerable<T> source, IEnumerable<T> other)
+        {
+            return new HashSet<T>(source).SetEquals(other);
+        }
+
         public static T FirstOrDef<T>(this IEnumerable<T> source)
         {
             return source.FirstOrDefault();

@@ -1,3 +1,5 @@
+using PerturbationDistanceParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.PerturbationDistanceParameter;
+using ActualPowerSupplyVoltageParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.ActualPowerSupplyVoltageParameter;
 using SscHysteresisAlignmentModeParameterBase = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Ssc.SscHysteresisAlignmentModeParameterBase;
 using System.Collections.Generic;
 
@@ -137,7 +139,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																					{
 																						new NumericSignalDescription(
 																							MdcSourceParameter.States.Distance,
-																							TitleSource.LocalizedTitle,
+																							TitleSource.StateFlag,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							DistanceFactor,
 																							DistanceUnit,
@@ -147,7 +149,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							0),
 																						new NumericSignalDescription(
 																							MdcSourceParameter.States.Temperature,
-																							TitleSource.LocalizedTitle,
+																							TitleSource.StateFlag,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
 																							Unit.Celsius,
@@ -157,7 +159,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							0),
 																						new NumericSignalDescription(
 																							MdcSourceParameter.States.SupplyVoltage,
-																							TitleSource.LocalizedTitle,
+																							TitleSource.StateFlag,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
 																							Unit.Celsius,
@@ -167,7 +169,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							0),
 			                                                            new NumericSignalDescription(
 			                                                            MdcSourceParameter.States.OperatingHours,
-			                                                            TitleSource.LocalizedTitle,
+			                                                            TitleSource.StateFlag,
 			                                                            "PI_SSP_PDI48_MSDC48_SubIndex1",
 			                                                            1f,
 			                                                            Unit.Celsius,
@@ -398,9 +400,9 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 				.WithOverwritingStates(new List<DeviceState>
 										{
 											new DeviceState(2,
-															SscXSourceSelectionParameterBase.States.Temperature),
+															Ssc4SourceSelectionParameter.States.Temperature),
 											new DeviceState(3,
-															SscXSourceSelectionParameterBase.States.SupplyVoltage)
+															Ssc4SourceSelectionParameter.States.SupplyVoltage)
 										});
 			base.AttachParameter<Ssc4AutoResetModeParameter>();
 			base.AttachParameter<Ssc4ReleaseDelayParameter>();

@@ -65,6 +65,11 @@ public abstract class UxxxDeviceModelBase : DeviceModelBase
     /// constant, so any assignment changes the id for every device model of this family at runtime.
     /// </summary>
     public static string IdForPdiMeasurementSignal = "PI_ProcessDataIn_SubIndex1";
+
+    /// <summary>
+    /// Number format of the measurement signal, which the models give in whole millimetres.
+    /// </summary>
+    public const Ralrarex.Common.Utils.NumberFormat MeasurementSignalNumberFormat = Ralrarex.Common.Utils.NumberFormat.Integer;
     #endregion
 
 

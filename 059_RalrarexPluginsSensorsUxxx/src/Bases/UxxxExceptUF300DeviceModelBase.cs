@@ -1,3 +1,5 @@
+using PerturbationDistanceParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.PerturbationDistanceParameter;
+using ActualPowerSupplyVoltageParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.ActualPowerSupplyVoltageParameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Input.Digital;
 using Ralrarex.Common.Devices;
@@ -94,9 +96,9 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
         _ = AttachSignal<MeasurementValueSignal>()
             .WithMultipleSources(GetParameter<IMdcSourceParameter>(),
                 [
-                    new NumericSignalDescription(MdcSourceParameter.States.Primary, TitleSource.Description, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
-                    new NumericSignalDescription(MdcSourceParameter.States.PrimarySecondary, TitleSource.Description, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
-                    new NumericSignalDescription(MdcSourceParameter.States.Alternative1, TitleSource.Description, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
+                    new NumericSignalDescription(MdcSourceParameter.States.Primary, TitleSource.StateFlag, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
+                    new NumericSignalDescription(MdcSourceParameter.States.PrimarySecondary, TitleSource.StateFlag, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
+                    new NumericSignalDescription(MdcSourceParameter.States.Alternative1, TitleSource.StateFlag, IdForPdiMeasurementSignal, 1.0, Unit.Millimeter, UxxxDeviceModelBase.MeasurementSignalNumberFormat, null, 100, 0),
                 ]);
         _ = AttachSignal<AlarmStateSignal>();
         _ = AttachSignal<Ssc1StateSignal>();
@@ -192,8 +194,8 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
             .WithState(new DeviceState(2, SscSwitchModeParameterBase.States.NormallyClosed));
         // Only raw 2 and 3 are mapped, so Ssc4 can select only the primary or secondary MDC value.
         _ = AttachParameter<Ssc4SourceSelectionParameter>()
-            .WithState(new DeviceState(2, SscXSourceSelectionParameterBase.States.PrimaryValueOfMdc))
-            .WithState(new DeviceState(3, SscXSourceSelectionParameterBase.States.SecondaryValueOfMdc));
+            .WithState(new DeviceState(2, Ssc4SourceSelectionParameter.States.PrimaryValueOfMdc))
+            .WithState(new DeviceState(3, Ssc4SourceSelectionParameter.States.SecondaryValueOfMdc));
 
         _ = AttachParameter<MdcMinRangeParameter>();
         _ = AttachParameter<MdcMaxRangeParameter>();
@@ -317,6 +319,6 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
 
     protected override void AttachValidators()
     {
-        _ = AttachValidator(new IoddValidator(1, 0, 0));
+        AttachValidator(new IoddValidator(1, 0, 0));
     }
 }

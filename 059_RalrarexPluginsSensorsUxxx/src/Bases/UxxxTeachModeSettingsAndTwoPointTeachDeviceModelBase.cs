@@ -51,7 +51,7 @@ public abstract class UxxxTeachModeSettingsAndTwoPointTeachDeviceModelBase : Uxx
             new BlueLedAddition(),
             new TeachFlagSp12Addition(),
             new TemperatureSettingsAddition(),
-            new LevelAddition(min: 0, max: 0xFFFF),
+            new LevelAddition(levelMinRangeValue: 0, levelMaxRangeValue: 0xFFFF),
         };
     }
     

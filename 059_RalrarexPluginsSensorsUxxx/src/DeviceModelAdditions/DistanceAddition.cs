@@ -1,3 +1,5 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using System;
 using System.Collections.Generic;
@@ -63,7 +65,7 @@ public class DistanceAddition : DeviceModelAdditionBase, IDistanceAddition
                 GetParameter<IMdcSourceParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(MdcSourceParameter.States.Distance, TitleSource.Array, UxxxDeviceModelBase.IdForPdiMeasurementSignal, DistanceScalingFactor, DistanceUnit, maxValue: 100,
+                    new(MdcSourceParameter.States.Distance, TitleSource.Descriptor, UxxxDeviceModelBase.IdForPdiMeasurementSignal, DistanceScalingFactor, DistanceUnit, NumberFormat.ThreeDecimal, maxValue: 100,
                         minValue: 0)
                 });
 

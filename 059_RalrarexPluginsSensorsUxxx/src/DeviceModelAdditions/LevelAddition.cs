@@ -46,7 +46,7 @@ public class LevelAddition : DeviceModelAdditionBase
                 GetParameter<IMdcSourceParameter>(),
                 new List<NumericSignalDescription>
                 {
-                    new(MdcSourceParameter.States.Level, TitleSource.Array, UxxxDeviceModelBase.IdForPdiMeasurementSignal, unit: Unit.Percentage, maxValue: 100,
+                    new(MdcSourceParameter.States.Level, TitleSource.Descriptor, UxxxDeviceModelBase.IdForPdiMeasurementSignal, 1, Unit.Percentage, NumberFormat.Default, maxValue: 100,
                         minValue: 0)
                 });
     }

@@ -72,7 +72,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs
         private void InitializeDeviceTemperatureHistogram()
         {
             IHistogramChartAreaViewModel temperatureHistogram = AddDeviceDocComponent(_chartAreaFactory.CreateHistogramChartAreaViewModel(DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>(),
-                HistogramAxisXTickPosition.MidValues, null, null, CreateChartSettingSelector(ChartKeys.DeviceTemperatureLifetimeHistogram)));
+                HistogramAxisXTickPosition.CenteredOnBars, null, null, CreateChartSettingSelector(ChartKeys.DeviceTemperatureLifetimeHistogram)));
             // The X axis range follows the device's start and end parameters, so changing them on
             // the device rescales the chart.
             temperatureHistogram.BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramTemperatureLifeTimeRangeStartParameter>(),
@@ -86,7 +86,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs
         {
             // Unlike the temperature histogram, this chart binds no unit parameter for its axis.
             AddDeviceDocComponent(_chartAreaFactory.CreateHistogramChartAreaViewModel(DeviceModel.GetHistogramParameterSet<IPowerSupplyVoltageLifetimeHistogramParameterSet>(),
-                HistogramAxisXTickPosition.MidValues, null, null, CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramPowerSupplyLifeTimeRangeStartParameter>(),
+                HistogramAxisXTickPosition.CenteredOnBars, null, null, CreateChartSettingSelector(ChartKeys.PowerSupplyVoltageLifetimeHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramPowerSupplyLifeTimeRangeStartParameter>(),
                 DeviceModel.GetParameter<IHistogramPowerSupplyLifeTimeRangeEndParameter>(), 1f);
         }
 
@@ -95,14 +95,14 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs
             // This histogram is resettable, unlike the lifetime temperature and voltage
             // histograms.
             AddDeviceDocComponent(_chartAreaFactory.CreateHistogramChartAreaViewModel(DeviceModel.GetHistogramParameterSet<IDistanceResettableHistogramParameterSet>(),
-                HistogramAxisXTickPosition.MidValues, null, null, CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramDistanceRangeStartFloatParameter>(),
+                HistogramAxisXTickPosition.CenteredOnBars, null, null, CreateChartSettingSelector(ChartKeys.DistanceResettableHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramDistanceRangeStartFloatParameter>(),
                 DeviceModel.GetParameter<IHistogramDistanceRangeEndFloatParameter>(), 1f);
         }
 
         private void InitializeLevelHistogram()
         {
             AddDeviceDocComponent(_chartAreaFactory.CreateHistogramChartAreaViewModel(DeviceModel.GetHistogramParameterSet<ILevelResettableHistogramParameterSet>(),
-                HistogramAxisXTickPosition.MidValues, null, null, CreateChartSettingSelector(ChartKeys.LevelResettableHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramLevelLifeTimeRangeStartParameter>(),
+                HistogramAxisXTickPosition.CenteredOnBars, null, null, CreateChartSettingSelector(ChartKeys.LevelResettableHistogram))).BindAxisXRangeToParameters(DeviceModel.GetParameter<IHistogramLevelLifeTimeRangeStartParameter>(),
                 DeviceModel.GetParameter<IHistogramLevelLifeTimeRangeEndParameter>(), 1f);
         }
 

@@ -10,5 +10,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModelAdditions.Interfaces
         double? DistanceMinRange { get; }
         double? DistanceMaxRange { get; }
         double DistanceScalingFactor { get; }
+        string AnalogOutputType { get; }
+        Ralrarex.Common.Utils.Unit AnalogOutputUnit { get; }
     }
 }

@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U500
     {
       // The range 15.0 to 1500.0 is set once here. The analog output receives this same instance,
       // so both work from one range.
-      var distance = new DistanceAddition(min: 15.0, max: 1500.0);
+      var distance = new DistanceAddition(distanceMinRange: 15.0, distanceMaxRange: 1500.0);
       return new IDeviceModelAddition[]
       {
         new QualityAddition(),

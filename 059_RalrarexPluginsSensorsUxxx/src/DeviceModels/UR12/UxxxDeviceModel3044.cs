@@ -69,10 +69,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UR12
                 .WithOverwritingStates(new List<DeviceState>
                 {
                     new(
-                        (ulong)DigitalInputModeParameter.States.AlwaysLow,
+                        (long)DigitalInputModeParameter.States.AlwaysLow,
                         DigitalInputModeParameter.States.AlwaysHigh),
                     new(
-                        (ulong)DigitalInputModeParameter.States.AlwaysHigh,
+                        (long)DigitalInputModeParameter.States.AlwaysHigh,
                         DigitalInputModeParameter.States.AlwaysLow),
                 });
 

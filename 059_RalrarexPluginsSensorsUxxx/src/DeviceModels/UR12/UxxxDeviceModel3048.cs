@@ -73,7 +73,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UR12
 				.WithOverwritingStates(new[]
 				{
 					new DeviceState(
-						(ulong)DigitalOutputCircuitParameterBase.States.Pnp,
+						(long)DigitalOutputCircuitParameterBase.States.Pnp,
 						DigitalOutputCircuitParameterBase.States.Npn)
 				});
 		}

@@ -326,8 +326,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                         switchSetPoint2,
                         switchMode,
                         switchPolarity,
-                        false,
-                        showInAxisYLabelAnnotation: true);
+                        readOnly: false);
                 }
                 else if (Ssc2DigOutIsActive)
                 {
@@ -340,8 +339,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                         switchSetPoint2,
                         switchMode,
                         switchPolarity,
-                        false,
-                        showInAxisYLabelAnnotation: true);
+                        readOnly: false);
                 }
             }
 
@@ -353,9 +351,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                     switchPolarity = DeviceModel.GetParameter<Ssc1PolarityParameter>();
                     _levelChart!.SetChartSliderToChart(
                         switchSetPoint1,
-                        switchPolarity: switchPolarity,
-                        isReadOnly: false,
-                        showInAxisYLabelAnnotation: true);
+                        null,
+                        null,
+                        switchPolarity,
+                        readOnly: false);
                 }
                 else if (Ssc2DigOutIsActive)
                 {
@@ -363,9 +362,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                     switchPolarity = DeviceModel.GetParameter<Ssc2PolarityParameter>();
                     _levelChart!.SetChartSliderToChart(
                         switchSetPoint1,
-                        switchPolarity: switchPolarity,
-                        isReadOnly: false,
-                        showInAxisYLabelAnnotation: true);
+                        null,
+                        null,
+                        switchPolarity,
+                        readOnly: false);
                 }
             }
 
@@ -385,8 +385,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                         switchSetPoint2,
                         switchMode,
                         switchPolarity,
-                        false,
-                        showInAxisYLabelAnnotation: true);
+                        readOnly: false);
                 }
 
                 if (Ssc2SwitchCountAndSsc4BinaryChartsAreActive)
@@ -396,8 +395,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
                         switchSetPoint2,
                         switchMode,
                         switchPolarity,
-                        false,
-                        showInAxisYLabelAnnotation: true);
+                        readOnly: false);
                 }
             }
         }
@@ -745,7 +743,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.InputOutput
             ChartUtils.BindFunctionOfTimeControlsReciprocal(
                 firstChartWithTimeControls as IHaveTimeControls,
                 secondChartWithTimeControls as IHaveTimeControls,
-                TimeControls.ViewRange | TimeControls.Zooming);
+                TimeControls.IsPaused | TimeControls.XAxisMaxRange);
         }
 
         private static void SetSscXBinaryLineGraphToBinaryChart(

@@ -90,12 +90,12 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
             // distance or level addition has no value chart.
             if (_distanceChartAreaVm != null && _sscBinaryLineChartAreaVm != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.XAxisMaxRange);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.IsPaused | TimeControls.XAxisMaxRange);
             }
 
             if (_levelChartAreaVm != null && _sscBinaryLineChartAreaVm != null)
             {
-                ChartUtils.BindFunctionOfTimeControlsReciprocal(_levelChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.Time | TimeControls.XAxisMaxRange);
+                ChartUtils.BindFunctionOfTimeControlsReciprocal(_levelChartAreaVm, _sscBinaryLineChartAreaVm, TimeControls.IsPaused | TimeControls.XAxisMaxRange);
             }
         }
 
@@ -216,7 +216,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
                 var chartRangeSliderConfig = new ChartRangeSliderConfig
                 {
-                    Orientation = SliderOrientation.LeftAxis,
+                    Orientation = SliderOrientation.Vertical,
                     TitleLowerSlider = "Switch point 2",
                     TitleUpperSlider = "Switch point 1",
                     ParameterLowerSlider = sscSetPoint2Parameter,
@@ -228,7 +228,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
                 var chartSliderConfigRising = new ChartSliderConfig
                 {
-                    Orientation = SliderOrientation.LeftAxis,
+                    Orientation = SliderOrientation.Vertical,
                     Title = "Switch point",
                     Parameter = sscSetPoint1Parameter,
                     VisibilityCondition = visibilityConditionForPointModeRisingValues,
@@ -238,7 +238,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
                 var chartSliderConfigUpper = new ChartSliderConfig
                 {
-                    Orientation = SliderOrientation.LeftAxis,
+                    Orientation = SliderOrientation.Vertical,
                     Title = "Switch point 1",
                     Parameter = sscSetPoint1Parameter,
                     VisibilityCondition = visibilityConditionForPointModeFallingValues,
@@ -248,7 +248,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
                 var chartSliderConfigLower = new ChartSliderConfig
                 {
-                    Orientation = SliderOrientation.LeftAxis,
+                    Orientation = SliderOrientation.Vertical,
                     Title = "Switch point 2",
                     Parameter = sscSetPoint2Parameter,
                     VisibilityCondition = visibilityConditionForPointModeFallingValues,
@@ -263,7 +263,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
                 // Only the range slider is added to the limitation-by-slider list. Its own
                 // IsLimitationByOtherSliderEnabled is false, so its two handles can be set
                 // independently of each other.
-                var sscRange = _distanceChartAreaVm.AddRangeSlider(chartRangeSliderConfig, addToLimitationBySliderList: true);
+                var sscRange = _distanceChartAreaVm.AddRangeSlider(chartRangeSliderConfig, selfLimiting: true);
                 var sscPoint1 = _distanceChartAreaVm.AddSlider(chartSliderConfigUpper);
                 var sscPoint2 = _distanceChartAreaVm.AddSlider(chartSliderConfigLower);
 
@@ -325,7 +325,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
                 var chartSliderConfigRising = new ChartSliderConfig
                 {
-                    Orientation = SliderOrientation.LeftAxis,
+                    Orientation = SliderOrientation.Vertical,
                     Title = "Switch point",
                     Parameter = sscSetPoint1Parameter,
                     IsReadOnly = IsMonitoringDoc,

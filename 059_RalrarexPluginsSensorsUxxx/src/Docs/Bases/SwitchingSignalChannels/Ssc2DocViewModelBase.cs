@@ -135,7 +135,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<UxxxDeviceMo
             // off against the distance value at that instant.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(_distanceChartAreaVm as IHaveTimeControls,
                 _sscBinaryLineChartAreaVm as IHaveTimeControls,
-                TimeControls.LowerTime | TimeControls.TimeSpan);
+                TimeControls.IsPaused | TimeControls.XAxisMaxRange);
         }
 
         if (_levelChartAreaVm != null && _sscBinaryLineChartAreaVm != null)
@@ -144,7 +144,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<UxxxDeviceMo
             // value charts tied to the one SSC 2 chart.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(_levelChartAreaVm as IHaveTimeControls,
                 _sscBinaryLineChartAreaVm as IHaveTimeControls,
-                TimeControls.LowerTime | TimeControls.TimeSpan);
+                TimeControls.IsPaused | TimeControls.XAxisMaxRange);
         }
     }
 

@@ -73,10 +73,10 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
 
         private bool Ssc1SwitchCountIsActive =>
             DeviceModel.GetParameter<Ssc4SourceSelectionParameter>().IsStateActive(
-                SscXSourceSelectionParameterBase.States.Ssc1Count);
+                Ssc4SourceSelectionParameter.States.Ssc1SwitchCounter);
 
         private bool Ssc2SwitchCountIsActive => DeviceModel.GetParameter<Ssc4SourceSelectionParameter>().IsStateActive(
-            SscXSourceSelectionParameterBase.States.Ssc2Count);
+            Ssc4SourceSelectionParameter.States.Ssc2SwitchCounter);
 
         public override int SortingIndex => 2;
 
@@ -356,14 +356,14 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Docs.Bases.SwitchingSignalChannels
         private void UpdateSubTitle()
         {
             if (_ssc4SourceSelectionParameter.ActualStateFlag
-                is SscXSourceSelectionParameterBase.States ssc4State)
+                is Ssc4SourceSelectionParameter.States ssc4State)
             {
                 switch (ssc4State)
                 {
-                    case SscXSourceSelectionParameterBase.States.Ssc1Count:
+                    case Ssc4SourceSelectionParameter.States.Ssc1SwitchCounter:
                         SubTitle = DocTitles.Ssc1Count;
                         return;
-                    case SscXSourceSelectionParameterBase.States.Ssc2Count:
+                    case Ssc4SourceSelectionParameter.States.Ssc2SwitchCounter:
                         SubTitle = DocTitles.Ssc2Count;
                         return;
                 }

@@ -50,7 +50,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.ConditionMonitoring
             var dialog = new DialogViewModel(
                 "Attention",
                 "Are you sure that you want to reset the statistical data?",
-                buttons: DefaultButtons.YesAndNo);
+                defaultButtons: DefaultButtons.YesAndNo);
             var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialog);
             // The dialog result is a nullable bool, so a closed dialog (null) or No both skip the
             // reset; only an explicit Yes sends the command.

@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mdc.MinMax;
 using GroupTitles = Ralrarex.Common.SensorPlugin.TitleTemplates.GroupTitles;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.AddOn;
@@ -51,11 +52,11 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.DataAcquisition
             groupSection.AddComponent(new DeviceGroupRadioButtonsViewModel(deviceModel.GetParameter<MdcSourceParameter>()));
 
             var groupSection2 = AddSection(new DeviceGroupSectionViewModel("MDC descriptor"));
-            var mdcMinRange = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcMinRangeParameter>(), withHelpTip: false);
-            var mdcMaxRange = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcMaxRangeParameter>(), withHelpTip: false);
+            var mdcMinRange = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcMinRangeParameter>());
+            var mdcMaxRange = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcMaxRangeParameter>());
             // The unit code is looked up by value, unlike the other descriptor fields.
-            var mdcUnitCode = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcUnitCodeParameter>(), withHelpTip: false, lookupByValue: true);
-            var mdcScaleExponent = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcScaleExponentParameter>(), withHelpTip: false);
+            var mdcUnitCode = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcUnitCodeParameter>(), false, true);
+            var mdcScaleExponent = new DeviceGroupTextAndTextBlockParameterViewModel(deviceModel.GetParameter<MdcScaleExponentParameter>());
 
             // The order of these calls sets the display order: min range, max range, unit code,
             // scale exponent.

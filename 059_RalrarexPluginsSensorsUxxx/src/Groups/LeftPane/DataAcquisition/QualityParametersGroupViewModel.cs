@@ -44,7 +44,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.DataAcquisition
         protected override void InitializeDeviceGroupComponents()
         {
             // Read-only text block, because the quality value is only displayed.
-            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<IQualityValueParameter>(), withHelpTip: false));
+            AddComponent(new DeviceGroupTextAndTextBlockParameterViewModel(DeviceModel.GetParameter<IQualityValueParameter>()));
             // Text box, because the threshold is editable.
             AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IQualityBitThresholdParameter>()));
         }

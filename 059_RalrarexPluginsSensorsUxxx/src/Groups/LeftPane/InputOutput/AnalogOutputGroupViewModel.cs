@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using System;
 using System.Threading.Tasks;
 using Ralrarex.Common.Notifications;

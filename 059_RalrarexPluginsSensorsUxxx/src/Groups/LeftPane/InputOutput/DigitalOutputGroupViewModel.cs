@@ -37,11 +37,11 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
             var localDeviceModel = DeviceModel;
 
             var modeSection = AddSection(new DeviceGroupSectionViewModel("Circuit"));
-            var ioMode = new DeviceGroupRadioButtonsViewModel(localDeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1CircuitParameter>());
+            var ioMode = new DeviceGroupRadioButtonsViewModel(localDeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1.DigitalOutput1CircuitParameter>());
             modeSection.AddComponent(ioMode);
 
             var sourceSection = AddSection(new DeviceGroupSectionViewModel("Source selection"));
-            var sourceType = new DeviceGroupRadioButtonsViewModel(localDeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.DigitalOutput1SourceParameter>());
+            var sourceType = new DeviceGroupRadioButtonsViewModel(localDeviceModel.GetParameter<Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Output.Digital.Output1.DigitalOutput1SourceParameter>());
             sourceSection.AddComponent(sourceType);
         }
         #endregion
@@ -65,7 +65,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
                 {
                     // Negated test: a sensor with the addition gets the two numbered groups
                     // instead, never both layouts.
-                    return !deviceModel.HasAddition<Plugins.Sensors.Uxxx.DeviceModelAdditions.DigitalOutput2Addition>();
+                    return !deviceModel.HasAddition<Plugins.Sensors.Uxxx.DeviceModelAdditions.Interfaces.IDigitalOutput2Addition>();
                 }
             }
             return false;

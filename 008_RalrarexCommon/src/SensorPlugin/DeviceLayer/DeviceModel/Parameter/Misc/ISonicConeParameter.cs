@@ -8,6 +8,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 /// <summary>
 /// Device model key and typed access for <see cref="SonicConeParameter"/>.
 /// </summary>
-public interface ISonicConeParameter : IStateParameter
+public interface ISonicConeParameter : Parameters.BaseTypes.Long.ILongParameter
 {
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
@@ -6,12 +7,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {
     /// <summary>
-    /// State parameter for the sonic cone width, chosen from narrow, medium and wide.
+    /// The sonic cone width, chosen from narrow, medium and wide: a long parameter with states, as
+    /// the beam forming group's radio buttons take it.
     /// </summary>
-    public class SonicConeParameter : StateParameterDecoratorBase,
+    public class SonicConeParameter : LongParameterDecoratorBase,
         ISonicConeParameter
     {
-        public SonicConeParameter(StateParameter parameter)
+        public SonicConeParameter(LongParameter parameter)
             : base(parameter)
         {
         }
@@ -28,22 +30,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 
         public static IDeviceParameterBuilder GetBuilder()
         {
-            var builder = new StateParameterBuilder<SonicConeParameter>
-            {
-                Id = "V_BeamFormingSettings",
-                SubIndex = 1
-            };
-
             // Raw values 0, 1 and 2 map to Narrow, Medium and Wide; a new width needs both an enum
             // member and an entry here.
-            builder.States.AddRange(new List<DeviceState>
-            {
-                new DeviceState(0, States.Narrow),
-                new DeviceState(1, States.Medium),
-                new DeviceState(2, States.Wide)
-            });
-
-            return builder;
+            return new LongParameterBuilder<SonicConeParameter>()
+                .WithVariableId("V_BeamFormingSettings")
+                .WithSubIndex(1)
+                .WithOverwritingStates(new List<DeviceState>
+                {
+                    new DeviceState(0, States.Narrow),
+                    new DeviceState(1, States.Medium),
+                    new DeviceState(2, States.Wide)
+                });
         }
     }
 }

@@ -28,7 +28,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The Selrivan plugin's velocity and frequency sources.
             /// </summary>
             Velocity,
-            Frequency
+            Frequency,
+            /// <summary>
+            /// The Uxxx plugin's sources: the device temperature and supply voltage (UF300), the
+            /// primary and secondary value of the measurement data channel (the other Uxxx).
+            /// </summary>
+            Temperature,
+            [Description("Supply voltage")]
+            SupplyVoltage,
+            [Description("Primary value of MDC")]
+            PrimaryValueOfMdc,
+            [Description("Secondary value of MDC")]
+            SecondaryValueOfMdc
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
