@@ -91,6 +91,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.PLPxx.Installer(),
             new Plugins.Sensors.ULxx.Installer(),
             new Plugins.Sensors.Pxxx.Installer(),
+            new Plugins.Sensors.Uxxx.Installer(),
             new Plugins.AddOns.Catalog.Installer(),
             new Plugins.Sensors.O40.Installer(),
             new Plugins.Sensors.EAMxxx.Installer(),
