@@ -148,7 +148,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							100,
 																							0),
 																						new NumericSignalDescription(
-																							MdcSourceParameter.States.Temperature,
+																							MdcSourceParameter.States.ProcessTemperature,
 																							TitleSource.StateFlag,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
@@ -261,7 +261,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 											new DeviceState(1,
 															MdcSourceParameter.States.Distance),
 											new DeviceState(2,
-															MdcSourceParameter.States.Temperature),
+															MdcSourceParameter.States.ProcessTemperature),
 											new DeviceState(3,
 															MdcSourceParameter.States.SupplyVoltage),
 											new DeviceState(4,

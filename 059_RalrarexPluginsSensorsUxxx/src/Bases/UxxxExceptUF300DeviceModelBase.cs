@@ -275,8 +275,8 @@ public abstract class UxxxExceptUF300DeviceModelBase : UxxxDeviceModelBase
         _ = AttachParameter<DigitalOutput1SourceParameter>()
             .WithVariableId("V_OutputSettings")
             .WithState(new DeviceState(100, DigitalOutputSourceParameterBase.States.Source))
-            .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.SscStatus1))
-            .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.SscStatus4));
+            .WithState(new DeviceState(200, DigitalOutputSourceParameterBase.States.Ssc1))
+            .WithState(new DeviceState(400, DigitalOutputSourceParameterBase.States.Ssc4));
 
         _ = AttachParameter<PerturbationDistanceParameter>()
             .WithUnit(Unit.Meter)

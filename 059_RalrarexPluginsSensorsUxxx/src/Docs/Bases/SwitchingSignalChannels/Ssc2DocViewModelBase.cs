@@ -250,7 +250,7 @@ public abstract class Ssc2DocViewModelBase : DeviceDocBaseViewModel<UxxxDeviceMo
             var windowVisibilityCondition =
                 new StateVisibilityCondition(switchModeParameter, Ssc2SwitchModeParameter.States.Window);
             var pointVisibilityCondition =
-                new StateVisibilityCondition(switchModeParameter, Ssc2SwitchModeParameter.States.Point);
+                new StateVisibilityCondition(switchModeParameter, Ssc2SwitchModeParameter.States.SinglePoint);
 
 
             // The range slider carries both set points and is shown only in hysteresis mode. Set

@@ -39,7 +39,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             [Description("Primary value of MDC")]
             PrimaryValueOfMdc,
             [Description("Secondary value of MDC")]
-            SecondaryValueOfMdc
+            SecondaryValueOfMdc,
+            /// <summary>
+            /// The O200's distance source (numbered apart from the others).
+            /// </summary>
+            Distance = 100
         }
 
         public Ssc4SourceSelectionParameter(StateParameter parameter) : base(parameter)
