@@ -62,7 +62,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U300
             // Output 1 circuit maps device value 1 to NO and 2 to NC, as in 3007 and 3013. No
             // other device value is listed.
             AttachParameter<DigitalOutput1CircuitParameter>()
-                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NO, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NC, null) });
+                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NormallyOpen, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NormallyClosed, null) });
         }
 
         #endregion

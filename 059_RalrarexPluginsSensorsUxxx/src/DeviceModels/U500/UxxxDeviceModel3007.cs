@@ -60,7 +60,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U500
             // listed, so any other raw value has no state here. 3013 and 3027 use the same
             // mapping.
             AttachParameter<DigitalOutput1CircuitParameter>()
-                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NO, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NC, null) });
+                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NormallyOpen, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NormallyClosed, null) });
         }
 
         #endregion

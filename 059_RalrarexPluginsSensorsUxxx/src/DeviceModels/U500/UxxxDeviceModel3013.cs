@@ -68,7 +68,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U500
             // Output 1 circuit maps device value 1 to NO and 2 to NC, the same mapping as 3007 and
             // 3027.
             AttachParameter<DigitalOutput1CircuitParameter>()
-                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NO, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NC, null) });
+                .WithOverwritingStates(new[] { new DeviceState(1L, DigitalOutputCircuitParameterBase.States.NormallyOpen, null), new DeviceState(2L, DigitalOutputCircuitParameterBase.States.NormallyClosed, null) });
 
             // Beam range takes its states from the BeamRangeDistanceParameter.States type rather
             // than from an explicit list of device values.

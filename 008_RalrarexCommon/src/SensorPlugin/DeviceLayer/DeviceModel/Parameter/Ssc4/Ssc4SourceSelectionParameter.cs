@@ -42,6 +42,17 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             Both,
             Ssc3Ssc4,
             /// <summary>
+            /// The Uxxx plugin's sources: the device temperature and supply voltage (UF300), the
+            /// primary and secondary value of the measurement data channel (the other Uxxx).
+            /// </summary>
+            Temperature,
+            [Description("Supply voltage")]
+            SupplyVoltage,
+            [Description("Primary value of MDC")]
+            PrimaryValueOfMdc,
+            [Description("Secondary value of MDC")]
+            SecondaryValueOfMdc,
+            /// <summary>
             /// The O200's distance source (numbered apart from the others).
             /// </summary>
             Distance = 100
