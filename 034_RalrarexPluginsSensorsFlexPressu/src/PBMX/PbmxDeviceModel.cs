@@ -12,6 +12,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Signals;
 using System.Diagnostics.CodeAnalysis;
+using AutoZeroCommand = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands.AutoZeroCommand;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX
 {

@@ -19,6 +19,7 @@ using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Caliburn.Micro;
 using Ralrarex.Common.Utils;
 using MoreLinq;
+using AutoZeroCommand = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands.AutoZeroCommand;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
 {
