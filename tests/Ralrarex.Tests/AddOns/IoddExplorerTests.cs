@@ -196,9 +196,13 @@ namespace Ralrarex.Tests.AddOns
             return file;
         }
 
+        // The aggregator holds its handlers weakly: the test keeps them until it ends.
+        private readonly List<object> _listeners = new();
+
         private TaskCompletionSource<T> Listen<T>()
         {
             var listener = new Listener<T>();
+            _listeners.Add(listener);
             _container.Resolve<IEventAggregator>().SubscribeOnPublishedThread(listener);
             return listener.Received;
         }
