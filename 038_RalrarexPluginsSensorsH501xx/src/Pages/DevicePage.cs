@@ -1,12 +1,6 @@
-using Ralrarex.Common.Impl.File.Event;
 using Ralrarex.Common.Interfaces;
-using Ralrarex.Common.Logger;
-using Ralrarex.Common.ModuleLayer;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Tools.Visuals.ControlTemplates.Bar;
-using Ralrarex.Tools.Visuals.Extensions;
-using Ralrarex.Tools.Visuals.ViewModel;
 using Ralrarex.Visuals.SensorPlugin;
 using Caliburn.Micro;
 

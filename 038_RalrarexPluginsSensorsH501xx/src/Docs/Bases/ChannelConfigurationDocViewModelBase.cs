@@ -1,6 +1,5 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Plugins.Sensors.H501xx.Parameters.Configuration;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;

@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestoreParameters;
 using Ralrarex.Plugins.Sensors.H501xx.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.SingleDeviceParameter;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;
 

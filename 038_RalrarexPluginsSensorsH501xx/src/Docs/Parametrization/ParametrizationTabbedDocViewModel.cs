@@ -2,7 +2,6 @@ using Autofac;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.H501xx.Parameters;
 using Ralrarex.Visuals.SensorPlugin.Docs;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.Parameters;
 using Ralrarex.Common.PluginInterfaces;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Docs.Parametrization;

@@ -20,7 +20,7 @@ namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
             ShortCircuit = 1
         }
 
-        public ShortCircuitDetectionParameterBase(BooleanParameter parameter) : base((IBooleanParameter)parameter)
+        public ShortCircuitDetectionParameterBase(BooleanParameter parameter) : base(parameter)
         { }
     }
 }

@@ -2,10 +2,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Exceptions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Variables;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Variables.ValueTypes;
-using Ralrarex.Common.SensorPlugin.SensorLayer.Runtime;
-using Ralrarex.Visuals.CaliburnMicroBase.CustomControls;
 using static Ralrarex.Plugins.Sensors.H501xx.Parameters.Input.InputDebounceFilterParameterBase;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Input;

@@ -1,8 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Variables;
-using Ralrarex.Visuals.CaliburnMicroBase.CustomControls;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Input;
 

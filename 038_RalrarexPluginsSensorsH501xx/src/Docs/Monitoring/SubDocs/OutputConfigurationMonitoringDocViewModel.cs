@@ -2,7 +2,6 @@ using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.SingleDeviceParameter;
 using Ralrarex.Visuals.SensorPlugin.Groups.Interfaces;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Docs.Monitoring.SubDocs;

@@ -1,7 +1,6 @@
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;
-using Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.SingleDeviceParameter;
 
 namespace Ralrarex.Plugins.Sensors.H501xx.Docs.Parametrization.SubDocs;
 

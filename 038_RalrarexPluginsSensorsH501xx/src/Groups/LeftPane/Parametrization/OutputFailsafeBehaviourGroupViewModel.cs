@@ -6,11 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Boolean;
 using Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.H501xx.Parameters.Input;
-using Ralrarex.Plugins.Sensors.H501xx.Parameters.Input.LSx;
 using Ralrarex.Plugins.Sensors.H501xx.Parameters.Output;
-using Ralrarex.Plugins.Sensors.H501xx.Parameters.Output.MD1xAA;
-using Ralrarex.Plugins.Sensors.H501xx.Parameters.PowerSupply;
-using Ralrarex.Plugins.Sensors.H501xx.Protocols.DataTypes;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 

@@ -3,6 +3,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.H501xx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.H501xx.Parameters.Output;
+using Ralrarex.Plugins.Sensors.H501xx.Parameters.Interfaces.Output;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Boolean;

@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.String;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ModuleConfiguration;
+
+/// <summary>
+/// Device model key and typed access for <see cref="ModuleIdentificationParameter"/>.
+/// </summary>
+public interface IModuleIdentificationParameter : IStringParameter
+{
+}

@@ -1,0 +1,19 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Output;
+
+/// <summary>
+/// The hub's output on port 1, pin 2, which the hub view switches: sub-index 4 of the process data
+/// out, numbered as the inputs are (pin 4 at 2×port+1, pin 2 at 2×port+2).
+/// </summary>
+public class OutputPort1P2Signal(StateSignal stateSignal, WritableSignal<bool> writableSignal)
+    : PdoSignalBase<bool>(stateSignal, writableSignal), IOutputPort1P2Signal
+{
+    public static IDeviceSignalBuilder GetBuilder()
+    {
+        return new PdoSignalBuilder<OutputPort1P2Signal, bool>()
+            .WithId("PO_ProcessDataOut_SubIndex4")
+            .WithTitle("X1, Pin 2 (CH11)");
+    }
+}

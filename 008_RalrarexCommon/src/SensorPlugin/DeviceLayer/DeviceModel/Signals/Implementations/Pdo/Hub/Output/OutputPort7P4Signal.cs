@@ -1,0 +1,19 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.State;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
+
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo.Hub.Output;
+
+/// <summary>
+/// The hub's output on port 7, pin 4, which the hub view switches: sub-index 15 of the process data
+/// out, numbered as the inputs are (pin 4 at 2×port+1, pin 2 at 2×port+2).
+/// </summary>
+public class OutputPort7P4Signal(StateSignal stateSignal, WritableSignal<bool> writableSignal)
+    : PdoSignalBase<bool>(stateSignal, writableSignal), IOutputPort7P4Signal
+{
+    public static IDeviceSignalBuilder GetBuilder()
+    {
+        return new PdoSignalBuilder<OutputPort7P4Signal, bool>()
+            .WithId("PO_ProcessDataOut_SubIndex15")
+            .WithTitle("X7, Pin 4 (CH07)");
+    }
+}
