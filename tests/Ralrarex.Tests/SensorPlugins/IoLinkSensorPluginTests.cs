@@ -9,6 +9,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.AxMulti;
 using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.Conductivity;
+using Ralrarex.Plugins.Sensors.H501xx;
 using Ralrarex.Plugins.Sensors.SELTETOR;
 using Ralrarex.Plugins.Sensors.Selrivan;
 using Ralrarex.Tests.Common;
@@ -19,9 +20,10 @@ using Xunit;
 namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
-    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, SELTETOR, Selrivan) in
-    /// the start's container: a sensor on the master stand-in with the identity a plugin's type
-    /// provider names has that plugin's device model, and no other plugin's. Their models cannot be
+    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, H501xx, SELTETOR,
+    /// Selrivan) in the start's container: a sensor on the master stand-in with the identity a
+    /// plugin's type provider names has that plugin's device model, and no other plugin's (H501xx
+    /// matches a device id only under its own vendor). Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
     /// </summary>
     [Collection(AppDataCollection.Name)]
@@ -38,6 +40,7 @@ namespace Ralrarex.Tests.SensorPlugins
                 RegisterDeviceModelTypeProvider<AxMultiDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<AxMvpDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<ConductivityDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<H501XxDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SELTETORDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SelrivanDeviceModelTypeProvider>(builder);
             }
@@ -52,6 +55,9 @@ namespace Ralrarex.Tests.SensorPlugins
         [InlineData(303, 264128, typeof(AxMultiDeviceModel264128))]
         [InlineData(303, 786453, typeof(AxMvpDeviceModel786453))]
         [InlineData(350, 1021, typeof(ConductivityDeviceModel1021))]
+        [InlineData(350, 101021, typeof(H501xxDeviceModel101021))]
+        [InlineData(303, 786442, typeof(H501xxDeviceModel786442))]
+        [InlineData(350, 786438, null)]
         [InlineData(350, 60007, typeof(SELTETORDeviceModel60007))]
         [InlineData(350, 2011, typeof(SelrivanDeviceModel2011))]
         [InlineData(303, 1021, null)]

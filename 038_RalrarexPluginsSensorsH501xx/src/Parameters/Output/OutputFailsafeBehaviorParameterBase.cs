@@ -9,7 +9,7 @@ public class OutputFailsafeBehaviorParameterBase(LongParameter parameter)
     /// <summary>
     /// The :D2 pads the channel to two digits, so GetTitle(4, 3) gives "Pin 4 (CH03)".
     /// </summary>
-    private const string Description = "Pin {0} (CH{1}:D2)";
+    private const string Description = "Pin {0} (CH{1:D2})";
 
     public static string GetTitle(int pinNr, int channelNr) => string.Format(Description, pinNr, channelNr);
 
