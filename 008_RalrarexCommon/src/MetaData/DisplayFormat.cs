@@ -28,6 +28,27 @@ namespace Ralrarex.Common.MetaData
     /// </summary>
     public readonly record struct DisplayFormat(DisplayFormatType Type, int? DecimalDigits = null);
 
+    public static class DisplayFormatExtensions
+    {
+        /// <summary>
+        /// Finds the first format of the given type.
+        /// </summary>
+        public static bool ContainsType(this IEnumerable<DisplayFormat> formats, DisplayFormatType type, out DisplayFormat format)
+        {
+            foreach (var candidate in formats)
+            {
+                if (candidate.Type == type)
+                {
+                    format = candidate;
+                    return true;
+                }
+            }
+
+            format = default;
+            return false;
+        }
+    }
+
     /// <summary>
     /// The ways a data item's value can be shown, the first one by default.
     /// </summary>

@@ -21,5 +21,13 @@ namespace Ralrarex.Common.Utils
         {
             return string.Join(" ", Array.ConvertAll(bytes, b => b.ToString("X2")));
         }
+
+        /// <summary>
+        /// Bytes as eight binary digits each, joined by the separator, e.g. "00001010 11111111".
+        /// </summary>
+        public static string ToBinaryString(this byte[] bytes, string separator)
+        {
+            return string.Join(separator, Array.ConvertAll(bytes, b => Convert.ToString(b, 2).PadLeft(8, '0')));
+        }
     }
 }

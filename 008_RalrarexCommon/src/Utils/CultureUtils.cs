@@ -179,6 +179,15 @@ namespace Ralrarex.Common.Utils
             return value.HasValue ? CultureUtils.ToNumberString(value.Value, FormatString(numberFormat), maxLength) : string.Empty;
         }
 
+        /// <summary>
+        /// A time of day to the microsecond, as the raw data pages list their messages, e.g.
+        /// "14:02:07.123456".
+        /// </summary>
+        public static string ToPreciseTimeString(this DateTime value)
+        {
+            return value.ToString("HH:mm:ss.ffffff", OriginalCurrentCulture);
+        }
+
         private static string FormatString(NumberFormat numberFormat)
         {
             var description = EnumUtils.GetCustomAttribute<System.ComponentModel.DescriptionAttribute>(numberFormat)?.Description;

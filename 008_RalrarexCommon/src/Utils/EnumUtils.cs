@@ -13,7 +13,7 @@ namespace Ralrarex.Common.Utils
     /// </summary>
     public static class EnumUtils
     {
-        public static TAttribute GetCustomAttribute<TAttribute>(Enum value)
+        public static TAttribute GetCustomAttribute<TAttribute>(this Enum value)
             where TAttribute : Attribute
         {
             var field = value?.GetType().GetField(value.ToString());
@@ -51,6 +51,14 @@ namespace Ralrarex.Common.Utils
         public static Unit ToUnit(this Enum value)
         {
             return value is Unit unit ? unit : Enum.TryParse(value.ToString(), out Unit named) ? named : Unit.None;
+        }
+
+        /// <summary>
+        /// True when the value has at least one of the flags set.
+        /// </summary>
+        public static bool HasAnyFlag(this Enum value, params Enum[] flags)
+        {
+            return flags.Any(value.HasFlag);
         }
 
         public static IEnumerable<T> GetEnumValues<T>()

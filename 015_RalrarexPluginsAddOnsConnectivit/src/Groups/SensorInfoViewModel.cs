@@ -220,11 +220,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
             _isApplicationTagButtonChecked = IsApplicationTagButtonVisible == true && sensorName == deviceNames[ApplicationSpecificTagName];
 
             DeviceNameVm.DefaultText = Sensor!.Identity.Name;
-            // Updating the text must not fire the confirmation callback, or it would save the name
-            // back.
-            DeviceNameVm.SetText(sensorName, triggerEditingCommitted: false);
+            // Updating the text must not fire the confirmation callback (SetText never does), or it
+            // would save the name back.
+            DeviceNameVm.SetText(sensorName);
             // A name taken from the tag is read-only in the edit box.
-            DeviceNameVm.EditingMode = _isApplicationTagButtonChecked ? EditBoxViewModel.EditingModes.None : EditBoxViewModel.EditingModes.ViewAndEdit;
+            DeviceNameVm.EditingMode = _isApplicationTagButtonChecked ? EditBoxViewModel.EditingModes.Never : EditBoxViewModel.EditingModes.Toggle;
             NotifyOfPropertyChange(nameof(IsApplicationTagButtonVisible));
             NotifyOfPropertyChange(nameof(IsApplicationTagButtonChecked));
         }
@@ -411,7 +411,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
                 // without committing.
                 if (string.IsNullOrEmpty(sensorName))
                 {
-                    DeviceNameVm.SetText(sensorName, triggerEditingCommitted: false);
+                    DeviceNameVm.SetText(sensorName);
                 }
             }
 
@@ -474,7 +474,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
                 return NotAvailable;
             }
 
-            if (stringSensorVariable.State.Type != VariableState.Available)
+            if (stringSensorVariable.State.Type != VariableState.SyncWithDevice)
             {
                 return NotLoaded;
             }

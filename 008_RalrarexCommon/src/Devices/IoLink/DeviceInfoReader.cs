@@ -60,7 +60,7 @@ namespace Ralrarex.Common.Devices.IoLink
             return TimeSpan.FromMilliseconds(milliseconds);
         }
 
-        private static string ReadString(IPortApi portApi, int index)
+        internal static string ReadString(IPortApi portApi, int index)
         {
             try
             {

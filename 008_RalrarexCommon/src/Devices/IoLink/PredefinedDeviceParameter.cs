@@ -1,3 +1,5 @@
+using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
+
 namespace Ralrarex.Common.Devices.IoLink
 {
     /// <summary>
@@ -23,5 +25,13 @@ namespace Ralrarex.Common.Devices.IoLink
         public static readonly PredefinedDeviceParameter HardwareRevision = new PredefinedDeviceParameter(0x16);
         public static readonly PredefinedDeviceParameter FirmwareRevision = new PredefinedDeviceParameter(0x17);
         public static readonly PredefinedDeviceParameter ApplicationSpecificTag = new PredefinedDeviceParameter(0x18);
+
+        /// <summary>
+        /// Reads the parameter's text over the port; null when the device does not hold it.
+        /// </summary>
+        public static string ReadPredefinedParameter(this IPortApi portApi, PredefinedDeviceParameter parameter)
+        {
+            return DeviceInfoReader.ReadString(portApi, parameter.Index);
+        }
     }
 }

@@ -192,7 +192,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			{
 				var message =
 					$"The channels current baud rate is {_canChannel.CurrentBaudRate.GetDescription()}.\nThe node you want to connect had {historyItem.BaudRate.GetDescription()} last time.\nDo you want to continue?";
-				var viewModel = new DialogViewModel("Attention", message, DialogSize.SmallAuto, DefaultButtons.YesAndNo);
+				var viewModel = new DialogViewModel("Attention", message, DialogSize.SmallWidthVariableHeight, DefaultButtons.YesAndNo);
 				var dialogResult = await _windowManager.ShowSelfClosingDialogAsync(this, viewModel);
 				if (dialogResult == false)
 					return;
@@ -244,7 +244,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			else
 			{
 				var selectionVm = new DeviceSelectionViewModel(newDevices);
-				var dialogVm = new DialogViewModel("Select devices to connect", selectionVm, DialogSize.LargeManual);
+				var dialogVm = new DialogViewModel("Select devices to connect", selectionVm, DialogSize.Large);
 				var result = await _windowManager.ShowSelfClosingDialogAsync(this, dialogVm);
 				if (result == true && selectionVm.SelectedDevices.Any())
 					await ConnectSelectedDevicesWithNotifications(selectionVm, canChannel);
@@ -346,7 +346,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 			// ms window.
 			var subscription = canChannel.ReceiveSignal.Subscribe(sample =>
 			{
-				if (sample.Value.MessageType == MessageType.Rx)
+				if (sample.Value.Direction == Direction.Receive)
 					messageCount++;
 			});
 			await Task.Delay(1000);

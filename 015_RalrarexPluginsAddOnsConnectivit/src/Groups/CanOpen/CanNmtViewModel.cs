@@ -179,8 +179,8 @@ public class CanNmtViewModel : GroupContentViewModelBase
 		bool flag = nmtEvent.NodeId == 0;
 		string str = nmtEvent.NmtState switch
 		{
-			CanOpenNmt.Start => flag ? "Start all nodes" : $"Start node {nmtEvent.NodeId}", 
-			CanOpenNmt.Stop => flag ? "Stop all nodes" : $"Stop node {nmtEvent.NodeId}", 
+			CanOpenNmt.StartNode => flag ? "Start all nodes" : $"Start node {nmtEvent.NodeId}", 
+			CanOpenNmt.StopNode => flag ? "Stop all nodes" : $"Stop node {nmtEvent.NodeId}", 
 			CanOpenNmt.EnterPreOperational => flag ? "Enter pre-operational all nodes" : $"Enter pre-operational node {nmtEvent.NodeId}", 
 			CanOpenNmt.ResetNode => flag ? "Reset all nodes" : $"Reset node {nmtEvent.NodeId}", 
 			CanOpenNmt.ResetCommunication => flag ? "Reset communication all nodes" : $"Reset communication node {nmtEvent.NodeId}", 

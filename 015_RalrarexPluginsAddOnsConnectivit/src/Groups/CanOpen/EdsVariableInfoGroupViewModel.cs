@@ -34,7 +34,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 		public bool HasNoDataItem => !HasDataItem;
 
 		/// <summary>
-		/// Any access value outside the five listed cases is shown as the NotApplicable
+		/// Any access value outside the four listed cases is shown as the Unknown
 		/// description.
 		/// </summary>
 		public string Access
@@ -48,14 +48,13 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 
 				switch (DataItem.AccessRights)
 				{
-					case Common.Import.DataItem.Access.ReadWriteRead:
-					case Common.Import.DataItem.Access.ReadWriteWrite:
+					case Common.Import.DataItem.Access.ReadWrite:
 					case Common.Import.DataItem.Access.ReadOnly:
 					case Common.Import.DataItem.Access.WriteOnly:
-					case Common.Import.DataItem.Access.NotApplicable:
+					case Common.Import.DataItem.Access.Unknown:
 						break;
 					default:
-						return Common.Import.DataItem.Access.NotApplicable.GetDescription();
+						return Common.Import.DataItem.Access.Unknown.GetDescription();
 				}
 
 				return DataItem.AccessRights.GetDescription();
