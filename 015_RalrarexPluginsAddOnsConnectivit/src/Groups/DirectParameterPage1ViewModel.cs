@@ -134,7 +134,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
 
                 // Reading only when already connected avoids a failed read; otherwise the values
                 // arrive through PortStateChanged once the port connects.
-                if (Sensor.Port.PortApi.OperationalState == OperationalState.Connected)
+                if (PortApiBase.IsOperational(Sensor.Port.PortApi.OperationalState))
                 {
                     UpdateSensorData();
                 }
@@ -153,11 +153,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
         }
 
         /// <summary>
-        /// Only a transition to Connected triggers a read; other states keep the last values shown.
+        /// Only a transition to an operating state (as the masters name it) triggers a read; other
+        /// states keep the last values shown.
         /// </summary>
         private void PortStateChanged(object sender, StateChangedEventArgs e)
         {
-            if (e.NewState == OperationalState.Connected)
+            if (PortApiBase.IsOperational(e.NewState))
             {
                 UpdateSensorData();
             }
