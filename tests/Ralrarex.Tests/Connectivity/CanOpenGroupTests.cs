@@ -143,6 +143,21 @@ namespace Ralrarex.Tests.Connectivity
         }
 
         [Fact]
+        public async Task The_object_info_group_shows_the_selected_EDS_object_s_index_type_access_and_size()
+        {
+            var node = CanOpenNodeBus.Node("TestNode.eds", NodeId);
+            await using var bus = await CanOpenNodeBus.Start(node);
+            var device = (CanOpenDeviceType)await bus.Manager.ConnectDevice(NodeId, bus.Channel);
+            var group = new EdsVariableInfoGroupViewModel();
+
+            group.SetItem(new Entry(device.PdoConfigurationService.GetMappableItems().Single(i => i.Index == 0x6004)));
+
+            Assert.Equal(("0x6004-00", "Read-only", "32 bit"), (group.Index, group.Access, group.Size));
+            group.SetItem(null);
+            Assert.True(group.HasNoDataItem);
+        }
+
+        [Fact]
         public void The_direct_parameter_page_and_sensor_info_groups_show_the_IO_Link_device_s_identity()
         {
             using var setup = new SensorOnStandIn();
@@ -155,6 +170,11 @@ namespace Ralrarex.Tests.Connectivity
             info.UpdateCurrentItem(new Selected(setup.Sensor));
             // The test device's IODD names none of the identification texts.
             Assert.Equal(("888", "70001", "N/A", "N/A"), (info.VendorId, info.DeviceId, info.ProductText, info.FirmwareRevision));
+        }
+
+        private sealed class Entry(Ralrarex.Common.Import.IoLink.DataItem.IDataItem item) : Ralrarex.Common.Interfaces.IHaveDataItem
+        {
+            public Ralrarex.Common.Import.IoLink.DataItem.IDataItem Item { get; } = item;
         }
 
         private sealed class Selected(object itemModel) : IItemModelContainer
