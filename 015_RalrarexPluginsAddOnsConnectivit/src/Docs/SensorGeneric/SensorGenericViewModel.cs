@@ -26,6 +26,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric
         public SensorGenericViewModel(IResourceManager resourceManager)
         {
             _resourceManager = resourceManager;
+            DisplayName = "Raw Data";
         }
 
         public ReadWriteParameterViewModel ReadParameterViewModel
