@@ -64,6 +64,15 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// A time span to the microsecond (hours:minutes:seconds.microseconds), as the traces show
+        /// their frames' times, e.g. "00:00:03.000250".
+        /// </summary>
+        public static string ToPreciseTimeString(this TimeSpan value)
+        {
+            return $"{(int)value.TotalHours:00}:{value.ToString(@"mm\:ss\.ffffff", OriginalCurrentCulture)}";
+        }
+
+        /// <summary>
         /// Reads a number written in the culture the program started with.
         /// </summary>
         public static bool TryParseNumber(string input, out double value)

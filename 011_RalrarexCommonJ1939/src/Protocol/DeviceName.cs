@@ -26,6 +26,11 @@ public class DeviceName
     /// </summary>
     public int ManufacturerCode => (int)((Name >> 21) & 0x7FF);
 
+    /// <summary>
+    /// Bits 32-34 of the NAME.
+    /// </summary>
+    public int EcuInstance => (int)((Name >> 32) & 0x7);
+
     public int FunctionInstance => (int)((Name >> 35) & 0x1F);
 
     public int Function => (int)((Name >> 40) & 0xFF);

@@ -7,5 +7,6 @@ public enum MessageType
 {
     Data, // Normal CAN message
     Error, // Error frame
-    RTR // Remote transmission request 
+    RTR, // Remote transmission request 
+    Permanent // Data frame of another kind, shown in the trace as a data frame
 }

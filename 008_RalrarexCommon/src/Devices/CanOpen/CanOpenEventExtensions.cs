@@ -8,7 +8,8 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Common.Devices.CanOpen;
 
 /// <summary>
-/// The texts a trace shows for a CANopen event: its service (CiA 301), what it carried and its
+/// The texts a trace shows for a CANopen event: its service (CiA 301) by the names the trace
+/// filter selects (NMT, EMCY, SDO, TXPDO1 to TXPDO4, SRDO and its number, SYNC, HEARTBEAT), what it carried and its
 /// frames.
 /// </summary>
 public static class CanOpenEventExtensions
@@ -19,11 +20,11 @@ public static class CanOpenEventExtensions
         {
             EmcyMessage => "EMCY",
             NmtEvent => "NMT",
-            TxPdoEvent pdo => pdo.TxPdo.GetDescription(),
+            TxPdoEvent pdo => $"TXPDO{(int)pdo.TxPdo}",
             SrdoIndication srdo => $"SRDO {srdo.SrdoNumber}",
             SyncEvent => "SYNC",
-            HeartBeatEvent => "Heartbeat",
-            SdoEvent sdo => sdo.Direction == SdoDirection.Read ? "SDO upload" : "SDO download",
+            HeartBeatEvent => "HEARTBEAT",
+            SdoEvent => "SDO",
             _ => canOpenEvent.GetType().Name
         };
     }
@@ -39,7 +40,7 @@ public static class CanOpenEventExtensions
             TxPdoEvent pdo => pdo.Data.ToHexString(),
             SrdoIndication srdo => srdo.Type.GetDescription(),
             HeartBeatEvent heartBeat => heartBeat.State.GetDescription(),
-            SdoEvent sdo => $"{sdo.Index:X4}h sub-index {sdo.SubIndex}" +
+            SdoEvent sdo => $"{(sdo.Direction == SdoDirection.Read ? "Upload" : "Download")} {sdo.Index:X4}h sub-index {sdo.SubIndex}" +
                             (sdo.AbortCode is { } abortCode ? $": abort code 0x{(uint)abortCode:X8} ({abortCode.GetDescription()})" : ""),
             _ => string.Empty
         };

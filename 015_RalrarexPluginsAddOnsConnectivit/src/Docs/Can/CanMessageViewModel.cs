@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Can
         /// <summary>
         /// Every direction other than In is shown as TX.
         /// </summary>
-        public string Direction => _message.Direction != Ralrarex.Common.Devices.Can.Direction.In ? "TX" : "RX";
+        public string Direction => _message.Direction != Ralrarex.Common.Devices.Can.Direction.Receive ? "TX" : "RX";
         public string HwTimestamp => _message.TimestampMicroseconds.ToString();
 
         private string GetTimestamp()
@@ -57,7 +57,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Can
                 case MessageType.Permanent:
                     // Hex with no padding, so id 255 shows as "FF".
                     return _message.Id.ToString("X");
-                case MessageType.ErrorFrame:
+                case MessageType.Error:
                     return "Error";
                 default:
                     // Any message type other than data, permanent or error frame throws while the
@@ -73,7 +73,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Can
                 case MessageType.Data:
                 case MessageType.Permanent:
                     return Brushes.Transparent;
-                case MessageType.ErrorFrame:
+                case MessageType.Error:
                     return Brushes.LightPink;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -88,7 +88,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Can
                 case MessageType.Permanent:
                     // Bytes shown as two-digit hex separated by spaces, for example "0A FF 00".
                     return string.Join(" ", _message.Data.Select(b => $"{b:X2}"));
-                case MessageType.ErrorFrame:
+                case MessageType.Error:
                     return EnumUtils.GetDescription(_message.ErrorType);
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -50,10 +50,10 @@ public class CanSignalViewModelFactory : ICanSignalViewModelFactory
             menuItem: menuItem,
             variable: variable,
             pinningContext: null,
-            viewModel: viewModel,
+            valueViewModel: viewModel,
             rangeInfo: rangeInfo,
             clipboard: _clipboard,
-            isEnabled: true,
+            hasDevice: true,
             onDisposeAction: disposeAction)
         {
             ConditionHandler = conditionHandler

@@ -51,7 +51,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
             LastReceivedEmcyMessages.Clear();
 
             _emcySubscription?.Dispose();
-            _emcySubscription = canChannel.Subscribe(NewEmcyMessage, new CanOpenMessageFilter(FunctionType.Emergency));
+            _emcySubscription = canChannel.Subscribe(NewEmcyMessage, new CanOpenMessageFilter(FunctionType.Emcy));
 
             Refresh();
         }
