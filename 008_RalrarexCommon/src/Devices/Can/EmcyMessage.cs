@@ -8,14 +8,16 @@ namespace Ralrarex.Common.Devices.Can;
 
 /// <summary>
 /// A CANopen emergency (EMCY) frame decoded: error code (bytes 0-1, little endian), error register
-/// (byte 2) and the manufacturer-specific bytes 3-7. Node id 0 means the node is not known.
+/// (byte 2) and the manufacturer-specific bytes 3-7.
 /// </summary>
 public class EmcyMessage : ICanOpenEvent
 {
     public EmcyMessage(int nodeId, Sample<CanFrame> sample)
     {
         var data = sample.Value.Data;
-        NodeId = nodeId;
+        // A frame taken from the channel, with no node given, names its node by its identifier
+        // (80h + node ID in the predefined connection set).
+        NodeId = nodeId != 0 ? nodeId : (int)(sample.Value.Id & 0x7F);
         TimeStamp = sample.AcquisitionTime;
         CanFrames = new[] { sample.Value };
         ErrorCodeValue = (ushort)(data[0] | data[1] << 8);
