@@ -5,7 +5,7 @@ namespace Ralrarex.Common.Devices
     /// <summary>
     /// Identity class of an ioLinkMaster
     /// </summary>
-    public class IoLinkMasterIdentity : Identity
+    public class IoLinkMasterIdentity : Identity, IHaveMasterInfo
     {
         /// <summary>
         /// Identity of an ioLinkMaster

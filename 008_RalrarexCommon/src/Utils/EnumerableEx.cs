@@ -37,5 +37,15 @@ namespace Ralrarex.Common.Utils
         {
             return source.Select((item, index) => (item, index));
         }
+
+        /// <summary>
+        /// The elements only the left sequence holds, those only the right one holds, and those both hold.
+        /// </summary>
+        public static (T[] LeftOnly, T[] RightOnly, T[] Both) Diff<T>(this IEnumerable<T> left, IEnumerable<T> right)
+        {
+            var leftList = left.ToList();
+            var rightList = right.ToList();
+            return (leftList.Except(rightList).ToArray(), rightList.Except(leftList).ToArray(), leftList.Intersect(rightList).ToArray());
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace Ralrarex.Common.Flex.DeviceDescription
         public string DisplayName { get; set; }
         public List<ConnectionType> ConnectionTypes { get; set; } = new List<ConnectionType>();
         public List<ushort> DeviceIds { get; set; } = new List<ushort>();
+        /// <summary>
+        /// False for a device type the connection list keeps but does not offer to the user.
+        /// </summary>
+        public bool IsVisibleToUser { get; set; } = true;
     }
 }

@@ -7,7 +7,7 @@ namespace Ralrarex.Common.Flex.Devices;
 /// Identity of a flex master: its name and the master info its plugin reads (serial number,
 /// firmware version, image).
 /// </summary>
-public class FlexMasterIdentity : Identity
+public class FlexMasterIdentity : Identity, IHaveMasterInfo
 {
     public FlexMasterIdentity(IMasterInfo masterInfo)
         : base(masterInfo.Name, $"FLEXMASTER_{masterInfo.Name}_{masterInfo.SerialNumber}")

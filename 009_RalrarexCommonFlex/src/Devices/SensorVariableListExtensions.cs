@@ -21,5 +21,22 @@ namespace Ralrarex.Common.Flex.Devices
                 .OfType<T>()
                 .FirstOrDefault(v => v.Id == variableId);
         }
+
+        /// <summary>
+        /// The sensor's variables, each composite variable followed by its parts.
+        /// </summary>
+        public static IEnumerable<ISensorVariable> GetFlatListOfVariables(this IFlexSensor sensor)
+        {
+            return sensor.Variables.SelectMany(v => v is CompositeSensorVariable composite ? composite.Value.Prepend(v) : new[] { v });
+        }
+
+        /// <summary>
+        /// False when the sensor has no variable of that id, also among the parts of its composites.
+        /// </summary>
+        public static bool TryFindVariable(this IFlexSensor sensor, string variableId, out ISensorVariable variable)
+        {
+            variable = sensor.GetFlatListOfVariables().FirstOrDefault(v => v.Id == variableId);
+            return variable != null;
+        }
     }
 }

@@ -191,6 +191,7 @@ public static class ContainerConfiguration
         builder.RegisterType<ProcessRunner>().As<IProcessRunner>().SingleInstance();
         builder.RegisterType<NullLicenseValidator>().As<ILicenseValidator>().SingleInstance();
 
+        builder.RegisterType<Common.Devices.FirmwareUpdateManager>().As<Common.Devices.IFirmwareUpdateManager>().SingleInstance();
         builder.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
         builder.RegisterType<VariableRestoreManager>().As<IVariableRestoreManager>().SingleInstance();
         builder.RegisterType<VariableSyncManager>().As<IVariableSyncManager>().SingleInstance();

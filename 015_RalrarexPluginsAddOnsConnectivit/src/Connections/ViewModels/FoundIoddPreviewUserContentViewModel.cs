@@ -16,12 +16,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Connections.ViewModels
             // a null callback is skipped.
             OkCommand = new ActionCommand(() =>
                 {
-                    eventAggregator.PublishOnUIThread(new RequestIoddPreviewCloseEvent());
+                    eventAggregator.PublishOnUIThreadAsync(new RequestIoddPreviewCloseEvent());
                     okClickedAction?.Invoke();
                 });
             CancelCommand = new ActionCommand(() =>
                 {
-                    eventAggregator.PublishOnUIThread(new RequestIoddPreviewCloseEvent());
+                    eventAggregator.PublishOnUIThreadAsync(new RequestIoddPreviewCloseEvent());
                 });
         }
 
@@ -33,13 +33,13 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Connections.ViewModels
         /// </summary>
         public void OnOk(Action okClickedAction)
         {
-            _eventAggregator.PublishOnUIThread(new RequestIoddPreviewCloseEvent());
+            _eventAggregator.PublishOnUIThreadAsync(new RequestIoddPreviewCloseEvent());
             okClickedAction?.Invoke();
         }
 
         public void OnCancel()
         {
-            _eventAggregator.PublishOnUIThread(new RequestIoddPreviewCloseEvent());
+            _eventAggregator.PublishOnUIThreadAsync(new RequestIoddPreviewCloseEvent());
         }
     }
 }

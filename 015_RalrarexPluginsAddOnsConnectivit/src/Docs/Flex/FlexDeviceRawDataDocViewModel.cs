@@ -145,11 +145,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex
             var octetStringInputValidator = new OctetStringInputValidator(8);
 
             ReadParameterViewModel = new ReadWriteParameterViewModel(OperationType.Read,
-                _resourceManager.GetResource<Geometry>(nameof(ImageResources.GUpload)), accessor, octetStringInputValidator, _resourceManager);
+                _resourceManager.GetResource<Geometry>("GUpload"), accessor, octetStringInputValidator, _resourceManager);
             ReadParameterViewModel.IndexText = indexText;
 
             WriteParameterViewModel = new ReadWriteParameterViewModel(OperationType.Write,
-                _resourceManager.GetResource<Geometry>(nameof(ImageResources.GDownload)), accessor, octetStringInputValidator, _resourceManager);
+                _resourceManager.GetResource<Geometry>("GDownload"), accessor, octetStringInputValidator, _resourceManager);
             WriteParameterViewModel.IndexText = indexText;
 
             DisplayName = _sensor.Name;

@@ -8,6 +8,7 @@ using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.Exceptions;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.DeviceMenu;
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.MetaData;
@@ -353,7 +354,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             // Pending variables hold staged values that are not on the device. Export reads only
             // variables in Sync state, so pending ones would be left out silently unless they are
             // reverted first.
-            if (variables.Any(x => x.State.Type == VariableState.Pending))
+            if (variables.Any(x => x.State.Type == VariableState.LocallyChanged))
             {
                 var dialogViewModel = new DialogViewModel("Confirm revert before export",
                     "Parameter export requires all pending changes to be reverted. Do you want to revert the changes and proceed?",
@@ -377,7 +378,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
                 // The revert runs only after the user agrees. Cancelling leaves the pending
                 // changes as they are.
-                variables.Where(x => x.State.Type == VariableState.Pending).ForEach(x => x.Revert());
+                variables.Where(x => x.State.Type == VariableState.LocallyChanged).ForEach(x => x.ReadFromDevice());
             }
 
             // This check runs after the revert, so it sees the states that remain afterwards.
@@ -385,7 +386,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             {
                 var dialogViewModel = new DialogViewModel("Export in spite of errors?",
                    "Some variables are in an error state. Do parameter export anyway?",
-                   DialogSize.Medium, DefaultButtons.Yes | DefaultButtons.No);
+                   DialogSize.Medium, DefaultButtons.YesAndNo);
 
                 var result = await _windowManager.ShowDialogAsync(dialogViewModel);
 
@@ -509,7 +510,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
                 }
 
                 // write changes to the device
-                if (sensorVariables.Values.None(x => x.State.Type == VariableState.Pending))
+                if (sensorVariables.Values.None(x => x.State.Type == VariableState.LocallyChanged))
                 {
                     progress.Report($"No changes to write.");
                     return;
@@ -535,7 +536,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
         {
             // The array is built once so the progress count stays fixed while WriteToDevice
             // changes the variable states.
-            var variablesToWrite = sensorVariables.Where(x => x.State.Type == VariableState.Pending).ToArray();
+            var variablesToWrite = sensorVariables.Where(x => x.State.Type == VariableState.LocallyChanged).ToArray();
             for (var i = 0; i < variablesToWrite.Length; i++)
             {
                 progress.Report($"Writing changed variables: {i + 1}/{variablesToWrite.Length}");
@@ -690,7 +691,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
         private IEnumerable<ISensorVariable> GetSyncWritableVariables()
         {
-            return GetWritableVariables().Where(x => x.State.Type == VariableState.Sync);
+            return GetWritableVariables().Where(x => x.State.Type == VariableState.SyncWithDevice);
         }
 
         private IEnumerable<ISensorVariable> GetWritableVariables()
@@ -815,16 +816,16 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             switch (taskType)
             {
                 case TaskTypeEnum.ParameterImport:
-                    success = dialog.OpenSelectFile(patternList: "Parameter file (*.parameter)|*.parameter|All files (*.*)|*.*");
+                    success = dialog.OpenSelectFile(false, "Parameter file (*.parameter)|*.parameter|All files (*.*)|*.*");
                     break;
                 case TaskTypeEnum.ParameterExport:
-                    success = dialog.OpenSelectOrCreateFile(extension: "*.parameter",
-                        patternList: "Parameter file (*.parameter)|*.parameter", initialName: GetDefaultFileName(_flexDevice.CompatibilityId)
+                    success = dialog.OpenSelectOrCreateFile("*.parameter",
+                        "Parameter file (*.parameter)|*.parameter", GetDefaultFileName(_flexDevice.CompatibilityId)
                     );
                     break;
                 case TaskTypeEnum.Pdf:
-                    success = dialog.OpenSelectOrCreateFile(extension: "*.pdf",
-                        patternList: "Pdf file (*.pdf)|*.pdf", initialName: GetDefaultFileName(_flexDevice.CompatibilityId)
+                    success = dialog.OpenSelectOrCreateFile("*.pdf",
+                        "Pdf file (*.pdf)|*.pdf", GetDefaultFileName(_flexDevice.CompatibilityId)
                     );
                     break;
                 default:

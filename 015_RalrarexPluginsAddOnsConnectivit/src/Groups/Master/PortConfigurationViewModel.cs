@@ -73,9 +73,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
 
         public async Task SetAllPorts()
         {
-            // Toggles every port: if all already use ActiveConnectedWith2 they go to
-            // DeactivatedPower24V, otherwise all go to ActiveConnectedWith2.
-            await SetModeForAllPorts(AllPortsIoLinkAutostart() ? PortModeConfiguration.DeactivatedPower24V : PortModeConfiguration.ActiveConnectedWith2);
+            // Toggles every port: if all already use IoLinkAutostart they go to
+            // Deactivated, otherwise all go to IoLinkAutostart.
+            await SetModeForAllPorts(AllPortsIoLinkAutostart() ? PortModeConfiguration.Deactivated : PortModeConfiguration.IoLinkAutostart);
             NotifyOfPropertyChange(nameof(SetAllButtonText));
         }
 
@@ -131,7 +131,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
             // StateChanged; only Dispose removes that handler.
             _ioLinkMaster = CurrentItem?.ItemModel as IIoLinkMaster;
             IsSetAllPortsVisible = false;
-            if (_ioLinkMaster is {State: DeviceState.Online})
+            if (_ioLinkMaster is {State: IoLinkMasterState.Online})
             {
                 lock (_portConfigItemsLock)
                 {
@@ -146,11 +146,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
             Refresh();
         }
 
-        private void IoLinkMaster_StateChanged(object? sender, DeviceStateChangedEventArgs e)
+        private void IoLinkMaster_StateChanged(object? sender, IoLinkMasterStateChangedEventArgs e)
         {
             // Reacts only to edges into or out of Online; transitions between two non-online
             // states do not rebuild the list.
-            if ((e.NewState == DeviceState.Online && e.OldState != DeviceState.Online) || (e.NewState != DeviceState.Online && e.OldState == DeviceState.Online))
+            if ((e.NewState == IoLinkMasterState.Online && e.OldState != IoLinkMasterState.Online) || (e.NewState != IoLinkMasterState.Online && e.OldState == IoLinkMasterState.Online))
             {
                 // Initialize touches the bound collection, so it has to run on the UI thread.
                 Execute.OnUIThread(Initialize);
@@ -177,7 +177,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
                 IsSetAllPortsVisible = false;
                 // The inner exception's message is shown when there is one, since that usually
                 // carries the device's reason.
-                _notificationService.NotifyError("Failed to read port configuration", e.InnerException == null ? e.Message : e.InnerException.Message, new DisplayOptions(DisplayDuration.LongDuration));
+                _notificationService.NotifyError("Failed to read port configuration", e.InnerException == null ? e.Message : e.InnerException.Message, new DisplayOptions(DisplayDuration.For30Seconds));
             }
         }
 
@@ -302,11 +302,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
             try
             {
                 var portApi = GetPortApi(portIndex, master);
-                // An unknown Pin2 mode is sent explicitly as Pin2Mode.Port together with
-                // ActiveConnectedWith2; in every other case only the port mode is written.
-                if (portMode is PortModeConfiguration.ActiveConnectedWith2 && pin2Mode is Pin2Mode.Unknown)
+                // A Pin2 mode not supported is sent explicitly as Pin2Mode.DigitalInput together with
+                // IoLinkAutostart; in every other case only the port mode is written.
+                if (portMode is PortModeConfiguration.IoLinkAutostart && pin2Mode is Pin2Mode.NotSupported)
                 {
-                    await portApi.SetPortConfiguration(new PortConfiguration(portMode, Pin2Mode.Port));
+                    await portApi.SetPortConfiguration(new PortConfiguration(portMode, Pin2Mode.DigitalInput));
                 }
                 else
                 {
@@ -316,7 +316,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
             catch (IoLinkMasterUnauthorizedException exception)
             {
                 result = false;
-                _notificationService.NotifyError("Unauthorized access", exception.Message, new DisplayOptions(DisplayDuration.LongDuration));
+                _notificationService.NotifyError("Unauthorized access", exception.Message, new DisplayOptions(DisplayDuration.For30Seconds));
             }
 
             return result;
@@ -349,7 +349,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
         
         private bool AllPortsIoLinkAutostart()
         {
-            return GetPortConfigurationItems().All(c => c.ValuePortMode == PortModeConfiguration.ActiveConnectedWith2);
+            return GetPortConfigurationItems().All(c => c.ValuePortMode == PortModeConfiguration.IoLinkAutostart);
         }
     }
 }

@@ -59,7 +59,7 @@ public class FlexComReadWriteParameterViewModel : ReadWriteParameterViewModel, I
             // An empty validation result enables the action button; any error disables it, as a
             // side effect of WPF querying validation.
             var invalidFlashLength = base[columnName];
-            ButtonEnabled = StringExtensions.IsNullOrEmpty(invalidFlashLength);
+            ButtonEnabled = StringEx.IsNullOrEmpty(invalidFlashLength);
             return invalidFlashLength;
         }
     }

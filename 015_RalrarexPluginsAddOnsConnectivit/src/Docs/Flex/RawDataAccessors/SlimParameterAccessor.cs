@@ -27,13 +27,13 @@ public class SlimParameterAccessor : IParameterAccessor
 
         // Writes go to EEPROM while reads come from RAM, so a written value may not appear on the
         // next read.
-        await Task.Run(() => _slimProtocol.WriteMemory(MemoryAreaControlByte.Eeprom, (byte)index, dataBytes[0]));
+        await Task.Run(() => _slimProtocol.WriteMemory(MemoryAreaControlByte.WriteLowEeprom, (byte)index, dataBytes[0]));
     }
 
 	public async Task<byte[]> ReadParameter(int index, int subIndex)
 	{
 		return await Task.Run(() => new List<byte> {
-				_slimProtocol.ReadMemory(MemoryAreaControlByte.Ram, (byte)index)
+				_slimProtocol.ReadMemory(MemoryAreaControlByte.ReadLowRam, (byte)index)
 			}.ToArray());
     }
 

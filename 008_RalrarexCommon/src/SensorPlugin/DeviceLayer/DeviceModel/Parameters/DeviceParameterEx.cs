@@ -1,5 +1,7 @@
 using System;
 using Ralrarex.Common.Devices.Variables;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
+using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 
@@ -36,5 +38,20 @@ public static class DeviceParameterEx
     public static bool IsInitialized(this IDeviceParameter parameter)
     {
         return !parameter.IsUninitialized();
+    }
+
+    /// <summary>
+    /// The value as the user reads it: a number scaled, in its number format and with its unit; an
+    /// enum member by its description; anything else as text.
+    /// </summary>
+    public static string GetDisplayValue(this IDeviceParameter parameter)
+    {
+        if (parameter is INumericParameter numeric)
+        {
+            var number = CultureUtils.ToNumberString(numeric.ScaledValue, numeric.NumberFormat, 15);
+            return numeric.Unit == Unit.None ? number : $"{number} {numeric.Unit.GetDescription()}";
+        }
+
+        return parameter.ValueObject is Enum member ? member.GetDescription() : parameter.ValueObject?.ToString() ?? string.Empty;
     }
 }
