@@ -122,7 +122,7 @@ public sealed class EBxxxDeviceModel40013 : EBxxxDeviceModelBase
         AttachParameter<InterpolatorStepsPerRevolutionParameter>().WithVariableId("V_Interpolation");
         // The interpolation factor is read and written in the EightDotEight number format, not as
         // a plain integer.
-        AttachParameter<InterpolatorFactorFloatParameter>().WithNumberFormat(NumberFormat.EightDotEight);
+        AttachParameter<InterpolatorFactorFloatParameter>().WithNumberFormat(NumberFormat.ThreeDecimal);
         AttachParameter<InterpolatorPeriodsPerRevolutionParameter>();
         AttachParameter<BootCyclesLifeTimeParameter>().WithVariableId("V_BootCycles");
         AttachParameter<OperationTimeLifeTimeParameter>().WithVariableId("V_OperationTime");

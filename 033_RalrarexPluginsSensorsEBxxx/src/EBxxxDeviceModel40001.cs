@@ -5,10 +5,11 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers.Communication;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.MdcManagement.MdcSync;
 using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.EBxxx.Parameter;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx
 {

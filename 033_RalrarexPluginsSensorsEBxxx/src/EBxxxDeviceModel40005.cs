@@ -33,6 +33,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
     using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions;
     using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions.ConditionMonitoring;
     using Ralrarex.Plugins.Sensors.EBxxx.Parameter;
+    using DeviceState = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States.DeviceState;
 
     /// <summary>
     /// Device model for one EBxxx variant. It lists the process data signals, commands, parameters
@@ -175,7 +176,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
                 .WithVariableId("V_Interpolation");
             // The interpolator factor is displayed with three decimal places.
             AttachParameter<InterpolatorFactorFloatParameter>()
-                .WithNumberFormat(Common.Utils.NumberFormat.DoubleThree);
+                .WithNumberFormat(Common.Utils.NumberFormat.ThreeDecimal);
             AttachParameter<InterpolatorPeriodsPerRevolutionParameter>();
 
             AttachParameter<BootCyclesLifeTimeParameter>()

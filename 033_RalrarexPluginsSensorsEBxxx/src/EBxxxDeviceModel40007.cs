@@ -160,7 +160,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
                 .WithVariableId("V_Interpolation");
             // The interpolation factor is shown with three decimals, e.g. 2.5 appears as 2.500.
             AttachParameter<InterpolatorFactorFloatParameter>()
-                .WithNumberFormat(NumberFormat.Dec3);
+                .WithNumberFormat(NumberFormat.ThreeDecimal);
             AttachParameter<InterpolatorPeriodsPerRevolutionParameter>();
             
             AttachParameter<BootCyclesLifeTimeParameter>()

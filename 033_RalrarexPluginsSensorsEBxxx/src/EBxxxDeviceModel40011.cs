@@ -31,7 +31,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions;
 using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions.ConditionMonitoring;
-using Ralrarex.Plugins.Sensors.EBxxx.Model;
 using Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 using System.Collections.Generic;
 
@@ -130,7 +129,7 @@ public sealed class EBxxxDeviceModel40011 : EBxxxDeviceModelBase
         AttachParameter<InterpolatorStepsPerRevolutionParameter>().WithVariableId("V_Interpolation");
         // The interpolation factor is fractional, so it is the only interpolator parameter given
         // an explicit number format.
-        AttachParameter<InterpolatorFactorFloatParameter>().WithNumberFormat(NumberFormat.F13);
+        AttachParameter<InterpolatorFactorFloatParameter>().WithNumberFormat(NumberFormat.OneToThreeDecimal);
         AttachParameter<InterpolatorPeriodsPerRevolutionParameter>();
         AttachParameter<BootCyclesLifeTimeParameter>().WithVariableId("V_BootCycles");
         AttachParameter<OperationTimeLifeTimeParameter>().WithVariableId("V_OperationTime");

@@ -7,7 +7,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementati
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.BSR;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Hysteresis;
@@ -21,8 +20,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.LifeTime;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Requests;
+using SpeedUnitParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc.SpeedUnitParameter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder;
@@ -118,8 +116,8 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
 
             // Set points are shown as 64-bit integers, so fractional input has no place in the
             // display.
-            AttachParameter<Ssc1SetPoint1Parameter>().WithTitle("Speed max.").WithUnitProvidingParameter<SpeedUnitParameter>().WithNumberFormat(NumberFormat.Int64);
-            AttachParameter<Ssc1SetPoint2Parameter>().WithTitle("Speed min.").WithUnitProvidingParameter<SpeedUnitParameter>().WithNumberFormat(NumberFormat.Int64);
+            AttachParameter<Ssc1SetPoint1Parameter>().WithTitle("Speed max.").WithUnitProvidingParameter<SpeedUnitParameter>().WithNumberFormat(NumberFormat.Long);
+            AttachParameter<Ssc1SetPoint2Parameter>().WithTitle("Speed min.").WithUnitProvidingParameter<SpeedUnitParameter>().WithNumberFormat(NumberFormat.Long);
 
             // Maps the raw device values 0 and 1 to the polarity states. This replaces whatever
             // states the parameter defines itself.
@@ -129,7 +127,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
             AttachParameter<Ssc1SwitchModeParameter>().WithTitle("Switch mode").WithOverwritingStates(
                 new DeviceState(0, SscSwitchModeParameterBase.States.SetAndReset),
                 new DeviceState(1, SscSwitchModeParameterBase.States.Hysteresis),
-                new DeviceState(2, SscSwitchModeParameterBase.States.WindowFunction));
+                new DeviceState(2, SscSwitchModeParameterBase.States.Window));
 
             AttachParameter<Ssc1HysteresisSp1WidthParameter>().WithTitle("Speed max. width").WithUnitProvidingParameter<SpeedUnitParameter>().WithMinLimit(0).WithMaxLimit(MaxHysteresisWidth);
             AttachParameter<Ssc1HysteresisSp2WidthParameter>().WithTitle("Speed min. width").WithUnitProvidingParameter<SpeedUnitParameter>().WithMinLimit(0).WithMaxLimit(MaxHysteresisWidth);
@@ -160,7 +158,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
             AttachParameter<MinTemperatureSettingsParameter>().WithTitle("Min. temperature");
             AttachParameter<MaxTemperatureSettingsParameter>().WithTitle("Max. temperature");
             
-            AttachParameter<DeviceTemperatureParameter>().WithVariableId("V_DeviceTemp").WithSubIndex(1).WithNumberFormat(NumberFormat.Dec3);
+            AttachParameter<DeviceTemperatureParameter>().WithVariableId("V_DeviceTemp").WithSubIndex(1).WithNumberFormat(NumberFormat.ThreeDecimal);
             AttachParameter<MinimumDeviceTemperatureParameter>();
             AttachParameter<MaximumDeviceTemperatureParameter>();
 

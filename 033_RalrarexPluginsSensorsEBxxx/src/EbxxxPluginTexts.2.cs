@@ -1,4 +1,4 @@
-using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.Texts;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx
@@ -8,7 +8,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx
         /// <summary>
         /// Returns the same title for every sensor, whatever is passed in.
         /// </summary>
-        public override string GetSidebarTitle(IIoLinkSensor sensor)
+        public override string GetSidebarTitle(ISensor sensor)
         {
             return "EB200E Add-on";
         }

@@ -1,17 +1,7 @@
-using Ralrarex.Common.ActivityLog;
-using Ralrarex.Common.SensorPlugin.Communication;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Backup;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.States;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.Sensor;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Communication;
-using Ralrarex.Common.Startup.UserInterface.VisualsManagement;
-using Ralrarex.Common.Utils.Documentation;
-using Ralrarex.Plugins.Sensors.EBxxx.Communication;
-using Ralrarex.Visuals.Toolkit.Controls.Devices;
-using Ralrarex.Visuals.Toolkit.Controls.Devices.LocalUserInterface;
 using Caliburn.Micro;
 using System.Reflection;
 using Ralrarex.Common.Utils;

@@ -3,16 +3,11 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Converters.OffsetProviderConverter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.OffsetProviders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.StatedParameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.StatedParameters.Factories;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.Transformed.Factories;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.Startup.UserInterface.BindablePropertyTypes;
 using Ralrarex.Common.Utils;
 using System.ComponentModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 

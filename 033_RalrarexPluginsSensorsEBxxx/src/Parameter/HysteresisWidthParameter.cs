@@ -3,15 +3,10 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Converters.OffsetProviderConverter;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.OffsetProviders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.StatedParameters;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.StatedParameters.Factories;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Wrappers.Transformed.Factories;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
-using Ralrarex.Common.Startup.UserInterface.BindablePropertyTypes;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 
@@ -38,6 +33,6 @@ public class HysteresisWidthParameter : FloatParameterDecoratorBase, IHysteresis
         return new FloatParameterBuilder<HysteresisWidthParameter>().WithTitle("Hysteresis")
             .WithVariableId("V_SquarewaveOutput")
             .WithSubIndex(4)
-            .WithUnit(Unit.MILLIMETER);
+            .WithUnit(Unit.Millimeter);
     }
 }

@@ -3,7 +3,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 using Ralrarex.Common.Utils;
-using Ralrarex.Plugins.Sensors.EBxxx.ViewModels.Settings;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter
 {
@@ -28,7 +27,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter
             return new FloatParameterBuilder<MinTemperatureSettingsParameter>()
                 .WithVariableId("V_TemperatureAlarmSettings")
                 .WithSubIndex(4)
-                .WithUnit(Unit.kelvin);
+                .WithUnit(Unit.Kelvin);
         }
     }
 }

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.Plot;
-using Ralrarex.Plugins.Sensors.EBxxx.RecordModes;
-using Ralrarex.Plugins.Sensors.EBxxx.ViewModels.Settings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter

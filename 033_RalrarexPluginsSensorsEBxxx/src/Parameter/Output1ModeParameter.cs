@@ -2,8 +2,6 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
-using Ralrarex.Plugins.Sensors.EBxxx.Enumerables;
-using Ralrarex.Plugins.Sensors.EBxxx.ViewModels.Settings;
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter
 {
     //--------------------------------------------

@@ -24,7 +24,7 @@ public class Output1StartupHoldTimeParameter :
         // files, which suggests order does not matter to the result.
         return new LongParameterBuilder<Output1StartupHoldTimeParameter>()
             .WithVariableId("V_InputOutputStartupSettings")
-            .WithUnit(Unit.TimeSeconds)
+            .WithUnit(Unit.Second)
             .WithTitle("Hold time")
             .WithSubIndex(1);
     }

@@ -25,6 +25,6 @@ public class Output1StartupTestTimeParameter :
             .WithVariableId("V_InputOutputStartupSettings")
             .WithSubIndex(3)
             .WithTitle("Test time")
-            .WithUnit(Unit.TimeSeconds);
+            .WithUnit(Unit.Second);
     }
 }

@@ -26,6 +26,6 @@ public class Output2StartupHoldTimeParameter :
             .WithVariableId("V_InputOutputStartupSettings")
             .WithSubIndex(11)
             .WithTitle("Hold time")
-            .WithUnit(Unit.TimeSeconds);
+            .WithUnit(Unit.Second);
     }
 }

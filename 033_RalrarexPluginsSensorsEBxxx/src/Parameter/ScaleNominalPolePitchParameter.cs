@@ -9,7 +9,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 /// Nominal pole pitch
 /// </summary>
 public class ScaleNominalPolePitchParameter(
-    IFloatParameter parameter)
+    FloatParameter parameter)
     : FloatParameterDecoratorBase(parameter)
     , IScaleNominalPolePitchParameter
 {

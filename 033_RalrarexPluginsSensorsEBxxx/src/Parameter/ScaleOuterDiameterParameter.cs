@@ -10,7 +10,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 /// Outer diameter
 /// </summary>
 public class ScaleOuterDiameterParameter(
-    IFloatParameter parameter)
+    FloatParameter parameter)
     : FloatParameterDecoratorBase(parameter)
     , IScaleOuterDiameterParameter
 {

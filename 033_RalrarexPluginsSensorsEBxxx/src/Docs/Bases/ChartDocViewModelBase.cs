@@ -6,7 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Base.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.SscState;
 using Ralrarex.Common.Utils;
@@ -68,8 +68,8 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
             }
 
             Unit unit = _speedUnitParameter.Unit;
-            float myMinValue = unit == Unit.MeterPerMinute ? -200000 : -6000;
-            float myMaxValue = unit == Unit.MeterPerMinute ? 200000 : 6000;
+            float myMinValue = unit == Unit.MetresPerMinute ? -200000 : -6000;
+            float myMaxValue = unit == Unit.MetresPerMinute ? 200000 : 6000;
 
             _speedValueChart.AxisYUnit = unit;
             _speedValueChart.SetAxisYRangeByCode(myMinValue, myMaxValue);
@@ -122,8 +122,8 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
             Unit unit = _speedUnitParameter.Unit;
             // Same range rule as UpdateUnitAndRangeOnSpeedChart, so the first layout matches later
             // unit updates.
-            float myMinValue = unit == Unit.MeterPerMinute ? -200000 : -6000;
-            float myMaxValue = unit == Unit.MeterPerMinute ? 200000 : 6000;
+            float myMinValue = unit == Unit.MetresPerMinute ? -200000 : -6000;
+            float myMaxValue = unit == Unit.MetresPerMinute ? 200000 : 6000;
             ChartAxisConfig chartAxisConfig =
                 new ChartAxisConfig("Speed", unit, myMinValue, myMaxValue);
             _speedValueChart = AddDeviceDocComponent(_chartAreaFactory
@@ -195,7 +195,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
             if (chart1 != null && chart2 != null)
             {
                 ChartUtils.BindFunctionOfTimeControlsReciprocal(chart1, chart2,
-                    TimeControls.LiveFollow |
+                    TimeControls.IsPaused |
                     TimeControls.XAxisMaxRange);
             }
         }
@@ -258,7 +258,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
             ILongParameter ssc1MinParam = DeviceModel.GetParameter<Ssc1SetPoint2Parameter>();
             ILongParameter ssc1MaxParam = DeviceModel.GetParameter<Ssc1SetPoint1Parameter>();
 
-            var typs = new List<Enum> { SscSwitchModeParameterBase.States.TwoPointMode };
+            var typs = new List<Enum> { SscSwitchModeParameterBase.States.TwoPoint };
             var ssc1SwitchModeParam =
                 DeviceModel.GetParameter<Ssc1SwitchModeParameter>();
             var ssc1FieldRangeVisibilityCondition =
@@ -266,7 +266,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
 
             var ssc1SinglePointVisibilityCondition =
                 new StateVisibilityCondition(ssc1SwitchModeParam,
-                    SscSwitchModeParameterBase.States.OnePointMode);
+                    SscSwitchModeParameterBase.States.SinglePoint);
 
             var chartRangeSliderConfig = new ChartRangeSliderConfig
             {

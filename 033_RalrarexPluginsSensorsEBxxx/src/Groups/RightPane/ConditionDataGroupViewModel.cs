@@ -7,6 +7,7 @@ using Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases;
 using Ralrarex.Plugins.Sensors.EBxxx.Docs.Parametrization.SubDocs;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.DetailedDeviceStatus;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.RightPane
 {

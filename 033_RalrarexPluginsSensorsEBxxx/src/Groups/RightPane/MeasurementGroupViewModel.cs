@@ -1,6 +1,6 @@
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.PluginInterfaces;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Encoder;
@@ -66,7 +66,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.RightPane
                 DeviceModel.GetSignal<PositionValueSignal>(),
                 "Position:")
                 {
-                    Unit = Common.Utils.Unit.count
+                    Unit = Common.Utils.Unit.Steps
                 });
             }
         }

@@ -16,6 +16,8 @@ using Ralrarex.Visuals.ChartArea.Charts.Sliders;
 using Ralrarex.Visuals.ChartArea.Charts.Types.Interfaces;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
+using Ralrarex.Visuals.SensorPlugin;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using EventHandler = System.EventHandler;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs;
@@ -93,7 +95,7 @@ public class DeviceTemperatureCmDocViewModel : DeviceDocBaseViewModel<EBxxxDevic
         // them is filled to show the out-of-range band.
         _temperatureOverTimeChart.AddRangeSlider(new ChartRangeSliderConfig
         {
-            Orientation = SliderOrientation.VerticalRight,
+            Orientation = SliderOrientation.Vertical,
             ParameterLowerSlider = DeviceModel.GetParameter<IMinTemperatureSettingsParameter>(),
             ParameterUpperSlider = DeviceModel.GetParameter<IMaxTemperatureSettingsParameter>(),
             IsBackgroundOutsideFilled = true
@@ -109,7 +111,7 @@ public class DeviceTemperatureCmDocViewModel : DeviceDocBaseViewModel<EBxxxDevic
     {
         var chartTitle = new ChartTitle("Device Temperature Histogram");
         var histogramParameterSet = DeviceModel.GetHistogramParameterSet<IDeviceTemperatureLifetimeHistogramParameterSet>();
-        const HistogramAxisXTickPosition axisXTickPosition = HistogramAxisXTickPosition.CenterFit;
+        const HistogramAxisXTickPosition axisXTickPosition = HistogramAxisXTickPosition.CenteredOnBars;
         var chartSettingSelector = CreateChartSettingSelector(ChartKeys.TemperatureHistogram);
         var temperatureHistogram = AddDeviceDocComponent(_chartAreaFactory.CreateHistogramChartAreaViewModel(histogramParameterSet, axisXTickPosition, chartTitle: chartTitle, chartSettingSelector: chartSettingSelector));
 
@@ -157,7 +159,7 @@ public class DeviceTemperatureCmDocViewModel : DeviceDocBaseViewModel<EBxxxDevic
     private static bool IsMonitoringAlertState(Enum activeState)
     {
         // Any other enum type or state counts as not alerting.
-        return activeState is TemperatureMonitoringStateParameter.States states && states == TemperatureMonitoringStateParameter.States.Alert;
+        return activeState is TemperatureMonitoringStateParameter.States states && states == TemperatureMonitoringStateParameter.States.Triggered;
     }
 
     private void ResetDataOnTemperatureOverTimeChart()

@@ -3,16 +3,16 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.BinIntervals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Unit;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc;
 using Ralrarex.Visuals.ChartArea;
 using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions.ConditionMonitoring;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.BinIntervals;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
 {
@@ -50,7 +50,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
         {
             var chartTitle = new ChartTitle("Speed Histogram");
             var histogramParameters = DeviceModel.GetHistogramParameterSet<ISpeedLifetimeHistogramParameterSet>();
-            const HistogramAxisXTickPosition tickPosition = HistogramAxisXTickPosition.OverTickOfIndex;
+            const HistogramAxisXTickPosition tickPosition = HistogramAxisXTickPosition.BetweenBars;
             var chartSettingSelector = CreateChartSettingSelector(ChartKeys.SpeedHistogram);
             // The axis keeps uneven bin widths, so tick positions come from the bin intervals
             // rather than a linear scale; the unit given here is only the start value, because the

@@ -11,13 +11,14 @@ using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.BinIntervals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.ParameterSets;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Histogram;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.WorkingDistance;
 using Ralrarex.Visuals.SensorPlugin.Docs;
 using Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions.ConditionMonitoring;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Histograms.Implementations.BinIntervals;
+using Ralrarex.Visuals.SensorPlugin;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
 {
@@ -59,7 +60,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
             // Links the time controls of the two over-time charts both ways, so panning or zooming
             // one moves the other and the distance and its monitoring state stay aligned in time.
             ChartUtils.BindFunctionOfTimeControlsReciprocal(
-                _workingDistanceChart as IHaveTimeControls, _workingDistanceMonitoringStateChart as IHaveTimeControls, TimeControls.TimeRange);
+                _workingDistanceChart as IHaveTimeControls, _workingDistanceMonitoringStateChart as IHaveTimeControls, TimeControls.XAxisMaxRange);
 
         }
 
@@ -76,7 +77,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
             // graph.
             _workingDistanceChart.AddRangeSlider(new ChartRangeSliderConfig
             {
-                Orientation = SliderOrientation.OverGraph,
+                Orientation = SliderOrientation.Vertical,
                 ParameterLowerSlider = DeviceModel.GetParameter<IMinWorkingDistanceMonitoringParameter>(),
                 ParameterUpperSlider = DeviceModel.GetParameter<IMaxWorkingDistanceMonitoringParameter>(),
                 IsBackgroundOutsideFilled = true
@@ -87,7 +88,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.ConditionMonitoring.SubDocs
         {
             var chartTitle = new ChartTitle("Working Distance Histogram");
             var histogramParameters = DeviceModel.GetHistogramParameterSet<IWorkingDistanceHistogramParameterSet>();
-            const HistogramAxisXTickPosition tickPosition = HistogramAxisXTickPosition.OverTickOfIndex;
+            const HistogramAxisXTickPosition tickPosition = HistogramAxisXTickPosition.BetweenBars;
             var chartSettingSelector = CreateChartSettingSelector(ChartKeys.WorkingDistanceHistogram);
             var axisConfigX = new ChartAxisConfig("Working distance (non-linear intervals)", Ralrarex.Common.Utils.Unit.Millimeter);
 

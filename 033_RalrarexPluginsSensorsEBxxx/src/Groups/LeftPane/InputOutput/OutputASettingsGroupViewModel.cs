@@ -1,13 +1,11 @@
 using Autofac;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
-using Ralrarex.Common.SensorPlugin.ModelLayer.Keepers.AddIconAndGroupKeeper;
 using Ralrarex.Plugins.Sensors.EBxxx.Docs.Monitoring.SubDocs.InputOutput.SubDocs;
 using Ralrarex.Plugins.Sensors.EBxxx.Docs.Parametrization.SubDocs.InputOutput.SubDocs;
 using Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput.Bases;
 using Ralrarex.Plugins.Sensors.EBxxx.Parameter;
-using Ralrarex.Visuals.Commons.ViewModels.Base.DocGroupValidation;
 using Ralrarex.Visuals.HelpTip.Service;
-using Caliburn.Micro.Contracts.DependecyInjection;
+using Ralrarex.Visuals.SensorPlugin.Groups;
 using System.Windows;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput

@@ -3,15 +3,12 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
-using Ralrarex.Common.SensorPlugin.ModelLayer.Keepers.AddIconAndGroupKeeper;
 using Ralrarex.Plugins.Sensors.EBxxx.Docs.Monitoring.SubDocs.SwitchingSignalChannels.SubDocs;
 using Ralrarex.Plugins.Sensors.EBxxx.Docs.Parametrization.SubDocs.SwitchingSignalChannels.SubDocs;
 using Ralrarex.Plugins.Sensors.EBxxx.GroupComponents;
 using Ralrarex.Plugins.Sensors.EBxxx.Help;
-using Ralrarex.Visuals.Commons.ViewModels.Base.DocGroupValidation;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
-using Caliburn.Micro.Contracts.DependecyInjection;
 using System.Windows;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.SwitchingSignalChannels

@@ -17,7 +17,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.RightPane.MeasurementValue
         /// <summary>
         /// Starts without a unit until the owner assigns one.
         /// </summary>
-        private Common.Utils.Unit _unit = Common.Utils.Unit.nounit;
+        private Common.Utils.Unit _unit = Common.Utils.Unit.None;
 
         public MeasurementValueViewModel(
             Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric.INumericSignal measurementSignal,

@@ -2,6 +2,7 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.TitleTemplates;
 using Ralrarex.Visuals.SensorPlugin.Docs;
+using DocTitles = Ralrarex.Visuals.SensorPlugin.Docs.DocTitles;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Parametrization.SubDocs.InputOutput
 {

@@ -5,6 +5,7 @@ using Ralrarex.Plugins.Sensors.EBxxx.Help;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput.Bases
 {
@@ -25,12 +26,12 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput.Bases
         /// Sections appear in the order added, so mode is shown above function whatever the
         /// argument order.
         /// </summary>
-        protected void InitializeDeviceGroupComponentsWith(IStateParameter functionParameter, IStateParameter modeParameter)
+        protected void InitializeDeviceGroupComponentsWith(ILongParameter functionParameter, ILongParameter modeParameter)
         {
             // The mode section takes its title from the parameter, whereas the function section
             // uses the fixed text "Function".
             var modeSection = new DeviceGroupSectionViewModel(modeParameter.Title);
-            _helpTipServiceAllocator.Assign(modeSection, HelpIds.InputOutputMode);
+            _helpTipServiceAllocator.Assign(modeSection, HelpIds.InputOutputMode40001);
             // Mode is shown as a radio box and function as a set of radio buttons.
             modeSection.AddComponent<DeviceGroupRadioBoxViewModel>(new DeviceGroupRadioBoxViewModel(modeParameter));
             AddSection<DeviceGroupSectionViewModel>(modeSection);

@@ -1,5 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Plugins.Sensors.EBxxx.Help;
 using Ralrarex.Visuals.HelpTip.Service;
 using Ralrarex.Visuals.SensorPlugin.Groups;
@@ -28,12 +29,12 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Groups.LeftPane.InputOutput.Bases
         protected void InitializeDeviceGroupComponentsWith(ILongParameter outputStartupHoldTimeParameter, IStateParameter startupStateParameter, ILongParameter startupTestTimeParameter)
         {
             var startupSection = new DeviceGroupSectionViewModel("Startup state");
-            _helpTipServiceAllocator.Assign(startupSection, HelpIds.InputOutputStartupState);
+            _helpTipServiceAllocator.Assign(startupSection, HelpIds.InputOutputStartupState40001);
             startupSection.AddComponent(new DeviceGroupRadioBoxViewModel(startupStateParameter));
             AddSection(startupSection);
 
             var timeSection = new DeviceGroupSectionViewModel("Times");
-            _helpTipServiceAllocator.Assign(timeSection, HelpIds.InputOutputTimes);
+            _helpTipServiceAllocator.Assign(timeSection, HelpIds.InputOutputTimes40001);
             // The hold time comes before the test time, matching the order of the parameters
             // passed in.
             timeSection.AddComponent(new DeviceGroupTextAndTextBoxViewModel(outputStartupHoldTimeParameter));

@@ -1,8 +1,9 @@
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
 {
-    public interface ISpeedUnitParameter : IStateParameter
+    public interface ISpeedUnitParameter : ILongParameter, Parameters.ProvidingInterfaces.IUnitProvidingParameter
     {
         /// <summary>
         /// Unit matching the current state.

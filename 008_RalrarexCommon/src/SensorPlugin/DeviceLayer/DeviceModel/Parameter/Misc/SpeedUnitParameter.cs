@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.Utils;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.States;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
@@ -9,11 +10,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
     /// <summary>
     /// State parameter selecting the speed unit, which other code can read as a Unit.
     /// </summary>
-    public class SpeedUnitParameter : StateParameterDecoratorBase, ISpeedUnitParameter
+    public class SpeedUnitParameter : LongParameterDecoratorBase, ISpeedUnitParameter
     {
-        public SpeedUnitParameter(StateParameter parameter)
+        public SpeedUnitParameter(LongParameter parameter)
             : base(parameter)
         {
+            // As the unit providing parameter of the speeds, its unit follows the selected state.
+            ValueChanged += (_, _) => Unit = ActualUnit;
         }
 
         /// <summary>
@@ -25,7 +28,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Misc
         {
             // Overwriting states replace any states the builder would otherwise hold; raw 1085
             // maps to rounds per minute and 1997 to steps per second.
-            return new StateParameterBuilder<SpeedUnitParameter>()
+            return new LongParameterBuilder<SpeedUnitParameter>()
                 .WithVariableId("V_UnitSelection")
                 .WithSubIndex(7)
                 .WithOverwritingStates(new List<DeviceState>

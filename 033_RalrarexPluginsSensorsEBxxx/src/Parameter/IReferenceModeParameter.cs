@@ -1,0 +1,10 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+
+namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter;
+
+/// <summary>
+/// Device model key of the reference output's mode.
+/// </summary>
+public interface IReferenceModeParameter : ILongParameter
+{
+}
