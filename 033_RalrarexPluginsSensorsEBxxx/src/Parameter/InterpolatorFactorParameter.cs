@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter

@@ -1,6 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 
 namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter
 {

@@ -122,6 +122,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.RR30.Installer(),
             new Plugins.Sensors.OE40.Installer(),
             new Plugins.Sensors.OTxxx.Installer(),
+            new Plugins.Sensors.EBxxx.Installer(),
             new Plugins.Sensors.H501xx.Installer(),
         };
     }

@@ -5,10 +5,12 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autofac;
 using Ralrarex.Common.App;
+using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.AxMulti;
 using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.Conductivity;
+using Ralrarex.Plugins.Sensors.EBxxx;
 using Ralrarex.Plugins.Sensors.H501xx;
 using Ralrarex.Plugins.Sensors.SELTETOR;
 using Ralrarex.Plugins.Sensors.Selrivan;
@@ -20,10 +22,10 @@ using Xunit;
 namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
-    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, H501xx, SELTETOR,
-    /// Selrivan) in the start's container: a sensor on the master stand-in with the identity a
+    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, EBxxx, H501xx,
+    /// SELTETOR, Selrivan) in the start's container: a sensor on the master stand-in with the identity a
     /// plugin's type provider names has that plugin's device model, and no other plugin's (H501xx
-    /// matches a device id only under its own vendor). Their models cannot be
+    /// matches a device id only under its own vendor, EBxxx only under 350). Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
     /// </summary>
     [Collection(AppDataCollection.Name)]
@@ -40,6 +42,8 @@ namespace Ralrarex.Tests.SensorPlugins
                 RegisterDeviceModelTypeProvider<AxMultiDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<AxMvpDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<ConductivityDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<EBxxxDeviceModelTypeProvider>(builder);
+                RegisterPluginTexts<EBxxxPluginTexts>(builder);
                 RegisterDeviceModelTypeProvider<H501XxDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SELTETORDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SelrivanDeviceModelTypeProvider>(builder);
@@ -55,6 +59,8 @@ namespace Ralrarex.Tests.SensorPlugins
         [InlineData(303, 264128, typeof(AxMultiDeviceModel264128))]
         [InlineData(303, 786453, typeof(AxMvpDeviceModel786453))]
         [InlineData(350, 1021, typeof(ConductivityDeviceModel1021))]
+        [InlineData(350, 40013, typeof(EBxxxDeviceModel40013))]
+        [InlineData(303, 40013, null)]
         [InlineData(350, 101021, typeof(H501xxDeviceModel101021))]
         [InlineData(303, 786442, typeof(H501xxDeviceModel786442))]
         [InlineData(350, 786438, null)]
@@ -71,6 +77,23 @@ namespace Ralrarex.Tests.SensorPlugins
 
             Assert.Equal(model == null ? Array.Empty<Type>() : new[] { model }, models);
             Assert.Equal(model != null, container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<IDeviceModel>(setup.Sensor));
+        }
+
+        /// <summary>
+        /// The device page titles an EBxxx encoder's sidebar by its device id (40005 is an EB260, the
+        /// default an EB200).
+        /// </summary>
+        [Fact]
+        public void The_EBxxx_sidebar_title_names_the_encoder_its_device_id_stands_for()
+        {
+            using var container = StartTests.BuildContainer(null, new TypeProviders());
+            var texts = container.Resolve<IPluginTextProvider>().TextsFor<EBxxxDeviceModelBase>();
+
+            foreach (var (deviceId, title) in new[] { (40005, "EB260 Add-on"), (40002, "EB200 Add-on") })
+            {
+                using var setup = new SensorOnStandIn(Iodd(350, deviceId), $"Test350-{deviceId}", 350, deviceId);
+                Assert.Equal(title, texts.GetSidebarTitle(setup.Sensor));
+            }
         }
     }
 }
