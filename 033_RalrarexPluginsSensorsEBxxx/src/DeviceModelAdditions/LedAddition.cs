@@ -5,12 +5,14 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.DeviceModelAdditions;
 
 /// <summary>
 /// Marks the models with a local user interface (its documents show only where a model has this
-/// addition) and adds the LED mode that the local user interface group shows.
+/// addition) and adds the LED modes that the local user interface group shows, the green and the
+/// yellow of V_LedSettings (as the sensors' LED settings name them).
 /// </summary>
 public class LedAddition : DeviceModelAdditionBase
 {
     public override void AttachParameters()
     {
         AttachParameter<GreenLedModeParameter>();
+        AttachParameter<YellowLedModeParameter>();
     }
 }

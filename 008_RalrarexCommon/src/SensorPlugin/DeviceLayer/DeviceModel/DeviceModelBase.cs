@@ -192,6 +192,11 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         {
             histogramParameterSet.SetSyncEngine(syncEngine);
         }
+
+        foreach (var histogramBinIntervals in _histogramBinIntervals)
+        {
+            histogramBinIntervals.SetSyncEngine(syncEngine);
+        }
     }
 
     public void StartCyclicUpdate() => _parameters.ForEach(x => x.StartCyclicUpdate());
