@@ -34,6 +34,11 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature
             builder.RegisterType<DeviceFactory>().As<Common.Devices.IDeviceFactory>().SingleInstance();
             builder.RegisterType<FlexDirectUsbMasterFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
 
+            // The device services the models attach, one per model.
+            builder.RegisterType<DeviceMeasurementService>().AsSelf();
+            builder.RegisterType<Slim.DeviceModels.Parameters.FlexTop2203.DeviceTemperatureTableService>().AsSelf();
+            builder.RegisterType<ConfigBus.Utils.FlexTopSensorTypeConfigurationService>().AsSelf();
+
 
             // Each group view model is tied by the "associatedDocTypes" key to the doc view model
             // types it may appear in.

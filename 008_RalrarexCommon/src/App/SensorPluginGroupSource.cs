@@ -10,7 +10,8 @@ namespace Ralrarex.Common.App
 {
     /// <summary>
     /// The groups of a sensor plugin's assembly that its installer does not register itself: one
-    /// instance each of every group whose constructor asks only for services. A group that needs
+    /// instance each of every group whose constructor asks only for services (and optional values,
+    /// which keep their defaults). A group that needs
     /// values of its own (its documents, a channel) is registered by the installer with them.
     /// </summary>
     internal sealed class SensorPluginGroupSource(Assembly assembly) : IRegistrationSource
@@ -30,7 +31,7 @@ namespace Ralrarex.Common.App
                 .Where(t => t is { IsClass: true, IsAbstract: false, ContainsGenericParameters: false }
                             && typeof(IGroupContentViewModel).IsAssignableFrom(t)
                             && !registered.Contains(t)
-                            && t.GetConstructors().Any(c => c.GetParameters().All(p => p.ParameterType.IsInterface)))
+                            && t.GetConstructors().Any(c => c.GetParameters().All(p => p.ParameterType.IsInterface || p.HasDefaultValue)))
                 .Select(t => RegistrationBuilder.ForType(t).As<IGroupContentViewModel>().SingleInstance().CreateRegistration())
                 .ToList();
         }

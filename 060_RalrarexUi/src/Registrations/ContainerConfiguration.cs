@@ -256,6 +256,8 @@ public static class ContainerConfiguration
         // The device services the CANopen device models attach, one per model.
         builder.RegisterType<Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Implementations.DeviceNmtService>().AsSelf();
         builder.RegisterType<Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Implementations.DeviceEmcyService>().AsSelf();
+        // The routine service the HOGxxx models (SDL sensors) attach.
+        builder.RegisterType<Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services.DeviceRoutineService>().AsSelf();
     }
 
     private static void RegisterLibraries(ContainerBuilder builder)

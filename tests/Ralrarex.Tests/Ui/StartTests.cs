@@ -97,6 +97,29 @@ namespace Ralrarex.Tests.Ui
         }
 
         [Fact]
+        public void StartsContainerBuildsEveryDeviceServiceAModelAttachesAndHoldsEveryPluginGroup()
+        {
+            // Not disposed: a built service of R600V throws on Dispose until a J1939 device is assigned to it.
+            var container = BuildContainer();
+            var assemblies = InstallersLoadingHere().Select(i => i.GetType().Assembly).Append(typeof(IStartableComponent).Assembly).Distinct().ToList();
+
+            // A model attaches a service by its static GetBuilder; the builder takes it from the container.
+            var builders = assemblies.SelectMany(LoadableTypes)
+                .Where(t => typeof(Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services.IDeviceService).IsAssignableFrom(t))
+                .Select(t => t.GetMethod("GetBuilder", Type.EmptyTypes)).Where(m => m is { IsStatic: true })
+                .Select(m => (Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Services.Builders.IDeviceServiceBuilder)m.Invoke(null, null)).ToList();
+            Assert.NotEmpty(builders);
+            Assert.All(builders, builder => Assert.NotNull(builder.Build(container)));
+
+            // Every group of a sensor plugin comes in, through its installer or the plugin's group source.
+            var groups = container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IGroupContentViewModel))).Select(r => r.Activator.LimitType).ToHashSet();
+            var missing = InstallersLoadingHere().OfType<SensorPluginInstaller>().SelectMany(i => LoadableTypes(i.GetType().Assembly))
+                .Where(t => t is { IsClass: true, IsAbstract: false, ContainsGenericParameters: false } && typeof(IGroupContentViewModel).IsAssignableFrom(t) && !groups.Contains(t))
+                .Select(t => t.FullName).ToList();
+            Assert.True(missing.Count == 0, string.Join(", ", missing));
+        }
+
+        [Fact]
         public void MissingOrPastLicenceDateStopsTheStart()
         {
             const string key = "FeatureToggle." + nameof(LicenseValidUntilFeature) + "=";
