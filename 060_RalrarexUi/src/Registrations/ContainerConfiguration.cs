@@ -195,6 +195,7 @@ public static class ContainerConfiguration
 
         builder.RegisterType<Common.Devices.FirmwareUpdateManager>().As<Common.Devices.IFirmwareUpdateManager>().SingleInstance();
         builder.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
+        builder.RegisterType<DeviceModelParametersUpdater>().As<IDeviceModelParametersUpdater>().SingleInstance();
         builder.RegisterType<VariableRestoreManager>().As<IVariableRestoreManager>().SingleInstance();
         builder.RegisterType<VariableSyncManager>().As<IVariableSyncManager>().SingleInstance();
         builder.RegisterType<DeviceCommandFactory>().AsImplementedInterfaces().SingleInstance();

@@ -87,7 +87,9 @@ namespace Ralrarex.Tests.Ui
 
             // Every component the program registers, the shell, the main screen and the pages among
             // them, can be built from what the container holds (the WPF objects, the pages' icons
-            // among them, are not built here: each constructor's parameters are checked instead).
+            // among them, are not built here: each constructor's parameters are checked instead), the
+            // groups the plugins' group sources add among them.
+            container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IGroupContentViewModel)));
             var missing = container.ComponentRegistry.Registrations
                 .Select(r => r.Activator).OfType<ReflectionActivator>()
                 .SelectMany(a => MissingParameters(container, a))
