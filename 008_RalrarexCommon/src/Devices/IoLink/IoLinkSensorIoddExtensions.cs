@@ -186,6 +186,12 @@ namespace Ralrarex.Common.Devices.IoLink
             if (variable != null)
             {
                 variables.Add(variable);
+                // A record's or array's members follow it, so that they are found by their own id;
+                // a look-up by index meets the record first.
+                if (variable is ISensorVariable<IEnumerable<ISensorVariable>> composite)
+                {
+                    variables.AddRange(composite.Value);
+                }
             }
         }
     }

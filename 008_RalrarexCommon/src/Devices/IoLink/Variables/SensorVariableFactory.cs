@@ -1,3 +1,5 @@
+using System.Linq;
+using Ralrarex.Common.Devices.CanOpen.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
@@ -6,7 +8,8 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
 {
     /// <summary>
     /// Makes the typed variable of an IODD item, read and written through the port's accessor.
-    /// Arrays and records have no variable class here and give null, as other unknown kinds.
+    /// An array or record gives a composite variable of its members' variables, each addressed by
+    /// its sub-index ("&lt;id&gt;_SubIndex&lt;n&gt;"); other unknown kinds give null.
     /// </summary>
     public class SensorVariableFactory : ISensorVariableFactory
     {
@@ -22,6 +25,7 @@ namespace Ralrarex.Common.Devices.IoLink.Variables
                 TimeItem timeItem => new TimeSensorVariable(timeItem, accessor),
                 TimeSpanItem timeSpanItem => new TimeSpanSensorVariable(timeSpanItem, accessor),
                 UIntegerItem uIntegerItem => new UIntegerSensorVariable(uIntegerItem, accessor),
+                CompositeItem compositeItem => new CompositeSensorVariable(compositeItem, compositeItem.Items.Select(i => Create(i, accessor)).Where(v => v != null)),
                 _ => null,
             };
         }
