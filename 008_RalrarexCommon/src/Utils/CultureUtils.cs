@@ -64,6 +64,15 @@ namespace Ralrarex.Common.Utils
         }
 
         /// <summary>
+        /// A time span to the microsecond (hours:minutes:seconds.microseconds), as the traces show
+        /// their frames' times, e.g. "00:00:03.000250".
+        /// </summary>
+        public static string ToPreciseTimeString(this TimeSpan value)
+        {
+            return $"{(int)value.TotalHours:00}:{value.ToString(@"mm\:ss\.ffffff", OriginalCurrentCulture)}";
+        }
+
+        /// <summary>
         /// Reads a number written in the culture the program started with.
         /// </summary>
         public static bool TryParseNumber(string input, out double value)
@@ -177,6 +186,15 @@ namespace Ralrarex.Common.Utils
         public static string ToNumberString(ulong? value, NumberFormat numberFormat, int maxLength = int.MaxValue)
         {
             return value.HasValue ? CultureUtils.ToNumberString(value.Value, FormatString(numberFormat), maxLength) : string.Empty;
+        }
+
+        /// <summary>
+        /// A time of day to the microsecond, as the raw data pages list their messages, e.g.
+        /// "14:02:07.123456".
+        /// </summary>
+        public static string ToPreciseTimeString(this DateTime value)
+        {
+            return value.ToString("HH:mm:ss.ffffff", OriginalCurrentCulture);
         }
 
         private static string FormatString(NumberFormat numberFormat)

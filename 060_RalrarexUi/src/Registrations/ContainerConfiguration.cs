@@ -122,6 +122,7 @@ public static class ContainerConfiguration
             new Plugins.Sensors.RR30.Installer(),
             new Plugins.Sensors.OE40.Installer(),
             new Plugins.Sensors.OTxxx.Installer(),
+            new Plugins.Sensors.EBxxx.Installer(),
             new Plugins.Sensors.H501xx.Installer(),
         };
     }
@@ -192,6 +193,7 @@ public static class ContainerConfiguration
         builder.RegisterType<ProcessRunner>().As<IProcessRunner>().SingleInstance();
         builder.RegisterType<NullLicenseValidator>().As<ILicenseValidator>().SingleInstance();
 
+        builder.RegisterType<Common.Devices.FirmwareUpdateManager>().As<Common.Devices.IFirmwareUpdateManager>().SingleInstance();
         builder.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
         builder.RegisterType<VariableRestoreManager>().As<IVariableRestoreManager>().SingleInstance();
         builder.RegisterType<VariableSyncManager>().As<IVariableSyncManager>().SingleInstance();
