@@ -10,7 +10,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Connection
     /// The encoder on its serial port (found by its USB ids, or given with a baud rate): connecting
     /// opens the SDL line (UART, TP 2.0) on the port.
     /// </summary>
-    public class DeviceConnection : IDeviceConnection
+    public class DeviceConnection : ISdlDeviceConnection
     {
         private const string PluginUniqueName = "HOGxxx";
         private SdlApi _api;

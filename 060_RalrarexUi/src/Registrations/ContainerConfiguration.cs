@@ -221,6 +221,7 @@ public static class ContainerConfiguration
             .WithParameter((p, c) => p.ParameterType == typeof(Common.Import.IoLink.IIoddUpdateManager), (p, c) => null)
             .SingleInstance();
         builder.RegisterType<Common.Devices.Can.CanInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
+        builder.RegisterType<Common.Sdl.Devices.SdlInterfaceFactory>().As<Common.Devices.IConnectedDeviceFactory>().SingleInstance();
         // The connection history (kept in the configuration), and the search and connect of the
         // device factories' devices (Ethernet ones from the history where no adapter searches).
         builder.RegisterType<Common.Services.ConnectionHistory.ConnectionHistoryService>().As<Common.Services.ConnectionHistory.IConnectionHistoryService>().SingleInstance();

@@ -41,7 +41,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Sdl
         /// </summary>
         public async void ConnectDevice()
         {
-            await _sdlDevice.ConnectDevice();
+            await _sdlDevice.ConnectDevice(SdlInterface.DefaultNodeId);
         }
     }
 }
