@@ -7,7 +7,8 @@ namespace Ralrarex.Common.Sdl.Devices;
 
 /// <summary>
 /// An SDL device on its own USB CDC port (a virtual COM port): the device is the line's only node,
-/// connected with the line, so no other device is added to it.
+/// connected with the line (a line whose device does not answer is closed again), so no other
+/// device is added to it.
 /// </summary>
 public class SdlCdcInterface : SdlInterface
 {
@@ -19,6 +20,15 @@ public class SdlCdcInterface : SdlInterface
     public override async Task Connect()
     {
         await base.Connect();
-        await ConnectDevice(DefaultNodeId);
+        try
+        {
+            await ConnectDevice(DefaultNodeId);
+        }
+        catch
+        {
+            // The port is let go, so that a retry can open it again.
+            await Disconnect();
+            throw;
+        }
     }
 }
