@@ -7,7 +7,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Tests.Common;
+using Ralrarex.Visuals.UserControls.DeviceTable.IoLink;
 using Ralrarex.Tests.Devices;
 using Xunit;
 
@@ -48,6 +50,15 @@ namespace Ralrarex.Tests.IoLink
             Assert.Equal(1.5f, read);
             Assert.Equal(new byte[] { 0x40, 0x20, 0, 0 }, setup.Device.ReadParameter(90, 2, 32));
             Assert.Equal(new byte[] { 7 }, setup.Device.ReadParameter(90, 1, 8));
+        }
+
+        [Fact]
+        public void The_offline_table_of_a_description_finds_a_record_member_by_its_own_id()
+        {
+            using var setup = Setup();
+            var table = new OfflineIoddTableVariableProvider(setup.Sensor.IoddExt.Iodd, new SensorVariableFactory());
+
+            Assert.NotNull(table.GetVariable("V_Settings_SubIndex2"));
         }
 
         [Fact]

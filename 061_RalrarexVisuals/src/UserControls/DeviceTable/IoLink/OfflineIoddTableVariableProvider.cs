@@ -68,8 +68,11 @@ public class OfflineIoddTableVariableProvider : ITableVariableProvider
 
     private IEnumerable<ISensorVariable> CreateVariables(Iodd iodd)
     {
+        // A record's or array's members follow it, as on a connected sensor, so that they are
+        // found by their own id.
         return iodd.Variables.Enumerate()
             .Select(x => _sensorVariableFactory.Create(x, new SimulatedDataItemReader()))
-            .Where(x => x != null)!;
+            .Where(x => x != null)
+            .SelectMany(x => x is ISensorVariable<IEnumerable<ISensorVariable>> composite ? composite.Value.Prepend(x) : [x])!;
     }
 }
