@@ -12,6 +12,7 @@ using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Services.ConnectionHistory;
+using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Interfaces;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository.Migrations;
@@ -90,6 +91,8 @@ namespace Ralrarex.Tests.Connectivity
             Assert.Null(migrated.Uid);
             Assert.Empty(migrated.Dashboards);
             File.Delete(file);
+            // The defaults the repository starts from: the program ships their folder, with none.
+            Assert.Null(_container.Resolve<IDefaultDashboardProvider>().GetDefaultDashboards("IoLink_888_70001"));
         }
 
         private static int FreePort()
