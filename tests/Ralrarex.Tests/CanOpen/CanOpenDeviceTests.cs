@@ -165,10 +165,5 @@ namespace Ralrarex.Tests.CanOpen
             device.NmtService.ResetNode();
             await CanOpenNodeBus.Eventually(() => node[0x6000, 0][0] == 0);
         }
-
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
     }
 }

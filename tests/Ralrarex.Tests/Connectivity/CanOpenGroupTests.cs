@@ -176,10 +176,5 @@ namespace Ralrarex.Tests.Connectivity
         {
             public Ralrarex.Common.Import.IoLink.DataItem.IDataItem Item { get; } = item;
         }
-
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
     }
 }

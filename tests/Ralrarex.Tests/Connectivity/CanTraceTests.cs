@@ -139,10 +139,5 @@ namespace Ralrarex.Tests.Connectivity
             var registration = container.ComponentRegistry.ServiceRegistrationsFor(service).Single(r => r.Registration.Activator.LimitType == typeof(T));
             return (T)container.ResolveComponent(new ResolveRequest(service, registration, Array.Empty<Parameter>()));
         }
-
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
     }
 }

@@ -57,11 +57,6 @@ namespace Ralrarex.Tests.Connectivity
 
         public void Dispose() => _container.Dispose();
 
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
-
         private FlexMaster FlexMaster() => new(_flexSensor,
             _container.Resolve<IEnumerable<IFlexSensorFactory>>().OfType<ModBusSensorFactory>().Single(), _container.Resolve<IFlexProtocolFactory>());
 

@@ -55,11 +55,6 @@ namespace Ralrarex.Tests.Connectivity
             File.Delete(ProfilePath);
         }
 
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
-
         private async Task<SdlInterface> Connect(IDeviceConnectionParameters parameters)
         {
             var factory = _container.Resolve<IEnumerable<IDeviceFactory>>().OfType<HOGxxxConnection.DeviceFactory>().Single();

@@ -71,11 +71,6 @@ namespace Ralrarex.Tests.SensorPlugins
             }
         }
 
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
-
         [Theory]
         [InlineData(typeof(Mvp8Inputs), 1)]
         [InlineData(typeof(Mvp12Inputs), 2)]

@@ -40,11 +40,6 @@ namespace Ralrarex.Tests.Visuals
             }
         }
 
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
-
         [Fact]
         public async Task The_measurement_group_shows_the_value_the_device_sends_and_the_text_of_a_value_for_no_reading()
         {

@@ -53,11 +53,6 @@ namespace Ralrarex.Tests.Visuals
             public bool IsHelpSourceValid(string id) => false;
         }
 
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
-
         private static ConfigurationService Configuration() => new(new DefaultPathConfiguration(), new ConfigNamingConvention(), null);
 
         private static async Task<ParameterSetupGroupViewModel> ShowGroup(SensorOnStandIn setup, IContainer services, IResetSectionConfiguration resets)

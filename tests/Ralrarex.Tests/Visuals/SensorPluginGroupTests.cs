@@ -70,10 +70,6 @@ namespace Ralrarex.Tests.Visuals
         /// The selected item the page hands its groups (the item selector's view models hold WPF
         /// layout values, so the sensor is handed in this holder).
         /// </summary>
-        private sealed class Selected(object itemModel) : IItemModelContainer
-        {
-            public object ItemModel { get; } = itemModel;
-        }
 
         private static async Task<TransducerGroup> ShowGroup(SensorOnStandIn setup, IContainer services)
         {
