@@ -40,6 +40,16 @@ namespace Ralrarex.Tests.Devices
         }
 
         /// <summary>
+        /// The test device under another identity: its IODD and its direct parameter page name the
+        /// vendor and device id.
+        /// </summary>
+        public SensorOnStandIn(int vendorId, int deviceId)
+            : this(File.ReadAllText(IoddFile()).Replace("vendorId=\"888\"", $"vendorId=\"{vendorId}\"")
+                .Replace("deviceId=\"70001\"", $"deviceId=\"{deviceId}\""), $"Test{vendorId}-{deviceId}", vendorId, deviceId)
+        {
+        }
+
+        /// <summary>
         /// A device of its own: the IODD text (installed under the given name) and the vendor and
         /// device id its direct parameter page gives.
         /// </summary>

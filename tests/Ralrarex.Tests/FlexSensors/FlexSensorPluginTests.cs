@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Autofac;
 using System.Runtime.CompilerServices;
 using Caliburn.Micro;
-using IoLinkMaster.StandIn;
 using LorsavoDevice;
 using Ralrarex.Common.App;
 using Ralrarex.Common.Configuration;
@@ -17,8 +16,6 @@ using Ralrarex.Common.Flex.Devices.ModBus;
 using Ralrarex.Common.Flex.Protocol;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
-using Ralrarex.Common.Import.IoLink;
-using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -74,27 +71,7 @@ namespace Ralrarex.Tests.FlexSensors
         /// An IO-Link sensor of the given identity on the master stand-in, described by the test
         /// IODD under that identity.
         /// </summary>
-        internal static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId, [CallerFilePath] string source = "")
-        {
-            var paths = new DefaultPathConfiguration();
-            var folder = Directory.CreateDirectory(Path.Combine(paths.DataPath, "Iodd", $"Test{vendorId}-{deviceId}")).FullName;
-            var iodd = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml"))
-                .Replace("vendorId=\"888\"", $"vendorId=\"{vendorId}\"").Replace("deviceId=\"70001\"", $"deviceId=\"{deviceId}\"");
-            File.WriteAllText(Path.Combine(folder, $"Test{vendorId}-{deviceId}-IODD1.1.xml"), iodd);
-            var notifications = new NotificationService(new EventAggregator());
-            var syncManager = new VariableSyncManager(new VariableRestoreManager());
-            var ioddManager = new IoddManager(new IoddImporter(new IoddLoader(), notifications, null), paths);
-            IConnectedDeviceFactory masterFactory = new IoLinkMasterFactory(ioddManager, null, null, syncManager, notifications,
-                new SensorOnStandIn.NoMetaData(), new Ralrarex.Common.Devices.IoLink.Variables.SensorVariableFactory(), new SensorOnStandIn.Names(), new IolSensorIoddExtensionsFactory());
-            var standIn = new StandInMaster("M1", 1);
-            var master = (IIoLinkMaster)masterFactory.Create(new StandInConnection(standIn));
-            master.Connect().GetAwaiter().GetResult();
-            var page = (byte[])SensorOnStandIn.DirectParameterPage.Clone();
-            (page[7], page[8], page[9], page[10], page[11]) = ((byte)(vendorId >> 8), (byte)vendorId, (byte)(deviceId >> 16), (byte)(deviceId >> 8), (byte)deviceId);
-            standIn.Ports[0].WriteParameter(0, 0, page);
-            standIn.Ports[0].Connect();
-            return (IIoLinkSensor)master.Ports.First().Sensor;
-        }
+        internal static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId) => new SensorOnStandIn(vendorId, deviceId).Sensor;
 
         /// <summary>
         /// A Flex sensor of the given device id on the Flex master stand-in (ModBus), described by

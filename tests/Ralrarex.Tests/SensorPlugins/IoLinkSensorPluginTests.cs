@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Autofac;
 using Ralrarex.Common.App;
 using Ralrarex.Common.PluginInterfaces.Texts;
@@ -50,10 +48,6 @@ namespace Ralrarex.Tests.SensorPlugins
             }
         }
 
-        private static string Iodd(int vendorId, int deviceId, [CallerFilePath] string source = "")
-            => File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml"))
-                .Replace("vendorId=\"888\"", $"vendorId=\"{vendorId}\"").Replace("deviceId=\"70001\"", $"deviceId=\"{deviceId}\"");
-
         [Theory]
         [InlineData(350, 101029, typeof(AxMultiDeviceModel101029))]
         [InlineData(303, 264128, typeof(AxMultiDeviceModel264128))]
@@ -70,7 +64,7 @@ namespace Ralrarex.Tests.SensorPlugins
         public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
         {
             using var container = StartTests.BuildContainer(null, new TypeProviders());
-            using var setup = new SensorOnStandIn(Iodd(vendorId, deviceId), $"Test{vendorId}-{deviceId}", vendorId, deviceId);
+            using var setup = new SensorOnStandIn(vendorId, deviceId);
 
             var models = container.Resolve<IEnumerable<IDeviceModelTypeProvider>>()
                 .Select(provider => provider.GetDeviceModelType(setup.Sensor)).Where(type => type != null).Distinct();
@@ -91,7 +85,7 @@ namespace Ralrarex.Tests.SensorPlugins
 
             foreach (var (deviceId, title) in new[] { (40005, "EB260 Add-on"), (40002, "EB200 Add-on") })
             {
-                using var setup = new SensorOnStandIn(Iodd(350, deviceId), $"Test350-{deviceId}", 350, deviceId);
+                using var setup = new SensorOnStandIn(350, deviceId);
                 Assert.Equal(title, texts.GetSidebarTitle(setup.Sensor));
             }
         }
