@@ -9,6 +9,7 @@ using Ralrarex.Plugins.Sensors.EAMxxx;
 using Ralrarex.Plugins.Sensors.GCAxx;
 using Ralrarex.Plugins.Sensors.GIMxxx;
 using Ralrarex.Tests.Common;
+using Ralrarex.Tests.FlexSensors;
 using Xunit;
 
 namespace Ralrarex.Tests.CanOpen
@@ -29,13 +30,13 @@ namespace Ralrarex.Tests.CanOpen
         [Fact]
         public async Task An_EAMxxx_encoder_gets_the_model_of_its_product()
         {
-            await AssertModel<EAMxxxDeviceModel0070>(new TypeProviderOf<EaMxxxDeviceModelTypeProvider>(), Node("TestNode.eds", 95, 112));
+            await AssertModel<EAMxxxDeviceModel0070>(new FlexSensorPluginTests.TypeProviderOf<EaMxxxDeviceModelTypeProvider>(), Node("TestNode.eds", 95, 112));
         }
 
         [Fact]
         public async Task A_GCAxx_cable_encoder_gets_the_model_of_its_product()
         {
-            await AssertModel<GCAxxDeviceModel1Dim0521>(new TypeProviderOf<GCAxxDeviceModelTypeProvider>(), Node("TestNode.eds", 95, 1313));
+            await AssertModel<GCAxxDeviceModel1Dim0521>(new FlexSensorPluginTests.TypeProviderOf<GCAxxDeviceModelTypeProvider>(), Node("TestNode.eds", 95, 1313));
         }
 
         [Fact]
@@ -64,12 +65,7 @@ namespace Ralrarex.Tests.CanOpen
             Assert.True(bus.Container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<TModel>(device));
         }
 
-        private class TypeProviderOf<TProvider> : SensorPluginInstaller
-        {
-            protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
-        }
-
-        private sealed class GimParts : TypeProviderOf<GiMxxxDeviceModelTypeProvider>
+        private sealed class GimParts : FlexSensorPluginTests.TypeProviderOf<GiMxxxDeviceModelTypeProvider>
         {
             protected override void Load(ContainerBuilder builder)
             {

@@ -49,7 +49,7 @@ namespace Ralrarex.Tests.FlexSensors
         /// Registers the plugin's type provider as the plugin's installer does (the installer itself
         /// names WPF-bound documents and cannot load here).
         /// </summary>
-        internal sealed class TypeProviderOf<TProvider> : SensorPluginInstaller
+        internal class TypeProviderOf<TProvider> : SensorPluginInstaller
         {
             protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
         }
