@@ -10,6 +10,11 @@ using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.Conductivity;
 using Ralrarex.Plugins.Sensors.EBxxx;
 using Ralrarex.Plugins.Sensors.H501xx;
+using Ralrarex.Plugins.Sensors.O200;
+using Ralrarex.Plugins.Sensors.OE40;
+using Ralrarex.Plugins.Sensors.OF10;
+using Ralrarex.Plugins.Sensors.OTxxx;
+using Ralrarex.Plugins.Sensors.RR30;
 using Ralrarex.Plugins.Sensors.SELTETOR;
 using Ralrarex.Plugins.Sensors.Selrivan;
 using Ralrarex.Tests.Common;
@@ -21,7 +26,7 @@ namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
     /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, EBxxx, H501xx,
-    /// SELTETOR, Selrivan) in the start's container: a sensor on the master stand-in with the identity a
+    /// SELTETOR, Selrivan) and of issue 30 (O200, OE40, OTxxx, OF10, RR30) in the start's container: a sensor on the master stand-in with the identity a
     /// plugin's type provider names has that plugin's device model, and no other plugin's (H501xx
     /// matches a device id only under its own vendor, EBxxx only under 350). Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
@@ -45,6 +50,11 @@ namespace Ralrarex.Tests.SensorPlugins
                 RegisterDeviceModelTypeProvider<H501XxDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SELTETORDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<SelrivanDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<O200DeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<OE40DeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<OTxxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<OF10DeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<RR30DeviceModelTypeProvider>(builder);
             }
         }
 
@@ -61,6 +71,21 @@ namespace Ralrarex.Tests.SensorPlugins
         [InlineData(350, 60007, typeof(SELTETORDeviceModel60007))]
         [InlineData(350, 2011, typeof(SelrivanDeviceModel2011))]
         [InlineData(303, 1021, null)]
+        [InlineData(350, 8201, typeof(O200DeviceModel221))]
+        [InlineData(350, 227, typeof(O200DeviceModel227))]
+        [InlineData(888, 227, null)]
+        [InlineData(350, 651, typeof(OE40DeviceModel651))]
+        [InlineData(350, 653, typeof(OE40DeviceModel653))]
+        [InlineData(888, 651, null)]
+        [InlineData(350, 251, typeof(OTxxxId251DeviceModel))]
+        [InlineData(350, 757, typeof(OTxxxId757DeviceModel))]
+        [InlineData(888, 757, null)]
+        [InlineData(350, 101017, typeof(OF10DeviceModel101017))]
+        [InlineData(350, 101018, null)]
+        [InlineData(350, 5001, typeof(RR30DeviceModel5001))]
+        [InlineData(350, 5007, typeof(RR30DeviceModel5007))]
+        [InlineData(350, 5002, null)]
+        [InlineData(888, 5001, null)]
         public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
         {
             using var container = StartTests.BuildContainer(null, new TypeProviders());
