@@ -10,6 +10,17 @@ using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.Conductivity;
 using Ralrarex.Plugins.Sensors.EBxxx;
 using Ralrarex.Plugins.Sensors.H501xx;
+using Ralrarex.Plugins.Sensors.Minetro;
+using Ralrarex.Plugins.Sensors.OM60;
+using Ralrarex.Plugins.Sensors.OMxx;
+using Ralrarex.Plugins.Sensors.PADxx;
+using Ralrarex.Plugins.Sensors.PF20x;
+using Ralrarex.Plugins.Sensors.PLPxx;
+using Ralrarex.Plugins.Sensors.Pxxx;
+using Ralrarex.Plugins.Sensors.ULxx;
+using Ralrarex.Plugins.Sensors.Uxxx;
+using Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UF300;
+using Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U300;
 using Ralrarex.Plugins.Sensors.O200;
 using Ralrarex.Plugins.Sensors.OE40;
 using Ralrarex.Plugins.Sensors.OF10;
@@ -26,7 +37,8 @@ namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
     /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, EBxxx, H501xx,
-    /// SELTETOR, Selrivan) and of issue 30 (O200, OE40, OTxxx, OF10, RR30) in the start's container: a sensor on the master stand-in with the identity a
+    /// SELTETOR, Selrivan) of issue 30 (O200, OE40, OTxxx, OF10, RR30, OM60, OMxx, Minetro) and of
+    /// issue 32 (PADxx, PF20x, PLPxx, Pxxx, ULxx, Uxxx) in the start's container: a sensor on the master stand-in with the identity a
     /// plugin's type provider names has that plugin's device model, and no other plugin's (H501xx
     /// matches a device id only under its own vendor, EBxxx only under 350). Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
@@ -55,6 +67,15 @@ namespace Ralrarex.Tests.SensorPlugins
                 RegisterDeviceModelTypeProvider<OTxxxDeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<OF10DeviceModelTypeProvider>(builder);
                 RegisterDeviceModelTypeProvider<RR30DeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<OM60DeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<OMxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<MinetroDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<PADxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<PF20XDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<PlPxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<PxxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<ULxxDeviceModelTypeProvider>(builder);
+                RegisterDeviceModelTypeProvider<UxxxDeviceModelTypeProvider>(builder);
             }
         }
 
@@ -86,6 +107,24 @@ namespace Ralrarex.Tests.SensorPlugins
         [InlineData(350, 5007, typeof(RR30DeviceModel5007))]
         [InlineData(350, 5002, null)]
         [InlineData(888, 5001, null)]
+        [InlineData(350, 0x0321, typeof(OM60VoltageDeviceModel))]
+        [InlineData(350, 0x0333, typeof(OM60CurrentDeviceModel))]
+        [InlineData(350, 621, typeof(OMxxAmpereOutputDeviceModel))]
+        [InlineData(350, 603, typeof(OMxxVoltageOutputDeviceModel))]
+        [InlineData(888, 603, null)]
+        [InlineData(350, 0x1ff, typeof(MinetroDeviceModel511))]
+        [InlineData(350, 0x12D, typeof(MinetroDeviceModel301))]
+        [InlineData(888, 0x1ff, null)]
+        [InlineData(350, 1013, typeof(PADxxDeviceModel1013))]
+        [InlineData(350, 100002, typeof(PF20xDeviceModel100002))]
+        [InlineData(350, 1005, typeof(PLPxxDeviceModel1005))]
+        [InlineData(350, 1025, typeof(PT55xDeviceModel1025))]
+        [InlineData(350, 1027, typeof(PP56xDeviceModel1027))]
+        [InlineData(350, 101015, typeof(ULxxDeviceModel101015))]
+        [InlineData(888, 101015, null)]
+        [InlineData(350, 3021, typeof(UxxxDeviceModel3021))]
+        [InlineData(350, 3095, typeof(UxxxDeviceModel3095))]
+        [InlineData(888, 3095, null)]
         public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
         {
             using var container = StartTests.BuildContainer(null, new TypeProviders());
