@@ -21,28 +21,14 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
 
     /// <summary>
     /// Pressure unit choice (bar or psi, by their IO-Link unit codes) that republishes each new
-    /// state as a Unit through UnitChanged, for the readings and limits that take their unit from
+    /// state as its Unit (the base's, which raises UnitChanged), for the readings and limits that take their unit from
     /// it and the signal descriptions chosen by it.
     /// </summary>
     public class PressureUnitParameter : LongParameterDecoratorBase, IPressureUnitParameter
     {
-        private Unit _unit;
-
         public PressureUnitParameter(LongParameter parameter) : base(parameter)
         {
             ValueChanged += (sender, e) => Unit = ActualStateFlag?.ToUnit() ?? Unit.None;
-        }
-
-        public new event EventHandler<UnitChangedEventArgs> UnitChanged;
-
-        public new Unit Unit
-        {
-            get => _unit;
-            set
-            {
-                _unit = value;
-                UnitChanged?.Invoke(this, new UnitChangedEventArgs(_unit));
-            }
         }
 
         public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<PressureUnitParameter>()
