@@ -8,7 +8,6 @@ using Ralrarex.Plugins.Sensors.RR30.Additions;
 using Ralrarex.Plugins.Sensors.RR30.Docs.Bases;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
-using ISensitivityLevelParameter = Ralrarex.Plugins.Sensors.RR30.Parameters.ISensitivityLevelParameter;
 
 namespace Ralrarex.Plugins.Sensors.RR30.Groups.LeftPane.SignalProcessing
 {
