@@ -1,4 +1,4 @@
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Commands;
+using FactoryResetCommand = Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Commands.FactoryResetCommand;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Flex.Devices;
