@@ -31,6 +31,7 @@ public abstract class CleverLevelFlexDeviceModelBase : CleverLevelDeviceModelBas
     private readonly IFlexParameterValueChangeHandlerFactory _flexParameterValueChangeHandlerFactory;
     private IDeferredParameterValueChangeHandler _flexParameterValueChangeHandler;
 
+    // The models' flag for raising on a raw value that maps to no state is taken and not read: nothing reads it.
     protected CleverLevelFlexDeviceModelBase(
         ISensor sensor,
         IVariableSyncManager variableSyncManager,
@@ -42,16 +43,10 @@ public abstract class CleverLevelFlexDeviceModelBase : CleverLevelDeviceModelBas
         : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
     {
         _flexParameterValueChangeHandlerFactory = flexParameterValueChangeHandlerFactory;
-        UseExceptionsOnMappingErrors = useExceptionsOnMappingErrors;
         _factoryResetStrategyFactory = factoryResetStrategyFactory;
         _variableSyncManager = variableSyncManager;
         _sensor = sensor;
     }
-
-    /// <summary>
-    /// Whether the model was made to raise an exception on a raw value that maps to no state.
-    /// </summary>
-    public bool UseExceptionsOnMappingErrors { get; }
 
     public async Task PerformFactoryReset(StringProgress progress, IBasicResetCommand resetCommand)
     {
