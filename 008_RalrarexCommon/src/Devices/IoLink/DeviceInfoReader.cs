@@ -40,14 +40,14 @@ namespace Ralrarex.Common.Devices.IoLink
         /// <summary>
         /// Bit 7 set: the length is given in bytes (value + 1); else in bits. Bit 6: SIO mode.
         /// </summary>
-        private static (int bits, bool sio) ProcessDataLength(byte value)
+        internal static (int bits, bool sio) ProcessDataLength(byte value)
         {
             var length = value & 0x1F;
             var bits = (value & 0x80) != 0 ? (length + 1) * 8 : length;
             return (bits, (value & 0x40) != 0);
         }
 
-        private static TimeSpan CycleTime(byte value)
+        internal static TimeSpan CycleTime(byte value)
         {
             var multiplier = value & 0x3F;
             var milliseconds = (Timebase)(value >> 6) switch

@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Common.Devices.IoLink.DirectParameterPage1;
 
@@ -43,9 +43,9 @@ public class DirectParameterPage1
         var capability = bytes[3];
         return new DirectParameterPage1
         {
-            RawData = string.Join(" ", bytes.Select(b => b.ToString("X2"))),
-            MasterCycleTime = CycleTime(bytes[1]),
-            MinCycleTime = CycleTime(bytes[2]),
+            RawData = bytes.ToHexString(),
+            MasterCycleTime = DeviceInfoReader.CycleTime(bytes[1]).TotalMilliseconds,
+            MinCycleTime = DeviceInfoReader.CycleTime(bytes[2]).TotalMilliseconds,
             IsduSupported = (capability & 0x01) != 0,
             OperateMode = (MSequenceType)((capability >> 1) & 0x07),
             PreOperateMode = (MSequenceType)((capability >> 4) & 0x03),
@@ -55,21 +55,6 @@ public class DirectParameterPage1
             ProcessDataOut = ProcessDataInfo.FromByte(bytes[6]),
             VendorId = (bytes[7] << 8) | bytes[8],
             DeviceId = (bytes[9] << 16) | (bytes[10] << 8) | bytes[11]
-        };
-    }
-
-    /// <summary>
-    /// A cycle time byte in ms: a time base (bits 6-7) of 0.1 ms steps from 0, 0.4 ms steps from
-    /// 6.4 ms or 1.6 ms steps from 32 ms, times the multiplier (bits 0-5).
-    /// </summary>
-    private static double CycleTime(byte value)
-    {
-        var multiplier = value & 0x3F;
-        return (value >> 6) switch
-        {
-            0 => Math.Round(multiplier * 0.1, 1),
-            1 => Math.Round(6.4 + multiplier * 0.4, 1),
-            _ => Math.Round(32 + multiplier * 1.6, 1)
         };
     }
 }

@@ -25,9 +25,6 @@ public class ProcessDataInfo
     /// </summary>
     public static ProcessDataInfo FromByte(byte value)
     {
-        var length = value & 0x1F;
-        return (value & 0x80) != 0
-            ? new ProcessDataInfo(LengthUnit.Byte, (length + 1) * 8)
-            : new ProcessDataInfo(LengthUnit.Bit, length);
+        return new ProcessDataInfo((value & 0x80) != 0 ? LengthUnit.Byte : LengthUnit.Bit, DeviceInfoReader.ProcessDataLength(value).bits);
     }
 }
