@@ -129,7 +129,7 @@ namespace Ralrarex.Common.Utils
         /// </summary>
         public static string ToNumberString(this double value, int? decimals, int maxLength = int.MaxValue)
         {
-            return ToNumberString(value, decimals.HasValue ? DecimalsFormat(decimals.Value) : null, maxLength);
+            return ToNumberString(value, decimals.HasValue ? GetNumberFormat(decimals.Value) : null, maxLength);
         }
 
         /// <summary>
@@ -201,11 +201,6 @@ namespace Ralrarex.Common.Utils
         {
             var description = EnumUtils.GetCustomAttribute<System.ComponentModel.DescriptionAttribute>(numberFormat)?.Description;
             return string.IsNullOrEmpty(description) ? null : description;
-        }
-
-        private static string DecimalsFormat(int decimals)
-        {
-            return decimals > 0 ? "0." + new string('0', decimals) : "0";
         }
 
         private static string IntegerString(string digits, double value, int? decimals, int maxLength)
