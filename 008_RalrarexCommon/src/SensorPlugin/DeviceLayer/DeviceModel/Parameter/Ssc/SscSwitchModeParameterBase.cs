@@ -125,7 +125,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The switch modes of the Selrivan plugin's pages.
             /// </summary>
             [Description("Window, suppress on")]
-            WindowSuppressOn = 58,
+            WindowSuppressOn,
             Threshold,
             [Description("Window I/O")]
             WindowIo,

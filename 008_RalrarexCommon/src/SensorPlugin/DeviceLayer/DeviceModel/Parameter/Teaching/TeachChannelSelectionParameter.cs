@@ -57,7 +57,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
             /// The Selrivan plugin's teach of every channel at once.
             /// </summary>
             [Description("All channels")]
-            AllChannels = TwoPoint + 1
+            AllChannels
         }
     }
 }
