@@ -133,19 +133,6 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 TimeSpan.FromMilliseconds(CyclicUpdateTimeMs));
         }
 
-        /// <summary>
-        /// Reads the whole histogram variable again now; without a device or sync engine nothing
-        /// is read.
-        /// </summary>
-        public void ForceUpdate()
-        {
-            if (_syncEngine == null || _histogramVariable == null)
-            {
-                return;
-            }
-            _syncEngine.ForceUpdate(_histogramVariable);
-        }
-
         public void StopRefreshTrigger()
         {
             _cyclicUpdateIsRequired = false;
