@@ -19,9 +19,9 @@ public class ExposureReserveResettableHistogramParameterSet : HistogramParameter
         var builder = new HistogramParameterSetBuilder<ExposureReserveResettableHistogramParameterSet>
         {
             Id = "V_ExposureReserveResetableHistogram",
-            SubIndexOfFirstBin = HistogramLayout.SubIndexOfFirstBin,
-            NumberOfBins = HistogramLayout.NumberOfBins,
-            CyclicUpdateTimeMs = HistogramLayout.CyclicUpdateTimeMs,
+            SubIndexOfFirstBin = 5,
+            NumberOfBins = 20,
+            CyclicUpdateTimeMs = 1000,
             Unit = Unit.Percentage,
             Title = "Exposure reserve",
         };
