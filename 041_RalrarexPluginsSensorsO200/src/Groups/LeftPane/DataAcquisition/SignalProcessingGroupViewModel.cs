@@ -15,6 +15,8 @@ using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Plugins.Sensors.O200.Docs.Monitoring;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.SignalProcessing;
 using DetectionModeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Mode.DetectionModeParameter;
+using AutoTeachModeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach.Auto.AutoTeachModeParameter;
+using ModeAShortTermBShortTermParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach.Auto.ModeAShortTermBShortTermParameter;
 
 namespace Ralrarex.Plugins.Sensors.O200.Groups.LeftPane.DataAcquisition
 {
