@@ -11,8 +11,6 @@ using Ralrarex.Visuals.Utils;
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using Ralrarex.Visuals.SensorPlugin.UserControls.Validator;
-using Ralrarex.Common.MetaData;
 
 namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.NumericInput
 {
