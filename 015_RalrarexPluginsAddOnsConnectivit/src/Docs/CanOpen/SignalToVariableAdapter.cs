@@ -17,7 +17,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
     private readonly Func<TIn, TOut> _converterFunc;
     private readonly ISignal<TIn> _signal;
     /// <summary>
-    /// Starts as Unavailable until the first signal value or an explicit set arrives.
+    /// Starts as Unknown until the first signal value or an explicit set arrives.
     /// </summary>
     private IVariableState _state = CommonVariableState.Create(VariableState.Unknown);
     private IDisposable? _subscription;
@@ -42,7 +42,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
         get => _state;
         private set
         {
-            // Raises StateChanged only when the state type changes, so repeated Changed
+            // Raises StateChanged only when the state type changes, so repeated SyncWithDevice
             // notifications fire once.
             if (_state?.Type != value?.Type)
             {
@@ -123,7 +123,7 @@ public class SignalToVariableAdapter<TIn, TOut> : ISensorVariable<TOut>, IDispos
                 this._value = converted;
             }
 
-            // Marked Changed on every received value, even an unchanged one, because each
+            // Marked SyncWithDevice on every received value, even an unchanged one, because each
             // reception counts as fresh data.
             State = CommonVariableState.Create(VariableState.SyncWithDevice);
             InvokeNewValueEvents(valueHasChanged);
