@@ -203,16 +203,10 @@ public class IndicatorAttribute : Attribute
 
 	public bool IsDefaultForValueType { get; }
 
-	/// <summary>
-	/// Whether the indicator is also offered for a process data out value with substitute values.
-	/// </summary>
-	public bool UseBySubstituteValuePdo { get; }
-
-	public IndicatorAttribute(Type type, bool isDefaultForValueType = false, bool useBySubstituteValuePdo = false)
+	public IndicatorAttribute(Type type, bool isDefaultForValueType = false)
 	{
 		Type = type;
 		IsDefaultForValueType = isDefaultForValueType;
-		UseBySubstituteValuePdo = useBySubstituteValuePdo;
 	}
 }
 public class IndicatorManager : IIndicatorManager
