@@ -3,6 +3,7 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Peak;
 using Ralrarex.Plugins.Sensors.RR30.Additions;
 using Ralrarex.Plugins.Sensors.RR30.Additions.MDC;
 using System.Collections.Generic;

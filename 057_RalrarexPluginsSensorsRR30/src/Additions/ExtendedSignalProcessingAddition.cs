@@ -1,4 +1,5 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Peak;
 
 namespace Ralrarex.Plugins.Sensors.RR30.Additions;
 

@@ -1,7 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
-namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.FFT;
 
 /// <summary>
 /// The distance where the FFT samples end; the FFT chart's fixed slider. Its variable and sub-index are not in the tree: they are this build's choice, named like

@@ -1,6 +1,6 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 
-namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Peak;
 
 /// <summary>
 /// Device model key and typed access for <see cref="PeakSelectionParameter"/>.

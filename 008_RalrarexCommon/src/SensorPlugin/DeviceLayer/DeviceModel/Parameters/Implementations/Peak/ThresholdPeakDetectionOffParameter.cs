@@ -1,7 +1,7 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 
-namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
+namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Peak;
 
 /// <summary>
 /// The amplitude below which a detected peak is dropped. Its variable and sub-index are not in the tree: they are this build's choice, named like
