@@ -87,10 +87,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity
         private void RegisterConnectionComponents(ContainerBuilder builder)
         {
             // Each page type maps to a predicate that picks the device factories whose description
-            // tags fit it; ManageConnectionsPage takes factories tagged All.
+            // tags fit it; ManageConnectionsPage takes every factory (All covers every other tag).
             var types = new Dictionary<Type, Func<IDeviceFactory, bool>>
             {
-	            { typeof(ManageConnectionsPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.All) },
+	            { typeof(ManageConnectionsPage), _ => true },
 	            { typeof(IoLinkConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.IoLink) },
 	            { typeof(CanConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.Can) },
 	            { typeof(FlexConnectionPage), factory => factory.Description.Tags.Contains(DeviceTypeTag.Flex) },

@@ -17,8 +17,7 @@ namespace Ralrarex.Plugins.Devices.Ixxat
                 LogoUri = null,
                 Tags =
                 [
-                    DeviceTypeTag.Input,
-                    DeviceTypeTag.Output
+                    DeviceTypeTag.Can
                 ]
             };
 

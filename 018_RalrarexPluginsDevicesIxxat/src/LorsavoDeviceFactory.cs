@@ -22,8 +22,7 @@ namespace Ralrarex.Plugins.Devices.Ixxat
                     LogoUri = null,
                     Tags =
                     [
-                        DeviceTypeTag.Input,
-                        DeviceTypeTag.Output
+                        DeviceTypeTag.Can
                     ]
                 };
             }

@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             DisplayName = "USB-C IO-Link Master",
             LogoUri = null,
             MasterType = "IOLINKMASTERTYPE_LORSAVO_USB_C",
-            Tags = new[] { DeviceTypeTag.Hardware, DeviceTypeTag.IoLink }
+            Tags = new[] { DeviceTypeTag.IoLink }
         };
 
         public IDeviceConnectionParameters GetDefaultParameters()

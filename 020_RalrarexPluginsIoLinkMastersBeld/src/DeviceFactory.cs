@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Belden
                 Type = "IO-Link Master",
                 DisplayName = "Belden LionX IO-Link Master",
                 LogoUri = null,
-                Tags = new[] { DeviceTypeTag.Master, DeviceTypeTag.Indies4 }
+                Tags = new[] { DeviceTypeTag.IoLink }
             };
         }
 

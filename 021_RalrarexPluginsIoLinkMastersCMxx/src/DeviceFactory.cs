@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.CMxxx
                 Type = "IO-Link Master",
                 DisplayName = "CM50I IO-Link Master",
                 LogoUri = null,
-                Tags = new[] { DeviceTypeTag.IoLinkMaster, DeviceTypeTag.Gateway }
+                Tags = new[] { DeviceTypeTag.IoLink }
             };
         }
 

@@ -30,8 +30,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Comtrol
                 HelpId = "Comtrol.ConnectionDialog",
                 Tags = new[]
                 {
-                    DeviceTypeTag.Discovered,
-                    DeviceTypeTag.DeviceManagement
+                    DeviceTypeTag.IoLink
                 }
             };
         }

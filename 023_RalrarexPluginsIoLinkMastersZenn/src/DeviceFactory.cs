@@ -24,8 +24,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra
             description.LogoUri = null;
             description.Tags = new[]
             {
-                DeviceTypeTag.IoLinkMaster,
-                DeviceTypeTag.Ethernet
+                DeviceTypeTag.IoLink
             };
             Description = description;
         }

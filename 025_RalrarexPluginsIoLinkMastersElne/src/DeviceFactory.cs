@@ -23,7 +23,7 @@ public class DeviceFactory : IDeviceFactory, IDiscoverableDevice
         Type = "IO-Link Master",
         DisplayName = "USB IO-Link Master",
         LogoUri = null,
-        Tags = new[] { DeviceTypeTag.IoLinkMaster, DeviceTypeTag.Usb }
+        Tags = new[] { DeviceTypeTag.IoLink }
     };
 
     /// <summary>

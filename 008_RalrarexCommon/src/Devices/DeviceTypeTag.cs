@@ -10,18 +10,5 @@ public enum DeviceTypeTag
     Can,
     Flex,
     Direct,
-    Other,
-    Input,
-    Output,
-    Hardware,
-    Master,
-    Indies4,
-    IoLinkMaster,
-    Gateway,
-    Discovered,
-    DeviceManagement,
-    Ethernet,
-    Usb,
-    ComPort,
-    Encoder
+    Other
 }

@@ -20,7 +20,7 @@ public class DeviceFactory : IDeviceFactory
     {
         Type = "Flex master",
         DisplayName = "FlexTop USB interface",
-        Tags = new[] { DeviceTypeTag.Hardware, DeviceTypeTag.Flex, DeviceTypeTag.Usb }
+        Tags = new[] { DeviceTypeTag.Flex }
     };
 
     public IDeviceConnectionParameters GetDefaultParameters() => new UsbComPortParameters { ComPort = "COM1" };

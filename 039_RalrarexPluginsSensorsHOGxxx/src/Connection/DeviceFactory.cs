@@ -26,8 +26,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Connection
             LogoUri = null,
             Tags = new[]
             {
-                DeviceTypeTag.Encoder,
-                DeviceTypeTag.ComPort
+                DeviceTypeTag.Direct
             }
         };
 

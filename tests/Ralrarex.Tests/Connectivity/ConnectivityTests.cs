@@ -1,21 +1,27 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Autofac;
+using Autofac.Core;
+using Autofac.Core.Activators.Reflection;
 using JsonIoLinkMaster.StandIn;
 using Newtonsoft.Json.Linq;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Services.ConnectionHistory;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Interfaces;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository.Migrations;
+using Ralrarex.Plugins.AddOns.Connectivity.Groups;
+using Ralrarex.Plugins.AddOns.Connectivity.Pages;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Ui;
 using Xunit;
@@ -63,6 +69,30 @@ namespace Ralrarex.Tests.Connectivity
             await Assert.ThrowsAsync<InvalidOperationException>(() => search.ConnectDevice(belden, nobody));
             Assert.Empty(manager.Workstation.SubDevices);
             Assert.False(search.IsBusy);
+        }
+
+        /// <summary>
+        /// Each connection page's add-devices group offers the start's factories of the page's kind
+        /// (the manage page all). The group's device types hold WPF geometry (their dialog buttons'
+        /// icons): the selector each group's registration hands in is applied to the factories as
+        /// the group applies it.
+        /// </summary>
+        [Fact]
+        public void EachConnectionPagesAddDevicesGroupOffersTheFactoriesOfItsKind()
+        {
+            var factories = _container.Resolve<IEnumerable<IDeviceFactory>>().ToList();
+            var groups = _container.ComponentRegistry.RegistrationsFor(new TypedService(typeof(IGroupContentViewModel)))
+                .Select(r => r.Activator).OfType<ReflectionActivator>().Where(a => a.LimitType == typeof(DeviceCreationGroupViewModel))
+                .Select(a => StartTests.HandedIn(a).ToDictionary(p => p.Name, p => p.Value)).ToList();
+            string[] Offered(Type page) => factories.Where((Func<IDeviceFactory, bool>)groups.Single(g => (Type)g["associatedPageType"] == page)["selectorFunc"])
+                .Select(f => f.Description.DisplayName).Order().ToArray();
+
+            Assert.Equal(factories.Select(f => f.Description.DisplayName).Order(), Offered(typeof(ManageConnectionsPage)));
+            Assert.Equal(new[] { "AL13xx IO-Link Master", "Belden LionX IO-Link Master", "CM50I IO-Link Master", "IO-Link Master", "IO-Link Master (8-Port)", "USB IO-Link Master", "USB-C IO-Link Master" },
+                Offered(typeof(IoLinkConnectionPage)));
+            Assert.Equal(new[] { "Ixxat VCI4 CAN", "USB-C CAN Adapter" }, Offered(typeof(CanConnectionPage)));
+            Assert.Equal(new[] { "FlexTop USB interface" }, Offered(typeof(FlexConnectionPage)));
+            Assert.Equal(new[] { "HeavyDuty Encoder" }, Offered(typeof(DirectConnectionPage)));
         }
 
         [Fact]

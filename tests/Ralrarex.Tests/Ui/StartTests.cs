@@ -168,15 +168,23 @@ namespace Ralrarex.Tests.Ui
         }
 
         /// <summary>
+        /// The values a registration hands in by name (WithParameter).
+        /// </summary>
+        internal static IEnumerable<NamedParameter> HandedIn(ReflectionActivator activator)
+        {
+            return ((IEnumerable<Parameter>)typeof(ReflectionActivator)
+                    .GetField("_defaultParameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?
+                    .GetValue(activator) ?? Enumerable.Empty<Parameter>())
+                .OfType<NamedParameter>();
+        }
+
+        /// <summary>
         /// The parameters of the type's fullest constructor that the container cannot give.
         /// </summary>
         private static IEnumerable<string> MissingParameters(IContainer container, ReflectionActivator activator)
         {
             // The values a registration hands in by name (WithParameter) need no registration.
-            var handedIn = ((IEnumerable<Parameter>)typeof(ReflectionActivator)
-                    .GetField("_defaultParameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?
-                    .GetValue(activator) ?? Enumerable.Empty<Parameter>())
-                .OfType<NamedParameter>().Select(p => p.Name).ToHashSet();
+            var handedIn = HandedIn(activator).Select(p => p.Name).ToHashSet();
             var type = activator.LimitType;
             if (type.Assembly.GetName().Name?.StartsWith("Ralrarex") != true)
             {
