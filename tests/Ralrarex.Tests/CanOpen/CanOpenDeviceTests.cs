@@ -72,6 +72,15 @@ namespace Ralrarex.Tests.CanOpen
         }
 
         [Fact]
+        public async Task A_node_ID_that_nothing_answers_fails_to_connect_and_the_node_that_answers_still_connects()
+        {
+            await using var bus = await CanOpenNodeBus.Start(CanOpenNodeBus.Node("TestNode.eds", NodeId));
+
+            Assert.Equal(SdoAbortCode.SDO_protocol_timed_out, (await Assert.ThrowsAsync<SdoAbortException>(() => bus.Manager.ConnectDevice(77, bus.Channel))).AbortCode);
+            Assert.Equal(NodeId, (await bus.Manager.ConnectDevice(NodeId, bus.Channel)).Configuration.NodeId);
+        }
+
+        [Fact]
         public async Task Objects_are_read_and_written_expedited_and_segmented_and_a_missing_or_read_only_object_gives_its_abort_code()
         {
             var node = CanOpenNodeBus.Node("TestNode.eds", NodeId);

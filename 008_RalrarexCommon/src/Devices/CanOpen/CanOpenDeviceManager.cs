@@ -81,7 +81,7 @@ public class CanOpenDeviceManager : ICanOpenDeviceManager
         catch (Exception e)
         {
             Logger.Warning(e, $"No CANopen device answers at node ID {nodeId} on {canChannel.Name}.");
-            return null;
+            throw;
         }
 
         var revisionNumber = await TryRead(() => ReadNumber(sdoService, 0x1018, 3)).ConfigureAwait(false);

@@ -21,7 +21,7 @@ public interface ICanOpenDeviceManager : ICanDeviceManager
     /// <param name="canChannel"></param>
     /// <returns>
     /// A new instance of a CANopen device, if the device could be found and connected successfully.
-    /// Null otherwise.
+    /// Throws otherwise (the SDO timeout or abort of its identity objects).
     /// </returns>
     Task<ICanOpenDevice> ConnectDevice(int nodeId, ICanChannel canChannel);
 
