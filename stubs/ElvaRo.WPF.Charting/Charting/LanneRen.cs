@@ -1,7 +1,7 @@
 // Stands in for the ElvaRo WPF charting library's LanneRen chart control (not served by any
 // registry here; a renderer). It holds the XY view with its axes, series and annotations, keeps
-// every setting it is given and draws nothing. With no deployment key a chart reports itself
-// unlicensed and renders no frame.
+// every setting it is given and draws nothing. It holds no rule for a valid deployment key, so
+// whatever key it is given a chart reports itself unlicensed and renders no frame.
 using System;
 using System.Windows.Controls;
 using ElvaRo.WPF.Charting.Titles;
@@ -35,9 +35,7 @@ namespace ElvaRo.WPF.Charting
         public event ChartMessageEventHandler ChartMessage;
 
         /// <summary>
-        /// Occurs after each frame: the stand-in draws none, so after the outermost
-        /// <see cref="EndUpdate"/> and each <see cref="FullRepaint"/>, where a frame would be drawn,
-        /// once a deployment key is set.
+        /// Occurs after each frame. An unlicensed chart renders none, so the stand-in never raises it.
         /// </summary>
         public event EventHandler<AfterRenderingEventArgs> AfterRendering;
 
@@ -56,8 +54,9 @@ namespace ElvaRo.WPF.Charting
         public ChartOptions Options { get; } = new ChartOptions();
 
         /// <summary>
-        /// Takes the library's deployment key. With none, every chart reports itself unlicensed
-        /// (through <see cref="ChartMessage"/>) and renders no frame. The stand-in makes no key.
+        /// Takes the library's deployment key and keeps it. The stand-in makes no key and passes none:
+        /// whatever the key, every chart reports itself unlicensed (through <see cref="ChartMessage"/>)
+        /// where it would render a frame, and renders none.
         /// </summary>
         public static void SetDeploymentKey(string key)
         {
@@ -106,13 +105,7 @@ namespace ElvaRo.WPF.Charting
                 return;
             }
 
-            if (string.IsNullOrEmpty(_deploymentKey))
-            {
-                ChartMessage?.Invoke(new ChartMessageInfo(MessageSeverity.Error, "The chart is unlicensed: no deployment key is set.", null));
-                return;
-            }
-
-            AfterRendering?.Invoke(this, new AfterRenderingEventArgs());
+            ChartMessage?.Invoke(new ChartMessageInfo(MessageSeverity.Error, "The chart is unlicensed.", "The deployment key is not valid."));
         }
     }
 }
