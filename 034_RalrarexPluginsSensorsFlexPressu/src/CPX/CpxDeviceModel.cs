@@ -6,6 +6,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using PressureUnitParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters.PressureUnitParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX {
     /// <summary>

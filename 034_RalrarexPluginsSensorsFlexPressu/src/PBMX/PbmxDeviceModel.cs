@@ -13,6 +13,8 @@ using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Signals;
 using System.Diagnostics.CodeAnalysis;
 using AutoZeroCommand = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands.AutoZeroCommand;
+using TemperatureMaxParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.TemperatureRangeMaxFloatParameter;
+using TemperatureMinParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.TemperatureRangeMinFloatParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX
 {

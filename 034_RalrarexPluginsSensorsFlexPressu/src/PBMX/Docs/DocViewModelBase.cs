@@ -21,6 +21,8 @@ using Ralrarex.Visuals.ChartArea.Charts.Axes;
 using Ralrarex.Visuals.ChartArea.Charts.DataSources;
 using Ralrarex.Visuals.SensorPlugin;
 using Autofac;
+using TemperatureMaxParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.TemperatureRangeMaxFloatParameter;
+using TemperatureMinParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters.TemperatureRangeMinFloatParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Docs;
 

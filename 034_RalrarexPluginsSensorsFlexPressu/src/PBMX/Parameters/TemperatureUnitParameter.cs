@@ -1,45 +1,21 @@
-using System.ComponentModel;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ProvidingInterfaces;
-using Ralrarex.Common.Utils;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Parameters;
 
 /// <summary>
-/// Device temperature unit (Celsius or Fahrenheit); its Unit follows the selected state.
+/// Device temperature unit (Celsius or Fahrenheit): PFMH's, under PBMX's variable id, so the
+/// temperature range that PBMX takes from PFMH finds it as its source.
 /// </summary>
-public class TemperatureUnitParameter : LongParameterDecoratorBase, IUnitProvidingParameter
+public class TemperatureUnitParameter : PFMH.Parameters.TemperatureUnitParameter
 {
     public TemperatureUnitParameter(LongParameter parameter) : base(parameter)
     {
-        ValueChanged += TemperatureUnitParameter_ValueChanged;
     }
 
-    public override void Dispose()
-    {
-        ValueChanged -= TemperatureUnitParameter_ValueChanged;
-        base.Dispose();
-    }
-
-    private void TemperatureUnitParameter_ValueChanged(object sender, ValueChangedEventArgs<object> e)
-    {
-        Unit = Value == TemperatureUnit.Fahrenheit ? Unit.Fahrenheit : Unit.Celsius;
-    }
-
-    public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<TemperatureUnitParameter>()
+    public new static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<TemperatureUnitParameter>()
         .WithVariableId("Temperature unit")
         .WithTitle("Temperature unit")
         .WithStates<States>();
-
-    public enum States
-    {
-        [Description("°C")]
-        Celsius = (int)TemperatureUnit.States.Celsius,
-
-        [Description("°F")]
-        Fahrenheit = (int)TemperatureUnit.States.Fahrenheit
-    }
 }

@@ -8,6 +8,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Parameters;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Docs;
+using PressureUnitParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters.PressureUnitParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Groups.LeftPane;
 

@@ -9,6 +9,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Docs;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Long;
+using PressureUnitParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters.PressureUnitParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Groups.LeftPane;
 

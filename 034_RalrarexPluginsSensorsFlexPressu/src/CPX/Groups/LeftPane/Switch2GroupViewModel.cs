@@ -7,6 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using PressureUnitParameter = Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Parameters.PressureUnitParameter;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.CPX.Groups.LeftPane;
 
@@ -63,7 +64,7 @@ public class Switch2GroupViewModel : ShowWhenAllReadGroupViewModelBase<CpxDevice
     {
         var relevantParameters = new List<IDeviceParameter>
         {
-            DeviceModel.GetParameter<Parameters.PressureUnitParameter>(),
+            DeviceModel.GetParameter<PressureUnitParameter>(),
             DeviceModel.GetParameter<Parameters.LowerPressureRangeParameter>(),
             DeviceModel.GetParameter<Parameters.UpperPressureRangeParameter>(),
             DeviceModel.GetParameter<Parameters.SP2HighPressureParameter>(),
