@@ -8,7 +8,8 @@ namespace Ralrarex.Common.Flex.Protocol.Application.ConfigBus
     public interface IConfigBusApplicationLayer : ICanConnect, IDisposable
     {
         /// <summary>
-        /// How long each request waits for its answer from now on.
+        /// How long each request of a later Connect waits for its answer; the other requests keep
+        /// their own timeouts.
         /// </summary>
         void SetTransferTimeout(TimeSpan timeout);
 
