@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Ralrarex.Backend.StandIn;
 using Ralrarex.Common.App;
@@ -40,13 +39,7 @@ namespace Ralrarex.Tests.AddOns
 
         public CatalogTests()
         {
-            _backend = new BackendStandIn(Path.Combine(_folder, "backend"));
-            File.WriteAllText(Path.Combine(_folder, AppSettings.FileName), JsonConvert.SerializeObject(new
-            {
-                FeatureConfiguration = "Standard",
-                Backend = new { DefaultUri = _backend.Address }
-            }));
-            _container = StartTests.BuildContainer(new AppSettings(_folder));
+            (_backend, _container) = BackendJobsTests.StartWithBackend(_folder);
         }
 
         public void Dispose()

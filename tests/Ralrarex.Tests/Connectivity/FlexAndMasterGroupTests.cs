@@ -9,8 +9,6 @@ using Caliburn.Micro;
 using JsonIoLinkMaster.StandIn;
 using LorsavoDevice;
 using Ralrarex.Common.Configuration;
-using Ralrarex.Common.App;
-using Ralrarex.Common.Configuration.JsonIoLinkMaster;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Flex.Devices;
@@ -28,6 +26,7 @@ using Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Master;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Master.FirmwareUpdate;
 using Ralrarex.Tests.Common;
+using Ralrarex.Tests.IoLink;
 using Ralrarex.Tests.Ui;
 using Ralrarex.Visuals.UserControls.ViewModels;
 using Xunit;
@@ -97,30 +96,13 @@ namespace Ralrarex.Tests.Connectivity
         }
 
         /// <summary>
-        /// The users' credentials of the masters, as the master info group's login keeps them (the
-        /// program's store encrypts them with Windows' data protection, which does not run here).
-        /// </summary>
-        private sealed class KnownUsers : PluginInstaller, IAuthenticationCredentialService
-        {
-            public (string, string) User { get; set; }
-
-            protected override void Load(ContainerBuilder builder) => builder.RegisterInstance(this).As<IAuthenticationCredentialService>();
-
-            public void Save(IIoLinkMaster ioLinkMaster, string username, string password) => User = (username, password);
-
-            public (string username, string password) GetCredentials(string masterName, string serialNumber) => User;
-
-            public AuthenticationConfiguration LoadConfiguration(string masterName, string serialNumber) => new();
-        }
-
-        /// <summary>
         /// A master whose user is not authenticated refuses the change, which the group reports;
         /// once the master's authentication holds the user, every port changes.
         /// </summary>
         [Fact]
         public async Task Port_configuration_sets_every_port_of_the_master_once_its_user_is_authenticated()
         {
-            var users = new KnownUsers();
+            var users = new JsonIoLinkMasterTests.Credentials();
             using var container = StartTests.BuildContainer(null, users);
             using var standIn = new JsonIoLinkMasterStandIn(AuthenticationSchemes.Digest, "admin", "secret") { VendorId = 362 };
             var belden = container.Resolve<IDeviceFactory[]>().Single(f => f.Description.DisplayName == "Belden LionX IO-Link Master");
@@ -134,7 +116,7 @@ namespace Ralrarex.Tests.Connectivity
             Assert.Contains(history.Items, n => n.Text == "Unauthorized access");
             Assert.All(standIn.Ports.Values, p => Assert.Equal("DEACTIVATED", p.Mode));
 
-            users.User = ("admin", "secret");
+            users.Set("admin", "secret");
             master.Extensions.OfType<IAuthenticationBehavior>().Single().SetUserAuthentication(master.MasterInfo.Name, master.MasterInfo.SerialNumber);
             await group.SetAllPorts();
 

@@ -15,6 +15,7 @@ using Ralrarex.Common.IoLink.JsonIntegration.IoLinkMasters;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Protocols.Dcp;
 using Autofac;
+using Ralrarex.Common.App;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Ui;
 using Xunit;
@@ -237,11 +238,14 @@ namespace Ralrarex.Tests.IoLink
         /// <summary>
         /// The credentials the user saved for the masters. The program's store
         /// (<see cref="AuthenticationCredentialService"/>) encrypts a saved password with Windows
-        /// data protection, which does not run here.
+        /// data protection, which does not run here. Handed to the start's container, they stand in
+        /// its place.
         /// </summary>
-        private sealed class Credentials : IAuthenticationCredentialService
+        internal sealed class Credentials : PluginInstaller, IAuthenticationCredentialService
         {
             private (string, string) _credentials;
+
+            protected override void Load(ContainerBuilder builder) => builder.RegisterInstance(this).As<IAuthenticationCredentialService>();
 
             public void Set(string username, string password) => _credentials = (username, password);
 

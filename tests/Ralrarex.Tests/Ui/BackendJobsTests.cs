@@ -37,14 +37,23 @@ namespace Ralrarex.Tests.Ui
 
         public BackendJobsTests()
         {
-            _backend = new BackendStandIn(Path.Combine(_folder, "backend"));
-            File.WriteAllText(Path.Combine(_folder, AppSettings.FileName), JsonConvert.SerializeObject(new
+            (_backend, _container) = StartWithBackend(_folder);
+            _container.Resolve<IUserManagement>().Login(LocalIdentityProvider.LocalClientId).Wait();
+        }
+
+        /// <summary>
+        /// The backend stand-in on the folder's backend data and the start's container on the
+        /// folder's settings, which point at the stand-in.
+        /// </summary>
+        internal static (BackendStandIn Backend, IContainer Container) StartWithBackend(string folder)
+        {
+            var backend = new BackendStandIn(Path.Combine(folder, "backend"));
+            File.WriteAllText(Path.Combine(folder, AppSettings.FileName), JsonConvert.SerializeObject(new
             {
                 FeatureConfiguration = "Standard",
-                Backend = new { DefaultUri = _backend.Address }
+                Backend = new { DefaultUri = backend.Address }
             }));
-            _container = StartTests.BuildContainer(new AppSettings(_folder));
-            _container.Resolve<IUserManagement>().Login(LocalIdentityProvider.LocalClientId).Wait();
+            return (backend, StartTests.BuildContainer(new AppSettings(folder)));
         }
 
         public void Dispose()
