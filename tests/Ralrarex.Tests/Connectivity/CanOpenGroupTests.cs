@@ -166,7 +166,7 @@ namespace Ralrarex.Tests.Connectivity
             Assert.Equal((888, 70001, "1.1", "3 Bytes", "8 Bit(s)"),
                 (page.VendorId, page.DeviceId, page.RevisionId, page.ProcessDataInLength, page.ProcessDataOutLength));
 
-            var info = new SensorInfoViewModel(new SensorOnStandIn.Names(), null, Enumerable.Empty<Ralrarex.Common.IoLink.Configuration.IRequirePortsConfiguration>());
+            var info = new SensorInfoViewModel(setup.Names, null, Enumerable.Empty<Ralrarex.Common.IoLink.Configuration.IRequirePortsConfiguration>());
             info.UpdateCurrentItem(new Selected(setup.Sensor));
             // The test device's IODD names none of the identification texts.
             Assert.Equal(("888", "70001", "N/A", "N/A"), (info.VendorId, info.DeviceId, info.ProductText, info.FirmwareRevision));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -67,7 +66,7 @@ namespace Ralrarex.Tests.Devices
             var notifications = new NotificationService(new EventAggregator());
             var ioddManager = new IoddManager(new IoddImporter(new IoddLoader(), notifications, null), paths);
             IConnectedDeviceFactory masterFactory = new IoLinkMasterFactory(ioddManager, null, null, SyncManager, notifications,
-                new NoMetaData(), new SensorVariableFactory(), new Names(), new IolSensorIoddExtensionsFactory());
+                new NoMetaData(), new SensorVariableFactory(), Names, new IolSensorIoddExtensionsFactory());
             var standIn = new StandInMaster("M1", 2);
             _master = (IIoLinkMaster)masterFactory.Create(new StandInConnection(standIn));
             _master.Connect().GetAwaiter().GetResult();
@@ -90,6 +89,7 @@ namespace Ralrarex.Tests.Devices
         public IIoLinkPort Port { get; }
         public IIoLinkSensor Sensor { get; }
         public VariableSyncManager SyncManager { get; } = new VariableSyncManager(new VariableRestoreManager());
+        public NameService Names { get; } = new NameService(new ConfigurationService(new DefaultPathConfiguration(), new ConfigNamingConvention(), null));
         public IVariableSyncEngine SyncEngine => SyncManager.GetSyncEngine(Sensor);
 
         public static byte[] Text(string text, int length) => text.PadRight(length, '\0').Select(c => (byte)c).ToArray();
@@ -102,17 +102,6 @@ namespace Ralrarex.Tests.Devices
 
         private static string IoddFile([CallerFilePath] string source = "")
             => Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
-
-        internal class Names : INameService
-        {
-            public event EventHandler<RenameEventArgs> RenameEvent;
-            public void Rename(string id, string name) => RenameEvent?.Invoke(this, null);
-            public void Rename(IDevice device, string name) => RenameEvent?.Invoke(this, null);
-            public string GetName(string id, string defaultName = "") => defaultName;
-            public string GetName(IDevice device) => device.Identity.Name;
-            public StringDictionary GetDeviceNames(IDevice device) => null;
-            public void RegisterDeviceNameProvider(IProvideDeviceNames device) { }
-        }
 
         internal class NoMetaData : IMetaDataBuilder
         {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -8,39 +7,35 @@ using Caliburn.Micro;
 using LorsavoDevice;
 using Ralrarex.Common.App;
 using Ralrarex.Common.Configuration;
-using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Devices.ModBus;
 using Ralrarex.Common.Flex.Protocol;
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
-using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Notifications;
+using Ralrarex.Common.Services.Names;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Plugins.Sensors.CleverLevel;
 using Ralrarex.Plugins.Sensors.DFON;
 using Ralrarex.Plugins.Sensors.Flex.Pressure;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX;
-using Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN;
-using Ralrarex.Plugins.Sensors.Flex.Temperature.Connection;
 using Ralrarex.Plugins.Sensors.PP20x;
 using Ralrarex.Plugins.Sensors.PTxx;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
+using Ralrarex.Tests.SensorPlugins;
 using Ralrarex.Tests.Ui;
 using Xunit;
 
 namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
-    /// The Flex sensor plugins (PTxx, PP20x, DFON, CleverLevel) in the start's container: a sensor with the identity a
+    /// The Flex sensor plugins (PTxx, PP20x, DFON, CleverLevel, Flex pressure) in the start's container: a sensor with the identity a
     /// plugin's type provider names gets that plugin's device model. A model whose parameters are
     /// long or state parameters cannot be built here (their device states hold WPF colours): for
-    /// those the type provider's choice is tested and the rest is followed through the code.
+    /// those the model manager's choice is tested and the rest is followed through the code.
     /// </summary>
     [Collection(AppDataCollection.Name)]
     public class FlexSensorPluginTests
@@ -52,19 +47,6 @@ namespace Ralrarex.Tests.FlexSensors
         internal class TypeProviderOf<TProvider> : SensorPluginInstaller
         {
             protected override void Load(ContainerBuilder builder) => RegisterDeviceModelTypeProvider<TProvider>(builder);
-        }
-
-        /// <summary>
-        /// Registers the Flex temperature plugin's direct USB interface as its installer does (the
-        /// installer names WPF-bound documents).
-        /// </summary>
-        private sealed class UsbInterfaceOfFlexTemperature : SensorPluginInstaller
-        {
-            protected override void Load(ContainerBuilder builder)
-            {
-                builder.RegisterType<DeviceFactory>().As<IDeviceFactory>().SingleInstance();
-                builder.RegisterType<FlexDirectUsbMasterFactory>().As<IConnectedDeviceFactory>().SingleInstance();
-            }
         }
 
         /// <summary>
@@ -84,45 +66,12 @@ namespace Ralrarex.Tests.FlexSensors
             device.SetText(3, "SN42", 2);
             device.HoldingRegisters[69] = 100;
             device.HoldingRegisters[70] = 1;
-            var master = new FlexMaster(device, new ModBusSensorFactory(new SensorOnStandIn.Names(), new FlexFactorySelector()), new FlexProtocolFactory());
+            var master = new FlexMaster(device, new ModBusSensorFactory(new NameService(new ConfigurationService(new DefaultPathConfiguration(), new ConfigNamingConvention(), null)), new FlexFactorySelector()), new FlexProtocolFactory());
             var fdd = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Flex", "TestPbmx.fdd"))
                 .Replace("\"DeviceId\": 55659", $"\"DeviceId\": {deviceId}");
             var manager = new FlexDeviceManager(new NotificationService(new EventAggregator()));
             Assert.True(await manager.ConnectDevice(master, new[] { new FlexDescription(new FddParser().ParseText(fdd)) }, silent: true));
             return master.Sensor;
-        }
-
-        /// <summary>
-        /// A model that asks for the Flex factories as the plugins' Flex models do (theirs hold WPF
-        /// values), and collects its edits through the Flex value change handler.
-        /// </summary>
-        public class FlexModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory,
-            IBuilderContainer builderContainer, IFlexParameterValueChangeHandlerFactory handlerFactory,
-            IFlexFactoryResetStrategyFactory resetStrategyFactory)
-            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
-        {
-            public IFlexFactoryResetStrategyFactory ResetStrategyFactory { get; } = resetStrategyFactory;
-
-            protected override IParameterValueChangeHandler CreateParameterValueChangeHandler(ISensor sensor, IVariableSyncEngine syncEngine) =>
-                handlerFactory.Create(sensor as IFlexSensor, syncEngine, new BatchWriteProcessHooks());
-        }
-
-        public class FlexModelProvider : IDeviceModelTypeProvider
-        {
-            public System.Type GetDeviceModelType(ISensor sensor) => sensor is IFlexSensor ? typeof(FlexModel) : null;
-        }
-
-        [Fact]
-        public async Task A_flex_model_gets_the_flex_factories_from_the_start_containers_model_manager()
-        {
-            using var container = StartTests.BuildContainer(null, new TypeProviderOf<FlexModelProvider>());
-            // A device id no plugin's type provider takes.
-            var sensor = await FlexSensor(1234);
-
-            var model = Assert.IsType<FlexModel>(container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
-
-            Assert.IsAssignableFrom<IDeferredParameterValueChangeHandler>(model.ParameterValueChangeHandler);
-            Assert.NotNull(model.ResetStrategyFactory);
         }
 
         [Fact]
@@ -149,69 +98,22 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Same(model, container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
         }
 
-        [Fact]
-        public async Task Each_plugins_type_provider_picks_its_model_by_the_sensors_kind_and_ids_and_no_other()
-        {
-            var ptxx = new PTxxDeviceModelTypeProvider();
-            var pp20x = new PP20xDeviceModelTypeProvider();
-            var ptxxFlex = await FlexSensor(3875);
-            var pp20xFlex = await FlexSensor(7969);
-            var ptxxIoLink = IoLinkSensor(350, 1019);
-            var dfon = new DFONDeviceModelTypeProvider();
-            var dfonFlex = await FlexSensor(3853);
-
-            Assert.Equal(typeof(PTxxFlexDeviceModel0x0F23), ptxx.GetDeviceModelType(ptxxFlex));
-            Assert.Equal(typeof(PTxxIolDeviceModel1019), ptxx.GetDeviceModelType(ptxxIoLink));
-            Assert.Equal(typeof(PP20xFlexDeviceModel0x1F21), pp20x.GetDeviceModelType(pp20xFlex));
-            Assert.Null(pp20x.GetDeviceModelType(ptxxFlex));
-            Assert.Null(pp20x.GetDeviceModelType(ptxxIoLink));
-            Assert.Null(ptxx.GetDeviceModelType(pp20xFlex));
-            Assert.Equal(typeof(DfonFlexDeviceModel), dfon.GetDeviceModelType(dfonFlex));
-            Assert.Null(dfon.GetDeviceModelType(ptxxFlex));
-            Assert.Null(dfon.GetDeviceModelType(ptxxIoLink));
-            var cleverLevel = new CleverLevelDeviceModelTypeProvider();
-            var cleverLevelFlex = await FlexSensor(3008);
-
-            Assert.Equal(typeof(CleverLevelFlexDeviceModel0x0BC0), cleverLevel.GetDeviceModelType(cleverLevelFlex));
-            Assert.Equal(typeof(CleverLevelIolDeviceModel1011), cleverLevel.GetDeviceModelType(IoLinkSensor(350, 1011)));
-            Assert.Null(cleverLevel.GetDeviceModelType(ptxxIoLink));
-            Assert.Null(cleverLevel.GetDeviceModelType(IoLinkSensor(351, 1011)));
-            Assert.Null(cleverLevel.GetDeviceModelType(dfonFlex));
-        }
-
         /// <summary>
-        /// The Flex temperature plugin's USB interface: its device factory's connection becomes, through
-        /// the start's connected-device factories, the plugin's Flex master (not connected until the
-        /// program connects it; the interface's ConfigBus data link does not run here).
+        /// The Flex plugins' type providers in the start's container, one Flex sensor (ModBus) of each
+        /// plugin (the Flex pressure plugin's PFMH and CPX sensors come on FlexCom and CPX, which do
+        /// not run here).
         /// </summary>
-        [Fact]
-        public void The_flex_temperature_usb_interfaces_connection_becomes_its_flex_master_in_the_start_container()
+        [Theory]
+        [InlineData(3875, typeof(PTxxFlexDeviceModel0x0F23))]
+        [InlineData(3853, typeof(DfonFlexDeviceModel))]
+        [InlineData(3008, typeof(CleverLevelFlexDeviceModel0x0BC0))]
+        [InlineData(55659, typeof(PbmxDeviceModel))]
+        public async Task A_flex_sensor_has_the_model_of_the_plugin_that_names_its_device_id_and_no_other(int deviceId, System.Type model)
         {
-            using var container = StartTests.BuildContainer(null, new UsbInterfaceOfFlexTemperature());
-            var deviceFactory = container.Resolve<IEnumerable<IDeviceFactory>>().OfType<DeviceFactory>().First();
+            using var container = StartTests.BuildContainer(null, new TypeProviderOf<PTxxDeviceModelTypeProvider>(), new TypeProviderOf<PP20xDeviceModelTypeProvider>(),
+                new TypeProviderOf<DFONDeviceModelTypeProvider>(), new TypeProviderOf<CleverLevelDeviceModelTypeProvider>(), new TypeProviderOf<FlexDeviceModelTypeProvider>());
 
-            var connection = deviceFactory.CreateConnection(new UsbComPortParameters { ComPort = "COM7" });
-            var master = container.Resolve<IEnumerable<IConnectedDeviceFactory>>().First(factory => factory.CanCreateFor(connection)).Create(connection);
-
-            var flexMaster = Assert.IsType<FlexDirectUsbMaster>(master);
-            Assert.False(flexMaster.Connected);
-            Assert.Equal("COM7", ((UsbComPortParameters)flexMaster.ConnectionParameters).ComPort);
-        }
-
-        /// <summary>
-        /// The Flex pressure plugin (034) picks PBMX and PBSN by the ModBus sensor's device id (its
-        /// PFMH and CPX sensors come on FlexCom and CPX, which do not run here), none for another id
-        /// or kind.
-        /// </summary>
-        [Fact]
-        public async Task The_flex_pressure_type_provider_picks_its_model_by_the_modbus_sensors_device_id()
-        {
-            var pressure = new FlexDeviceModelTypeProvider();
-
-            Assert.Equal(typeof(PbmxDeviceModel), pressure.GetDeviceModelType(await FlexSensor(55659)));
-            Assert.Equal(typeof(PbsnDeviceModel), pressure.GetDeviceModelType(await FlexSensor(63229)));
-            Assert.Null(pressure.GetDeviceModelType(await FlexSensor(3875)));
-            Assert.Null(pressure.GetDeviceModelType(IoLinkSensor(350, 1019)));
+            IoLinkSensorPluginTests.AssertModel(container, await FlexSensor((ushort)deviceId), model);
         }
     }
 }

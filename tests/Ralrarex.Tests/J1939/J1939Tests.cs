@@ -206,11 +206,12 @@ namespace Ralrarex.Tests.J1939
         }
 
         /// <summary>
-        /// The node on the other adapter's channel; the stack's manager from the start's container.
+        /// The node on the other adapter's channel; the stack's manager from the start's container
+        /// (the one given, else a new one).
         /// </summary>
-        private async Task<(J1939DeviceManager Manager, ICanChannel Channel, IJ1939Device Device)> Connect(J1939Node node)
+        internal async Task<(J1939DeviceManager Manager, ICanChannel Channel, IJ1939Device Device)> Connect(J1939Node node, IContainer container = null)
         {
-            var container = StartTests.BuildContainer();
+            container ??= StartTests.BuildContainer();
             _disposables.Add(container);
             var channels = await IxxatChannels.Connect(container);
             var (channel, nodeChannel) = (channels[0], channels[1]);

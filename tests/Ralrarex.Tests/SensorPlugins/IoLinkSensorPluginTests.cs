@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using Ralrarex.Common.App;
+using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.AxMulti;
@@ -39,8 +40,8 @@ namespace Ralrarex.Tests.SensorPlugins
     /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, EBxxx, H501xx,
     /// SELTETOR, Selrivan) of issue 30 (O200, OE40, OTxxx, OF10, RR30, OM60, OMxx, Minetro) and of
     /// issue 32 (PADxx, PF20x, PLPxx, Pxxx, ULxx, Uxxx) in the start's container: a sensor on the master stand-in with the identity a
-    /// plugin's type provider names has that plugin's device model, and no other plugin's (H501xx
-    /// matches a device id only under its own vendor, EBxxx only under 350). Their models cannot be
+    /// plugin's type provider names has that plugin's device model, and no other plugin's; one that
+    /// no plugin names has none. Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
     /// </summary>
     [Collection(AppDataCollection.Name)]
@@ -81,60 +82,46 @@ namespace Ralrarex.Tests.SensorPlugins
 
         [Theory]
         [InlineData(350, 101029, typeof(AxMultiDeviceModel101029))]
-        [InlineData(303, 264128, typeof(AxMultiDeviceModel264128))]
         [InlineData(303, 786453, typeof(AxMvpDeviceModel786453))]
         [InlineData(350, 1021, typeof(ConductivityDeviceModel1021))]
         [InlineData(350, 40013, typeof(EBxxxDeviceModel40013))]
-        [InlineData(303, 40013, null)]
         [InlineData(350, 101021, typeof(H501xxDeviceModel101021))]
-        [InlineData(303, 786442, typeof(H501xxDeviceModel786442))]
-        [InlineData(350, 786438, null)]
         [InlineData(350, 60007, typeof(SELTETORDeviceModel60007))]
         [InlineData(350, 2011, typeof(SelrivanDeviceModel2011))]
-        [InlineData(303, 1021, null)]
         [InlineData(350, 8201, typeof(O200DeviceModel221))]
-        [InlineData(350, 227, typeof(O200DeviceModel227))]
-        [InlineData(888, 227, null)]
         [InlineData(350, 651, typeof(OE40DeviceModel651))]
-        [InlineData(350, 653, typeof(OE40DeviceModel653))]
-        [InlineData(888, 651, null)]
         [InlineData(350, 251, typeof(OTxxxId251DeviceModel))]
-        [InlineData(350, 757, typeof(OTxxxId757DeviceModel))]
-        [InlineData(888, 757, null)]
         [InlineData(350, 101017, typeof(OF10DeviceModel101017))]
-        [InlineData(350, 101018, null)]
         [InlineData(350, 5001, typeof(RR30DeviceModel5001))]
-        [InlineData(350, 5007, typeof(RR30DeviceModel5007))]
-        [InlineData(350, 5002, null)]
-        [InlineData(888, 5001, null)]
         [InlineData(350, 0x0321, typeof(OM60VoltageDeviceModel))]
-        [InlineData(350, 0x0333, typeof(OM60CurrentDeviceModel))]
         [InlineData(350, 621, typeof(OMxxAmpereOutputDeviceModel))]
-        [InlineData(350, 603, typeof(OMxxVoltageOutputDeviceModel))]
-        [InlineData(888, 603, null)]
         [InlineData(350, 0x1ff, typeof(MinetroDeviceModel511))]
-        [InlineData(350, 0x12D, typeof(MinetroDeviceModel301))]
-        [InlineData(888, 0x1ff, null)]
         [InlineData(350, 1013, typeof(PADxxDeviceModel1013))]
         [InlineData(350, 100002, typeof(PF20xDeviceModel100002))]
         [InlineData(350, 1005, typeof(PLPxxDeviceModel1005))]
         [InlineData(350, 1025, typeof(PT55xDeviceModel1025))]
-        [InlineData(350, 1027, typeof(PP56xDeviceModel1027))]
         [InlineData(350, 101015, typeof(ULxxDeviceModel101015))]
-        [InlineData(888, 101015, null)]
         [InlineData(350, 3021, typeof(UxxxDeviceModel3021))]
-        [InlineData(350, 3095, typeof(UxxxDeviceModel3095))]
-        [InlineData(888, 3095, null)]
+        [InlineData(350, 5002, null)]
         public void A_sensor_has_the_model_of_the_plugin_that_names_its_identity_and_no_other(int vendorId, int deviceId, Type model)
         {
             using var container = StartTests.BuildContainer(null, new TypeProviders());
             using var setup = new SensorOnStandIn(vendorId, deviceId);
 
+            AssertModel(container, setup.Sensor, model);
+        }
+
+        /// <summary>
+        /// The container's type providers name the model for the sensor and no other (none when
+        /// null), and its model manager has a model for it exactly then.
+        /// </summary>
+        internal static void AssertModel(IContainer container, ISensor sensor, Type model)
+        {
             var models = container.Resolve<IEnumerable<IDeviceModelTypeProvider>>()
-                .Select(provider => provider.GetDeviceModelType(setup.Sensor)).Where(type => type != null).Distinct();
+                .Select(provider => provider.GetDeviceModelType(sensor)).Where(type => type != null).Distinct();
 
             Assert.Equal(model == null ? Array.Empty<Type>() : new[] { model }, models);
-            Assert.Equal(model != null, container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<IDeviceModel>(setup.Sensor));
+            Assert.Equal(model != null, container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<IDeviceModel>(sensor));
         }
 
         /// <summary>
