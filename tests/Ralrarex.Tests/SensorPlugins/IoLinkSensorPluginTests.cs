@@ -20,7 +20,6 @@ using Ralrarex.Plugins.Sensors.PLPxx;
 using Ralrarex.Plugins.Sensors.Pxxx;
 using Ralrarex.Plugins.Sensors.ULxx;
 using Ralrarex.Plugins.Sensors.Uxxx;
-using Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.UF300;
 using Ralrarex.Plugins.Sensors.Uxxx.DeviceModels.U300;
 using Ralrarex.Plugins.Sensors.O200;
 using Ralrarex.Plugins.Sensors.OE40;
