@@ -206,7 +206,8 @@ namespace Ralrarex.Common.Configuration
         }
 
         /// <summary>
-        /// Populates only the properties that declare a [DefaultValue].
+        /// Populates only the properties that declare a [DefaultValue]; a get-only collection (the
+        /// ports' modes) is filled in place.
         /// </summary>
         private sealed class DeclaredDefaultsResolver : DefaultContractResolver
         {
@@ -218,6 +219,11 @@ namespace Ralrarex.Common.Configuration
                 if (property.DefaultValue == null)
                 {
                     property.DefaultValueHandling = DefaultValueHandling.Include;
+                }
+
+                if (!property.Writable)
+                {
+                    property.ObjectCreationHandling = ObjectCreationHandling.Reuse;
                 }
 
                 return property;

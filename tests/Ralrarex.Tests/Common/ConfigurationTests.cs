@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Configuration.Exceptions;
+using Ralrarex.Common.IoLink.Configuration;
 using Xunit;
 
 namespace Ralrarex.Tests.Common
@@ -63,6 +64,18 @@ namespace Ralrarex.Tests.Common
 
             service.RemoveConfig(stored);
             Assert.False(service.HasConfig<PortConfiguration>("master1"));
+        }
+
+        [Fact]
+        public void AStoredPortModeIsReadBackAfterARestart()
+        {
+            var config = new PortsConfiguration();
+            config.Modes["Ralrarex.Plugins.IoLinkMasters.Lorsavo.PortApi"] = "Streaming";
+            new ConfigurationService(new DefaultPathConfiguration(), new ConfigNamingConvention(), null).SetConfig(config);
+
+            var restarted = new ConfigurationService(new DefaultPathConfiguration(), new ConfigNamingConvention(), null);
+
+            Assert.Equal("Streaming", restarted.GetConfig<PortsConfiguration>().Modes["Ralrarex.Plugins.IoLinkMasters.Lorsavo.PortApi"]);
         }
 
         [Fact]
