@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Ralrarex.Common.App;
 
 namespace Ralrarex.Common.Devices
 {
@@ -9,7 +10,7 @@ namespace Ralrarex.Common.Devices
     /// Updates a device's firmware through the update handler and the update checker that a plugin
     /// registers for it.
     /// </summary>
-    public class FirmwareUpdateManager : IFirmwareUpdateManager
+    public class FirmwareUpdateManager : IFirmwareUpdateManager, IStartableComponent
     {
         private readonly IEnumerable<IFirmwareUpdateChecker> _checkers;
         private readonly IEnumerable<IFirmwareUpdateHandler> _handlers;
@@ -18,6 +19,15 @@ namespace Ralrarex.Common.Devices
         {
             _handlers = handlers;
             _checkers = checkers;
+        }
+
+        /// <summary>
+        /// Nothing to start: made at start, it makes the handlers, which hear of a failed update
+        /// from then on.
+        /// </summary>
+        public Task Start()
+        {
+            return Task.CompletedTask;
         }
 
         public bool IsDeviceUpdateable(IDevice device)

@@ -193,7 +193,8 @@ public static class ContainerConfiguration
         builder.RegisterType<ProcessRunner>().As<IProcessRunner>().SingleInstance();
         builder.RegisterType<NullLicenseValidator>().As<ILicenseValidator>().SingleInstance();
 
-        builder.RegisterType<Common.Devices.FirmwareUpdateManager>().As<Common.Devices.IFirmwareUpdateManager>().SingleInstance();
+        // The plugins' update handlers are made with it at start, and hear of a failed update from then on.
+        builder.RegisterType<Common.Devices.FirmwareUpdateManager>().As<Common.Devices.IFirmwareUpdateManager>().As<IStartableComponent>().SingleInstance();
         builder.RegisterType<DeviceModelManager>().As<IDeviceModelManager>().SingleInstance();
         builder.RegisterType<DeviceModelParametersUpdater>().As<IDeviceModelParametersUpdater>().SingleInstance();
         builder.RegisterType<VariableRestoreManager>().As<IVariableRestoreManager>().SingleInstance();

@@ -9,6 +9,7 @@ using Autofac;
 using Caliburn.Micro;
 using Lorsavo.Smi.SmiClientLibrary.Application;
 using LorsavoDevice;
+using Ralrarex.Common.App;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
@@ -189,6 +190,19 @@ namespace Ralrarex.Tests.Lorsavo
             Assert.Contains(history.Items, n => n.Text == "Firmware update failed");
             var unfinished = _container.Resolve<IConfigurationService>().GetConfig<UsbMaster.PreviousFirmwareUpdateInfo>();
             Assert.Equal((true, file, _port.Name), (unfinished.WasNotFinished, unfinished.FirmwareFile, unfinished.ConnectionParameters.ComPort));
+        }
+
+        /// <summary>
+        /// The handler offers a failed update again (a WPF dialog, which does not run here) when it
+        /// hears the event that the master's discovery and a failed connect publish.
+        /// </summary>
+        [Fact]
+        public async Task Update_handler_hears_of_a_failed_update_from_the_start_on()
+        {
+            // The start makes its start-time components and starts each; the update manager has nothing to start.
+            await _container.Resolve<IEnumerable<IStartableComponent>>().OfType<FirmwareUpdateManager>().Single().Start();
+
+            Assert.True(_container.Resolve<IEventAggregator>().HandlerExistsFor(typeof(CheckForFailedFirmwareUpdateDeviceEvent)));
         }
 
         /// <summary>
