@@ -9,7 +9,7 @@ public static class FirmwareHelper
 {
     /// <summary>
     /// Pairs each matching file with the part of its name that matches firmwarePattern, and returns
-    /// the pair that sorts first in descending order. Returns default, with a null version and
+    /// the pair whose version sorts first in descending order. Returns default, with a null version and
     /// file, when the folder is missing or no file matches.
     /// </summary>
     public static (string Version, FileInfo Info) GetLatestUpdate(string firmwareDirectoryPath,
@@ -17,7 +17,7 @@ public static class FirmwareHelper
     {
         return GetAvailableFirmwareFiles(firmwareDirectoryPath, firmwareFileFormat)
             .Select(x => ExtractVersion(x, firmwarePattern))
-            .OrderByDescending(s => s)
+            .OrderByDescending(s => s.Version)
             .FirstOrDefault();
     }
 

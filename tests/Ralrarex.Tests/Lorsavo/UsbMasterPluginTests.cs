@@ -139,18 +139,22 @@ namespace Ralrarex.Tests.Lorsavo
             Assert.True(SpinWait.SpinUntil(() => _master.Acknowledged.Contains(((byte)1, (ushort)0xA000)), 10000));
         }
 
-        [Fact]
-        public async Task Update_check_finds_a_newer_firmware_file_in_the_plugins_firmware_folder()
+        [Theory]
+        [InlineData("USB-C_01.01.07.dfu", "USB-C_01.03.00.dfu")]
+        [InlineData("USB-C_01.03.00.dfu", "USB-C copy_01.03.00.dfu")]
+        public async Task Update_check_finds_a_newer_firmware_file_in_the_plugins_firmware_folder(params string[] names)
         {
             var master = await ConnectThroughDeviceManager();
             var checker = _container.Resolve<IEnumerable<IFirmwareUpdateChecker>>().OfType<UsbMaster.FirmwareUpdateChecker>().Single();
-            var files = new[] { "USB-C_01.01.07.dfu", "USB-C_01.03.00.dfu" }.Select(name => Path.Combine(checker.FirmwareSearchPath, name)).ToList();
+            var files = names.Select(name => Path.Combine(checker.FirmwareSearchPath, name)).ToList();
             files.ForEach(file => File.WriteAllText(file, "DfuSe"));
             try
             {
                 var info = await checker.IsUpdateAvailable(master);
 
-                Assert.Equal((true, "01.02.03", "01.03.00", files[1]), (info.UpdateAvailable, info.CurrentVersion, info.UpdateVersion, info.File));
+                // Of two files of one version, either is the update.
+                Assert.Equal((true, "01.02.03", "01.03.00"), (info.UpdateAvailable, info.CurrentVersion, info.UpdateVersion));
+                Assert.Contains(info.File, files.Where(file => file.EndsWith("01.03.00.dfu")));
             }
             finally
             {
