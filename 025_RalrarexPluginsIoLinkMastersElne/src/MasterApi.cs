@@ -5,7 +5,8 @@ using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 namespace Ralrarex.Plugins.IoLinkMasters.Elnero;
 
 /// <summary>
-/// Holds one coordinator client from Connect until Dispose and exposes a single port with index 0.
+/// Holds one coordinator client from Connect until Dispose (a refused Connect releases it at once)
+/// and exposes a single port with index 0.
 /// </summary>
 public class MasterApi : IIoLinkMasterApi
 {
@@ -74,6 +75,7 @@ public class MasterApi : IIoLinkMasterApi
             return true;
         }
 
+        _serverCoordinator.ReleaseClient(_client);
         return false;
     }
 
