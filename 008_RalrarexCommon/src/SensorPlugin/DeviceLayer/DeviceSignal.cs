@@ -20,7 +20,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
     {
         private readonly DeviceSignalDescriptor _signalDescriptor;
         private readonly DeviceModel.Parameters.BaseTypes.IParameterWithDeviceStates _sourceSelectionParameter;
-        private IIoLinkSensor _sensor;
+        private Devices.ISensor _sensor;
         private string _signalId;
 
         protected double Interval;
@@ -73,7 +73,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
 
         public void AssignDevice(Devices.ISensor sensor)
         {
-            _sensor = (IIoLinkSensor)sensor;
+            _sensor = sensor;
             IsDeviceAssigned = true;
             // Resolves the base signal as soon as the sensor is known; throws
             // InvalidDeviceException if the device lists no signals or none with the current ID.
@@ -130,7 +130,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             {
                 UpdateBaseSignalProperties();
             }
-            var sensorSignals = _sensor.IoddExt?.GetSignals()?.ToList();
+            // An IO-Link sensor's signals come from its IODD; any other sensor lists its own.
+            var sensorSignals = (_sensor is IIoLinkSensor ioLinkSensor ? ioLinkSensor.IoddExt?.GetSignals() : _sensor.GetSignals())?.ToList();
             if (sensorSignals == null)
             {
                 throw new InvalidDeviceException("No signals found for device");

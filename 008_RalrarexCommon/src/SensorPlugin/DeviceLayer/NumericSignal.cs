@@ -123,14 +123,21 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
             // The old subscription is released first so the replaced signal cannot keep raising
             // events.
             UnsubscribeBaseSignal();
-            // Only int, uint and float sources are accepted; each is wrapped so values are scaled
-            // before they reach subscribers.
+            // Only int, uint and float sources (IO-Link) and long, ulong and double sources (the
+            // J1939 and Flex sensors' own signals) are accepted; each is wrapped so values are
+            // scaled before they reach subscribers.
             BaseSignal = signal is Signal<int> signalInt
                 ? CreateScaledSignal(signalInt)
                 : signal is Signal<uint> signalUnsignedInt
                 ? CreateScaledSignal(signalUnsignedInt)
                 : signal is Signal<float> signalFloat
                 ? CreateScaledSignal(signalFloat)
+                : signal is Signal<long> signalLong
+                ? CreateScaledSignal(signalLong)
+                : signal is Signal<ulong> signalUnsignedLong
+                ? CreateScaledSignal(signalUnsignedLong)
+                : signal is Signal<double> signalDouble
+                ? CreateScaledSignal(signalDouble)
                 : throw new InvalidDeviceModelException("Proper signal for device not found");
             SubscribeBaseSignal();
         }
@@ -179,6 +186,18 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
             // For float the margin of 1 is far below float precision near float.MaxValue, so in
             // effect only larger values such as positive infinity become NaN.
             return new ScaledSignal<float>(Title, signal, value => ScaleAndCutOnThreshold(value, float.MaxValue - 1));
+        }
+        private ISignal CreateScaledSignal(Signal<long> signal)
+        {
+            return new ScaledSignal<long>(Title, signal, value => ScaleAndCutOnThreshold(value, long.MaxValue - 10));
+        }
+        private ISignal CreateScaledSignal(Signal<ulong> signal)
+        {
+            return new ScaledSignal<ulong>(Title, signal, value => ScaleAndCutOnThreshold(value, ulong.MaxValue - 10));
+        }
+        private ISignal CreateScaledSignal(Signal<double> signal)
+        {
+            return new ScaledSignal<double>(Title, signal, value => ScaleAndCutOnThreshold(value, double.MaxValue));
         }
 
         /// <summary>

@@ -37,9 +37,23 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes
                     new AnonymousObserver<Sample<uint>>(sample => SignalChanged((int)sample.Value, sample.AcquisitionTime))
                 );
             }
+            else if (BaseSignal is Signal<ulong> ulongSignal)
+            {
+                // The J1939 and Flex sensors' own state signals.
+                Subscription = ulongSignal.Sample(TimeSpan.FromMilliseconds(Interval)).Subscribe(
+                    new AnonymousObserver<Sample<ulong>>(sample => SignalChanged((int)sample.Value, sample.AcquisitionTime))
+                );
+            }
+            else if (BaseSignal is Signal<long> longSignal)
+            {
+                Subscription = longSignal.Sample(TimeSpan.FromMilliseconds(Interval)).Subscribe(
+                    new AnonymousObserver<Sample<long>>(sample => SignalChanged((int)sample.Value, sample.AcquisitionTime))
+                );
+            }
             else
             {
-                // Only bool and uint signals are supported; any other type fails at assignment.
+                // Only bool, uint, ulong and long signals are supported; any other type fails at
+                // assignment.
                 throw new InvalidDeviceModelException("Proper signal for device not found");
             }
         }
