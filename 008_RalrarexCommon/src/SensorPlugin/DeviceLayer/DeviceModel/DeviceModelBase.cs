@@ -117,9 +117,10 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         _services = _builderContainer.BuildAttachedServices().ToList();
 
         // The after-build steps reach every kind of builder (signals and commands link parameters
-        // too), so they run once everything is built.
-        _builderContainer.SetPropertyProvidingParametersAfterBuild(this);
+        // too), so they run once everything is built; the sources come first, as a providing
+        // parameter's setter reads its provider at once, and a calculated provider its sources.
         _builderContainer.AddSourceParametersAfterBuild(this);
+        _builderContainer.SetPropertyProvidingParametersAfterBuild(this);
         _builderContainer.AddDependentParametersAfterBuild(this);
         _builderContainer.InitVariableDecoratorFactoriesAfterBuild(this);
         _builderContainer.AddDependentHistogramBinIntervalsAfterBuild(this);
