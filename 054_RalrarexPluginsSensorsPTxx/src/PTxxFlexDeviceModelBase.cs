@@ -105,6 +105,16 @@ public class PTxxFlexDeviceModelBase : PTxxDeviceModelBase
         return _flexParameterValueChangeHandler;
     }
 
+    /// <summary>
+    /// The temperature unit gives the temperature signal, the set points and the calibration
+    /// values their unit, so it is attached with the model's parameters.
+    /// </summary>
+    protected override void AttachParameters()
+    {
+        AttachParameter<TemperatureUnitPropertyProvidingParameter>();
+        base.AttachParameters();
+    }
+
     protected override void AttachCommands()
     {
         // Both reset commands are attached before the base commands.
