@@ -74,13 +74,13 @@ namespace Ralrarex.Tests.FlexSensors
         internal static IIoLinkSensor IoLinkSensor(int vendorId, int deviceId) => new SensorOnStandIn(vendorId, deviceId).Sensor;
 
         /// <summary>
-        /// A Flex sensor of the given device id on the Flex master stand-in (ModBus), described by
-        /// the Flex tests' description under that id.
+        /// A Flex sensor of the given device id and product code on the Flex master stand-in
+        /// (ModBus), described by the Flex tests' description under that id.
         /// </summary>
-        private static async Task<IFlexSensor> FlexSensor(ushort deviceId, [CallerFilePath] string source = "")
+        private static async Task<IFlexSensor> FlexSensor(ushort deviceId, string productCode = "PWBPM1", [CallerFilePath] string source = "")
         {
             var device = new FlexModBusSensor();
-            device.SetText(0, "PWBPM1", 3);
+            device.SetText(0, productCode, 3);
             device.SetText(3, "SN42", 2);
             device.HoldingRegisters[69] = 100;
             device.HoldingRegisters[70] = 1;
@@ -196,6 +196,18 @@ namespace Ralrarex.Tests.FlexSensors
             var flexMaster = Assert.IsType<FlexDirectUsbMaster>(master);
             Assert.False(flexMaster.Connected);
             Assert.Equal("COM7", ((UsbComPortParameters)flexMaster.ConnectionParameters).ComPort);
+        }
+
+        /// <summary>
+        /// A PBSN sensor answers its own product code, which the ModBus sensor checks by its CRC
+        /// against the plugin's device id.
+        /// </summary>
+        [Fact]
+        public async Task A_pbsn_sensor_with_its_own_product_code_connects()
+        {
+            var sensor = await FlexSensor(63229, "EF6PW3");
+
+            Assert.Equal("EF6PW3", ((FlexDeviceIdentity)sensor.Identity).ProductId);
         }
 
         /// <summary>

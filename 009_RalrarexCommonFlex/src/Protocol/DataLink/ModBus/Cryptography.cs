@@ -2,12 +2,12 @@ namespace Ralrarex.Common.Flex.Protocol.DataLink.ModBus;
 
 /// <summary>
 /// The check value of ModBus RTU frames: CRC-16 with the reflected polynomial 0xA001, start value
-/// 0xFFFF, low byte first on the line.
+/// 0xFFFF (low byte first on the line, which the data link puts so).
 /// </summary>
 public static class Cryptography
 {
     /// <summary>
-    /// The CRC of the first length bytes of data, as the two bytes sent after them (low, high).
+    /// The CRC of the first length bytes of data, high byte first, as the sensor check reads it.
     /// </summary>
     public static byte[] CalculateCrc(byte[] data, int length)
     {
@@ -21,6 +21,6 @@ public static class Cryptography
             }
         }
 
-        return [(byte)crc, (byte)(crc >> 8)];
+        return [(byte)(crc >> 8), (byte)crc];
     }
 }

@@ -58,7 +58,8 @@ public class ModBusRtuDataLink : IModBusDataLinkLayer
     {
         var frame = new List<byte> { slaveAddress };
         frame.AddRange(pdu);
-        frame.AddRange(Cryptography.CalculateCrc(frame.ToArray(), frame.Count));
+        var crc = Cryptography.CalculateCrc(frame.ToArray(), frame.Count);
+        frame.AddRange(new[] { crc[1], crc[0] });
         return frame.ToArray();
     }
 
@@ -74,7 +75,7 @@ public class ModBusRtuDataLink : IModBusDataLinkLayer
         }
 
         var crc = Cryptography.CalculateCrc(frame, frame.Length - 2);
-        if (crc[0] != frame[^2] || crc[1] != frame[^1])
+        if (crc[1] != frame[^2] || crc[0] != frame[^1])
         {
             throw new InvalidOperationException("ModBus response with a wrong CRC.");
         }
