@@ -378,7 +378,7 @@ public abstract class DataItemFactoryBase : IDataItemFactory
             (global::Ralrarex.Common.Import.DataItem.Access)4;
 
         // Encoding.GetEncoding("Windows-1252") needs the code pages provider registered on .NET 8
-        // and throws otherwise.
+        // (the program's start registers it) and throws otherwise.
         return access == windows1252EncodingFlag
             ? System.Text.Encoding.GetEncoding("Windows-1252")
             : System.Text.Encoding.ASCII;

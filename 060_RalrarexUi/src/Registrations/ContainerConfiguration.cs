@@ -137,6 +137,9 @@ public static class ContainerConfiguration
     /// </summary>
     public static IContainer Build(IPathConfiguration pathConfiguration, AppSettings appSettings, IEnumerable<PluginInstaller> pluginInstallers)
     {
+        // The code-page encodings (a Flex sensor's Windows-1252 texts), which .NET does not
+        // provide by default, as the TMG server registers them.
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         var builder = new ContainerBuilder();
 
         builder.RegisterInstance(pathConfiguration).As<IPathConfiguration>();

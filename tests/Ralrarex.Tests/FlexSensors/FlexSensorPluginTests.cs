@@ -10,6 +10,7 @@ using Ralrarex.Common.App;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.Devices.ModBus;
@@ -75,9 +76,10 @@ namespace Ralrarex.Tests.FlexSensors
 
         /// <summary>
         /// A Flex sensor of the given device id and product code on the Flex master stand-in
-        /// (ModBus), described by the Flex tests' description under that id.
+        /// (ModBus), described by the Flex tests' description under that id, its serial number of
+        /// the given access.
         /// </summary>
-        private static async Task<IFlexSensor> FlexSensor(ushort deviceId, string productCode = "PWBPM1", [CallerFilePath] string source = "")
+        private static async Task<IFlexSensor> FlexSensor(ushort deviceId, string productCode = "PWBPM1", string serialNumberAccess = "ReadOnly", [CallerFilePath] string source = "")
         {
             var device = new FlexModBusSensor();
             device.SetText(0, productCode, 3);
@@ -86,7 +88,8 @@ namespace Ralrarex.Tests.FlexSensors
             device.HoldingRegisters[70] = 1;
             var master = new FlexMaster(device, new ModBusSensorFactory(new SensorOnStandIn.Names(), new FlexFactorySelector()), new FlexProtocolFactory());
             var fdd = File.ReadAllText(Path.Combine(Path.GetDirectoryName(source)!, "..", "Flex", "TestPbmx.fdd"))
-                .Replace("\"DeviceId\": 55659", $"\"DeviceId\": {deviceId}");
+                .Replace("\"DeviceId\": 55659", $"\"DeviceId\": {deviceId}")
+                .Replace("\"SerialNumber\", \"Type\": \"String\", \"Access\": \"ReadOnly\"", $"\"SerialNumber\", \"Type\": \"String\", \"Access\": \"{serialNumberAccess}\"");
             var manager = new FlexDeviceManager(new NotificationService(new EventAggregator()));
             Assert.True(await manager.ConnectDevice(master, new[] { new FlexDescription(new FddParser().ParseText(fdd)) }, silent: true));
             return master.Sensor;
@@ -208,6 +211,20 @@ namespace Ralrarex.Tests.FlexSensors
             var sensor = await FlexSensor(63229, "EF6PW3");
 
             Assert.Equal("EF6PW3", ((FlexDeviceIdentity)sensor.Identity).ProductId);
+        }
+
+        /// <summary>
+        /// A text the sensor lets write is held in Windows-1252, whose code page the start's set-up
+        /// provides.
+        /// </summary>
+        [Fact]
+        public async Task After_the_starts_set_up_a_flex_sensor_with_a_writable_text_variable_connects()
+        {
+            using var container = StartTests.BuildContainer(null);
+
+            var sensor = await FlexSensor(55659, serialNumberAccess: "ReadWrite");
+
+            Assert.True(sensor.GetVariable<ISensorVariable>("SerialNumber").IsWritable);
         }
 
         /// <summary>
