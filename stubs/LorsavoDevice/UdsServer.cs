@@ -2,16 +2,17 @@
 // keeps its session, stores the identifiers written to it and the memory downloaded to it, and
 // answers reads from what it holds. Its session timing (P2, P2*) is what whoever sets up the device
 // gives it. Security access hands out a random seed and refuses every key: the device's key rule is
-// in no part. Of the routines it runs the erase (0xFF00, its record a logical block or a selector),
-// the check after a download (0xFF01) and the reset (0xFF11); link control verifies one of the
-// fixed baud rates and moves to it on the transition.
+// in no part. It runs any routine it is asked for, as a device that holds it, and answers its
+// results with the record whoever sets up the device gives for it (none by default); the erase
+// (0xFF00, its record a logical block or a selector), the check after a download (0xFF01) and the
+// reset (0xFF11) also do their work. Link control verifies one of the fixed baud rates and moves
+// to it on the transition.
 namespace LorsavoDevice;
 
 public class UdsServer
 {
     private const byte ProgrammingSession = 0x02;
     private static readonly Dictionary<byte, int> FixedBaudRates = new() { [0x01] = 9600, [0x02] = 19200, [0x03] = 38400, [0x04] = 57600, [0x05] = 115200 };
-    private static readonly ushort[] Routines = { 0xFF00, 0xFF01, 0xFF11 };
     private readonly HashSet<ushort> _startedRoutines = new();
     private byte[] _seed;
     private List<byte> _download;
@@ -23,6 +24,11 @@ public class UdsServer
     public ushort P2StarMs { get; set; } = 500;
     public int BaudRate { get; private set; } = 38400;
     public Dictionary<ushort, byte[]> Identifiers { get; } = new();
+
+    /// <summary>
+    /// The result record of each routine, answered when its results are requested.
+    /// </summary>
+    public Dictionary<ushort, byte[]> RoutineResults { get; } = new();
 
     /// <summary>
     /// Memory by selector (or logical block), as erased and downloaded.
@@ -67,7 +73,6 @@ public class UdsServer
             {
                 if (request.Length < 4) return Negative(sid, 0x13);
                 ushort routine = (ushort)((request[2] << 8) | request[3]);
-                if (!Routines.Contains(routine)) return Negative(sid, 0x31);
                 if (request[1] is < 0x01 or > 0x03) return Negative(sid, 0x12);
                 if (request[1] != 0x01 && !_startedRoutines.Contains(routine)) return Negative(sid, 0x24);
                 if (request[1] == 0x01)
@@ -81,7 +86,8 @@ public class UdsServer
                     _startedRoutines.Add(routine);
                 }
                 if (request[1] == 0x02) _startedRoutines.Remove(routine);
-                return new byte[] { 0x71, request[1], request[2], request[3] };
+                var result = request[1] == 0x03 ? RoutineResults.GetValueOrDefault(routine, Array.Empty<byte>()) : Array.Empty<byte>();
+                return new byte[] { 0x71, request[1], request[2], request[3] }.Concat(result).ToArray();
             }
             case 0x34:
                 if (Session != ProgrammingSession) return Negative(sid, 0x22);

@@ -12,6 +12,7 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.Sdl.Devices;
 using Ralrarex.Common.Sdl.Import.Loader;
+using Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services;
 using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -103,6 +104,23 @@ namespace Ralrarex.Tests.HOGxxx
             Assert.False(encoder.GetVariable<ISensorVariable>("SDL_DID_EVENT_LOG").IsWritable);
             Assert.True(models.ExistsDeviceModelFor<HOGxxxDeviceModel0x9999>(sample));
             Assert.Empty(sample.Variables);
+        }
+
+        /// <summary>
+        /// The routines group's store routine runs on the encoder through the start's routine
+        /// service, which hands back the routine's result record.
+        /// </summary>
+        [Fact]
+        public void A_hogxxx_routine_runs_on_the_encoder_through_the_starts_routine_service()
+        {
+            using var container = StartTests.BuildContainer();
+            var routines = container.Resolve<DeviceRoutineService>();
+            routines.AssignDevice(Encoder(1, container.Resolve<ISdlProfileProvider>()));
+            _device.Server.RoutineResults[(ushort)HogRoutines.SaveToDevice] = new byte[] { 0 };
+
+            var result = routines.ExecuteRoutine((ushort)HogRoutines.SaveToDevice, new byte[2], 2000);
+
+            Assert.Equal(new byte[] { 0 }, result);
         }
 
         [Fact]
