@@ -102,6 +102,18 @@ namespace Ralrarex.Tests.Devices
         }
 
         [Fact]
+        public void Process_data_out_sent_to_the_device_is_decoded_into_its_item_signals()
+        {
+            var signals = _sensor.GetSignals().ToDictionary(s => s.Id);
+            var outputs = new List<uint>();
+            ((Signal<uint>)signals["PD_Out"]).Subscribe(s => outputs.Add(s.Value));
+
+            ((IWritableSignal<ulong>)signals["SET_PD_Out"]).Write(200);
+
+            Assert.Equal(new[] { 200u }, outputs);
+        }
+
+        [Fact]
         public void An_event_the_device_sends_reaches_the_sensor_with_the_severity_its_IODD_gives_the_code()
         {
             var received = new List<Event>();

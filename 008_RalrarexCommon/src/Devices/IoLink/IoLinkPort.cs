@@ -20,6 +20,7 @@ namespace Ralrarex.Common.Devices.IoLink
         private readonly IIoLinkSensorFactory _sensorFactory;
         private readonly IVariableSyncManager _syncManager;
         private readonly ProcessDataSignal _processDataInSignal;
+        private readonly ProcessDataSignal _deviceProcessDataOutSignal;
         private readonly ProcessDataOutSignal _processDataOutSignal;
 
         public IoLinkPort(IIoLinkMaster ioLinkMaster, IPortApi portApi, IIoLinkSensorFactory sensorFactory, IVariableSyncManager syncManager)
@@ -34,7 +35,10 @@ namespace Ralrarex.Common.Devices.IoLink
             var processDataIn = Observable.FromEventPattern<ProcessDataChangedEventArgs>(h => PortApi.ProcessDataChanged += h, h => PortApi.ProcessDataChanged -= h)
                 .Select(e => new Sample<ProcessData>(e.EventArgs.ProcessData, e.EventArgs.TimeStamp));
             _processDataInSignal = new ProcessDataSignal(Id + "_PDI", "PDI", this, processDataIn, null);
-            _processDataOutSignal = new ProcessDataOutSignal(Id + "_PDO", "PDO", this, portApi);
+            _processDataOutSignal = new ProcessDataOutSignal(Id + "_SET_PDO", "PDO", this, portApi);
+            // The process data out the device holds is what the settable signal last sent it.
+            var processDataOut = _processDataOutSignal.Select(s => new Sample<ProcessData>(new ProcessData(s.Value, true), s.AcquisitionTime));
+            _deviceProcessDataOutSignal = new ProcessDataSignal(Id + "_PDO", "PDO", this, processDataOut, null);
         }
 
         public event EventHandler<IoLinkPortStateChangedEventArgs> StateChanged;
@@ -59,7 +63,7 @@ namespace Ralrarex.Common.Devices.IoLink
 
         public IEnumerable<ISignal> GetSignals()
         {
-            return new ISignal[] { _processDataInSignal, _processDataOutSignal };
+            return new ISignal[] { _processDataInSignal, _deviceProcessDataOutSignal, _processDataOutSignal };
         }
 
         /// <summary>
@@ -80,6 +84,7 @@ namespace Ralrarex.Common.Devices.IoLink
             PortApi.StateChanged -= PortApi_StateChanged;
             DisconnectSensor();
             _processDataInSignal.Dispose();
+            _deviceProcessDataOutSignal.Dispose();
         }
 
         private async void PortApi_StateChanged(object sender, StateChangedEventArgs e)
