@@ -6,8 +6,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach;
 
 /// <summary>
-/// Whether the device takes a qTeach (PLPxx). The tree names no variable of it: the builder gives
-/// its title and its two states only, so a model that attaches it binds no variable.
+/// Whether the device takes a qTeach (PLPxx): sub-index 1 of V_qTeachMode, the qTeach variable
+/// that the Minetro models name.
 /// </summary>
 public class QTeachEnabledParameter : LongParameterDecoratorBase, IQTeachEnabledParameter
 {
@@ -25,6 +25,8 @@ public class QTeachEnabledParameter : LongParameterDecoratorBase, IQTeachEnabled
     public static IDeviceParameterBuilder GetBuilder()
     {
         return new LongParameterBuilder<QTeachEnabledParameter>()
+            .WithVariableId("V_qTeachMode")
+            .WithSubIndex(1)
             .WithTitle("qTeach")
             .WithState(0, States.Disabled)
             .WithState(1, States.Enabled);
