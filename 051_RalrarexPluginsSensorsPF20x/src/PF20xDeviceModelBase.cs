@@ -99,6 +99,16 @@ namespace Ralrarex.Plugins.Sensors.PF20x
         #region Base Methods
 
         /// <summary>
+        /// The temperature unit both models share, by whose state the signals below pick their
+        /// source, and the factor of the flow volume signal.
+        /// </summary>
+        protected override void AttachParameters()
+        {
+            this.AttachParameter<TemperatureUnitParameter>();
+            this.AttachParameter<CalculatedFlowVolumeFactorParameter>();
+        }
+
+        /// <summary>
         /// Every signal lists one description per temperature unit, keyed by Unit.Celsius and
         /// Unit.Fahrenheit. Both entries of a signal must use the same subindex, or switching
         /// units reads a different value. Flow speed and flow volume both read subindex 4. Speed is

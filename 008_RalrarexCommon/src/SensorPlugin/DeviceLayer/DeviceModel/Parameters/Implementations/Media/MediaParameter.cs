@@ -6,7 +6,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
 /// <summary>
 /// The medium of the PF20x with media selection. The tree names neither its variable nor its
-/// states: the builder gives only the title, so a model that attaches it binds no variable.
+/// states: the variable takes a name in the form of the Conductivity's media settings
+/// ("V_Media_Setting_Rng1").
 /// </summary>
 public class MediaParameter : LongParameterDecoratorBase, IMediaParameter
 {
@@ -17,6 +18,6 @@ public class MediaParameter : LongParameterDecoratorBase, IMediaParameter
 
     public static IDeviceParameterBuilder GetBuilder()
     {
-        return new LongParameterBuilder<MediaParameter>().WithTitle("Media");
+        return new LongParameterBuilder<MediaParameter>().WithVariableId("V_Media_Setting").WithTitle("Media");
     }
 }
