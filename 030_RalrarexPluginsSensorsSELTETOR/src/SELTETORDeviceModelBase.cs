@@ -48,7 +48,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.SignalDescrip
 using IDeviceSignalDescription = Ralrarex.Common.SensorPlugin.DeviceLayer.IDeviceSignalDescription;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Validators;
 using Ralrarex.Common.Utils;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Sios;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.LowPassFilter;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.Remote;
 
@@ -429,8 +429,21 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR
             AttachParameter<InputLowPassFilterEnableParameter>();
             AttachParameter<InputLowPassFilterCutOffFrequencyParameter>();
 
-            AttachParameter<Sio1FunctionSelectionParameter>();
-            AttachParameter<Sio2FunctionSelectionParameter>();
+            // Both SIOs take the same device codes; 2 to 4 and 7 to 9 name no function.
+            var sioFunctions = new[]
+            {
+                new DeviceState(0, SioFunctionSelectionParameterBase.States.SswitchingOutput1),
+                new DeviceState(1, SioFunctionSelectionParameterBase.States.SswitchingOutput2),
+                new DeviceState(5, SioFunctionSelectionParameterBase.States.SqualityBit),
+                new DeviceState(6, SioFunctionSelectionParameterBase.States.Dalarm),
+                new DeviceState(10, SioFunctionSelectionParameterBase.States.Inactive),
+                new DeviceState(11, SioFunctionSelectionParameterBase.States.TeachInOffsetTare),
+                new DeviceState(12, SioFunctionSelectionParameterBase.States.MemoryReset),
+                new DeviceState(13, SioFunctionSelectionParameterBase.States.SampleAndHold),
+                new DeviceState(14, SioFunctionSelectionParameterBase.States.TeachInSensitivity)
+            };
+            AttachParameter<Sio1FunctionSelectionParameter>().WithOverwritingStates(sioFunctions);
+            AttachParameter<Sio2FunctionSelectionParameter>().WithOverwritingStates(sioFunctions);
             // Both SIO input delays share the upper limit of 3.6e+6. The lower limit is left to
             // the parameter.
             AttachParameter<Sio1InputDelayParameter>()

@@ -14,7 +14,7 @@ using Ralrarex.Visuals.ChartArea.Charts.DataSources.OverTime;
 using Ralrarex.Visuals.ChartArea.Components;
 using Ralrarex.Visuals.ChartArea.Types.Interfaces;
 using Ralrarex.Visuals.SensorPlugin;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Sios;
 
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Docs.Bases;
 
@@ -70,10 +70,10 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
     /// The chart's Tag records which function it was built for, and it is compared against the
     /// current selection to find stale charts. A null chart counts as inactive.
     /// </summary>
-    private bool Ssc1Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc1) ?? false;
-    private bool Ssc2Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc2) ?? false;
-    private bool AlarmSio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.AlarmBit) ?? false;
-    private bool QualitySio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.QualityBit) ?? false;
+    private bool Ssc1Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SswitchingOutput1) ?? false;
+    private bool Ssc2Sio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SswitchingOutput2) ?? false;
+    private bool AlarmSio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Dalarm) ?? false;
+    private bool QualitySio1ChartIsActive => _sio1BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SqualityBit) ?? false;
     
     private bool Sio2ChartIsActive =>
         Ssc1Sio2ChartIsActive
@@ -81,10 +81,10 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         || AlarmSio2ChartIsActive
         || QualitySio2ChartIsActive;
     
-    private bool Ssc1Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc1) ?? false;
-    private bool Ssc2Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Ssc2) ?? false;
-    private bool AlarmSio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.AlarmBit) ?? false;
-    private bool QualitySio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.QualityBit) ?? false;
+    private bool Ssc1Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SswitchingOutput1) ?? false;
+    private bool Ssc2Sio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SswitchingOutput2) ?? false;
+    private bool AlarmSio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.Dalarm) ?? false;
+    private bool QualitySio2ChartIsActive => _sio2BinaryChart?.Tag.Equals(SioFunctionSelectionParameterBase.States.SqualityBit) ?? false;
 
     /// <summary>
     /// This view applies only to IO-Link sensors whose device model is one of the two listed types.
@@ -330,22 +330,22 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         if (Ssc1Sio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 1 State over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc1;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SswitchingOutput1;
         }
         else if (Ssc2Sio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 2 State over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc2;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SswitchingOutput2;
         }
         else if (AlarmSio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Alarm Bit over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.AlarmBit)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.AlarmBit;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Dalarm;
         }
         else if (QualitySio1ChartShouldBeActive)
         {
             _sio1BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Quality Bit over Time as SIO 1 Function"), CreateChartSettingSelector(ChartKeys.QualityBit)));
-            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.QualityBit;
+            _sio1BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SqualityBit;
         }
     }
 
@@ -358,22 +358,22 @@ public abstract class SioDocViewModelBase : ProcessValueChartDocViewModelBase, I
         if (Ssc1Sio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 1 State over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.Ssc1Binary)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc1;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SswitchingOutput1;
         }
         else if (Ssc2Sio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("SSC 2 State over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.Ssc2Binary)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Ssc2;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SswitchingOutput2;
         }
         else if (AlarmSio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Alarm Bit over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.AlarmBit)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.AlarmBit;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.Dalarm;
         }
         else if (QualitySio2ChartShouldBeActive)
         {
             _sio2BinaryChart = AddDeviceDocComponent(_chartAreaFactory.CreateBinaryLineOverTimeChartAreaViewModel(new ChartTitle("Quality Bit over Time as SIO 2 Function"), CreateChartSettingSelector(ChartKeys.QualityBit)));
-            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.QualityBit;
+            _sio2BinaryChart.Tag = SioFunctionSelectionParameterBase.States.SqualityBit;
         }
     }
 

@@ -1,4 +1,4 @@
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.InputOutput.Sios;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.InputOutput.Sios;
 namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.InputOutput
 {
     using Ralrarex.Common.PluginInterfaces.AddOn;

@@ -31,6 +31,14 @@ public abstract class SioFunctionSelectionParameterBase(LongParameter parameter)
         [Description("Alarm")]
         Dalarm,
         [Description("Quality bit")]
-        SqualityBit
+        SqualityBit,
+        [Description("Teach-In offset/tare")]
+        TeachInOffsetTare,
+        [Description("Memory reset")]
+        MemoryReset,
+        [Description("Sample & hold")]
+        SampleAndHold,
+        [Description("Teach-In sensitivity")]
+        TeachInSensitivity
     }
 }
