@@ -35,10 +35,11 @@ namespace Ralrarex.Common.Devices.IoLink
             var processDataIn = Observable.FromEventPattern<ProcessDataChangedEventArgs>(h => PortApi.ProcessDataChanged += h, h => PortApi.ProcessDataChanged -= h)
                 .Select(e => new Sample<ProcessData>(e.EventArgs.ProcessData, e.EventArgs.TimeStamp));
             _processDataInSignal = new ProcessDataSignal(Id + "_PDI", "PDI", this, processDataIn, null);
-            _processDataOutSignal = new ProcessDataOutSignal(Id + "_SET_PDO", "PDO", this, portApi);
-            // The process data out the device holds is what the settable signal last sent it.
+            _processDataOutSignal = new ProcessDataOutSignal(Id + "_PDO", "PDO", this, portApi);
+            // The process data out the device holds is what the settable signal last sent it; the
+            // signal sources of the connectivity add-on look it up by the id "PDO".
             var processDataOut = _processDataOutSignal.Select(s => new Sample<ProcessData>(new ProcessData(s.Value, true), s.AcquisitionTime));
-            _deviceProcessDataOutSignal = new ProcessDataSignal(Id + "_PDO", "PDO", this, processDataOut, null);
+            _deviceProcessDataOutSignal = new ProcessDataSignal("PDO", "PDO", this, processDataOut, null);
         }
 
         public event EventHandler<IoLinkPortStateChangedEventArgs> StateChanged;

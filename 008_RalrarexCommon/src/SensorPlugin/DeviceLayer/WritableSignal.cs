@@ -32,7 +32,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             // Only a writable signal of the same T is accepted; anything else throws and leaves
             // the previous signal in place.
             _signal = signal as WritableIoLinkSignal<T> 
-                      ?? throw new Exception("No writable signal found for id " + Id);
+                      ?? throw new Exception("No writable signal found for id " + signal?.Id);
 
             BaseSignal = signal;
         }
