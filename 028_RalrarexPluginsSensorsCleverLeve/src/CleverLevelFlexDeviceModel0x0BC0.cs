@@ -124,7 +124,12 @@ public sealed class CleverLevelFlexDeviceModel0x0BC0 : CleverLevelFlexDeviceMode
             .WithSourceParameter<ProductionDateYearParameter>()
             .WithSourceParameter<ProductionDateDayMonthParameter>();
 
-        AttachParameter<ConfigSuccessfulParameter>();
+        // Bound to the variable the sensor's description flags (as the Flex batch write finds it);
+        // a sensor without one has none to show.
+        if (ConfigSuccessfulVariableId != null)
+        {
+            AttachParameter<ConfigSuccessfulParameter>().WithVariableId(ConfigSuccessfulVariableId);
+        }
 
         // The graph is polled once a second and scaled with the same factor as the measurement
         // signal, so graph points and live readings share one unit.

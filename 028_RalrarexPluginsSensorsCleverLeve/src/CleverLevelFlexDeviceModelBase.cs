@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.MetaData;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
@@ -47,6 +48,13 @@ public abstract class CleverLevelFlexDeviceModelBase : CleverLevelDeviceModelBas
         _variableSyncManager = variableSyncManager;
         _sensor = sensor;
     }
+
+    /// <summary>
+    /// The id of the variable the sensor's description flags as config-successful (the one the Flex
+    /// batch write clears before and sets after a write), or null when the sensor has none.
+    /// </summary>
+    protected string ConfigSuccessfulVariableId => _sensor?.Variables
+        .FirstOrDefault(x => x.Item.GetValue<ConfigSuccessfulVariableFlagMetaData, bool>())?.Id;
 
     public async Task PerformFactoryReset(StringProgress progress, IBasicResetCommand resetCommand)
     {

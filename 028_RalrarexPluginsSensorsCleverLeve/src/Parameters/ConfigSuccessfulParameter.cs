@@ -6,7 +6,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.Parameters;
 
 
 /// <summary>
-/// Whether the device took its configuration. The tree names no variable of it: a model that attaches it with none binds none.
+/// Whether the device took its configuration: the variable the sensor's description flags as config-successful, which the model names.
 /// </summary>
 public class ConfigSuccessfulParameter : LongParameterDecoratorBase
 {
