@@ -7,14 +7,17 @@ using Ralrarex.Common.Flex.Devices;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.FactoryResetHandling;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.Services.BackgroundTasks;
+using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.ValueChangeHandling;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Measurement;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Output;
+using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.PTxx.Commands;
 using Ralrarex.Plugins.Sensors.PTxx.Parameters;
 using Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
@@ -107,11 +110,18 @@ public class PTxxFlexDeviceModelBase : PTxxDeviceModelBase
 
     /// <summary>
     /// The temperature unit gives the temperature signal, the set points and the calibration
-    /// values their unit, so it is attached with the model's parameters.
+    /// values their unit, so it is attached with the model's parameters. Its codes are those of the
+    /// Flex temperature transmitters on ConfigBus (the Flex temperature plugin's unit), °C while the
+    /// value is unread or matches none; the model's converters convert the values, so each unit
+    /// brings factor 1, offset 0 and no limits.
     /// </summary>
     protected override void AttachParameters()
     {
-        AttachParameter<TemperatureUnitPropertyProvidingParameter>();
+        AttachParameter<TemperatureUnitPropertyProvidingParameter>()
+            .WithState(new DeviceStateWithProperties(13, Unit.Celsius, 1, 0, null))
+            .WithState(new DeviceStateWithProperties(14, Unit.Fahrenheit, 1, 0, null))
+            .WithState(new DeviceStateWithProperties(29, Unit.Kelvin, 1, 0, null))
+            .WithDefaultState(13);
         base.AttachParameters();
     }
 
