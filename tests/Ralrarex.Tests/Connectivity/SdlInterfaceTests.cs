@@ -9,7 +9,9 @@ using LorsavoDevice;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.AddOn;
 using Ralrarex.Common.Sdl.Devices;
+using Ralrarex.Common.Sdl.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.Signals;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.Sdl;
 using Ralrarex.Plugins.Sensors.HOGxxx;
 using Ralrarex.Tests.Common;
@@ -75,6 +77,34 @@ namespace Ralrarex.Tests.Connectivity
                 (identity.NodeId, identity.VendorId, identity.ProductId, identity.VariantId, identity.ProfileId, identity.SerialNumber, identity.ProductName));
             Assert.Equal("SDL_DID_POWER_SUPPLY", Assert.Single(encoder.Variables).Id);
             Assert.True(_container.Resolve<IDeviceModelManager>().ExistsDeviceModelFor<HOGxxxDeviceModel820>(encoder));
+        }
+
+        /// <summary>
+        /// The HOGxxx model's position and speed are monitoring values of its profile: they are the
+        /// encoder's signals (the event log's bytes make none), and an update reads the device.
+        /// </summary>
+        [Fact]
+        public async Task The_encoders_monitoring_values_are_its_signals_and_an_update_reads_the_device()
+        {
+            File.WriteAllText(ProfilePath, """
+                <sdl_core>
+                  <param name="SDL_DID_POWER_SUPPLY" did="0x0301" type="float32" />
+                  <monitoring name="SDL_DID_PDI1_POSITION" did="0x0400" type="uint32" />
+                  <monitoring name="SDL_DID_PDI2_RPM" did="0x0401" type="int16" />
+                  <monitoring name="SDL_DID_EVENT_LOG" did="0x0310" type="byteArray" />
+                </sdl_core>
+                """);
+            _device.Server.Identifiers[0x0401] = new byte[] { 0xFF, 0x38 };
+            var encoder = (ISdlSensor)Assert.Single((await Connect(new UsbComPortParameters { ComPort = _port.Name })).SubDevices);
+            var speed = Assert.IsAssignableFrom<ISdlSignal>(encoder.GetSignals().Single(s => s.Id == "SDL_DID_PDI2_RPM"));
+            var values = new List<int>();
+            using var _ = ((Signal<int>)speed).Subscribe(s => values.Add(s.Value));
+
+            speed.Update();
+
+            Assert.Equal(new[] { "SDL_DID_PDI1_POSITION", "SDL_DID_PDI2_RPM" }, encoder.GetSignals().Select(s => s.Id));
+            Assert.Equal(new[] { -200 }, values);
+            Assert.True(speed.IsValid);
         }
 
         [Fact]

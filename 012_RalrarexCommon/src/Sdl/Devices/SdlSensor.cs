@@ -9,6 +9,7 @@ using Ralrarex.Common.Import.DataItem;
 using Ralrarex.Common.Import.IoLink.DataItem;
 using Ralrarex.Common.Import.IoLink.Loader.V1_1_3;
 using Ralrarex.Common.Import.Sdl.Loader.V1;
+using Ralrarex.Common.Sdl.Signals;
 using Ralrarex.Common.Signals;
 
 namespace Ralrarex.Common.Sdl.Devices;
@@ -16,12 +17,15 @@ namespace Ralrarex.Common.Sdl.Devices;
 /// <summary>
 /// A sensor on SDL: its variables are the data identifiers its profile declares (parameters read
 /// and written, monitoring values only read), each reached through the client by its number. A
-/// sensor without a profile has no variables.
+/// sensor without a profile has no variables. Its signals are its monitoring values, each read
+/// from the device when it is updated.
 /// </summary>
 public class SdlSensor : ISdlSensor, IDisposable
 {
     private readonly SensorVariableFactory _variableFactory = new SensorVariableFactory();
+    private readonly ISdlSignalsFactory _signalsFactory = new SdlSignalsFactory();
     private List<ISensorVariable> _variables = new List<ISensorVariable>();
+    private List<ISignal> _signals = new List<ISignal>();
     private sdl_core _profile;
 
     public SdlSensor(ISdlClient client, SdlSensorIdentity identity)
@@ -48,7 +52,7 @@ public class SdlSensor : ISdlSensor, IDisposable
 
     public IEnumerable<ISensorVariable> Variables => _variables;
 
-    public IEnumerable<ISignal> GetSignals() => Enumerable.Empty<ISignal>();
+    public IEnumerable<ISignal> GetSignals() => _signals;
 
     public T GetVariable<T>(string variableId, int subIndex = 0) where T : ISensorVariable => Variables.GetVariable<T>(variableId, subIndex);
 
@@ -61,6 +65,7 @@ public class SdlSensor : ISdlSensor, IDisposable
             .Concat((profile?.monitoring ?? Array.Empty<type_param>()).Select(p => CreateVariable(p, Access.ReadOnly)))
             .Where(v => v != null)
             .ToList();
+        _signals = _signalsFactory.Create(_variables.Where(v => !v.IsWritable), null).ToList();
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Variables)));
     }
 

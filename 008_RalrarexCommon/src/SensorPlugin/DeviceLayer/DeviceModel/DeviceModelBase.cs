@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reactive.Linq;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.PluginInterfaces.Texts;
+using Ralrarex.Common.Sdl.Signals;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
@@ -45,6 +47,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
     private List<IHistogramBinIntervals> _histogramBinIntervals = new();
     private readonly List<IBlobData> _blobs = new();
     private readonly HashSet<Type> _attachedTypes = new();
+    private IDisposable _sdlSignalUpdates;
     private bool _disposed;
 
     #endregion
@@ -200,9 +203,23 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         }
     }
 
-    public void StartCyclicUpdate() => _parameters.ForEach(x => x.StartCyclicUpdate());
+    /// <summary>
+    /// Also asks the sensor's SDL signals that the model's signals take (they refresh only when
+    /// asked) for their values, 100 ms (the signal builders' interval) after each round until
+    /// StopCyclicUpdate, so a slow line never piles rounds up.
+    /// </summary>
+    public void StartCyclicUpdate()
+    {
+        _parameters.ForEach(x => x.StartCyclicUpdate());
+        var sdlSignals = _sensor?.GetSignals().OfType<ISdlSignal>().Where(s => _signals.Any(x => x.Id == s.Id)).ToList();
+        _sdlSignalUpdates = sdlSignals?.Count > 0 ? Observable.Timer(TimeSpan.FromMilliseconds(100)).Repeat().Subscribe(_ => sdlSignals.ForEach(s => s.Update())) : null;
+    }
 
-    public void StopCyclicUpdate() => _parameters.ForEach(x => x.StopCyclicUpdate());
+    public void StopCyclicUpdate()
+    {
+        _parameters.ForEach(x => x.StopCyclicUpdate());
+        _sdlSignalUpdates?.Dispose();
+    }
 
     public virtual void Dispose()
     {
@@ -212,6 +229,7 @@ public abstract class DeviceModelBase : IDeviceModel, Containers.IParameterConta
         }
 
         _disposed = true;
+        _sdlSignalUpdates?.Dispose();
         foreach (var item in GetAllAssignables().Where(x => x.IsDeviceAssigned))
         {
             item.UnAssignDevice();
