@@ -74,8 +74,8 @@ using OperationTimeLifeTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.
 using OperationTimePowerUpParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimePowerUpParameter;
 using OperationTimeResettableParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.Operation.OperationTimeResettableParameter;
 using PerturbationTimeParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Time.PerturbationTimeParameter;
-using Ssc1TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc1TeachPointOffsetParameter;
-using Ssc2TeachPointOffsetParameter = Ralrarex.Plugins.Sensors.OTxxx.Parameter.Ssc2TeachPointOffsetParameter;
+using Ssc1TeachPointOffsetParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach.Ssc1TeachPointOffsetParameter;
+using Ssc2TeachPointOffsetParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Teach.Ssc2TeachPointOffsetParameter;
 using TemperatureLifeTimeMaxParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMaxParameter;
 using TemperatureLifeTimeMinParameter = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Temperature.TemperatureLifeTimeMinParameter;
 
@@ -791,8 +791,14 @@ namespace Ralrarex.Plugins.Sensors.OTxxx
 
         private void DefineTeachConfiguration()
         {
-            AttachParameter<Ssc1TeachPointOffsetParameter>();
-            AttachParameter<Ssc2TeachPointOffsetParameter>();
+            // Both offsets are in the switchpoint settings, SSC 1's at sub-index 1, SSC 2's at 11;
+            // factor 1: the raw value is the percentage, within ±50 %.
+            AttachParameter<Ssc1TeachPointOffsetParameter>()
+                .WithVariableId("V_SwitchpointSettings").WithSubIndex(1)
+                .WithUnit(Unit.Percentage).WithFactor(1d).WithMinLimit(-50d).WithMaxLimit(50d);
+            AttachParameter<Ssc2TeachPointOffsetParameter>()
+                .WithVariableId("V_SwitchpointSettings").WithSubIndex(11)
+                .WithUnit(Unit.Percentage).WithFactor(1d).WithMinLimit(-50d).WithMaxLimit(50d);
             // Teach channel raw values start at 1, so 0 has no state.
             AttachParameter<TeachChannelSelectionParameter>()
                 .WithState(new DeviceState(1, TeachChannelSelectionParameter.States.SetPoint1))

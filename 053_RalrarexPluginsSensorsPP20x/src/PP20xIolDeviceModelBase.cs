@@ -3,6 +3,9 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
+using States = Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc.DisplayControlValueParameter.States;
 
 namespace Ralrarex.Plugins.Sensors.PP20x
 {
@@ -22,6 +25,21 @@ namespace Ralrarex.Plugins.Sensors.PP20x
             IBuilderContainer builderContainer)
             : base(sensor, variableSyncManager, deviceCommandFactory, builderContainer)
         {
+        }
+
+        /// <summary>
+        /// The display control value selects the source of the models' SSC state signals: one of
+        /// the pressures P0 to P4 or the process temperature, each coded by its state's value.
+        /// </summary>
+        protected override void AttachParameters()
+        {
+            var displayControlValue = AttachParameter<DisplayControlValueParameter>();
+            foreach (var state in new[] { States.PressureP0, States.PressureP1, States.PressureP2, States.PressureP3, States.PressureP4, States.ProcessTemperature })
+            {
+                displayControlValue.WithState((int)state, state);
+            }
+
+            base.AttachParameters();
         }
 
         public static double ConvertBarToPascal(double bar) => bar * PascalPerBar;

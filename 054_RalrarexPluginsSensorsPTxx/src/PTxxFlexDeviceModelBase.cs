@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.PropertyProviding;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Conversion;
 using System.Threading.Tasks;
@@ -121,6 +122,10 @@ public class PTxxFlexDeviceModelBase : PTxxDeviceModelBase
             .WithState(new DeviceStateWithProperties(13, Unit.Celsius, 1, 0, null))
             .WithState(new DeviceStateWithProperties(14, Unit.Fahrenheit, 1, 0, null))
             .WithState(new DeviceStateWithProperties(29, Unit.Kelvin, 1, 0, null))
+            .WithDefaultState(13);
+        // The unit selection the groups and converters read: the same variable and codes.
+        AttachParameter<UnitSelectionStateParameter>().WithVariableId("V_UnitTemperature").WithSubIndex(273)
+            .WithState(13, Unit.Celsius).WithState(14, Unit.Fahrenheit).WithState(29, Unit.Kelvin)
             .WithDefaultState(13);
         base.AttachParameters();
     }

@@ -6,6 +6,8 @@ using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameter.MeasurementValues;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Builders;
@@ -106,11 +108,20 @@ public abstract class PTxxIolDeviceModelBase : PTxxDeviceModelBase
 
     /// <summary>
     /// The display control value selects the signals' sources (and the unit the documents show),
-    /// so it is attached with the model's parameters.
+    /// so it is attached with the model's parameters, with the three temperature units the signals
+    /// describe, each coded by its state's value. The unit selection the groups and converters read
+    /// is the same variable, its states flagged with their units.
     /// </summary>
     protected override void AttachParameters()
     {
-        AttachParameter<DisplayControlValueParameter>();
+        var displayControlValue = AttachParameter<DisplayControlValueParameter>();
+        var unitSelection = AttachParameter<UnitSelectionStateParameter>().WithVariableId("V_DisplayControlValues").WithSubIndex(1);
+        foreach (var state in new[] { DisplayControlValueParameter.States.TemperatureCelsius, DisplayControlValueParameter.States.TemperatureFahrenheit, DisplayControlValueParameter.States.TemperatureKelvin })
+        {
+            displayControlValue.WithState((int)state, state);
+            unitSelection.WithState((int)state, DisplayStateToUnit(state));
+        }
+
         base.AttachParameters();
     }
 

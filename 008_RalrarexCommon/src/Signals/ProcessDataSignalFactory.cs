@@ -180,6 +180,14 @@ namespace Ralrarex.Common.Signals
             string actualValueSignalId, string groupName)
         {
             var metaData = CreateMetaData(groupName, item);
+            // Up to 32 bits an int, as the item's process data in signal and the writers of the
+            // analog output (WritableSignal<int>) take it.
+            if (item.BitLength <= 32)
+                return new WritableIoLinkSignal<int>(id, BuildSettableName(item), actualValueSignalId, metaData,
+                    target,
+                    data => new Sample<byte[]>(PlaceInByteArray(target.Pdo, item.ToBytes(data.Value), item),
+                        data.AcquisitionTime)
+                );
             return new WritableIoLinkSignal<long>(id, BuildSettableName(item), actualValueSignalId, metaData,
                 target,
                 data => new Sample<byte[]>(PlaceInByteArray(target.Pdo, item.ToBytes(data.Value), item),

@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using IoLinkMaster.StandIn;
 using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 using Ralrarex.Common.Signals;
 using Ralrarex.Tests.Common;
 using Xunit;
@@ -111,6 +114,23 @@ namespace Ralrarex.Tests.Devices
             ((IWritableSignal<ulong>)signals["SET_PD_Out"]).Write(200);
 
             Assert.Equal(new[] { 200u }, outputs);
+        }
+
+        [Fact]
+        public void The_analog_output_signal_writes_an_integer_process_data_out_item_into_the_ports_process_data_out()
+        {
+            // The device's process data out as an analog output's: a record whose sub-index 1 is an integer.
+            var iodd = Regex.Replace(File.ReadAllText(SensorOnStandIn.IoddFile()).Replace("deviceId=\"70001\"", "deviceId=\"70003\""),
+                "<ProcessDataOut id=\"PD_Out\" bitLength=\"8\">\\s*<Datatype xsi:type=\"UIntegerT\" bitLength=\"8\" />",
+                "<ProcessDataOut id=\"PO_ProcessDataOut1\" bitLength=\"8\"><Datatype xsi:type=\"RecordT\" bitLength=\"8\"><RecordItem subindex=\"1\" bitOffset=\"0\">" +
+                "<SimpleDatatype xsi:type=\"IntegerT\" bitLength=\"8\" /><Name textId=\"TI_PDOut\" /></RecordItem></Datatype>");
+            using var setup = new SensorOnStandIn(iodd, "TestDeviceAo", 888, 70003);
+            var output = (AnalogUiNumericPdoSignal)AnalogUiNumericPdoSignal.GetBuilder().Build(null);
+
+            output.AssignDevice(setup.Sensor);
+            output.Write(-5);
+
+            Assert.Equal(new byte[] { 0xFB }, setup.Device.GetProcessDataOut().Data);
         }
 
         [Fact]

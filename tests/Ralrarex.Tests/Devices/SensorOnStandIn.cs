@@ -100,7 +100,7 @@ namespace Ralrarex.Tests.Devices
             SyncManager.Dispose();
         }
 
-        private static string IoddFile([CallerFilePath] string source = "")
+        internal static string IoddFile([CallerFilePath] string source = "")
             => Path.Combine(Path.GetDirectoryName(source)!, "..", "Import", "TestDevice-IODD1.1.xml");
 
         internal class NoMetaData : IMetaDataBuilder

@@ -93,12 +93,9 @@ namespace Ralrarex.Tests.FlexSensors
         public void An_io_link_pp20x_sensor_gets_the_plugins_model_from_the_start_containers_model_manager()
         {
             using var container = StartTests.BuildContainer(null, new TypeProviderOf<PP20xDeviceModelTypeProvider>());
-            var sensor = IoLinkSensor(350, 50011);
 
-            var model = container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor);
-
-            Assert.IsType<PP20xIolDeviceModel50011>(model);
-            Assert.Same(model, container.Resolve<IDeviceModelManager>().GetDeviceModelFor(sensor));
+            // Its models attach the display control value, a state parameter: the choice is tested.
+            IoLinkSensorPluginTests.AssertModel(container, IoLinkSensor(350, 50011), typeof(PP20xIolDeviceModel50011));
         }
 
         /// <summary>
