@@ -90,7 +90,7 @@ namespace Ralrarex.Tests.FlexSensors
         }
 
         [Fact]
-        public void An_io_link_pp20x_sensor_gets_the_plugins_model_from_the_start_containers_model_manager()
+        public void An_io_link_pp20x_sensor_has_the_plugins_model_in_the_start_containers_model_manager()
         {
             using var container = StartTests.BuildContainer(null, new TypeProviderOf<PP20xDeviceModelTypeProvider>());
 

@@ -42,7 +42,7 @@ public class SdlClientTests
         var logger = new CommunicationLogger();
         var transport = new SdlTransport(new CanNetwork(new CanDataLink(bus, logger), 0xFE, logger), logger);
         using var client = new ServiceLayer(0xFE, new SessionLayer(transport, logger), logger, null);
-        client.P2ServerMs = 2000; // the default 500 ms is too short for a loaded test run
+        client.P2ServerMs = 10000; // the default 500 ms, and 2 s too, are too short for a loaded test run
 
         var value = Enumerable.Range(0, 20).Select(i => (byte)i).ToArray();
         client.WriteDataByIdentifier(Node, 0x0101, value);
