@@ -3,10 +3,10 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.ConditionHandling
     public class Variant : IntegerConditionValidator
     {
         /// <summary>
-        /// Registered under "ProductMajorVersion", so the type name and condition name differ.
+        /// Registered under "Variant", matching the type name.
         /// </summary>
         public Variant(IConditionValueReader valueReader) : 
-            base("ProductMajorVersion", valueReader.ReadProductMajorVersion)
+            base("Variant", () => (uint)valueReader.ReadProductVariant())
         {
         }
     }
