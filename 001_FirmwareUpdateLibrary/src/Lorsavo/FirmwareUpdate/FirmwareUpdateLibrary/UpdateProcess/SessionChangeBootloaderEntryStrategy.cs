@@ -24,9 +24,9 @@ public class SessionChangeBootloaderEntryStrategy: IBootLoaderEntryStrategy
     {
         using (var sdl = _serviceLayerFactory.Build())
         {
-            // Entry into the bootloader rests on a request for the default diagnostic session sent
+            // Entry into the bootloader rests on a request for the programming diagnostic session sent
             // to the target address.
-            sdl.SessionControl(_targetAddress, DiagnosticSession.Default);
+            sdl.SessionControl(_targetAddress, DiagnosticSession.Programming);
         }
         _adapter.Close();
     }
