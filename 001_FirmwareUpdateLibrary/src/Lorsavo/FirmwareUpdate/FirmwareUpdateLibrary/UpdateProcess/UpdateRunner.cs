@@ -430,6 +430,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                 _report.EndStep(UpdateReport.Result.Failure, "Fehler beim Einlesen des Updatecontainers " + ex.Message, ex);
                 throw;
             }
+            _report.TargetInfos.Clear();
             foreach (KeyValuePair<string, Target> target in _firmwareUpdateContainer.Targets)
             {
                 // Dictionary.Add throws on duplicate keys, so each target key must be unique.
@@ -460,12 +461,14 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         }
 
         /// <summary>
-        /// Throws on the second call for the same key because of Add. TargetStates must therefore
-        /// be empty when this runs, which holds once per runner instance.
+        /// Clears the states of an earlier run first, so Add throws only for duplicate target
+        /// keys. Every target starts as not verified.
         /// </summary>
         private void EnterAllTargetsInBootLoader()
         {
             _report.BeginStep("Switch in BootLoader für alle Targets.");
+            TargetStates.Clear();
+            TargetsCommunicationVerified.Clear();
             foreach (KeyValuePair<string, Target> target in _firmwareUpdateContainer.Targets)
             {
                 _report.BeginSubStep("Switch in BootLoader für " + target.Key + ".");
@@ -475,6 +478,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                 _report.EndSubStep(UpdateReport.Result.Success, state == TargetState.Bootloader ? $"{target.Key} ist bereits im BootLoader geblieben." : target.Key + " ist in der Anwendung und wird neu gestartet.");
 
                 TargetStates.Add(target.Key, state);
+                TargetsCommunicationVerified[target.Key] = false;
             }
             _report.EndStep(UpdateReport.Result.Success);
         }
@@ -573,8 +577,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         private void MarkUpdateCompleted()
         {
             _report.BeginStep("Abschluss des Updates auf den Targets vermerken.");
-            // All() is true for an empty dictionary, so with no verified entries at all the mark
-            // is still written. That happens when SwitchToApplicationAfterUpdate set nothing.
+            // Every target gets a false entry before the update, so the mark is written only when
+            // SwitchToApplicationAfterUpdate verified all of them.
             if (TargetsCommunicationVerified.All(pair => pair.Value))
             {
                 foreach (KeyValuePair<string, Target> target in _firmwareUpdateContainer.Targets)
@@ -659,9 +663,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                 Thread.Sleep(target.Value.Attributes.SessionChangeDelayMs);
 
                 int num = 0;
-                // A session other than Default or Programming neither breaks nor counts as a
-                // failure, so the loop keeps reading until one of those two sessions is returned
-                // or three exceptions have occurred.
+                // A session other than Default or Programming counts as a failed read, so the loop
+                // ends once one of those two sessions is returned or three failures have occurred.
                 while (true)
                 {
                     try
@@ -683,6 +686,8 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                             _report.EndSubStep(UpdateReport.Result.Failure);
                             break;
                         }
+
+                        throw new InvalidOperationException($"Unerwartete Diagnosesession {diagnosticSession}.");
                     }
                     catch (Exception ex)
                     {
@@ -891,11 +896,15 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
 
                 if (targetInfo.Value.AppBeforeUpdate != null)
                 {
-                    // Throws KeyNotFoundException if the data has no ProductIdentifier entry, and
-                    // FormatException if the value is not valid hex.
-                    int appProductId = int.Parse(targetInfo.Value.AppBeforeUpdate["ProductIdentifier"].Replace("0x", ""), NumberStyles.HexNumber);
-
-                    if (appProductId != _firmwareUpdateContainer.ProductId)
+                    // Throws KeyNotFoundException if the data has no ProductIdentifier entry. A value
+                    // that is not valid hex counts as a mismatch.
+                    string appProductIdText = targetInfo.Value.AppBeforeUpdate["ProductIdentifier"];
+                    if (!int.TryParse(appProductIdText.Replace("0x", ""), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int appProductId))
+                    {
+                        _report.Message($"ProductIdentification konnte nicht ausgewertet werden: {appProductIdText}.");
+                        mismatch = true;
+                    }
+                    else if (appProductId != _firmwareUpdateContainer.ProductId)
                     {
                         _report.Message($"Aktuelle ProductIdentification ist {appProductId} erwartet wird {_firmwareUpdateContainer.ProductId}.");
                         mismatch = true;
@@ -908,8 +917,13 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
 
                 if (targetInfo.Value.BootloaderBeforeUpdate != null)
                 {
-                    int bootloaderProductId = int.Parse(targetInfo.Value.BootloaderBeforeUpdate["ProductIdentifier"].Replace("0x", ""), NumberStyles.HexNumber);
-                    if (bootloaderProductId == _firmwareUpdateContainer.ProductId)
+                    string bootloaderProductIdText = targetInfo.Value.BootloaderBeforeUpdate["ProductIdentifier"];
+                    if (!int.TryParse(bootloaderProductIdText.Replace("0x", ""), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int bootloaderProductId))
+                    {
+                        _report.Message($"Bootloader-ProductIdentification konnte nicht ausgewertet werden: {bootloaderProductIdText}.");
+                        mismatch = true;
+                    }
+                    else if (bootloaderProductId == _firmwareUpdateContainer.ProductId)
                     {
                         _report.Message($"Aktuelle Bootloader-ProductIdentification ist {bootloaderProductId} == {_firmwareUpdateContainer.ProductId}.");
                     }
@@ -1020,6 +1034,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                     message.AppendLine(package.Name);
                 }
                 _report.EndStep(UpdateReport.Result.Failure, $"Mehrere Packages erfüllen die Anforderungen. Bitte erstellen sie Updatecontainer reduzieren die Updatepackages \r\n:{message.ToString()}");
+                throw new InvalidOperationException("Mehrere Packages erfüllen die Anforderungen.");
 
             }
             else if (validPackages.Count == 0)
