@@ -632,11 +632,11 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
         private void RestoreBaudrate()
         {
             _report.BeginStep("Baudrate auf Standardwert zurücksetzen.");
-            int[] array = _firmwareUpdateContainer.Targets.Select((KeyValuePair<string, Target> n) => n.Value.Attributes.Address).ToArray<int>();
+            int[] array = _firmwareUpdateContainer.Targets.Select((KeyValuePair<string, Target> n) => (int)ToUShortBootLoaderNode(n.Value)).ToArray<int>();
             try
             {
                 _report.BeginSubStep("Baudrate für alle Targets zurücksetzen");
-                // Sent to all target addresses in one call. The value 250 is the rate the report
+                // Sent to the bootloader nodes of all targets in one call. The value 250 is the rate the report
                 // names as the standard rate.
                 _updateServices.ChangeBaudrate(array, 250);
                 _report.EndSubStep(UpdateReport.Result.Success);
@@ -780,7 +780,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             _report.BeginStep("CanBaudraten im Falle von CanTFD temporär ändern");
             List<int> list = new List<int>();
             list.Add(500);
-            int[] array = _firmwareUpdateContainer.Targets.Select((KeyValuePair<string, Target> n) => n.Value.Attributes.Address).ToArray<int>();
+            int[] array = _firmwareUpdateContainer.Targets.Select((KeyValuePair<string, Target> n) => (int)ToUShortBootLoaderNode(n.Value)).ToArray<int>();
             foreach (int num in list)
             {
                 _report.BeginSubStep($"Baudrate ändern auf {num}");

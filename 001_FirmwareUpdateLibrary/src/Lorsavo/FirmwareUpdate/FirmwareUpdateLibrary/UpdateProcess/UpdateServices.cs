@@ -118,11 +118,15 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
             Dictionary<ushort, bool> result = this.serviceLayer!.LinkControl_Verify_Functional(
                 (byte)baudrate);
 
-            if (result.Values.Any(
+            if (targets.Any(t => !result.ContainsKey((ushort)t)) || result.Values.Any(
                     b => b == false))
             {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine($"Baudrate {baudrateInBitsPerSeconds} not supported by following Bootloaders:");
+                foreach (int t in targets.Where(t => !result.ContainsKey((ushort)t)))
+                {
+                    sb.AppendLine($"\tNodeId: {t}\tSupported: no response");
+                }
                 foreach (KeyValuePair<ushort, bool> res in result)
                 {
                     sb.AppendLine($"\tNodeId: {res.Key}\tSupported: {res.Value}");
@@ -242,8 +246,9 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                     routineControlOptionRecord: [.. payload]);
 
                 // A non-blocking erase is polled every 200 ms for up to 25 s. Timeouts on a poll
-                // are swallowed and polling continues. If the time runs out, the method returns
-                // without raising any error.
+                // are swallowed and polling continues. If the time runs out, a TimeoutException
+                // is thrown.
+                bool eraseFinished = false;
                 while (stopwatch.ElapsedMilliseconds < 25_000)
                 {
                     System.Threading.Thread.Sleep(200);
@@ -260,6 +265,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                             throw new InvalidOperationException($"Routine failed: 0x{response[1]:X2}");
                         }
 
+                        eraseFinished = true;
                         break;
                     }
                     catch (ServiceException e)
@@ -274,6 +280,11 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                     catch (TimeoutException)
                     {
                     }
+                }
+
+                if (!eraseFinished)
+                {
+                    throw new TimeoutException($"Erase did not finish within 25000ms.");
                 }
             }
         }
@@ -292,6 +303,7 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                     routineIdentifier: 0x0005,
                     routineControlOptionRecord: []);
 
+                bool verified = false;
                 while (stopwatch.ElapsedMilliseconds < 5_000)
                 {
                     System.Threading.Thread.Sleep(200);
@@ -312,7 +324,13 @@ namespace Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess
                         throw;
                     }
 
+                    verified = true;
                     break;
+                }
+
+                if (!verified)
+                {
+                    throw new TimeoutException($"Verify did not finish within 5000ms.");
                 }
 
                 return;
