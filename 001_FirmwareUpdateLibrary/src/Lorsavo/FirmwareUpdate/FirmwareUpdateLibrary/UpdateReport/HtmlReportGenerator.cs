@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using Lorsavo.FirmwareUpdate.FirmwareUpdateLibrary.UpdateProcess;
 
@@ -49,7 +50,7 @@ public class HtmlReportGenerator
                $"<tr><td class=\"table-title\">Start Zeit:</td><td>{report.Summary.StartTime:dd.MM.yyyy HH:mm:ss}</td></tr>" +
                $"<tr><td class=\"table-title\">End Zeit:</td><td>{report.Summary.EndTime:dd.MM.yyyy HH:mm:ss}</td></tr>" +
                $"<tr><td class=\"table-title\">Dauer:</td><td>{report.Summary.Duration.ToString(@"hh\:mm\:ss")}</td></tr>" +
-               $"<tr><td class=\"table-title\">Containerdatei:</td><td>{report.Summary.ContainerFileName}</td></tr>" +
+               $"<tr><td class=\"table-title\">Containerdatei:</td><td>{WebUtility.HtmlEncode(report.Summary.ContainerFileName)}</td></tr>" +
                $"<tr><td class=\"table-title\">Container Hash:</td><td>{report.Summary.ContainerHash}</td></tr>" +
                $"<tr style=\"background-color:{backgroundColor};\"><td class=\"table-title\">Ergebnis:</td><td>{resultMessage}</td></tr>" +
             $"</table>";
@@ -96,25 +97,47 @@ public class HtmlReportGenerator
         stringBuilder.AppendLine("<th>Daten</th> <td>(davor)</td><td>(nachher)</td>");
         stringBuilder.AppendLine("<th>Daten</th> <td>(davor)</td><td>(nachher)</td>");
         stringBuilder.AppendLine("</tr>");
-        // Each row holds one DID label cell and three data cells, while the header lists seven
-        // columns, so cells do not line up under the header columns.
+        // Each row holds one DID label cell and, per group, an empty cell under "Daten" plus the
+        // before and after cells, matching the seven header columns.
         foreach(var did in DidSpecifications.AllDids)
         {
             stringBuilder.AppendLine("<tr>");
             stringBuilder.AppendLine($"<td style=\"font-weight: bold;\">0x{did.DataIdentifier:X4} ({did.Name})</td>");
-            string? bootloaderBefore;
+            stringBuilder.AppendLine("<td></td>");
+            string? bootloaderBefore = string.Empty;
             if (targetInfo.BootloaderBeforeUpdate == null)
             {
                 stringBuilder.AppendLine("<td style=\"color: #ffa2b4;\">Nicht ausgelesen</td>");
             }
             else if (targetInfo.BootloaderBeforeUpdate.TryGetValue(did.Name, out bootloaderBefore))
             {
-                stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{bootloaderBefore}</td>");
+                stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{WebUtility.HtmlEncode(bootloaderBefore)}</td>");
             }
             else
             {
             stringBuilder.AppendLine("<td>ltr</td>");
         }
+        string? bootloaderAfter;
+        if (targetInfo.BootloaderAfterUpdate == null)
+        {
+            stringBuilder.AppendLine("<td style=\"color: #ffa2b4;\">Nicht ausgelesen</td>");
+        }
+        else if (targetInfo.BootloaderAfterUpdate.TryGetValue(did.Name, out bootloaderAfter))
+        {
+            if (!bootloaderAfter.Equals(bootloaderBefore))
+            {
+                stringBuilder.AppendLine($"<td style=\"font-weight: bold;color: #00413c;\">{WebUtility.HtmlEncode(bootloaderAfter)}</td>");
+            }
+            else
+            {
+                stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{WebUtility.HtmlEncode(bootloaderAfter)}</td>");
+            }
+        }
+        else
+        {
+            stringBuilder.AppendLine("<td>ltr</td>");
+        }
+        stringBuilder.AppendLine("<td></td>");
         // Starts as an empty string so the after-update comparison below has a value when the
         // before-update set is null or lacks the DID.
         string? appBefore = string.Empty;
@@ -126,7 +149,7 @@ public class HtmlReportGenerator
         {
             if (targetInfo.AppBeforeUpdate.TryGetValue(did.Name, out appBefore))
             {
-                stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{appBefore}</td>");
+                stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{WebUtility.HtmlEncode(appBefore)}</td>");
             }
             else
             {
@@ -147,11 +170,11 @@ public class HtmlReportGenerator
                 // before value, any non-empty after value counts as changed.
                 if(!appAfter.Equals(appBefore)) 
                 {
-                    stringBuilder.AppendLine($"<td style=\"font-weight: bold;color: #00413c;\">{appAfter}</td>");
+                    stringBuilder.AppendLine($"<td style=\"font-weight: bold;color: #00413c;\">{WebUtility.HtmlEncode(appAfter)}</td>");
                 }
                 else
                 {
-                    stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{appAfter}</td>");
+                    stringBuilder.AppendLine($"<td style=\"color: #5a566c;\">{WebUtility.HtmlEncode(appAfter)}</td>");
                 }
             }
             else
@@ -190,13 +213,13 @@ public class HtmlReportGenerator
             stringBuilder.AppendLine(
                 $"<div {rowDivStyle}></div>" +
                 $"<table class=\"table-history\" >" +
-                $"<tr><td class=\"table-title\">{result}</td><td>{updateStep.Title}</td></tr>" +
-                $"<tr><td class=\"table-title\">Ergebnis</td><td>{updateStep.ResultMessage}</td></tr>" +
+                $"<tr><td class=\"table-title\">{result}</td><td>{WebUtility.HtmlEncode(updateStep.Title)}</td></tr>" +
+                $"<tr><td class=\"table-title\">Ergebnis</td><td>{WebUtility.HtmlEncode(updateStep.ResultMessage)}</td></tr>" +
                 $"<tr><td class=\"table-title\">Dauer (hh:mm:ss)</td><td>{updateStep.Duration.ToString(@"hh\:mm\:ss")}</td></tr>");
 
             foreach (var message in updateStep.Messages)
             {
-                stringBuilder.AppendLine($"<tr><td class=\"table-title\">Meldung</td><td>{message}</td></tr>");
+                stringBuilder.AppendLine($"<tr><td class=\"table-title\">Meldung</td><td>{WebUtility.HtmlEncode(message)}</td></tr>");
             }
 
             // Sub-steps are indented 20 px through the status bar margin and sit in a nested table
@@ -215,9 +238,9 @@ public class HtmlReportGenerator
                     $"<div {rowDiv2Style}></div>" +
                     $"<tr><td/><td>" +
                     $"<table class=\"table-history\">" +
-                    $"<tr><td class=\"table-title\"></td><td>{subStep.Title}</td></tr>" +
+                    $"<tr><td class=\"table-title\"></td><td>{WebUtility.HtmlEncode(subStep.Title)}</td></tr>" +
                     $"<tr><td class=\"table-title\">Kommunikation</td><td><pre>{message}</pre></td></tr>" +
-                    $"<tr><td class=\"table-title\">Ergebnis</td><td>{subStep.ResultMessage}</td></tr>" +
+                    $"<tr><td class=\"table-title\">Ergebnis</td><td>{WebUtility.HtmlEncode(subStep.ResultMessage)}</td></tr>" +
                     $"<tr><td class=\"table-title\">Meldung</td><td>{logMessages}</td></tr>" +
                     $"<tr><td class=\"table-title\">Dauer (hh:mm:ss)</td><td>{subStep.Duration.ToString(@"hh\:mm\:ss")}</td></tr>" +
                     $"</table></td></tr>");
@@ -255,7 +278,7 @@ public class HtmlReportGenerator
         var stringBuilder = new StringBuilder();
         foreach (var logMessage in logMessages)
         {
-            stringBuilder.AppendLine($"<pre>{logMessage}</pre>");
+            stringBuilder.AppendLine($"<pre>{WebUtility.HtmlEncode(logMessage)}</pre>");
         }
 
         return stringBuilder.ToString();
@@ -270,7 +293,7 @@ public class HtmlReportGenerator
         var stringBuilder = new StringBuilder();
         foreach (var line in logTextLines)
         {
-            stringBuilder.AppendLine($"<pre>{line}</pre>");
+            stringBuilder.AppendLine($"<pre>{WebUtility.HtmlEncode(line)}</pre>");
         }
 
         return stringBuilder.ToString();
