@@ -13,10 +13,10 @@ public class ErrorEvent
             return;
         }
 
-        // BitConverter uses the host byte order, unlike the big-endian converter in
-        // MultiAdapterClient, so on a little-endian host bytes 01 00 00 00 read as 1.
-        EventTime = BitConverter.ToUInt32(rawData, 0);
-        ErrorCode = BitConverter.ToUInt16(rawData, 4);
+        // Fields are read big-endian, like the converter in MultiAdapterClient,
+        // so bytes 00 00 00 01 read as 1 on any host.
+        EventTime = (uint)(rawData[0] << 24 | rawData[1] << 16 | rawData[2] << 8 | rawData[3]);
+        ErrorCode = (uint)(rawData[4] << 8 | rawData[5]);
         ErrorsLeft = rawData[6];
     }
     public uint EventTime { get; }
