@@ -115,6 +115,10 @@ public class UartDataLinkReceiver : IDisposable
         var numberOfFoundFrameSeparationBytes = 0;
         foreach (byte receivedByte in bufferedReceivedData)
         {
+            // Two adjacent markers: the first ends a frame, the second starts the next one.
+            if (numberOfFoundFrameSeparationBytes == 1 && receivedByte == _sofByte && frameData.Last() == _sofByte)
+                numberOfFoundFrameSeparationBytes = 2;
+
             if (numberOfFoundFrameSeparationBytes < 2)
                 frameData.Add(receivedByte);
             else
@@ -131,8 +135,8 @@ public class UartDataLinkReceiver : IDisposable
     {
         IEnumerable<byte> newlyReceivedData = ReadDataFromSerialPort();
         bufferedReceivedData.AddRange(newlyReceivedData);
-        // Local time stamp, compared with DateTime.Now in ClearBufferIfDataIsOutDated.
-        return DateTime.Now;
+        // UTC time stamp, compared with DateTime.UtcNow in ClearBufferIfDataIsOutDated.
+        return DateTime.UtcNow;
     }
 
     private IEnumerable<byte> ReadDataFromSerialPort()
@@ -205,7 +209,7 @@ public class UartDataLinkReceiver : IDisposable
     private static void ClearBufferIfDataIsOutDated(ref List<byte> bufferedReceivedData,
         DateTime lastTimeDataWasReadMs, int discardDataTimeOutMs, ICommunicationLogger? logger)
     {
-        DateTime now = DateTime.Now;
+        DateTime now = DateTime.UtcNow;
         // If the clock is set back this throws inside the serial event handler.
         if (lastTimeDataWasReadMs > now)
         {
