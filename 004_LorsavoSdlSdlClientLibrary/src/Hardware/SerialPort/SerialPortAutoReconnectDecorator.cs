@@ -84,6 +84,7 @@ public class SerialPortAutoReconnectDecorator : ISerialPort
         // Set only after a successful open, so a failed Open leaves reopen disabled if Close came
         // first.
         _stopTryReopen = false;
+        _gotPortClosedException = false;
     }
 
     public void Close()
