@@ -81,8 +81,8 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Network.Uart
         {
             var dataLinkFrame = e.Frame;
 
-            // The target is read before the length check, so a frame shorter than 5 bytes yields a
-            // partial address; frames for other nodes are dropped without logging.
+            // The target is read before the length check; a frame too short to hold a target, or
+            // one for another node, is dropped without logging.
             if (!CheckTargetAddressOf(dataLinkFrame, out var targetAddress))
             {
                 return;
@@ -114,6 +114,12 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Network.Uart
 
         private bool CheckTargetAddressOf(byte[] dataLinkFrame, out UInt16 targetAddress)
         {
+            if (dataLinkFrame.Length < TargetAddressIndex + 2)
+            {
+                targetAddress = 0;
+                return false;
+            }
+
             targetAddress = GetAddressFrom(dataLinkFrame, TargetAddressIndex);
             return targetAddress == Address;
         }
