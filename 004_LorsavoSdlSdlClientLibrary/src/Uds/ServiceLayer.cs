@@ -171,9 +171,14 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Uds
 
             var responses = ExecuteFunctionalRequest( ServiceIdentifier.ECU_Reset, true, resetType );
 
-            // Each response's Data still starts with the SID, so index 1 is the echoed reset type,
-            // unlike EcuReset. Max throws on an empty sequence when no device answered.
-            return responses.Select( s => s.Data[1] ).Max();
+            // Each response's Data still starts with the SID, so index 1 is the echoed reset type
+            // and index 2 the power-down time. Only positive responses count; none gives 0.
+            return responses.Where( s => s.Data != null
+                                         && s.Data.Length >= 3
+                                         && s.Data[0] == (byte) ServiceIdentifier.ECU_Reset + PositiveResponseOffset )
+                            .Select( s => s.Data[2] )
+                            .DefaultIfEmpty( (byte) 0 )
+                            .Max();
         }
 
         public byte[] SecurityAccess_RequestSeed( ushort targetAddress,
