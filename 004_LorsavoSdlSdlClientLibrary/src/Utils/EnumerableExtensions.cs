@@ -24,7 +24,7 @@ namespace Lorsavo.Sdl.SdlClientLibrary.Utils
         public static IEnumerable<T> MaxTakeAndRemove<T>(this List<T> @this, int count)
         {
             count = @this.Count < count ? @this.Count : count;
-            var result = @this.Take(count);
+            var result = @this.Take(count).ToList();
             @this.RemoveRange(0, count);
             return result;
         }
