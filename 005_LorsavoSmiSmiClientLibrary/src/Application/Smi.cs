@@ -28,6 +28,7 @@ public class Smi : IDisposable, ISmi
     private readonly ISmiProtocol _protocol;
     private readonly ITransport? _transport;
     private readonly ICommunicationLogger? _logger;
+    private bool _ownsTransport;
 
 
     public event EventHandler<SmiIolEvent> IolEventReceived;
@@ -48,7 +49,9 @@ public class Smi : IDisposable, ISmi
         var transport = new Transport.Transport(comport, bitConverter, logger);
         transport.Open();
 
-        return new Smi(transport, useLittleEndian, logger);
+        var smi = new Smi(transport, useLittleEndian, logger);
+        smi._ownsTransport = true;
+        return smi;
     }
 
 
@@ -412,6 +415,8 @@ public class Smi : IDisposable, ISmi
     public void Dispose()
     {
         _protocol.BroadcastPacketReceived -= BroadcastPacketReceived;
+        if (_ownsTransport)
+            _transport?.Close();
     }
 
     /// <summary>

@@ -22,6 +22,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
 
         private readonly ISmiProtocol _protocol;
         private readonly ITransport _transport;
+        private bool _ownsTransport;
 
         public event EventHandler<SmiIolEvent> IolEventReceived;
         public event EventHandler<SmiPdIn> PdInValuesReceived;
@@ -33,7 +34,9 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
         {
             var communicator = new Transport(comport);
             communicator.Open();
-            return new Smi(communicator);
+            var smi = new Smi(communicator);
+            smi._ownsTransport = true;
+            return smi;
         }
 
         /// <summary>
@@ -476,12 +479,14 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
         }
 
         /// <summary>
-        /// Only detaches the broadcast handler; the transport stays open until Disconnect is
-        /// called.
+        /// Detaches the broadcast handler and closes the transport that Create opened; a transport
+        /// passed in stays open until Disconnect is called.
         /// </summary>
         public void Dispose()
         {
             _protocol.BroadcastPacketReceived -= BroadcastPacketReceived;
+            if (_ownsTransport)
+                _transport?.Close();
         }
 
         /// <summary>
