@@ -47,6 +47,7 @@ public class Transport : ITransport
     public bool IsOpen => _serialPort is {IsOpen : true};
     public void Dispose()
     {
+        _run = false;
         _serialPort?.Close();
         (_serialPort as IDisposable)?.Dispose();
     }
@@ -102,7 +103,8 @@ public class Transport : ITransport
         // exit before closing the port.
         _run = false;
         _task?.Wait(100);
-        _task?.Dispose();
+        if (_task is {IsCompleted: true})
+            _task.Dispose();
 
         lock (_serialPort)
         {
