@@ -169,8 +169,8 @@ namespace Ralrarex.Backend.Client
         public async Task<IoddSearchResult> SearchIodds(int vendorId, int deviceId, string vendorName, string deviceName)
         {
             HttpClient client = await GetHttpClient().ConfigureAwait(false);
-            // Names are interpolated unescaped; a null name becomes an empty value.
-            var request = $"api/IoddSearch?VendorId={vendorId}&deviceId={deviceId}&vendorName={vendorName}&deviceName={deviceName}";
+            // Names are escaped; a null name becomes an empty value.
+            var request = $"api/IoddSearch?VendorId={vendorId}&deviceId={deviceId}&vendorName={Uri.EscapeDataString(vendorName ?? string.Empty)}&deviceName={Uri.EscapeDataString(deviceName ?? string.Empty)}";
             using (var cancellationTokenSource = new CancellationTokenSource(_defaultTimeout))
             {
                 HttpResponseMessage resp = await client.GetAsync(request, cancellationTokenSource.Token).ConfigureAwait(false);

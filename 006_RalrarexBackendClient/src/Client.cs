@@ -217,9 +217,8 @@ namespace Ralrarex.Backend.Client
         {
             await RefreshTokenAndAddToHeader();
 
-            // Names are inserted without escaping, so an ampersand or a space in a name changes
-            // the query the server receives.
-            var uri = $"https://{_backendResolver.GetBackendUri()}/api/IoddSearch?VendorId={vendorId}&deviceId={deviceId}&vendorName={vendorName}&deviceName={deviceName}";
+            // Names are escaped, so an ampersand or a space in a name stays inside its query value.
+            var uri = $"https://{_backendResolver.GetBackendUri()}/api/IoddSearch?VendorId={vendorId}&deviceId={deviceId}&vendorName={Uri.EscapeDataString(vendorName ?? string.Empty)}&deviceName={Uri.EscapeDataString(deviceName ?? string.Empty)}";
 
             using (var tokenSource = new CancellationTokenSource(_defaultTimeout))
             {
