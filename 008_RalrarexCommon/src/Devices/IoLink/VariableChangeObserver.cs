@@ -45,8 +45,8 @@ namespace Ralrarex.Common.Devices.IoLink
 
         public bool Modifies(int index, int subindex)
         {
-            // A whole-item entry matches any subindex written.
-            if (_indicesThatModify.Any(t => t.Item1 == index && t.Item2 == 0))
+            // A whole-item entry matches any subindex written, and a whole-item write matches any entry.
+            if (_indicesThatModify.Any(t => t.Item1 == index && (t.Item2 == 0 || subindex == 0)))
             {
                 return true;
             }
