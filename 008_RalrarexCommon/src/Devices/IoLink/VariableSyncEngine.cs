@@ -144,6 +144,11 @@ namespace Ralrarex.Common.Devices.IoLink
                 throw new ArgumentNullException(nameof(variable));
             }
 
+            if (!_isInitialized)
+            {
+                return;
+            }
+
             // State and dynamic flag come from the variable as passed, before it is swapped for
             // its composite parent.
             var notInSynWithDevice = variable.State.Type != VariableState.SyncWithDevice;
@@ -164,6 +169,11 @@ namespace Ralrarex.Common.Devices.IoLink
                 throw new ArgumentNullException(nameof(variable));
             }
 
+            if (!_isInitialized)
+            {
+                return;
+            }
+
             var state = variable.State.Type;
 
             // Only unread (Default), NotSupported and Error variables are reread. Anything else is
@@ -181,6 +191,11 @@ namespace Ralrarex.Common.Devices.IoLink
 
         public void ForceUpdate(ISensorVariable variable)
         {
+            if (!_isInitialized)
+            {
+                return;
+            }
+
             variable = GetParentIfSubVariable(variable);
 
             CheckAndUpdateVariable(variable, true);
