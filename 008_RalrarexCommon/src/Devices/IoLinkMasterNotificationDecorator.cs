@@ -47,6 +47,10 @@ namespace Ralrarex.Common.Devices
 
         public async Task Connect()
         {
+            // Re-attach the state handler in case an earlier Disconnect removed it; removing first
+            // keeps it subscribed only once.
+            _ioLinkMaster.StateChanged -= IoLinkMaster_StateChanged;
+            _ioLinkMaster.StateChanged += IoLinkMaster_StateChanged;
             await _ioLinkMaster.Connect();
         }
 
@@ -57,7 +61,7 @@ namespace Ralrarex.Common.Devices
             _suppressNotificationOnIntendedDisconnect = true;
             await _ioLinkMaster.Disconnect();
             // After an intended disconnect, later state changes no longer start or stop port
-            // observation or raise error notifications.
+            // observation or raise error notifications until the next Connect.
             _ioLinkMaster.StateChanged -= IoLinkMaster_StateChanged;
             _suppressNotificationOnIntendedDisconnect = false;
         }
