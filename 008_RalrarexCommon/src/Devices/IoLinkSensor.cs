@@ -184,7 +184,7 @@ namespace Ralrarex.Common.Devices
         /// </summary>
         internal Task InitializeAsync()
         {
-            Events = new List<Event>();
+            Events = _events;
             PortApi = Port.PortApi;
             Port.StateChanged += Port_StateChanged;
 
