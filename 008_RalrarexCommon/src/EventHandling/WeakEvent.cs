@@ -33,7 +33,7 @@ namespace Ralrarex.Common.EventHandling
                     IHandleEvent<TMessage> target;
                     var targetExists = weakReference.TryGetTarget(out target);
                     var equalsSink = ReferenceEquals(target, sink);
-                    if (!targetExists && equalsSink)
+                    if (targetExists && equalsSink)
                         throw new InvalidOperationException("Duplicate event registration!");
                 }
                 _store.Add(new WeakReference<IHandleEvent<TMessage>>(sink));
@@ -68,11 +68,11 @@ namespace Ralrarex.Common.EventHandling
         public void Raise(TMessage message)
         {
             // Handlers run while the lock is held. A handler that calls Add or Remove on this
-            // event re-enters the lock on the same thread, and then changes the store while this
-            // loop is still walking it.
+            // event re-enters the lock on the same thread and may change the store, so this loop
+            // walks a copy of it.
             lock (_syncRoot)
             {
-                foreach (var weakReference in _store)
+                foreach (var weakReference in _store.ToArray())
                 {
                     IHandleEvent<TMessage> target;
                     var targetDoesNotExistOrHasBeenGarbageCollected = !weakReference.TryGetTarget(out target);
