@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Ralrarex.Common.Import.IoLink.DataItem;
@@ -245,7 +246,7 @@ namespace Ralrarex.Common.Import.IoLink
                     return true;
                 }
 
-                if (dataItem is FloatItem && float.TryParse(standardValue.value, out float fValue))
+                if (dataItem is FloatItem && float.TryParse(standardValue.value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float fValue))
                 {
                     var item = new FloatValueItem(fValue, _stringTable.GetString(standardValue.Name?.textId));
                     dataItem.ValueItems.AddIfNotNull(item);
