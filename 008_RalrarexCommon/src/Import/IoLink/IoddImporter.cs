@@ -150,11 +150,10 @@ namespace Ralrarex.Common.Import.IoLink
                 var sourceFileName = Path.GetFileName(importedIodd.FilePath);
                 var sourceRootPath = Path.GetDirectoryName(sourceFolderPath);
                 // Mirrors the source folder under the import path. A file in C:\a\dev lands in
-                // importPath\dev. Replace substitutes every occurrence of the root text in the
-                // path, not only the prefix.
+                // importPath\dev. Only the last folder name is appended to the import path.
                 var destinationFolderPath = string.IsNullOrEmpty(sourceRootPath)
                                                 ? importPath
-                                                : sourceFolderPath.Replace(sourceRootPath, importPath);
+                                                : Path.Combine(importPath, Path.GetFileName(sourceFolderPath));
                 if (!Directory.Exists(destinationFolderPath))
                 {
                     Directory.CreateDirectory(destinationFolderPath);
@@ -167,9 +166,8 @@ namespace Ralrarex.Common.Import.IoLink
                 {
                     string fileName1 = Path.GetFileName(currentFileName);
                     FileInfo info = new FileInfo(Path.Combine(destinationFolderPath, fileName1));
-                    // Overwrite is false, so an existing file of the same name makes File.Copy
-                    // throw, and the exception leaves this method.
-                    File.Copy(currentFileName, info.FullName, false);
+                    // Overwrite is true, so an existing file of the same name is replaced.
+                    File.Copy(currentFileName, info.FullName, true);
                     if (info.IsReadOnly)
                     {
                         // Clears the read-only flag a copy keeps from its source, so the installed
@@ -187,7 +185,7 @@ namespace Ralrarex.Common.Import.IoLink
                 // Packages are copied flat into the import path, with no subfolder.
                 var fileInfo = new FileInfo(Path.Combine(importPath, Path.GetFileName(importedIodd.ZipPath)));
 
-                File.Copy(sourceFilePath, fileInfo.FullName, false);
+                File.Copy(sourceFilePath, fileInfo.FullName, true);
                 if (fileInfo.IsReadOnly)
                 {
                     fileInfo.IsReadOnly = false;

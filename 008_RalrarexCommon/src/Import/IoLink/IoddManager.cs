@@ -253,7 +253,11 @@ namespace Ralrarex.Common.Import.IoLink
 
                 if (installed != null)
                 {
-                    DeleteFile(installed);
+                    // A newer file copied over the installed one has its path and stays.
+                    if (!string.Equals(installed.FullName, imported.FullName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        DeleteFile(installed);
+                    }
                     replaced = installed;
                 }
 
