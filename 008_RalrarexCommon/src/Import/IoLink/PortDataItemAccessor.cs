@@ -158,7 +158,7 @@ public class PortDataItemAccessor : IDataItemAccessor
 
     /// <summary>
     /// Gives the width of the bit field that PutBits replaces. Booleans are 1 bit, floats 32,
-    /// strings 8 bits per fixed character, and any other type falls back to one byte.
+    /// strings 8 bits per fixed character, and any other type uses the item's own bit length.
     /// </summary>
     private int GetBitLength(DataItem.DataItemBase dataItem)
     {
@@ -187,7 +187,7 @@ public class PortDataItemAccessor : IDataItemAccessor
             return s.FixedLength * 8;
         }
 
-        return 8;
+        return dataItem.BitLength;
     }
 
     /// <summary>
