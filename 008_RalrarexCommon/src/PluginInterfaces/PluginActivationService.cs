@@ -7,7 +7,7 @@ namespace Ralrarex.Common.PluginInterfaces
     {
         private readonly IPluginActivationStorage _pluginActivationStorage;
         /// <summary>
-        /// Filled by the first IsActive call; InactivePlugins stays null until then.
+        /// Filled by the first IsActive, ActivatePlugin or DeactivatePlugin call; InactivePlugins stays null until then.
         /// </summary>
         private List<PluginInfo> _inactivePlugins;
 
@@ -37,6 +37,10 @@ namespace Ralrarex.Common.PluginInterfaces
 
         public void ActivatePlugin(PluginInfo plugin)
         {
+            if (_inactivePlugins is null)
+            {
+                _inactivePlugins = _pluginActivationStorage.LoadInactivePlugins().ToList();
+            }
             var inactivePlugin = _inactivePlugins.FirstOrDefault(p => p.FullyQualifiedName == plugin.FullyQualifiedName);
 
             // Storage is written only when something changed; activating an already active plugin
@@ -50,6 +54,10 @@ namespace Ralrarex.Common.PluginInterfaces
 
         public void DeactivatePlugin(PluginInfo plugin)
         {
+            if (_inactivePlugins is null)
+            {
+                _inactivePlugins = _pluginActivationStorage.LoadInactivePlugins().ToList();
+            }
             var inactivePlugin = _inactivePlugins.FirstOrDefault(p => p.FullyQualifiedName == plugin.FullyQualifiedName);
 
             // Matching by FullyQualifiedName keeps each plugin in the list at most once, and a
