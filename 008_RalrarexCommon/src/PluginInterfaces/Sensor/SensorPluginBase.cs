@@ -16,13 +16,13 @@ public abstract class SensorPluginBase : ISensorPlugin
 
     /// <summary>
     /// Both hooks are intentionally empty here, so derived plugins needing load or cleanup work
-    /// must supply their own members.
+    /// must override them.
     /// </summary>
-    public void OnLoaded()
+    public virtual void OnLoaded()
     {
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
     }
 }
