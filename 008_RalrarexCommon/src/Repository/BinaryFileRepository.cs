@@ -150,9 +150,8 @@ namespace Ralrarex.Common.Repository
             try
             {
                 DataContractSerializer formatter = new DataContractSerializer(typeof(List<T>));
-                // CreateNew throws if the file exists, and that is logged, so saving over an
-                // earlier file writes nothing.
-                using (FileStream stream = new FileStream(path, FileMode.CreateNew, FileAccess.Write))
+                // Create replaces any earlier file at the path.
+                using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
                 using (XmlDictionaryWriter writer = XmlDictionaryWriter.CreateBinaryWriter(stream))
                 {
                     // Serialize and write the array
