@@ -148,9 +148,8 @@ namespace Ralrarex.Common.Repository
             try
             {
                 var serializer = new JsonSerializer();
-                // CreateNew fails on an existing file; the error is logged and the file left
-                // untouched.
-                using (FileStream stream = new FileStream(path, FileMode.CreateNew, FileAccess.Write))
+                // Create overwrites an existing file; other failures are logged.
+                using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
                 using (StreamWriter sw = new StreamWriter(stream))
                 using (JsonWriter writer = new JsonTextWriter(sw))
                 {
