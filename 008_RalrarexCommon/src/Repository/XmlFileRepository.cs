@@ -148,9 +148,8 @@ namespace Ralrarex.Common.Repository
             try
             {
                 XmlSerializer formatter = new XmlSerializer(typeof(List<T>));
-                // CreateNew will not overwrite; an existing file makes Save log an error and write
-                // nothing.
-                using (FileStream stream = new FileStream(path, FileMode.CreateNew, FileAccess.Write))
+                // Create overwrites an existing file, so every Save writes the current list.
+                using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
                 {
                     // Serialize and write the array
                     formatter.Serialize(stream, _entities);
