@@ -62,12 +62,13 @@ namespace Ralrarex.Common.Sampling
                 double randStdNormal = Math.Sqrt(-2.0 * Math.Log(u1)) * Math.Sin(2.0 * Math.PI * u2);
                 double mean = _lastValue;
                 double stdDev = 1.0;
-                // The mean is already the last value and value adds the last value again, so the
-                // new value is 2 * last plus noise; last 3 gives about 6.
+                // The mean is the last value, so the new value is last plus noise; last 3 gives
+                // about 3.
                 double value1 = mean + (stdDev * randStdNormal);
 
-                // _lastValue is never assigned after construction, so every draw is centred on 0.
-                double value = _lastValue + value1;
+                // _lastValue is carried forward, so each draw is centred on the previous one.
+                double value = value1;
+                _lastValue = value;
 
                 RaiseSamplesChanged(new SamplesChangedEventArgs<double, double>(_stopWatch.ElapsedMilliseconds * 0.001, value));
             }
