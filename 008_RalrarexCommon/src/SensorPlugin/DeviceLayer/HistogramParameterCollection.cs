@@ -52,6 +52,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 {
                     _cyclicUpdateTimeMs = value;
                     _propertyChangedCollector.ChangeInterval(value);
+                    if (_cyclicUpdateIsRequired)
+                    {
+                        StopRefreshTrigger();
+                        StartRefreshTrigger();
+                    }
                 }
             }
         }
@@ -86,6 +91,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
                 _propertyChangedCollector.AddItem(variable);
             }
             _propertyChangedCollector.Start();
+            _propertyChangedCollector.PropertyChanged -= PropertyChangedCollector_PropertyChanged;
             _propertyChangedCollector.PropertyChanged += PropertyChangedCollector_PropertyChanged;
             IsDeviceAssigned = true;
         }
@@ -174,6 +180,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer
             StopRefreshTrigger();
             _syncEngine = null;
             _histogramVariable = null;
+            IsDeviceAssigned = false;
         }
 
         /// <summary>
