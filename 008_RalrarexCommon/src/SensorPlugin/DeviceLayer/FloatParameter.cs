@@ -327,7 +327,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         }
 
         /// <summary>
-        /// Scales by Factor only; Offset is not applied to the range.
+        /// Range bounds are scaled as Offset + bound * Factor.
         /// </summary>
         private bool TryGetScaledRangeFromIodd(out double minRange, out double maxRange, float minRangeFallBack,
             float maxRangeFallBack)
@@ -335,8 +335,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             if (Variable?.Item is NumericalItemBase numericalItem &&
                 numericalItem.Range?.Ranges?.OfType<FloatValueRange>().FirstOrDefault() is FloatValueRange floatValueRange)
             {
-                minRange = floatValueRange.Min * Factor;
-                maxRange = floatValueRange.Max * Factor;
+                minRange = Offset + floatValueRange.Min * Factor;
+                maxRange = Offset + floatValueRange.Max * Factor;
                 return true;
             }
             minRange = minRangeFallBack;

@@ -525,7 +525,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
         }
 
         /// <summary>
-        /// Range bounds are multiplied by Factor only, without Offset, and the result is used as
+        /// Range bounds are scaled as Offset + bound * Factor, and the result is used as
         /// scaled limiter bounds. A signed integer range takes precedence over an unsigned one.
         /// </summary>
         private bool TryGetScaledRangeFromIodd(out double minRange, out double maxRange, long minRangeFallBack,
@@ -537,16 +537,16 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTy
             var integerValueRange = ranges?.OfType<IntegerValueRange>().FirstOrDefault();
             if (integerValueRange != null)
             {
-                minRange = integerValueRange.Min * Factor;
-                maxRange = integerValueRange.Max * Factor;
+                minRange = Offset + integerValueRange.Min * Factor;
+                maxRange = Offset + integerValueRange.Max * Factor;
                 return true;
             }
 
             var uIntValueRange = ranges?.OfType<UIntegerValueRange>().FirstOrDefault();
             if (uIntValueRange != null)
             {
-                minRange = uIntValueRange.Min * Factor;
-                maxRange = uIntValueRange.Max * Factor;
+                minRange = Offset + uIntValueRange.Min * Factor;
+                maxRange = Offset + uIntValueRange.Max * Factor;
                 return true;
             }
 
