@@ -34,8 +34,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc
 
             // Min and Max are scaled values; they are turned into raw units with the caller's
             // offset and factor. A negative factor swaps which bound is lower.
-            var unscaledMin = UnscaleValue(Min, offset, factor);
-            var unscaledMax = UnscaleValue(Max, offset, factor);
+            var unscaledMin = UnscaleValue(factor < 0 ? Max : Min, offset, factor);
+            var unscaledMax = UnscaleValue(factor < 0 ? Min : Max, offset, factor);
 
             if (doubleValue < unscaledMin)
             {
@@ -54,8 +54,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc
         /// <inheritdoc />
         public bool Limit(long unlimitedValue, double factor, double offset, out long limitedValue)
         {
-            var unscaledMin = UnscaleValue(Min, offset, factor);
-            var unscaledMax = UnscaleValue(Max, offset, factor);
+            var unscaledMin = UnscaleValue(factor < 0 ? Max : Min, offset, factor);
+            var unscaledMax = UnscaleValue(factor < 0 ? Min : Max, offset, factor);
             var limitedValueAsDouble = GetLimitedValueAsDouble(unlimitedValue, unscaledMin, unscaledMax);
 
             // Bounds beyond the long range clamp to long.MinValue/long.MaxValue instead of
