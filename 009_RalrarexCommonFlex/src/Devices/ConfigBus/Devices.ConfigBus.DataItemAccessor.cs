@@ -139,7 +139,7 @@ namespace Ralrarex.Common.Flex.Devices.ConfigBus
                 return data;
             }
 
-            return ExtractMeasurementValue(data, byteIndex, calibrationOffsetSize, chunkSize);
+            return ExtractMeasurementValue(data, byteIndex, expectedDataLength, chunkSize);
         }
 
         private byte[] ReadProductionDate()
