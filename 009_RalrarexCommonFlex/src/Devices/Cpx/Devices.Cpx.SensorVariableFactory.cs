@@ -81,7 +81,10 @@ namespace Ralrarex.Common.Flex.Devices.Cpx
                 // character, not decimal text.
                 if (item.GetValue<StringLengthMetaData, int>() == 1) // If variable has length 1 byte, encode data as single byte.
                 {
-                    return value[0];
+                    var rawString = VariableDataConverter.BytesToString(item, data, false);
+                    var rawTag = item.GetValue<CpxCommandIdMetaData, string>() + "=";
+                    var rawIndex = rawString.IndexOf(rawTag, StringComparison.Ordinal);
+                    return rawIndex >= 0 && rawIndex + rawTag.Length < rawString.Length ? rawString[rawIndex + rawTag.Length] : value[0];
                 }
 
                 return uint.Parse(value);
