@@ -54,7 +54,7 @@ namespace Ralrarex.Common.Flex.Devices.FlexCom
 
             var serialBytes = new byte[4];
             Array.Copy(serialNumberDataItem, 4, serialBytes, 0, 4);
-            var serialString = GetUIntValue(serialBytes).ToString();
+            var serialString = GetUIntValue(serialBytes).ToString("D4", CultureInfo.InvariantCulture);
 
             // Day of week is numbered with Sunday as 0; the week number uses weeks starting on
             // Sunday, with week 1 being the one that holds January 1.
