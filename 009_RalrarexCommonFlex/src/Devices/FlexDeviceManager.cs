@@ -63,7 +63,15 @@ public class FlexDeviceManager : IFlexDeviceManager
             }
 
             // Disconnects the master so a partly connected device is not left behind.
-            await CleanUpOnException(flexMaster);
+            try
+            {
+                await CleanUpOnException(flexMaster);
+            }
+            catch (Exception cleanupEx)
+            {
+                Logger.Warning(cleanupEx, $"Error disconnecting flex master {flexMaster} after a failed connect");
+            }
+
             Logger.Warning(ex, $"Error connecting to flex master {flexMaster}");
         }
 
