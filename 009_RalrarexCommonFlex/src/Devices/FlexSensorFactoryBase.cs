@@ -151,10 +151,10 @@ namespace Ralrarex.Common.Flex.Devices
 
             // Null characters are cut off, e.g. "AB12\0\0" becomes "AB12". Null or empty gives an
             // empty string.
-            deviceInfo.ProductId = TrimNullCharacter(productIdVariable?.GetValue().ToString());
+            deviceInfo.ProductId = TrimNullCharacter(productIdVariable?.GetValue()?.ToString());
             deviceInfo.ProductionDate = GetProductionDate();
             deviceInfo.SerialNumber = TrimNullCharacter(serialNumberVariable?.GetValue().ToString());
-            deviceInfo.HardwareVersion = hardwareVersionVariable?.GetValue().ToString();
+            deviceInfo.HardwareVersion = hardwareVersionVariable?.GetValue()?.ToString();
             deviceInfo.FirmwareVersion = GetFirmwareVersion();
             deviceInfo.ApplicationTag = applicationTagVariable?.GetValue()?.ToString();
             return deviceInfo;
@@ -187,7 +187,7 @@ namespace Ralrarex.Common.Flex.Devices
             // A combined date variable takes precedence over separate year, month and day
             // variables.
             if (productionDateVariable != null)
-                return FormatProductionDate(productionDateVariable.GetValue().ToString());
+                return FormatProductionDate(productionDateVariable.GetValue()?.ToString());
 
             var productionYearVariable = GetVariable("ProductionYear");
             InitializeVariable(productionYearVariable);
@@ -261,7 +261,7 @@ namespace Ralrarex.Common.Flex.Devices
                 return string.Empty;
             }
 
-            return firmwareVersionVariable.GetValue().ToString();
+            return firmwareVersionVariable.GetValue()?.ToString();
         }
 
         private void InitializeVariable(ISensorVariable variable)
