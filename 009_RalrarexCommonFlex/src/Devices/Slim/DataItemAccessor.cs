@@ -184,13 +184,13 @@ namespace Ralrarex.Common.Flex.Devices.Slim
         }
 
         /// <summary>
-        /// For addresses up to 0xFF the byte is the address itself; above that it is the upper
-        /// byte, e.g. 0x1A8 gives 0x01.
+        /// For addresses up to 0xFF the byte is the address itself; above that it is the lower
+        /// byte, e.g. 0x1A8 gives 0xA8.
         /// </summary>
         private static byte GetAddressByte(IDataItem item)
         {
             int v = item.GetValue<AddressMetaData, int>();
-            return v <= 0xff ? (byte)(v) : (byte)(v >> 8);
+            return v <= 0xff ? (byte)(v) : (byte)(v & 0xff);
         }
 
         /// <summary>
