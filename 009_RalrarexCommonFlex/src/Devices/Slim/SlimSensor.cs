@@ -55,20 +55,25 @@ namespace Ralrarex.Common.Flex.Devices.Slim
             // Created before the measurement so that waiters started meanwhile see a pending
             // event.
             _measurementFinishedEvent = new AsyncManualResetEvent();
-            var measurementVariable = (IUIntegerSensorVariable)Variables.FirstOrDefault(x => x.Id.Equals("Measurement"));
-
-            // The setup runs only on the first measurement after measurement mode is switched on.
-            if (_prepareMeasurement)
+            try
             {
-                _measurementSetup(this);
-                _prepareMeasurement = false;
-            }
-            base.PerformMeasurement(measurementVariable);
+                var measurementVariable = (IUIntegerSensorVariable)Variables.FirstOrDefault(x => x.Id.Equals("Measurement"));
 
-            // Set wakes current waiters; clearing the field afterwards lets later waiters return
-            // at once.
-            _measurementFinishedEvent.Set();
-            _measurementFinishedEvent = null;
+                // The setup runs only on the first measurement after measurement mode is switched on.
+                if (_prepareMeasurement)
+                {
+                    _measurementSetup(this);
+                    _prepareMeasurement = false;
+                }
+                base.PerformMeasurement(measurementVariable);
+            }
+            finally
+            {
+                // Set wakes current waiters; clearing the field afterwards lets later waiters return
+                // at once.
+                _measurementFinishedEvent.Set();
+                _measurementFinishedEvent = null;
+            }
         }
 
         public Task WaitForMeasurementFinished(CancellationToken cancellationToken)
