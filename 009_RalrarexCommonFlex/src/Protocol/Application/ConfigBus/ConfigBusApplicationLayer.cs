@@ -173,8 +173,8 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
             _stopwatch.Restart();
 
             // This polls _response rather than waiting on the reset event. As a result the event
-            // stays set after the ACK arrives, and the next ExecuteRequest wait can return at
-            // once.
+            // stays set after the ACK arrives, and the next ExecuteRequest clears it before
+            // sending.
             while (_stopwatch.ElapsedMilliseconds < 1000)
             {
                 if (_response is [Ack])
@@ -312,6 +312,7 @@ public class ConfigBusApplicationLayer : IConfigBusApplicationLayer
                 Thread.Sleep(_requestGapMilliseconds);
             }
 
+            _resetEvent.Reset();
             _dataLink.TransmitToApp(request);
 
             _stopwatch.Restart();
