@@ -33,7 +33,7 @@ namespace Ralrarex.Common.Flex.Protocol.Application.ConfigBus
 		public bool Connect(int protocolVersion = 1, int timeout = 0)
 		{
 			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Request, nameof(Connect), "protocolVersion", protocolVersion);
-			var result = _configBusApplicationLayer.Connect(protocolVersion, 1000);
+			var result = _configBusApplicationLayer.Connect(protocolVersion, timeout);
 			_logger.Debug(LogLayer.ConfigBusApplicationLayer, Direction.Response, nameof(Connect), "response", result);
 			return result;
 		}
