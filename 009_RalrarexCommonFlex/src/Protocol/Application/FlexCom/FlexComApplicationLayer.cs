@@ -322,11 +322,12 @@ public class FlexComApplicationLayer : IFlexComApplicationLayer
         {
             // Clearing the reply first drops any stray frame that arrived before this request.
             _response = null;
+            _resetEvent.Reset();
             
             _dataLink.Transmit(request, addTerminator, isDataCollect, checkTerminationByte);
 
-            // A Set left over from an earlier late frame can release this wait at once, after
-            // which _response may still be null. That case is also reported as a timeout.
+            // If the wait returns while _response is still null, that case is also reported as
+            // a timeout.
             if (_resetEvent.WaitOne(requestTimeoutMs) && _response != null)
             {
                 var result = _response;
