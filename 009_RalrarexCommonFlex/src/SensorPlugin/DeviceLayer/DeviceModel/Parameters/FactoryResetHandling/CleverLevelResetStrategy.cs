@@ -43,6 +43,8 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.F
 
             if (suspendUpdateParameter != null) suspendUpdateParameter.SuspendUpdate = true;
 
+            try
+            {
             // Cyclic reads are stopped before the reset so no poll hits the device while it resets
             // or power cycles.
             _deviceModel.StopCyclicUpdate();
@@ -61,11 +63,14 @@ namespace Ralrarex.Common.Flex.SensorPlugin.DeviceLayer.DeviceModel.Parameters.F
             // Forces a fresh read of every variable so cached values reflect the device's reset
             // state.
             _flexSensor.Variables.ForEach(x => _syncEngine.ForceUpdate(x));
-
+            }
+            finally
+            {
             _deviceModel?.StartCyclicUpdate();
             // Resumes updates only after the forced reads and restarted cycle, so the display
             // shows post-reset data.
             if (suspendUpdateParameter != null) suspendUpdateParameter.SuspendUpdate = false;
+            }
             progress.Report("Finished");
         }
     }
