@@ -146,9 +146,8 @@ public class JsonPortApi : PortApiBase, ISupportEvents, ICanConfigurePortMode, I
     {
         try
         {
-            // The task is not awaited, so these catch blocks only see exceptions thrown before its
-            // first await.
-            _ = _master.SetProcessData(PortIndex, data);
+            // Blocks on the async write, so these catch blocks see every exception it raises.
+            AsyncContext.Run(() => _master.SetProcessData(PortIndex, data));
         }
         catch (IoLinkMasterUnauthorizedException e)
         {
