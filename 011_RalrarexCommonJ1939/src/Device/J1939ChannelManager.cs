@@ -129,10 +129,15 @@ public class J1939ChannelManager : IJ1939ChannelManager
             DisconnectDevice(device);
         }
 
-        // The loop runs one more pass after cancellation, so the disconnects queued above are
-        // processed before the stack is disposed.
+        // Disconnects still queued when the loop ends are processed here before the stack is
+        // disposed.
         _cancellationTokenSource.Cancel();
         await _connectTask;
+        foreach (var deviceToDisconnect in _deviceConnectionHandler.DequeueDevicesToDisconnect())
+        {
+            await DisconnectDeviceInternal(deviceToDisconnect.DeviceName);
+        }
+
         _connectTask = null;
         DisposeJ1939ProtocolStack();
     }
