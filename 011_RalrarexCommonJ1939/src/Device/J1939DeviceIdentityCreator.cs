@@ -68,8 +68,8 @@ public class J1939DeviceIdentityCreator
                 Logger.Debug("Sensor info:" + ecuInfoString);
 
                 var ecuArray = ecuInfoString.Split('*');
-                // Note that this check throws when the info has exactly five fields.
-                if (ecuArray.Length == 5)
+                // Note that this check throws when the info has fewer than five fields.
+                if (ecuArray.Length < 5)
                 {
                     throw new Exception("Unknown sensor info format");
                 }
