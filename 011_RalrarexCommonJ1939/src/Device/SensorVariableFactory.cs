@@ -57,7 +57,7 @@ namespace Ralrarex.Common.J1939.Device
                     switch (response.Length)
                     {
                         case 1:
-                            return response[0];
+                            return unchecked((sbyte)response[0]);
                         case 2:
                             return BitConverter.ToInt16(response, 0);
                         case 4:
@@ -154,22 +154,22 @@ namespace Ralrarex.Common.J1939.Device
                 {
                     rawValue = new[]
                     {
-                        Convert.ToByte(value),
+                        value is long ? unchecked((byte)Convert.ToSByte(value)) : Convert.ToByte(value),
                     };
                 }
                 else if (item.BitLength <= 16)
                 {
                     // Convert throws OverflowException when the value does not fit, e.g. 70000
                     // into 16 bits. The catch below wraps it.
-                    rawValue = BitConverter.GetBytes(Convert.ToUInt16(value));
+                    rawValue = value is long ? BitConverter.GetBytes(Convert.ToInt16(value)) : BitConverter.GetBytes(Convert.ToUInt16(value));
                 }
                 else if (item.BitLength <= 32)
                 {
-                    rawValue = BitConverter.GetBytes(Convert.ToUInt32(value));
+                    rawValue = value is long ? BitConverter.GetBytes(Convert.ToInt32(value)) : BitConverter.GetBytes(Convert.ToUInt32(value));
                 }
                 else
                 {
-                    rawValue = BitConverter.GetBytes(Convert.ToUInt64(value));
+                    rawValue = value is long ? BitConverter.GetBytes(Convert.ToInt64(value)) : BitConverter.GetBytes(Convert.ToUInt64(value));
                 }
 
                 // Nothing is sent if encoding throws, since the write comes after conversion.
