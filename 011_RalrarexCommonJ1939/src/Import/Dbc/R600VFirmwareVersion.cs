@@ -27,7 +27,7 @@ public class R600VFirmwareVersion
     }
 
     /// <summary>
-    /// Parses the three characters after "R600V" as the firmware type, then takes the first two
+    /// Parses the four, or else three, characters after "R600V" as the firmware type, then takes the first two
     /// integers found after the prefix as major and minor. Returns null if fewer than two are
     /// found.
     /// </summary>
@@ -37,17 +37,23 @@ public class R600VFirmwareVersion
         try
         {
             var version = new R600VFirmwareVersion();
-            if (Enum.TryParse(
-                    firmwareVersion.Substring(firmwareVersion.IndexOf("R600V", StringComparison.Ordinal) + "R600V".Length,
-                        3), out FirmwareType firmwareType))
-                version.FirmwareType = firmwareType;
-            else
-                return null;
+            var typeStart = firmwareVersion.IndexOf("R600V", StringComparison.Ordinal) + "R600V".Length;
+            var typeLength = 4;
+            FirmwareType firmwareType;
+            if (firmwareVersion.Length < typeStart + typeLength ||
+                !Enum.TryParse(firmwareVersion.Substring(typeStart, typeLength), out firmwareType))
+            {
+                typeLength = 3;
+                if (!Enum.TryParse(firmwareVersion.Substring(typeStart, typeLength), out firmwareType))
+                    return null;
+            }
+
+            version.FirmwareType = firmwareType;
 
             // The cut is counted from the start of the string, not from where "R600V" was found.
             // Text before the prefix therefore shifts what gets split.
-            var splits = firmwareVersion.Substring("R600V".Length + 3,
-                firmwareVersion.Length - ("R600V".Length + 3)).Split(',', '-', '_', '.');
+            var splits = firmwareVersion.Substring("R600V".Length + typeLength,
+                firmwareVersion.Length - ("R600V".Length + typeLength)).Split(',', '-', '_', '.');
 
             foreach (var t in splits)
             {
