@@ -65,14 +65,13 @@ public class DM14Request
 
     private DM14Request(byte[] data)
     {
-        // The top 3 bits of byte 1 are OR-ed into the low bits rather than shifted up to bits 8 to
-        // 10.
-        Length = (ushort)(((data[1] & 0xE0) >> 5) | data[0]);
+        // The top 3 bits of byte 1 are shifted up to bits 8 to 10 of the length.
+        Length = (ushort)((((data[1] & 0xE0) >> 5) << 8) | data[0]);
         Command = (byte)((data[1] & Utils.GetBitMask(1, 4)) >> 1);
-        PointerType = (byte)((data[1] & Utils.GetBitMask(5, 5)) >> 4);
+        PointerType = (byte)((data[1] & Utils.GetBitMask(4, 5)) >> 4);
         Address = ((uint)data[4] << 16) | ((uint)data[3] << 8) | (data[2]);
         AddressExtension = data[5];
-        Key = BitConverter.ToUInt16(data.Skip(6).Take(2).Reverse().ToArray(), 0);
+        Key = BinaryPrimitives.ReadUInt16BigEndian(data.Skip(6).Take(2).Reverse().ToArray());
     }
 
     public ushort Length { get; private set; }
