@@ -10,7 +10,7 @@ public class DM15Response
 {
     private DM15Response(byte[] data)
     {
-        Length = (ushort)(((data[1] & 0xE0) >> 5) | data[0]);
+        Length = (ushort)((((data[1] & 0xE0) >> 5) << 8) | data[0]);
         // Status is the 3-bit field at bits 1 to 3 of byte 1, the same position as the DM14
         // command field.
         Status = (byte)((data[1] & Utils.GetBitMask(1, 4)) >> 1);
