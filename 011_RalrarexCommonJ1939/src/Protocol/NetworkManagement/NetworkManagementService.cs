@@ -216,6 +216,6 @@ public class NetworkManagementService : INetworkManagementService
 
     private static bool HasHighPriority(Pdu addressClaimedPdu)
     {
-        return BitConverter.ToUInt64(addressClaimedPdu.Data, 0) > ManagementReservedDeviceName;
+        return BitConverter.ToUInt64(addressClaimedPdu.Data, 0) < ManagementReservedDeviceName;
     }
 }
