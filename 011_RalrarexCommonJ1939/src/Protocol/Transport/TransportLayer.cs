@@ -281,6 +281,7 @@ public class TransportLayer : ITransportLayer
             return;
         }
 
+        Pdu? finalPduForReceivedData = null;
         using (TransferHandlerAsyncLock.Lock(_cancellationToken))
         {
             //Ensures there is a transferhandler alive(avoids intersperced fragmented messages errors)
@@ -312,20 +313,26 @@ public class TransportLayer : ITransportLayer
                     data.AddRange(recievedVarPacket.Data.Skip(1));
                 }
 
-                //New PDU to provide whole message at once
-                SendEndOfMessageAck(receiveHandler.DeviceAddress, (ushort)receiveHandler.NumberOfBytes,
-                    receiveHandler.NumberOfPackages,
-                    receiveHandler.Pgn);
+                //New PDU to provide whole message at once; a broadcast (BAM) transfer gets no acknowledge
+                if (pdu.Id.PduSpecific != Constants.AddressBroadCast)
+                {
+                    SendEndOfMessageAck(receiveHandler.DeviceAddress, (ushort)receiveHandler.NumberOfBytes,
+                        receiveHandler.NumberOfPackages,
+                        receiveHandler.Pgn);
+                }
 
                 var byteArrayData = data.Take((int)receiveHandler.NumberOfBytes).ToArray();
-                var finalPduForReceivedData =
+                finalPduForReceivedData =
                     new Pdu(Id.CreateIdFromPgn(receiveHandler.Pgn, receiveHandler.DeviceAddress, 0, 6),
                         byteArrayData);
 
                 _transferHandlers.Remove(pdu.SourceAddress);
-
-                PduReceived?.Invoke(this, new PduReceivedEventArgs(finalPduForReceivedData));
             }
+        }
+
+        if (finalPduForReceivedData is { } completedPdu)
+        {
+            PduReceived?.Invoke(this, new PduReceivedEventArgs(completedPdu));
         }
     }
 
@@ -427,6 +434,11 @@ public class TransportLayer : ITransportLayer
         {
             //Gets overwritten by other reading method
             case Constants.ControlByte.MPDU:
+                if (pdu.Data.Length < 8)
+                {
+                    break;
+                }
+                CreateTransferHandlerToReceiveData(pdu.SourceAddress, pdu.Data);
                 break;
             
             case Constants.ControlByte.MPCTS:
