@@ -21,6 +21,7 @@ namespace Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services
 		public string TitleToolTip { get; set; }
 		public void UnAssignDevice()
 		{
+			_sdlSensor = null;
 			IsDeviceAssigned = false;
 		}
 
@@ -31,6 +32,7 @@ namespace Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services
 			if (sensor is ISdlSensor sdlSensor)
 			{
 				_sdlSensor = sdlSensor;
+				IsDeviceAssigned = true;
 			}
 		}
 
