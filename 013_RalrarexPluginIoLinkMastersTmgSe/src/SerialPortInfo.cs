@@ -13,12 +13,12 @@ public class SerialPortInfo
 {
     public SerialPortInfo(ManagementObject property)
     {
-        // The as-casts yield null when WMI returns another numeric type (such as an unsigned one)
-        // or no value, so those properties read as 0 or false instead of throwing.
-        Availability = property.GetPropertyValue("Availability") as int? ?? 0;
+        // The as-casts take WMI's unsigned types and yield null when WMI returns no value, so those
+        // properties read as 0 or false instead of throwing.
+        Availability = (int)(property.GetPropertyValue("Availability") as ushort? ?? 0);
         Caption = property.GetPropertyValue("Caption") as string ?? string.Empty;
         ClassGuid = property.GetPropertyValue("ClassGuid") as string ?? string.Empty;
-        ConfigManagerErrorCode = property.GetPropertyValue("ConfigManagerErrorCode") as int? ?? 0;
+        ConfigManagerErrorCode = (int)(property.GetPropertyValue("ConfigManagerErrorCode") as uint? ?? 0);
         ConfigManagerUserConfig = property.GetPropertyValue("ConfigManagerUserConfig") as bool? ?? false;
 
         CreationClassName = property.GetPropertyValue("CreationClassName") as string ?? string.Empty;
@@ -37,7 +37,7 @@ public class SerialPortInfo
         Service = property.GetPropertyValue("Service") as string ?? string.Empty;
         Status = property.GetPropertyValue("Status") as string ?? string.Empty;
 
-        StatusInfo = property.GetPropertyValue("StatusInfo") as int? ?? 0;
+        StatusInfo = (int)(property.GetPropertyValue("StatusInfo") as ushort? ?? 0);
         SystemCreationClassName = property.GetPropertyValue("SystemCreationClassName") as string ?? string.Empty;
         SystemName = property.GetPropertyValue("SystemName") as string ?? string.Empty;
     }
