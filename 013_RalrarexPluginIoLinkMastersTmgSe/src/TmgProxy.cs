@@ -62,10 +62,10 @@ public class TmgProxy : Iol.IolBase, ITmgApi
                 {
                     lock (_connectedMasters)
                     {
-                        // The existing entry is compared with the full requested name, not the
-                        // matched prefix, so a name with a suffix is not found here and creates a
-                        // second entry; a default pair has key 0, which no connected master uses.
-                        var connected = _connectedMasters.FirstOrDefault(m => m.Value.Name == masterName);
+                        // The existing entry is compared with the matched prefix, so a name with a
+                        // suffix finds the master already connected; a default pair has key 0,
+                        // which no connected master uses.
+                        var connected = _connectedMasters.FirstOrDefault(m => m.Value.Name == match.Value);
                         if (connected.Key != 0 && connected.Value != null)
                         {
                             return connected.Key;
