@@ -35,9 +35,8 @@ namespace Ralrarex.Plugins.AddOns.Catalog.Groups
                 && deviceDoc.CurrentItem is SelectorEntryViewModel entry)
             {
                 Initialize(entry.Item.Id);
-                // This returns true even when no page resolves. In that case Links keeps its
-                // earlier value, which is null before any successful resolve.
-                return true;
+                // This returns false when no page resolves. In that case Links is cleared to null.
+                return !string.IsNullOrEmpty(_uri);
             }
 
             return false;
@@ -55,6 +54,11 @@ namespace Ralrarex.Plugins.AddOns.Catalog.Groups
                     CreateNamedCommand("Drawings", "drawingsid"),
                     CreateNamedCommand("Accessories", "accessoriesid"),
                 };
+                NotifyOfPropertyChange(nameof(Links));
+            }
+            else
+            {
+                Links = null;
                 NotifyOfPropertyChange(nameof(Links));
             }
         }
