@@ -156,12 +156,13 @@ public class ItemSelectorBuilder : ItemSelectorBuilderBase
             var productNode = new TreeNode(productGroup);
             returnValue.Add(productNode);
 
+            var leaves = new List<ITreeElement>();
             if (productGroup.ProductGroups != null)
             {
-                productNode.Children = BuildTree(productGroup.ProductGroups, productNode);
+                leaves = BuildTree(productGroup.ProductGroups, productNode);
+                productNode.Children = leaves;
             }
 
-            var leaves = new List<ITreeElement>();
             if (productGroup.ProductInfos != null)
             {
                 BuildTreeElements(leaves, productNode, productGroup.ProductInfos);
