@@ -117,9 +117,9 @@ public static class J1939MessageInterpreter
             $"ECU Instance:              {deviceName.EcuInstance}",
             $"Function Instance:         {deviceName.FunctionInstance}",
             $"Function:                  {deviceName.Function}",
-            $"Vehicle System:            {deviceName.Function}",
-            $"Vehicle System Instance:   {deviceName.Function}",
-            $"Function:                  {deviceName.Function}",
+            $"Vehicle System:            {deviceName.VehicleSystem}",
+            $"Vehicle System Instance:   {deviceName.VehicleSystemInstance}",
+            $"Industry Group:            {deviceName.IndustryGroup}",
             $"Arbitrary Address Capable: {deviceName.ArbitraryAddressCapable}"
         };
         return new J1939Message($"AddressClaim for 0x{address:X2} / {address}", details.ToArray(), AddressClaimBrush);
