@@ -46,6 +46,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen
         private bool _messageCountLimitEnabled;
         private ITraceExportGroup? _traceExport;
         private bool _scrollToBottom;
+        private int _traceGeneration;
 
         public BindableCollection<CanOpenEventViewModel> Messages { get; set; } = new BindableCollection<CanOpenEventViewModel>();
         public CanOpenEventViewModel SelectedItem
@@ -162,6 +163,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen
         {
             _disposable?.Dispose();
             _disposable = null;
+            Interlocked.Increment(ref _traceGeneration);
         }
 
         /// <summary>
@@ -259,8 +261,14 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.CanOpen
         /// </summary>
         private void Timer_Elapsed(IList<ICanOpenEvent> events)
         {
+            var generation = Volatile.Read(ref _traceGeneration);
             Execute.OnUIThreadAsync(() =>
             {
+                if (generation != Volatile.Read(ref _traceGeneration))
+                {
+                    return Task.CompletedTask;
+                }
+
                 if (events.Any())
                 {
                     _baseTimestamp ??= events.FirstOrDefault()?.CanFrames.FirstOrDefault()?.TimestampMicroseconds;
