@@ -190,9 +190,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Dashboard
 
         private void NotifyAboutZoomFactor()
         {
-            // Throws if the new dashboard is null, because ZoomFactor is read without a null
-            // check.
-            ZoomRequested?.Invoke(this, new ZoomRequestedEventArgs(Dashboard.ZoomFactor));
+            // Without a dashboard the default zoom factor is reported.
+            ZoomRequested?.Invoke(this, new ZoomRequestedEventArgs(ZoomFactor));
         }
 
         private void DashboardZoomRequested(object sender, ZoomRequestedEventArgs e)
