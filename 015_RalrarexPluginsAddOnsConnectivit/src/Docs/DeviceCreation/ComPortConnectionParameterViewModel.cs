@@ -41,6 +41,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation
                 _parameters.ComPort = value;
                 _comPort            = value;
                 NotifyOfPropertyChange(nameof(SelectedComPort));
+                NotifyOfPropertyChange(nameof(CanConnect));
             }
         }
 
