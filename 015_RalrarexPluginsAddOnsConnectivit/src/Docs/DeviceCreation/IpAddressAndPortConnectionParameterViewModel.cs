@@ -41,6 +41,7 @@ internal class IpAddressAndPortConnectionParameterViewModel : ConnectionParamete
     {
         ConnectionParameters = ipAddressAndPortConnectionParameters;
         _ipAddress = ConnectionParameters.IpAddress;
+        Port = ConnectionParameters.Port;
         ComboBoxVisibility = false;
         InitDialogButtons();
     }
@@ -167,7 +168,7 @@ internal class IpAddressAndPortConnectionParameterViewModel : ConnectionParamete
     }
 
     /// <summary>
-    /// Orders by ascending timestamp, so the oldest entries come first; stops after 5 matching
+    /// Orders by descending timestamp, so the newest entries come first; stops after 5 matching
     /// addresses. Port history entries count only if their parameters are
     /// IpAddressConnectionParameters.
     /// </summary>
@@ -177,7 +178,7 @@ internal class IpAddressAndPortConnectionParameterViewModel : ConnectionParamete
         var ipAddresses = new List<string>();
 
         foreach (var item in historyStorage.ConnectionHistoryItems
-                     .OrderBy(obj => obj.Value.TimeStamp)
+                     .OrderByDescending(obj => obj.Value.TimeStamp)
                      .ToList())
         {
             var historyItem = item.Value;
