@@ -99,7 +99,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation
                 if (_comboBoxVisibility)
                 {
                     // Showing the combo box always preselects the first recent address, which is
-                    // the oldest entry because the history is sorted ascending.
+                    // the newest entry because the history is sorted descending.
                     SelectedIndex = 0;
                 }
 
@@ -149,10 +149,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.DeviceCreation
             IDeviceFactory deviceFactory)
         {
             List<string> sortedIps = new List<string>();
-            // Ordered by ascending timestamp, so the oldest matching entries are taken first.
+            // Ordered by descending timestamp, so the newest matching entries are taken first.
             // Duplicate addresses are not removed.
             foreach (var item in historyStorage.ConnectionHistoryItems
-                         .OrderBy(obj => obj.Value.TimeStamp).ToList())
+                         .OrderByDescending(obj => obj.Value.TimeStamp).ToList())
             {
                 ConnectionHistoryItem history = item.Value;
 
