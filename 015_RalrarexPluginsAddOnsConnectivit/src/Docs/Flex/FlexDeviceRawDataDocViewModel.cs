@@ -81,10 +81,28 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex
             }
 
             _sensor = sensor;
-            // Creates new read/write view models. Their ParameterChanged handlers are attached
-            // only in OnActivateAsync, so a sensor change while the document is active leaves the
-            // new view models without handlers until the next activation.
+            // Creates new read/write view models. While the document is active, the
+            // ParameterChanged handlers are moved from the old view models to the new ones.
+            if (IsActive)
+            {
+                if (ReadParameterViewModel != null)
+                {
+                    ReadParameterViewModel.ParameterChanged -= ReadParameterViewModel_OnParameterChanged;
+                }
+
+                if (WriteParameterViewModel != null)
+                {
+                    WriteParameterViewModel.ParameterChanged -= WriteParameterViewModel_OnParameterChanged;
+                }
+            }
+
             Initialize();
+
+            if (IsActive)
+            {
+                ReadParameterViewModel.ParameterChanged += ReadParameterViewModel_OnParameterChanged;
+                WriteParameterViewModel.ParameterChanged += WriteParameterViewModel_OnParameterChanged;
+            }
         }
 
         protected override async Task OnActivateAsync(CancellationToken cancellationToken)
