@@ -112,8 +112,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
                 _sensor.SensorDisposingEvent += Sensor_SensorDisposingEvent;
 
                 // A new change tracker is made only when a table is built. A sensor without an
-                // IODD keeps the previous tracker and leaves TabbedIoddViewModel set to the table
-                // that was just disposed.
+                // IODD keeps the previous tracker and leaves TabbedIoddViewModel null.
                 if (_sensor.HasIodd)
                 {
                     _changeTracker = new ChangeTracker();
@@ -138,9 +137,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
         public void Attach(IDependOnSelectedDataItem instance)
         {
             _dependOnSelectedDataItem = instance;
-            // _tabbedIoddViewModel is dereferenced without a check, so this throws if no table has
-            // been built yet.
-            _dependOnSelectedDataItem?.SetItem(_tabbedIoddViewModel.SelectedItem);
+            // Passes null if no table has been built yet.
+            _dependOnSelectedDataItem?.SetItem(_tabbedIoddViewModel?.SelectedItem);
         }
 
         public void Detach(IDependOnSelectedDataItem instance)
@@ -154,7 +152,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
 
             // The new listener gets the current tab at once instead of waiting for the next tab
             // change.
-            instance.SetTab(TabbedIoddViewModel.SelectedMenu);
+            if (TabbedIoddViewModel != null)
+            {
+                instance.SetTab(TabbedIoddViewModel.SelectedMenu);
+            }
         }
         
         public void Detach(IDependOnSelectedTab instance)
@@ -196,8 +197,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
         {
             _compactModeEnabled = enableCompactMode;
 
-            // Throws if no table exists, for example when the sensor has no IODD.
-            TabbedIoddViewModel.HandleCompactMode(enableCompactMode);
+            // Does nothing if no table exists, for example when the sensor has no IODD.
+            TabbedIoddViewModel?.HandleCompactMode(enableCompactMode);
         }
 
         public override void UpdateCurrentItem(IItemModelContainer item)
@@ -212,7 +213,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
             // Setting the same sensor again returns early, so the table is not rebuilt.
             Sensor = deviceModel;
 
-            _itemReminder.SetLastSelectedInfoVm(deviceModel.CompatibilityId);
+            // Without a table there is no menu to restore a selection in.
+            if (TabbedIoddViewModel != null)
+            {
+                _itemReminder.SetLastSelectedInfoVm(deviceModel.CompatibilityId);
+            }
         }
 
         public override bool IsAssociatedWithItem(IAssociableItem item)
@@ -283,6 +288,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable
             {
                 TabbedIoddViewModel.PropertyChanged -= TabbedIoddViewModel_PropertyChanged;
                 TabbedIoddViewModel.Dispose();
+                TabbedIoddViewModel = null;
             }
         }
         
