@@ -36,6 +36,7 @@ public class PortInfoDocViewModel : DocViewModelBase
         // Items whose model is not an IoLinkPort leave the previous port and its history in place.
         if (item.ItemModel is IoLinkPort port)
         {
+            if (!ReferenceEquals(port, _port)) SensorHistory.Clear();
             _port = port;
             UpdateSensorHistory();
         }
