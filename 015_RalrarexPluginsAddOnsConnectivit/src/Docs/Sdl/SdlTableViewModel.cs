@@ -121,9 +121,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Sdl
         {
             ClearTabs();
             AddParameterTabs();
-            // First throws if no tab was added, for example when CreateMenu returned null or no
+            // No tab is selected if none was added, for example when CreateMenu returned null or no
             // parameter produced a composite item.
-            TabBarViewModel.SelectedTab = TabBarViewModel.Tabs.First();
+            TabBarViewModel.SelectedTab = TabBarViewModel.Tabs.FirstOrDefault();
         }
 
         private void ClearTabs()
