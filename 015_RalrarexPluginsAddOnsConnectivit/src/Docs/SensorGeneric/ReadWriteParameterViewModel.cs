@@ -301,6 +301,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric
             {
                 var indexBytes = octetIndexHanlder.ToBytes(ParameterIndex);
 
+                if (indexBytes == null || indexBytes.Length == 0)
+                {
+                    return null;
+                }
+
                 // A single octet is the index itself. Otherwise the first two bytes are read in
                 // host order: {0x10, 0x20} gives 0x2010 on a little-endian host.
                 if (indexBytes.Length == 1)

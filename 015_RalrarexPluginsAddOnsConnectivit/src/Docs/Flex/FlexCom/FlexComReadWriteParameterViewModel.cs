@@ -138,6 +138,11 @@ public class FlexComReadWriteParameterViewModel : ReadWriteParameterViewModel, I
         }
 
         var bytes = octetStringHandler.ToBytes(ParameterIndex);
+        if (bytes.Length == 0)
+        {
+            return null;
+        }
+
         // A one-byte index is returned as is; longer input is read as a little-endian ushort from
         // the first two bytes, so 0x01 0x02 gives 513.
         if (bytes.Length == 1)
