@@ -195,6 +195,14 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
                 return;
             }
 
+            if (IsActive)
+            {
+                _canChannel?.Do(x => x.BaudRateChanged -= CanChannelBaudRateChanged);
+                _canChannel?.Do(x => x.StateChanged -= CanChannelStateChanged);
+                canChannel.BaudRateChanged += CanChannelBaudRateChanged;
+                canChannel.StateChanged += CanChannelStateChanged;
+            }
+
             _canChannel = canChannel;
 
             UpdateBaudRateSelectionViewModel();
@@ -210,9 +218,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
 
             _canChannelTopologyDocVm.PropertyChanged += CanChannelTopologyDocVm_PropertyChanged;
 
-            // Handlers are attached on activation and detached on deactivation, so a channel
-            // swapped in while active keeps the old channel's handlers and never gets them
-            // detached.
+            // Handlers are attached on activation and detached on deactivation; a channel
+            // swapped in while active has them moved over in UpdateCurrentItem.
             _canChannel?.Do(x => x.BaudRateChanged += CanChannelBaudRateChanged);
             _canChannel?.Do(x => x.StateChanged += CanChannelStateChanged);
 
