@@ -61,10 +61,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Can
         }
 
         /// <summary>
-        /// True when no trace exists or it has stopped; the Can* names let Caliburn.Micro enable
-        /// the matching actions.
+        /// True when a channel is selected and no trace exists or it has stopped; the Can* names let
+        /// Caliburn.Micro enable the matching actions.
         /// </summary>
-        public bool CanStartTrace => _trace is not {Running: true};
+        public bool CanStartTrace => _canChannel != null && _trace is not {Running: true};
         public bool CanStopTrace => _trace is {Running: true};
 
         public void StartTrace()
