@@ -77,7 +77,7 @@ public sealed class CanOpenDeviceTraceGroupViewModel : GroupContentViewModelBase
 			{
 				return !_trace.Running;
 			}
-			return true;
+			return _device != null;
 		}
 	}
 
