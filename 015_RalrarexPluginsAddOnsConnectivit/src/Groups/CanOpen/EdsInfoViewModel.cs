@@ -78,6 +78,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 		/// </summary>
 		public async Task ExportDcf()
 		{
+			if (_device == null)
+			{
+				return;
+			}
+
 			var fsDialog = new Visuals.Dialogs.FileSystemDialog();
 			if (!fsDialog.OpenSelectOrCreateFile("*.dcf", "DCF file (*.dcf)|*.dcf", GetDefaultFileName(_device.Eds)))
 			{
@@ -89,7 +94,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 
 			// Disables the export command so a second export cannot start while this one runs.
 			CanExportDcf = false;
-			await Task.Run(async () =>
+			Exception exportError = null;
+			await Task.Run(() =>
 			{
 				try
 				{
@@ -115,12 +121,16 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 				}
 				catch (Exception exception)
 				{
-					var errVm = new DialogViewModel("Error during DCF export", $"Could not export to \"{filePath}\":\n{exception.Message}");
-					await _windowManager.ShowDialogAsync(errVm);
+					exportError = exception;
 					Logger.Error(exception, "Error during DCF export.");
 				}
 			});
 			CanExportDcf = true;
+			if (exportError != null)
+			{
+				var errVm = new DialogViewModel("Error during DCF export", $"Could not export to \"{filePath}\":\n{exportError.Message}");
+				await _windowManager.ShowDialogAsync(errVm);
+			}
 		}
 
 		/// <summary>
@@ -130,7 +140,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 		private string GetDefaultFileName(IDeviceDescription eds)
 		{
 			var dateTime = DateTime.Now.FormatAsFileNamePrefix();
-			var filename = $"{dateTime}_{eds.DeviceInfo.ProductName}_0x{eds.DeviceInfo.ProductNumber:X4}";
+			var filename = eds == null
+				? dateTime
+				: $"{dateTime}_{eds.DeviceInfo.ProductName}_0x{eds.DeviceInfo.ProductNumber:X4}";
 			// The product name may contain characters that are not allowed in file names.
 			return PresentationEx.CreateValidFileName(filename);
 		}
