@@ -236,7 +236,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
 		private void StoreComboBoxSelection()
 		{
-			if(SelectedFlexDevice == null) return;
+			if(SelectedFlexDevice?.SelectedConnectionType == null) return;
 			var lastFlexDevice = new LastConnectedFlexDeviceConfiguration()
 			{
 				DeviceId = SelectedFlexDevice.DeviceDescription.First().DeviceDescription.DeviceId,
