@@ -68,6 +68,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
                 _sensor = sensor;
                 _sensor.MeasurementModeChanged += MeasurementModeChanged;
+                MeasurementModeChanged(_sensor, System.EventArgs.Empty);
             }
 
             base.UpdateCurrentItem(item);
