@@ -194,7 +194,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
             if (AnyUnknownsInParameterSetup(parameterSetup, out string errorMessage))
             {
                 var result = await ConfirmImportAfterUnknownsAreFound(errorMessage);
-                if (result is false)
+                if (result is not true)
                 {
                     return;
                 }
@@ -669,12 +669,12 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Flex
 
             foreach (var identityVariablePair in compatibilityInformationFromFile.IdentityVariables)
             {
-                // A file identity variable the device does not have ends the whole check as "no
-                // difference". Later identity variables are not compared.
+                // A file identity variable the device does not have is skipped. Later identity
+                // variables are still compared.
                 if (!sensor.TryFindVariable(identityVariablePair.VariableId, out var sensorVariable))
                 {
                     // if the variable is not there we help the user without showing an error message
-                    return false;
+                    continue;
                 }
 
                 // The first differing identity value ends the check. Only that one id goes into
