@@ -127,6 +127,7 @@ public sealed class IoddDataViewModel : GroupContentViewModelBase
             return;
         }
         
+        var ioLinkSensor = _ioLinkSensor;
         var task = _ioddClient.DownloadIodd(identity.VendorId, identity.DeviceId);
 
         _notificationService.Notify(task, new TaskOptions("Searching IODD...", $"Vendor-ID: {identity.VendorId}\nDevice-ID: {identity.DeviceId}"), new DisplayOptions(false));
@@ -157,9 +158,9 @@ public sealed class IoddDataViewModel : GroupContentViewModelBase
         }
 
         // This runs after both success and failure, so the shown file is refreshed whenever the
-        // sensor now reports one. It is never cleared here, so a failed search keeps whatever was
+        // sensor, if still selected, now reports one. It is never cleared here, so a failed search keeps whatever was
         // shown before.
-        if (_ioLinkSensor.HasIodd) Iodd = _ioLinkSensor.IoddExt.Iodd; 
+        if (ioLinkSensor == _ioLinkSensor && ioLinkSensor.HasIodd) Iodd = ioLinkSensor.IoddExt.Iodd; 
         
         Refresh();
     }
@@ -171,6 +172,7 @@ public sealed class IoddDataViewModel : GroupContentViewModelBase
             return;
         }
 
+        var ioLinkSensor = _ioLinkSensor;
         var ioddSearchResponse = await SearchIodd(identity.VendorId, identity.DeviceId);
         
         if (ioddSearchResponse is null)
@@ -193,7 +195,7 @@ public sealed class IoddDataViewModel : GroupContentViewModelBase
         {
             // Reached only when the button is enabled through CanUpdateIodd, which requires
             // HasIodd, so IoddExt.Iodd is expected to be present.
-            if (_ioLinkSensor.IoddExt.Iodd.DocumentVersion != ioddDevice.IoddVersion)
+            if (ioLinkSensor.IoddExt.Iodd.DocumentVersion != ioddDevice.IoddVersion)
             {
                 latestIoddDevice = ioddDevice;
             }
