@@ -127,9 +127,22 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
         private void Initialize()
         {
             ClearData();
-            // The master is replaced with no unsubscription from the previous master's
-            // StateChanged; only Dispose removes that handler.
-            _ioLinkMaster = CurrentItem?.ItemModel as IIoLinkMaster;
+            // When the master is replaced, the previous master's StateChanged and port-mode
+            // handlers are removed.
+            var master = CurrentItem?.ItemModel as IIoLinkMaster;
+            if (!ReferenceEquals(master, _ioLinkMaster))
+            {
+                if (_ioLinkMaster != null)
+                {
+                    _ioLinkMaster.StateChanged -= IoLinkMaster_StateChanged;
+                }
+                DisconnectEvents();
+                _ioLinkMaster = master;
+                if (IsActive)
+                {
+                    ConnectEvents();
+                }
+            }
             IsSetAllPortsVisible = false;
             if (_ioLinkMaster is {State: IoLinkMasterState.Online})
             {
@@ -137,6 +150,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
                 {
                     // Subscribing only while online means an offline master is not watched until
                     // another Initialize runs.
+                    _ioLinkMaster.StateChanged -= IoLinkMaster_StateChanged;
                     _ioLinkMaster.StateChanged += IoLinkMaster_StateChanged;
                     IsSetAllPortsVisible = true;
                     AddPortConfigurations();
@@ -262,10 +276,17 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Master
 
         private async Task TrySetPortConfiguration(int portNumber, PortConfigurationItem portConfigurationItem, IIoLinkMaster master)
         {
-            if (await SetPortConfiguration(portNumber, portConfigurationItem.ValuePortMode, portConfigurationItem.Pin2Mode, master))
+            try
             {
-                NotifyOfPropertyChange(nameof(SetAllButtonText));
-                return;
+                if (await SetPortConfiguration(portNumber, portConfigurationItem.ValuePortMode, portConfigurationItem.Pin2Mode, master))
+                {
+                    NotifyOfPropertyChange(nameof(SetAllButtonText));
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                _notificationService.NotifyError("Failed to set port configuration", e.InnerException == null ? e.Message : e.InnerException.Message, new DisplayOptions(DisplayDuration.For30Seconds));
             }
 
             // When a write is rejected, the item is reset to what the device reports so the UI
