@@ -26,11 +26,15 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Sdl
         public override void UpdateCurrentItem(IItemModelContainer item)
         {
             base.UpdateCurrentItem(item);
-            // When the new item is not an ISdlInterface, the previously held device is kept, so
-            // the button may still target the earlier device.
+            // When the new item is not an ISdlInterface, the previously held device is cleared, so
+            // the button is disabled.
             if(item.ItemModel is ISdlInterface sdlInterface)
             {
                 _sdlDevice = sdlInterface;
+            }
+            else
+            {
+                _sdlDevice = null;
             }
             NotifyOfPropertyChange(nameof(CanConnectDevice));
         }
