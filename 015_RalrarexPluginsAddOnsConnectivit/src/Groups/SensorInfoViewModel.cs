@@ -164,8 +164,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
 
                 if (!CheckIsduSupport(Sensor))
                 {
-                    // Without ISDU the texts stay "N/A" and the port configuration box keeps
-                    // whatever the previous sensor set.
+                    // Without ISDU the texts stay "N/A"; the port configuration box follows the
+                    // current sensor's port.
+                    InitializePortConfiguration(Sensor);
+                    this.Refresh();
                     return;
                 }
 
@@ -273,20 +275,28 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups
             var portApi = sensor.Port.PortApi;
 
             // Reads run on a worker thread and do not block the UI; each value is reported as soon
-            // as it arrives, in this order. The sensor may change before they finish, and the
-            // results are still written.
+            // as it arrives, in this order. Results that arrive after the sensor has changed are
+            // dropped.
             Task.Run(() =>
             {
-                ProductText = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.ProductText);
+                var productText = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.ProductText);
+                if (Sensor != sensor) return;
+                ProductText = productText;
                 NotifyOfPropertyChange(() => ProductText);
 
-                FirmwareRevision = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.FirmwareRevision);
+                var firmwareRevision = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.FirmwareRevision);
+                if (Sensor != sensor) return;
+                FirmwareRevision = firmwareRevision;
                 NotifyOfPropertyChange(() => FirmwareRevision);
 
-                HardwareRevision = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.HardwareRevision);
+                var hardwareRevision = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.HardwareRevision);
+                if (Sensor != sensor) return;
+                HardwareRevision = hardwareRevision;
                 NotifyOfPropertyChange(() => HardwareRevision);
 
-                ApplicationSpecificTag = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.ApplicationSpecificTag);
+                var applicationSpecificTag = portApi.ReadPredefinedParameter(PredefinedDeviceParameters.ApplicationSpecificTag);
+                if (Sensor != sensor) return;
+                ApplicationSpecificTag = applicationSpecificTag;
                 NotifyOfPropertyChange(() => ApplicationSpecificTag);
             });
         }
