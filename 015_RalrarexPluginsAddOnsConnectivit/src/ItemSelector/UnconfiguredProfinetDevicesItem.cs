@@ -51,9 +51,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.ItemSelector
 
         public override void Filter(string searchText)
         {
-            // While the node is hidden it is not filtered, so the search does not make it visible
+            // While the node has no children it is not filtered, so the search does not make it visible
             // with no children.
-            if (VisibleChildOrSelf)
+            if (Children.Count > 0)
             {
                 base.Filter(searchText);
             }
