@@ -42,9 +42,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.CanOpen
         private readonly ISignalSourcesProvider _signalSourcesProvider;
         private readonly IVariableSyncEngine _variableSyncEngine;
 
-        private ITileContentSource[] _flatListOfSources;
-        private ISignalContentSource[] _inputSignals;
-        private ISignalContentSource[] _outputSignals;
+        private ITileContentSource[] _flatListOfSources = Array.Empty<ITileContentSource>();
+        private ISignalContentSource[] _inputSignals = Array.Empty<ISignalContentSource>();
+        private ISignalContentSource[] _outputSignals = Array.Empty<ISignalContentSource>();
         private ITileContentSource[] _rootNodes;
         private SignalSources _signalSources;
 
