@@ -101,19 +101,19 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
         public IEnumerable<ITileContentSource> GetOutputSources()
         {
             // A copy is returned so callers cannot change the stored array.
-            return _outputSignals.ToArray();
+            return _outputSignals?.ToArray() ?? Array.Empty<ISignalContentSource>();
         }
 
         public IEnumerable<ITileContentSource> GetInputSources()
         {
-            return _inputSignals.ToArray();
+            return _inputSignals?.ToArray() ?? Array.Empty<ISignalContentSource>();
         }
 
         public IEnumerable<ITileContentSource> GetIdentSources()
         {
             // The identification node is the first root whose name contains "ident" in any letter
             // case. Returns null, not an empty sequence, when there is none.
-            var identNode = _rootNodes.FirstOrDefault(x => x.Name.ToLower().Contains("ident"));
+            var identNode = _rootNodes?.FirstOrDefault(x => x.Name.ToLower().Contains("ident"));
 
             if (identNode == null) return null;
 
@@ -135,6 +135,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             }
 
             GenerateDeviceMenu(_menuSet);
+            if (_deviceMenuViewModelCollection == null)
+            {
+                return;
+            }
 
             CreateSourcesFromMenu();
             AddCustomSources();
@@ -372,7 +376,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             // Looks up the signal whose Id equals each leaf's parameter UniqueId, keeping leaf
             // order.
             var sourcesToReplace = pdoSource.GetLeaves(x => x.Children).OfType<IParameterContentSource>()
-                .Select(i => signalSources.FirstOrDefault(x => x.Id == ((IIdentity)(i.TableItem as IParameterViewModel))?.UniqueId));
+                .Select(i => signalSources.FirstOrDefault(x => x.Id == ((IIdentity)(i.TableItem as IParameterViewModel))?.UniqueId))
+                .Where(x => x != null);
 
             signalsTemp.AddRange(sourcesToReplace);
             ReplaceParameterSourcesWithSignalSources(pdoSource, signalsTemp, pdoSource.Name, false);
@@ -385,7 +390,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             var signalsTemp = new List<ISignalContentSource> { signalSources.First(x => x.Name == "PDI") };
 
             var sourcesToReplace = pdiSource.GetLeaves(x => x.Children).OfType<IParameterContentSource>()
-                .Select(i => signalSources.FirstOrDefault(x => x.Id == ((IIdentity)(i.TableItem as IParameterViewModel))?.UniqueId));
+                .Select(i => signalSources.FirstOrDefault(x => x.Id == ((IIdentity)(i.TableItem as IParameterViewModel))?.UniqueId))
+                .Where(x => x != null);
 
             signalsTemp.AddRange(sourcesToReplace);
             ReplaceParameterSourcesWithSignalSources(pdiSource, signalsTemp, pdiSource.Name, false);
