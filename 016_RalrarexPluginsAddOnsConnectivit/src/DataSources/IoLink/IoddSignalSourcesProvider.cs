@@ -43,10 +43,14 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.IoLink
             var outputSignalesSources = signals.Where(x => (x.Signal as SignalPair)?.OutputSignal != null);
 
             var sourcesArray = signals.ToArray();
+            var pairedSignals = signals.Select(x => x.Signal).OfType<SignalPair>()
+                .SelectMany(p => new ISignal[] { p.InputSignal, p.OutputSignal })
+                .Where(s => s != null).ToList();
             // Excluding the pair sources from the wrapped signals removes nothing unless equality
-            // matches across the two kinds, so the diagnostic list holds the wrapped signals as
-            // built above.
-            var diagInputSources = allSignals.Except(sourcesArray).Except(outputSignalesSources).Except(inputSignalesSources).ToArray();
+            // matches across the two kinds, so the diagnostic list also drops every wrapped
+            // signal that is already part of a pair.
+            var diagInputSources = allSignals.Except(sourcesArray).Except(outputSignalesSources).Except(inputSignalesSources)
+                .Where(x => !pairedSignals.Contains(x.Signal)).ToArray();
 
             return new SignalSources(diagInputSources, sourcesArray);
         }
