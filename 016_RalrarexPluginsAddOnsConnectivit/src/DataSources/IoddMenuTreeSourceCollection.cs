@@ -362,7 +362,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
                             x =>
                                 x.Id == (i.IoddItem as IIoddParameterViewModel)?.UniqueId));
 
-            pdoSignalSource.AddRange(pdoSources);
+            pdoSignalSource.AddRange(pdoSources.Where(x => x != null));
 
             ReplaceParameterSourcesWithSignalSources(pdoSource, pdoSignalSource, pdoSource.Name);
         }
@@ -381,7 +381,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources
                             x =>
                                 x.Id == (i.IoddItem as IIoddParameterViewModel)?.UniqueId));
 
-            pdiSignalSource.AddRange(pdiSources);
+            pdiSignalSource.AddRange(pdiSources.Where(x => x != null));
 
             ReplaceParameterSourcesWithSignalSources(pdiSource, pdiSignalSource, pdiSource.Name);
         }
