@@ -67,8 +67,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.Flex
 
         public IEnumerable<ITileContentSource> GetIdentSources()
         {
-            // Throws if the sensor had no description, because the flat list is then never built.
-            return _flatListOfSources.Where(source => DefaultDashboardGeneralInfoSourceIdPrefixes.Any(infoSourceIdPrefix => source.Id.StartsWith(infoSourceIdPrefix)));
+            // Empty if the sensor had no description, because the flat list is then never built.
+            return (_flatListOfSources ?? Enumerable.Empty<ITileContentSource>()).Where(source => DefaultDashboardGeneralInfoSourceIdPrefixes.Any(infoSourceIdPrefix => source.Id.StartsWith(infoSourceIdPrefix)));
         }
 
         public IEnumerable<ITileContentSource> GetHierarchicalSourceCollection()
@@ -78,8 +78,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.Flex
 
         private void InitializeMenu()
         {
-            // Without a description both arrays stay null, and every getter that uses them returns
-            // null or throws.
+            // Without a description both arrays stay null, and the getters that use them return
+            // null or an empty sequence.
             if (_sensor.HasDescription)
             {
                 var rootNodes = new List<ITileContentSource>();

@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939
 
         /// <summary>
         /// These arrays stay null when the device has no description, and in that case the getters
-        /// below return null or throw.
+        /// below return null or an empty sequence.
         /// </summary>
         private ITileContentSource[] _flatListOfSources;
 
@@ -53,9 +53,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.DataSources.J1939
 
         public IEnumerable<ITileContentSource> GetOutputSources() => Enumerable.Empty<ITileContentSource>();
 
-        public IEnumerable<ITileContentSource> GetInputSources() => _inputSignals.ToArray();
+        public IEnumerable<ITileContentSource> GetInputSources() => _inputSignals?.ToArray() ?? Enumerable.Empty<ITileContentSource>();
 
-        public IEnumerable<ITileContentSource> GetIdentSources() => _flatListOfSources.Where(source => DefaultDashboardGeneralInfoSourceIdPrefixes.Any(infoSourceIdPrefix => source.Id.StartsWith(infoSourceIdPrefix)));
+        public IEnumerable<ITileContentSource> GetIdentSources() => (_flatListOfSources ?? Enumerable.Empty<ITileContentSource>()).Where(source => DefaultDashboardGeneralInfoSourceIdPrefixes.Any(infoSourceIdPrefix => source.Id.StartsWith(infoSourceIdPrefix)));
 
         public IEnumerable<ITileContentSource> GetHierarchicalSourceCollection() => _rootNodes;
 
