@@ -129,11 +129,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
 
         /// <summary>
         /// Replaces the base sync. This panel only mirrors the name and does not push the dashboard
-        /// into the repository, and it assumes CurrentDashboard is not null.
+        /// into the repository; a null CurrentDashboard shows an empty name.
         /// </summary>
         protected override void OnCurrentDashboardChanged()
         {
-            DashboardNameEditVm.SetText(CurrentDashboard.DisplayName, false);
+            DashboardNameEditVm.SetText(CurrentDashboard?.DisplayName ?? string.Empty, false);
         }
 
         void ResetCurrentDashboard()
