@@ -367,6 +367,7 @@ public abstract class IndicatorViewModel : PersistentObjectViewModel, IIndicator
 		// Drops the online-state subscriptions so a deactivated indicator stops reacting to the
 		// source going online.
 		_onlineStatePcd?.Dispose();
+		_onlineStatePcd = null;
 		IsActive = false;
 	}
 
