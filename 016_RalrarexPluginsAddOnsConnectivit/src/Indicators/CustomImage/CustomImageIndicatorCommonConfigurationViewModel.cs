@@ -70,9 +70,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.CustomImage
                 return;
             }
 
-            // Only the stored bytes change here. The displayed image, built in InitImage, is not
-            // rebuilt, even though a change notification is raised.
+            // The stored bytes change here, and the displayed image is rebuilt from them in
+            // InitImage before a change notification is raised.
             this._data.Image = imagePersistentData.Image;
+            InitImage();
             this.NotifyOfPropertyChange(nameof(this.Image));
         }
 
