@@ -100,9 +100,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.HexView
 
         private static byte[] HexStringToByteArray(string hexString)
         {
-            // Accepts 0x prefixes, commas and whitespace as separators. Dashes from the display
-            // format are not removed, so "01-02" ends up as pairs "01", "-0", "2".
-            hexString = Regex.Replace(hexString, @"(0x|,|\s+)", "");
+            // Accepts 0x prefixes, commas, dashes and whitespace as separators, so the display
+            // format "01-02" is read back as the pairs "01", "02".
+            hexString = Regex.Replace(hexString, @"(0x|,|-|\s+)", "");
 
             // An odd trailing digit is dropped, so "ABC" gives one byte, 0xAB.
             var bytes = new byte[hexString.Length / 2];
