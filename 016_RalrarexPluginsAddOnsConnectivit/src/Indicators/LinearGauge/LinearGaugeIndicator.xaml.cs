@@ -59,6 +59,8 @@ public partial class LinearGaugeIndicator
     {
         this.InitializeComponent();
 
+        this.UpdateRangeParameters();
+
         // Marker offsets depend on the view model's range settings, so they are recomputed
         // whenever the DataContext is replaced.
         this.DataContextChanged += this.LinearGaugeIndicator_DataContextChanged;
@@ -221,7 +223,7 @@ public partial class LinearGaugeIndicator
 
     /// <summary>
     /// Only GaugeThickness and RangeThicknessFactor register this callback. WPF does not invoke it
-    /// for metadata defaults, so RangeThickness and RangeOffset stay 0 until one of them is set.
+    /// for metadata defaults, so the constructor computes RangeThickness and RangeOffset from them.
     /// </summary>
     private static void OnControlParameterChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
