@@ -397,9 +397,9 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.OverTimeChar
 
             // Default window is 00:30 when neither the argument nor the configuration gives one.
             xAxisMaxRangeText = xAxisMaxRangeText ?? Configuration?.ScaleConfiguration?.XAxisMaxRangeText ?? "00:30";
-            // The parsed text is capped at the chart's current actual maximum.
+            // The parsed text is not capped, so the window can be widened as well as narrowed.
             var maxValue = TimeFormatter.StringToSeconds(
-                xAxisMaxRangeText, max: ChartAreaVm.AxisXRanges.ActualMaximum);
+                xAxisMaxRangeText, max: double.MaxValue);
             ChartAreaVm.SetAxisXRangeByCode(0, maxValue);
             if (Configuration?.ScaleConfiguration == null)
             {
