@@ -81,7 +81,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
             if (!(data is RangeConfigurationData viewModelData))
                 return;
 
-            viewModelData.RangeEditor = _data.RangeEditor;
+            viewModelData.RangeEditor = (RangeEditorBaseData)RangeEditor?.GetPersistentData();
             viewModelData.RangeMode = _data.RangeMode;
         }
 
