@@ -177,6 +177,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
         {
             _autoRangeParameterUpdater?.Dispose();
             _autoRangeBoundsUpdater?.Dispose();
+            if (_signalMetaData != null)
+                _signalMetaData.MetaDataChanged -= SignalMetaData_MetaDataChanged;
             RangeModeViewModel.PropertyChanged -= RangeModeViewModel_PropertyChanged;
             RangeModeViewModel.Dispose();
         }
@@ -339,6 +341,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Indicators.Shared
 
             RangeModeViewModel.Items.Add(CreateRangeModeItem(RangeMode.GrowOnly));
             RangeModeViewModel.Items.Add(CreateRangeModeItem(RangeMode.Manual));
+            RangeModeViewModel.SelectItemById(_data.RangeMode);
             RangeModeViewModel.PropertyChanged += RangeModeViewModel_PropertyChanged;
         }
 
