@@ -12,7 +12,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout
 
         public bool IsDefault { get; set; }
         public string Name { get; set; }
-        public string UId { get; }
+        public string UId { get; set; }
         public string VendorDeviceId { get; set; }
         public bool IsLocked { get; set; }
         public string DeviceTypeId { get; set; }
@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout
         }
 
         /// <summary>
-        /// Only this constructor assigns UId: a new GUID in braced upper-case form, e.g.
+        /// This constructor assigns a new UId: a GUID in braced upper-case form, e.g.
         /// {xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx}.
         /// </summary>
         public DashboardData(Type viewModelType) : base(viewModelType) //Do a new

@@ -252,6 +252,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout
         {
             var data = new DashboardData(GetType())
             {
+                UId = UId,
                 Name = DisplayName,
                 IsDefault = IsDefault,
                 IsLocked = IsLocked,

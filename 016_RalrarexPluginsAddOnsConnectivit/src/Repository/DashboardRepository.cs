@@ -243,6 +243,8 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository
             // The data is cloned so the new dashboard never shares state with a template or with
             // the caller's object.
             var clonedData = (DashboardData)(data ?? DefaultDashboardData).Clone();
+            // A new dashboard gets its own identity, not the one a template or an import was saved with.
+            clonedData.UId = null;
 
             var dashboardVm = _viewModelFactory.CreateViewModel(DeviceIdInfo, SourceCollection, clonedData);
 
