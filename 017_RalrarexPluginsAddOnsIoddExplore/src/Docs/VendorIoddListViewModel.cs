@@ -61,9 +61,9 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
 
         public void Handle(IoddAddedEvent message)
         {
-            // A vendor node is expected before any add event arrives; otherwise the null-forgiving
-            // access throws.
-            if (message.Iodd.VendorId == this._vendorNode!.VendorId)
+            // A vendor node is expected before any add event arrives; otherwise the event is
+            // ignored.
+            if (this._vendorNode != null && message.Iodd.VendorId == this._vendorNode.VendorId)
             {
                 this.GenerateIoddList();
             }
@@ -71,7 +71,8 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer.Docs
 
         public void Handle(IoddsAddedEvent message)
         {
-            if (message.Iodds.Any(x => x.VendorId == this._vendorNode!.VendorId))
+            var vendorNode = this._vendorNode;
+            if (vendorNode != null && message.Iodds.Any(x => x.VendorId == vendorNode.VendorId))
             {
                 this.GenerateIoddList();
             }
