@@ -177,9 +177,9 @@ public class IoddFileViewModel : GroupContentViewModelBase, IHandle<IoddsLoadedE
                 DialogSize.Small,
                 DefaultButtons.RemoveAndCancel));
 
-        // Only an explicit "false" cancels, so a null dialog result still goes ahead with the
+        // Only an explicit "true" goes ahead, so a null dialog result cancels the
         // removal.
-        if (messageBoxResult == false)
+        if (messageBoxResult != true)
         {
             return;
         }
