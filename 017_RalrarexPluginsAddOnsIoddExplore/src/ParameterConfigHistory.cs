@@ -146,12 +146,15 @@ namespace Ralrarex.Plugins.AddOns.IoddExplorer
             var itemsToAdd = freshData.TakeWhile(x => !Items.Contains(x, _comparer)).ToList();
             var itemsToMove = freshData.Except(Items, _comparer).Except(itemsToAdd, _comparer).ToArray();
 
-            // The selected file is kept even if it left the stored history, and one new entry is
-            // dropped to keep the count.
+            // The selected file is kept even if it left the stored history, and one new entry, if
+            // any, is dropped to keep the count.
             if (itemsToRemove.Contains(SelectedFile))
             {
                 itemsToRemove.Remove(SelectedFile);
-                itemsToAdd.RemoveAt(itemsToAdd.Count - 1);
+                if (itemsToAdd.Count > 0)
+                {
+                    itemsToAdd.RemoveAt(itemsToAdd.Count - 1);
+                }
             }
 
             // Reversed so that inserting each at the top leaves them in their stored newest-first
