@@ -42,8 +42,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
         public List<DsObject> DataObjects { get; set; }
 
         /// <summary>
-        /// Writes ID (2), checksum (4), vendor ID (2), device ID (4) and function ID (4, as a
-        /// uint), so objects start at byte 18. IsduLength is written as stored, not recomputed from
+        /// Writes ID (2), checksum (4), vendor ID (2), device ID (4) and function ID (2, as a
+        /// ushort), so objects start at byte 14. IsduLength is written as stored, not recomputed from
         /// IsduData. DataObjects must not be null.
         /// </summary>
         public static byte[] GetMessageBytes(
@@ -55,7 +55,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo.Api
             dataList.AddRange(BitConverter.GetBytes(dataStorage.ParameterChecksum));
             dataList.AddRange(BitConverter.GetBytes(dataStorage.VendorId));
             dataList.AddRange(BitConverter.GetBytes(dataStorage.DeviceId));
-            dataList.AddRange(BitConverter.GetBytes(dataStorage.FunctionId));
+            dataList.AddRange(BitConverter.GetBytes((ushort)dataStorage.FunctionId));
             foreach (var dsObject in dataStorage.DataObjects)
             {
                 dataList.AddRange(BitConverter.GetBytes(dsObject.IsduIndex));
