@@ -66,6 +66,9 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
                 }
                 catch (Exception)
                 {
+                    _transport?.Close();
+                    _transport = null;
+
                     // The failure callback runs before the exception is rethrown. The factory
                     // passes its failed-update check here.
                     if (_connectFailedAction != null)
