@@ -258,8 +258,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             _updateProcessLogger.Clear();
             process.OutputDataReceived += Process_OutputDataReceived;
             process.BeginOutputReadLine();
-            // Waits at most 20 seconds for flashing, off the calling thread.
-            await Task.Run(() => process.WaitForExit(20000));
+            // Waits for flashing to finish, off the calling thread.
+            await Task.Run(() => process.WaitForExit());
             process.CancelOutputRead();
             process.OutputDataReceived -= Process_OutputDataReceived;
             return process.ExitCode == 0;
@@ -372,7 +372,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Lorsavo
             Logger.Error(dialogMessage);
             var dialog = new DialogViewModel("Firmware update failed", dialogMessage, DialogSize.Small,
                 DefaultButtons.Ok);
-            return _windowManager.ShowDialogAsync(dialog);
+            return Execute.OnUIThreadAsync(() => _windowManager.ShowDialogAsync(dialog));
         }
 
         /// <summary>
