@@ -108,13 +108,13 @@ public class PortApi : PortApiBase, ISupportEvents, IHavePortConfiguration, IDis
         {
             try
             {
-                // Equal data is not resent. The caller's array is kept by reference, not copied.
+                // Equal data is not resent. A copy of the caller's array is kept.
                 if (_lastWrittenPdo == null || !data.SequenceEqual(_lastWrittenPdo))
                 {
                     _api.SMI_PDOut(InternalPortIndex, true, data);
                     // Recorded only after SMI_PDOut returns, so a failed write is attempted again
                     // on the next call.
-                    _lastWrittenPdo = data;
+                    _lastWrittenPdo = (byte[])data.Clone();
                 }
             }
             catch (Api.SmiException ex)
