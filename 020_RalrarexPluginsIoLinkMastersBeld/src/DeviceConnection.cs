@@ -61,8 +61,18 @@ namespace Ralrarex.Plugins.IoLinkMasters.Belden
 
                     var authenticationBehavior = new JsonIoLinkAuthenticationBehavior(_iolinkApi, _authenticationCredentialService, AuthenticationSchemes.Digest, _parameters.IpAddress, _parameters.Port);
 
-                    _masterApi = new MasterApi(_iolinkApi, authenticationBehavior);
-                    await _masterApi.Initialize(_parameters.IpAddress, Constants.VendorId);
+                    var masterApi = new MasterApi(_iolinkApi, authenticationBehavior);
+                    try
+                    {
+                        await masterApi.Initialize(_parameters.IpAddress, Constants.VendorId);
+                    }
+                    catch
+                    {
+                        _iolinkApi.Dispose();
+                        throw;
+                    }
+
+                    _masterApi = masterApi;
 
                     // This runs after Initialize, which sets 10, so 50 is the rate that takes
                     // effect.
