@@ -63,7 +63,16 @@ namespace Ralrarex.Plugins.IoLinkMasters.CMxxx
                 this._masterApi = new MasterApi(this._iolinkApi, authenticationBehavior, null);
 
                 // Initialize fills MasterInfo, so it must run before MasterInfo is read below.
-                await this._masterApi.Initialize(this._parameters.IpAddress, Constants.VendorId);
+                try
+                {
+                    await this._masterApi.Initialize(this._parameters.IpAddress, Constants.VendorId);
+                }
+                catch
+                {
+                    this._masterApi = null;
+                    this._iolinkApi.Dispose();
+                    throw;
+                }
 
                 // Initialize sets 10 samples per second, so this assignment only takes effect
                 // because it comes afterwards.
