@@ -66,20 +66,22 @@ namespace Ralrarex.Plugins.IoLinkMasters.Comtrol
 
                     // Only building the API objects is retried; the TCP connect above and
                     // Initialize below run once.
-                    _masterApi = RetryHelper.RetryOnException(2, () =>
+                    var masterApi = RetryHelper.RetryOnException(2, () =>
                     {
                         var modbusApi = new ModbusApi(modbusMaster);
                         var masterInfoReader = new MasterInfoReader();
                         return new MasterApi(modbusApi, masterInfoReader);
                     }, this);
 
-                    _masterApi.Initialize(_parameters.IpAddress);
+                    masterApi.Initialize(_parameters.IpAddress);
 
+                    _masterApi = masterApi;
                     return _masterApi;
                 }
                 catch (Exception ex)
                 {
                     Logger.Error(ex, $"Error creating device with IP {_parameters.IpAddress}.");
+                    _tcpClient?.Close();
                     // Rethrown after logging so the caller's task faults.
                     throw;
                 }
