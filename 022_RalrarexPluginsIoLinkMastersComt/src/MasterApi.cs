@@ -160,10 +160,13 @@ namespace Ralrarex.Plugins.IoLinkMasters.Comtrol
                     if (port != null && port.Mode != Mode.IoLink &&
                         port.Mode != Mode.SioInOut)
                     {
-                        // The cached state changes only here, through the port, and not in Iolink
-                        // or DioCq mode. In those modes the comparison stays unequal, and the
-                        // output read below repeats on every poll while the device is operational.
+                        // In other modes the cached state changes through the port; in Iolink
+                        // or DioCq mode it takes the read state directly.
                         _deviceImages[portIndex].OperationalState = port.UpdateState(state);
+                    }
+                    else
+                    {
+                        _deviceImages[portIndex].OperationalState = state;
                     }
 
                     // update process data out when operational
