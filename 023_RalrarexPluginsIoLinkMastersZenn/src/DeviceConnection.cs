@@ -51,9 +51,20 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra
                 var handler = new RequestHandler(_transport, dataContract);
                 var api = new IoTApi(handler, new IncrementingCorrelationIdProvider());
                 _iolinkApi = new IoTIoLinkApi(api);
-                _masterApi = new MasterApi(_iolinkApi);
+                var master = new MasterApi(_iolinkApi);
 
-                _masterApi.Initialize(_parameters.IpAddress);
+                try
+                {
+                    master.Initialize(_parameters.IpAddress);
+                }
+                catch
+                {
+                    _transport?.Dispose();
+                    _transport = null;
+                    throw;
+                }
+
+                _masterApi = master;
                 
                 // Initialize sets SamplePerSecond to 5, so this assignment must come after it or
                 // it would be overwritten.
