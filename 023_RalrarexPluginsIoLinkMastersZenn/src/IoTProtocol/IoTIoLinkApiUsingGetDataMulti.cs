@@ -25,7 +25,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
         {
             // A single getdata request. Its Data dictionary is expected to carry the result under
             // the key "value".
-            GetDataResponse response = _api.GetData($"/iolinkmaster/port[{portId}]/iolinkdevice/mode");
+            GetDataResponse response = _api.GetData($"/iolinkmaster/port[{portId}]/iolinkdevice/status");
 
             if (response.Data.ContainsKey("value"))
             {
