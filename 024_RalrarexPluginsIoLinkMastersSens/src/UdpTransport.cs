@@ -97,6 +97,7 @@ public class UdpTransport : IUdpTransport
         {
             _udpClient = ((_localeEndPoint != null) ? new UdpClient(_localeEndPoint) : new UdpClient());
             _udpClient.Client.ReceiveTimeout = 1000;
+            _receive = true;
             _receiveTask = Task.Run(ReceiveTask);
         }
     }
@@ -110,7 +111,21 @@ public class UdpTransport : IUdpTransport
     {
         while (_receive)
         {
-            UdpReceiveResult receiveResult = await _udpClient.ReceiveAsync();
+            UdpReceiveResult receiveResult;
+            try
+            {
+                receiveResult = await _udpClient.ReceiveAsync();
+            }
+            catch (ObjectDisposedException)
+            {
+                break;
+            }
+            catch (SocketException e)
+            {
+                Logger.Error(e, "Error receiving udp packet from " + Ip);
+                await Task.Delay(10);
+                continue;
+            }
             // Empty datagrams are ignored.
             if (receiveResult.Buffer.Length != 0)
             {
