@@ -27,8 +27,8 @@ public class MasterApi : IIoLinkMasterApi
     public ConnectionInfo? ConnectionInfo { get; }
 
     /// <summary>
-    /// Ports are disposed first, then the master is disconnected and the client returned. This
-    /// expects Connect to have obtained a client.
+    /// Ports are disposed first, then the master is disconnected and the client returned. Without
+    /// a client from Connect, only the ports are disposed.
     /// </summary>
     public void Dispose()
     {
@@ -37,8 +37,11 @@ public class MasterApi : IIoLinkMasterApi
             port?.Dispose();
         }
         
-        _client!.Disconnect(_masterId);
-        _serverCoordinator.ReleaseClient(_client);
+        if (_client != null)
+        {
+            _client.Disconnect(_masterId);
+            _serverCoordinator.ReleaseClient(_client);
+        }
     }
 
     /// <summary>
