@@ -215,6 +215,8 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
 		{
 			int delayInMs = MonitorServerDelay;
 
+			try
+			{
 			while (!_shutDownInProgress)
 			{
 				// Polls every delayInMs. Exit code 3 means the port could not be bound, so the
@@ -259,6 +261,11 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
 				
 				await Task.Delay(delayInMs);
 			}
+			}
+			catch (Exception exception)
+			{
+				Logger.Error("Monitoring of ELNERO server failed: " + exception.Message);
+			}
 		}
 
 		private void IncrementPortNumber()
@@ -267,7 +274,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Elnero
 
 			if (_process != null)
 			{
-				_process.StartInfo.Arguments = _port.ToString();
+				_process.StartInfo.Arguments = $"{_port} {PathConfiguration.UseLegacyAppDataFolder}";
 			}
 
 			// Save new port in configuration
