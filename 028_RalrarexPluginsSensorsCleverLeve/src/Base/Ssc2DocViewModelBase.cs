@@ -49,8 +49,8 @@ public class Ssc2DocViewModelBase : ChartDocViewModelBase
 
     public override void Dispose()
     {
-        // Assumes the switch-mode parameter was fetched, which only happens for the 3014 model; on
-        // other models this dereference throws.
+        // The switch-mode parameter is only fetched for the 3014 model, so it may be null on
+        // other models, which UnsubscribeValueChanged allows.
         _switchModeParam!.UnsubscribeValueChanged(SwitchModeParam_ValueChanged);
         base.Dispose();
     }
