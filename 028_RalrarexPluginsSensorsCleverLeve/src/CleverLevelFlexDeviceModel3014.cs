@@ -167,7 +167,7 @@ public class CleverLevelFlexDeviceModel3014 : CleverLevelFlexDeviceModelWithGrap
         // to 60 limits apply to that scaled value.
         AttachParameter<Switch1DampingTimeParameter>().WithVariableId("Ssc1Damping")
             .WithSubIndex(0).WithTitle("Damping").WithNumberFormat(NumberFormat.UpToOneDecimalPlace)
-            .WithUnit(Unit.Millisecond).WithFactor(0.001)
+            .WithUnit(Unit.Second).WithFactor(0.001)
             .WithMinLimit(0)
             .WithMaxLimit(60);
 
@@ -209,7 +209,7 @@ public class CleverLevelFlexDeviceModel3014 : CleverLevelFlexDeviceModelWithGrap
         // Same 0.001 scaling and 0 to 60 display limits as the first channel's damping.
         AttachParameter<Switch2DampingTimeParameter>().WithVariableId("Ssc2Damping")
             .WithSubIndex(0).WithTitle("Damping").WithNumberFormat(NumberFormat.UpToOneDecimalPlace)
-            .WithUnit(Unit.Millisecond).WithFactor(0.001)
+            .WithUnit(Unit.Second).WithFactor(0.001)
             .WithMinLimit(0)
             .WithMaxLimit(60);
         AttachParameter<PeriodTimeParameter>();
