@@ -549,7 +549,9 @@ public class SensorStatusViewModel : Screen, IDeviceDocComponent, IDisposable
       return;
     }
 
-    LedColor = new SolidColorBrush(_parameterSet.LedStatus.ActualDeviceState.Color);
+    SolidColorBrush ledBrush = new SolidColorBrush(_parameterSet.LedStatus.ActualDeviceState.Color);
+    ledBrush.Freeze();
+    LedColor = ledBrush;
   }
   #endregion Private Methods ###################################################
 }
