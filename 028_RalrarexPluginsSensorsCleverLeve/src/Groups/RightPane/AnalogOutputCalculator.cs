@@ -14,9 +14,9 @@ public class AnalogOutputCalculator
 
     private float _lastAnalogZoomFromValue;
     /// <summary>
-    /// The default zoom window of 0 to 100 means no zoom.
+    /// The default zoom window of 0 to 1000 (raw, 0 to 100 after ZoomScaling) means no zoom.
     /// </summary>
-    private float _lastAnalogZoomToValue = 100;
+    private float _lastAnalogZoomToValue = 1000;
     private double _lastMeasurementValue;
 
     private bool _reverseAnalogOutput;
@@ -49,9 +49,9 @@ public class AnalogOutputCalculator
     }
 
     /// <summary>
-    /// Example with 4 to 20 mA and zoom 20 to 70: the divisor is 5 and the gradient is 3.2, so x=50
-    /// gives 50*3.2-64+4=100, clamped to 20. The factor ZoomScaling is applied to the zoom bounds
-    /// only, not to x, so the result depends on that scaling.
+    /// Example with 4 to 20 mA and raw zoom 200 to 700: the divisor is 50 and the gradient is 0.32,
+    /// so x=50 gives 50*0.32-6.4+4=13.6. The factor ZoomScaling brings the raw zoom bounds to the
+    /// scale of x, which is already scaled.
     /// </summary>
     private double CalculateValueWithZoom(double x)
     {
