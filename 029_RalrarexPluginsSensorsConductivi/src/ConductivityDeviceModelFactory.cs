@@ -27,12 +27,14 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
             if (sensor.VendorId != 350)
                 return null;
 
-            // Only these two device IDs produce a model; any other ID from the same vendor falls
+            // Only these three device IDs produce a model; any other ID from the same vendor falls
             // through to null.
             switch (sensor.DeviceId)
             {
                 case 1007:
                     return typeof(ConductivityDeviceModel1007);
+                case 1009:
+                    return typeof(ConductivityDeviceModel1009);
                 case 1021:
                     return typeof(ConductivityDeviceModel1021);
                 default:
