@@ -29,7 +29,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
                 .WithState(25697, States.Custom)
                 .WithState(25701, States.Deutsch)
                 .WithState(25966, States.English)
-                .WithState(25226, States.Francais);
+                .WithState(26226, States.Francais);
         }
 
         /// <summary>
