@@ -28,7 +28,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
                 .WithSubIndex(1)
                 .WithTitle("Display orientation")
                 .WithState((long) States.Normal, States.Normal)
-                .WithState(0x12L, States.Flipped);
+                .WithState((long) States.Flipped, States.Flipped);
         }
     }
 }
