@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
         /// Raw values 0 to 4 map one-to-one onto States. Value 0 and value 4 exist only in this
         /// variant.
         /// </summary>
-        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<ResistorRangeParameter>()
+        public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<ResistorRange1009Parameter>()
             .WithVariableId("V_Adjustment_parameter")
             .WithSubIndex(11)
             .WithTitle("Resistor range")
