@@ -41,9 +41,9 @@ namespace Ralrarex.Plugins.Sensors.SELTETOR.Groups.LeftPane.Diagnosis
 
         protected override void InitializeDeviceGroupComponents()
         {
-            // States are passed Disabled then Enabled, the reverse of the sensitivity toggle;
+            // States are passed Enabled then Disabled, matching the sensitivity toggle;
             // swapping them changes which state each toggle position writes.
-            AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(DeviceModel.GetParameter<IRemoteSignalEnableParameter>(), RemoteSignalEnableParameter.States.Disabled, RemoteSignalEnableParameter.States.Enabled));
+            AddComponent(new DeviceGroupTextAndToggleSwitchViewModel(DeviceModel.GetParameter<IRemoteSignalEnableParameter>(), RemoteSignalEnableParameter.States.Enabled, RemoteSignalEnableParameter.States.Disabled));
             AddComponent(new DeviceGroupTextAndComboBoxViewModel(DeviceModel.GetParameter<IRemoteSignalSelectionParameter>()));
             AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IRemoteSignalValueParameter>()));
         }
