@@ -46,7 +46,7 @@ public abstract class DisplayDocViewModelBase : ChartDocBaseViewModel<DfonDevice
 
 	/// <summary>
 	/// Unsubscribes the mode and warnings handlers before the base dispose. The output-current
-	/// limit handlers are not unsubscribed here.
+	/// limit handlers are unsubscribed here as well.
 	/// </summary>
 	protected override void DisposeDeviceDocComponents()
 	{
@@ -60,6 +60,8 @@ public abstract class DisplayDocViewModelBase : ChartDocBaseViewModel<DfonDevice
 		{
 			warningsEnableParameter.UnsubscribeValueChanged(WarningsEnableParameterOnValueChanged);
 		}
+		_outputCurrentMinParameter?.UnsubscribeValueChanged(OnLimitChanged);
+		_outputCurrentMaxParameter?.UnsubscribeValueChanged(OnLimitChanged);
 		// After this, the AddSliders and AddErrorsSliders guards become no-ops.
 		_displayValueChart = null;
 		base.DisposeDeviceDocComponents();
@@ -266,11 +268,13 @@ public abstract class DisplayDocViewModelBase : ChartDocBaseViewModel<DfonDevice
 	}
 
 	/// <summary>
-	/// This subscribes again each time it is called, including on every display-mode change, and
-	/// nothing here unsubscribes OnLimitChanged.
+	/// This subscribes again each time it is called, including on every display-mode change, after
+	/// first removing any earlier OnLimitChanged subscription.
 	/// </summary>
 	private void UpdateYAxisRangeSubscriptions()
 	{
+		_outputCurrentMinParameter.UnsubscribeValueChanged(OnLimitChanged);
+		_outputCurrentMaxParameter.UnsubscribeValueChanged(OnLimitChanged);
 		_outputCurrentMinParameter.SubscribeValueChanged(OnLimitChanged);
 		_outputCurrentMaxParameter.SubscribeValueChanged(OnLimitChanged);
 	}
