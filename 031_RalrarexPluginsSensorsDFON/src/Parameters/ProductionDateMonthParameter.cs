@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.Sensors.DFON.Parameters
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder() =>
             new LongParameterBuilder<ProductionDateMonthParameter>()
-                .WithTitle("Day")
+                .WithTitle("Month")
                 .WithVariableId("ProductionMonth");
     }
 }
