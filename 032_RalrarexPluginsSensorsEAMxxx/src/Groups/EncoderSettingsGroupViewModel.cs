@@ -132,6 +132,13 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Groups
             // model this group serves must provide them. The other parameters are optional and
             // stay null when absent.
             _operatingParameter = DeviceModel.GetParameter<OperatingParametersParameter>();
+            _featureControlParameter = null;
+            _measuringUnitsPerRevolutionParameter = null;
+            _totalMeasuringRangeParameter = null;
+            _offsetParameter = null;
+            _electronicGearSwitchParameter = null;
+            _electronicGearValue1Parameter = null;
+            _electronicGearValue2Parameter = null;
 
             if (DeviceModel.HasParameter<FeatureControlParameter>())
             {
