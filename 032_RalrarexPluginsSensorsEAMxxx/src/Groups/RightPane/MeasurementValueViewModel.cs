@@ -198,6 +198,7 @@ public class MeasurementValueViewModel : Screen, IDisposable
     private void PositionValueSignalSelector_SelectedSignalChanged(object? sender, EventArgs e)
     {
         UpdateActivePositionSignal();
+        UpdatePropertiesFromPositionSignal();
         ShowPositionNotMappedWarning = _activePositionValueSignal == null;
         // Drops the value from the previous signal so it is never shown under the new signal's
         // title.
