@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using Ralrarex.Common.Logging;
@@ -118,8 +119,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.PressureRange
                         SensorTypeCode = lineParts[0].Trim(),
                         RangeDescription = lineParts[1].Trim(),
                         Unit = unit,
-                        MinValue = Convert.ToDouble(lineParts[2].Trim()),
-                        MaxValue = Convert.ToDouble(lineParts[3].Trim()),
+                        MinValue = Convert.ToDouble(lineParts[2].Trim(), CultureInfo.InvariantCulture),
+                        MaxValue = Convert.ToDouble(lineParts[3].Trim(), CultureInfo.InvariantCulture),
                     };
 
                     // Add entry to dictionary
