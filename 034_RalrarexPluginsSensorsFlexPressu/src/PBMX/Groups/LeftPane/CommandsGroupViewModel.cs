@@ -162,6 +162,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
 
           progress.Report("Sending auto zero command...");
           DeviceModel.StopCyclicUpdate();
+          try
+          {
           await autoZeroCommand.SendCommandAsync();
           // Sending can finish without throwing even though the variable reports an error, so the
           // state is checked afterwards and turned into an exception.
@@ -179,9 +181,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
           }
 
           // Rereads every variable so the displayed values include the new zero. Cyclic updates
-          // restart only after this.
+          // restart after this, or when a step throws.
           _device.Variables.ForEach(x => x.ReadFromDevice());
-          DeviceModel?.StartCyclicUpdate();
+          }
+          finally
+          {
+            DeviceModel?.StartCyclicUpdate();
+          }
 
           progress.Report("Finished");
         });

@@ -143,6 +143,8 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
                     // Cyclic polling is stopped so it does not talk to the device while the
                     // command, power cycle and full re-read run.
                     DeviceModel.StopCyclicUpdate();
+                    try
+                    {
                     await autoZeroCommand.SendCommandAsync();
 
                     // A send can complete without throwing yet leave the variable in an error
@@ -166,7 +168,11 @@ public class ZeroOffsetSettingsGroupViewModel : ShowWhenAllReadGroupViewModelBas
                     // Every variable is re-read so the displayed zero offset and other values
                     // reflect the device after the auto zero.
                     _device.Variables.ForEach(x => x.ReadFromDevice());
-                    DeviceModel?.StartCyclicUpdate();
+                    }
+                    finally
+                    {
+                        DeviceModel?.StartCyclicUpdate();
+                    }
 
                     progress.Report("Finished");
                 }

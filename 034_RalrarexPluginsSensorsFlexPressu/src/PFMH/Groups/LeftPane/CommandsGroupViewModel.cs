@@ -167,6 +167,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
                     // Cyclic reading is stopped before the command so periodic updates do not run
                     // while the device applies the zero and possibly restarts.
                     DeviceModel.StopCyclicUpdate();
+                    try
+                    {
                     await autoZeroCommand.SendCommandAsync();
 
                     // Devices that support it are power cycled after the command; the 3 second
@@ -183,10 +185,12 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Groups.LeftPane
                     // All variables are reread so the view reflects the values the device holds
                     // after zeroing instead of values cached before it.
                     _device.Variables.ForEach(x => x.ReadFromDevice());
-
-                    // Cyclic updates resume only when every earlier step succeeded; if the command
-                    // or power cycle throws, the update stays stopped.
-                    DeviceModel?.StartCyclicUpdate();
+                    }
+                    finally
+                    {
+                        // Cyclic updates resume even if the command or power cycle throws.
+                        DeviceModel?.StartCyclicUpdate();
+                    }
                     progress.Report("Finished");
                 }
             });
