@@ -83,8 +83,8 @@ public abstract class CalculatedSignalOutputParameterBase : CalculatedFloatParam
     private void WriteZDecaValue(double bpfs, double hpfs, double bp, double hp)
     {
         var target = GetSourceParameter<CalculatedZDecaOffsetParameter>();
-        // For a full scale of 0..100 and new ends 20..80: 100 * (20 / 60) - 0 / 100 = 33.33.
-        var newValue = (hpfs - bpfs) * (bp / (hp - bp)) - (bpfs / (hpfs - bpfs));
+        // For a full scale of 0..100 and new ends 20..80: 100 * (20 / 60) - 0 = 33.33.
+        var newValue = (hpfs - bpfs) * (bp / (hp - bp)) - bpfs;
         // Only a NaN result, such as 0/0, is skipped, and the target then keeps its old value. An
         // infinite result is still written.
         if (!double.IsNaN(newValue))
