@@ -63,7 +63,11 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Docs
                 DeviceModel.GetParameter<PressureAtHundredPercentCalculatedFloatParameter>(),
                 DeviceModel.GetParameter<PressureAtZeroPercentCalculatedFloatParameter>(),
                 DeviceModel.GetParameter<CellPressureMinCalculatedFloatParameter>(),
-                DeviceModel.GetParameter<CellPressureMaxCalculatedFloatParameter>()
+                DeviceModel.GetParameter<CellPressureMaxCalculatedFloatParameter>(),
+                DeviceModel.GetParameter<CurrentLowLimitParameter>(),
+                DeviceModel.GetParameter<CurrentUpperLimitParameter>(),
+                DeviceModel.GetParameter<TemperatureRangeMinFloatParameter>(),
+                DeviceModel.GetParameter<TemperatureRangeMaxFloatParameter>()
             };
             
             _parameterCollection = new ParameterCollection(parameterList);
