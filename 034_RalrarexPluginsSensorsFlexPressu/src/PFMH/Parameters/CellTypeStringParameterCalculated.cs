@@ -31,7 +31,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
         }
 
         /// <summary>
-        /// Builds a range text for display. The limits are read in millibar and divided by 1000.
+        /// Builds a range text for display. The limits are read in millibar and converted to bar or psi.
         /// </summary>
         private string CalcValueFunc(ICollection<IDeviceParameter> arg)
         {
@@ -43,9 +43,10 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
             {
                 return "N/A";
             }
-            var min = cellTypeParameter.CellLimitsInMilliBar.Min / 1000d;
-            var max = cellTypeParameter.CellLimitsInMilliBar.Max / 1000d;
             var unitString = cellTypeParameter.ActualDeviceState.Title.Contains("Bar") ? "Bar" : "psi";
+            var milliBarPerUnit = unitString == "Bar" ? 1000d : 68.9476d;
+            var min = cellTypeParameter.CellLimitsInMilliBar.Min / milliBarPerUnit;
+            var max = cellTypeParameter.CellLimitsInMilliBar.Max / milliBarPerUnit;
             // In absolute mode the shown minimum is 0, matching the limiter in
             // CellTypeLimitsParameterCalculated.
             if (measTypeParameter.ActualStateFlag is MeasurementTypeParameter.States state && state == MeasurementTypeParameter.States.Absolute)
