@@ -22,7 +22,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Parameters
                 .WithVariableId("Current_ReadOut")
                 .WithUnit(Unit.Milliampere)
                 .WithTitle("Current")
-                .WithFactor(0.001)
+                .WithFactor(1)
                 .WithNumberFormat(NumberFormat.Integer);
         }
     }

@@ -10,14 +10,12 @@ public class CurrentValueSignal : NumericSignalDecoratorBase
     }
 
     /// <summary>
-    /// The device reports current as an integer, and the factor of 0.001 scales it to the displayed
-    /// value, so 4000 shows as 4.
+    /// The device reports current as a float already in mA, so no factor is applied.
     /// </summary>
     public static IDeviceSignalBuilder GetBuilder()
     {
         return new NumericSignalBuilder<CurrentValueSignal>()
             .WithId("Current_ReadOut")
-            .WithFactor(0.001)
             .WithTitle("Current");
     }
 }
