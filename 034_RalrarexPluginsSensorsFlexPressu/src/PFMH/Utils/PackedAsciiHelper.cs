@@ -40,16 +40,17 @@ public static class PackedAsciiHelper
 
     private static string HandlePartialUsableStrings(int stringMaxLength, uint? usableChars, char[] result)
     {
-        // Assumes the input is shorter than stringMaxLength, because the copy and the terminator
-        // index both rely on it.
+        // Input longer than stringMaxLength is truncated, and the terminator is written only
+        // when it fits.
         var resultWithoutSpaces = new char[stringMaxLength];
-        Array.Copy(result, resultWithoutSpaces, result.Length);
+        Array.Copy(result, resultWithoutSpaces, Math.Min(result.Length, stringMaxLength));
 
         if (usableChars == null || usableChars.Value + 1 > stringMaxLength) return new string(result);
 
         // Puts a NUL right after the text and spaces after that. Everything from usableChars
         // onward is then forced to NUL, for example "AB", max 8, usable 4 gives "AB\0 \0\0\0\0".
-        resultWithoutSpaces[result.Length] = '\0';
+        if (result.Length < stringMaxLength)
+            resultWithoutSpaces[result.Length] = '\0';
         for (var i = result.Length + 1; i < stringMaxLength; i++)
         {
             resultWithoutSpaces[i] = ' ';
