@@ -63,7 +63,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         {
             // Only states of SensorTypeClassParameter.States are mapped; any other or unset state
             // falls through to Current.
-            var activeType = _typeClassParameter.ActualStateFlag;
+            var activeType = _typeClassParameter?.ActualStateFlag;
             
             if (activeType is SensorTypeClassParameter.States typeClassState)
             {
@@ -110,7 +110,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
         protected override void InitializeDeviceGroupComponents()
         {
             // Without a sensor type class parameter the group keeps no type class reference, and
-            // GetActiveMeasurement then relies on _typeClassParameter being set elsewhere.
+            // GetActiveMeasurement then falls back to Current.
             if (!DeviceModel.HasParameter<ISensorTypeClassParameter>())
             {
                 return;
