@@ -196,7 +196,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             var rtdConnectionTypeParameter = DeviceModel.GetParameter<IRtdConnectionTypeParameter>();
 
             section.AddComponent(new DeviceGroupTextAndComboBoxViewModel(rtdConnectionTypeParameter));
-            var cableResistanceVm = AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IRtdCableResistanceParameter>()));
+            var cableResistanceVm = new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IRtdCableResistanceParameter>());
             // One condition is shared, so the cable resistance and the button are both shown only
             // for the Wire2 connection type.
             var connectionTypeVisibilityCondition = new StateVisibilityCondition(rtdConnectionTypeParameter, RtdConnectionTypeParameter.States.Wire2);
