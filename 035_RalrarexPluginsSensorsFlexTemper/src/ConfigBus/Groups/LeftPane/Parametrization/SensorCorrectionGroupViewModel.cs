@@ -152,7 +152,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Groups.LeftPane.Pa
             // opening is inferred, not stored. A value of exactly 0 counts as unset, so a real
             // correction point at 0 is treated as absent.
             bool canBe1Point = _correctionParam1.Value != 0f && _correctionUncorrectedParam1.Value == 0f;
-            bool canBe2Point = _correctionParam1.Value != 0f || _correctionUncorrectedParam1.Value != 0f ||
+            bool canBe2Point = _correctionUncorrectedParam1.Value != 0f ||
                                _correctionParam2.Value != 0f || _correctionUncorrectedParam2.Value != 0f;
             bool canBe3Point = _correctionParam3.Value != 0f || _correctionUncorrectedParam3.Value != 0f;
 
