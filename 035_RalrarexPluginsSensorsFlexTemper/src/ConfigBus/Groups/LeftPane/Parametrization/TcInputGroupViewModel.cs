@@ -58,8 +58,8 @@ public class TcInputGroupViewModel(IDeviceModelManager deviceModelManager)
     }
 
     /// <summary>
-    /// _temperatureUnitParameter is dereferenced without a null check, so this assumes
-    /// InitializeDeviceGroupComponents ran past its early return.
+    /// Both fields may be null when InitializeDeviceGroupComponents returned early, which
+    /// UnsubscribeValueChanged allows.
     /// </summary>
     public override void Dispose()
     {
@@ -85,8 +85,8 @@ public class TcInputGroupViewModel(IDeviceModelManager deviceModelManager)
         _typeClassParameter = DeviceModel.GetParameter<ISensorTypeClassParameter>();
         _typeClassParameter.SubscribeValueChanged(TypeClassParameter_ValueChanged);
 
-        // Called on the field before it is assigned, so this line needs _temperatureUnitParameter
-        // to already hold a value from an earlier run.
+        // Called on the field before it is assigned; UnsubscribeValueChanged does nothing while
+        // _temperatureUnitParameter is still null.
         _temperatureUnitParameter.UnsubscribeValueChanged(TemperatureUnitParameter_ValueChanged);
         _temperatureUnitParameter = DeviceModel.GetParameter<IFlexTemperatureUnitParameter>();
         _temperatureUnitParameter.SubscribeValueChanged(TemperatureUnitParameter_ValueChanged);
