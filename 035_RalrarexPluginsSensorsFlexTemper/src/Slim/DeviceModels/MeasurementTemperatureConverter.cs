@@ -29,9 +29,9 @@ public class MeasurementTemperatureConverter : IParameterBasedValueConverter<dou
 
     public double ConvertBack(double value)
     {
-        // This applies the inverse offset and factor before converting to raw, the reverse of the
-        // order in Convert.
-        return _temperatureUnit.GetTemperatureUnitConverterToRaw()((value - 250.0) / 0.025);
+        // This converts from the configured unit first and then applies the inverse offset and
+        // factor, the reverse of the order in Convert.
+        return (_temperatureUnit.GetTemperatureUnitConverterToRaw()(value) + 250.0) / 0.025;
     }
 
     public void InjectParameters(IEnumerable<IDeviceParameter> parameters)
