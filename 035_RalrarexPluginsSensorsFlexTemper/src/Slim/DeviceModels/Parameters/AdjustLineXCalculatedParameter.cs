@@ -38,15 +38,16 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
 
             if (sensorType.IsRtd())
             {
-                // The span is the converted upper limit minus the converted lower limit, so a zero
-                // span divides 300 by zero.
+                // The span is the converted upper limit minus the converted lower limit; a zero
+                // span would divide 300 by zero, so nothing is written then.
                 var min = tMin.ScaledValue * SpecificValues.TemperatureFactor - SpecificValues.TemperatureOffset;
                 var max = (tMax.ScaledValue * SpecificValues.TemperatureFactor) -
                     SpecificValues.TemperatureOffset - min;
                 // Example: a span of 100 gives 300 / 100 + 4 = 7; a quotient of 7.9 truncates to
                 // 7.
                 var tmpVal = Math.Round((300d / max) + 4d, MidpointRounding.ToZero);
-                adjustLineX.ScaledValue = (long)Math.Round(tmpVal);
+                if (max != 0d)
+                    adjustLineX.ScaledValue = (long)Math.Round(tmpVal);
             }
 
             // This branch is checked separately, so a type matching both tests is written twice
@@ -58,7 +59,8 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
                 // The offset is subtracted before multiplying here, unlike the temperature branch;
                 // a quotient of 7.5 rounds up to 8.
                 var tmpVal = Math.Round((300 / max) + 4, MidpointRounding.AwayFromZero);
-                adjustLineX.ScaledValue = (long)Math.Round(tmpVal);
+                if (max != 0d)
+                    adjustLineX.ScaledValue = (long)Math.Round(tmpVal);
             }
 
             return 0d;

@@ -34,6 +34,10 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters
             // give 0 and 100, so 300 / 100 + 4 = 7.
             var min = (tMin.ScaledValue * 0.025 - 250);
             var max = (tMax.ScaledValue * 0.025 - 250) - min;
+            if (max == 0d)
+            {
+                return 0d;
+            }
             var tmpVal = Math.Round((300d / max) + 4d);
 
             // With damping at zero the result is scaled by 2.4, so 7 becomes 16.8 and is stored as
