@@ -90,9 +90,9 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Docs
 
     private void SlopeLongitudinalSignal_Signaled(object sender, NumericSignaledEventArgs e)
     {
-      // The long cast truncates toward zero, so 2.7 becomes 2 and -2.7 becomes -2. Rotation is the
+      // The scaled value keeps its fraction, so 2.7 stays 2.7 and -2.7 stays -2.7. Rotation is the
       // negated value, so the needle turns opposite to the reading's sign.
-      Value = (long)e.ScaledValue;
+      Value = (double)e.ScaledValue;
       Rotation = Value * -1;
     }
 
