@@ -114,7 +114,7 @@ public class DeviceGroupOneColumnStateIndicatorViewModel : DeviceGroupComponentB
             _currentState = value;
             NotifyOfPropertyChange();
             NotifyOfPropertyChange(nameof(StateColor));
-            NotifyOfPropertyChange(nameof(StateText));
+            NotifyOfPropertyChange(nameof(StateRightText));
 
             // A null state or one with a transparent colour hides the swatch and shows the text
             // instead; the two visibilities are always opposite.
