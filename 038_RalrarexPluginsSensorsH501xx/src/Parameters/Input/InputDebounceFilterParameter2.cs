@@ -9,7 +9,7 @@ namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Input;
 /// Debounce filter setting for slot 2 of the shared input filter variable. It wraps a
 /// LongParameter, and the base class supplies the behaviour.
 /// </summary>
-public class InputDebounceFilterParameter2 : InputDebounceFilterParameterBase, IInputDebounceFilterParameter3
+public class InputDebounceFilterParameter2 : InputDebounceFilterParameterBase, IInputDebounceFilterParameter2
 {
     public InputDebounceFilterParameter2(LongParameter parameter) : base(parameter)
     {
