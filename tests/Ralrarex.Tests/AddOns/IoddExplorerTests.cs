@@ -153,6 +153,26 @@ namespace Ralrarex.Tests.AddOns
             Assert.Throws<DeviceCompatibilityException>(() => history.LoadFile(file));
         }
 
+        [Fact]
+        public void ReloadingTheHistoryKeepsTheSelectedFileThatLeftTheStoredHistory()
+        {
+            var configuration = _container.Resolve<IConfigurationService>();
+            var history = new ParameterConfigHistory(configuration);
+            var file = Path.Combine(_imports, "kept.parameter");
+            File.WriteAllText(file, string.Empty);
+            history.LoadHistory("888", "70001");
+            history.AddToHistoryAndSelectItem(file);
+
+            // The stored history loses the file, as a delete from another window does.
+            var stored = configuration.GetConfig<Ralrarex.Visuals.Utils.UsedParameterFileHistoryConfiguration>();
+            stored["888"].RemoveAll(x => x.FilePath == file);
+            configuration.SetConfig(stored);
+            history.LoadHistory("888", "70001");
+
+            Assert.Equal(file, history.SelectedFile.FilePath);
+            Assert.Equal(file, history.Items.First().FilePath);
+        }
+
         /// <summary>
         /// The document as the container builds it, with no process data viewer: its tabs draw with
         /// WPF brushes (the program's documents have one).

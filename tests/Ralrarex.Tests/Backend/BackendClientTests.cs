@@ -86,6 +86,19 @@ namespace Ralrarex.Tests.Backend
         }
 
         [Fact]
+        public async Task SearchKeepsAnAmpersandInsideTheName()
+        {
+            Put("iodd/index.json", JsonConvert.SerializeObject(new[]
+            {
+                new IoddEntry { VendorId = 888, DeviceId = 7, VendorName = "Acme", DeviceName = "TD-100", IoddVersion = "1.0", FileName = "Acme-TD-100.xml" },
+                new IoddEntry { VendorId = 42, DeviceId = 9, VendorName = "A&B Sensors", DeviceName = "XP-200", IoddVersion = "1.0", FileName = "AB-XP-200.xml" },
+            }));
+
+            var result = await _client.SearchIodds(0, 0, "A&B", null);
+            Assert.Equal("XP-200", Assert.Single(result.FoundDevices).DeviceName);
+        }
+
+        [Fact]
         public async Task ContentAndInquiryTemplateAreServedAndAnInquiryIsKept()
         {
             Put($"content/{Constants.HelpVideoContentId}/videolinks.json", "[\"v1\"]");

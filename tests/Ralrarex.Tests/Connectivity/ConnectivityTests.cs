@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.Devices.IoLink;
+using Ralrarex.Common.Interfaces;
 using Ralrarex.Common.PluginInterfaces;
 using Ralrarex.Common.PluginInterfaces.IoLinkMaster;
 using Ralrarex.Common.Services.ConnectionHistory;
@@ -20,6 +21,7 @@ using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Interfaces;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Layout;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.Repository.Migrations;
+using Ralrarex.Plugins.AddOns.Connectivity.Docs.IoddTable;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups;
 using Ralrarex.Plugins.AddOns.Connectivity.Pages;
 using Ralrarex.Tests.Common;
@@ -123,6 +125,29 @@ namespace Ralrarex.Tests.Connectivity
             File.Delete(file);
             // The defaults the repository starts from: the program ships their folder, with none.
             Assert.Null(_container.Resolve<IDefaultDashboardProvider>().GetDefaultDashboards("IoLink_888_70001"));
+        }
+
+        /// <summary>
+        /// The IODD table document before any sensor with an IODD is shown: its panels join it and
+        /// compact mode is switched with no table to follow yet.
+        /// </summary>
+        [Fact]
+        public void TheIoddTableTakesItsPanelsBeforeAnyTableIsBuilt()
+        {
+            var document = new IoddTableViewModel(null);
+            var panel = new Panel();
+
+            document.Attach((IDependOnSelectedDataItem)panel);
+            document.Attach((IDependOnSelectedTab)panel);
+            document.HandleCompactMode(true);
+
+            Assert.Null(document.TabbedIoddViewModel);
+        }
+
+        private sealed class Panel : IDependOnSelectedDataItem, IDependOnSelectedTab
+        {
+            public void SetItem(IHaveDataItem entry) { }
+            public void SetTab(ITabItem tab) { }
         }
 
         private static int FreePort()

@@ -77,6 +77,30 @@ namespace Ralrarex.Tests.Connectivity
         }
 
         /// <summary>
+        /// A stored wiring option the device type no longer offers leaves none selected, and leaving
+        /// the group then stores nothing.
+        /// </summary>
+        [Fact]
+        public async Task Flex_add_devices_restoring_a_wiring_option_no_longer_offered_is_left_without_error()
+        {
+            var configuration = _container.Resolve<IConfigurationService>();
+            var group = new AddDevicesViewModel(_container.Resolve<IFlexDeviceManager>(), _container.Resolve<IItemSelectorNavigator>(),
+                _container.Resolve<IFlexDescriptionManager>(), configuration);
+            group.UpdateCurrentItem(new Selected(FlexMaster()));
+            await ((IActivate)group).ActivateAsync();
+            var offered = Assert.Single(group.FlexDevices).FlexConnections.Select(c => c.Value).ToList();
+            await ((IDeactivate)group).DeactivateAsync(false);
+            var notOffered = Enum.GetValues<Ralrarex.Common.Flex.DeviceDescription.ConnectionType>().First(t => !offered.Contains(t));
+            configuration.SetConfig(new LastConnectedFlexDeviceConfiguration { DeviceId = 55659, ConnectionType = notOffered });
+
+            await ((IActivate)group).ActivateAsync();
+            await ((IDeactivate)group).DeactivateAsync(false);
+
+            Assert.Null(group.SelectedFlexDevice.SelectedConnectionType);
+            Assert.Equal(notOffered, configuration.GetConfig<LastConnectedFlexDeviceConfiguration>().ConnectionType);
+        }
+
+        /// <summary>
         /// The raw data document's accessor for a ModBus sensor: a register read (low byte first, as
         /// the document shows it), and bytes entered in that order written back.
         /// </summary>

@@ -32,6 +32,21 @@ namespace Ralrarex.Tests.Devices
             Assert.Equal(2, failing.Calls.Count);
         }
 
+        [Fact]
+        public void An_unassigned_service_says_so_and_runs_no_routine()
+        {
+            var client = new RoutineClient();
+            var service = new DeviceRoutineService();
+            service.AssignDevice(SensorWith(client));
+            Assert.True(service.IsDeviceAssigned);
+
+            service.UnAssignDevice();
+
+            Assert.False(service.IsDeviceAssigned);
+            Assert.Throws<InvalidOperationException>(() => service.ExecuteRoutine(0x0203, new byte[] { 9 }, 5000));
+            Assert.Empty(client.Calls);
+        }
+
         private static ISdlSensor SensorWith(ISdlClient client)
         {
             var sensor = DispatchProxy.Create<ISdlSensor, SensorProxy>();

@@ -159,6 +159,10 @@ namespace Ralrarex.Tests.Elnero
 
             Assert.Equal(new[] { "COM4", "COM5" }, await DiscoverWhenServerIsUp(port + 1));
             Assert.Equal(port + 1, _configuration.GetConfig<ServerConfiguration>().Port);
+            // The restarted server keeps the legacy app data folder flag (Linux: /proc lists its arguments).
+            var arguments = Process.GetProcessesByName(ServerName).Select(p => System.IO.File.ReadAllText($"/proc/{p.Id}/cmdline").Split('\0', StringSplitOptions.RemoveEmptyEntries).Skip(1))
+                .Single(a => a.First() == (port + 1).ToString());
+            Assert.Equal(new[] { (port + 1).ToString(), PathConfiguration.UseLegacyAppDataFolder.ToString() }, arguments);
         }
 
         [Fact]

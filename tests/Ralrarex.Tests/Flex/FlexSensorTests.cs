@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -14,6 +16,15 @@ using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Flex.DeviceDescription;
 using Ralrarex.Common.Flex.DeviceDescription.ModBus;
 using Ralrarex.Common.Flex.Devices;
+using Ralrarex.Common.Flex.Devices.ConfigBus.Instructions;
+using Ralrarex.Common.Flex.Devices.FlexCom;
+using Ralrarex.Common.Flex.Devices.MetaData;
+using Ralrarex.Common.Flex.Devices.Slim;
+using Ralrarex.Common.Flex.DeviceDescription.Slim;
+using Ralrarex.Common.Flex.Protocol.Application.ConfigBus;
+using Ralrarex.Common.Flex.Protocol.DataLink.Slim;
+using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.Flex.Devices.ModBus;
 using Ralrarex.Common.Flex.Protocol;
 using Ralrarex.Common.Flex.Protocol.Application.ModBus;
@@ -233,6 +244,54 @@ namespace Ralrarex.Tests.Flex
             var ex = Assert.Throws<ModBusException>(() => layer.ReadHoldingRegister(200));
             Assert.Equal(0x02, ex.ExceptionCode);
             Assert.Equal(0x01, Assert.Throws<ModBusException>(() => layer.SendFunction(0x41, null, null)).ExceptionCode);
+        }
+
+        [Fact]
+        public void A_configbus_measurement_is_cut_from_the_whole_response()
+        {
+            var calls = new List<string>();
+            var layer = Fake<IConfigBusApplicationLayer>(calls, _ => Enumerable.Range(0, 63).Select(i => (byte)i).ToArray());
+            var item = new GenericDataItem(new IMetaData[] { new FlexInstructionMetaData<ReadInstructions>(ReadInstructions.Measurement), new BitOffsetMetaData(32) });
+
+            Assert.Equal(new byte[] { 4, 5, 6, 7 }, new Ralrarex.Common.Flex.Devices.ConfigBus.DataItemAccessor(layer).ReadVariable(item));
+        }
+
+        [Fact]
+        public void A_slim_item_in_the_high_area_is_read_at_its_offset_in_that_area()
+        {
+            var calls = new List<string>();
+            var slim = Fake<ISlimProtocol>(calls, m => (byte)0);
+            var item = new GenericDataItem(new IMetaData[] { new IdMetaData("Offset"), new AddressMetaData(0x1A8), new MemoryAreaMetaData(MemoryArea.RAM) });
+
+            new Ralrarex.Common.Flex.Devices.Slim.DataItemAccessor(slim).ReadVariable(item);
+
+            Assert.Equal(new[] { "ReadMemory ReadHighRam 168" }, calls);
+        }
+
+        [Fact]
+        public void A_pp20_serial_number_below_1000_is_interpreted()
+        {
+            Assert.EndsWith("X-0042-", SpecialVariableHandling.InterpretPP20SerialNumber(new byte[] { 0xE5, 0x07, 3, 7, 42, 0, 0, 0 }));
+        }
+
+        private static T Fake<T>(List<string> calls, Func<MethodInfo, object> answer) where T : class
+        {
+            var fake = DispatchProxy.Create<T, FakeProxy>();
+            ((FakeProxy)(object)fake).Calls = calls;
+            ((FakeProxy)(object)fake).Answer = answer;
+            return fake;
+        }
+
+        public class FakeProxy : DispatchProxy
+        {
+            public List<string> Calls;
+            public Func<MethodInfo, object> Answer;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                Calls.Add($"{targetMethod.Name} {string.Join(" ", args)}");
+                return Answer(targetMethod);
+            }
         }
 
         public class PbmxModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)

@@ -27,5 +27,12 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal("AB\0 \0\0\0\0", PackedAsciiHelper.ToPackedAscii("ab", 8, 4));
             Assert.Equal(string.Empty, PackedAsciiHelper.ToPackedAscii(null, 8));
         }
+
+        [Fact]
+        public void Packed_ascii_truncates_a_text_as_long_as_or_longer_than_its_maximum_length()
+        {
+            Assert.Equal("ABCD\0\0\0\0", PackedAsciiHelper.ToPackedAscii("abcdefgh", 8, 4));
+            Assert.Equal("ABCD\0\0\0\0", PackedAsciiHelper.ToPackedAscii("abcdefghij", 8, 4));
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Ralrarex.Common.Configuration;
 using Ralrarex.Common.Import.IoLink;
 using Ralrarex.Common.Import.IoLink.Loader;
 using Ralrarex.Common.Notifications;
@@ -64,6 +65,29 @@ namespace Ralrarex.Tests.Import
             // An equal release is not imported again, and the user is told why.
             Assert.Null(importer.ImportIodd(SourceFile("Again", "2025-01-01"), installed, index.Vendors));
             Assert.Equal(IoddImporter.LatestIoddInstalledMessage, Assert.Single(_notifications).Details);
+        }
+
+        private class Paths(string root) : IPathConfiguration
+        {
+            public string DataPath => root;
+            public string LogPath => root;
+            public string TempPath => root;
+            public string UserDataPath => root;
+            public string AssetsPath => root;
+            public string DbcPath => root;
+            public string SpnPath => root;
+        }
+
+        [Fact]
+        public void A_newer_release_from_a_folder_and_file_of_the_installed_names_replaces_the_installed_file()
+        {
+            var manager = new IoddManager(new IoddImporter(new IoddLoader(), new NotificationService(new EventAggregator()), null), new Paths(Path.Combine(_root, "data")));
+            manager.ImportIodd(SourceFile("Dev", "2024-03-15"), false, false);
+
+            var result = manager.ImportIodd(SourceFile("Dev", "2025-01-01"), false, false);
+
+            Assert.Equal(new DateTime(2025, 1, 1), result.ImportedIodd.ReleaseDate);
+            Assert.Contains("2025-01-01", File.ReadAllText(manager.FindIodd(888, 70001).FilePath));
         }
     }
 }

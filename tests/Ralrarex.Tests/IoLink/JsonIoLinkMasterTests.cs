@@ -125,6 +125,18 @@ namespace Ralrarex.Tests.IoLink
         }
 
         [Fact]
+        public async Task Process_data_out_that_the_master_cannot_take_raises_an_error()
+        {
+            var master = Master(AuthenticationSchemes.Basic, CMxxxVendorId);
+            _credentials.Set("operator", "pw");
+            var port = Port(await Connect(CMxxx(), master), 1);
+
+            master.Dispose();
+
+            Assert.ThrowsAny<Exception>(() => port.SetProcessDataOut([0x01]));
+        }
+
+        [Fact]
         public async Task A_device_event_is_reported_once_with_its_mode_type_and_code()
         {
             var master = Master(AuthenticationSchemes.Digest, BeldenVendorId);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -7,10 +8,16 @@ using Autofac;
 using LorsavoDevice;
 using Ralrarex.Common.Devices.Can;
 using Ralrarex.Common.Devices.Variables;
+using Ralrarex.Common.Import.DataItem;
+using Ralrarex.Common.Import.IoLink.DataItem;
+using Ralrarex.Common.J1939.Import.Dbc;
+using Ralrarex.Common.MetaData;
 using Ralrarex.Common.J1939.Device;
 using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Common.J1939.Protocol;
 using Ralrarex.Common.J1939.Protocol.Application;
+using Ralrarex.Common.J1939.Protocol.DataLink;
+using Ralrarex.Common.J1939.Protocol.Transport;
 using Ralrarex.Common.Signals;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
@@ -179,6 +186,129 @@ namespace Ralrarex.Tests.J1939
             // The data page bit is part of the PGN.
             var paged = Id.CreateIdFromPgn(0x1FECA, 0x80, 0xFF, 3);
             Assert.Equal((0x0DFECA80u, 0x1FECAu), (paged.IdValue, paged.Pgn));
+        }
+
+        [Fact]
+        public async Task An_identification_of_five_fields_without_a_closing_star_is_read()
+        {
+            var node = R600V();
+            node.Pgns[0xFDC5] = Encoding.ASCII.GetBytes(",A*2212345*Roof*R600V*Lorsavo");
+
+            var (_, _, device) = await Connect(node);
+
+            Assert.Equal(("2212345", "Lorsavo"), (((J1939DeviceIdentity)device.Identity).SerialNumber, ((J1939DeviceIdentity)device.Identity).Manufacturer));
+        }
+
+        [Fact]
+        public async Task Messages_in_packets_are_delivered_and_a_receiver_may_answer_in_packets()
+        {
+            var link = new Link();
+            var transport = new TransportLayer(link);
+            var received = new List<Pdu>();
+            transport.PduReceived += (_, e) =>
+            {
+                received.Add(e.Pdu);
+                // An answer to all that is longer than one frame.
+                _ = transport.Transmit(Id.CreateIdFromPgn(0xFF40, 0, 0xFF, 6), new byte[10]);
+            };
+            var payload = Enumerable.Range(1, 10).Select(i => (byte)i).ToArray();
+
+            // First to the tool after its clear to send, then announced to all (BAM).
+            await Task.Run(() =>
+            {
+                foreach (var (format, destination, announce) in new[] { (0xECu, 0xF8u, (byte)0x10), (0xECu, 0xFFu, (byte)0x20) })
+                {
+                    link.Receive(format, destination, new byte[] { announce, 10, 0, 2, 0xFF, (byte)(0x10 + announce), 0xFF, 0 });
+                    link.Receive(0xEB, destination, new byte[] { 1, 1, 2, 3, 4, 5, 6, 7 });
+                    link.Receive(0xEB, destination, new byte[] { 2, 8, 9, 10, 0xFF, 0xFF, 0xFF, 0xFF });
+                }
+            }).WaitAsync(Timeout);
+
+            Assert.Equal(new[] { 0xFF20u, 0xFF30u }, received.Select(p => p.Pgn));
+            Assert.All(received, p => Assert.Equal(payload, p.Data));
+            // Only the transfer to the tool is acknowledged (0x13, end of message).
+            Assert.Single(link.Sent, p => p.Pgn == 0xEC00 && p.Data[0] == 0x13);
+        }
+
+        [Fact]
+        public async Task A_node_claiming_the_tools_address_with_a_higher_name_is_answered_and_gives_it_up()
+        {
+            var node = new J1939Node(Name(identityNumber: 0x12345, manufacturerCode: 343, function: 0x80, vehicleSystem: 0x10, industryGroup: 2), J1939DeviceManager.DefaultServiceToolAddress);
+            var container = StartTests.BuildContainer();
+            _disposables.Add(container);
+            var channels = await IxxatChannels.Connect(container);
+            _disposables.Add(channels[1].Subscribe(sample => node.Receive(sample.Value.Id, sample.Value.Data), new DataFrames()));
+            node.FrameSent += (id, data) => channels[1].Send(id, data, out _, true);
+            _disposables.Insert(0, node);
+            var channelManager = ((J1939DeviceManager)container.Resolve<IJ1939DeviceManager>()).GetChannelManagerForChannel(channels[0]);
+            await channelManager.GoOnline(J1939DeviceManager.DefaultServiceToolAddress);
+            _channelManagers.Add(channelManager);
+            await Task.Delay(500);
+
+            node.Start();
+
+            for (var i = 0; i < 100 && node.Address != 0xFE; i++)
+                await Task.Delay(50);
+            Assert.Equal(0xFE, node.Address);
+        }
+
+        [Fact]
+        public void Memory_access_frames_parse_back_to_the_fields_they_were_built_with()
+        {
+            var dm14 = DM14Request.Parse(DM14Request.Create(300, 0x123456, 0, 2, 1, 0x1234).Data);
+            Assert.Equal(((ushort)300, (byte)1, (ushort)0x1234, 0x123456u), (dm14.Length, dm14.PointerType, dm14.Key, dm14.Address));
+
+            // A DM15 as the node sends it: 300 objects, status proceed.
+            Assert.Equal(300, DM15Response.Parse(new byte[] { 0x2C, 0x31, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF }).Length);
+        }
+
+        [Fact]
+        public void A_signed_one_byte_variable_reads_and_writes_negative_values()
+        {
+            var accessor = new Accessor { Response = new byte[] { 0xFF } };
+            var item = new GenericDataItem(new IMetaData[] { new DataTypeMetaData(DataType.Integer), new BitLengthMetaData(8), new AccessMetaData(Access.ReadWrite) });
+            var variable = (ISensorVariable<long?>)new SensorVariableFactory().Create(item, accessor);
+
+            variable.ReadFromDevice();
+            Assert.Equal(-1L, variable.Value);
+
+            variable.Value = -2;
+            variable.WriteToDevice();
+            Assert.Equal(new byte[] { 0xFE }, accessor.Written);
+        }
+
+        [Fact]
+        public void A_vrft_firmware_version_is_parsed_with_its_four_letter_type()
+        {
+            var version = R600VFirmwareVersion.CreateFromString("R600VVRFT_01_02_0003");
+
+            Assert.Equal((FirmwareType.VRFT, 1, 2), (version.FirmwareType, version.Major, version.Minor));
+        }
+
+        private sealed class Link : IDataLinkLayer
+        {
+            public readonly ConcurrentQueue<Pdu> Sent = new();
+
+            public event EventHandler<PduReceivedEventArgs> PduReceived;
+
+            public void Receive(uint pduFormat, uint destination, byte[] data) =>
+                PduReceived?.Invoke(this, new PduReceivedEventArgs(new Pdu(Id.CreateId(pduFormat, destination, NodeAddress, 7, 0, 0), data)));
+
+            public void SendPdu(Pdu pdu) => Sent.Enqueue(pdu);
+
+            public void Dispose()
+            {
+            }
+        }
+
+        private sealed class Accessor : IDataItemAccessor
+        {
+            public byte[] Response;
+            public byte[] Written;
+
+            public void WriteVariable(IDataItem item, byte[] data) => Written = data;
+
+            public byte[] ReadVariable(IDataItem item) => Response;
         }
 
         /// <summary>

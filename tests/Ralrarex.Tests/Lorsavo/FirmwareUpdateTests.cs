@@ -69,6 +69,32 @@ public class FirmwareUpdateTests
         }
     }
 
+    [Fact]
+    public void BootloaderEntryRequestsTheProgrammingSession()
+    {
+        var device = new SdlUartDevice(0x01);
+        var adapter = new LineAdapter(device);
+        using var factory = new ServiceLayerFactory(adapter);
+        factory.ServiceLayerSettings.PhysicalLayer = PhysicalLayer.Uart;
+        factory.Setup();
+
+        new SessionChangeBootloaderEntryStrategy(adapter, factory, 0x01).EnterBootLoader();
+
+        Assert.Equal(0x02, device.Server.Session);
+    }
+
+    [Fact]
+    public void ReportShowsBootloaderValuesReadAfterTheUpdate()
+    {
+        var report = new Report();
+        report.TargetInfos.Add("Target 1", new TargetInfo
+        {
+            BootloaderAfterUpdate = new() { [DidSpecifications.ProductId.Name] = "0x4711" }
+        });
+
+        Assert.Contains("0x4711", new HtmlReportGenerator().GenerateHtmlReport(report));
+    }
+
     /// <summary>
     /// Stands in for the USB adapter: hands out the line to the device.
     /// </summary>

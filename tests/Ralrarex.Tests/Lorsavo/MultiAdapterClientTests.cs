@@ -45,4 +45,17 @@ public class MultiAdapterClientTests
         var error = Assert.Throws<ServiceException>(() => client.GetInterByteGapCount());
         Assert.Equal(NegativeResponseCode.Request_Out_Of_Range, error.Nrc);
     }
+
+    [Fact]
+    public void ErrorEventIsDecodedBigEndian()
+    {
+        var adapter = new KLineDevice(0x01);
+        using var client = MultiAdapterClient.Create("COM-test",
+            b => b.WithCustomSerialPortImplementation((_, _) => adapter).WithUartKLine("COM-test").WithP2ServerMax(2000));
+        adapter.Server.Identifiers[DataIdentifiers.SDL_DID_MA_ERROR_EVENT] = new byte[] { 0x00, 0x00, 0x00, 0x01, 0x00, 0x02, 0x03 };
+
+        var error = client.GetErrorEvent();
+
+        Assert.Equal((1u, 2u, 3u), (error.EventTime, error.ErrorCode, error.ErrorsLeft));
+    }
 }

@@ -5,7 +5,9 @@ using Lorsavo.Common.Logging.Communication;
 using Lorsavo.Sdl.SdlClientLibrary;
 using Lorsavo.Sdl.SdlClientLibrary.Datalink.Can;
 using Lorsavo.Sdl.SdlClientLibrary.Datalink.Uart;
+using Lorsavo.Sdl.SdlClientLibrary.Hardware.SerialPort;
 using Lorsavo.Sdl.SdlClientLibrary.Network.Can;
+using Lorsavo.Sdl.SdlClientLibrary.Network.Uart;
 using Lorsavo.Sdl.SdlClientLibrary.Transport.Tp20;
 using Lorsavo.Sdl.SdlClientLibrary.Uds;
 using LorsavoDevice;
@@ -94,6 +96,68 @@ public class SdlClientTests
         Thread.Sleep(100);
         Assert.Single(received);
         Assert.Equal(payload, received.Single());
+    }
+
+    [Fact]
+    public void UartLinkResynchronisesAfterAPartialFrameAndDropsTooShortFrames()
+    {
+        var line = new RawLine();
+        line.Open();
+        var logger = new CommunicationLogger();
+        var link = new UartDataLink(line, logger);
+        using var network = new SdlUartNetwork(link, 0xFE, logger);
+        var received = new System.Collections.Concurrent.ConcurrentQueue<byte[]>();
+        network.MessageReceived += (_, e) => received.Enqueue(e.Message.Data);
+
+        network.Transmit(0xFE, new byte[] { 0x50 }); // a frame to this node, looped back below
+        var frame = line.Written.ToArray();
+        line.Written.Clear();
+        link.Transmit(new byte[] { 0x03, 0x00, 0x10 }); // too short for a target
+        var shortFrame = line.Written.ToArray();
+
+        // The tail of a frame the receiver came in on, then the short frame, then a whole one.
+        line.Push(new byte[] { 0x55, 0x89 }.Concat(shortFrame).Concat(frame).ToArray());
+        Assert.True(SpinWait.SpinUntil(() => received.Count > 0, 2000));
+        Assert.Equal(new byte[] { 0x50 }, received.Single());
+    }
+
+    [Fact]
+    public void FunctionalResetGivesThePowerDownTimeOfThePositiveAnswers()
+    {
+        var session = new AnsweringSessionLayer(new byte[] { 0x51, 0x01, 0x05 }, new byte[] { 0x7F, 0x11, 0x22 });
+        using var client = new ServiceLayer(0xFE, session, new CommunicationLogger(), null);
+
+        Assert.Equal(5, client.EcuReset_Functional());
+    }
+
+    [Fact]
+    public void ExplicitReopenEndsTheAutomaticReconnect()
+    {
+        var line = new RawLine();
+        var port = new SerialPortAutoReconnectDecorator(line, new CommunicationLogger());
+        port.Open();
+        line.Close(); // the port is lost
+        Assert.Throws<InvalidOperationException>(() => port.Write(new byte[] { 1 }, 0, 1));
+        port.Open();
+
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        port.Write(new byte[] { 2 }, 0, 1);
+        Assert.True(watch.ElapsedMilliseconds < 500, $"write took {watch.ElapsedMilliseconds} ms");
+    }
+
+    /// <summary>
+    /// Answers every functional request with the given responses, as from node 0x10.
+    /// </summary>
+    private class AnsweringSessionLayer : ISessionLayer
+    {
+        private readonly byte[][] _answers;
+        public AnsweringSessionLayer(params byte[][] answers) => _answers = answers;
+        public uint RequestTimeoutMs { get; set; }
+        public uint P2ServerMs { get; set; }
+        public Response ExecuteRequest(Request request, bool responseExpected = true) => throw new NotSupportedException();
+        public System.Collections.Generic.IEnumerable<Response> ExecuteFunctionalRequest(Request request, bool responseExpected = true) =>
+            _answers.Select(a => new Response { SourceAddress = Node, Data = a }).ToList();
+        public void Dispose() { }
     }
 
     /// <summary>

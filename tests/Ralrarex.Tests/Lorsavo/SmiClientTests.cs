@@ -63,4 +63,39 @@ public class SmiClientTests
             smi.Disconnect();
         }
     }
+
+    [Fact]
+    public void TransportStopsListeningOnCloseAndDispose()
+    {
+        var line = new RawLine();
+        var transport = new Transport(line, new BigEndianConverter());
+        transport.Open();
+        using var handling = new ManualResetEventSlim();
+        using var release = new ManualResetEventSlim();
+        transport.PacketReceived += (_, _) => { handling.Set(); release.Wait(5000); };
+        line.Push(new byte[] { 0x01, 0x00, 0xFF, 0xF0, 0x00, 0x01, 0x00 });
+        Assert.True(handling.Wait(10000));
+        transport.Close(); // while the listen task still handles the packet
+        release.Set();
+        Assert.False(line.IsOpen);
+
+        var idle = new RawLine();
+        var disposed = new Transport(idle, new BigEndianConverter());
+        disposed.Open();
+        Assert.True(SpinWait.SpinUntil(() => idle.ReadTimeout > 0, 10000));
+        disposed.Dispose();
+        Thread.Sleep(200); // the listen loop ends its pass
+        idle.ReadTimeout = 0;
+        Thread.Sleep(200);
+        Assert.Equal(0, idle.ReadTimeout); // set on every pass of the loop
+    }
+
+    /// <summary>
+    /// A line that delivers what a test pushes and drops what is written.
+    /// </summary>
+    private class RawLine : SerialLine
+    {
+        public void Push(byte[] bytes) => Send(bytes);
+        protected override void OnReceived(byte[] bytes) { }
+    }
 }

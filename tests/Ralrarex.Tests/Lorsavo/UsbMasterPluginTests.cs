@@ -124,6 +124,20 @@ namespace Ralrarex.Tests.Lorsavo
         }
 
         [Fact]
+        public async Task Process_data_out_changed_in_the_callers_buffer_is_written_again()
+        {
+            var (api, port) = await ConnectOperatingPort();
+            var data = new byte[] { 1, 2 };
+
+            port.SetProcessDataOut(data);
+            data[0] = 3;
+            port.SetProcessDataOut(data);
+            api.CyclicTask();
+
+            Assert.Equal(new byte[] { 3, 2 }, port.GetProcessDataOut().Data);
+        }
+
+        [Fact]
         public async Task Event_of_the_device_is_reported_and_acknowledged()
         {
             var (_, port) = await ConnectOperatingPort();

@@ -69,6 +69,16 @@ namespace Ralrarex.Tests.Plugins
         }
 
         [Fact]
+        public void A_transport_closed_and_opened_again_receives_the_answers()
+        {
+            _transport.Close();
+            _transport.Open();
+
+            _protocol.SetProcessDataOut(new byte[] { 1, 2, 3, 4 });
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, _device.ProcessDataOut);
+        }
+
+        [Fact]
         public void Process_data_in_and_events_the_device_sends_are_kept()
         {
             _protocol.GetMode();

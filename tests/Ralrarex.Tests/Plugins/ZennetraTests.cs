@@ -80,5 +80,24 @@ namespace Ralrarex.Tests.Plugins
 
             await connection.DisconnectAsync();
         }
+
+        [Fact]
+        public async Task A_connect_that_failed_is_tried_again_on_the_next_connect()
+        {
+            using var master = new ZennetraMaster { Name = "Test master 7" };
+            var connection = new DeviceConnection(new IpAddressAndPortConnectionParameters { IpAddress = "127.0.0.1", Port = master.Port });
+
+            // The master does not give its info yet.
+            await Assert.ThrowsAnyAsync<Exception>(() => connection.ConnectAsync());
+            master.Set("/deviceinfo/vendor", "zennetra");
+            master.Set("/deviceinfo/productcode", "TM8");
+            master.Set("/deviceinfo/swrevision", "2.1.7");
+            master.Set("/deviceinfo/serialnumber", "000423");
+            for (var i = 1; i <= 8; i++)
+                master.Set($"/iolinkmaster/port[{i}]/mode", 0);
+            var api = (IIoLinkMasterApi)await connection.ConnectAsync();
+
+            Assert.Equal(("Test master 7", 4), (api.MasterInfo?.Identifier, api.PortApis.Count()));
+        }
     }
 }

@@ -90,5 +90,22 @@ namespace Ralrarex.Tests.SensorPlugin
             Assert.Equal("Alarm", bits.GetDescriptionForBitIndex(0));
             Assert.Equal(new byte[] { 0b0000_0110 }, setup.Device.ReadParameter(71, 0, 8));
         }
+
+        [Fact]
+        public void A_float_parameter_with_an_offset_keeps_the_raw_range_of_its_description()
+        {
+            // V_Gain, writable here, takes 0.5 to 2.5.
+            var iodd = System.IO.File.ReadAllText(SensorOnStandIn.IoddFile()).Replace("deviceId=\"70001\"", "deviceId=\"70066\"")
+                .Replace("id=\"V_Gain\" index=\"66\" accessRights=\"ro\"", "id=\"V_Gain\" index=\"66\" accessRights=\"rw\"");
+            using var setup = new SensorOnStandIn(iodd, "TestDeviceGain", 888, 70066);
+            var gain = (IFloatParameter)new FloatParameterBuilder<FloatParameter>().WithVariableId("V_Gain").Build(null);
+            gain.Offset = 1;
+            gain.SetSyncEngine(setup.SyncEngine);
+            gain.AssignDevice(setup.Sensor);
+
+            gain.Value = 2.5f;
+
+            Assert.Equal(new byte[] { 0x40, 0x20, 0, 0 }, setup.Device.ReadParameter(66, 0, 32));
+        }
     }
 }

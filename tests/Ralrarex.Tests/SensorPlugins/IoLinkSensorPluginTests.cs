@@ -8,6 +8,7 @@ using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Plugins.Sensors.AxMulti;
 using Ralrarex.Plugins.Sensors.AxMvp;
+using Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane;
 using Ralrarex.Plugins.Sensors.Conductivity;
 using Ralrarex.Plugins.Sensors.EBxxx;
 using Ralrarex.Plugins.Sensors.H501xx;
@@ -138,6 +139,23 @@ namespace Ralrarex.Tests.SensorPlugins
                 using var setup = new SensorOnStandIn(350, deviceId);
                 Assert.Equal(title, texts.GetSidebarTitle(setup.Sensor));
             }
+        }
+
+        /// <summary>
+        /// The CleverLevel output current gauge maps a measurement of 50 percent onto 4 to 20 mA:
+        /// 12 mA before any zoom is known, 13.6 mA with the device's raw zoom 200 to 700 (tenths of
+        /// a percent).
+        /// </summary>
+        [Fact]
+        public void The_CleverLevel_output_current_follows_the_measurement_within_the_zoom_window()
+        {
+            var calculator = new AnalogOutputCalculator(4, 20);
+
+            calculator.SetLastMeasurementValue(50);
+            Assert.Equal(12, calculator.ScaledValueHandler.GetValue(), 3);
+
+            calculator.SetZoom(200, 700);
+            Assert.Equal(13.6, calculator.ScaledValueHandler.GetValue(), 3);
         }
     }
 }

@@ -43,6 +43,14 @@ namespace Ralrarex.Tests.TmgServer
         }
 
         [Fact]
+        public void NameWithASuffixFindsTheMasterAlreadyConnected()
+        {
+            var id = Connect("COM3");
+
+            Assert.Equal(id, Connect("COM3 (USB)"));
+        }
+
+        [Fact]
         public void UnknownMasterOrNameIsRefused()
         {
             Assert.Equal(0, Connect("USB3"));
