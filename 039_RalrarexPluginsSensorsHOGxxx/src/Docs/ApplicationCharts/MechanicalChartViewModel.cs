@@ -219,17 +219,17 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts
                     // Text that parses as an integer also parses as a float below, so both blocks
                     // run for it and the float block writes last. Input like "12.6" fails this
                     // parse and is rounded to 13 by the float block.
-                    if (long.TryParse(value, out var number))
+                    if (long.TryParse(value, out var number) && number >= 0)
                     {
                         var displayValue = _winchCircumferenceUIntegerDisplayFormatHandler.FormatForDisplay((ulong)number);
                         Set(ref _winchCircumferenceData, displayValue);
                         _circumferenceParam.ScaledValue = number;
                     }
 
-                    if (float.TryParse(value, out var floatValue))
+                    if (float.TryParse(value, out var floatValue) && floatValue >= 0)
                     {
-                        // Negative text such as "-3" gives a negative double here; the cast to
-                        // ulong does not clamp it.
+                        // Negative text such as "-3" does not reach this block, so the cast to
+                        // ulong only sees values of zero or more.
                         var number2 = (ulong)System.Math.Round(floatValue);
                         var displayValue = _winchCircumferenceUIntegerDisplayFormatHandler.FormatForDisplay(number2);
                         Set(ref _winchCircumferenceData, displayValue);
@@ -237,8 +237,8 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts
                     }
                     else
                     {
-                        // This runs only when the float parse fails; the integer branch above
-                        // never writes raw text back.
+                        // This runs only when the float parse fails or the value is negative;
+                        // the integer branch above never writes raw text back.
                         Set(ref _winchCircumferenceData, value);
                     }
                 }
@@ -303,14 +303,14 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts
         }
 
         /// <summary>
-        /// Runs after InitializeWinchSection, so the winch text set here from the raw Value
-        /// replaces the text already formatted from ScaledValue.
+        /// Runs after InitializeWinchSection, so the winch text set here from ScaledValue
+        /// replaces the text already formatted from it.
         /// </summary>
         private void InitializeInputBoxesValues()
         {
             DenominatorData = _gearDenominatorParam.Value.ToString(CultureInfo.CurrentCulture);
             NumeratorData = _gearNominatorParam.Value.ToString(CultureInfo.CurrentCulture);
-            WinchCircumferenceData =_circumferenceParam.Value.ToString(CultureInfo.CurrentCulture);
+            WinchCircumferenceData = Convert.ToString(_circumferenceParam.ScaledValue, CultureInfo.CurrentCulture);
         }
 
         private void CircumferenceParam_FactorChanged(object sender, FactorChangedEventArgs e)
