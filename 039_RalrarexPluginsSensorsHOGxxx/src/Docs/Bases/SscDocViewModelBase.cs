@@ -59,8 +59,8 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.Bases
 
         public override void Dispose()
         {
-            // Assumes the source parameter was set during initialization; disposing before that
-            // would throw.
+            // The source parameter is only set once initialization has run; before that it is null,
+            // which UnsubscribeValueChanged passes over.
             _sourceParameter.UnsubscribeValueChanged(SourceParameterOnValueChanged);
             base.Dispose();
         }
