@@ -67,6 +67,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.EventCharts
                 EventList.Clear();
                 EventList.AddRange(_eventParameter.GetLogEntries().ToList());
                 EventList.IsNotifying = true;
+                EventList.Refresh();
                 return Task.CompletedTask;
             });
         }
