@@ -110,6 +110,10 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events
         /// </summary>
         private void SetupEnvironmentCategory(ApplicationEnvironmentCategoryDetails environmentDetails)
         {
+            // A null argument leaves every property null instead of throwing. This can happen when
+            // the caller's "as" cast fails.
+            if (environmentDetails == null) return;
+
             // The source member is OverloadLD03, but the property is OverloadLD3. Bindings must
             // use the property name.
             OverloadLD3 = environmentDetails.OverloadLD03.ToString();

@@ -143,7 +143,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events
             SetCategoryProperties(statusCode.EventCategory);
 
             // The "as" cast yields null when the detail object does not match the category. The
-            // info and position views then stay empty, while the environment view throws.
+            // info, position and environment views then stay empty.
             if (IsInfoCategory) SetupInfoCategory(statusCode.EventDetailedInfo as InfoCategoryDetails);
             if (IsPositionCategory) SetupPositionCategory(statusCode.EventDetailedInfo as Position10CategoryDetails);
             // A child view model for a category that is not selected keeps its earlier instance.
