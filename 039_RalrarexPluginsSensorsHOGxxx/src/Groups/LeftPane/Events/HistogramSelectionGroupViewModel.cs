@@ -65,8 +65,8 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events
         #region overrides of DeviceGroupBaseViewModel<ParameterGroupDeviceModelBase>
 
         /// <summary>
-        /// This assumes InitializeComponents has already run. Otherwise _selectionParam is null and
-        /// this throws.
+        /// If InitializeComponents has not run, _selectionParam is null, which
+        /// UnsubscribeValueChanged passes over.
         /// </summary>
         public override void Dispose()
         {
