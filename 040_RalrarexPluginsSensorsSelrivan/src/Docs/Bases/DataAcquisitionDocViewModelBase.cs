@@ -233,24 +233,24 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases
                 var sscXSwitchCountParameter = DeviceModel.GetParameter<Ssc1SwitchCountParameter>();
                 // The measurement signal is plotted while the MDC is in the required state. In
                 // every other assigned MDC state, the counter parameter is plotted instead.
-                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.None);
-                var requiredState = MdcSourceParameter.States.None;
+                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc1SwitchCounter);
+                var requiredState = MdcSourceParameter.States.Ssc1SwitchCounter;
 
                 SetSscXBarLineGraphToCountChart(_ssc1SwitchCountChart, sscXSwitchCountParameter, remainingMdcStates, requiredState, "SSC 1", measurementValueSignal);
             }
             else if (Ssc2SwitchCountChartIsActive)
             {
                 var sscXSwitchCountParameter = DeviceModel.GetParameter<Ssc2SwitchCountParameter>();
-                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2SwitchActive);
-                var requiredState = MdcSourceParameter.States.Ssc2SwitchActive;
+                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2SwitchCounter);
+                var requiredState = MdcSourceParameter.States.Ssc2SwitchCounter;
 
                 SetSscXBarLineGraphToCountChart(_ssc2SwitchCountChart, sscXSwitchCountParameter, remainingMdcStates, requiredState, "SSC 2", measurementValueSignal);
             }
             else if (Ssc3SwitchCountChartIsActive)
             {
                 var sscXSwitchCountParameter = DeviceModel.GetParameter<Ssc3SwitchCountParameter>();
-                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc3SwitchActive);
-                var requiredState = MdcSourceParameter.States.Ssc3SwitchActive;
+                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc3SwitchCounter);
+                var requiredState = MdcSourceParameter.States.Ssc3SwitchCounter;
 
                 SetSscXBarLineGraphToCountChart(_ssc3SwitchCountChart, sscXSwitchCountParameter, remainingMdcStates, requiredState, "SSC 3", measurementValueSignal);
             }
@@ -258,8 +258,8 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Docs.Bases
             if (Ssc4SwitchCountChartIsActive)
             {
                 var sscXSwitchCountParameter = DeviceModel.GetParameter<Ssc4SwitchCountParameter>();
-                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc4SwitchActive);
-                var requiredState = MdcSourceParameter.States.Ssc4SwitchActive;
+                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc4SwitchCounter);
+                var requiredState = MdcSourceParameter.States.Ssc4SwitchCounter;
 
                 SetSscXBarLineGraphToCountChart(_ssc4SwitchCountChart, sscXSwitchCountParameter, remainingMdcStates, requiredState, "SSC 4", measurementValueSignal);
             }
