@@ -122,7 +122,7 @@ namespace Ralrarex.Plugins.Sensors.Selrivan.Groups.RightPane
         private void UpdateSscCountVms()
         {
             // Clearing goes through the UI thread because handlers may run on another thread; the
-            // adds below are not marshalled the same way.
+            // adds below go there too, through AddComponent.
             Execute.OnUIThread(() => { DeviceGroupComponents.Clear(); });
 
             if (Ssc1CountIsActive)
