@@ -79,7 +79,7 @@ namespace Ralrarex.Plugins.Sensors.O200.Groups.RightPane
         /// </summary>
         private void UpdateSscCountVms()
         {
-            // Clearing goes through the UI thread, while the adds below run on the calling thread.
+            // Clearing goes through the UI thread, and so do the adds below, through AddComponent.
             Execute.OnUIThread( () => DeviceGroupComponents.Clear() );
             if ( Ssc1CountIsActive )
             {
