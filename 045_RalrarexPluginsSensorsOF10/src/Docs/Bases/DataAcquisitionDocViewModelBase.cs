@@ -129,6 +129,7 @@ namespace Ralrarex.Plugins.Sensors.OF10.Docs.Bases
             if (ChartIsActiveButNotInitialized() || ChartIsNotActiveButInitialized())
             {
                 UpdateActiveCharts();
+                AddChartSlidersToCharts();
             }
 
             // Removing before adding keeps exactly one handler attached however often the doc is
