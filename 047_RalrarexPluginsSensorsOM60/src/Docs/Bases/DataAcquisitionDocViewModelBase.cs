@@ -108,8 +108,9 @@ namespace Ralrarex.Plugins.Sensors.OM60.Docs.Bases
         private void InitializeLineSignalChart()
         {
             var nearRange = DeviceModel.GetParameter<INearRangeParameter>();
-            // The X axis spans the near range parameter's limiter bounds, not its current value.
-            var axisX = new ChartAxisConfig("Distance", Unit.Meter, nearRange.Limiter.Min, nearRange.Limiter.Max);
+            var farRange = DeviceModel.GetParameter<FarRangeParameter>();
+            // The X axis spans from the near range limiter minimum to the far range limiter maximum, not the current values.
+            var axisX = new ChartAxisConfig("Distance", Unit.Meter, nearRange.Limiter.Min, farRange.Limiter.Max);
             var axisY = new ChartAxisConfig("Intensity", Unit.None, 0, 120);
 
             var title = new ChartTitle("Line signal");
