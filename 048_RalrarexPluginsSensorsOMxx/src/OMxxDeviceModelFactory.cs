@@ -36,6 +36,7 @@ namespace Ralrarex.Plugins.Sensors.OMxx
                         case 609:
                         case 613:
                         case 617:
+                        case 621:
                             return typeof(OMxxAmpereOutputDeviceModel);
                         case 603:
                         case 607:
