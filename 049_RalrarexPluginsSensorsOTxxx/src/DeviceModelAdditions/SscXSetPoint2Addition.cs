@@ -27,7 +27,7 @@ public class SscXSetPoint2Addition : DeviceModelAdditionBase
         // ones to refresh after it runs.
         DeviceModel.AttachCommand<StaticTeachSetPoint2Command>()
             .WithDependentParameter<Ssc1SetPoint2Parameter>()
-            .WithDependentParameter<Ssc1SetPoint2Parameter>();
+            .WithDependentParameter<Ssc2SetPoint2Parameter>();
 
         // Each two-point teach step can move set point 1 of both channels and both teach point
         // offsets, so all four are listed.
