@@ -124,9 +124,9 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases.SwitchingSignalChannels
             // Rebuilds the charts only when the existing switch-count chart no longer matches the
             // selected source. For example, a Tag of Ssc1 while SSC 2 is selected, or a chart that
             // still exists while the source is disabled. A null chart with an active source makes
-            // the null-conditional compare yield null, not false, so no rebuild happens then.
-            if (Ssc1SwitchCountChartShouldBeActive && _sscSwitchCountChart?.Tag.Equals(SscType.Ssc1) == false ||
-                Ssc2SwitchCountChartShouldBeActive && _sscSwitchCountChart?.Tag.Equals(SscType.Ssc2) == false ||
+            // the null-conditional compare yield null, which is not true, so a rebuild happens then.
+            if (Ssc1SwitchCountChartShouldBeActive && _sscSwitchCountChart?.Tag.Equals(SscType.Ssc1) != true ||
+                Ssc2SwitchCountChartShouldBeActive && _sscSwitchCountChart?.Tag.Equals(SscType.Ssc2) != true ||
                 NoSscSwitchCountShouldBeActive && SscSwitchCountChartIsInstantiated)
             {
                 UpdateActiveCharts();
