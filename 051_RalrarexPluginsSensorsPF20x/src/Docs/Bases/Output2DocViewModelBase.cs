@@ -134,8 +134,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
 
         protected override void DeactivateContent()
         {
-            // The analog-mode handler is not detached here; because activation removes it before
-            // adding it again, it is still subscribed at most once.
+            // All handlers are detached here; activation attaches them again.
             base.DeactivateContent();
             if (_output2PinFunctionParameter != null)
             {
@@ -145,6 +144,11 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Docs.Bases
             if (_temperatureUnitPropertyProvidingParameter != null)
             {
                 _temperatureUnitPropertyProvidingParameter.ValueChanged -= TemperatureUnitPropertyProvidingParameter_ValueChanged;
+            }
+
+            if (_output2AnalogModeParameter != null)
+            {
+                _output2AnalogModeParameter.ValueChanged -= Output2AnalogModeParameter_ValueChanged;
             }
         }
 
