@@ -26,8 +26,8 @@ public class MeasurementValueViewModel : Screen, IDisposable
     private ICalculatedActiveUnitsPerRevolutionParameter? _activeUnitsPerRevolutionParameter;
     private bool _isAbsolutePositionEnabled;
     private bool _isMultiTurnEnabled;
-    private double _lastRpmValue;
-    private double _lastSpeedValue;
+    private double _lastRpmValue = double.NaN;
+    private double _lastSpeedValue = double.NaN;
     /// <summary>
     /// NaN means no reading since the position signal was last set or switched; it makes the texts
     /// show the invalid marker instead of a stale number.

@@ -37,11 +37,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Groups.RightPane.MeasurementValu
 
         /// <summary>
         /// These cache the latest readings so that a mode switch can show a value at once, instead
-        /// of waiting for the next signal. Before any signal arrives they hold 0.
+        /// of waiting for the next signal. Before any signal arrives they hold NaN, which shows the
+        /// placeholder.
         /// </summary>
-        private double _lastConcentrationValue;
+        private double _lastConcentrationValue = double.NaN;
 
-        private double _lastConductivityValue;
+        private double _lastConductivityValue = double.NaN;
 
         private bool _showConcentrationSignal;
 

@@ -24,7 +24,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Groups.RightPane.MeasurementValue
 
 		private string _flowSpeedValueText;
 		
-		private double _lastTemperatureValue;
+		private double _lastTemperatureValue = double.NaN;
 		private string _temperatureUnitText;
 		private string _temperatureValueText;
 		private string _flowVolumeValueText;
