@@ -79,12 +79,12 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Docs.Bases
 
         protected void InitializeMeasurementChart()
         {
-            // The initial range comes from the limiter minimum, for example a minimum of 2 gives
-            // 1.8 to 2.2.
-            var yMin = (float)_valueRangeParam.ProvidedUiParameter.Min * 0.9f;
-            var yMax = (float)_valueRangeParam.ProvidedUiParameter.Min * 1.1f;
+            // The initial range follows the limiter range, as on a range change, for example a
+            // limiter of 0 to 10 gives -0.1 to 11.
+            var yMin = (float)(_valueRangeParam.ProvidedUiParameter.Min - 0.1);
+            var yMax = (float)(_valueRangeParam.ProvidedUiParameter.Max * 1.1);
 
-            // A zero minimum gives a 0 to 0 range, so a fixed fallback range keeps the axis from
+            // A 0 to 0 range would collapse the axis, so a fixed fallback range keeps it from
             // collapsing.
             if (yMin == 0f && yMax == 0f)
             {
