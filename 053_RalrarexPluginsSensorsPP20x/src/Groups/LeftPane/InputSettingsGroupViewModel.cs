@@ -176,6 +176,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
             {
                 // The written value sits outside the pressure range on purpose, so the device
                 // reports raw readings relative to zero pressure while samples are collected.
+                var previousZeroLevel = _zeroPressureParam.Value;
                 _zeroPressureParam.Value = 10000; //Out of range to make device measure zero pressure then.
                 var refreshParam = DeviceModel.GetParameter<RefreshParameter>();
                 refreshParam.ForceUpdate();
@@ -194,6 +195,8 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
                 // drives the notification's failure message.
                 if (_measurementHistory.Count != 10)
                 {
+                    _zeroPressureParam.Value = previousZeroLevel;
+                    refreshParam.ForceUpdate();
                     const string message = "Auto zero in PP20 failed because of insufficient measurement data.";
                     _logger.Error(message);
                     return Task.FromException(new Exception(message));
