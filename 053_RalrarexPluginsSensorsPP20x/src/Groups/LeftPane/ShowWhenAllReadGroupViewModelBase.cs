@@ -20,6 +20,10 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
     {
         private DeviceGroupBusyIndicatorViewModel _busyIndicatorViewModel;
 
+        private readonly object _deferredBuildLock = new object();
+
+        private bool _deferredBuildQueued;
+
         protected Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Collection.ParameterCollection _calibrationParameterCollection;
 
         /// <inheritdoc />
@@ -81,15 +85,31 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
         {
             _busyIndicatorViewModel = new DeviceGroupBusyIndicatorViewModel();
             AddComponent(_busyIndicatorViewModel);
+            lock (_deferredBuildLock)
+            {
+                _deferredBuildQueued = false;
+            }
 
             // Subscribe only after the busy indicator is added, so the handler always finds an
             // indicator to remove.
             _calibrationParameterCollection.Parameters.ForEach(x => x.VariableStateChanged += CalibrationParameterOnVariableStateChanged);
+
+            // A parameter may have finished reading before the handlers were attached.
+            CalibrationParameterOnVariableStateChanged(this, null);
         }
 
         void CalibrationParameterOnVariableStateChanged(object sender, IVariableState e)
         {
-            if (AllParametersInitialized(_calibrationParameterCollection))
+            lock (_deferredBuildLock)
+            {
+                if (_deferredBuildQueued || !AllParametersInitialized(_calibrationParameterCollection))
+                {
+                    return;
+                }
+
+                _deferredBuildQueued = true;
+            }
+
             {
                 // Unsubscribe before queuing the UI work, so a later state change cannot queue a
                 // second build of the components.
