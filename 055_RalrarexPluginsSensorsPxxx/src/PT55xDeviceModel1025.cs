@@ -213,8 +213,8 @@ namespace Ralrarex.Plugins.Sensors.Pxxx
         }
 
         /// <summary>
-        /// Maps a unit and sub-index to a process-data id. For example, Temperature_F with 7 gives
-        /// "PI_ProcessDataIn_Farenheit_SubIndex7". Only the three Temperature_ units are matched.
+        /// Maps a unit and sub-index to a process-data id. For example, Fahrenheit with 7 gives
+        /// "PI_ProcessDataIn_Farenheit_SubIndex7". Only Celsius, Fahrenheit and Kelvin are matched.
         /// </summary>
         private static string BuildSignalId(Enum displayState, int subIndex)
         {
