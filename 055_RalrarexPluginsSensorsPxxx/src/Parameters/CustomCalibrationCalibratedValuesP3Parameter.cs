@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
     public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<CustomCalibrationCalibratedValuesP3Parameter>()
       .WithTitle("Calibrated value at point 3")
       .WithVariableId("V_PV1_Custom_Calibration_Calibrated_Values")
-      .WithSubIndex(2)
+      .WithSubIndex(3)
       .WithNumberFormat(NumberFormat.General);
   }
 }
