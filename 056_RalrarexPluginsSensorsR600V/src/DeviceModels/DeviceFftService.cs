@@ -44,7 +44,7 @@ public class DeviceFftService : IDeviceFftService
 
     /// <summary>
     /// Only an IJ1939Device creates the handlers and signals. For any other sensor, the handlers
-    /// and Signals stay as they were, so tracing and Dispose need an earlier J1939 assignment.
+    /// and Signals stay as they were, so tracing needs an earlier J1939 assignment.
     /// </summary>
     public void AssignDevice(ISensor sensor)
     {
@@ -66,7 +66,7 @@ public class DeviceFftService : IDeviceFftService
     {
         // The trace handler is released before Disposed is raised, so listeners are told only
         // after recording resources are gone.
-        _fftTraceHandler.Dispose();
+        _fftTraceHandler?.Dispose();
         Disposed?.Invoke(this, EventArgs.Empty);
     }
 
