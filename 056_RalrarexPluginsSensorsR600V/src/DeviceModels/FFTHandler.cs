@@ -22,10 +22,9 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
         private const double DefaultBinSize = 0.162518d;
 
         /// <summary>
-        /// Static but rebuilt by every constructor, so the last handler created replaces the table
-        /// for all instances.
+        /// Built by the constructor for this instance, bound to its own signals and handlers.
         /// </summary>
-        private static List<FftSignalMapping> _signalMappings;
+        private List<FftSignalMapping> _signalMappings;
 
         private readonly ISensorVariable<ulong?> _binCount;
         /// <summary>
@@ -376,9 +375,9 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
             // Picks the first active mapping naming this source; in the paired modes the index
             // signal differs per mapping, so each source belongs to exactly one.
             var mapping = _activeMappings.FirstOrDefault(m => m.SignalIds.Contains(signalId));
-            // The count is of all values at this time, not per mapping, so in paired modes two
-            // mappings sharing a timestamp can reach the count early or exceed it.
-            if (mapping != null && _values[sample.AcquisitionTime].Count == mapping.SignalIds.Length)
+            // Only values belonging to this mapping are counted, so in paired modes two mappings
+            // sharing a timestamp are completed independently.
+            if (mapping != null && _values[sample.AcquisitionTime].Count(v => mapping.SignalIds.Contains(v.SignalId)) == mapping.SignalIds.Length)
             {
                 mapping.Handler(sample.AcquisitionTime, mapping);
                 CheckIfBinIsComplete(sample.AcquisitionTime, mapping);
@@ -424,9 +423,13 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
                 }
             }
 
-            // Drops the buffered values so the dictionary does not grow with every acquisition
-            // time.
-            _values.Remove(acquisitionTime);
+            // Drops this mapping's buffered values, and the entry once empty, so the dictionary
+            // does not grow with every acquisition time.
+            _values[acquisitionTime].RemoveAll(v => mapping.SignalIds.Contains(v.SignalId));
+            if (_values[acquisitionTime].Count == 0)
+            {
+                _values.Remove(acquisitionTime);
+            }
         }
 
         /// <summary>
