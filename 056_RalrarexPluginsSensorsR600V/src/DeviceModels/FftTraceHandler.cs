@@ -21,6 +21,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
         private readonly FFTHandler _fftHandler;
         private readonly IPathConfiguration _pathConfiguration;
         private readonly ITraceManager _traceManager;
+        private bool _traceStopped;
 
 
         public FftTraceHandler(
@@ -54,7 +55,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
 
         public void Start()
         {
-            if (TraceRunning)
+            if (TraceRunning && !_traceStopped)
             {
                 return;
             }
@@ -68,6 +69,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
                 // samples each.
                 _traceManager.CreateTrace(100000, GetContext(signal), signal);
             }
+
+            _traceStopped = false;
         }
 
         public void Stop()
@@ -114,7 +117,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
             foreach (var signal in GetSignals())
             {
                 var trace = _traceManager.GetTrace<Sample<Point[]>>(GetContext(signal));
-                var values = trace.GetHistory();
+                var values = trace?.GetHistory();
 
                 // Signals with no samples write no file.
                 if (values.IsNullOrEmpty())
@@ -159,7 +162,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
         private bool IsMeasurementDataAvailable()
         {
             return GetSignals()
-                .Select(signal => _traceManager.GetTrace<Sample<Point[]>>(GetContext(signal)).GetHistory())
+                .Select(signal => _traceManager.GetTrace<Sample<Point[]>>(GetContext(signal))?.GetHistory())
                 .Any(x => !x.IsNullOrEmpty());
         }
 
@@ -199,6 +202,7 @@ namespace Ralrarex.Plugins.Sensors.R600V.DeviceModels
             {
                 _traceManager.GetTrace<Sample<Point[]>>(c)?.Stop();
             });
+            _traceStopped = true;
         }
     }
 }
