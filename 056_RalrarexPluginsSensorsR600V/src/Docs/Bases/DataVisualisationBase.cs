@@ -98,9 +98,9 @@ public abstract class DataVisualisationBase : DocViewModelBase, IGroupAware<IDep
     /// </summary>
     private bool GetVisibility(string signalName)
     {
-        // First throws InvalidOperationException if the list is empty, so this must only be called
-        // after a chart has been added.
-        return _multiChartViewModels != null && _multiChartViewModels.First().GetVisibility(signalName);
+        // Returns false when no chart has been added yet, because FirstOrDefault yields null on an
+        // empty list.
+        return _multiChartViewModels != null && _multiChartViewModels.FirstOrDefault()?.GetVisibility(signalName) == true;
     }
 
     /// <summary>
@@ -108,9 +108,8 @@ public abstract class DataVisualisationBase : DocViewModelBase, IGroupAware<IDep
     /// </summary>
     private void SetVisibility(string signalName, bool isVisible)
     {
-        // As with GetVisibility, First throws on an empty list; the null check does not cover that
-        // case.
-        _multiChartViewModels?.First().SetVisibility(signalName, isVisible);
+        // As with GetVisibility, nothing happens when no chart has been added yet.
+        _multiChartViewModels?.FirstOrDefault()?.SetVisibility(signalName, isVisible);
     }
 
     /// <summary>
