@@ -81,8 +81,13 @@ public class FftLoggingGroupViewModel : DeviceGroupBaseViewModel<R600VDeviceMode
     /// </summary>
     private void UpdateButtonStates()
     {
-        // With no FFT service both buttons are locked. This assumes the buttons were created,
-        // which only happens when the service check in initialization passed.
+        // Nothing to update when initialization returned early and created no buttons.
+        if (_startButton == null || _stopButton == null)
+        {
+            return;
+        }
+
+        // With no FFT service both buttons are locked.
         var deviceFftService = DeviceModel.GetService<IDeviceFftService>();
         if (deviceFftService == null)
         {
