@@ -6,7 +6,7 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.Sensors.R600V.Signals;
 
 /// <summary>
-/// Canopy distance in centimeters, shown to three decimal places.
+/// Canopy distance in metres, shown to three decimal places.
 /// </summary>
 public class CanopyDistanceSignal : NumericSignalDecoratorBase, IDistanceSignal
 {
@@ -20,6 +20,6 @@ public class CanopyDistanceSignal : NumericSignalDecoratorBase, IDistanceSignal
 	public static IDeviceSignalBuilder GetBuilder() => new NumericSignalBuilder<CanopyDistanceSignal>().WithId( "Canopy_Distance" )
 																		 .WithNumberFormat( NumberFormat.ThreeDecimal )
 																		 .WithTitle( "Canopy" )
-																		 .WithUnit( Unit.Centimeter )
+																		 .WithUnit( Unit.Meter )
 																		 .WithFactor( 0.001 );
 }
