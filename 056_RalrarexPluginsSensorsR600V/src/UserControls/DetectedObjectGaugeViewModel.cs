@@ -39,8 +39,8 @@ namespace Ralrarex.Plugins.Sensors.R600V.UserControls
         private bool _visible;
 
         /// <summary>
-        /// Speed and both distance parameters are optional; passing a max distance parameter
-        /// without a min one makes each distance sample throw.
+        /// Speed and both distance parameters are optional; with a max distance parameter but no
+        /// min one, the lower bound keeps its current value.
         /// </summary>
         public DetectedObjectGaugeViewModel(string name, IDistanceSignal distanceSignal, IConfidenceSignal confidenceSignal, ISpeedSignal speedSignal = null, MaxDistanceParameter maxDistanceParameter = null, MinDistanceParameter minDistanceParameter = null)
         {
@@ -315,8 +315,11 @@ namespace Ralrarex.Plugins.Sensors.R600V.UserControls
             else
             {
                 MaxDistanceValue = _maxDistanceParameter.ScaledValue;
-                // Needs the min parameter too; it is not null-checked here.
-                MinDistanceValue = _minDistanceParameter.ScaledValue;
+                // The min parameter is optional; without it the lower bound is left as it is.
+                if (_minDistanceParameter != null)
+                {
+                    MinDistanceValue = _minDistanceParameter.ScaledValue;
+                }
             }
         }
 
