@@ -260,14 +260,17 @@ public class GroundCanopyGaugeViewModel : PropertyChangedBase, IDisposable, IDep
 	{
 		DistanceValue = e.ScaledValue;
 		// Without a max parameter the range follows the data. With one, both parameters are read
-		// again on every sample, so this branch expects the min parameter to be present too.
+		// again on every sample; the min parameter only when it is present.
 		if ( this._maxDistanceParameter == null )
 		{
 			this._distanceRangeCalc.UpdateBounds( e.ScaledValue );
 		} else
 		{
 			MaxDistanceValue = this._maxDistanceParameter.ScaledValue;
-			MinDistanceValue = this._minDistanceParameter.ScaledValue;
+			if ( this._minDistanceParameter != null )
+			{
+				MinDistanceValue = this._minDistanceParameter.ScaledValue;
+			}
 		}
 	}
 
