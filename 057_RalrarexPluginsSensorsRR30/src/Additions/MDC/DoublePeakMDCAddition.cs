@@ -20,10 +20,10 @@ public class DoublePeakMDCAddition : MDCAdditionBase
     private readonly long _distanceMinRangeValue;
 
     /// <summary>
-    /// The maximum is passed to the base as well as stored here, so the base and the distance
-    /// parameter's upper limit share one value.
+    /// The maximum is passed to the base scaled by the same 1e-3 factor as the distances it is
+    /// compared with, and is stored here in raw units for the distance parameter's upper limit.
     /// </summary>
-    public DoublePeakMDCAddition(long distanceMinRange, long distanceMaxRange, bool hasScaleAndHold = false) : base(distanceMaxRange, hasScaleAndHold)
+    public DoublePeakMDCAddition(long distanceMinRange, long distanceMaxRange, bool hasScaleAndHold = false) : base(distanceMaxRange * 1e-3, hasScaleAndHold)
     {
         _distanceMinRangeValue = distanceMinRange;
         _distanceMaxRangeValue = distanceMaxRange;

@@ -20,11 +20,12 @@ public class SinglePeakMDCAddition : MDCAdditionBase
     private long _distanceMaxRangeValue;
 
     /// <summary>
-    /// Only the maximum range reaches the base constructor; the minimum is kept here and used
-    /// solely as the distance parameter's lower limit.
+    /// Only the maximum range reaches the base constructor, scaled by the same 1/1000 factor as the
+    /// distances it is compared with; the minimum is kept here and used solely as the distance
+    /// parameter's lower limit.
     /// </summary>
     public SinglePeakMDCAddition(long distanceMinRange, long distanceMaxRange)
-        : base(distanceMaxRange, false)
+        : base(distanceMaxRange * (1d / 1000), false)
     {
         _distanceMinRangeValue = distanceMinRange;
         _distanceMaxRangeValue = distanceMaxRange;
