@@ -19,10 +19,10 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
     public abstract class MDCAdditionBase : DeviceModelAdditionBase
     {
         /// <summary>
-        /// Static, so every instance shares one range: the last constructor to run sets the cutoff
-        /// that SetScaledDistanceValueToNaNFunc uses for all instances.
+        /// Per instance, so each sensor keeps the cutoff given to its own constructor for
+        /// SetScaledDistanceValueToNaNFunc.
         /// </summary>
-        private static long _distanceMaxRangeValue;
+        private readonly double _distanceMaxRangeValue;
 
         private readonly bool _hasScaleAndHold;
 
@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
         /// distanceMaxRange is compared against values that have already been scaled, so it must be
         /// given in the same unit as those values.
         /// </summary>
-        protected MDCAdditionBase(long distanceMaxRange, bool hasScaleAndHold = false) 
+        protected MDCAdditionBase(double distanceMaxRange, bool hasScaleAndHold = false) 
         {
             _distanceMaxRangeValue = distanceMaxRange;
             _hasScaleAndHold = hasScaleAndHold;
@@ -100,7 +100,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Additions.MDC
 
         // This is to handle the distance because of some problems with LC WPF Libraries.
         // We can't compute NaN values in the Linear Meters display and it isn't possible to create custom Meters.
-        protected static double SetScaledDistanceValueToNaNFunc(double value)
+        protected double SetScaledDistanceValueToNaNFunc(double value)
         {
             // Only values strictly above the range become NaN. A value equal to the range, and any
             // negative value, passes through unchanged. With a range of 30, 30.0 is kept and 30.1
