@@ -15,8 +15,8 @@ namespace Ralrarex.Plugins.Sensors.ULxx
             AssemblySource.Instance.Add(Assembly.GetAssembly(typeof(SensorPlugin)));
         }
 
-        public override string PluginUniqueName => "OGxxx Plugin";
-        public override string PluginDisplayName => "OGxxx Plugin";
+        public override string PluginUniqueName => "ULxx Plugin";
+        public override string PluginDisplayName => "ULxx Plugin";
         public override int PluginMajorVersion => 1;
         public override int PluginMinorVersion => 0;
     }
