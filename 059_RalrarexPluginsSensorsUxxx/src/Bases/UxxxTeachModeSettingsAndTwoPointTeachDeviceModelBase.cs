@@ -81,10 +81,6 @@ public abstract class UxxxTeachModeSettingsAndTwoPointTeachDeviceModelBase : Uxx
                 new DeviceState(1, DigitalOutputCircuitParameterBase.States.PnpNo),
                 new DeviceState(2, DigitalOutputCircuitParameterBase.States.PnpNc),
             });
-        
-        this.AttachParameter<DigitalOutput1CircuitParameter>()
-            .WithVariableId("V_OutputSettings")
-            .WithOverwritingStates(new[] { new DeviceState(1, DigitalOutputCircuitParameterBase.States.PnpNo) });
 
         // Output 2 is told apart from output 1 in V_OutputSettings by sub-index 11. Only raw value
         // 1, mapping to PnpNo, is offered.
