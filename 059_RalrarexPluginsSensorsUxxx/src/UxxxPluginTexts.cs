@@ -27,7 +27,7 @@ public class UxxxPluginTexts : PluginTextsBase<UxxxDeviceModelBase>
     private string HandleSpecialNames(string deviceName)
     {
         // Requires at least one character after U300 and one after UR12.
-        if (Regex.IsMatch(deviceName, "^U300.+/UR12."))
+        if (deviceName != null && Regex.IsMatch(deviceName, "^U300.+/UR12."))
         {
             return Regex.Match(deviceName, "UR12.+").Value;
         }
