@@ -80,9 +80,8 @@ public class AccountViewModel : GroupContentViewModelBase, IHandle<UserAccountCh
             var messageDialog = new DialogViewModel("Attention", "You are currently offline. To login again, you need be online.\nContinue logging out?",
                 DialogSize.Small, DefaultButtons.YesAndNo);
             await _windowManager.ShowDialogAsync(messageDialog);
-            // "is false" also treats a null result (dialog closed without choosing) as permission
-            // to continue.
-            if (messageDialog.Result is false)
+            // Only an explicit Yes continues; No and a closed dialog both cancel the logout.
+            if (messageDialog.Result != true)
             {
                 return;
             }

@@ -53,7 +53,7 @@ public sealed class DataRestoreViewModel : PropertyChangedBase, IAboutDialogItem
         var messageDialog = new DialogViewModel("Attention", "Restoring deletes associated files and cannot be undone.\nThe application will close and restart after data restore.\nContinue?",
             DialogSize.Small, DefaultButtons.YesAndNo);
         await _coreServices.WindowManager.ShowDialogAsync(messageDialog);
-        if (messageDialog.Result is false)
+        if (messageDialog.Result != true)
         {
             return;
         }

@@ -194,7 +194,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen
 					$"The channels current baud rate is {_canChannel.CurrentBaudRate.GetDescription()}.\nThe node you want to connect had {historyItem.BaudRate.GetDescription()} last time.\nDo you want to continue?";
 				var viewModel = new DialogViewModel("Attention", message, DialogSize.SmallWidthVariableHeight, DefaultButtons.YesAndNo);
 				var dialogResult = await _windowManager.ShowSelfClosingDialogAsync(this, viewModel);
-				if (dialogResult == false)
+				if (dialogResult != true)
 					return;
 			}
 
