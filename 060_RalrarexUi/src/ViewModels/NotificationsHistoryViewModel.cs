@@ -104,6 +104,7 @@ namespace Ralrarex.Ui.ViewModels
 
             _pcd?.Dispose();
             _itemsViewSource.Filter -= OnFilter;
+            _notificationHistory.NotificationsChanged -= NotificationHistoryOnNotificationsChanged;
         }
 
         private void RefreshItemsView()
