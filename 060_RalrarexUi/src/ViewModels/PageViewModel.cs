@@ -117,8 +117,8 @@ namespace Ralrarex.Ui.ViewModels
           return;
         }
 
-        // Records the item model of the old container before it is replaced.
-        _itemModel = _itemModelContainer?.ItemModel;
+        // Records the item model of the new container, so a later change inside it is detected.
+        _itemModel = value?.ItemModel;
         _itemModelContainer = value;
 
         // Docs and groups are rebuilt here only while the page is active. OnActivateAsync rebuilds
