@@ -118,12 +118,12 @@ public class AutoScaleDescriptor
     }
 
     /// <summary>
-    /// Uses the number of characters in the rounded value to pick a power of ten, for example 250
-    /// has 3 characters and gives 100. A minus sign counts as a character.
+    /// Picks the largest power of ten not above a positive value, for example 250 gives 100. For other
+    /// values it uses the number of characters in the rounded value. A minus sign counts as a character.
     /// </summary>
     private double CalcMinRangeForLogScale()
     {
-        var characteristicMinValue = MinValue.ToString("0").Length;
+        var characteristicMinValue = MinValue > 0 ? Math.Floor(Math.Log10(MinValue)) + 1 : MinValue.ToString("0").Length;
         return Math.Pow(10, characteristicMinValue - 1);
     }
 
