@@ -635,7 +635,10 @@ public class PrimaryAxis : Common.ViewModels.ItemBindableBase.ItemBindableBase, 
 
             // The number format depends on the new range compared with the threshold, so it is
             // chosen again here before the ticks are rebuilt.
-            ProcessSelectedScaleTypeDescriptor();
+            if (_selectedScaleTypeDescriptor != null)
+            {
+                ProcessSelectedScaleTypeDescriptor();
+            }
             UpdateManuallyCustomizedTicks();
             _lc.EndUpdate();
         });
