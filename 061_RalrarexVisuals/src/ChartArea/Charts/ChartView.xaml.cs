@@ -91,6 +91,12 @@ namespace Ralrarex.Visuals.ChartArea.Charts
 
             PreviewMouseWheel += ChartView_PreviewMouseWheel;
 
+            // DataContext may have changed while unloaded, when the handler was detached.
+            if (!ReferenceEquals(_vm, DataContext))
+            {
+                ChartView_DataContextChanged(this, default(System.Windows.DependencyPropertyChangedEventArgs));
+            }
+
             AddLiveChartToChartGrid();
 
             Logger.Debug($"{_instanceId:00}\tOnLoaded\t{_vm?.GetType().Name}");
