@@ -195,6 +195,7 @@ public class NumericMdcDependentOverTimeDataSource : OverTimeDataSourceBase
         // when this runs again for each mode change.
         if (requiredStates.Any(requiredState => _mdcSourceParameter.IsStateActive(requiredState)))
         {
+            DeRegisterSignaledEventOf(signal);
             RegisterOnSignaledEventOf(signal);
             return;
         }
