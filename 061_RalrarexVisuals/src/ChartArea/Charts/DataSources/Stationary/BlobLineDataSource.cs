@@ -45,15 +45,25 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary
         public async void TriggerUpdateAsync()
         {
             // The Pulse can fire again while a read is still awaited, and this flag drops ticks
-            // that overlap a read. If the read throws, the flag is never reset, and because the
-            // method is async void the exception is not observed here.
+            // that overlap a read. If the read throws, that tick is dropped and the flag is reset
+            // so the next tick reads again.
             if (!_canTriggerUpdate)
             {
                 return;
             }
             _canTriggerUpdate = false;
-            await ReadBlobAsync();
-            _canTriggerUpdate = true;
+            try
+            {
+                await ReadBlobAsync();
+            }
+            catch (Exception)
+            {
+                // A failed read is skipped; the next tick reads again.
+            }
+            finally
+            {
+                _canTriggerUpdate = true;
+            }
         }
 
         private async Task ReadBlobAsync()
