@@ -28,9 +28,8 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary
         public BinaryStationaryDataSource(double xRangeMin, double xRangeMax, double scalingFactor = 1)
         {
             _scalingFactor = scalingFactor;
-            // The constructor scales the range limits, but UpdateXRangeMin and UpdateXRangeMax
-            // store their argument as given, so callers of those must pass values that are already
-            // scaled.
+            // The range and the switch positions are both multiplied by the scaling factor, so
+            // they stay in the same units.
             _xRangeMin = xRangeMin * _scalingFactor;
             _xRangeMax = xRangeMax * _scalingFactor;
         }
@@ -53,13 +52,13 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary
 
         public void UpdateXRangeMin(double xRangeMin)
         {
-            _xRangeMin = xRangeMin;
+            _xRangeMin = xRangeMin * _scalingFactor;
             UpdatePoints();
         }
 
         public void UpdateXRangeMax(double xRangeMax)
         {
-            _xRangeMax = xRangeMax;
+            _xRangeMax = xRangeMax * _scalingFactor;
             UpdatePoints();
         }
 

@@ -50,13 +50,13 @@ namespace Ralrarex.Visuals.ChartArea.Charts.DataSources.Stationary.Lines
 
         public void UpdateXRangeMin(double xRangeMin)
         {
-            _xRangeMin = xRangeMin;
+            _xRangeMin = xRangeMin * _scalingFactor;
             UpdatePoints();
         }
 
         public void UpdateXRangeMax(double xRangeMax)
         {
-            _xRangeMax = xRangeMax;
+            _xRangeMax = xRangeMax * _scalingFactor;
             UpdatePoints();
         }
 
