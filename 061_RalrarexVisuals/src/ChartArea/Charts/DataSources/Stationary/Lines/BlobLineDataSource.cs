@@ -73,8 +73,14 @@ public class BlobLineDataSource : IStationaryDataSource
         }
 
         _canTriggerUpdate = false;
-        await ReadBlobAsync();
-        _canTriggerUpdate = true;
+        try
+        {
+            await ReadBlobAsync();
+        }
+        finally
+        {
+            _canTriggerUpdate = true;
+        }
     }
 
     private async void RefreshTriggerOnElapsed(object sender, ElapsedEventArgs e)
@@ -85,6 +91,10 @@ public class BlobLineDataSource : IStationaryDataSource
             // block re-attaches the handler after the read ends, including when it throws.
             _refreshTrigger.Elapsed -= RefreshTriggerOnElapsed;
             await TriggerUpdateAsync();
+        }
+        catch (Exception ex)
+        {
+            Logger.Debug($"Reading the data block failed: {ex}");
         }
         finally
         {
