@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters;
 using MoreLinq;
@@ -28,6 +29,7 @@ public class GradientAndCutOffStationaryDataSource : IStationaryDataSource
         DataChanged?.Invoke(this, GenerateNewSamples());
         _parameterSet
             .GetParameters()
+            .Where(parameter => parameter != null)
             .ForEach(parameter => parameter.ValueChanged += Parameter_ValueChanged);
     }
 
@@ -35,6 +37,7 @@ public class GradientAndCutOffStationaryDataSource : IStationaryDataSource
     {
         _parameterSet
             .GetParameters()
+            .Where(parameter => parameter != null)
             .ForEach(parameter => parameter.ValueChanged -= Parameter_ValueChanged);
     }
 
@@ -42,11 +45,19 @@ public class GradientAndCutOffStationaryDataSource : IStationaryDataSource
     {
         _parameterSet
             .GetParameters()
+            .Where(parameter => parameter != null)
             .ForEach(parameter => parameter.ValueChanged -= Parameter_ValueChanged);
     }
 
     private IEnumerable<Point> GenerateNewSamples()
     {
+        if (_parameterSet.GradientParameter1OnX == null || _parameterSet.GradientParameter2OnX == null ||
+            _parameterSet.GradientParameter1OnY == null || _parameterSet.GradientParameter2OnY == null ||
+            _parameterSet.CuttingParameterStart == null || _parameterSet.CuttingParameterStop == null)
+        {
+            return new List<Point>();
+        }
+
         var xGradientStart = _parameterSet.GradientParameter1OnX.ScaledValue;
         var xGradientStop = _parameterSet.GradientParameter2OnX.ScaledValue;
         var yGradientStart = _parameterSet.GradientParameter1OnY.ScaledValue;
