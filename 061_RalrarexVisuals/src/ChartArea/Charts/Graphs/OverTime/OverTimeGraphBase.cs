@@ -101,9 +101,9 @@ public abstract class OverTimeGraphBase : PropertyChangedBase, IOverTimeGraph
     #region Private Methods (2)
 
     /// <summary>
-    /// Returns points newest first with X as negative seconds before the newest sample. Only the
-    /// seconds and milliseconds of each difference are read, so each wrap past a full minute is
-    /// detected as a rise over the previous value and 60 is subtracted per minute.
+    /// Returns points newest first with X as negative seconds before the newest sample. Each
+    /// difference is read as a whole time span, so whole minutes are already included; a rise over
+    /// the previous value would still be counted as a minute wrap.
     /// </summary>
     protected IEnumerable<Point> GetPointsWithRelativeTimeInSec(IEnumerable<Point> points)
     {
@@ -114,8 +114,8 @@ public abstract class OverTimeGraphBase : PropertyChangedBase, IOverTimeGraph
         points = points.OrderByDescending(point => point.X);
         foreach (var point in points)
         {
-            // Example: differences of 59.5 s and then 61 s read as -59.5 and -1; -1 is greater
-            // than -59.5, so one minute is counted and it becomes -61.
+            // Example: differences of 59.5 s and then 61 s read as -59.5 and -61, so values only
+            // fall and no extra minute is counted.
             var seconds = GetAxisXValueAsRelativeTimeInSec(point.X);
             seconds -= minutes * 60;
             if (seconds > previousSeconds)
@@ -141,10 +141,10 @@ public abstract class OverTimeGraphBase : PropertyChangedBase, IOverTimeGraph
     private double GetAxisXValueAsRelativeTimeInSec(double absoluteAxisXValue)
     {
         // Distance of the point from the current scroll position, in axis units, then read back as
-        // a time to get its seconds part.
+        // a time span to get its total seconds.
         var xValueDifferenceFromAxisEnd = ScrollingAxisX.ScrollPosition - absoluteAxisXValue;
-        return (ScrollingAxisX.AxisValueToDateTime(xValueDifferenceFromAxisEnd).Second +
-                (ScrollingAxisX.AxisValueToDateTime(xValueDifferenceFromAxisEnd).Millisecond * 0.001)) * -1;
+        return (ScrollingAxisX.AxisValueToDateTime(xValueDifferenceFromAxisEnd) -
+                ScrollingAxisX.AxisValueToDateTime(0)).TotalSeconds * -1;
     }
 
     #endregion Private Methods
