@@ -87,13 +87,13 @@ public class BarOverTimeGraph : OverTimeGraphBase, IValueOverTimeGraph
 
     public IEnumerable<Point> GetValuesAsPoints()
     {
-        // Each bar runs from its value to zero, so the larger end is the value whatever its sign
-        // ordering.
+        // Each bar runs from its value (A end) to zero (B end), so the A end is the value whatever
+        // its sign.
         var points = from line in _lineSeries.Lines
                      let firstEndY = line.AY
                      let secondEndY = line.BY
                      let xValue = line.AX
-                     let yValue = firstEndY > secondEndY ? firstEndY : secondEndY
+                     let yValue = firstEndY
                      select new Point(xValue, yValue);
 
         return GetPointsWithRelativeTimeInSec(points);
