@@ -54,7 +54,12 @@ namespace Ralrarex.Visuals.ChartArea.Charts.Graphs.Stationary
 
             foreach (var graph in Graphs)
             {
-                var (currentYSetMin, currentYSetMax) = graph.GetYMinMax(rangeXMin, rangeXMax);
+                var currentYSet = graph.GetYMinMax(rangeXMin, rangeXMax);
+                if (currentYSet == null)
+                {
+                    continue;
+                }
+                var (currentYSetMin, currentYSetMax) = currentYSet;
                 if (currentYSetMin < calculatedYMin)
                 {
                     calculatedYMin = currentYSetMin;
