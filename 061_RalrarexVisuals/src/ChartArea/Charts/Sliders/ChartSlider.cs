@@ -294,10 +294,17 @@ public class ChartSlider<T> : IChartSlider
             disposableHandler.Dispose();
         }
 
-        // This clears every annotation and every band in the view, not only the ones created by
-        // this slider.
-        _lc.ViewXY.Annotations.DisposeAllAndClear();
-        _lc.ViewXY.Bands.DisposeAllAndClear();
+        // This removes and disposes only the annotations and bands created by this slider.
+        _lc.ViewXY.Annotations.Remove(_thumbAnnotation);
+        _lc.ViewXY.Annotations.Remove(_titleAnnotation);
+        _lc.ViewXY.Annotations.Remove(_valueAnnotation);
+        _lc.ViewXY.Bands.Remove(_lowerBand);
+        _lc.ViewXY.Bands.Remove(_upperBand);
+        _thumbAnnotation.Dispose();
+        _titleAnnotation.Dispose();
+        _valueAnnotation.Dispose();
+        _lowerBand.Dispose();
+        _upperBand.Dispose();
 
         RemoveEventHandlersFromLimitingParameters();
 
