@@ -356,6 +356,10 @@ public class HistogramViewModel : ChartViewModelBase, IHistogramViewModel, ICanR
                 maxValue = barSeriesValue.Value;
         }
 
+        // With all bins at zero the copied zero values are kept as they are.
+        if (maxValue <= 0)
+            return;
+
         for (var i = 0; i < _barSeries.ValuesCount; i++)
         {
             _normalizedBarSeries.Values[i].Value /= maxValue;
