@@ -166,11 +166,11 @@ public class ChartToolbarViewModel
   }
 
   /// <summary>
-  /// HasGrowOnlyScaleOptionAxisY notifies this property but is not part of the expression; view
-  /// controls also need HasPauseOption, which does not notify it.
+  /// True when any zoom, auto-scale or grow-only scale option is available; each of those options
+  /// notifies this property.
   /// </summary>
-  public bool HasViewControlOption => (HasRectangleZoomOption || HasAutoScaleOptionAxisX ||
-                                       HasAutoScaleOptionAxisY) && HasPauseOption;
+  public bool HasViewControlOption => HasRectangleZoomOption || HasAutoScaleOptionAxisX ||
+                                      HasAutoScaleOptionAxisY || HasGrowOnlyScaleOptionAxisY;
 
   public bool RectangleZoomIsEnabled => !AutoScaleYIsActive && !AutoScaleXIsActive && !GrowOnlyScaleYIsActive;
   public bool AutoScaleXIsEnabled => !RectangleZoomIsActive;
