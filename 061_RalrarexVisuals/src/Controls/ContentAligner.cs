@@ -52,7 +52,9 @@ public class ContentAligner : Control
         // is claimed.
         if (Content is not FrameworkElement element)
         {
-            return constraint;
+            return new Size(
+                double.IsInfinity(constraint.Width) ? 0 : constraint.Width,
+                double.IsInfinity(constraint.Height) ? 0 : constraint.Height);
         }
 
         var height = constraint.Height
@@ -66,8 +68,14 @@ public class ContentAligner : Control
         // The square side is the smaller available dimension less the content's margins, e.g.
         // 200x120 with margin 10 on all sides gives min(100, 180) = 100.
         Length = Math.Min(height, width);
+        if (double.IsInfinity(Length))
+        {
+            Length = 0;
+        }
         element.InvalidateMeasure();
-        return constraint;
+        return new Size(
+            double.IsInfinity(constraint.Width) ? Length + element.Margin.Left + element.Margin.Right : constraint.Width,
+            double.IsInfinity(constraint.Height) ? Length + element.Margin.Top + element.Margin.Bottom : constraint.Height);
     }
 
     protected override Size ArrangeOverride(Size arrangeBounds)
