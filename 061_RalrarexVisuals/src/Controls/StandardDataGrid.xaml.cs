@@ -25,14 +25,15 @@ namespace Ralrarex.Visuals.Controls
             InitializeComponent();
 
             SelectionChanged += OnSelectionChangedEventHandler;
+            Loaded += StandardDataGrid_Loaded;
             Unloaded += StandardDataGrid_Unloaded;
             Columns.CollectionChanged += Columns_CollectionChanged;
             PreviewMouseWheel += StandardDataGrid_PreviewMouseWheel;
         }
 
         /// <summary>
-        /// Detaches handlers so a grid removed from view stops reacting; the per-column width
-        /// callbacks stay attached.
+        /// Detaches handlers, including the per-column width callbacks, so a grid removed from
+        /// view stops reacting; Loaded attaches them again.
         /// </summary>
         private void StandardDataGrid_Unloaded(object? sender, RoutedEventArgs e)
         {
@@ -40,6 +41,27 @@ namespace Ralrarex.Visuals.Controls
             PreviewMouseWheel -= StandardDataGrid_PreviewMouseWheel;
             SelectionChanged -= OnSelectionChangedEventHandler;
             Columns.CollectionChanged -= Columns_CollectionChanged;
+            PropertyDescriptor pd = DependencyPropertyDescriptor.FromProperty(DataGridColumn.ActualWidthProperty, typeof(DataGridColumn));
+            foreach (DataGridColumn c in Columns) {
+                pd.RemoveValueChanged(c, ColumnWidthPropertyChanged);
+            }
+        }
+
+        private void StandardDataGrid_Loaded(object? sender, RoutedEventArgs e)
+        {
+            Unloaded -= StandardDataGrid_Unloaded;
+            Unloaded += StandardDataGrid_Unloaded;
+            PreviewMouseWheel -= StandardDataGrid_PreviewMouseWheel;
+            PreviewMouseWheel += StandardDataGrid_PreviewMouseWheel;
+            SelectionChanged -= OnSelectionChangedEventHandler;
+            SelectionChanged += OnSelectionChangedEventHandler;
+            Columns.CollectionChanged -= Columns_CollectionChanged;
+            Columns.CollectionChanged += Columns_CollectionChanged;
+            PropertyDescriptor pd = DependencyPropertyDescriptor.FromProperty(DataGridColumn.ActualWidthProperty, typeof(DataGridColumn));
+            foreach (DataGridColumn c in Columns) {
+                pd.RemoveValueChanged(c, ColumnWidthPropertyChanged);
+                pd.AddValueChanged(c, ColumnWidthPropertyChanged);
+            }
         }
 
         /// <summary>
@@ -86,7 +108,16 @@ namespace Ralrarex.Visuals.Controls
 
         private void Columns_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs? e)
         {
-            // Only additions matter here; removed or reset columns keep no width link to refresh.
+            if (e?.OldItems != null) {
+                PropertyDescriptor oldPd = DependencyPropertyDescriptor.FromProperty(DataGridColumn.ActualWidthProperty, typeof(DataGridColumn));
+                foreach (var item in e.OldItems) {
+                    if (item is DataGridColumn oldColumn) {
+                        oldPd.RemoveValueChanged(oldColumn, ColumnWidthPropertyChanged);
+                    }
+                }
+            }
+
+            // Removed columns only lose their width callback; additions are linked below.
             if (e?.NewItems == null) { return; }
 
             // ActualWidth is a dependency property with no change event of its own, so
