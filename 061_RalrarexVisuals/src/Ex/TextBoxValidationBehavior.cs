@@ -2,6 +2,7 @@ using Caliburn.Micro;
 
 using Microsoft.Xaml.Behaviors;
 
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -26,6 +27,10 @@ namespace Ralrarex.Visuals.Ex
 
         private Brush _origForeGround;
 
+        private PropertyChangedBase _observed;
+
+        private PropertyChangedEventHandler _observedHandler;
+
         private void UpdateValidation(bool isValid)
         {
             if (isValid)
@@ -44,32 +49,52 @@ namespace Ralrarex.Visuals.Ex
             // input restores.
             _origForeGround = AssociatedObject.Foreground;
 
-            // The DataContext is read only once here; a DataContext assigned after attaching is
-            // never inspected.
-            var model = AssociatedObject.DataContext;
+            // The DataContext is read here and again whenever it changes after attaching.
+            AssociatedObject.DataContextChanged += OnDataContextChanged;
+            AttachModel(AssociatedObject.DataContext);
+
+            base.OnAttached();
+        }
+
+        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            AttachModel(e.NewValue);
+        }
+
+        private void AttachModel(object model)
+        {
+            if (_observed != null)
+            {
+                _observed.PropertyChanged -= _observedHandler;
+                _observed = null;
+                _observedHandler = null;
+            }
 
             if (model is IInputValidator vm)
             {
                 UpdateValidation(vm.IsInputValid);
 
                 // Live updates need a PropertyChangedBase; any other IInputValidator only gets the
-                // colour for its state at attach time.
+                // colour for its state when it becomes the DataContext.
                 if (vm is PropertyChangedBase m)
                 {
-                    m.PropertyChanged += (sender, args) =>
+                    _observedHandler = (sender, args) =>
                     {
                         if (args.PropertyName == nameof(vm.IsInputValid))
                         {
                             UpdateValidation(vm.IsInputValid);
                         }
                     };
+                    m.PropertyChanged += _observedHandler;
+                    _observed = m;
                 }
             }
-            base.OnAttached();
         }
 
         protected override void OnDetaching()
         {
+            AssociatedObject.DataContextChanged -= OnDataContextChanged;
+            AttachModel(null);
             base.OnDetaching();
         }
     }
