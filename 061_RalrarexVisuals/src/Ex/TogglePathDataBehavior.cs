@@ -13,12 +13,17 @@ namespace Ralrarex.Visuals.Ex
     public class TogglePathDataBehavior : Behavior<Path>
     {
         public static readonly DependencyProperty Data2Property =
-            DependencyProperty.Register(nameof(Data2Property), typeof(Geometry),
+            DependencyProperty.Register(nameof(Data2), typeof(Geometry),
                 typeof(TogglePathDataBehavior), new PropertyMetadata(default));
 
         public static readonly DependencyProperty ToggleProperty =
-            DependencyProperty.Register(nameof(ToggleProperty), typeof(bool),
-                typeof(TogglePathDataBehavior), new PropertyMetadata(false));
+            DependencyProperty.Register(nameof(Toggle), typeof(bool),
+                typeof(TogglePathDataBehavior), new PropertyMetadata(false, OnTogglePropertyChanged));
+
+        private static void OnTogglePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((TogglePathDataBehavior)d).OnToggleChanged();
+        }
 
         private Geometry _originalGeometry;
 
@@ -33,8 +38,8 @@ namespace Ralrarex.Visuals.Ex
             get => (bool)GetValue(ToggleProperty);
             set
             {
-                // The swap happens only through this setter, so a value set by a binding or style
-                // does not change the path.
+                // The property-changed callback also swaps the path, so a value set by a binding or
+                // style changes the path as well.
                 SetValue(ToggleProperty, value);
                 OnToggleChanged();
             }
@@ -62,6 +67,7 @@ namespace Ralrarex.Visuals.Ex
         {
             // Captured on attach and restored whenever Toggle turns false.
             _originalGeometry = AssociatedObject.Data;
+            OnToggleChanged();
 
             base.OnAttached();
         }
