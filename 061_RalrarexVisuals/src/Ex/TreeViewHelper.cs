@@ -22,6 +22,12 @@ namespace Ralrarex.Visuals.Ex
       {
         _view = view;
         view.SelectedItemChanged += (sender, e) => { SetSelectedItem(view, e.NewValue); };
+        view.Unloaded += (sender, e) => { Behaviors.Remove(view); };
+        view.Loaded += (sender, e) =>
+        {
+          if (!Behaviors.ContainsKey(view))
+            Behaviors.Add(view, this);
+        };
       }
 
       internal void ChangeSelectedItem(object p)
@@ -252,8 +258,8 @@ namespace Ralrarex.Visuals.Ex
         typeof(TreeViewHelper), new UIPropertyMetadata(new object(), SelectedItemChanged));
 
     /// <summary>
-    /// Entries are never removed, so each TreeView that has used SelectedItem stays referenced by
-    /// this static dictionary.
+    /// Entries are removed when their TreeView is unloaded and restored when it is loaded again,
+    /// so a closed TreeView does not stay referenced by this static dictionary.
     /// </summary>
     private static readonly Dictionary<DependencyObject, TreeViewSelectedItemBehavior> Behaviors =
       new Dictionary<DependencyObject, TreeViewSelectedItemBehavior>();
