@@ -84,6 +84,7 @@ public partial class FftChartView : UserControl
         DataContextChanged += ChartView_DataContextChanged;
         PreviewMouseWheel += ChartView_PreviewMouseWheel;
 
+        _vm = DataContext == null ? null : DataContext as IHaveLanneRen ?? throw new InvalidDataContextException("ChartViewModelBase");
         AddLiveChartToChartGrid();
 
         Logger.Debug($"{_instanceId:00}\tOnLoaded\t{_vm?.GetType().Name}");
