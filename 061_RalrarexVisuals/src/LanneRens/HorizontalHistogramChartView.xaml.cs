@@ -58,6 +58,7 @@ public partial class HorizontalHistogramChartView
     // Removing first keeps one subscription, since the constructor already added one.
     DataContextChanged -= ChartView_DataContextChanged;
     DataContextChanged += ChartView_DataContextChanged;
+    _vm = DataContext as IHaveLanneRen;
     AddLiveChartToChartGrid();
   }
 
