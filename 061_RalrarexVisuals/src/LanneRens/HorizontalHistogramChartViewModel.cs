@@ -161,8 +161,18 @@ public class HorizontalHistogramChartViewModel : ItemBindableBase, IDeviceDocCom
     private void HistogramParameter_ValueChanged(object sender, ValueChangedEventArgs<object> e)
     {
         // The data is re-read from the value function rather than taken from the event args; the Y
-        // axis tick labels are not rebuilt here, so new entries get bars without names.
+        // axis tick labels and range are rebuilt so every entry has a named bar in view.
         _recentHistogramData = _valueFunc.Invoke().ToList();
+        if (Lc.ViewXY != null)
+        {
+            ChartUtils.ExecuteOnUiThread(() =>
+            {
+                Lc.BeginUpdate();
+                AddYAxis();
+                Lc.EndUpdate();
+            });
+        }
+
         SetBins();
     }
 
@@ -177,7 +187,7 @@ public class HorizontalHistogramChartViewModel : ItemBindableBase, IDeviceDocCom
         for (var i = 0; i < _recentHistogramData.Count; i++)
         {
             // Each tick is placed at the same index used as the bar location in SetBins, so labels
-            // stay aligned only while entry order is unchanged between updates.
+            // stay aligned with the bars.
             var line = new CustomAxisTick(axis, i, _recentHistogramData[i].EntryName, 5, true, System.Windows.Media.Colors.Black,
                 CustomTickStyle.Default);
             customTickList.Add(line);
