@@ -76,6 +76,8 @@ public partial class MultiChartView
     PreviewMouseWheel -= ChartView_PreviewMouseWheel;
     DataContextChanged += ChartView_DataContextChanged;
     PreviewMouseWheel += ChartView_PreviewMouseWheel;
+    // The context may have changed while unloaded, when no handler was attached.
+    _vm = DataContext as MultiChartViewModel;
     AddLiveChartToChartGrid();
     Logger.Debug($"{_instanceId:00}\t{(nameof(OnLoaded))}\t{(_vm)?.GetType().Name}");
   }
