@@ -157,7 +157,7 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
                 Lc.BeginUpdate();
                 // The axis is positioned around the latest sample rather than from zero, so a
                 // changed range applies to the current data.
-                Lc.ViewXY.XAxes[0].SetRange(_latestSample + range, _latestSample);
+                Lc.ViewXY.XAxes[0].SetRange(_latestSample - range, _latestSample);
                 Lc.EndUpdate();
             });
         }
@@ -241,6 +241,16 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
             {
                 chartDefinition.MinRangeParameter.ValueChanged -= MinRangeParameter_ValueChanged;
             }
+        }
+
+        foreach (var dataSource in _dataSourceSignalIdSeriesDict.Keys)
+        {
+            if (dataSource is NumericSignalOverTimeDataSource numericDataSource)
+            {
+                numericDataSource.DataAdded -= DataSource_DataAdded;
+            }
+
+            (dataSource as IDisposable)?.Dispose();
         }
 
         Lc.Dispose();
@@ -619,6 +629,7 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
             if (chartDefinition.MaxRangeParameter.VariableState == VariableState.SyncWithDevice)
             {
                 axisY.Maximum = chartDefinition.MaxRangeParameter.ScaledValue;
+                chartDefinition.MaxRangeParameter.ValueChanged -= MaxRangeParameter_ValueChanged;
                 chartDefinition.MaxRangeParameter.ValueChanged += MaxRangeParameter_ValueChanged;
             }
             else
@@ -643,6 +654,7 @@ public class MultiChartViewModel : ItemBindableBase, IDeviceDocComponent, IHaveL
                 // The minimum is rounded down, e.g. a scaled value of -3.2 gives an axis minimum
                 // of -4.
                 axisY.Minimum = Math.Floor(chartDefinition.MinRangeParameter.ScaledValue);
+                chartDefinition.MinRangeParameter.ValueChanged -= MinRangeParameter_ValueChanged;
                 chartDefinition.MinRangeParameter.ValueChanged += MinRangeParameter_ValueChanged;
             }
         }
