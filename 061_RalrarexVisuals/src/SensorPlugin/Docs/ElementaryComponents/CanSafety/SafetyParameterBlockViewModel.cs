@@ -103,6 +103,8 @@ public class SafetyParameterBlockViewModel : PropertyChangedBase, IDeviceDocComp
 
     public void Dispose()
     {
+        _signatureParameter.ValueChanged -= Signature_OnValueChanged;
+        (SignatureParameterVm as IDisposable)?.Dispose();
         SignatureParameterVm = null;
         foreach (var safetyParameterViewModel in SafetyParametersVms)
         {
