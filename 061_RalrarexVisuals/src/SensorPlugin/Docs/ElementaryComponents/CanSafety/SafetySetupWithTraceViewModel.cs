@@ -113,9 +113,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Docs.ElementaryComponents.CanSafety
             get => _isSrdoActiveChecked;
             set
             {
-                // Marks the change as coming from the UI so the ValueChanged echo from writing the
-                // information direction parameter does not re-enter UpdateSrdoState.
-                _activationStateChanged = true;
+                // Marks the change as coming from the UI, when a write will occur, so the ValueChanged
+                // echo from writing the information direction parameter does not re-enter UpdateSrdoState.
+                _activationStateChanged = IsSdroActive() != value;
                 Set(ref _isSrdoActiveChecked, value);
                 // While the component is initialized, the node is moved to pre-operational before
                 // the SRDO state is changed; during construction _initialized is still false, so
