@@ -160,7 +160,7 @@ public class LinearisationTableViewModel : Screen, IDeviceDocComponent
             redraw |= inputLrvChanged;
         }
 
-        if (_tableConfig.InputValueUrvParameter != null)
+        if (_tableConfig.InputValueUrvParameter != null && _maxLeftEntries > 0)
         {
             var wantedOutputUrv = _tableConfig.OutputValueUrvParameter?.ScaledValue ?? 20;
             var wantedInputUrv = _tableConfig.InputValueUrvParameter.ScaledValue;
@@ -280,6 +280,8 @@ public class LinearisationTableViewModel : Screen, IDeviceDocComponent
     private void ApplyLinearisation()
     {
         var maxRows = (int)_rowCountVariable.ScaledValue;
+        if (maxRows == 0)
+            return;
 
         var inputParameters = _tableConfig.InputTableParameterList.ToArray();
         var outputParameters = _tableConfig.OutputTableParameterList.ToArray();
