@@ -323,6 +323,11 @@ public abstract class DeviceGroupBaseViewModel<TDeviceModel> : GroupContentViewM
   /// thread.
   /// </summary>
   protected virtual void DisposeDeviceGroupContainersAndComponents() {
+    // Detach and drop the observed parameter handlers of the current components.
+    foreach (var param in _observedParameters.Keys)
+      param.ValueChanged -= _observedParameters[param];
+    _observedParameters.Clear();
+
     // Dispose the device group container and component
     foreach (var container in DeviceGroupComponentContainers) {
       container.Dispose();
