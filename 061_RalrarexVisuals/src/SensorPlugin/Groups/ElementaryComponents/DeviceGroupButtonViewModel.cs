@@ -102,13 +102,19 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
             // Disables the button for the whole command, so a second click cannot start the
             // command again while it runs.
             IsReadOnly = true;
-            // If the task throws, the steps below are skipped and the button stays read-only.
-            await ButtonPressedTask();
-            await Task.Delay(500); //For the moment, this is necessary to wait a short while before allowing the button to be clicked again. Needs to be adjusted when a proper "IsReadOnly"-solution is found.
-            // Re-enables the button only after the command and a further 500 ms, so clicks come at
-            // least half a second apart.
-            IsReadOnly = false;
-            _taskFinishedCallback?.Invoke();
+            // If the task throws, the button is still enabled again and the callback still runs.
+            try
+            {
+                await ButtonPressedTask();
+                await Task.Delay(500); //For the moment, this is necessary to wait a short while before allowing the button to be clicked again. Needs to be adjusted when a proper "IsReadOnly"-solution is found.
+            }
+            finally
+            {
+                // Re-enables the button only after the command and a further 500 ms, so clicks come at
+                // least half a second apart.
+                IsReadOnly = false;
+                _taskFinishedCallback?.Invoke();
+            }
         }
         #endregion
 
