@@ -71,9 +71,17 @@ public class DeviceGroupRadioBoxViewModel : DeviceGroupComponentBase
     private async Task WriteValueToParameterAndValidate()
     {
         // The write and the read-back each run on the thread pool, in this order.
-        await Task.Run(WriteValueToParameter);
-        await Task.Run(ValidateWrittenValue);
-        // Runs after the read-back, on the thread that called the method.
+        try
+        {
+            await Task.Run(WriteValueToParameter);
+            await Task.Run(ValidateWrittenValue);
+        }
+        catch (Exception)
+        {
+            // The write or read-back failed, so the radio box shows the parameter's value again.
+            UpdateDisplayedValues();
+        }
+        // Runs after the read-back or its failure, on the thread that called the method.
         UpdateVariableState();
     }
 

@@ -272,8 +272,8 @@ public class DeviceGroupTextAndToggleSwitchViewModel : DeviceGroupComponentBase
 
     private void UpdateParameterValue()
     {
-        // Fire and forget: the write and read-back run in the background and exceptions are not
-        // observed here.
+        // Fire and forget: the write and read-back run in the background and their exceptions are
+        // handled there.
         _ = WriteValueToParameterAndValidate();
     }
 
@@ -282,8 +282,16 @@ public class DeviceGroupTextAndToggleSwitchViewModel : DeviceGroupComponentBase
         // The write and the read-back run one after the other off the UI thread; the read-back
         // sets IsToggleChecked to what the device reports, so a rejected write flips the switch
         // back.
-        await Task.Run(WriteValueToParameter);
-        await Task.Run(ValidateWrittenValue);
+        try
+        {
+            await Task.Run(WriteValueToParameter);
+            await Task.Run(ValidateWrittenValue);
+        }
+        catch (Exception)
+        {
+            // The write or read-back failed, so the switch shows the parameter's value again.
+            UpdateDisplayedValues();
+        }
         UpdateVariableState();
     }
 
