@@ -31,8 +31,9 @@ public class DeviceGroupRadioBoxWithAlternateNamesViewModel : DeviceGroupRadioBo
         else
             DisableAlternateNaming();
         UpdateDisplayedValues();
-        // This adds a second subscription of the same handler; the base constructor already
-        // subscribed it.
+        // The base constructor already subscribed this handler, so it is removed first to keep
+        // a single subscription.
+        RadioBoxVm.PropertyChanged -= RadioBoxVm_PropertyChanged;
         RadioBoxVm.PropertyChanged += RadioBoxVm_PropertyChanged;
     }
 
