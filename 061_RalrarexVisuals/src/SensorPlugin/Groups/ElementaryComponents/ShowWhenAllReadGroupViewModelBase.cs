@@ -120,6 +120,12 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents
                 {
                     x.VariableStateChanged += OnVariableStateChanged;
                 });
+
+            // A parameter may have finished reading before the handlers were attached.
+            if (AllParametersInitialized(_parameterCollection))
+            {
+                OnVariableStateChanged(this, null);
+            }
         }
 
         /// <summary>
