@@ -264,23 +264,23 @@ public class ConfigurationValidationViewModel : Screen, IDisposable
     {
         IsSrdo1StateEnabled = IsSrdoActive((long)e.Value);
         ReadConfigurationState();
-        // Only the application signature tied to this SRDO is re-evaluated. The overall icon and
-        // ValidationIsRequired are not recomputed here.
-        UpdateApplicationSignatureState(_positionConfigurationSignatureParameter);
+        // All signatures are re-evaluated, so the overall icon and ValidationIsRequired are
+        // recomputed here as well.
+        UpdateSignatureState();
     }
 
     private void Srdo2State_OnValueChanged(object sender, ValueChangedEventArgs<object> e)
     {
         IsSrdo2StateEnabled = IsSrdoActive((long)e.Value);
         ReadConfigurationState();
-        UpdateApplicationSignatureState(_speedConfigurationSignatureParameter);
+        UpdateSignatureState();
     }
 
     private void Srdo3State_OnValueChanged(object sender, ValueChangedEventArgs<object> e)
     {
         IsSrdo3StateEnabled = IsSrdoActive((long)e.Value);
         ReadConfigurationState();
-        UpdateApplicationSignatureState(_accelerationConfigurationSignatureParameter);
+        UpdateSignatureState();
     }
 
     private ImageSource GetValidSignatureImageSource()
