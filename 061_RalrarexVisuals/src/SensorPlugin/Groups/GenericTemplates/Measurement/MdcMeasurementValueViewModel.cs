@@ -37,7 +37,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.Measurement
 
         private readonly IMeasurementValueSignal _measurementSignal;
 
-        private double _lastValue;
+        private double _lastValue = double.NaN;
 
         private IMdcScaleExponentParameter _mdcScaleFactorParameter;
 
