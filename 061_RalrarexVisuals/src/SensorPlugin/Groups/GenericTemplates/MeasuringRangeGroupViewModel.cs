@@ -168,10 +168,11 @@ public sealed class MeasuringRangeGroupViewModel : DeviceGroupBaseViewModel<IDev
     private Task SetToMax(DeviceGroupTextAndTextBoxViewModel nearLimitVm, DeviceGroupTextAndTextBoxViewModel farLimitVm)
     {
         INearRangeParameter nearRangeParam = DeviceModel.GetParameter<INearRangeParameter>();
-        // Only the displayed text changes here; both values come from the near-range parameter's
+        IFarRangeParameter  farRangeParam  = DeviceModel.GetParameter<IFarRangeParameter>();
+        // Only the displayed text changes here; each value comes from its own parameter's
         // limiter.
         nearLimitVm.DisplayText = nearRangeParam.Limiter.Min.ToString(CultureInfo.CurrentCulture);
-        farLimitVm.DisplayText  = nearRangeParam.Limiter.Max.ToString(CultureInfo.CurrentCulture);
+        farLimitVm.DisplayText  = farRangeParam.Limiter.Max.ToString(CultureInfo.CurrentCulture);
 
         return Task.CompletedTask;
     }
