@@ -87,7 +87,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates
 
         private void AddUnitSelection()
         {
-            if (!_showUnitSelection)
+            if (!_showUnitSelection || !DeviceModel.IsParameterAttached<OperationTimeUnitParameter>())
             {
                 return;
             }
