@@ -236,9 +236,13 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
                 return;
             }
 
-            // Only the first setup of the file is used; a file with no setups makes First throw
-            // here, outside the catch above. A null result means the manager rejected the settings
+            // Only the first setup of the file is used; a file with no setups is reported like an
+            // unreadable file. A null result means the manager rejected the settings
             // and nothing is applied.
+            if (!config.Setups.Any()) {
+                await ShowMessageDialog("Attention", $"Settings could not be restored from file [{filePath}].");
+                return;
+            }
             var importedSettings = _sensorParameterManager.ValidateImportParameters(_sensor, config.Setups.First().Settings);
             if (importedSettings == null) {
                 return;
@@ -318,9 +322,9 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
 
         public async Task ImportAndSetSelectedSetup(VisualParameterSetup newSetup) {
             var completedWithoutAbort = await AskUserForConfirmation();
-            // Only an explicit No aborts; a null result still applies. Raising the change makes
+            // Only an explicit Yes applies; No or a null result aborts. Raising the change makes
             // the view snap back to the previous selection.
-            if (completedWithoutAbort.HasValue && completedWithoutAbort.GetValueOrDefault() == false) {
+            if (completedWithoutAbort != true) {
                 NotifyOfPropertyChange(nameof(SelectedSetup));
                 return;
             }
@@ -519,6 +523,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SaveAndRestorePa
                 // First on the list.
                 ParameterSetups.Add(new VisualParameterSetup(0, null));
             }
+            NotifyOfPropertyChange(nameof(ParameterSetups));
 
             SelectDefaultSetup();
         }
