@@ -569,7 +569,12 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             }
             else if (_parameterProvider.SscMinPulseDurationParameterIsAssigned())
             {
-                // Section 'Time Filter'
+                // Section 'Time Filter', which InitializeTimeFilterSection creates only without the
+                // delay enable parameters.
+                if (_parameterProvider.ResponseOrReleaseDelayEnableParameterIsAssigned)
+                {
+                    _timeFilterSectionVm = AddSection(new DeviceGroupSectionViewModel("Time filter"));
+                }
 
                 // Component 'Minimum Pulse Duration'
                 _timeFilterSectionVm.AddComponent(new DeviceGroupTextAndTextBoxViewModel(
