@@ -240,7 +240,7 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
         /// </summary>
         private void NotifyTeachState()
         {
-            if (DeviceModel.HasParameter<ITeachStateParameter>() == false)
+            if (DeviceModel.HasParameter<ITeachStateParameter>() == false || _notificationService == null)
                 return;
 
             var teachStateParameter = DeviceModel.GetParameter<ITeachStateParameter>();
@@ -806,8 +806,14 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             }
             else if (_parameterProvider.SscMinPulseDurationParameterIsAssigned())
             {
-                // This relies on InitializeTimeFilterSection having run first, because that is
-                // where _timeFilterSectionVm is created.
+                // InitializeTimeFilterSection runs first and creates _timeFilterSectionVm for the
+                // shared delay layout. In any other layout, the section is created here.
+                if (_parameterProvider.ResponseOrReleaseDelayEnableParameterIsAssigned ||
+                    _parameterProvider.ResponseOrReleaseDelayParameterIsAssigned == false)
+                {
+                    _timeFilterSectionVm = AddSection(new DeviceGroupSectionViewModel("Time filter"));
+                }
+
                 _timeFilterSectionVm.AddComponent(new DeviceGroupTextAndTextBoxViewModel(
                     _parameterProvider.GetSscMinPulseDurationParameter()));
             }
