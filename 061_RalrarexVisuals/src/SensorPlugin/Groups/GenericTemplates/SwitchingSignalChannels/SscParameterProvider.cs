@@ -74,16 +74,19 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
         public bool MinOneReflectorParameterIsAssigned => ReflectorPositionParameterIsAssigned() || ReflectorToleranceParameterIsAssigned();
 
         /// <summary>
-        /// This looks only for the Ssc1 sensitivity type, whatever the channel type, while
-        /// GetReflectorSensitivityParameter chooses by channel.
+        /// This chooses by channel type, like GetReflectorSensitivityParameter, and answers false
+        /// for Ssc3 and Ssc4.
         /// </summary>
-        public bool ReflectorSensitivityParameterIsAssigned => _deviceModel.HasParameter<ISsc1ReflectorSensitivityParameter>();
+        public bool ReflectorSensitivityParameterIsAssigned =>
+            _sscType == SscType.Ssc1 ? _deviceModel.HasParameter<ISsc1ReflectorSensitivityParameter>() :
+            _sscType == SscType.Ssc2 && _deviceModel.HasParameter<ISsc2ReflectorSensitivityParameter>();
 
         /// <summary>
-        /// Like the sensitivity check, this looks for the Ssc1 type only.
+        /// Like the sensitivity check, this chooses by channel type.
         /// </summary>
         public bool ReflectorSensitivityHysteresisParameterIsAssigned =>
-            _deviceModel.HasParameter<ISsc1ReflectorSensitivityHysteresisParameter>();
+            _sscType == SscType.Ssc1 ? _deviceModel.HasParameter<ISsc1ReflectorSensitivityHysteresisParameter>() :
+            _sscType == SscType.Ssc2 && _deviceModel.HasParameter<ISsc2ReflectorSensitivityHysteresisParameter>();
 
         /// <summary>
         /// Also checks the channel type, so an Ssc4-only parameter is never offered for channels 1
