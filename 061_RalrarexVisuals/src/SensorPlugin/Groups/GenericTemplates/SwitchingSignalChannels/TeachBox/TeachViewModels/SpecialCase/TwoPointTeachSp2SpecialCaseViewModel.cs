@@ -43,8 +43,8 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
             // The next teach state change is then treated as the cancel acknowledgement and fires
             // Canceled.
             _resetActivated = true;
-            _lastProcessedTeachFlagSp1Tp1State = false;
-            _lastProcessedTeachFlagSp1Tp2State = false;
+            _lastProcessedTeachFlagSp2Tp1State = false;
+            _lastProcessedTeachFlagSp2Tp2State = false;
 
             await base.CancelTeachAsync();
         }
