@@ -705,6 +705,11 @@ public abstract class TeachBaseViewModel : Screen, ITabItem, IHaveHelpTip, IHave
         InitTeachPointParameters();
         InitTeachButtons();
 
+        _setPoint1Parameter.SubscribeValueChanged(SetPoint1Parameter_ValueChanged);
+        _setPoint2Parameter.SubscribeValueChanged(SetPoint2Parameter_ValueChanged);
+        _teachPoint1Parameter.SubscribeValueChanged(TeachPoint1Parameter_ValueChanged);
+        _teachPoint2Parameter.SubscribeValueChanged(TeachPoint2Parameter_ValueChanged);
+
         NotifyOfPropertyChange(nameof(SetPoint1Title));
         NotifyOfPropertyChange(nameof(SetPoint1ValueText));
         NotifyOfPropertyChange(nameof(SetPoint2Title));
