@@ -85,9 +85,11 @@ public abstract class TwoPointTeachViewModelBase : TeachBaseViewModel, IDisposab
             .Ignore(TeachEvents.NotTaughtTp1)
             .Ignore(TeachEvents.NotTaughtTp2);
 
-        // Only Restarted leaves Failed.
+        // Only Restarted or Canceled leaves Failed.
         StateMachine.Configure(FailedState)
             .Permit(TeachEvents.Restarted, TeachTp1State)
+            .Permit(TeachEvents.Canceled, TeachTp1State)
+            .Ignore(TeachEvents.Failed)
             .Ignore(TeachEvents.NotTaughtTp1)
             .Ignore(TeachEvents.NotTaughtTp2)
             .Ignore(TeachEvents.Applied);
