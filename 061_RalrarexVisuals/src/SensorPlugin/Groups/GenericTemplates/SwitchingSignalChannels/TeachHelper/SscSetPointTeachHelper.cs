@@ -29,7 +29,7 @@ public class SscSetPointTeachHelper<T> where T : class, IDeviceModel
         var teachStateParameter = deviceModel.GetParameter<ITeachStateParameter>();
 
         // The apply command is optional; when it is missing, the dynamic helper is not created and
-        // the dynamic teach methods would dereference null.
+        // the dynamic teach methods do nothing.
         var applyTeachCommand = deviceModel.HasCommand<IApplyTeachCommand>()
             ? deviceModel.GetCommand<IApplyTeachCommand>()
             : null;
@@ -47,12 +47,14 @@ public class SscSetPointTeachHelper<T> where T : class, IDeviceModel
 
     public async Task TryStartDynamicTeach(IDeviceCommand startDynamicTeachCommand)
     {
+        if (_dynamicTeachHelper is null) return;
         SetRequiredTeachChannelState();
         await _dynamicTeachHelper.TryStartDynamicTeach(startDynamicTeachCommand);
     }
 
     public async Task TryStopDynamicTeach(IDeviceCommand stopDynamicTeachCommand)
     {
+        if (_dynamicTeachHelper is null) return;
         SetRequiredTeachChannelState();
         await _dynamicTeachHelper.TryStopDynamicTeach(stopDynamicTeachCommand);
     }
