@@ -171,7 +171,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
                      ApplyTeachIsSupported)
                 StateMachine.Fire(TeachEvents.Applied);
             else if (ActualTeachStateParameter.Sp1SucceededStateIsActive())
-                StateMachine.Fire(ApplyTeachIsSupported ? TeachEvents.Stopped : TeachEvents.Applied);
+                StateMachine.Fire(TeachEvents.Stopped);
 
             base.OnTeachStateParameterChanged();
         }
