@@ -741,6 +741,22 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
             InitTeachPointParameters();
             InitTeachButtons();
 
+            _setPoint1Parameter.ValueChanged += SetPoint1Parameter_ValueChanged;
+            if (_setPoint2Parameter != null)
+            {
+                _setPoint2Parameter.ValueChanged += SetPoint2Parameter_ValueChanged;
+            }
+
+            if (_spTp1Parameter != null)
+            {
+                _spTp1Parameter.ValueChanged += SpTp1Parameter_ValueChanged;
+            }
+
+            if (_spTp2Parameter != null)
+            {
+                _spTp2Parameter.ValueChanged += SpTp2Parameter_ValueChanged;
+            }
+
             NotifyOfPropertyChange("SetPoint1Title");
             NotifyOfPropertyChange("SetPoint1ValueText");
             NotifyOfPropertyChange("SetPoint2Title");
