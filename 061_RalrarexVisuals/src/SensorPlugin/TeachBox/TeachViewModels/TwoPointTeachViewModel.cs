@@ -50,6 +50,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
             // instead of throwing.
             StateMachine.Configure(TeachTp1State)
                 .Permit(TeachEvents.TaughtTp1, TeachTp2State)
+                .Permit(TeachEvents.Failed, FailedState)
                 .Ignore(TeachEvents.NotTaughtTp1)
                 .Ignore(TeachEvents.NotTaughtTp2)
                 .Ignore(TeachEvents.Canceled);
@@ -60,6 +61,7 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
                 .Permit(TeachEvents.TaughtTp2, ApplyTeachState)
                 .Permit(TeachEvents.NotTaughtTp1, TeachTp1State)
                 .Permit(TeachEvents.Canceled, TeachTp1State)
+                .Permit(TeachEvents.Failed, FailedState)
                 .Ignore(TeachEvents.TaughtTp1);
 
             // Losing either flag steps back to the point that must be taught again.
@@ -73,16 +75,19 @@ namespace Ralrarex.Visuals.SensorPlugin.TeachBox.TeachViewModels
                 .Ignore(TeachEvents.TaughtTp2);
 
             // After success or failure only Restarted leaves the state. Flags that clear once the
-            // device resets are ignored.
+            // device resets, and later idle or error reports, are ignored.
             StateMachine.Configure(SucceededState)
                 .Permit(TeachEvents.Restarted, TeachTp1State)
                 .Ignore(TeachEvents.NotTaughtTp1)
-                .Ignore(TeachEvents.NotTaughtTp2);
+                .Ignore(TeachEvents.NotTaughtTp2)
+                .Ignore(TeachEvents.Canceled);
 
             StateMachine.Configure(FailedState)
                 .Permit(TeachEvents.Restarted, TeachTp1State)
                 .Ignore(TeachEvents.NotTaughtTp1)
-                .Ignore(TeachEvents.NotTaughtTp2);
+                .Ignore(TeachEvents.NotTaughtTp2)
+                .Ignore(TeachEvents.Canceled)
+                .Ignore(TeachEvents.Failed);
         }
 
         /// <summary>
