@@ -60,9 +60,14 @@ namespace Ralrarex.Visuals.SensorPlugin
 
             _teachIsInProcess = true;
 
-            SendTeachCommand(startDynamicTeachCommand);
-
-            _teachIsInProcess = false;
+            try
+            {
+                SendTeachCommand(startDynamicTeachCommand);
+            }
+            finally
+            {
+                _teachIsInProcess = false;
+            }
         }
 
         public async Task TryStopDynamicTeach(IDeviceCommand stopDynamicTeachCommand)
@@ -74,9 +79,14 @@ namespace Ralrarex.Visuals.SensorPlugin
 
             _teachIsInProcess = true;
 
-            await SendTeachCommandsAndCheckTeachState(stopDynamicTeachCommand);
-
-            _teachIsInProcess = false;
+            try
+            {
+                await SendTeachCommandsAndCheckTeachState(stopDynamicTeachCommand);
+            }
+            finally
+            {
+                _teachIsInProcess = false;
+            }
         }
 
         public async Task TryTeachStatic(IDeviceCommand staticTeachCommand)
@@ -88,9 +98,14 @@ namespace Ralrarex.Visuals.SensorPlugin
 
             _teachIsInProcess = true;
 
-            await SendTeachCommandsAndCheckTeachState(staticTeachCommand);
-
-            _teachIsInProcess = false;
+            try
+            {
+                await SendTeachCommandsAndCheckTeachState(staticTeachCommand);
+            }
+            finally
+            {
+                _teachIsInProcess = false;
+            }
         }
 
         public void SetApplyTeachCommand(IDeviceCommand applyTeachCommand)

@@ -64,19 +64,24 @@ public partial class TeachHelper
             return;
         }
 
-        // The flag is set before the await so a re-entrant call sees it. If sending throws, it
-        // stays true and later teaches are skipped.
+        // The flag is set before the await so a re-entrant call sees it. It is cleared even when
+        // sending throws, so later teaches still run.
         TeachIsInProcess = true;
 
-        await teachCommand.SendCommandAsync().ConfigureAwait(false);
-
-        // Wait handling and result reporting run only once the busy state has ended.
-        if (ValidateBusyStateFinished())
+        try
         {
-            await HandleWaitState(teachCommand);
-        }
+            await teachCommand.SendCommandAsync().ConfigureAwait(false);
 
-        TeachIsInProcess = false;
+            // Wait handling and result reporting run only once the busy state has ended.
+            if (ValidateBusyStateFinished())
+            {
+                await HandleWaitState(teachCommand);
+            }
+        }
+        finally
+        {
+            TeachIsInProcess = false;
+        }
     }
 
     protected virtual bool ValidateTeachCanStart()
