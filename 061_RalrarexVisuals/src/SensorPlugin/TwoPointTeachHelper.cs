@@ -48,23 +48,28 @@ namespace Ralrarex.Visuals.SensorPlugin
 
             _teachIsInProcess = true;
 
-            var teachCommand = tp == TeachPoint.Tp1 ? (IDeviceCommand) deviceModel.GetCommand<TeachSp1Tp1Command>() : deviceModel.GetCommand<TeachSp1Tp2Command>();
-
-            // Both callbacks are reset on every call because the shared TeachHelper keeps the last
-            // deviceModel and tp it was given.
-            _teachHelper.SetCheckTeachResultFunc(() => CheckTeachResult(deviceModel));
-            _teachHelper.SetSpecificTeachFailedMessageFromFunc(() => CreateFailureMessage(deviceModel, tp));
-
-            await _teachHelper.TryTeachStatic(teachCommand);
-
-            // Apply is sent here only for point 2; the device needs both points before the teach
-            // can be accepted.
-            if (tp == TeachPoint.Tp2 && IsTeachWaiting(deviceModel))
+            try
             {
-                deviceModel.GetCommand<ApplyTeachCommand>().SendCommand();
-            }
+                var teachCommand = tp == TeachPoint.Tp1 ? (IDeviceCommand) deviceModel.GetCommand<TeachSp1Tp1Command>() : deviceModel.GetCommand<TeachSp1Tp2Command>();
 
-            _teachIsInProcess = false;
+                // Both callbacks are reset on every call because the shared TeachHelper keeps the last
+                // deviceModel and tp it was given.
+                _teachHelper.SetCheckTeachResultFunc(() => CheckTeachResult(deviceModel));
+                _teachHelper.SetSpecificTeachFailedMessageFromFunc(() => CreateFailureMessage(deviceModel, tp));
+
+                await _teachHelper.TryTeachStatic(teachCommand);
+
+                // Apply is sent here only for point 2; the device needs both points before the teach
+                // can be accepted.
+                if (tp == TeachPoint.Tp2 && IsTeachWaiting(deviceModel))
+                {
+                    deviceModel.GetCommand<ApplyTeachCommand>().SendCommand();
+                }
+            }
+            finally
+            {
+                _teachIsInProcess = false;
+            }
         }
 
         /// <summary>
@@ -80,17 +85,22 @@ namespace Ralrarex.Visuals.SensorPlugin
 
             _teachIsInProcess = true;
 
-            _teachHelper.SetCheckTeachResultFunc(() => CheckTeachResult(deviceModel));
-            _teachHelper.SetSpecificTeachFailedMessageFromFunc(() => CreateFailureMessage(deviceModel, tp));
-
-            await _teachHelper.TryTeachStatic(command);
-
-            if (tp == TeachPoint.Tp2 && IsTeachWaiting(deviceModel))
+            try
             {
-                deviceModel.GetCommand<ApplyTeachCommand>().SendCommand();
-            }
+                _teachHelper.SetCheckTeachResultFunc(() => CheckTeachResult(deviceModel));
+                _teachHelper.SetSpecificTeachFailedMessageFromFunc(() => CreateFailureMessage(deviceModel, tp));
 
-            _teachIsInProcess = false;
+                await _teachHelper.TryTeachStatic(command);
+
+                if (tp == TeachPoint.Tp2 && IsTeachWaiting(deviceModel))
+                {
+                    deviceModel.GetCommand<ApplyTeachCommand>().SendCommand();
+                }
+            }
+            finally
+            {
+                _teachIsInProcess = false;
+            }
         }
 
         #endregion
