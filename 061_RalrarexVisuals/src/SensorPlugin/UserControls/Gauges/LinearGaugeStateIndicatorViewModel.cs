@@ -157,7 +157,7 @@ public class LinearGaugeStateIndicatorViewModel : PropertyChangedBase, IDisposab
     else if (convertedValue > _maxRangeControlSize - _sliderWidth)
       convertedValue = _maxRangeControlSize - _sliderWidth;
 
-    return convertedValue;
+    return convertedValue - _minRangeControlSize;
   }
 
   private void SetValueOnGauge(double value) {
