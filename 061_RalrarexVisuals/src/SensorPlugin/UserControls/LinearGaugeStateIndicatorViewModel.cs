@@ -125,8 +125,8 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
         {
             _gaugeWidth = newWidth;
             _controlSizeMultiplier = _gaugeWidth / (_maxRange - _minRange);
-            _minRangeControlSize = _minRange * _controlSizeMultiplier;
-            _maxRangeControlSize = _maxRange * _controlSizeMultiplier;
+            _minRangeControlSize = 0;
+            _maxRangeControlSize = (_maxRange - _minRange) * _controlSizeMultiplier;
             NotifyOfPropertyChange(nameof(ConvertedValue));
         }
 
@@ -149,7 +149,7 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
             // Centres the slider on the value and then clamps it so the slider stays fully inside
             // the range. Until both widths are set the multiplier is 0, so the result collapses to
             // 0.
-            double newSliderStartPosition = (_value * _controlSizeMultiplier) - _sliderWidth / 2;
+            double newSliderStartPosition = ((_value - _minRange) * _controlSizeMultiplier) - _sliderWidth / 2;
             if (newSliderStartPosition < _minRangeControlSize)
             {
                 newSliderStartPosition = _minRangeControlSize;
