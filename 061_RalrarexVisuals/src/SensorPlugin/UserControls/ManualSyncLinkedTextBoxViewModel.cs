@@ -27,6 +27,7 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
         private bool _factorUpdated;
         protected NumericInputValidator? _inputValidator;
         private bool _pauseSync;
+        private bool _textFromInternalValue;
         protected float _additionalLimitFactor = 1;
         protected float _factor = 1;
         private string? _text;
@@ -83,7 +84,10 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
                 // reformatted, so "1.5" may show as "1.50" with the default handler.
                 if (InputValid(value)) // digit
                 {
-                    UpdateInternalValue(value);
+                    if (!_textFromInternalValue)
+                    {
+                        UpdateInternalValue(value);
+                    }
                     text = _displayFormatHandler.FormatForDisplay(InternalValue * _factor);
                 }
                 else if (value.Length > 0 && char.IsDigit(value[value.Length - 1])) // decimal separator with one digit should be allowed
@@ -346,7 +350,15 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
             // of being overwritten with the stored value.
             if (Error.IsNullOrEmpty())
             {
-                Text = _displayFormatHandler.FormatForDisplay(InternalValue * _factor);
+                _textFromInternalValue = true;
+                try
+                {
+                    Text = _displayFormatHandler.FormatForDisplay(InternalValue * _factor);
+                }
+                finally
+                {
+                    _textFromInternalValue = false;
+                }
             }
         }
 
