@@ -51,9 +51,9 @@ public class NumericInputConverter : INumericInputConverter, IIntegerInputConver
     [SuppressMessage("Style", "IDE0060:Remove unused parameter", Justification = "This method is part of an interface")]
     public bool TryStringToValue(string valueAsString, out long value)
     {
-        // The temporary is an int, so this long overload relies on the int overload of
-        // TryParseNumber; values outside int range fail.
-        var tempValue = 0;
+        // The temporary is a long, so this long overload relies on the long overload of
+        // TryParseNumber; values outside long range fail.
+        var tempValue = 0L;
         value = tempValue;
         var result = valueAsString?.TryParseNumber(out tempValue);
         if (result is true)
