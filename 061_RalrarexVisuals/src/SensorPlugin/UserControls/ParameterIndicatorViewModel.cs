@@ -58,7 +58,7 @@ public class ParameterIndicatorViewModel : StateIndicatorViewModel
     {
         // Only the configured name triggers a refresh; other property changes on the device model
         // are ignored.
-        if (e.PropertyName == _parameterName)
+        if (e.PropertyName == _parameterName && _parameter != null)
         {
             SetStateValue((int)_parameter.Value);
         }
