@@ -61,9 +61,8 @@ public abstract class StateSelectionViewModelBase : PropertyChangedBase
 
         Set(ref _selectedItem, value, nameof(SelectedItem));
 
-        // The tooltip follows the title; a null value throws here after the selection is already
-        // stored.
-        TooltipText = value.Title;
+        // The tooltip follows the title; a cleared selection clears the tooltip.
+        TooltipText = value?.Title;
         InvokeInputHandled();
 
 
