@@ -94,15 +94,23 @@ public abstract class ValueBoxViewModelBase<T> : PropertyChangedBase, IValueBoxV
         EditBoxVm.HighlightMode = EditBoxViewModel.HighlightModes.Text;
 
         // Device access runs on a worker thread; the events are raised from that thread too.
-        return Task.Run(() =>
+        var work = Task.Run(() =>
             {
                 InputHandlingStarted?.Invoke(this, EventArgs.Empty);
-                WriteParameterValue();
-                ValidateWrittenValue();
-                InputHandled?.Invoke(this, EventArgs.Empty);
-            })
+                try
+                {
+                    WriteParameterValue();
+                    ValidateWrittenValue();
+                }
+                finally
+                {
+                    InputHandled?.Invoke(this, EventArgs.Empty);
+                }
+            });
+        return work
             .ContinueWith(_ => EditBoxVm.HighlightMode = EditBoxViewModel.HighlightModes.None)
-            .ContinueWith(_ => SetReadOnlyFor500Ms());
+            .ContinueWith(_ => SetReadOnlyFor500Ms())
+            .ContinueWith(_ => work.GetAwaiter().GetResult());
     }
 
     public void SetText(string text, bool highlightBorderOnChange = false)
