@@ -44,6 +44,9 @@ public class BusyIndicatorService : IBusyIndicatorService, IDisposable
     {
         if (_busyWindow == null) return;
 
+        var busyWindow = _busyWindow;
+        _busyWindow = null;
+
         _ = Task.Run(() =>
         {
             // Invoking an empty delegate at Background priority blocks this worker until the UI
@@ -54,8 +57,7 @@ public class BusyIndicatorService : IBusyIndicatorService, IDisposable
             }, DispatcherPriority.Background); 
 
             // The overlay runs on its own dispatcher, so shutting that dispatcher down closes it.
-            _busyWindow?.Dispatcher.InvokeShutdown();
-            _busyWindow = null;
+            busyWindow.Dispatcher.InvokeShutdown();
         });
     }
 

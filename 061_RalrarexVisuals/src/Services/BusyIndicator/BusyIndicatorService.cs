@@ -64,14 +64,16 @@ namespace Ralrarex.Visuals.Services.BusyIndicator
                 return;
             }
 
+            var busyWindow = _busyWindow;
+            _busyWindow = null;
+
             // Runs off the calling thread. The window has its own dispatcher, which InvokeShutdown
             // stops.
             Task.Run(() =>
             {
                 // try to reduce granularity issues with Invoke and InvokeShutdown
                 Application.Current.Dispatcher.Invoke(delegate { }, System.Windows.Threading.DispatcherPriority.Background);
-                _busyWindow?.Dispatcher.InvokeShutdown();
-                _busyWindow = null;
+                busyWindow.Dispatcher.InvokeShutdown();
             });
         }
 
