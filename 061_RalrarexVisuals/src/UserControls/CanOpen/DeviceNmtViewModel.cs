@@ -57,9 +57,9 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
                 _nmtService.NmtStateChanged -= NmtService_NmtStateChanged;
             }
 
-            // Only a concrete CanOpenDevice with an EMCY service is used; any other item clears
+            // Only a concrete CanOpenDevice with an NMT service is used; any other item clears
             // the service.
-            if (item.ItemModel is CanOpenDevice { EmcyService: not null } device)
+            if (item.ItemModel is CanOpenDevice { NmtService: not null } device)
             {
                 _nmtService = device.NmtService;
                 _nmtService.NmtStateChanged += NmtService_NmtStateChanged;
