@@ -177,6 +177,7 @@ namespace Ralrarex.Visuals.UserControls.CanOpen
 
         public void Dispose()
         {
+            _pdoConfigurationService.ConfigurationChanged -= PdoConfigurationService_ConfigurationChanged;
             ((IDisposable)_pdoConfigurationService)?.Dispose();
             _mappingsViewModel?.Dispose();
         }
