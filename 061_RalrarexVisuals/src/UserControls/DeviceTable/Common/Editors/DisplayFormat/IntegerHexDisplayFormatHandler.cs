@@ -27,8 +27,8 @@ public class IntegerHexDisplayFormatHandler(int bitLength) : IDisplayFormatHandl
     {
         var parse = DisplayFormatHelpers.RemoveHexSpecifiers(value);
 
-        // Each width is tried from narrowest upwards, so a value out of range for the narrow type
-        // falls through to the next wider one, e.g. "FFh" is -1 at 8 bits.
+        // Only the narrowest width that holds the bit length is tried, so a value out of range for it
+        // gives null, e.g. "FFh" is -1 at 8 bits.
         if (_bitLength <= 8)
         {
             if (sbyte.TryParse(parse, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out sbyte val))
@@ -37,7 +37,7 @@ public class IntegerHexDisplayFormatHandler(int bitLength) : IDisplayFormatHandl
             }
         }
 
-        if (_bitLength <= 16)
+        else if (_bitLength <= 16)
         {
             if (short.TryParse(parse, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out short val))
             {
@@ -45,7 +45,7 @@ public class IntegerHexDisplayFormatHandler(int bitLength) : IDisplayFormatHandl
             }
         }
 
-        if (_bitLength <= 32)
+        else if (_bitLength <= 32)
         {
             if (int.TryParse(parse, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int val))
             {
@@ -53,7 +53,7 @@ public class IntegerHexDisplayFormatHandler(int bitLength) : IDisplayFormatHandl
             }
         }
 
-        if (_bitLength <= 64)
+        else if (_bitLength <= 64)
         {
             if (long.TryParse(parse, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out long val))
             {
