@@ -123,6 +123,6 @@ public class OctetStringItemViewModel : ValueEditorViewModel
 
     protected override void ReadFromVariableInternal()
     {
-        _localValue = _variable.Value;
+        _localValue = _variable.Value?.ToArray();
     }
 }
