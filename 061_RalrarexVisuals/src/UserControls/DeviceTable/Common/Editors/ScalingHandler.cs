@@ -35,12 +35,13 @@ public partial class ScalingHandler(decimal gradient, decimal offset)
         try
         {
             var unscaledCore = ScaleFromDisplay(scaled, gradient, offset);
-            // Negative or too-large results throw OverflowException and fall to MaxValue.
+            // Negative or too-large results throw OverflowException; negative ones fall to zero,
+            // too-large ones to MaxValue.
             unscaled = Convert.ToUInt64(Math.Round(unscaledCore, digits: 0));
         }
         catch (OverflowException)
         {
-            unscaled = ulong.MaxValue;
+            unscaled = ScaleFromDisplay(scaled, gradient, offset) < 0 ? 0UL : ulong.MaxValue;
         }
     }
 

@@ -46,8 +46,8 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
             }
             catch (OverflowException)
             {
-                // Any overflow, including negative results, clamps to ulong.MaxValue.
-                unscaled = ulong.MaxValue;
+                // A negative result clamps to zero, a too-large one to ulong.MaxValue.
+                unscaled = ScaleFromDisplay(scaled, _gradient, _offset) < 0 ? 0UL : ulong.MaxValue;
             }
         }
 
