@@ -36,10 +36,11 @@ public class StringItemViewModel : ValueEditorViewModel
     protected override bool LocalValueEqualsDeviceValue()
     {
         // Null and empty are treated as the same value on both sides.
-        if (_variable.Value.IsNullOrEmpty())
+        var deviceValue = _variable.Value?.TrimEnd('\0');
+        if (deviceValue.IsNullOrEmpty())
             return _localValue.IsNullOrEmpty();
 
-        return _localValue!.Equals(_variable.Value);
+        return _localValue!.Equals(deviceValue);
     }
 
     protected override string? GetDisplayedValue()
