@@ -373,6 +373,13 @@ public abstract class CompositeItemViewModel : ItemViewModelBase, ICompositeItem
             return;
         }
 
+        // A child that is no longer in this group is detached rather than shown again.
+        if (!_childrenOrderDict!.ContainsKey(item))
+        {
+            visibilityItem.PropertyChanged -= HandleChildVisibilityChanged;
+            return;
+        }
+
         if (visibilityItem.IsVisible)
         {
             // Skipping a second insert keeps the visible list free of duplicates.
