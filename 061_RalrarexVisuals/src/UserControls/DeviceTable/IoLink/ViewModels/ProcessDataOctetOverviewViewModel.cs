@@ -173,9 +173,9 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 				}
 				else
 				{
-					// Columns with other ids get the opposite of the new state, so deselecting one
-					// column marks all others selected.
-					item.UpdateSelectionSilent(!e.Value);
+					// Columns with other ids are always deselected, so at most one id stays
+					// selected.
+					item.UpdateSelectionSilent(false);
 				}
 			}
 
