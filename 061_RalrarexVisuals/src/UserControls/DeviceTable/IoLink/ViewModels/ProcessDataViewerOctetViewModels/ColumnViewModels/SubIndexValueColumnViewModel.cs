@@ -33,8 +33,8 @@ public class SubIndexValueColumnViewModel : PropertyChangedBase
 
     public void UpdateDisplayedValue()
     {
-        // A null DisplayVariable throws here; this is reached from the constructor for placeholder
-        // columns.
+        // GetValue gives null for a null DisplayVariable, so placeholder columns, which reach this
+        // from the constructor, keep their empty text.
         var value = DisplayVariable.GetValue();
         var displayValue = " ";
         if (value is null)
