@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
@@ -40,7 +41,7 @@ public class ElementBitRowViewModel : PropertyChangedBase
             // Descriptions for other octets are skipped, so a row holds only bits of its own
             // octet.
             if (elementBitDescription.Octet == _currentOctet)
-                ColumnItems.Add(new ElementBitInfoColumnViewModel(currentOctetStartingOffset - elementBitDescription.BitOffset, elementBitDescription.ElementBit, isBoolean));
+                ColumnItems.Add(new ElementBitInfoColumnViewModel(Math.Max(currentOctetStartingOffset, 7) - elementBitDescription.BitOffset, elementBitDescription.ElementBit, isBoolean));
         }
     }
 }
