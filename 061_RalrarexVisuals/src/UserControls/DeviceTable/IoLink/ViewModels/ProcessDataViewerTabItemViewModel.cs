@@ -84,10 +84,9 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
                 SetupConditionVariable(conditionVariable);
                 ExtendConditionDictByVariableStates();
                 // With a sensor, the view is read-only when the condition variable cannot be
-                // written, because changing conditions would require writing it. This dereferences
-                // _conditionVariable, which SetupConditionVariable can leave null for an array
-                // variable without a matching element.
-                IsReadOnly = HasSensor && !_conditionVariable.IsWritable;
+                // written, because changing conditions would require writing it. A condition
+                // variable that SetupConditionVariable left null counts as not writable.
+                IsReadOnly = HasSensor && _conditionVariable?.IsWritable != true;
             }
 
             InitializeUiElements();
@@ -706,9 +705,8 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
             }
 
             // The device read happens before the typed values are inspected. A bool value yields
-            // "True" or "False", which matches no numeric selector text, so the selection becomes
-            // null.
-            _conditionVariable.ReadFromDevice();
+            // "1" or "0", matching the numeric selector text.
+            _conditionVariable?.ReadFromDevice();
 
             if (_conditionVariable is ISensorVariable<ulong?> valUInt)
             {
@@ -722,7 +720,7 @@ namespace Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels
 
             if (_conditionVariable is ISensorVariable<bool?> valBool)
             {
-                return valBool.Value.ToString();
+                return valBool.Value.HasValue ? (valBool.Value.Value ? "1" : "0") : string.Empty;
             }
 
             // Default to first item in ConditionSelector
