@@ -203,7 +203,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels
         private void Clear()
         {
             // Menu items may own subscriptions, so they are disposed before the list is emptied.
-            foreach (var itemToDispose in Menus.OfType<IDisposable>())
+            foreach (var itemToDispose in Menus.OfType<IDisposable>().Where(d => !ReferenceEquals(d, _pinnedItemsViewModel)))
             {
                 itemToDispose.Dispose();
             }

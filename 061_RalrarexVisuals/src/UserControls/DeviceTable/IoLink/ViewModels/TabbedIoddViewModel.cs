@@ -299,7 +299,7 @@ public class TabbedIoddViewModel : Screen, IDisposable, INotifyDisposed
 
     private void Clear()
     {
-        foreach (var disposable in Menus.OfType<IDisposable>())
+        foreach (var disposable in Menus.OfType<IDisposable>().Where(d => !ReferenceEquals(d, _pinnedItemsViewModel)))
         {
             disposable.Dispose();
         }
