@@ -112,7 +112,7 @@ public class CustomUnitCreatorViewModel : Screen, IDisposable
 
     /// <summary>
     /// Parameters with a null value are skipped, which shifts later bytes forward, and SetPixels
-    /// needs at least 20 bytes in total.
+    /// treats any missing bytes as unlit columns.
     /// </summary>
     private byte[] GetData()
     {
@@ -139,7 +139,7 @@ public class CustomUnitCreatorViewModel : Screen, IDisposable
         {
             for (var y = 0; y < RowsCount; y++)
             {
-                var active = (data[i] & (1 << y)) != 0;
+                var active = i < data.Length && (data[i] & (1 << y)) != 0;
                 // Pixels is stored row-major, so row 2, column 5 sits at index 2 * 20 + 5 = 45.
                 Pixels[y * ColumnsCount + i] = new UnitPixel(active);
             }
