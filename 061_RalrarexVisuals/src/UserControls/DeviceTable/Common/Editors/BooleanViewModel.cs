@@ -28,7 +28,7 @@ public class BooleanViewModel : ValueEditorViewModel
         get { return _localValue; }
         // The setter goes through DisplayedValue, so a bound checkbox change takes the same
         // parse-and-validate path as typed text. A null value becomes empty text.
-        set { DisplayedValue = value.ToString(); }
+        set { DisplayedValue = _displayFormatHandler.FormatForDisplay(value); }
     }
     public override void Apply()
     {

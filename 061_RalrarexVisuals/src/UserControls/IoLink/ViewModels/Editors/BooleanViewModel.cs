@@ -31,7 +31,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
             get { return _localValue; }
             // Setting Value goes through DisplayedValue so the text passes the same parsing and
             // validation as typed input; a null assigns the string that null converts to.
-            set { DisplayedValue = value.ToString(); }
+            set { DisplayedValue = value.HasValue ? _displayFormatHandler.FormatForDisplay(value) : value.ToString(); }
         }
 
         public override void Apply()
