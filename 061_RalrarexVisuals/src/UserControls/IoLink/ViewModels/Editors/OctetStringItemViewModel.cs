@@ -144,9 +144,9 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
 
         protected override void ReadFromVariableInternal()
         {
-            // After this read the local buffer is the variable's own array, so parsing later
-            // writes into it.
-            _localValue = _variable.Value;
+            // After this read the local buffer is a copy of the variable's array, so parsing later
+            // writes only into the copy.
+            _localValue = _variable.Value?.ToArray();
         }
     }
 }
