@@ -33,7 +33,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
 
         protected override bool LocalValueEqualsDeviceValue()
         {
-            return _localValue.Equals(_variable.Value);
+            return string.Equals(_localValue, _variable.Value?.TrimEnd('\0'));
         }
 
         protected override string GetDisplayedValue()
