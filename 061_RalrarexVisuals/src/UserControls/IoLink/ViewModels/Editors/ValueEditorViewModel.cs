@@ -110,7 +110,17 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
 
             // Parsing sets the state from device equality, and the post-update action compares
             // against the previous file text, so the state is forced again at the end.
-            ParseAndValidateValue(initializer);
+            _error = ParseAndValidateValue(initializer);
+            if (_error != null)
+            {
+                // A file value that fails to parse is shown as-is with its error.
+                _displayedValue = initializer;
+                _valueFromFile = initializer;
+                State = ItemState.Error;
+                NotifyOfPropertyChange(nameof(DisplayedValue));
+                return;
+            }
+
             ReloadFileValue();
 
             State = ItemState.LoadedFromFile;
