@@ -369,8 +369,8 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels {
 			// children, which are the removed ones.
 			var hiddenChildren = _childrenInternal.Except(_visibleChildrenInternal).ToArray();
 			var visibleChildren = _visibleChildrenInternal.Except(_childrenInternal).ToArray();
-			// New dynamic-visibility children are subscribed, and removed ones unsubscribed, so
-			// the handler only runs for current members.
+			// New dynamic-visibility children are subscribed, and removed visible ones unsubscribed.
+			// Removed hidden ones are unsubscribed by the handler on their next notification.
 			hiddenChildren.OfType<IHaveDynamicVisibility>().Apply(x => x.PropertyChanged += HandleChildVisibilityChanged);
 			visibleChildren.OfType<IHaveDynamicVisibility>().Apply(x => x.PropertyChanged -= HandleChildVisibilityChanged);
 
@@ -387,6 +387,11 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels {
 			if (!(sender is IIoddItem c) ||
 				!(c is IHaveDynamicVisibility d) ||
 				e.PropertyName != nameof(IHaveVisibility.IsVisible)) {
+				return;
+			}
+
+			if (!_childrenOrderDict.ContainsKey(c)) {
+				d.PropertyChanged -= HandleChildVisibilityChanged;
 				return;
 			}
 
