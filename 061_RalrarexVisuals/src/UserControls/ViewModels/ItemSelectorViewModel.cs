@@ -72,10 +72,10 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
             {
                 if (Set(ref _selectedRootFilter, value, nameof(SelectedRootFilter)))
                 {
-                    // Here the refresh is queued before refiltering, which can run before the
-                    // items have filtered for the new root set.
-                    OnUIThread(() => ItemsView.Refresh());
+                    // Here the items are refiltered for the new root set before the refresh is
+                    // queued.
                     ApplyFilterToCurrentItems();
+                    OnUIThread(() => ItemsView.Refresh());
                     NotifyOfPropertyChange(() => ShowGroupings);
                     // The old selection may fall outside the new root filter, so the first visible
                     // root is selected instead.
@@ -205,7 +205,7 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
 
         private bool NotContainedInCurrentItemsView(IItemSelectorItemViewModel item)
         {
-            return !GetAllItemsInCurrentView().Contains(item);
+            return !GetAllItemsInCurrentView().SelectMany(x => x.GetSelfAndDescendants(p => p.Children)).Contains(item);
         }
 
         private IEnumerable<IItemSelectorItemViewModel> GetAllItemsInCurrentView()
