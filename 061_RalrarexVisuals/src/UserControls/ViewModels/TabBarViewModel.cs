@@ -206,14 +206,18 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
 
         private void UpdateButtons()
         {
-            // The clear is done silently; only the AddRange below notifies, which limits how many
-            // change notifications the view gets.
+            // The clear is done silently; only the AddRange below, or a refresh when nothing is
+            // added, notifies, which limits how many change notifications the view gets.
             Buttons.IsNotifying = false;
             Buttons.Clear();
             Buttons.IsNotifying = true;
             if (_selectedTab?.TabItem is IProvideTabBarButtons toolbarButtons)
             {
                 Buttons.AddRange(toolbarButtons.TabBarButtons);
+            }
+            else
+            {
+                Buttons.Refresh();
             }
         }
 
@@ -288,7 +292,7 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
         private void TabVmSelectedSubTabChanged(object sender, SelectedTabChangedEventArgs e)
         {
             var selectedSubtabItem = e.SelectedTabItem;
-            SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(selectedSubtabItem, SelectedTab.TabItem, null));
+            SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(selectedSubtabItem, (sender as TabViewModel)?.TabItem, null));
         }
 
         private void Tabs_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
