@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 
@@ -12,6 +13,7 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
     {
         private readonly TimeSpan _resetStateDelay;
         private StateEnum _state;
+        private int _resetGeneration;
 
         public TaskProgressIndicatorViewModel(bool resetStateAfterSuccessfulOrFailed = true, int resetStateDelayInMilliseconds = 1000)
         {
@@ -38,11 +40,16 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
         private void ResetStateDelayed()
         {
             // Runs off the UI thread, so State changes there. A state set during the delay is
-            // still overwritten with Inactive.
+            // kept and not overwritten with Inactive.
+            var expectedState = _state;
+            var generation = Interlocked.Increment(ref _resetGeneration);
             Task.Run(async () =>
             {
                 await Task.Delay(_resetStateDelay);
-                State = StateEnum.Inactive;
+                if (Volatile.Read(ref _resetGeneration) == generation && State == expectedState)
+                {
+                    State = StateEnum.Inactive;
+                }
             });
         }
 
