@@ -29,8 +29,8 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
         }
 
         /// <summary>
-        /// A tab item that is not zoomable keeps the old zoomable unsubscribed but still stored,
-        /// and IsVisible is not re-raised.
+        /// A tab item that is not zoomable clears the stored zoomable,
+        /// and IsVisible is re-raised in either case.
         /// </summary>
         public void Connect(ITabItem tabItem)
         {
@@ -39,12 +39,15 @@ namespace Ralrarex.Visuals.UserControls.ViewModels
                 _zoomable.ZoomRequested -= Zoomable_ZoomRequested;
             }
 
+            _zoomable = null;
+
             if (tabItem is IZoomable zoomable)
             {
                 _zoomable = zoomable;
                 _zoomable.ZoomRequested += Zoomable_ZoomRequested;
-                NotifyOfPropertyChange(nameof(IsVisible));
             }
+
+            NotifyOfPropertyChange(nameof(IsVisible));
         }
 
         public void ZoomIn()
