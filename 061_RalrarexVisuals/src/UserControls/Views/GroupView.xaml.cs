@@ -81,11 +81,11 @@ public partial class GroupView : ContentControl, IAnimationMixin
             if (isCollapsing)
             {
                 // collapsing
-                HeightProperty.SetPropertyValue(nameof(Height), _collapsedHeight);
+                Height = _collapsedHeight;
             }
             else
             {
-                HeightProperty.SetPropertyValue(nameof(Height), _expandedHeight);
+                Height = _expandedHeight;
             }
         }
     }
