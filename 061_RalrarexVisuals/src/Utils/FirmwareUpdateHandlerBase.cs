@@ -186,7 +186,7 @@ public abstract class FirmwareUpdateHandlerBase : IFirmwareUpdateHandler, IHandl
         // The dialog is shown for the master and closes by itself on the listed device states.
         var result = await _windowManager.ShowSelfClosingDialogAsync(master, vm, new[] { DeviceState.Online, DeviceState.Offline });
 
-        return result != false;
+        return result == true;
     }
 
     async Task<bool> DisconnectDeviceAndStartUpdate(IDevice master, string firmwareFile)
