@@ -42,6 +42,10 @@ namespace Ralrarex.Visuals.Utils
             }
 
             var dMinMax = rightColorStop.Point - leftColorStop.Point;
+            if (dMinMax == 0)
+            {
+                return leftColorStop.Color;
+            }
             // Example: stops at 0.2 and 0.6, point 0.3 gives percentLeft = 0.3 / 0.4 = 0.75, so
             // the left color weighs 75%.
             var percentLeft = (rightColorStop.Point - point) / dMinMax;
