@@ -147,6 +147,22 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
                 float y = (float)(yAxisSection.Max - (bitmapCoordinates.Y - plotRect.Top) * (yAxisSection.Max - yAxisSection.Min) / plotRect.Height);
                 return new PointF(x, y);
             }
+
+            internal static PointF ToBitmapCoordinates(double axisX, double axisY, VisAxisSection xAxisSection, VisAxisSection yAxisSection, ElementSectionSize plotRect)
+            {
+                // Same mapping as above, but the axis values stay in double precision.
+                float x = (float)(plotRect.Left + (axisX - xAxisSection.Min) * plotRect.Width / (xAxisSection.Max - xAxisSection.Min));
+                float y = (float)(plotRect.Top + (yAxisSection.Max - axisY) * plotRect.Height / (yAxisSection.Max - yAxisSection.Min));
+                return new PointF(x, y);
+            }
+
+            internal static (double X, double Y) ToAxisValues(PointF bitmapCoordinates, VisAxisSection xAxisSection, VisAxisSection yAxisSection, ElementSectionSize plotRect)
+            {
+                // Same mapping as ToAxisCoordinates, but the axis values stay in double precision.
+                double x = xAxisSection.Min + (bitmapCoordinates.X - plotRect.Left) * (xAxisSection.Max - xAxisSection.Min) / plotRect.Width;
+                double y = yAxisSection.Max - (bitmapCoordinates.Y - plotRect.Top) * (yAxisSection.Max - yAxisSection.Min) / plotRect.Height;
+                return (x, y);
+            }
         }
 
         /// <summary>
@@ -355,10 +371,11 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
         private ElementSectionSize mInitialZoomRect;
 
         /// <summary>
-        /// Per-axis visibility backups filled in UpdateChartInfo; restore uses the single flags
-        /// m_XAxesVisible and m_YAxesVisible instead.
+        /// Per-axis visibility backups filled before a capture and put back by the restore.
         /// </summary>
         private List<bool> mOriginalXAxesVisible = new List<bool>();
+        private List<VisAxisSection> mOriginalXAxisSections = new List<VisAxisSection>();
+        private List<VisAxisSection> mOriginalYAxisSections = new List<VisAxisSection>();
         private List<bool> mOriginalYAxesVisible = new List<bool>();
         private List<bool> mOriginalLegendBoxesVisible = new List<bool>();
 
@@ -399,6 +416,28 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
                 return;
             UpdateZoomRectDisplayIfRequired();
             RepaintPanZoomRect();
+        }
+
+        private void BackupAxesState()
+        {
+            // Backup ranges and visibility of all axes and visibility of all legend boxes
+            mOriginalXAxisSections.Clear();
+            mOriginalXAxesVisible.Clear();
+            foreach (AxisX axis in mChart.ViewXY.XAxes)
+            {
+                mOriginalXAxisSections.Add(new VisAxisSection(axis.m_dMinimum, axis.m_dMaximum));
+                mOriginalXAxesVisible.Add(axis.Visible);
+            }
+            mOriginalYAxisSections.Clear();
+            mOriginalYAxesVisible.Clear();
+            foreach (AxisY axis in mChart.ViewXY.YAxes)
+            {
+                mOriginalYAxisSections.Add(new VisAxisSection(axis.m_dMinimum, axis.m_dMaximum));
+                mOriginalYAxesVisible.Add(axis.Visible);
+            }
+            mOriginalLegendBoxesVisible.Clear();
+            for (int i = 0; i < mChart.ViewXY.LegendBoxes.Count; i++)
+                mOriginalLegendBoxesVisible.Add(mChart.ViewXY.LegendBoxes[i].Visible);
         }
 
         private static bool HasMultipleYAxes(LanneRen chart)
@@ -711,17 +750,6 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
             mChartOriginalXAxisSection = new VisAxisSection(mChart.ViewXY.XAxes[0].m_dMinimum, mChart.ViewXY.XAxes[0].m_dMaximum);
             mChartOriginalYAxisSection = new VisAxisSection(mChart.ViewXY.YAxes[0].m_dMinimum, mChart.ViewXY.YAxes[0].m_dMaximum);
 
-            // Backup visibility of all axes and legend boxes
-            mOriginalXAxesVisible.Clear();
-            foreach (AxisX axis in mChart.ViewXY.XAxes)
-                mOriginalXAxesVisible.Add(axis.Visible);
-            mOriginalYAxesVisible.Clear();
-            foreach (AxisY axis in mChart.ViewXY.YAxes)
-                mOriginalYAxesVisible.Add(axis.Visible);
-            mOriginalLegendBoxesVisible.Clear();
-            for (int i = 0; i < mChart.ViewXY.LegendBoxes.Count; i++)
-                mOriginalLegendBoxesVisible.Add(mChart.ViewXY.LegendBoxes[i].Visible);
-
             // Bail out if neither the snapshot area nor the chart control size has changed, unless forced.
             if (!forceRefresh && AreDifferenceOfDoublesLessThanEpsilon(snapshotOuterWidthPx, mPrevSnapshotOuterWidthPx) && AreDifferenceOfDoublesLessThanEpsilon(snapshotOuterHeightPx, mPrevSnapshotOuterHeightPx)
                               && AreDifferenceOfDoublesLessThanEpsilon(chartBounds.Width, mPrevChartWidthPx) && AreDifferenceOfDoublesLessThanEpsilon(chartBounds.Height, mPrevChartHeightPx))
@@ -787,6 +815,7 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
             m_ChartMarginBackup = mChart.ViewXY.Margins;
             m_ChartViewMarginBackup = mChart.Margin;
             m_AutoAdjustMargins = mChart.ViewXY.AxisLayout.AutoAdjustMargins;
+            BackupAxesState();
 
             // Attached before EndUpdate, so the render this EndUpdate triggers is the one that
             // captures.
@@ -855,6 +884,7 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
             m_ChartMarginBackup = mChart.ViewXY.Margins;
             m_ChartViewMarginBackup = mChart.Margin;
             m_AutoAdjustMargins = mChart.ViewXY.AxisLayout.AutoAdjustMargins;
+            BackupAxesState();
             mIsSuppressed = true;
             // Ensure the existing snapshot (if any) is properly disposed to restore original PlotArea
             try
@@ -1006,8 +1036,8 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
                 }
 
                 // Y uses the snapshot's full section, not the visible one, so only X matters here.
-                var panZoomRectStartPoint = CoordinateMapper.ToBitmapCoordinates(new PointF((float)xAxisSection.Min, (float)mSnapshotYAxisSection.Max), mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
-                var panZoomRectEndPoint = CoordinateMapper.ToBitmapCoordinates(new PointF((float)xAxisSection.Max, (float)mSnapshotYAxisSection.Min), mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+                var panZoomRectStartPoint = CoordinateMapper.ToBitmapCoordinates(xAxisSection.Min, mSnapshotYAxisSection.Max, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+                var panZoomRectEndPoint = CoordinateMapper.ToBitmapCoordinates(xAxisSection.Max, mSnapshotYAxisSection.Min, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
                 var (multiScaleX, multiScaleY, multiOffsetX, multiOffsetY) = GetBitmapTransform();
                 RectangleF zoomRect = new RectangleF(
                     (float)(multiOffsetX + Math.Min(panZoomRectStartPoint.X, panZoomRectEndPoint.X) * multiScaleX),
@@ -1048,8 +1078,8 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
             }
 
             // Top-left comes from (X Min, Y Max) because bitmap Y grows downward.
-            var pictureBoxPixelStartPoint = CoordinateMapper.ToBitmapCoordinates(new PointF((float)xAxisSection.Min, (float)yAxisSection.Max), mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
-            var pictureBoxPixelEndPoint = CoordinateMapper.ToBitmapCoordinates(new PointF((float)xAxisSection.Max, (float)yAxisSection.Min), mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+            var pictureBoxPixelStartPoint = CoordinateMapper.ToBitmapCoordinates(xAxisSection.Min, yAxisSection.Max, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+            var pictureBoxPixelEndPoint = CoordinateMapper.ToBitmapCoordinates(xAxisSection.Max, yAxisSection.Min, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
 
             // Actual zoom rect visible in PictureBox coordinates
             var (scaleX, scaleY, offsetX, offsetY) = GetBitmapTransform();
@@ -1110,13 +1140,17 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
                 // Restore axes to their values
                 mChart.ViewXY.XAxes[0].SetRange(mChartOriginalXAxisSection.Min, mChartOriginalXAxisSection.Max);
                 mChart.ViewXY.YAxes[0].SetRange(mChartOriginalYAxisSection.Min, mChartOriginalYAxisSection.Max);
-                foreach (AxisX axis in mChart.ViewXY.XAxes)
-                    axis.Visible = m_XAxesVisible;
-                foreach (AxisY axis in mChart.ViewXY.YAxes)
-                    axis.Visible = m_YAxesVisible;
+                for (int i = 1; i < mChart.ViewXY.XAxes.Count && i < mOriginalXAxisSections.Count; i++)
+                    mChart.ViewXY.XAxes[i].SetRange(mOriginalXAxisSections[i].Min, mOriginalXAxisSections[i].Max);
+                for (int i = 1; i < mChart.ViewXY.YAxes.Count && i < mOriginalYAxisSections.Count; i++)
+                    mChart.ViewXY.YAxes[i].SetRange(mOriginalYAxisSections[i].Min, mOriginalYAxisSections[i].Max);
+                for (int i = 0; i < mChart.ViewXY.XAxes.Count; i++)
+                    mChart.ViewXY.XAxes[i].Visible = i < mOriginalXAxesVisible.Count ? mOriginalXAxesVisible[i] : m_XAxesVisible;
+                for (int i = 0; i < mChart.ViewXY.YAxes.Count; i++)
+                    mChart.ViewXY.YAxes[i].Visible = i < mOriginalYAxesVisible.Count ? mOriginalYAxesVisible[i] : m_YAxesVisible;
                 mChart.Title.Visible = m_TitleVisible;
-                foreach (ElvaRo.WinForms.Charting.Views.ViewXY.LegendBoxXY legend in mChart.ViewXY.LegendBoxes)
-                    legend.Visible = m_LegendVisible;
+                for (int i = 0; i < mChart.ViewXY.LegendBoxes.Count; i++)
+                    mChart.ViewXY.LegendBoxes[i].Visible = i < mOriginalLegendBoxesVisible.Count ? mOriginalLegendBoxesVisible[i] : m_LegendVisible;
                 // Restore original margins and chart view margin
                 mChart.ViewXY.Margins = m_ChartMarginBackup;
                 mChart.Margin = m_ChartViewMarginBackup;
@@ -1486,8 +1520,8 @@ namespace ElvaRo.WinForms.Charting.CustomControls.LiteZoomBar
             // values through the snapshot's plot rectangle.
             var panZoomRectStartScrCoordinates = new PointF((float)((panZoomRectVsBox.Left - offsetX) / scaleX), (float)((panZoomRectVsBox.Top - offsetY) / scaleY));
             var panZoomRectEndScrCoordinates = new PointF((float)((panZoomRectVsBox.Right - offsetX) / scaleX), (float)((panZoomRectVsBox.Bottom - offsetY) / scaleY));
-            PointF panZoomRectStartRefCoordinates = CoordinateMapper.ToAxisCoordinates(panZoomRectStartScrCoordinates, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
-            PointF panZoomRectEndRefCoordinates = CoordinateMapper.ToAxisCoordinates(panZoomRectEndScrCoordinates, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+            var panZoomRectStartRefCoordinates = CoordinateMapper.ToAxisValues(panZoomRectStartScrCoordinates, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
+            var panZoomRectEndRefCoordinates = CoordinateMapper.ToAxisValues(panZoomRectEndScrCoordinates, mSnapshotXAxisSection, mSnapshotYAxisSection, mInitialZoomRect);
             double minX = Math.Min(panZoomRectStartRefCoordinates.X, panZoomRectEndRefCoordinates.X);
             double maxX = Math.Max(panZoomRectStartRefCoordinates.X, panZoomRectEndRefCoordinates.X);
             double minY = Math.Min(panZoomRectStartRefCoordinates.Y, panZoomRectEndRefCoordinates.Y);
