@@ -252,9 +252,9 @@ namespace ElvaRo.WinForms.Charting
 						{
 							break;
 						}
-						// A title item with an empty text is not drawn as a title; it falls to the
-						// else branch and consumes a source like a normal entry.
-						if (items[itemIndex].furej != null && items[itemIndex].furej.Length > 0 && items[itemIndex].furel)
+						// A title item, even one with an empty text, consumes a cell but no
+						// source.
+						if (items[itemIndex].furel)
 						{
 							advance = false;
 							string title = "";
