@@ -77,6 +77,22 @@ namespace Ralrarex.Tests.Charts
         }
 
         [Fact]
+        public void The_log_scale_starts_at_a_power_of_ten_not_above_the_smallest_value()
+        {
+            // 99.6 rounds to 100, and 0.5 lies between zero and one: neither may start the axis
+            // above itself.
+            Assert.Equal(10, new AutoScaleDescriptor(99.6, 500, null).MinRangeForLogScale, 9);
+            Assert.Equal(0.1, new AutoScaleDescriptor(0.5, 500, null).MinRangeForLogScale, 9);
+        }
+
+        [Fact]
+        public void The_toolbar_offers_reset_view_for_zoom_or_scale_options_without_a_pause_option()
+        {
+            Assert.True(new ChartToolbarViewModel { HasRectangleZoomOption = true }.HasViewControlOption);
+            Assert.True(new ChartToolbarViewModel { HasGrowOnlyScaleOptionAxisY = true }.HasViewControlOption);
+        }
+
+        [Fact]
         public void The_time_window_takes_minutes_and_seconds_within_its_limits_and_keeps_the_code_range_for_no_time()
         {
             var label = new AxisLabelViewModel("Time", Unit.Second);

@@ -18,6 +18,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Plugins.Sensors.HOGxxx;
+using Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
 using Ralrarex.Plugins.Sensors.HOGxxx.Utils.Events.StatusCode;
 using Ralrarex.Tests.Common;
@@ -153,6 +154,21 @@ namespace Ralrarex.Tests.HOGxxx
                 entries[1].StatusCode.EventCategory.InitializationStartup, entries[1].StatusCode.EventCategory.ErrorWarning));
             Assert.Equal((true, true, false), (position.TooLittleLight, position.MultiturnValueError, position.TooMuchLight));
             Assert.Equal((true, Ralrarex.Plugins.Sensors.HOGxxx.Utils.Events.Enums.ParameterOperation.ParameterLoad), (entries[0].StatusCode.EventCategory.Info, info.ParameterOperation));
+        }
+
+        /// <summary>
+        /// An event whose category has no flag after an application environment event: the
+        /// environment details are those of the new event, none.
+        /// </summary>
+        [Fact]
+        public void The_environment_details_of_an_event_without_details_are_empty()
+        {
+            var details = new EventDetailsGroupViewModel();
+
+            details.ShowDetails(new EventStatusCode(0x00840001));
+            details.ShowDetails(new EventStatusCode(0x00800000));
+
+            Assert.Null(details.EnvironmentDetailsViewModel.OverloadLD3);
         }
     }
 }

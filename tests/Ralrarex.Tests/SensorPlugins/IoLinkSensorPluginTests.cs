@@ -27,6 +27,7 @@ using Ralrarex.Plugins.Sensors.OE40;
 using Ralrarex.Plugins.Sensors.OF10;
 using Ralrarex.Plugins.Sensors.OTxxx;
 using Ralrarex.Plugins.Sensors.RR30;
+using Ralrarex.Plugins.Sensors.RR30.Additions.MDC;
 using Ralrarex.Plugins.Sensors.SELTETOR;
 using Ralrarex.Plugins.Sensors.Selrivan;
 using Ralrarex.Tests.Common;
@@ -156,6 +157,32 @@ namespace Ralrarex.Tests.SensorPlugins
 
             calculator.SetZoom(200, 700);
             Assert.Equal(13.6, calculator.ScaledValueHandler.GetValue(), 3);
+        }
+
+        /// <summary>
+        /// An RR30 distance in metres beyond its model's range (raw millimetres: 18 m for the 5009,
+        /// 80 m for the 5007) shows as NaN, each model with its own range.
+        /// </summary>
+        [Fact]
+        public void An_RR30_distance_beyond_the_range_of_its_own_model_is_NaN()
+        {
+            var singlePeak = new SinglePeakRange(100, 18_000);
+            var doublePeak = new DoublePeakRange(300, 80_000);
+
+            Assert.True(double.IsNaN(singlePeak.Cut(20.5)));
+            Assert.Equal(17.5, singlePeak.Cut(17.5));
+            Assert.True(double.IsNaN(doublePeak.Cut(85.0)));
+            Assert.Equal(79.5, doublePeak.Cut(79.5));
+        }
+
+        private sealed class SinglePeakRange(long min, long max) : SinglePeakMDCAddition(min, max)
+        {
+            public double Cut(double scaledDistance) => SetScaledDistanceValueToNaNFunc(scaledDistance);
+        }
+
+        private sealed class DoublePeakRange(long min, long max) : DoublePeakMDCAddition(min, max)
+        {
+            public double Cut(double scaledDistance) => SetScaledDistanceValueToNaNFunc(scaledDistance);
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Caliburn.Micro;
 using Ralrarex.Common.Configuration;
+using Ralrarex.Common.Devices.Variables;
 using Ralrarex.Common.Devices.IoLink.DeviceMenu;
 using Ralrarex.Common.Devices.IoLink.Variables;
 using Ralrarex.Common.Import.IoLink;
@@ -12,6 +15,7 @@ using Ralrarex.Tests.Devices;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ChangeTracking;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors;
+using Ralrarex.Visuals.UserControls.DeviceTable.Common.Editors.DisplayFormat;
 using Ralrarex.Visuals.UserControls.DeviceTable.Common.ViewModels;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink;
 using Ralrarex.Visuals.UserControls.DeviceTable.IoLink.ViewModels;
@@ -65,6 +69,7 @@ namespace Ralrarex.Tests.Visuals
             Assert.Equal("4.00", Value(parameters, "Scale").DisplayedValue);
 
             var setpoint = (ValueEditorViewModel)Value(parameters, "Setpoint");
+            WaitUntilTracked(setpoint);
             setpoint.DisplayedValue = "750";
             Assert.Equal(ItemState.LocallyChanged, setpoint.State);
             Assert.Single(_changes.ChangedParameters);
@@ -123,10 +128,51 @@ namespace Ralrarex.Tests.Visuals
             Assert.False(advanced.IsVisible);
         }
 
+        [Fact]
+        public void A_yes_no_value_set_on_an_editor_showing_zero_and_one_is_taken()
+        {
+            var enable = _setup.Sensor.IoddExt.Variables.GetVariable<ISensorVariable<bool?>>("V_Enable");
+            var editor = new BooleanViewModel(enable, new BooleanNumberDisplayFormatHandler());
+
+            editor.Value = false;
+
+            Assert.Null(editor.Error);
+            Assert.False(editor.Value);
+            Assert.Equal(ItemState.LocallyChanged, editor.State);
+        }
+
+        [Fact]
+        public void After_the_role_is_chosen_again_a_pinned_row_shows_in_the_favorites()
+        {
+            _table.MenuSet = MenuSet.Specialist;
+
+            var setpoint = Rows("Parameter").OfType<ParameterViewModel>().Single(p => p.Name == "Setpoint");
+            setpoint.Pin();
+            try
+            {
+                Assert.Contains(Rows("Favorites"), r => r is ParameterViewModel p && p.Name == "Setpoint");
+            }
+            finally
+            {
+                // The pins are stored, so the row is unpinned again for the other cases.
+                setpoint.Pin();
+            }
+        }
+
         private IItemViewModel[] Rows(string tab)
         {
             var menu = (ICompositeItemViewModel)_table.TabBarViewModel.Tabs.Single(t => t.TabItem.DisplayName == tab).TabItem;
             return menu.VisibleChildren.ToArray();
+        }
+
+        /// <summary>
+        /// Off a UI thread, Caliburn.Micro runs OnUIThreadAsync on the thread pool, so the tracker
+        /// subscribes to an editor a moment after the table is built; on the UI thread it does so at once.
+        /// </summary>
+        private void WaitUntilTracked(ValueViewModel editor)
+        {
+            var field = typeof(PropertyChangedBase).GetField(nameof(PropertyChangedBase.PropertyChanged), BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(SpinWait.SpinUntil(() => (field.GetValue(editor) as Delegate)?.GetInvocationList().Any(d => d.Target == _changes) == true, 5000));
         }
 
         private static ValueViewModel Value(IItemViewModel[] rows, string name)

@@ -13,11 +13,13 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValueAdjustment.Customer;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Reflector.Ssc1;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
 using Ralrarex.Tests.SensorPlugin;
 using Ralrarex.Visuals.SensorPlugin.Groups;
 using Ralrarex.Visuals.SensorPlugin.Groups.ElementaryComponents;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
 using Ralrarex.Visuals.SensorPlugin.VisibilityConditions;
 using Xunit;
 
@@ -38,6 +40,18 @@ namespace Ralrarex.Tests.Visuals
             {
                 AttachParameter<CsNominalSensitivityParameter>().WithVariableId("V_Scale").WithSubIndex(0);
                 AttachParameter<CsTransducerOffsetParameter>().WithVariableId("V_Gain").WithSubIndex(0);
+            }
+        }
+
+        /// <summary>
+        /// A switching sensor whose reflector sensitivity belongs to switching channel 1 only.
+        /// </summary>
+        public class ReflectorModel(ISensor sensor, IVariableSyncManager syncManager, IDeviceCommandFactory commandFactory, IBuilderContainer builderContainer)
+            : DeviceModelBase(sensor, syncManager, commandFactory, builderContainer)
+        {
+            protected override void AttachParameters()
+            {
+                AttachParameter<Ssc1ReflectorSensitivityParameter>().WithVariableId("V_Scale").WithSubIndex(0);
             }
         }
 
@@ -119,6 +133,30 @@ namespace Ralrarex.Tests.Visuals
             Assert.Equal((false, true, true), withoutSensitivity);
             Assert.Equal((true, false, true), restricted);
             Assert.Equal((false, true), (group.Sensitivity.IsReadOnly, group.Sensitivity.ValueBoxVm.IsEnabled));
+        }
+
+        [Fact]
+        public async Task A_button_whose_command_fails_is_enabled_again_and_reports_that_it_finished()
+        {
+            var finished = 0;
+            var button = new DeviceGroupButtonViewModel("Reset", () => throw new InvalidOperationException("no answer"), () => finished++);
+
+            await Assert.ThrowsAsync<InvalidOperationException>(button.ButtonPressed);
+
+            Assert.Equal((false, 1), (button.IsReadOnly, finished));
+        }
+
+        [Fact]
+        public void The_reflector_settings_of_a_switching_channel_are_offered_only_when_the_device_has_those_of_that_channel()
+        {
+            using var setup = new SensorOnStandIn();
+            using var services = DeviceModelTests.CreateServices(setup, typeof(ReflectorModel));
+            var model = services.Resolve<IDeviceModelManager>().GetDeviceModelFor(setup.Sensor);
+
+            using var channel1 = new SscParameterProvider(model, SscType.Ssc1);
+            using var channel2 = new SscParameterProvider(model, SscType.Ssc2);
+
+            Assert.Equal((true, false), (channel1.ReflectorSensitivityParameterIsAssigned, channel2.ReflectorSensitivityParameterIsAssigned));
         }
     }
 }
