@@ -100,16 +100,14 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.LeftPane
 
         void CalibrationParameterOnVariableStateChanged(object sender, IVariableState e)
         {
+            bool buildNow;
             lock (_deferredBuildLock)
             {
-                if (_deferredBuildQueued || !AllParametersInitialized(_calibrationParameterCollection))
-                {
-                    return;
-                }
-
-                _deferredBuildQueued = true;
+                buildNow = !_deferredBuildQueued && AllParametersInitialized(_calibrationParameterCollection);
+                _deferredBuildQueued |= buildNow;
             }
 
+            if (buildNow)
             {
                 // Unsubscribe before queuing the UI work, so a later state change cannot queue a
                 // second build of the components.
