@@ -41,7 +41,7 @@ public class Protocol
     public byte ReadDirectParameter(byte index)
     {
         Packet packet = Packet.Create(1, index);
-        Packet packet2 = ExecuteRequestInternal(packet, 1000);
+        Packet packet2 = ExecuteRequestInternal(packet, ReadDirectParameterTimeout);
         // Length counts the two header bytes. A length of at least 9 means Data holds at least 7
         // bytes, so Data[6] exists.
         if (packet2.Length < 9)
@@ -70,7 +70,7 @@ public class Protocol
                 0,
                 0
         });
-        Packet packet2 = ExecuteRequestInternal(packet, 2000);
+        Packet packet2 = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
         // The first six reply bytes are a header with the status at byte 0. The value follows
@@ -91,7 +91,7 @@ public class Protocol
         };
         list.AddRange(data);
         Packet packet = Packet.Create(4, list.ToArray());
-        Packet packet2 = ExecuteRequestInternal(packet, 2000);
+        Packet packet2 = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
     }
@@ -140,7 +140,7 @@ public class Protocol
     public byte GetMode()
     {
         Packet packet = Packet.Create(9);
-        Packet packet2 = ExecuteRequestInternal(packet, 300);
+        Packet packet2 = ExecuteRequestInternal(packet, GetModeTimeout);
         if (packet2.Data.Length != 7)
         {
             throw new Exception($"al get dl mode response data length should be 7, but received length is {packet2.Data.Length}.");
@@ -155,7 +155,7 @@ public class Protocol
         List<byte> list = new List<byte> { 0, 0 };
         list.AddRange(processDataOut);
         Packet packet = Packet.Create(6, list.ToArray());
-        Packet packet2 = ExecuteRequestInternal(packet, 500);
+        Packet packet2 = ExecuteRequestInternal(packet, SetProcessDataOutTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
         // The mode switch runs only after the write succeeds. A failure in either step throws.
@@ -170,7 +170,7 @@ public class Protocol
     public string ReadSerialNumber()
     {
         Packet packet = Packet.Create(32);
-        Packet packet2 = ExecuteRequestInternal(packet, 300);
+        Packet packet2 = ExecuteRequestInternal(packet, ReadSerialNumberTimeout);
         // Data bytes 4 to 11 become hex text, so 8 bytes give 16 characters.
         if (packet2.Data.Length != 12)
         {
@@ -204,7 +204,7 @@ public class Protocol
     internal void SetMode(OperatingMode mode)
     {
         Packet packet = Packet.Create(8, new byte[1] { (byte)mode });
-        Packet packet2 = ExecuteRequestInternal(packet, 500);
+        Packet packet2 = ExecuteRequestInternal(packet, SetModeTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
     }
