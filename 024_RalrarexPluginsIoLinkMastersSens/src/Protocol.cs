@@ -40,7 +40,7 @@ public class Protocol
 
     public byte ReadDirectParameter(byte index)
     {
-        Packet packet = Packet.Create(1, index);
+        Packet packet = Packet.Create((byte)Command.ReadParam, index);
         Packet packet2 = ExecuteRequestInternal(packet, ReadDirectParameterTimeout);
         // Length counts the two header bytes. A length of at least 9 means Data holds at least 7
         // bytes, so Data[6] exists.
@@ -61,7 +61,7 @@ public class Protocol
         }
 
         // The index is sent low byte first, so 0x1234 goes out as 0x34, 0x12.
-        Packet packet = Packet.Create(4, new byte[6]
+        Packet packet = Packet.Create((byte)Command.Isdu, new byte[6]
         {
                 (byte)index,
                 (byte)(index >> 8),
@@ -90,7 +90,7 @@ public class Protocol
             0
         };
         list.AddRange(data);
-        Packet packet = Packet.Create(4, list.ToArray());
+        Packet packet = Packet.Create((byte)Command.Isdu, list.ToArray());
         Packet packet2 = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
@@ -139,7 +139,7 @@ public class Protocol
 
     public byte GetMode()
     {
-        Packet packet = Packet.Create(9);
+        Packet packet = Packet.Create((byte)Command.GetMode);
         Packet packet2 = ExecuteRequestInternal(packet, GetModeTimeout);
         if (packet2.Data.Length != 7)
         {
@@ -154,7 +154,7 @@ public class Protocol
         // Two zero bytes go before the process data.
         List<byte> list = new List<byte> { 0, 0 };
         list.AddRange(processDataOut);
-        Packet packet = Packet.Create(6, list.ToArray());
+        Packet packet = Packet.Create((byte)Command.PdOutUpdate, list.ToArray());
         Packet packet2 = ExecuteRequestInternal(packet, SetProcessDataOutTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);
@@ -169,7 +169,7 @@ public class Protocol
 
     public string ReadSerialNumber()
     {
-        Packet packet = Packet.Create(32);
+        Packet packet = Packet.Create((byte)Command.ReadSerialNumber);
         Packet packet2 = ExecuteRequestInternal(packet, ReadSerialNumberTimeout);
         // Data bytes 4 to 11 become hex text, so 8 bytes give 16 characters.
         if (packet2.Data.Length != 12)
@@ -183,27 +183,27 @@ public class Protocol
 
     public string ReadProductName()
     {
-        return ReadStringInternal(33);
+        return ReadStringInternal((byte)Command.ReadProductName);
     }
 
     public string ReadVendorName()
     {
-        return ReadStringInternal(34);
+        return ReadStringInternal((byte)Command.ReadVendor);
     }
 
     public string ReadHardwareVersion()
     {
-        return ReadStringInternal(35);
+        return ReadStringInternal((byte)Command.ReadHardwareVersion);
     }
 
     public string ReadSoftwareVersion()
     {
-        return ReadStringInternal(36);
+        return ReadStringInternal((byte)Command.ReadSoftwareVersion);
     }
 
     internal void SetMode(OperatingMode mode)
     {
-        Packet packet = Packet.Create(8, new byte[1] { (byte)mode });
+        Packet packet = Packet.Create((byte)Command.ModeChange, new byte[1] { (byte)mode });
         Packet packet2 = ExecuteRequestInternal(packet, SetModeTimeout);
         CheckDataLength(packet2.Data, 6);
         CheckErrorCode(packet2.Data);

@@ -73,8 +73,8 @@ public class UdpTransport : IUdpTransport
 
     public void SendHeartbeat()
     {
-        // 48 is Command.Heartbeat, sent alone with no length byte.
-        _udpClient.Send(new byte[1] { 48 }, 1, new IPEndPoint(IPAddress.Parse(Ip), 5010));
+        // The heartbeat command is sent alone with no length byte.
+        _udpClient.Send(new byte[1] { (byte)Command.Heartbeat }, 1, new IPEndPoint(IPAddress.Parse(Ip), 5010));
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ public class UdpTransport : IUdpTransport
                     byte b = bytesToProcess[0];
                     // Process data is kept only when byte 1 equals the datagram length. The first
                     // five bytes are dropped.
-                    if (b == 3 && bytesToProcess.Length > 1)
+                    if (b == (byte)Command.PdiInput && bytesToProcess.Length > 1)
                     {
                         byte val = bytesToProcess[1];
                         if (bytesToProcess.Length == val)
@@ -155,7 +155,7 @@ public class UdpTransport : IUdpTransport
                     }
 
                     // Event indications go only to the snapshot and never into the reply table.
-                    if (b == 7)
+                    if (b == (byte)Command.EventIndication)
                     {
                         if (bytesToProcess.Length > 1)
                         {
