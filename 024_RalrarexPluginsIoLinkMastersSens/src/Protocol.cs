@@ -41,15 +41,15 @@ public class Protocol
     public byte ReadDirectParameter(byte index)
     {
         Packet packet = Packet.Create((byte)Command.ReadParam, index);
-        Packet packet2 = ExecuteRequestInternal(packet, ReadDirectParameterTimeout);
+        Packet response = ExecuteRequestInternal(packet, ReadDirectParameterTimeout);
         // Length counts the two header bytes. A length of at least 9 means Data holds at least 7
         // bytes, so Data[6] exists.
-        if (packet2.Length < 9)
+        if (response.Length < 9)
         {
-            throw new Exception($"ReadDirectParameter response length should be at least 9, but received length is {packet2.Length}.");
+            throw new Exception($"ReadDirectParameter response length should be at least 9, but received length is {response.Length}.");
         }
 
-        return packet2.Data[6];
+        return response.Data[6];
     }
 
     public byte[] ReadParameter(ushort index, byte subIndex)
@@ -70,12 +70,12 @@ public class Protocol
                 0,
                 0
         });
-        Packet packet2 = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
-        CheckDataLength(packet2.Data, 6);
-        CheckErrorCode(packet2.Data);
+        Packet response = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
+        CheckDataLength(response.Data, 6);
+        CheckErrorCode(response.Data);
         // The first six reply bytes are a header with the status at byte 0. The value follows
         // them.
-        return packet2.Data.Skip(6).ToArray();
+        return response.Data.Skip(6).ToArray();
     }
 
     public void WriteParameter(ushort index, byte subIndex, byte[] data)
@@ -91,9 +91,9 @@ public class Protocol
         };
         list.AddRange(data);
         Packet packet = Packet.Create((byte)Command.Isdu, list.ToArray());
-        Packet packet2 = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
-        CheckDataLength(packet2.Data, 6);
-        CheckErrorCode(packet2.Data);
+        Packet response = ExecuteRequestInternal(packet, ReadWriteParameterTimeout);
+        CheckDataLength(response.Data, 6);
+        CheckErrorCode(response.Data);
     }
 
     /// <summary>
@@ -140,13 +140,13 @@ public class Protocol
     public byte GetMode()
     {
         Packet packet = Packet.Create((byte)Command.GetMode);
-        Packet packet2 = ExecuteRequestInternal(packet, GetModeTimeout);
-        if (packet2.Data.Length != 7)
+        Packet response = ExecuteRequestInternal(packet, GetModeTimeout);
+        if (response.Data.Length != 7)
         {
-            throw new Exception($"al get dl mode response data length should be 7, but received length is {packet2.Data.Length}.");
+            throw new Exception($"al get dl mode response data length should be 7, but received length is {response.Data.Length}.");
         }
 
-        return packet2.Data[6];
+        return response.Data[6];
     }
 
     public void SetProcessDataOut(byte[] processDataOut)
@@ -155,9 +155,9 @@ public class Protocol
         List<byte> list = new List<byte> { 0, 0 };
         list.AddRange(processDataOut);
         Packet packet = Packet.Create((byte)Command.PdOutUpdate, list.ToArray());
-        Packet packet2 = ExecuteRequestInternal(packet, SetProcessDataOutTimeout);
-        CheckDataLength(packet2.Data, 6);
-        CheckErrorCode(packet2.Data);
+        Packet response = ExecuteRequestInternal(packet, SetProcessDataOutTimeout);
+        CheckDataLength(response.Data, 6);
+        CheckErrorCode(response.Data);
         // The mode switch runs only after the write succeeds. A failure in either step throws.
         SetMode(OperatingMode.ProcessDataOutputOperate);
     }
@@ -170,14 +170,14 @@ public class Protocol
     public string ReadSerialNumber()
     {
         Packet packet = Packet.Create((byte)Command.ReadSerialNumber);
-        Packet packet2 = ExecuteRequestInternal(packet, ReadSerialNumberTimeout);
+        Packet response = ExecuteRequestInternal(packet, ReadSerialNumberTimeout);
         // Data bytes 4 to 11 become hex text, so 8 bytes give 16 characters.
-        if (packet2.Data.Length != 12)
+        if (response.Data.Length != 12)
         {
-            throw new Exception($"dev cfg serial response data length should be 10, but received length is {packet2.Data.Length}.");
+            throw new Exception($"dev cfg serial response data length should be 10, but received length is {response.Data.Length}.");
         }
 
-        return string.Concat(from b in packet2.Data.Skip(4)
+        return string.Concat(from b in response.Data.Skip(4)
                              select $"{b:X2}");
     }
 
@@ -204,9 +204,9 @@ public class Protocol
     internal void SetMode(OperatingMode mode)
     {
         Packet packet = Packet.Create((byte)Command.ModeChange, new byte[1] { (byte)mode });
-        Packet packet2 = ExecuteRequestInternal(packet, SetModeTimeout);
-        CheckDataLength(packet2.Data, 6);
-        CheckErrorCode(packet2.Data);
+        Packet response = ExecuteRequestInternal(packet, SetModeTimeout);
+        CheckDataLength(response.Data, 6);
+        CheckErrorCode(response.Data);
     }
 
     /// <summary>
@@ -242,8 +242,8 @@ public class Protocol
 
             if (index == 1)
             {
-                byte b = (byte)((subIndex + 16) - 1);
-                bytes = new byte[1] { ReadDirectParameter(b) };
+                byte parameterIndex = (byte)((subIndex + 16) - 1);
+                bytes = new byte[1] { ReadDirectParameter(parameterIndex) };
             }
         }
 
@@ -269,8 +269,8 @@ public class Protocol
 
         if (errorCode == ErrorCode.IsduError)
         {
-            int num = ExtractIdsuError(data);
-            throw CommunicationErrorHandler.CreateException(num);
+            int isduError = ExtractIdsuError(data);
+            throw CommunicationErrorHandler.CreateException(isduError);
         }
 
         // Other codes pass the unsigned byte, so 0xFF is passed as 255.
@@ -312,19 +312,19 @@ public class Protocol
     private string ReadStringInternal(byte command)
     {
         Packet packet = Packet.Create(command);
-        Packet packet2 = ExecuteRequestInternal(packet, 100);
-        if (packet2.Data.Length < 4)
+        Packet response = ExecuteRequestInternal(packet, 100);
+        if (response.Data.Length < 4)
         {
-            throw new Exception($"Command {command} response data length should be minimum 4, but received length is {packet2.Data.Length}.");
+            throw new Exception($"Command {command} response data length should be minimum 4, but received length is {response.Data.Length}.");
         }
 
-        byte b = packet2.Data[0];
-        if (b != 0)
+        byte status = response.Data[0];
+        if (status != 0)
         {
-            throw CommunicationErrorHandler.CreateExceptionForMethod("ReadStringInternal", $"Failed with error {b}");
+            throw CommunicationErrorHandler.CreateExceptionForMethod("ReadStringInternal", $"Failed with error {status}");
         }
 
-        IEnumerable<byte> data = packet2.Data.Skip(6);
+        IEnumerable<byte> data = response.Data.Skip(6);
         return Encoding.ASCII.GetString(data.ToArray());
     }
 
@@ -337,36 +337,36 @@ public class Protocol
     {
         List<byte> requestBytes = new List<byte> { request.Command, request.Length };
         requestBytes.AddRange(request.Data);
-        byte[] array;
+        byte[] responseBytes;
         lock (_lockObject)
         {
-            array = Policy.Handle<TimeoutException>().Retry(10).Execute(() => _transport.ExecuteRequest(requestBytes.ToArray(), timeoutMs));
+            responseBytes = Policy.Handle<TimeoutException>().Retry(10).Execute(() => _transport.ExecuteRequest(requestBytes.ToArray(), timeoutMs));
         }
 
-        if (array == null)
+        if (responseBytes == null)
         {
             throw new Exception($"No response received after 10 retries.");
         }
 
-        if (array.Length < 2)
+        if (responseBytes.Length < 2)
         {
-            throw new Exception($"No valid protocol packet received: received length: {array.Length}, minimum length should be 2 [CMD, LEN].");
+            throw new Exception($"No valid protocol packet received: received length: {responseBytes.Length}, minimum length should be 2 [CMD, LEN].");
         }
 
-        byte b = array[0];
-        byte b2 = array[1];
+        byte command = responseBytes[0];
+        byte length = responseBytes[1];
         // The reply's second byte must equal the full datagram length, header included.
-        if (array.Length != b2)
+        if (responseBytes.Length != length)
         {
-            throw new Exception($"Expected response length: {b2}, received length: {array.Length}.");
+            throw new Exception($"Expected response length: {length}, received length: {responseBytes.Length}.");
         }
 
-        if (b != request.Command)
+        if (command != request.Command)
         {
-            throw new Exception($"Expected response command: {request.Command}, received command: {b}.");
+            throw new Exception($"Expected response command: {request.Command}, received command: {command}.");
         }
 
-        return Packet.Create(b, array.Skip(2).ToArray());
+        return Packet.Create(command, responseBytes.Skip(2).ToArray());
     }
 
     /// <summary>

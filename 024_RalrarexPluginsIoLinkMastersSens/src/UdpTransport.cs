@@ -54,21 +54,21 @@ public class UdpTransport : IUdpTransport
     /// </summary>
     public byte[] ExecuteRequest(byte[] request, int timeoutMs)
     {
-        byte b = request[0];
-        RemoveResponseForCommand(b);
+        byte command = request[0];
+        RemoveResponseForCommand(command);
         _udpClient.Send(request, request.Length, new IPEndPoint(IPAddress.Parse(Ip), 5010));
         for (int i = 0; i < timeoutMs / 10; i++)
         {
-            if (_receivedPackets.ContainsKey(b))
+            if (_receivedPackets.ContainsKey(command))
             {
-                _receivedPackets.TryRemove(b, out var value);
+                _receivedPackets.TryRemove(command, out var value);
                 return value;
             }
 
             Thread.Sleep(10);
         }
 
-        throw new TimeoutException($"No response received for command {b} within {timeoutMs} ms.");
+        throw new TimeoutException($"No response received for command {command} within {timeoutMs} ms.");
     }
 
     public void SendHeartbeat()
@@ -142,37 +142,37 @@ public class UdpTransport : IUdpTransport
 
                 if (bytesToProcess != null && bytesToProcess.Length != 0)
                 {
-                    byte b = bytesToProcess[0];
+                    byte command = bytesToProcess[0];
                     // Process data is kept only when byte 1 equals the datagram length. The first
                     // five bytes are dropped.
-                    if (b == (byte)Command.PdiInput && bytesToProcess.Length > 1)
+                    if (command == (byte)Command.PdiInput && bytesToProcess.Length > 1)
                     {
-                        byte val = bytesToProcess[1];
-                        if (bytesToProcess.Length == val)
+                        byte length = bytesToProcess[1];
+                        if (bytesToProcess.Length == length)
                         {
                             _processDataIn = bytesToProcess.Skip(5).ToArray();
                         }
                     }
 
                     // Event indications go only to the snapshot and never into the reply table.
-                    if (b == (byte)Command.EventIndication)
+                    if (command == (byte)Command.EventIndication)
                     {
                         if (bytesToProcess.Length > 1)
                         {
-                            byte b2 = bytesToProcess[1];
-                            if (bytesToProcess.Length == b2)
+                            byte length = bytesToProcess[1];
+                            if (bytesToProcess.Length == length)
                             {
                                 _eventIndication = bytesToProcess.Skip(5).ToArray();
                             }
                         }
                     }
-                    else if (_receivedPackets.ContainsKey(b))
+                    else if (_receivedPackets.ContainsKey(command))
                     {
-                        _receivedPackets[b] = bytesToProcess;
+                        _receivedPackets[command] = bytesToProcess;
                     }
                     else
                     {
-                        _receivedPackets.TryAdd(b, bytesToProcess);
+                        _receivedPackets.TryAdd(command, bytesToProcess);
                     }
                 }
             }
