@@ -137,7 +137,7 @@ public class UdpTransport : IUdpTransport
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine((object)e);
+                    Console.WriteLine(e);
                 }
 
                 if (bytesToProcess != null && bytesToProcess.Length != 0)
