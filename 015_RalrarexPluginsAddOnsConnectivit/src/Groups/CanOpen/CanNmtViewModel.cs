@@ -176,16 +176,16 @@ public class CanNmtViewModel : GroupContentViewModelBase
 	{
 		// Node id 0 addresses every node, so it is shown as "all nodes". An NMT state outside the
 		// five cases throws.
-		bool flag = nmtEvent.NodeId == 0;
-		string str = nmtEvent.NmtState switch
+		bool allNodes = nmtEvent.NodeId == 0;
+		string description = nmtEvent.NmtState switch
 		{
-			CanOpenNmt.StartNode => flag ? "Start all nodes" : $"Start node {nmtEvent.NodeId}", 
-			CanOpenNmt.StopNode => flag ? "Stop all nodes" : $"Stop node {nmtEvent.NodeId}", 
-			CanOpenNmt.EnterPreOperational => flag ? "Enter pre-operational all nodes" : $"Enter pre-operational node {nmtEvent.NodeId}", 
-			CanOpenNmt.ResetNode => flag ? "Reset all nodes" : $"Reset node {nmtEvent.NodeId}", 
-			CanOpenNmt.ResetCommunication => flag ? "Reset communication all nodes" : $"Reset communication node {nmtEvent.NodeId}", 
+			CanOpenNmt.StartNode => allNodes ? "Start all nodes" : $"Start node {nmtEvent.NodeId}", 
+			CanOpenNmt.StopNode => allNodes ? "Stop all nodes" : $"Stop node {nmtEvent.NodeId}", 
+			CanOpenNmt.EnterPreOperational => allNodes ? "Enter pre-operational all nodes" : $"Enter pre-operational node {nmtEvent.NodeId}", 
+			CanOpenNmt.ResetNode => allNodes ? "Reset all nodes" : $"Reset node {nmtEvent.NodeId}", 
+			CanOpenNmt.ResetCommunication => allNodes ? "Reset communication all nodes" : $"Reset communication node {nmtEvent.NodeId}", 
 			_ => throw new ArgumentOutOfRangeException(), 
 		};
-		return nmtEvent.TimeStamp.ToLongTimeString() + "\t  " + str;
+		return nmtEvent.TimeStamp.ToLongTimeString() + "\t  " + description;
 	}
 }
