@@ -177,22 +177,22 @@ public class IndicatorForValueTypeCollection : IReadOnlyCollection<Type>, IEnume
 	{
 		// Keeps each type whose attributes name this value type, using the first matching
 		// attribute; ToDictionary throws if the same type appears twice in the input.
-		KeyValuePair<Type, IndicatorAttribute>[] array = (from kvp in indicatorTypes.ToDictionary((Type x) => x, (Type x) => x.GetCustomAttributes<IndicatorAttribute>().FirstOrDefault((IndicatorAttribute a) => a.Type == valueType))
+		KeyValuePair<Type, IndicatorAttribute>[] matchingIndicators = (from kvp in indicatorTypes.ToDictionary((Type x) => x, (Type x) => x.GetCustomAttributes<IndicatorAttribute>().FirstOrDefault((IndicatorAttribute a) => a.Type == valueType))
 			where kvp.Value != null
 			select kvp).ToArray();
-		KeyValuePair<Type, IndicatorAttribute>[] array2 = (from kvp in array
+		KeyValuePair<Type, IndicatorAttribute>[] defaultIndicators = (from kvp in matchingIndicators
 			where kvp.Value.IsDefaultForValueType
 			select kvp).ToArray();
 		// More than one default would make the choice ambiguous, so it fails instead of picking
 		// one; none leaves DefaultIndicatorType null.
-		if (array2.Length > 1)
+		if (defaultIndicators.Length > 1)
 		{
 			throw new Exception($"Multiple default indicators for value type {valueType}");
 		}
-		return new IndicatorForValueTypeCollection(valueType, from x in array
+		return new IndicatorForValueTypeCollection(valueType, from x in matchingIndicators
 			select x.Key)
 		{
-			DefaultIndicatorType = (array2.Any() ? array2[0].Key : null)
+			DefaultIndicatorType = (defaultIndicators.Any() ? defaultIndicators[0].Key : null)
 		};
 	}
 }
@@ -399,8 +399,8 @@ public abstract class IndicatorViewModel : PersistentObjectViewModel, IIndicator
 
 	protected override void ReadPersistentData(PersistentData data)
 	{
-		IndicatorPersistentData obj = (IndicatorPersistentData)data;
-		((IPersistentObjectViewModel)Configuration).ReadPersistentData(obj.Configuration);
+		IndicatorPersistentData indicatorPersistentData = (IndicatorPersistentData)data;
+		((IPersistentObjectViewModel)Configuration).ReadPersistentData(indicatorPersistentData.Configuration);
 	}
 
 	/// <summary>
