@@ -19,7 +19,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard
             {
                 Source = new System.Uri($"{str}/Resources/IndicatorResources.xaml", System.UriKind.RelativeOrAbsolute)
             }));
-            return (IEnumerable<IResourceDictionary>)list;
+            return list;
         }
     }
 }

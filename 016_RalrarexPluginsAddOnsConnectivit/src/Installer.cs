@@ -58,28 +58,28 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard
             // registered, matched by name alone, so a new migration class is picked up without
             // another line here.
             builder.RegisterAssemblyTypes(typeof (Installer).Assembly)
-                .Where((Func<Type, bool>)(t => Enumerable.Any<Type>((IEnumerable<Type>)t.GetInterfaces(), (Func<Type, bool>)(i => i.Name == "IMigration"))))
+                .Where(t => Enumerable.Any<Type>(t.GetInterfaces(), i => i.Name == "IMigration"))
                 .As<IMigration>()
                 .SingleInstance();
             // Each indicator view model gets its own factory registered under the shared
             // ITypedIndicatorFactory service. Resolving the collection yields one factory per
             // type, and a new indicator needs a line here.
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (NumericIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new NumericIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (BooleanStateIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new BooleanStateIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CircularGaugeIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CircularGaugeIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (LinearGaugeIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new LinearGaugeIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (BooleanReadonlyIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new BooleanReadonlyIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CheckBoxIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CheckBoxIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (HexViewIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new HexViewIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (IoddParameterIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new IoddParameterIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (NumericReadOnlyIoddParameterIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new NumericReadOnlyIoddParameterIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (ChartIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new ChartIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (RangeStateIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new RangeStateIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (SparklineIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new SparklineIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (ToggleSwitchIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new ToggleSwitchIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CustomTextIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CustomTextIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (CustomImageIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new CustomImageIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
-            builder.Register((Func<IComponentContext, TypedIndicatorFactory>) (c => new TypedIndicatorFactory(typeof (ProductPictureIndicatorViewModel), (Func<IndicatorConstructionParameters, IIndicatorViewModel>) (p => (IIndicatorViewModel) new ProductPictureIndicatorViewModel(p))))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (NumericIndicatorViewModel), p => new NumericIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (BooleanStateIndicatorViewModel), p => new BooleanStateIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (CircularGaugeIndicatorViewModel), p => new CircularGaugeIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (LinearGaugeIndicatorViewModel), p => new LinearGaugeIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (BooleanReadonlyIndicatorViewModel), p => new BooleanReadonlyIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (CheckBoxIndicatorViewModel), p => new CheckBoxIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (HexViewIndicatorViewModel), p => new HexViewIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (IoddParameterIndicatorViewModel), p => new IoddParameterIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (NumericReadOnlyIoddParameterIndicatorViewModel), p => new NumericReadOnlyIoddParameterIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (ChartIndicatorViewModel), p => new ChartIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (RangeStateIndicatorViewModel), p => new RangeStateIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (SparklineIndicatorViewModel), p => new SparklineIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (ToggleSwitchIndicatorViewModel), p => new ToggleSwitchIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (CustomTextIndicatorViewModel), p => new CustomTextIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (CustomImageIndicatorViewModel), p => new CustomImageIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
+            builder.Register(c => new TypedIndicatorFactory(typeof (ProductPictureIndicatorViewModel), p => new ProductPictureIndicatorViewModel(p))).As<ITypedIndicatorFactory>();
             // No IODD standard unit definitions stand in the tree: the factory is given none, as the
             // start gives the IODD importer none.
             builder.RegisterType<SignalMetaDataFactory>().As<ISignalMetaDataFactory>()
