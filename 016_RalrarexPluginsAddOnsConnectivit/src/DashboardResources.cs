@@ -14,10 +14,10 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard
         public IEnumerable<IResourceDictionary> GetResources()
         {
             var list = new List<IResourceDictionary>();
-            string str = "pack://application:,,,/Ralrarex.Plugins.AddOns.Connectivity;component/Dashboard";
+            string dashboardUri = "pack://application:,,,/Ralrarex.Plugins.AddOns.Connectivity;component/Dashboard";
             list.Add(new ResourceDictionaryWrapper("Connectivity.Dashboard", new ResourceDictionary()
             {
-                Source = new System.Uri($"{str}/Resources/IndicatorResources.xaml", System.UriKind.RelativeOrAbsolute)
+                Source = new System.Uri($"{dashboardUri}/Resources/IndicatorResources.xaml", System.UriKind.RelativeOrAbsolute)
             }));
             return list;
         }
