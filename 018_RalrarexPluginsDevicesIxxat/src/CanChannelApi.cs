@@ -258,7 +258,7 @@ namespace Ralrarex.Plugins.Devices.Ixxat
         private void HandleStatusFrame(ICanMessage message)
         {
             // The first data byte of a status frame holds the controller status flags.
-            var ixxatState = (CanCtrlStatus)(ulong)message[0];
+            var ixxatState = (CanCtrlStatus)message[0];
             State = MapState(ixxatState);
         }
 
