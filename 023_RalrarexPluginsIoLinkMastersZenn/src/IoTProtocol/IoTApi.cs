@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
             // A reply to another request is rejected before its code or data is used.
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return;
             }
@@ -50,7 +50,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             // A 200 reply without a string value is treated as failure and raised with the reply's
             // code.
-            if (response.Code == 200 && response.Data.ContainsKey("value"))
+            if (response.Code == (int)ReturnCode.Ok && response.Data.ContainsKey("value"))
             {
                 if (response.Data["value"] is string tmp)
                 {
@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }
@@ -90,7 +90,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }
@@ -109,7 +109,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }
@@ -128,7 +128,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }
@@ -152,7 +152,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }
@@ -174,7 +174,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
 
             CheckCorrelationIdAndThrow(response, request);
 
-            if (response.Code == 200)
+            if (response.Code == (int)ReturnCode.Ok)
             {
                 return response;
             }

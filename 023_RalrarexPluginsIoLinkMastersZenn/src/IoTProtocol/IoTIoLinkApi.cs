@@ -234,7 +234,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
                         {
                             var data = response.Data[$"/iolinkmaster/port[{portId}]/iolinkdevice/pdin"];
                             var pd = new ProcessData { PortId = portId, ReturnCode = (ReturnCode)data.Code };
-                            if (data.Code == 200)
+                            if (data.Code == (int)ReturnCode.Ok)
                             {
                                 var payload = data.Data as string;
                                 if (payload != null)
@@ -345,7 +345,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
             if (response.Data.ContainsKey($"/iolinkmaster/port[{eventCheckPort}]/iolinkdevice/iolinkevent"))
             {
                 var data = response.Data[$"/iolinkmaster/port[{eventCheckPort}]/iolinkdevice/iolinkevent"];
-                if (data.Code == 200)
+                if (data.Code == (int)ReturnCode.Ok)
                 {
                     if (data.Data is string tmp)
                     {
@@ -353,7 +353,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
                         @event = ProcessEvent(bytes);
                     }
                 }
-                else if (data.Code == 503)
+                else if (data.Code == (int)ReturnCode.ServiceNotAvailable)
                 {
                     @event = null;
                 }
@@ -399,7 +399,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
                 {
                     var data = response.Data[$"/iolinkmaster/port[{portId}]/iolinkdevice/pdout"];
                     var pd = new ProcessData { PortId = portId, ReturnCode = (ReturnCode)data.Code };
-                    if (data.Code == 200)
+                    if (data.Code == (int)ReturnCode.Ok)
                     {
                         var payload = data.Data as string;
                         if (payload != null)
@@ -421,7 +421,7 @@ namespace Ralrarex.Plugins.IoLinkMasters.Zennetra.IoTProtocol
                 {
                     var data = response.Data[$"/iolinkmaster/port[{portId}]/iolinkdevice/pdin"];
                     var pd = new ProcessData { PortId = portId, ReturnCode = (ReturnCode)data.Code };
-                    if (data.Code == 200)
+                    if (data.Code == (int)ReturnCode.Ok)
                     {
                         var payload = data.Data as string;
                         if (payload != null)
