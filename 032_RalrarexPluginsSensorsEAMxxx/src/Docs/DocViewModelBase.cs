@@ -262,8 +262,8 @@ namespace Ralrarex.Plugins.Sensors.EAMxxx.Docs
 
             if (_selectedSpeedSignal.Signal != null)
             {
-                var test = new NumericSignalOverTimeDataSource(_speedSignalSelector.SelectedSignal.Signal);
-                _speedValueChart.AddGraph("Speed", test, SignalColors.OverTimeValueColor);
+                var speedValueSignalDataSource = new NumericSignalOverTimeDataSource(_speedSignalSelector.SelectedSignal.Signal);
+                _speedValueChart.AddGraph("Speed", speedValueSignalDataSource, SignalColors.OverTimeValueColor);
             }
         }
 
