@@ -70,7 +70,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Groups.LeftPane
         new Enum[] { PositionDirectionParameter.States.DirectionQuadrupleResolution,
                      PositionDirectionParameter.States.DirectionDoubleResolution });
 
-      var positionResFixedParameter = new ConstantNumericParameter("Position resolution (fixed)", 0.1)
+      var positionResFixedParameter = new ConstantNumericParameter("Position resolution (fixed)", GCAxxDeviceModelBase.FixedPositionResolutionValue)
       {
         Unit = Unit.Millimeter,
         NumberFormat = NumberFormat.OneDecimal
@@ -82,7 +82,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Groups.LeftPane
       AddComponent(new DeviceGroupTextAndTextBoxViewModel(DeviceModel.GetParameter<IPositionResolutionParameter>())
         ).AddVisibilityCondition(invertedPositionResolutionVisibilityCondition);
 
-      var speedResFixedParameter = new ConstantNumericParameter("Speed resolution (fixed)", 1.0)
+      var speedResFixedParameter = new ConstantNumericParameter("Speed resolution (fixed)", GCAxxDeviceModelBase.FixedSpeedResolutionValue)
       {
         Unit = Unit.Millimeter,
         NumberFormat = NumberFormat.OneDecimal
