@@ -92,7 +92,7 @@ namespace Ralrarex.Plugins.Sensors.GCAxx.Docs
     {
       // The scaled value keeps its fraction, so 2.7 stays 2.7 and -2.7 stays -2.7. Rotation is the
       // negated value, so the needle turns opposite to the reading's sign.
-      Value = (double)e.ScaledValue;
+      Value = e.ScaledValue;
       Rotation = Value * -1;
     }
 
