@@ -226,7 +226,7 @@ namespace Ralrarex.Plugins.Sensors.GIMxxx.Groups.RightPane
         private void TemperatureSignal_Signaled(object sender, NumericSignaledEventArgs e)
         {
             // Temperature always uses three decimals, whatever number format the signal has.
-            TemperatureValueText = ((double)e.ScaledValue).ToNumberString(NumberFormat.ThreeDecimal);
+            TemperatureValueText = e.ScaledValue.ToNumberString(NumberFormat.ThreeDecimal);
         }
 
         private void UpdateMeasurementText()
