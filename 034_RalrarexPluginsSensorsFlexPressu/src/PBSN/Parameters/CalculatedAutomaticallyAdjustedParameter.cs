@@ -26,14 +26,14 @@ public class CalculatedAutomaticallyAdjustedParameter : CalculatedBooleanParamet
 		SelectableFunctionParameter sourceParameter = GetSourceParameter<SelectableFunctionParameter>();
 		// The bit is written as the opposite of enable, matching the inverted read below. The
 		// current raw Value is read, and the new byte is written through ScaledValue.
-		sourceParameter.ScaledValue = (double)FunctionFlagHelper.SetFlag((byte)sourceParameter.Value, !enable, 2);
+		sourceParameter.ScaledValue = (double)FunctionFlagHelper.SetFlag((byte)sourceParameter.Value, !enable, FunctionBitIndex);
 	}
 
 	private bool CalcValueFunc(ICollection<IDeviceParameter> arg)
 	{
 		// With no source parameter the byte counts as 0, so the bit is clear and the result is
 		// true.
-		return !FunctionFlagHelper.HasFlag((byte)(GetSourceParameter<SelectableFunctionParameter>()?.ScaledValue ?? 0.0), 2);
+		return !FunctionFlagHelper.HasFlag((byte)(GetSourceParameter<SelectableFunctionParameter>()?.ScaledValue ?? 0.0), FunctionBitIndex);
 	}
 
 	public new static IDeviceParameterBuilder GetBuilder()

@@ -39,13 +39,13 @@ public class CalculatedOverPressureDetectionModeParameter : CalculatedLongParame
 		SelectableFunctionParameter sourceParameter = GetSourceParameter<SelectableFunctionParameter>();
 		// Only a state value of exactly 1 sets the bit; every other value clears it. The value is
 		// truncated to an int before the comparison.
-		sourceParameter.ScaledValue = (double)FunctionFlagHelper.SetFlag((byte)sourceParameter.Value, (int)scaledValue == 1, 5);
+		sourceParameter.ScaledValue = (double)FunctionFlagHelper.SetFlag((byte)sourceParameter.Value, (int)scaledValue == 1, FunctionBitIndex);
 	}
 
 	private double CalcScaledValueFunc(ICollection<IDeviceParameter> arg)
 	{
 		// With no source parameter the byte counts as 0, so the mode reads as MaxOutputLevel.
-		return FunctionFlagHelper.HasFlag((byte)(GetSourceParameter<SelectableFunctionParameter>()?.ScaledValue ?? 0.0), 5) ? 1 : 0;
+		return FunctionFlagHelper.HasFlag((byte)(GetSourceParameter<SelectableFunctionParameter>()?.ScaledValue ?? 0.0), FunctionBitIndex) ? 1 : 0;
 	}
 
 	public new static IDeviceParameterBuilder GetBuilder()
