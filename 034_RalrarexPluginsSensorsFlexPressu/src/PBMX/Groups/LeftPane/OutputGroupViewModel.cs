@@ -92,13 +92,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBMX.Groups.LeftPane
 
             // The reference returned by AddComponent is kept so a second visibility condition can
             // be attached to this one row.
-            DeviceGroupComponentBase divampingTime = dampingFilter.AddComponent(
+            DeviceGroupComponentBase dampingTime = dampingFilter.AddComponent(
                 new DeviceGroupTextAndTextBoxViewModel(
                     DeviceModel.GetParameter<DampingTimeCalculatedParameter>()));
 
             // This condition applies only to the damping-time row and is added on top of the
             // section's own condition, so the row is also tied to the enabled toggle above it.
-            divampingTime.AddVisibilityCondition(
+            dampingTime.AddVisibilityCondition(
                 new BoolVisibilityCondition(
                     DeviceModel.GetParameter<DampingEnabledParameter>(), requiredState: false));
 
