@@ -30,7 +30,7 @@ public class UserLrvParameter : CalculatedFloatParameterDecoratorBase
     private Unit CalcUnitFunc(ICollection<IDeviceParameter> arg)
     {
         SensorTypeClassParameter classType = GetSourceParameter<SensorTypeClassParameter>();
-        TemperatureUnitVirtualParameter.States tempUnit = (TemperatureUnitVirtualParameter.States)(long)GetSourceParameter<TemperatureUnitVirtualParameter>().Value;
+        TemperatureUnitVirtualParameter.States tempUnit = (TemperatureUnitVirtualParameter.States)GetSourceParameter<TemperatureUnitVirtualParameter>().Value;
 
         if (classType.IsRtd())
             return tempUnit is TemperatureUnitVirtualParameter.States.Celsius ? Unit.Celsius : Unit.Fahrenheit;
