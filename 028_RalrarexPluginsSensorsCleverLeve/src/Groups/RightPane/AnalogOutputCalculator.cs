@@ -75,8 +75,7 @@ public class AnalogOutputCalculator
 
     private float GetDivisor()
     {
-        var fromValue = _lastAnalogZoomFromValue;
-        return (_lastAnalogZoomToValue - fromValue) * ZoomScaling;
+        return (_lastAnalogZoomToValue - _lastAnalogZoomFromValue) * ZoomScaling;
     }
 
     /// <summary>
