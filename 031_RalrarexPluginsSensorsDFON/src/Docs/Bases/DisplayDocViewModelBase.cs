@@ -285,14 +285,14 @@ public abstract class DisplayDocViewModelBase : ChartDocBaseViewModel<DfonDevice
 	/// </summary>
 	private void UpdateYAxisRange()
 	{
-		double num = _outputCurrentMinParameter.ScaledValue;
-		double num2 = _outputCurrentMaxParameter.ScaledValue;
-		if (num > num2)
+		double min = _outputCurrentMinParameter.ScaledValue;
+		double max = _outputCurrentMaxParameter.ScaledValue;
+		if (min > max)
 		{
-			num = _outputCurrentMaxParameter.ScaledValue;
-			num2 = _outputCurrentMinParameter.ScaledValue;
+			min = _outputCurrentMaxParameter.ScaledValue;
+			max = _outputCurrentMinParameter.ScaledValue;
 		}
-		_displayValueChart.SetAxisYRangeByCode(num, num2);
+		_displayValueChart.SetAxisYRangeByCode(min, max);
 	}
 
 	private void OnLimitChanged(object sender, ValueChangedEventArgs<object> e)
