@@ -26,7 +26,7 @@ public class MeasurementValueViewModel : ViewModelWithDisplayOutputUnitBase
     /// Scale 0.001 turns the scaled current into the shown mA value, so a reading of 12000 displays
     /// as 12.
     /// </summary>
-    public DisplayedValueViewModel LoopCurrentVm { get; } = new(Unit.Milliampere, NumberFormat.FiveDecimal, 0.001);
+    public DisplayedValueViewModel LoopCurrentVm { get; } = new(Unit.Milliampere, NumberFormat.FiveDecimal, DfonDeviceModelBase.LoopCurrentScaleFactor);
 
     public MeasurementValueViewModel(IDeviceModel deviceModel) : base(deviceModel)
     {
