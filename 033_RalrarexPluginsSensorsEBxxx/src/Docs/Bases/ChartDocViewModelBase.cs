@@ -105,7 +105,7 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Docs.Bases
         {
             // The ±1000 mm range is the starting axis. By default auto-scale takes over (see
             // PositionChartAutoScaleAsDefault).
-            var chartAxisConfig = new ChartAxisConfig("Position", Unit.Millimeter, -1000, 1000);
+            var chartAxisConfig = new ChartAxisConfig("Position", Unit.Millimeter, EBxxxDeviceModelBase.MinPositionForChart, EBxxxDeviceModelBase.MaxPositionForChart);
             _positionValueChart = AddDeviceDocComponent(_chartAreaFactory
                 .CreateLineOverTimeChartAreaViewModel(new ChartTitle(title), chartAxisConfig,
                     CreateChartSettingSelector(ChartKeys.Position)));
