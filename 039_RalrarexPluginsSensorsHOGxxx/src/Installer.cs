@@ -6,7 +6,7 @@ using Ralrarex.Plugins.Sensors.HOGxxx.Connection;
 namespace Ralrarex.Plugins.Sensors.HOGxxx
 {
     /// <summary>
-    /// Autofac module of the HOGxxx plugin (part 039 has none of its own): its type provider,
+    /// Autofac module of the HOGxxx plugin: its type provider,
     /// texts, help tips, pages, documents and groups, the device factory that finds the encoder on
     /// its USB serial port and the provider of its SDL profile.
     /// </summary>
