@@ -38,9 +38,9 @@ using Xunit;
 namespace Ralrarex.Tests.SensorPlugins
 {
     /// <summary>
-    /// The IO-Link sensor plugins of issue 31 (AxMulti, AxMvp, Conductivity, EBxxx, H501xx,
-    /// SELTETOR, Selrivan) of issue 30 (O200, OE40, OTxxx, OF10, RR30, OM60, OMxx, Minetro) and of
-    /// issue 32 (PADxx, PF20x, PLPxx, Pxxx, ULxx, Uxxx) in the start's container: a sensor on the master stand-in with the identity a
+    /// The IO-Link sensor plugins (AxMulti, AxMvp, Conductivity, EBxxx, H501xx, SELTETOR,
+    /// Selrivan, O200, OE40, OTxxx, OF10, RR30, OM60, OMxx, Minetro, PADxx, PF20x, PLPxx, Pxxx,
+    /// ULxx, Uxxx) in the start's container: a sensor on the master stand-in with the identity a
     /// plugin's type provider names has that plugin's device model, and no other plugin's; one that
     /// no plugin names has none. Their models cannot be
     /// built here (their device states hold WPF colours): the rest is followed through the code.
