@@ -207,7 +207,7 @@ namespace Ralrarex.Tests.Flex
             Assert.Single(manager.GetDeviceDescriptions());
             Assert.Equal(FlexProtocolType.ModBus, description.ProtocolType);
             var damping = description.Variables.OfType<ModBusHoldingRegisterVariable>().Single(v => v.Name == "DampingTimeMS");
-            Assert.Equal(69, damping.RegisterAddress);
+            Assert.Equal(DampingRegister, damping.RegisterAddress);
             Assert.Equal(3, description.Variables.OfType<ModBusCombinedVariable>().First().SubVariables.Count);
             Assert.IsType<ModBusCommand>(description.Commands.Single());
             Assert.Equal(new ushort[] { 55659 }, manager.GetConnections().Single().DeviceIds);
