@@ -106,8 +106,8 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<PLPxxDevice
 		}
 		if (AnalogOutputChartEnabled)
 		{
-			NumericSignalOverTimeDataSource dataSource2 = new NumericSignalOverTimeDataSource(base.DeviceModel.GetSignal<IOutputCurrentSignal>());
-			AnalogOutputChart.AddGraph("Current", dataSource2, SignalColors.OverTimeValueColor);
+			NumericSignalOverTimeDataSource outputCurrentDataSource = new NumericSignalOverTimeDataSource(base.DeviceModel.GetSignal<IOutputCurrentSignal>());
+			AnalogOutputChart.AddGraph("Current", outputCurrentDataSource, SignalColors.OverTimeValueColor);
 		}
 	}
 
@@ -163,7 +163,7 @@ public abstract class ChartDocViewModelBase : DeviceDocBaseViewModel<PLPxxDevice
 		MeasurementValueChart.AxisYUnit = _currentUnit;
 		// The range is read from the device model each time, so a change to the rod length or the
 		// unit re-scales the axis.
-		var (num, num2) = base.DeviceModel.GetMeasurementRange();
-		MeasurementValueChart.SetAxisYRangeByCode(num, num2);
+		var (min, max) = base.DeviceModel.GetMeasurementRange();
+		MeasurementValueChart.SetAxisYRangeByCode(min, max);
 	}
 }

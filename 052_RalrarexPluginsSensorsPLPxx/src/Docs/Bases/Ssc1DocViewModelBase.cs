@@ -92,7 +92,7 @@ public abstract class Ssc1DocViewModelBase : SscDocViewModelBase
 		_hysteresisMinValueHandler = new NumericCustomizableValueHandler<float>((float x) => _parameterLowerSlider.Value - _hysteresisParameter.Value);
 		// For example, set point 2 of 60 with a hysteresis of 2 gives 62.
 		_hysteresisMaxValueHandler = new NumericCustomizableValueHandler<float>((float x) => _parameterUpperSlider.Value + _hysteresisParameter.Value);
-		ChartSliderConfig config = new ChartSliderConfig
+		ChartSliderConfig hysteresisMinSliderConfig = new ChartSliderConfig
 		{
 			Orientation = SliderOrientation.Vertical,
 			TitleHorizontalLocation = ChartSliderHorizontalTitleLocation.Center,
@@ -101,7 +101,7 @@ public abstract class Ssc1DocViewModelBase : SscDocViewModelBase
 			Parameter = _hysteresisParameter,
 			IsReadOnly = true
 		};
-		ChartSliderConfig config2 = new ChartSliderConfig
+		ChartSliderConfig hysteresisMaxSliderConfig = new ChartSliderConfig
 		{
 			Orientation = SliderOrientation.Vertical,
 			TitleHorizontalLocation = ChartSliderHorizontalTitleLocation.Center,
@@ -110,8 +110,8 @@ public abstract class Ssc1DocViewModelBase : SscDocViewModelBase
 			Parameter = _hysteresisParameter,
 			IsReadOnly = true
 		};
-		MeasurementValueChart.AddSlider(config, _hysteresisMinValueHandler);
-		MeasurementValueChart.AddSlider(config2, _hysteresisMaxValueHandler);
+		MeasurementValueChart.AddSlider(hysteresisMinSliderConfig, _hysteresisMinValueHandler);
+		MeasurementValueChart.AddSlider(hysteresisMaxSliderConfig, _hysteresisMaxValueHandler);
 		// A change to any of the three parameters moves both hysteresis lines.
 		_hysteresisParameter.ValueChanged += SliderParameter_ValueChanged;
 		_parameterLowerSlider.ValueChanged += SliderParameter_ValueChanged;
