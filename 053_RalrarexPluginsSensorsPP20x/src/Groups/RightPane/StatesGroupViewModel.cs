@@ -78,10 +78,10 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
 
         protected override void InitializeDeviceGroupComponents()
         {
-            var parameter = DeviceModel.GetSignal<ISsc1StateSignal>();
+            var ssc1StateSignal = DeviceModel.GetSignal<ISsc1StateSignal>();
             // Value 0 shows the inactive color and 1 the active color; other values match no
             // state.
-            var ssc1StateEx = AddComponent(new DeviceGroupTextAndStateIndicatorViewModel("SSC 1 state", parameter));
+            var ssc1StateEx = AddComponent(new DeviceGroupTextAndStateIndicatorViewModel("SSC 1 state", ssc1StateSignal));
             ssc1StateEx.States.Add(new StateIndicatorState<int>(0, string.Empty, SignalColors.InActiveColor));
             ssc1StateEx.States.Add(new StateIndicatorState<int>(1, string.Empty, SignalColors.ActiveColor));
 
@@ -97,9 +97,9 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Groups.RightPane
             }
 
             // The alarm uses the alert color for 1 instead of the active color.
-            var parameter1 = DeviceModel.GetSignal<IAlarmStateSignal>();
+            var alarmStateSignal = DeviceModel.GetSignal<IAlarmStateSignal>();
             var alarmBitState =
-                AddComponent(new DeviceGroupTextAndStateIndicatorViewModel("Alarm bit", parameter1));
+                AddComponent(new DeviceGroupTextAndStateIndicatorViewModel("Alarm bit", alarmStateSignal));
             alarmBitState.States.Add(new StateIndicatorState<int>(0, string.Empty, SignalColors.InActiveColor));
             alarmBitState.States.Add(new StateIndicatorState<int>(1, string.Empty, SignalColors.AlertColor));
         }
