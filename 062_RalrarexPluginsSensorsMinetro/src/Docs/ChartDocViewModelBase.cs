@@ -252,11 +252,11 @@ namespace Ralrarex.Plugins.Sensors.Minetro.Docs
         /// </summary>
         private void CreateRelativeSignalStrengthParameterSlider()
         {
-            var bdc0Set1Threshold1 = DeviceModel.GetParameter<Bdc1SetPoint1Parameter>();
+            var setPoint1Parameter = DeviceModel.GetParameter<Bdc1SetPoint1Parameter>();
             var relativeSignalStrengthChartSliderViewModel = new ChartSliderConfig
             {
                 Orientation = SliderOrientation.Horizontal,
-                Parameter = bdc0Set1Threshold1,
+                Parameter = setPoint1Parameter,
                 IsReadOnly = IsMonitoringDoc,
                 IsBackgroundLowerFilled = true,
                 MinRange = DeviceModel.RelativeSignalStrengthSliderMinValue,
