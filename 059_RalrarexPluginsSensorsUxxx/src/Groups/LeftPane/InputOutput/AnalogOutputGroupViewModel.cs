@@ -54,28 +54,28 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
       if (this.DeviceModel?.HasAddition<IAnalogOutputAddition>() == false)
         return;
       IAnalogOutputAddition analogOutputAddition = this.DeviceModel.GetAddition<IAnalogOutputAddition>();
-      DeviceGroupSectionViewModel groupComponentsContainerBaseViewModel1 = this.AddSection(new DeviceGroupSectionViewModel("Distance configuration"));
+      DeviceGroupSectionViewModel distanceSection = this.AddSection(new DeviceGroupSectionViewModel("Distance configuration"));
       if (this.DeviceModel.HasParameter<AnalogOutputMinProcessValueParameter>())
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>()));
+        distanceSection.AddComponent(new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>()));
       if (this.DeviceModel.HasParameter<AnalogOutputMaxProcessValueParameter>())
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>()));
+        distanceSection.AddComponent(new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>()));
       // Only the generic addition teaches from the live measurement through this view model. The
       // UF300 variant below binds its buttons directly to the device teach commands.
       if (analogOutputAddition is AnalogOutputAddition)
       {
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupButtonViewModel("Teach min. distance", (Func<Task>) (() => this.TeachMin())));
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupButtonViewModel("Teach max. distance", (Func<Task>) (() => this.TeachMax())));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach min. distance", (Func<Task>) (() => this.TeachMin())));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach max. distance", (Func<Task>) (() => this.TeachMax())));
       }
       if (analogOutputAddition is UF300AnalogOutputAddition)
       {
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupButtonViewModel(this.DeviceModel.GetCommand<TeachAnalogOutputMinDistanceCommand>()));
-        groupComponentsContainerBaseViewModel1.AddComponent(new DeviceGroupButtonViewModel(this.DeviceModel.GetCommand<TeachAnalogOutputMaxDistanceCommand>()));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel(this.DeviceModel.GetCommand<TeachAnalogOutputMinDistanceCommand>()));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel(this.DeviceModel.GetCommand<TeachAnalogOutputMaxDistanceCommand>()));
       }
-      DeviceGroupSectionViewModel groupComponentsContainerBaseViewModel2 = this.AddSection(new DeviceGroupSectionViewModel(analogOutputAddition.AnalogOutputType + " configuration"));
-      DeviceGroupTextAndTextBoxViewModel groupComponentsContainerBaseViewModel3 = new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMinValueLongParameter>());
-      DeviceGroupTextAndTextBoxViewModel groupComponentsContainerBaseViewModel4 = new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMaxValueLongParameter>());
-      groupComponentsContainerBaseViewModel2.AddComponent(groupComponentsContainerBaseViewModel3);
-      groupComponentsContainerBaseViewModel2.AddComponent(groupComponentsContainerBaseViewModel4);
+      DeviceGroupSectionViewModel outputSection = this.AddSection(new DeviceGroupSectionViewModel(analogOutputAddition.AnalogOutputType + " configuration"));
+      DeviceGroupTextAndTextBoxViewModel minValueViewModel = new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMinValueLongParameter>());
+      DeviceGroupTextAndTextBoxViewModel maxValueViewModel = new DeviceGroupTextAndTextBoxViewModel(this.DeviceModel.GetParameter<AnalogOutputMaxValueLongParameter>());
+      outputSection.AddComponent(minValueViewModel);
+      outputSection.AddComponent(maxValueViewModel);
       // The cast yields null when the measurement signal is absent or is not a scaled integer
       // signal. In that case the teach methods fall back to NaN.
       this._signal = this.DeviceModel.GetSignal<IMeasurementValueSignal>()?.BaseSignal as ScaledSignal<Int32>;
