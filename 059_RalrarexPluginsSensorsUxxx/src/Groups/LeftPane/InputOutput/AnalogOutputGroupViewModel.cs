@@ -63,8 +63,8 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
       // UF300 variant below binds its buttons directly to the device teach commands.
       if (analogOutputAddition is AnalogOutputAddition)
       {
-        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach min. distance", (Func<Task>) (() => this.TeachMin())));
-        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach max. distance", (Func<Task>) (() => this.TeachMax())));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach min. distance", () => this.TeachMin()));
+        distanceSection.AddComponent(new DeviceGroupButtonViewModel("Teach max. distance", () => this.TeachMax()));
       }
       if (analogOutputAddition is UF300AnalogOutputAddition)
       {
@@ -84,7 +84,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
     private Task TeachMin()
     {
       AnalogOutputGroupViewModel groupViewModel = this;
-      return Task.Run((Action) (() =>
+      return Task.Run(() =>
       {
         // This runs on a thread-pool thread, so the device model is checked again here. It may
         // have changed since the button was created.
@@ -103,13 +103,13 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
         // divided by the parameter factor, up to the current maximum process value. A limiter
         // minimum of 200 with a factor of 10 gives a lower bound of 20.
         groupViewModel._teachHelper.TeachAnalogOutput(groupViewModel.DeviceModel.GetCommand<TeachAnalogOutputMinDistanceCommand>(), groupViewModel.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>(), groupViewModel.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, parameter.Limiter.Min / parameter.Factor, (Double) groupViewModel.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>().Value);
-      }));
+      });
     }
 
     private Task TeachMax()
     {
       AnalogOutputGroupViewModel groupViewModel = this;
-      return Task.Run((Action) (() =>
+      return Task.Run(() =>
       {
         if (groupViewModel.DeviceModel == null || !groupViewModel.DeviceModel.HasAddition<AnalogOutputAddition>())
           return;
@@ -121,7 +121,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
         // The new maximum is bounded below by the current minimum process value and above by the
         // distance limiter's maximum, divided by the factor.
         groupViewModel._teachHelper.TeachAnalogOutput(groupViewModel.DeviceModel.GetCommand<TeachAnalogOutputMaxDistanceCommand>(), groupViewModel.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>(), groupViewModel.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, (Double) groupViewModel.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>().Value, parameter.Limiter.Max / parameter.Factor);
-      }));
+      });
     }
   }
 }
