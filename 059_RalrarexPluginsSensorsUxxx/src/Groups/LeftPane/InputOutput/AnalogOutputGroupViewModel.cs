@@ -83,44 +83,42 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
 
     private Task TeachMin()
     {
-      AnalogOutputGroupViewModel groupViewModel = this;
       return Task.Run(() =>
       {
         // This runs on a thread-pool thread, so the device model is checked again here. It may
         // have changed since the button was created.
-        if (groupViewModel.DeviceModel == null || !groupViewModel.DeviceModel.HasAddition<AnalogOutputAddition>())
+        if (this.DeviceModel == null || !this.DeviceModel.HasAddition<AnalogOutputAddition>())
           return;
         // Before teaching the minimum, the opposite limit is refreshed from the device if it is
         // dynamic or out of sync, because its current value becomes the upper bound passed to the
         // teach helper below.
-        groupViewModel.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>().UpdateIfDynamicOrNotInSync();
-        DistanceParameter parameter = groupViewModel.DeviceModel.GetParameter<DistanceParameter>();
+        this.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>().UpdateIfDynamicOrNotInSync();
+        DistanceParameter parameter = this.DeviceModel.GetParameter<DistanceParameter>();
         // A missing signal or a NaN reading is passed on as NaN rather than zero, so the helper
         // can tell that no live distance is available. The unscaled value is used so that it
         // matches the limiter bounds, which are also divided back by the factor.
-        Double currentDistance = groupViewModel._signal == null || groupViewModel._signal.IsNaN ? Double.NaN : groupViewModel._signal.UnscaledValue;
+        Double currentDistance = this._signal == null || this._signal.IsNaN ? Double.NaN : this._signal.UnscaledValue;
         // The allowed range for the new minimum runs from the distance limiter's lower bound,
         // divided by the parameter factor, up to the current maximum process value. A limiter
         // minimum of 200 with a factor of 10 gives a lower bound of 20.
-        groupViewModel._teachHelper.TeachAnalogOutput(groupViewModel.DeviceModel.GetCommand<TeachAnalogOutputMinDistanceCommand>(), groupViewModel.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>(), groupViewModel.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, parameter.Limiter.Min / parameter.Factor, (Double) groupViewModel.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>().Value);
+        this._teachHelper.TeachAnalogOutput(this.DeviceModel.GetCommand<TeachAnalogOutputMinDistanceCommand>(), this.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>(), this.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, parameter.Limiter.Min / parameter.Factor, (Double) this.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>().Value);
       });
     }
 
     private Task TeachMax()
     {
-      AnalogOutputGroupViewModel groupViewModel = this;
       return Task.Run(() =>
       {
-        if (groupViewModel.DeviceModel == null || !groupViewModel.DeviceModel.HasAddition<AnalogOutputAddition>())
+        if (this.DeviceModel == null || !this.DeviceModel.HasAddition<AnalogOutputAddition>())
           return;
         // Before teaching the maximum, the current minimum is refreshed so that the lower bound
         // handed to the teach helper is not stale.
-        groupViewModel.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>().UpdateIfDynamicOrNotInSync();
-        DistanceParameter parameter = groupViewModel.DeviceModel.GetParameter<DistanceParameter>();
-        Double currentDistance = groupViewModel._signal == null || groupViewModel._signal.IsNaN ? Double.NaN : groupViewModel._signal.UnscaledValue;
+        this.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>().UpdateIfDynamicOrNotInSync();
+        DistanceParameter parameter = this.DeviceModel.GetParameter<DistanceParameter>();
+        Double currentDistance = this._signal == null || this._signal.IsNaN ? Double.NaN : this._signal.UnscaledValue;
         // The new maximum is bounded below by the current minimum process value and above by the
         // distance limiter's maximum, divided by the factor.
-        groupViewModel._teachHelper.TeachAnalogOutput(groupViewModel.DeviceModel.GetCommand<TeachAnalogOutputMaxDistanceCommand>(), groupViewModel.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>(), groupViewModel.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, (Double) groupViewModel.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>().Value, parameter.Limiter.Max / parameter.Factor);
+        this._teachHelper.TeachAnalogOutput(this.DeviceModel.GetCommand<TeachAnalogOutputMaxDistanceCommand>(), this.DeviceModel.GetParameter<AnalogOutputMaxProcessValueParameter>(), this.DeviceModel.GetParameter<IMdcSourceParameter>(), currentDistance, (Double) this.DeviceModel.GetParameter<AnalogOutputMinProcessValueParameter>().Value, parameter.Limiter.Max / parameter.Factor);
       });
     }
   }
