@@ -82,7 +82,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
             var sourceSelectionParameter = parameterSet.Ssc4SourceSelectionParameter;
             var teachPointOffsetParameter = parameterSet.TeachPointOffsetParameter;
             var teachChannelStateParameter = parameterSet.TeachStateParameter;
-            var ssc1CounterResetParameter = parameterSet.SscXCounterResetCommand;
+            var sscXCounterResetCommand = parameterSet.SscXCounterResetCommand;
             var switchModeHelpTipId = helpTipIdSet.SwitchModes;
             var helpTipId = helpTipIdSet.Hysteresis;
             var polarityParameterHelpTipId = helpTipIdSet.Polarity;
@@ -214,7 +214,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
                 setPointSection.AddComponent(autoResetParameterViewModel);
             }
 
-            if (ssc1CounterResetParameter != null)
+            if (sscXCounterResetCommand != null)
             {
                 var switchCounterSection = AddSection(new DeviceGroupSectionViewModel("Switch counter"));
 
@@ -224,7 +224,7 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.GroupComponents
                 }
 
                 // The lambda captures the command, so each click sends a fresh reset.
-                switchCounterSection.AddComponent(new DeviceGroupButtonViewModel("Reset switch counter", () => { ResetSscXCounter(ssc1CounterResetParameter); return Task.CompletedTask; }));
+                switchCounterSection.AddComponent(new DeviceGroupButtonViewModel("Reset switch counter", () => { ResetSscXCounter(sscXCounterResetCommand); return Task.CompletedTask; }));
             }
 
             // Stays null when the device has neither hysteresis parameter. Help assignment below
