@@ -113,7 +113,7 @@ namespace Ralrarex.Common.Devices.IoLink
         {
             var variableV_SystemCommand = GetSystemCommandVariable();
 
-            var systemCommandItem = variableV_SystemCommand?.Item as DataItemBase;
+            var systemCommandItem = variableV_SystemCommand?.Item;
             // Supported only when the V_SystemCommand item lists the command's numeric value among
             // its value items.
             return systemCommandItem != null && systemCommandItem.ValueItems.FirstOrDefault(v => v.Value.Equals((ulong)systemCommand)) != null;

@@ -53,13 +53,11 @@ namespace Ralrarex.Common.Import.IoLink
 
             foreach (var ioddInfo in LoadIoddInfosFromFolder(importPath))
             {
-                // The cast yields null if CreateInstance returns another type, and the VendorId
-                // access below would then throw.
                 var newIodd = Iodd.CreateInstance(
                     ioddInfo,
                     _standardValues,
                     _standardUnits,
-                    _ioddLoader) as Iodd;
+                    _ioddLoader);
 
                 // The vendor count grows only the first time a vendor id is seen, so it counts
                 // distinct vendors.
