@@ -64,10 +64,9 @@ namespace Ralrarex.Common.Sampling
                 double stdDev = 1.0;
                 // The mean is the last value, so the new value is last plus noise; last 3 gives
                 // about 3.
-                double value1 = mean + (stdDev * randStdNormal);
+                double value = mean + (stdDev * randStdNormal);
 
                 // _lastValue is carried forward, so each draw is centred on the previous one.
-                double value = value1;
                 _lastValue = value;
 
                 RaiseSamplesChanged(new SamplesChangedEventArgs<double, double>(_stopWatch.ElapsedMilliseconds * 0.001, value));

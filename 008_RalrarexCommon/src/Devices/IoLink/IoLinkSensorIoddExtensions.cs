@@ -104,9 +104,7 @@ namespace Ralrarex.Common.Devices.IoLink
                 return Iodd.MenuSets.Enumerate().SelectMany(x => x.Menus);
             }
 
-            var currentMenuSet = Iodd.MenuSets.Get(menuSet.Value).Menus;
-
-            return currentMenuSet;
+            return Iodd.MenuSets.Get(menuSet.Value).Menus;
         }
 
         public bool IsSystemCommandSupported(SystemCommand systemCommand)

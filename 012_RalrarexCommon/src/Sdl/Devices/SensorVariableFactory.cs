@@ -92,8 +92,7 @@ public class SensorVariableFactory
             },
             readValueHandler: () =>
             {
-                var result = accessor.ReadDataByIdentifier(item.Index);
-                return result;
+                return accessor.ReadDataByIdentifier(item.Index);
             },
             writeValueHandler: (byte[] value) =>
             {

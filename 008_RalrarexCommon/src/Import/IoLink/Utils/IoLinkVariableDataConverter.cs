@@ -146,8 +146,7 @@ namespace Ralrarex.Common.Import.IoLink.Utils
         {
             // This writes the inverse of BytesToTimeSpan as 8 big-endian bytes. A negative
             // duration is cast to ulong.
-            var bytes = ByteArrayEx.CreateReverseArray(BitConverter.GetBytes((ulong)(timeSpanValue.TotalSeconds / TimeConversionFactor)));
-            return bytes;
+            return ByteArrayEx.CreateReverseArray(BitConverter.GetBytes((ulong)(timeSpanValue.TotalSeconds / TimeConversionFactor)));
         }
 
         public static DateTime BytesToDateTime(byte[] bytes, ushort bitOffset)

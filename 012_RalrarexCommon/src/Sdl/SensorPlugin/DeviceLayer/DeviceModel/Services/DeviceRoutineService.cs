@@ -54,8 +54,7 @@ namespace Ralrarex.Common.Sdl.SensorPlugin.DeviceLayer.DeviceModel.Services
 			{
 				try
 				{
-					var data = _sdlSensor.Client.RoutineControlRequestResults(routineId: routineId, args: routineArgs);
-					return data;
+					return _sdlSensor.Client.RoutineControlRequestResults(routineId: routineId, args: routineArgs);
 				}
 				catch (ServiceException sException)
 				{
