@@ -162,8 +162,8 @@ namespace Ralrarex.Common.Import.IoLink
                 var files = Directory.GetFiles(sourceFolderPath, "*.*", SearchOption.TopDirectoryOnly);
                 foreach (string currentFileName in files)
                 {
-                    string fileName1 = Path.GetFileName(currentFileName);
-                    FileInfo info = new FileInfo(Path.Combine(destinationFolderPath, fileName1));
+                    string destinationFileName = Path.GetFileName(currentFileName);
+                    FileInfo info = new FileInfo(Path.Combine(destinationFolderPath, destinationFileName));
                     // Overwrite is true, so an existing file of the same name is replaced.
                     File.Copy(currentFileName, info.FullName, true);
                     if (info.IsReadOnly)

@@ -64,19 +64,19 @@ public static class TimeSpanUtils
             return string.Empty;
         }
 
-        var temp = value.Value;
+        var timeSpan = value.Value;
 
         // Alternative Möglichkeit wie man in C# ein Timespan serialisieren lässt
-        var timePart = temp.ToString(@"hh\:mm\:ss\.fff");
+        var timePart = timeSpan.ToString(@"hh\:mm\:ss\.fff");
 
         // Non-zero days are written before the time part, for example "2 03:04:05.000".
-        if (temp.Days != 0)
+        if (timeSpan.Days != 0)
         {
-            return $"{temp.Days} {timePart}";
+            return $"{timeSpan.Days} {timePart}";
         }
 
         // A minus sign is added by hand because the custom format string writes no sign for
         // negative spans.
-        return (temp < TimeSpan.Zero ? "-" : string.Empty) + timePart;
+        return (timeSpan < TimeSpan.Zero ? "-" : string.Empty) + timePart;
     }
 }

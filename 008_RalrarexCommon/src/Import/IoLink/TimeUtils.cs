@@ -43,10 +43,10 @@ public static class TimeUtils
             return string.Empty;
         }
 
-        var temp = value.Value;
+        var dateTime = value.Value;
 
         // Writes the form read back by ParseFromIoddFormat, with milliseconds, for example
         // "2024-01-02 03:04:05.006".
-        return $"{temp:yyyy-MM-dd HH:mm:ss.fff}";
+        return $"{dateTime:yyyy-MM-dd HH:mm:ss.fff}";
     }
 }
