@@ -65,7 +65,7 @@ public class SimulatedDataItemReader : IDataItemAccessor
         return DateTime.Now;
     }
 
-    public TimeSpan Read(DataItem.TimeSpanItem i)
+    public TimeSpan Read(DataItem.TimeSpanItem item)
     {
         return TimeSpan.FromSeconds(10);
     }
