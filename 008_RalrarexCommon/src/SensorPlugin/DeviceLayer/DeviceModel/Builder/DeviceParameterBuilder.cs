@@ -83,7 +83,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Builder
         public IDeviceParameter GetBuiltParameter()
         {
             // Valid only once IsBuilt is true.
-            return (IDeviceParameter) ParameterContainer.GetParameter<TBuilderOf>();
+            return ParameterContainer.GetParameter<TBuilderOf>();
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builde
         public void AddSourceParameterType<TParameter>() where TParameter : IDeviceParameter
         {
             // Sources are resolved in the order their types were added.
-            _sourceParameterGetters.Add(x => (IDeviceParameter) x.GetParameter<TParameter>());
+            _sourceParameterGetters.Add(x => x.GetParameter<TParameter>());
         }
 
         protected override IDeviceParameter CreateBaseParameter()
