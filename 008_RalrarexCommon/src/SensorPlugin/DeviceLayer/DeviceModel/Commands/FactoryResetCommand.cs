@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 
@@ -20,7 +21,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
         {
             return new DeviceCommandBuilder<FactoryResetCommand>()
                 .WithTitle("Factory reset")
-                .WithValue(130)
+                .WithValue((ulong) SystemCommand.RestoreFactorySettings)
                 .WithVariableId("V_SystemCommand")
                 .WithUserNotify();
         }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset
@@ -16,7 +17,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
         {
             return new DeviceCommandBuilder<DeviceResetCommand>()
                 .WithTitle("Device reset")
-                .WithValue(128)
+                .WithValue((ulong) SystemCommand.DeviceReset)
                 .WithVariableId("V_SystemCommand")
                 .WithUserNotify();
         }

@@ -1,3 +1,4 @@
+using Ralrarex.Common.Devices.IoLink;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings
@@ -16,7 +17,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
         {
             return new DeviceCommandBuilder<ApplicationResetCommand>()
                 .WithTitle("Application reset")
-                .WithValue(129)
+                .WithValue((ulong) SystemCommand.ApplicationReset)
                 .WithVariableId("V_SystemCommand")
                 .WithUserNotify();
         }
