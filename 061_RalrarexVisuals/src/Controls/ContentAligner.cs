@@ -36,7 +36,7 @@ public class ContentAligner : Control
 
     public object Content
     {
-        get { return (object)GetValue(ContentProperty); }
+        get { return GetValue(ContentProperty); }
         set { SetValue(ContentProperty, value); }
     }
 

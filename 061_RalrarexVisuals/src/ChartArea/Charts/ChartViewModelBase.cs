@@ -624,8 +624,8 @@ namespace Ralrarex.Visuals.ChartArea.Charts
                 Lc.ViewXY.XAxes.DisposeAllAndClear();
                 Lc.ViewXY.YAxes.DisposeAllAndClear();
 
-                PrimaryAxisX = (PrimaryAxisX)Lc.ViewXY.XAxes.AddChained(new PrimaryAxisX(Lc, _xAxisConfig, ChartConfigurator));
-                PrimaryAxisY = (PrimaryAxisY)Lc.ViewXY.YAxes.AddChained(new PrimaryAxisY(Lc, _yAxisConfig, ChartConfigurator));
+                PrimaryAxisX = Lc.ViewXY.XAxes.AddChained(new PrimaryAxisX(Lc, _xAxisConfig, ChartConfigurator));
+                PrimaryAxisY = Lc.ViewXY.YAxes.AddChained(new PrimaryAxisY(Lc, _yAxisConfig, ChartConfigurator));
 
                 Lc.EndUpdate();
             });
