@@ -16,24 +16,24 @@ namespace Ralrarex.Visuals.UserControls.Flex
         public static RangeInfo GetRangeInfo(ISensorVariable variable)
         {
             // A declared range wins even for strings; range values are used unscaled.
-            return variable.Item.Range != null ? RangeInfo.Create(variable.Item.Range, (ScalingHandler)null) : (variable is ISensorVariable<string> ? FlexRangeInfoHelper.GetStringRangeInfo(variable) : (RangeInfo)new UnknownRangeInfo());
+            return variable.Item.Range != null ? RangeInfo.Create(variable.Item.Range, (ScalingHandler)null) : (variable is ISensorVariable<string> ? FlexRangeInfoHelper.GetStringRangeInfo(variable) : new UnknownRangeInfo());
         }
 
         private static RangeInfo GetStringRangeInfo(ISensorVariable variable)
         {
             Encoding valueOrDefault = variable.Item.GetValue<StringEncodingMetaData, Encoding>();
             if (valueOrDefault == null)
-                return (RangeInfo)new UnknownRangeInfo();
+                return new UnknownRangeInfo();
             // The byte limit is whole bytes; for example, 20 bits gives 2 and drops the remainder.
             int maxSize = variable.Item.BitLength / 8;
             StringItem.EncodingEnum encoding = StringItem.EncodingEnum.NotSpecified;
             // Only UTF-8 and ASCII are recognised; any other encoding still yields a string range,
             // but with an unknown encoding.
-            if (object.Equals((object)valueOrDefault, (object)Encoding.UTF8))
+            if (object.Equals(valueOrDefault, Encoding.UTF8))
                 encoding = StringItem.EncodingEnum.UTF8;
-            else if (object.Equals((object)valueOrDefault, (object)Encoding.ASCII))
+            else if (object.Equals(valueOrDefault, Encoding.ASCII))
                 encoding = StringItem.EncodingEnum.ASCII;
-            return (RangeInfo)new StringRangeInfo(maxSize, encoding);
+            return new StringRangeInfo(maxSize, encoding);
         }
     }
 }

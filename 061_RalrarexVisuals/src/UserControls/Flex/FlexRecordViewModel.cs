@@ -65,23 +65,23 @@ namespace Ralrarex.Visuals.UserControls.Flex
         {
             // Children are rebuilt from the variable's current member values each time this is
             // called.
-            List<IIoddItem> iioddItemList = (List<IIoddItem>)new EditableList<IIoddItem>();
-            foreach (ISensorVariable variable in (IEnumerable<ISensorVariable>)this._variable.Value)
+            List<IIoddItem> iioddItemList = new EditableList<IIoddItem>();
+            foreach (ISensorVariable variable in this._variable.Value)
             {
                 // Editors are created with read-only access and no menu path.
                 Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.ValueViewModel editor = this._editorFactory.Create(variable, (ScalingHandler)null, Ralrarex.Common.Import.DataItem.Access.ReadOnly, null);
                 Ralrarex.Common.Devices.DeviceMenu.MenuItem resource = new Ralrarex.Common.Devices.DeviceMenu.MenuItem(variable.Item.Id, variable.Item.Name, Ralrarex.Common.Devices.DeviceMenu.MenuItemType.Value);
-                resource.MetaData.Add((IMetaData)new Ralrarex.Common.Devices.DeviceMenu.DataItemMetaData(variable.Item));
+                resource.MetaData.Add(new Ralrarex.Common.Devices.DeviceMenu.DataItemMetaData(variable.Item));
                 // The unit is taken from the member's metadata and attached next to the data item
                 // so the row can show it.
-                resource.MetaData.Add((IMetaData)new Ralrarex.Common.MetaData.UnitMetaData(variable.Item.GetValue<Ralrarex.Common.MetaData.UnitMetaData, Ralrarex.Common.Signals.IUnit>()));
+                resource.MetaData.Add(new Ralrarex.Common.MetaData.UnitMetaData(variable.Item.GetValue<Ralrarex.Common.MetaData.UnitMetaData, Ralrarex.Common.Signals.IUnit>()));
 
                 RangeInfo rangeInfo = FlexRangeInfoHelper.GetRangeInfo(variable);
                 // Access is passed as null here, so the editor's read-only access applies.
                 Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel canOpenParameterViewModel = new Ralrarex.Visuals.UserControls.CanOpen.CanOpenParameterViewModel(resource, variable, (IPinningContext)null, editor, rangeInfo, this._clipboard, this._hasDevice);
-                iioddItemList.Add((IIoddItem)canOpenParameterViewModel);
+                iioddItemList.Add(canOpenParameterViewModel);
             }
-            return (IEnumerable<IIoddItem>)iioddItemList;
+            return iioddItemList;
         }
 
         protected override List<ContextMenuItemViewModel> BuildContextMenu()
