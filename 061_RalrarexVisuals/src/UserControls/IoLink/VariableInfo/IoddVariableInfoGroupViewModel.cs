@@ -51,14 +51,14 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 			if (entry != null && entry.Item != null)
 				this.InfoViewModel = new IoddVariableInfoViewModel(entry);
 			else
-				this.InfoViewModel = (IoddVariableInfoViewModel)null;
+				this.InfoViewModel = null;
 		}
 
 		public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
 		{
 			// Types are compared for exact equality, so subclasses of a listed document type do
 			// not match.
-			return this._associatedDocTypes.Where<Type>((Func<Type, bool>)(d => doc.GetType() == d)).Any<Type>();
+			return this._associatedDocTypes.Where<Type>(d => doc.GetType() == d).Any<Type>();
 		}
 	}
 }

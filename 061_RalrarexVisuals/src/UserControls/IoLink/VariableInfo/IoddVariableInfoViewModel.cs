@@ -18,7 +18,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 		public IoddVariableInfoViewModel(IHaveDataItem entry)
 		{
 			this._entry = entry;
-			this.DataItem = (IDataItem)(entry != null ? entry.Item : (IDataItem)null);
+			this.DataItem = entry != null ? entry.Item : (IDataItem)null;
 		}
 
 		public IDataItem DataItem { get; }
@@ -37,7 +37,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
                 // reads "64.3".
                 if (dataItemBase.Category == Category.Variable)
                 {
-                    return dataItemBase.IsRecordItem ? string.Format("{0}.{1}", (object)this.DataItem.ParentItem.Index, (object)dataItemBase.RecordInfo.SubIndex) : this.DataItem.Index.ToString();
+                    return dataItemBase.IsRecordItem ? string.Format("{0}.{1}", this.DataItem.ParentItem.Index, dataItemBase.RecordInfo.SubIndex) : this.DataItem.Index.ToString();
                 }
                 else if (dataItemBase.Category == Category.PdIn)
                 {
@@ -59,7 +59,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 				// Label priority is the button's value name, then its own description, then the
 				// item description; null when all are empty.
 				if (!(this._entry is IoddButtonViewModel entry))
-					return (string)null;
+					return null;
 				if (!string.IsNullOrEmpty(entry.ValueName))
 					return entry.ValueName;
 				if (!string.IsNullOrEmpty(entry.Description))
@@ -99,7 +99,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 					case Common.Import.DataItem.Access.WriteOnly:
 					case Common.Import.DataItem.Access.TriggerIndexing:
 					case Common.Import.DataItem.Access.TriggerObject:
-						return EnumUtils.GetDescription((Enum)this.DataItem.AccessRights);
+						return EnumUtils.GetDescription(this.DataItem.AccessRights);
 					default:
 						return "(Unknown)";
 				}
@@ -121,7 +121,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.VariableInfo
 			{
 				// With no data item, the null bit length formats as empty, giving " bit".
 				int? bitLength = this.DataItem?.BitLength;
-				return string.Format("{0} bit", (object)bitLength);
+				return string.Format("{0} bit", bitLength);
 			}
 		}
 
