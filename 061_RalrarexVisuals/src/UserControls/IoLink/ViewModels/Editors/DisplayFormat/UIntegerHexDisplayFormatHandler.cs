@@ -26,7 +26,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors.DisplayFormat
 			// to 64 bits is accepted.
 			string input = DisplayFormatHelpers.RemoveHexSpecifiers(value);
 			ulong result;
-			return ulong.TryParse(input, NumberStyles.HexNumber, (IFormatProvider)CultureInfo.InvariantCulture, out result) ? new ulong?(result) : new ulong?();
+			return ulong.TryParse(input, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out result) ? new ulong?(result) : new ulong?();
 		}
 	}
 }
