@@ -57,7 +57,6 @@ public class BooleanReadonlyViewModel : ValueViewModel
 
     protected override void ReadFromVariableInternal()
     {
-        var value = _variable.Value;
-        _localValue = value;
+        _localValue = _variable.Value;
     }
 }

@@ -53,8 +53,7 @@ namespace Ralrarex.Visuals.UserControls.IoLink.ViewModels.Editors
 
         protected override void ReadFromVariableInternal()
         {
-            bool? newValue = _variable.Value;
-            _localValue = newValue;
+            _localValue = _variable.Value;
         }
     }
 }
