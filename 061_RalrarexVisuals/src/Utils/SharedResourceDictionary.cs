@@ -84,7 +84,7 @@ namespace Ralrarex.Visuals.Utils
                 {
                     string src = _sharedSource.OriginalString;
 
-                    // WORKAROUND (Issue 261): URI is a Pack Site of Origin
+                    // WORKAROUND: URI is a Pack Site of Origin
                     // we need to remove that part in order to use LoadComponent
                     if (src.StartsWith("pack://application:,,,"))
                     {
