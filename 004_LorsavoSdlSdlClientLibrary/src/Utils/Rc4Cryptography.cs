@@ -71,8 +71,7 @@ public class Rc4Cryptography : IRc4Cryptography
     private static void Swap(byte[] s, uint i, uint j)
     {
         var temp = s[i];
-        var temp1 = s[j];
-        s[i] = temp1;
+        s[i] = s[j];
         s[j] = temp;
     }
 
