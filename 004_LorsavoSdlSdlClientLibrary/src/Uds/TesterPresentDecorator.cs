@@ -285,7 +285,7 @@ public class TesterPresentDecorator : IServiceLayer
             // WaitOne returns false only when no request signalled within 2000 ms, and only then
             // is a keep-alive sent. A signal, being an AutoResetEvent, is consumed by this wait
             // and just restarts the idle period.
-            if (!testerPresentHandler.SessionTimeoutEvent.WaitOne(2000))
+            if (!testerPresentHandler.SessionTimeoutEvent.WaitOne(SessionTimeoutMs))
             {
                 try
                 {

@@ -81,6 +81,6 @@ public class Rc4Cryptography : IRc4Cryptography
         _positionJ = (_positionJ + _sBox[_positionI]) % Rc4KeyLength;
         Swap(_sBox, _positionI, _positionJ);
 
-        return _sBox[(_sBox[_positionI] + _sBox[_positionJ]) % 256];
+        return _sBox[(_sBox[_positionI] + _sBox[_positionJ]) % Rc4KeyLength];
     }
 }

@@ -119,8 +119,8 @@ public class CanNetwork : ISdlNetwork
     public static void ParseCanId(uint canId, out byte targetAddress, out byte sourceAddress, out byte emtu)
     {
         targetAddress = (byte)((canId >> 0) & 0xFF);
-        sourceAddress = (byte)((canId >> 8) & 0xFF);
-        emtu = (byte)((canId >> 16) & EmtuMask);
+        sourceAddress = (byte)((canId >> SourceAddressShift) & 0xFF);
+        emtu = (byte)((canId >> EmtuShift) & EmtuMask);
     }
 
     private static void FillRemainingElements(List<byte> data)
