@@ -67,7 +67,7 @@ namespace Lorsavo.Smi.SmiClientLibrary.Application
                 fwInfo.UniqueId = new uint[3];
                 for (var i = 0; i < fwInfo.UniqueId.Length; i++)
                 {
-                    fwInfo.UniqueId[i] = bitConverter.ToUInt32(dataBytes, dataBytes.Length - 12 + i*4);
+                    fwInfo.UniqueId[i] = bitConverter.ToUInt32(dataBytes, dataBytes.Length - UniqueIdLength + i*4);
                 }
             }
             return fwInfo;
