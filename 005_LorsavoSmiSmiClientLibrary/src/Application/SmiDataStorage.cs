@@ -47,7 +47,7 @@ namespace Lorsavo.Smi.SmiClientLibrary.Application
         {
             var answerBytes = new List<byte>();
             // Always writes DataStorageArgId; the ArgBlockId property is not used when building.
-            answerBytes.AddRange(bitConverter.GetBytes((ushort) SmiArgIds.DataStorageArgId));
+            answerBytes.AddRange(bitConverter.GetBytes(SmiArgIds.DataStorageArgId));
             answerBytes.AddRange(bitConverter.GetBytes(dataStorage.ParameterChecksum));
             answerBytes.AddRange(bitConverter.GetBytes(dataStorage.VendorId));
             answerBytes.AddRange(bitConverter.GetBytes(dataStorage.DeviceId));

@@ -138,15 +138,15 @@ namespace Lorsavo.Smi.SmiClientLibrary.Application
             SmiPortStatus temp = new SmiPortStatus();
             temp.ArgBlockId = bitConverter.ToUInt16(dataBytes, 0);
             temp.PortStatusInfo = (StatusInfo)dataBytes[2];
-            temp.PortQualityInfo = (byte)dataBytes[3];
+            temp.PortQualityInfo = dataBytes[3];
             temp.RevisionId = (RevId)dataBytes[4];
             temp.TransmissionRate = (TransRate)dataBytes[5];
-            temp.MasterCycleTime = (byte)dataBytes[6];
-            temp.InputDataLength = (byte)dataBytes[7];
-            temp.OutputDataLength = (byte)dataBytes[8];
+            temp.MasterCycleTime = dataBytes[6];
+            temp.InputDataLength = dataBytes[7];
+            temp.OutputDataLength = dataBytes[8];
             temp.VendorId = bitConverter.ToUInt16(dataBytes, 9);
             temp.DeviceId = bitConverter.ToUInt32(dataBytes, 11);
-            temp.NumberOfDiags = (byte)dataBytes[15];
+            temp.NumberOfDiags = dataBytes[15];
             temp.DiagEntries = new List<DiagEntry>();
             // Each diagnostic entry takes 3 bytes from offset 16: a qualifier byte, then a 2-byte
             // event code. For example, entry 1 occupies bytes 19-21.
