@@ -58,12 +58,12 @@ namespace Ralrarex.Common.Flex.Devices.FlexCom
 
             // Day of week is numbered with Sunday as 0; the week number uses weeks starting on
             // Sunday, with week 1 being the one that holds January 1.
-            int dist = (int)CultureInfo.InvariantCulture.Calendar.GetDayOfWeek(date);
-            int num = CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+            int dayOfWeek = (int)CultureInfo.InvariantCulture.Calendar.GetDayOfWeek(date);
+            int weekOfYear = CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
 
             // Hardcode the remaining parts of the SerialNumber for now.
             var serialNumber = serialString.Substring(0, 4) + "-" + serialString.Substring(4);
-            var interpretedString = $"{MapYearToLetter(year)}{num}{dist}.27.X-{serialNumber}";
+            var interpretedString = $"{MapYearToLetter(year)}{weekOfYear}{dayOfWeek}.27.X-{serialNumber}";
             return interpretedString;
         }
 
