@@ -42,7 +42,7 @@ public class PdfExportHandler
         Paragraph paragraph = mainSection.AddParagraph(flexSensor.Name + " Parameters", "Heading1");
         paragraph.Format.SpaceAfter = Unit.FromCentimeter(3);
 
-        if (((IDevice)flexSensor).Identity is not FlexDeviceIdentity identity)
+        if (flexSensor.Identity is not FlexDeviceIdentity identity)
         {
             return;
         }

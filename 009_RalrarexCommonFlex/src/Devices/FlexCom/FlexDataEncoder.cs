@@ -60,11 +60,11 @@ namespace Ralrarex.Common.Flex.Devices.FlexCom
             try
             {
                 // for flex, we need to consider only full bytes as optional nibbles are interleaved with mandatory nibbles in the receiving data
-                parameter.ByteSize = Convert.ToByte((int)dataItem.GetValue<BitLengthMetaData, int>() / 8);
+                parameter.ByteSize = Convert.ToByte(dataItem.GetValue<BitLengthMetaData, int>() / 8);
                 // Convert.ToByte and Convert.ToUInt16 throw OverflowException above 255 and 65535;
                 // the catch below reports that as missing metadata too.
-                parameter.AddressSpace = Convert.ToByte((int)dataItem.GetValue<AddressSpaceMetaData, int>());
-                parameter.Address = Convert.ToUInt16((int)dataItem.GetValue<AddressMetaData, int>());
+                parameter.AddressSpace = Convert.ToByte(dataItem.GetValue<AddressSpaceMetaData, int>());
+                parameter.Address = Convert.ToUInt16(dataItem.GetValue<AddressMetaData, int>());
             }
             catch (Exception)
             {
