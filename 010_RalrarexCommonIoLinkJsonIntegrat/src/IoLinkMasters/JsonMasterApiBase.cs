@@ -75,9 +75,7 @@ public abstract class JsonMasterApiBase : IIoLinkMasterApi, ISupportJsonPortApi,
         _portStateCheckScheduler = portStateCheckScheduler ?? new PortStateCheckScheduler();
         _ioLinkMasterPlugin = plugin;
         _jsonIoLinkEventFilter = jsonIoLinkEventFilter;
-        // The cast means the authentication behaviour has to implement IApiExtension as well,
-        // otherwise construction throws InvalidCastException.
-        _extensions.Add((IApiExtension)authenticationBehavior);
+        _extensions.Add(authenticationBehavior);
     }
 
     /// <summary>
