@@ -381,7 +381,7 @@ public class TransportLayer : ITransportLayer
         //Creates right Control byte for setting the State 
         var data = new byte[]
         {
-            (byte)(pdu.Id.Communication == Id.CommunicationType.Broadcast ? Constants.ControlByte.MPDU : Constants.ControlByte.MPCTS),
+            pdu.Id.Communication == Id.CommunicationType.Broadcast ? Constants.ControlByte.MPDU : Constants.ControlByte.MPCTS,
             (byte)(pdu.Data.Length & 0x00FF),
             (byte)((pdu.Data.Length & 0xFF00) >> 8),
             numberOfPackages,
