@@ -315,7 +315,7 @@ namespace Ralrarex.Ui.ViewModels
     private void RefreshItemModelContainerOnGroups(IItemModelContainer item, IEnumerable<IGroupContentViewModel> groups)
     {
       LogItemModelContainer(item, "RefreshItemModelContainerOnGroups");
-      groups.SaveIterate().Apply(contentVm => ((IDependOnSelectedItem)contentVm).UpdateCurrentItem(item));
+      groups.SaveIterate().Apply(contentVm => contentVm.UpdateCurrentItem(item));
     }
 
     private void UpdateDocs()
