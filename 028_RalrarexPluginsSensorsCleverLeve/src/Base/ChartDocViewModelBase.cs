@@ -461,7 +461,7 @@ public abstract class ChartDocViewModelBase : ChartDocBaseViewModel<CleverLevelD
         // The number of sampled points depends on the device model: 100 for this model, 90 for all
         // others.
         var dataPointsCount = DeviceModel is CleverLevelFlexDeviceModel3014 ? 100 : 90;
-        // The chart's bottom line, as the PADxx's three-point chart draws it (the record gives none).
+        // The chart's bottom line, as the PADxx's three-point chart draws it.
         const int ThreePointGraphYBottom = 20;
         if (DeviceModel is IHaveGraphParameter<ulong?> deviceModelUlongGraph)
             return new ThreePointStationaryDataSourceUlong(deviceModelUlongGraph.GraphParameter,

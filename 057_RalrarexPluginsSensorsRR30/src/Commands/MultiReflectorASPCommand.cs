@@ -4,9 +4,9 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
 namespace Ralrarex.Plugins.Sensors.RR30.Commands;
 
 /// <summary>
-/// Loads the "Multi reflector" application specific profile. The system command value is not in the tree: the
+/// Loads the "Multi reflector" application specific profile. The system command values are chosen here: the
 /// profiles take the vendor-specific values from 160 on, in the order the predefined profiles group
-/// lists them (this build's choice).
+/// lists them.
 /// </summary>
 public class MultiReflectorASPCommand : CommandDecoratorBase, IMultiReflectorASPCommand
 {

@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 namespace Ralrarex.Plugins.Sensors.RR30.Parameters;
 
 /// <summary>
-/// How long the extended signal processing holds a lost peak. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// How long the extended signal processing holds a lost peak. Its variable and sub-index are chosen here, named like
 /// the RR30's other variables.
 /// </summary>
 public class HoldTimeParameter : LongParameterDecoratorBase, IHoldTimeParameter

@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
 {
     /// <summary>
-    /// S12.D2 = 'V_DigitalOutputDiag' - X5, Pin 2; written in the form of its
+    /// S12.D2 = 'V_DigitalOutputDiag' - X5, Pin 2; built like its
     /// siblings 6 to 9, since the models attach it with them.
     /// </summary>
     public class ShortCircuitDetectionParameter12 : ShortCircuitDetectionParameterBase, IShortCircuitDetectionParameter12

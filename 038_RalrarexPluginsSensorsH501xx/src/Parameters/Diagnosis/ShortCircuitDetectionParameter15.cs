@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
 {
     /// <summary>
-    /// S15.D2 = 'V_DigitalOutputDiag' - X7, Pin 4; written in the form of its
+    /// S15.D2 = 'V_DigitalOutputDiag' - X7, Pin 4; built like its
     /// siblings 6 to 9, since the models attach it with them.
     /// </summary>
     public class ShortCircuitDetectionParameter15 : ShortCircuitDetectionParameterBase, IShortCircuitDetectionParameter15

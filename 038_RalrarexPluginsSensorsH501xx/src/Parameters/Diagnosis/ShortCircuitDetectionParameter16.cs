@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
 {
     /// <summary>
-    /// S16.D2 = 'V_DigitalOutputDiag' - X7, Pin 2; written in the form of its
+    /// S16.D2 = 'V_DigitalOutputDiag' - X7, Pin 2; built like its
     /// siblings 6 to 9, since the models attach it with them.
     /// </summary>
     public class ShortCircuitDetectionParameter16 : ShortCircuitDetectionParameterBase, IShortCircuitDetectionParameter16

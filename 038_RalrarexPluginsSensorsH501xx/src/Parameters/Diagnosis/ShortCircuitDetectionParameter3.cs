@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
 {
     /// <summary>
-    /// S3.D2 = 'V_DigitalOutputDiag' - X1, Pin 4; written in the form of its
+    /// S3.D2 = 'V_DigitalOutputDiag' - X1, Pin 4; built like its
     /// siblings 6 to 9, since the models attach it with them.
     /// </summary>
     public class ShortCircuitDetectionParameter3 : ShortCircuitDetectionParameterBase, IShortCircuitDetectionParameter3

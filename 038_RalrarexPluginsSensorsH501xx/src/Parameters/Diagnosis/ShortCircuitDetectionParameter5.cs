@@ -5,7 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.E
 namespace Ralrarex.Plugins.Sensors.H501xx.Parameters.Diagnosis
 {
     /// <summary>
-    /// S5.D2 = 'V_DigitalOutputDiag' - X2, Pin 4; written in the form of its
+    /// S5.D2 = 'V_DigitalOutputDiag' - X2, Pin 4; built like its
     /// siblings 6 to 9, since the models attach it with them.
     /// </summary>
     public class ShortCircuitDetectionParameter5 : ShortCircuitDetectionParameterBase, IShortCircuitDetectionParameter5

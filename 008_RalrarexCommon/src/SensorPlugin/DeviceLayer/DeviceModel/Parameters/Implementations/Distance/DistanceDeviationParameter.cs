@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 
 /// <summary>
-/// The distance jump the disruption filter tolerates, beside its time at sub-index 2. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// The distance jump the disruption filter tolerates, beside its time at sub-index 2. Its variable and sub-index are chosen here, named like
 /// the RR30's other variables.
 /// </summary>
 public class DistanceDeviationParameter : LongParameterDecoratorBase, IDistanceDeviationParameter

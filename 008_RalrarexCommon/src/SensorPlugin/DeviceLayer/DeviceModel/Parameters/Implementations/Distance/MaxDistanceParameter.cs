@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Distance;
 
 /// <summary>
-/// The far end of the measuring range, in raw millimetres. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// The far end of the measuring range, in raw millimetres. Its variable and sub-index are chosen here, named like
 /// the RR30's other variables.
 /// </summary>
 public class MaxDistanceParameter : LongParameterDecoratorBase, IMaxDistanceParameter

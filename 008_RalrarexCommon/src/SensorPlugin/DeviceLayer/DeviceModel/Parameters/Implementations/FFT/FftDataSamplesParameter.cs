@@ -6,8 +6,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
 /// <summary>
 /// The FFT samples as an octet string, one byte a sample, which the device model's
-/// BytesToPointYValuesConversionFunc turns into the FFT chart's points. Its variable is not in the
-/// tree: it is this build's choice, named like the RR30's other variables.
+/// BytesToPointYValuesConversionFunc turns into the FFT chart's points. Its variable is chosen
+/// here, named like the RR30's other variables.
 /// </summary>
 public class FftDataSamplesParameter(OctetStringParameter parameter) : OctetStringParameterDecoratorBase(parameter), IFftDataSamplesParameter
 {

@@ -4,7 +4,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.FFT;
 
 /// <summary>
-/// The distance where the FFT samples end; the FFT chart's fixed slider. Its variable and sub-index are not in the tree: they are this build's choice, named like
+/// The distance where the FFT samples end; the FFT chart's fixed slider. Its variable and sub-index are chosen here, named like
 /// the RR30's other variables.
 /// </summary>
 public class FftRangeEndParameter : LongParameterDecoratorBase, IFftRangeEndParameter
