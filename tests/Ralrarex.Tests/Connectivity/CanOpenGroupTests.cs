@@ -8,6 +8,7 @@ using Ralrarex.Common.Devices.CanOpen;
 using Ralrarex.Common.Devices.CanOpen.NodeHistory;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.PluginInterfaces.AddOn;
+using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups;
 using Ralrarex.Plugins.AddOns.Connectivity.Groups.CanOpen;
@@ -139,6 +140,9 @@ namespace Ralrarex.Tests.Connectivity
             await accessor.WriteParameter(0x6000, 0, new byte[] { 7, 0 });
             Assert.Equal(new byte[] { 7, 0 }, node[0x6000, 0]);
             Assert.Equal(new byte[] { 7, 0 }, await accessor.ReadParameter(0x6000, 0));
+            // The panel converts the bytes ordered for display as little-endian, as SDO carries them.
+            Assert.Equal(7L, ByteArrayConverter.ToSignedInteger(accessor.OrderBytesForDisplay(node[0x6000, 0], DataFormatType.Integer), 16, 0));
+            Assert.Equal(7UL, ByteArrayConverter.ToUnsignedInteger(accessor.OrderBytesForDisplay(node[0x6000, 0], DataFormatType.UInteger), 16, 0));
             await Assert.ThrowsAsync<ParameterAccessFailedException>(() => accessor.ReadParameter(0x7777, 0));
         }
 

@@ -45,16 +45,15 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric
         }
 
         /// <summary>
-        /// Integer and UInteger bytes are reversed, and all other formats are returned as received.
-        /// Example: {0x01, 0x02} becomes {0x02, 0x01}. Float is not reversed, so BitConverter reads
-        /// it in host byte order.
+        /// Every format is returned as received: SDO data is little-endian, the order in which the
+        /// integer and float conversions read it.
         /// </summary>
         public byte[] OrderBytesForDisplay(byte[] bytes, DataFormatType dataFormatType)
         {
             return dataFormatType switch
             {
                 DataFormatType.Integer or
-                DataFormatType.UInteger => bytes.Reverse().ToArray(),
+                DataFormatType.UInteger or
                 DataFormatType.Float or
                 DataFormatType.Hex or
                 DataFormatType.Binary or
@@ -64,15 +63,15 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric
         }
 
         /// <summary>
-        /// This mirrors OrderBytesForDisplay. Reversing is its own inverse, so typed bytes go out
-        /// in the order a read would return them.
+        /// This mirrors OrderBytesForDisplay, so typed bytes go out in the order a read would
+        /// return them.
         /// </summary>
         public byte[] OrderBytesForWrite(byte[] bytes, DataFormatType dataFormatType)
         {
             return dataFormatType switch
             {
                 DataFormatType.Integer or
-                DataFormatType.UInteger => bytes.Reverse().ToArray(),
+                DataFormatType.UInteger or
                 DataFormatType.Float or
                 DataFormatType.Hex or
                 DataFormatType.Binary or
