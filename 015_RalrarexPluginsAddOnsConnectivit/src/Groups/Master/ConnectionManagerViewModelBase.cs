@@ -229,13 +229,12 @@ public abstract class ConnectionManagerViewModelBase : GroupContentViewModelBase
 
     private void DeviceManager_DeviceRemoved(object sender, DeviceRemovedEventArgs e)
     {
-        if (e.Device is null)
+        if (e.Device is null || e.Device != Device)
         {
             return;
         }
 
-        // Any removed device, not only the shown one, sends the selector back to the connections
-        // overview.
+        // Removing the shown device sends the selector back to the connections overview.
         _itemSelectorNavigator.NavigateTo(vm => vm is ManageConnectionsViewModel);
     }
 }

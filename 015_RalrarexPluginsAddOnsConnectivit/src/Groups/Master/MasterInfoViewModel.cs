@@ -42,7 +42,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
         _authenticationCredentialService = authenticationCredentialService;
         _dcpHandler = dcpHandler;
         // A second DeviceRemoved subscription besides the base one; this one only closes an open
-        // IP settings dialog.
+        // IP settings dialog when the shown master is removed.
         _deviceManager.DeviceRemoved += DeviceManager_DeviceRemoved;
         _processRunner = processRunner;
     }
@@ -157,7 +157,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
 
     private void DeviceManager_DeviceRemoved(object sender, DeviceRemovedEventArgs e)
     {
-        if (e.Device == null)
+        if (e.Device == null || e.Device != Device)
         {
             return;
         }

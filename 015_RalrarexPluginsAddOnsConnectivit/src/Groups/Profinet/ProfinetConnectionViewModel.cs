@@ -180,12 +180,13 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Profinet
         }
 
         /// <summary>
-        /// When a Profinet device is removed, any open IP dialog is closed and the navigator
-        /// returns to the connection management view, since this panel no longer has a device.
+        /// When this panel's Profinet device is removed, any open IP dialog is closed and the
+        /// navigator returns to the connection management view, since this panel no longer has a
+        /// device.
         /// </summary>
         private void DeviceManager_DeviceRemoved(object sender, DeviceRemovedEventArgs e)
         {
-            if (e.Device is IDcpProfinetDevice)
+            if (e.Device is IDcpProfinetDevice && e.Device == Device)
             {
                 if (_ipSettingDialog != null)
                 {
