@@ -288,18 +288,19 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology
 
         private void SetLayout()
         {
-            // Layout kinds map to different layout calls: Tree applies a tip-over tree, MindMap a
-            // plain tree, and Hierarchical a mind-map tree. Unknown kinds fall back to a plain
+            // Each layout kind applies its own layout: TipOverTree a tip-over tree, Tree a plain
+            // tree, and MindMap or MindMapTree a mind-map tree. Other kinds fall back to a plain
             // tree.
             switch (LayoutKind)
             {
-                case DiagramLayoutKind.Tree:
+                case DiagramLayoutKind.TipOverTree:
                     _topologyDiagram?.ApplyTipOverTreeLayout();
                     break;
-                case DiagramLayoutKind.MindMap:
+                case DiagramLayoutKind.Tree:
                     _topologyDiagram?.ApplyTreeLayout();
                     break;
-                case DiagramLayoutKind.Hierarchical:
+                case DiagramLayoutKind.MindMap:
+                case DiagramLayoutKind.MindMapTree:
                     _topologyDiagram?.ApplyMindMapTreeLayout();
                     break;
                 default:
