@@ -1,3 +1,4 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
 using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Utils;
 using Xunit;
@@ -6,7 +7,7 @@ namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
     /// The Flex pressure plugin's own rules: the PFMH pressure scale (counts 10000 to 50000 over the
-    /// cell's span) and the packed ASCII its strings are written in.
+    /// cell's span), the packed ASCII its strings are written in, and its commands.
     /// </summary>
     public class FlexPressureRulesTests
     {
@@ -33,6 +34,17 @@ namespace Ralrarex.Tests.FlexSensors
         {
             Assert.Equal("ABCD\0\0\0\0", PackedAsciiHelper.ToPackedAscii("abcdefgh", 8, 4));
             Assert.Equal("ABCD\0\0\0\0", PackedAsciiHelper.ToPackedAscii("abcdefghij", 8, 4));
+        }
+
+        /// <summary>
+        /// Auto zero (PFMH, and PBSN's, which PBMX takes too) is no reset command: whatever collects
+        /// a model's reset commands does not take it for the factory reset.
+        /// </summary>
+        [Fact]
+        public void Auto_zero_is_no_reset_command()
+        {
+            Assert.IsNotAssignableFrom<IBasicResetCommand>(Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Commands.AutoZeroCommand.GetBuilder().Build(null));
+            Assert.IsNotAssignableFrom<IBasicResetCommand>(Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands.AutoZeroCommand.GetBuilder().Build(null));
         }
     }
 }

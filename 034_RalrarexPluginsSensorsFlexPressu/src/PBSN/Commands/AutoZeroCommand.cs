@@ -1,13 +1,12 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PBSN.Commands;
 
 /// <summary>
-/// Wraps a device command via the decorator base and is marked as a factory-reset command.
+/// Wraps a device command via the decorator base; it is no factory-reset command.
 /// </summary>
-public class AutoZeroCommand : CommandDecoratorBase, IFactoryResetCommand
+public class AutoZeroCommand : CommandDecoratorBase
 {
     public AutoZeroCommand(IDeviceCommand command)
         : base(command)

@@ -1,15 +1,14 @@
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Builders;
-using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.FactorySettings;
 
 
 namespace Ralrarex.Plugins.Sensors.Flex.Pressure.PFMH.Commands
 {
     /// <summary>
-    /// Decorates a device command; it is marked as a factory reset command, so it is grouped with
-    /// the factory reset commands.
+    /// Decorates a device command; it is no reset command, so it is not grouped with the factory
+    /// reset commands.
     /// </summary>
-    public class AutoZeroCommand : CommandDecoratorBase, IFactoryResetCommand
+    public class AutoZeroCommand : CommandDecoratorBase
     {
         public AutoZeroCommand(IDeviceCommand command) : base(command)
         {
