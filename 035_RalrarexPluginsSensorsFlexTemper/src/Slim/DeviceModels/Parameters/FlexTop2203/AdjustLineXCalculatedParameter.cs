@@ -42,10 +42,11 @@ public class AdjustLineXCalculatedParameter : CalculatedFloatParameterDecoratorB
             var temp20 = selfAt20.ScaledValue * 0.025 - 250;
             var tempDiff = temp20 - temp4;
             // Example: 0 to 100 degrees gives 300/100 + 4 = 7. Equal end points make the divisor
-            // zero.
+            // zero, so nothing is written then.
             var multiplier = Math.Round(300 / tempDiff + 4, MidpointRounding.AwayFromZero);
 
-            self4To20.ScaledValue = (long)Math.Round(multiplier);
+            if (tempDiff != 0d)
+                self4To20.ScaledValue = (long)Math.Round(multiplier);
         }
         else
         {
@@ -55,7 +56,8 @@ public class AdjustLineXCalculatedParameter : CalculatedFloatParameterDecoratorB
             var millVoltDiff = milliVolt20 - milliVolt4;
             var multiplier = Math.Round(300 / millVoltDiff + 4, MidpointRounding.AwayFromZero);
 
-            self4To20.ScaledValue = (long)Math.Round(multiplier);
+            if (millVoltDiff != 0d)
+                self4To20.ScaledValue = (long)Math.Round(multiplier);
         }
 
         return 0;
