@@ -120,6 +120,22 @@ namespace Ralrarex.Tests.Connectivity
         }
 
         /// <summary>
+        /// The raw data document's accessor for a ConfigBus sensor writes a slot's bytes, shown in
+        /// the slot's order, back in that order in every format.
+        /// </summary>
+        [Theory]
+        [InlineData(DataFormatType.Integer)]
+        [InlineData(DataFormatType.UInteger)]
+        [InlineData(DataFormatType.Float)]
+        public void Flex_raw_data_writes_a_ConfigBus_slot_in_the_order_it_shows_it(DataFormatType format)
+        {
+            var accessor = new ConfigBusParameterAccessor(null, null);
+            var slot = new byte[] { 0x12, 0x34, 0x56, 0x78 };
+
+            Assert.Equal(slot, accessor.OrderBytesForWrite(accessor.OrderBytesForDisplay(slot, format), format));
+        }
+
+        /// <summary>
         /// A master whose user is not authenticated refuses the change, which the group reports;
         /// once the master's authentication holds the user, every port changes.
         /// </summary>

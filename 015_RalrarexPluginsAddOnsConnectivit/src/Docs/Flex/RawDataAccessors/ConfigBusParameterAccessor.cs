@@ -10,8 +10,8 @@ using Ralrarex.Plugins.AddOns.Connectivity.Docs.SensorGeneric;
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Flex.RawDataAccessors;
 
 /// <summary>
-/// Raw slot access over the config bus; bytes are displayed as received and reversed for numeric
-/// formats on write.
+/// Raw slot access over the config bus; bytes are displayed and written in the slot's order
+/// (little-endian, as the config bus variables are read and written).
 /// </summary>
 public class ConfigBusParameterAccessor : IParameterAccessor
 {
@@ -56,13 +56,13 @@ public class ConfigBusParameterAccessor : IParameterAccessor
 
     public byte[] OrderBytesForWrite(byte[] bytes, DataFormatType dataFormatType)
     {
-        // Integer, unsigned and float values are reversed before writing, while display keeps
-        // device order, so a round trip of 0x12 0x34 writes 0x34 0x12.
+        // Display keeps device order, so writing keeps it too: a round trip of 0x12 0x34 writes
+        // 0x12 0x34.
         return dataFormatType switch
         {
-            DataFormatType.Integer => bytes.Reverse().ToArray(),
-            DataFormatType.UInteger => bytes.Reverse().ToArray(),
-            DataFormatType.Float => bytes.Reverse().ToArray(),
+            DataFormatType.Integer => bytes,
+            DataFormatType.UInteger => bytes,
+            DataFormatType.Float => bytes,
             DataFormatType.Hex => bytes,
             DataFormatType.Binary => bytes,
             DataFormatType.String => bytes,
