@@ -2,6 +2,7 @@ using Autofac;
 using Caliburn.Micro;
 using Ralrarex.Common.Notifications;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Reset.SscCounters;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implementations.Teach.SetPoints.Static2Point.SetPoint1;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
@@ -45,6 +46,15 @@ namespace Ralrarex.Tests.SensorPlugin
             Assert.Equal(new byte[] { 128 }, afterReset);
             Assert.Equal(new byte[] { 67 }, setup.Device.ReadParameter(2, 0, 8));
             Assert.Equal(2f, gain.Value);
+        }
+
+        [Fact]
+        public void Every_ssc_counter_reset_writes_its_code_to_the_same_command_variable()
+        {
+            var resets = new[] { Ssc1CounterResetCommand.GetBuilder(), Ssc2CounterResetCommand.GetBuilder(),
+                Ssc3CounterResetCommand.GetBuilder(), Ssc4CounterResetCommand.GetBuilder() };
+
+            Assert.All(resets, reset => Assert.Equal("V_LorsavoCommands", reset.VariableId));
         }
     }
 }

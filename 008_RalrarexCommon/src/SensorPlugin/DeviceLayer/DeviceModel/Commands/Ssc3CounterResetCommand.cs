@@ -26,7 +26,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands.Implemen
             // user notification is on it is wrapped in a NotifyingDeviceCommand.
             return new DeviceCommandBuilder<Ssc3CounterResetCommand>()
                 .WithValue(14)
-                .WithVariableId("V_LorsavoCommand")
+                .WithVariableId("V_LorsavoCommands")
                 .WithTitle("SSC 3 counter reset")
                 .WithUserNotify();
         }
