@@ -5,6 +5,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.Hysteresis;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Hysteresis;
 using Ralrarex.Common.Utils;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
@@ -106,6 +108,14 @@ namespace Ralrarex.Tests.SensorPlugin
             gain.Value = 2.5f;
 
             Assert.Equal(new byte[] { 0x40, 0x20, 0, 0 }, setup.Device.ReadParameter(66, 0, 32));
+        }
+
+        [Fact]
+        public void The_ssc2_hysteresis_width_has_its_own_slot_in_the_variable_of_the_ssc1_width()
+        {
+            var ssc2 = Ssc2HysteresisWidthFloatParameter.GetBuilder();
+
+            Assert.Equal((Ssc1HysteresisWidthFloatParameter.GetBuilder().Id, 11), (ssc2.Id, ssc2.SubIndex));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         }
 
         /// <summary>
-        /// Sub-index 2 of the hysteresis settings variable is also used by the SSC2 width.
+        /// Sub-index 2 of the hysteresis settings variable, next to the SSC1 width at 1.
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc1HysteresisSp1WidthParameter>()
         .WithVariableId("V_SSC_HysteresisSettings")

@@ -14,11 +14,11 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         }
 
         /// <summary>
-        /// Sub-index 2 is the same one that Ssc2HysteresisWidthParameter reads as a long.
+        /// Sub-index 11 is the same one that Ssc2HysteresisWidthParameter reads as a long.
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder() => new FloatParameterBuilder<Ssc2HysteresisWidthFloatParameter>()
             .WithVariableId("V_SSC_HysteresisSettings")
-            .WithSubIndex(2)
+            .WithSubIndex(11)
             .WithTitle("Width");
     }
 }

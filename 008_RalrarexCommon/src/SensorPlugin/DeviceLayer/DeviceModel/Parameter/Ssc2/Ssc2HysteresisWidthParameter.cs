@@ -16,12 +16,12 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
         }
 
         /// <summary>
-        /// Sub-index 2 of the hysteresis settings variable is also used by the SSC1 switch point 1
-        /// width.
+        /// Sub-index 11 of the hysteresis settings variable is the SSC2 slot, where SSC1 uses 1 and
+        /// SSC3 21.
         /// </summary>
         public static IDeviceParameterBuilder GetBuilder() => new LongParameterBuilder<Ssc2HysteresisWidthParameter>()
             .WithVariableId("V_SSC_HysteresisSettings")
-            .WithSubIndex(2)
+            .WithSubIndex(11)
             .WithTitle("Width");
     }
 }
