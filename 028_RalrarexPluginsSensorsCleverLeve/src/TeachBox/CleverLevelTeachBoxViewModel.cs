@@ -106,6 +106,7 @@ namespace Ralrarex.Plugins.Sensors.CleverLevel.TeachBox {
         public void RestartButtonPressed() {
             TeachSucceeded = false;
             TeachAirButtonVm.IsEnabled = true;
+            TeachMediumButtonVm.IsEnabled = false;
             _stateMachine.Fire(TeachEvents.Restarted);
             OnStateMachineChanged();
         }
