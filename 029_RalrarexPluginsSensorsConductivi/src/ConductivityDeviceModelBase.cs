@@ -330,8 +330,11 @@ namespace Ralrarex.Plugins.Sensors.Conductivity
                     UnitProvidingParameter = GetParameter<ITemperatureUnitDescriptorParameter>()
                 });
 
-            // The 0 to 150 limit is the same whichever temperature unit the descriptor reports.
+            // The limit is 0 to 150 in Celsius and the same span in Fahrenheit, 32 to 302; it
+            // follows the unit the descriptor reports.
             floatParameter.Limiter = new NumericLimiter(0, 150);
+            floatParameter.UnitChanged += (_, e) => floatParameter.Limiter =
+                e.Unit == Unit.Fahrenheit ? new NumericLimiter(32, 302) : new NumericLimiter(0, 150);
             return floatParameter;
         }
 
