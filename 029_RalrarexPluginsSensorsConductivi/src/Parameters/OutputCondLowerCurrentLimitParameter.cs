@@ -19,12 +19,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
 
         public static IDeviceParameterBuilder GetBuilder()
         {
-            // Sub-index 1 of "V_Cond_Current_Limit" is the lower limit. The 0.001 factor relates
-            // the stored whole number to the displayed microampere value, so the two differ a
-            // thousandfold.
+            // Sub-index 1 of "V_Cond_Current_Limit" is the lower limit. The 0.001 factor turns the
+            // stored whole number of microamperes into the displayed milliamperes, so the two
+            // differ a thousandfold.
             return new LongParameterBuilder<OutputCondLowerCurrentLimitParameter>().WithVariableId("V_Cond_Current_Limit")
                                                                                    .WithSubIndex(1)
-                                                                                   .WithUnit(Unit.Microampere)
+                                                                                   .WithUnit(Unit.Milliampere)
                                                                                    .WithFactor(0.001)
                                                                                    .WithTitle("Lower current limit");
         }

@@ -20,12 +20,12 @@ namespace Ralrarex.Plugins.Sensors.Conductivity.Parameters
         public static IDeviceParameterBuilder GetBuilder()
         {
             // With a factor of 0.001 a raw device value of 3600 scales to 3.6, assuming the factor
-            // multiplies the raw value; the unit set here is microamperes, while the fixed-value
-            // states give currents in milliamperes.
+            // multiplies the raw value; the unit set here is milliamperes, as in the fixed-value
+            // states.
             return new LongParameterBuilder<OutputLowerCurrentLimitParameter>()
                 .WithVariableId("V_Current_Limit")
                 .WithSubIndex(1)
-                .WithUnit(Unit.Microampere)
+                .WithUnit(Unit.Milliampere)
                 .WithFactor(0.001)
                 .WithTitle("Lower current limit");
         }

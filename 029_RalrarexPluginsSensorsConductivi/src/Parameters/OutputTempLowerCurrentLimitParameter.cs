@@ -14,14 +14,14 @@ public class OutputTempLowerCurrentLimitParameter : LongParameterDecoratorBase, 
     public OutputTempLowerCurrentLimitParameter(LongParameter parameter) : base(parameter) { }
 
     /// <summary>
-    /// Factor 0.001 with the microampere unit: a raw 4000 is shown as 4, so keep unit and factor
+    /// Factor 0.001 with the milliampere unit: a raw 4000 is shown as 4, so keep unit and factor
     /// changed together.
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder()
         => new LongParameterBuilder<OutputTempLowerCurrentLimitParameter>()
             .WithVariableId("V_Temp_Current_Limit")
             .WithSubIndex(1)
-            .WithUnit(Unit.Microampere)
+            .WithUnit(Unit.Milliampere)
             .WithFactor(0.001)
             .WithTitle("Lower current limit");
 }

@@ -14,13 +14,13 @@ public class OutputTempUpperCurrentLimitParameter : LongParameterDecoratorBase, 
     public OutputTempUpperCurrentLimitParameter(LongParameter parameter) : base(parameter) { }
 
     /// <summary>
-    /// Factor 0.001 with the microampere unit: a raw 20000 is shown as 20.
+    /// Factor 0.001 with the milliampere unit: a raw 20000 is shown as 20.
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder()
         => new LongParameterBuilder<OutputTempUpperCurrentLimitParameter>()
             .WithVariableId("V_Temp_Current_Limit")
             .WithSubIndex(2)
-            .WithUnit(Unit.Microampere)
+            .WithUnit(Unit.Milliampere)
             .WithFactor(0.001)
             .WithTitle("Upper current limit");
 }

@@ -14,13 +14,13 @@ public class OutputUpperCurrentLimitParameter : LongParameterDecoratorBase, IOut
     public OutputUpperCurrentLimitParameter(LongParameter parameter) : base(parameter) { }
 
     /// <summary>
-    /// Factor 0.001 with the microampere unit, so a raw 20000 is shown as 20.
+    /// Factor 0.001 with the milliampere unit, so a raw 20000 is shown as 20.
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder()
         => new LongParameterBuilder<OutputUpperCurrentLimitParameter>()
             .WithVariableId("V_Current_Limit")
             .WithSubIndex(2)
-            .WithUnit(Unit.Microampere)
+            .WithUnit(Unit.Milliampere)
             .WithFactor(0.001)
             .WithTitle("Upper current limit");
 }
