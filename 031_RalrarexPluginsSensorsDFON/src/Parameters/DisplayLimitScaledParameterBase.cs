@@ -84,7 +84,7 @@ public class DisplayLimitScaledParameterBase : CalculatedLongParameterDecoratorB
 
 		var source = GetDependingParameter();
 
-		if (source.VariableState == VariableState.SyncWithDevice)
+		if (source.VariableState != VariableState.SyncWithDevice)
 		{
 			return;
 		}
