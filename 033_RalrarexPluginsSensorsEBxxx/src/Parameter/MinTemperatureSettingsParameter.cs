@@ -22,12 +22,12 @@ namespace Ralrarex.Plugins.Sensors.EBxxx.Parameter
 
         public static IDeviceParameterBuilder GetBuilder()
         {
-            // Sub-index 4 of V_TemperatureAlarmSettings holds the lower alarm limit; the value is
-            // carried in kelvin, so any Celsius display needs its own conversion.
+            // Sub-index 4 of V_TemperatureAlarmSettings holds the lower alarm limit, in degrees
+            // Celsius like the upper limit at sub-index 3.
             return new FloatParameterBuilder<MinTemperatureSettingsParameter>()
                 .WithVariableId("V_TemperatureAlarmSettings")
                 .WithSubIndex(4)
-                .WithUnit(Unit.Kelvin);
+                .WithUnit(Unit.Celsius);
         }
     }
 }

@@ -6,11 +6,14 @@ using Ralrarex.Common.App;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.Texts;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.AxMulti;
 using Ralrarex.Plugins.Sensors.AxMvp;
 using Ralrarex.Plugins.Sensors.CleverLevel.Groups.RightPane;
 using Ralrarex.Plugins.Sensors.Conductivity;
 using Ralrarex.Plugins.Sensors.EBxxx;
+using Ralrarex.Plugins.Sensors.EBxxx.Parameter;
 using Ralrarex.Plugins.Sensors.H501xx;
 using Ralrarex.Plugins.Sensors.Minetro;
 using Ralrarex.Plugins.Sensors.OM60;
@@ -140,6 +143,19 @@ namespace Ralrarex.Tests.SensorPlugins
                 using var setup = new SensorOnStandIn(350, deviceId);
                 Assert.Equal(title, texts.GetSidebarTitle(setup.Sensor));
             }
+        }
+
+        /// <summary>
+        /// The EBxxx temperature alarm's lower and upper limits, two sub-indices of one variable,
+        /// show the same unit.
+        /// </summary>
+        [Fact]
+        public void The_EBxxx_lower_and_upper_temperature_alarm_limits_are_both_in_celsius()
+        {
+            var lower = (IFloatParameter)MinTemperatureSettingsParameter.GetBuilder().Build(null);
+            var upper = (IFloatParameter)MaxTemperatureSettingsParameter.GetBuilder().Build(null);
+
+            Assert.Equal((Unit.Celsius, Unit.Celsius), (lower.Unit, upper.Unit));
         }
 
         /// <summary>
