@@ -124,7 +124,15 @@ public class GCAxxDeviceModelBase : DeviceModelBase, IDeviceSupport16Or32BitPara
                 .WithNumberFormatProvidingParameter<ResolutionParameter>();
         }
 
-        _ = HasLateralSlope;
+        if (HasLateralSlope)
+        {
+            // Only the 16-bit width, the variable the support check reads. It scales through
+            // ResolutionParameter, which AttachParameters attaches whenever a lateral slope exists.
+            AttachSignal<SlopeLateral16Signal>()
+                .WithId("6820_Slope lateral 16bit")
+                .WithFactorProvidingParameter<ResolutionParameter>()
+                .WithNumberFormatProvidingParameter<ResolutionParameter>();
+        }
     }
 
     protected override void AttachCommands()
