@@ -31,8 +31,8 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
         /// </summary>
         protected const float RpmToDegPerSecFactor = 6f;
         /// <summary>
-        /// 2π/60 ≈ 0.1047, so 1 rpm equals about 0.1047 rad/s. The Rad and Rad_or_Sec cases in
-        /// GetMechanicalFactor both use this factor.
+        /// 2π/60 ≈ 0.1047, so 1 rpm equals about 0.1047 rad/s. The RadianPerSecond case in
+        /// GetMechanicalFactor uses this factor; a position in radians takes 2π per revolution.
         /// </summary>
         protected const float RpmToRadPerSecFactor = 2f*(float) Math.PI/60f;
         private readonly IApplicationDirectionParameter _applicationDirectionParam;
@@ -279,11 +279,13 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
                 case Unit.RoundsPerMin:
                     return gearFactor * directionFactor;
                 case Unit.RadianPerSecond:
-                case Unit.Radian:
                     return gearFactor * directionFactor * RpmToRadPerSecFactor;
+                case Unit.Radian:
+                    return gearFactor * directionFactor * 2f * (float) Math.PI;
                 case Unit.DegreePerSecond:
-                case Unit.Degree:
                     return gearFactor * directionFactor * RpmToDegPerSecFactor;
+                case Unit.Degree:
+                    return gearFactor * directionFactor * 360f;
                 case Unit.Millimeter:
                     return gearFactor * directionFactor * ropeFactor;
                 case Unit.MillimeterPerSecond:
