@@ -205,14 +205,14 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Docs.ApplicationCharts.SscApplicationV
             // direction factor is zero, those two units give infinity or NaN instead of a number.
             var rapToRpmFactor = gearFactor * directionFactor * 6f;
 
-            // Radians carry no extra constant, so every other unit is scaled relative to them.
+            // Degrees carry no extra constant, so every other unit is scaled relative to them.
             // Inches reuse the millimetre formula multiplied by MillimeterToInchFactor. An unknown
             // unit gives NaN, which then goes straight into UpdateFactor.
             return speedUnit switch
             {
                 Unit.RoundsPerMin or Unit.Revolutions => gearFactor * directionFactor * 0.0027777778f,
-                Unit.DegreePerSecond or Unit.Degree => gearFactor * directionFactor * 0.017453292f,
-                Unit.RadianPerSecond or Unit.Radian => gearFactor * directionFactor,
+                Unit.DegreePerSecond or Unit.Degree => gearFactor * directionFactor,
+                Unit.RadianPerSecond or Unit.Radian => gearFactor * directionFactor * 0.017453292f,
                 SensorDirectionUnitList.WireRopelengthMilliMeter => gearFactor * directionFactor * ropeLengthFactor * 0.0027777778f,
                 SensorDirectionUnitList.WireRopelengthMilliMeterPerSec => gearFactor * directionFactor * distancePerCircle / rapToRpmFactor,
                 SensorDirectionUnitList.WireRopelengthInch => gearFactor * directionFactor * ropeLengthFactor * 0.0027777778f * MillimeterToInchFactor,
