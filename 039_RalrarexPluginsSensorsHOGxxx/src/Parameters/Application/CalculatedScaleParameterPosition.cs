@@ -32,7 +32,7 @@ namespace Ralrarex.Plugins.Sensors.HOGxxx.Parameters.Application
             {
                 Unit.Degree => defaultFactor * gearFactor,
                 Unit.Radian => defaultFactor * gearFactor * DegToRadFactor,
-                Unit.ArcMinute => defaultFactor * (gearFactor / 60),
+                Unit.ArcMinute => defaultFactor * gearFactor * 60,
                 Unit.Millimeter => defaultFactor * gearFactor * ropeLengthFactor,
                 Unit.Inch => defaultFactor * gearFactor * ropeLengthFactor * MillimeterToInchFactor,
                 _ => 1f
