@@ -16,15 +16,15 @@ public class Speed2HysteresisMaxParameter : FloatParameterDecoratorBase, ISpeedH
     }
 
     /// <summary>
-    /// The unit is rpm, while the speed limits are in hertz; the allowed range is 0 to 50
-    /// inclusive.
+    /// The unit is revolutions per second, as for speed 1, next to the speed limits in hertz; the
+    /// allowed range is 0 to 50 inclusive.
     /// </summary>
     public static IDeviceParameterBuilder GetBuilder()
     {
         return new FloatParameterBuilder<Speed2HysteresisMaxParameter>()
             .WithVariableId("SDL_DID_SPEED2_HYSTERESIS_MAX")
             .WithTitle("Hysteresis")
-            .WithUnit(Unit.RoundsPerMin)
+            .WithUnit(Unit.RevolutionsPerSecond)
             .WithMinLimit(0).WithMaxLimit(50);
     }
 }

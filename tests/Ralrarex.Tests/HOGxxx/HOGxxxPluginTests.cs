@@ -17,6 +17,8 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Commands;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Containers;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
+using Ralrarex.Common.Utils;
 using Ralrarex.Plugins.Sensors.HOGxxx;
 using Ralrarex.Plugins.Sensors.HOGxxx.Groups.LeftPane.Events;
 using Ralrarex.Plugins.Sensors.HOGxxx.Parameters;
@@ -154,6 +156,19 @@ namespace Ralrarex.Tests.HOGxxx
                 entries[1].StatusCode.EventCategory.InitializationStartup, entries[1].StatusCode.EventCategory.ErrorWarning));
             Assert.Equal((true, true, false), (position.TooLittleLight, position.MultiturnValueError, position.TooMuchLight));
             Assert.Equal((true, Ralrarex.Plugins.Sensors.HOGxxx.Utils.Events.Enums.ParameterOperation.ParameterLoad), (entries[0].StatusCode.EventCategory.Info, info.ParameterOperation));
+        }
+
+        /// <summary>
+        /// The hysteresis of speed monitors A and B, each next to its limits in hertz, shows the
+        /// same unit.
+        /// </summary>
+        [Fact]
+        public void The_speed_1_and_speed_2_hysteresis_are_both_in_revolutions_per_second()
+        {
+            var speed1 = (IFloatParameter)Speed1HysteresisMaxParameter.GetBuilder().Build(null);
+            var speed2 = (IFloatParameter)Speed2HysteresisMaxParameter.GetBuilder().Build(null);
+
+            Assert.Equal((Unit.RevolutionsPerSecond, Unit.RevolutionsPerSecond), (speed1.Unit, speed2.Unit));
         }
 
         /// <summary>
