@@ -95,8 +95,8 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 
 		protected override void AddChartSlidersToCharts()
 		{
-			// Window mode shows a near/far pair: set point 2 drives the lower slider and set point
-			// 1 the upper one.
+			// Window monitoring mode shows a near/far pair: set point 2 drives the lower slider and
+			// set point 1 the upper one.
 			var polaritySetPoint2RangeSliderConfig = new ChartRangeSliderConfig
 			{
 				Orientation = SliderOrientation.Horizontal,
@@ -104,18 +104,18 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Docs
 				TitleUpperSlider = "Far point",
 				ParameterLowerSlider = DeviceModel.GetParameter<Ssc1SetPoint2FloatParameter>(),
 				ParameterUpperSlider = DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>(),
-				VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.Window),
+				VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.WindowMonitoring),
 				IsReadOnly = true
 			};
 
-			// Single-point mode shows only set point 1; the visibility conditions show at most one
-			// of the two markers at a time.
+			// Distance measurement mode shows only set point 1; the visibility conditions show at
+			// most one of the two markers at a time.
 			var polaritySetPoint1SliderConfig = new ChartSliderConfig
 			{
 				Orientation = SliderOrientation.Horizontal,
 				Title = "Switch point",
 				Parameter = DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>(),
-				VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.SinglePoint),
+				VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.DistanceMeasurement),
 				IsReadOnly = true
 			};
 

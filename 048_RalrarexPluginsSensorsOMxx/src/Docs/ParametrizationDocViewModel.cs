@@ -95,7 +95,7 @@ public class ParametrizationDocViewModel : DeviceDocBaseViewModel<OMxxDeviceMode
     /// <inheritdoc/>
     protected override void AddChartSlidersToCharts()
     {
-        // In distance-window mode the same set point 1 that drives the single switch point becomes
+        // In window monitoring mode the same set point 1 that drives the single switch point becomes
         // the upper (far) slider, and set point 2 the lower (near) one. Both sliders therefore
         // edit one shared parameter, and only the switch-mode visibility conditions keep them from
         // showing at the same time.
@@ -107,7 +107,7 @@ public class ParametrizationDocViewModel : DeviceDocBaseViewModel<OMxxDeviceMode
             IsBackgroundInsideFilled = true,
             ParameterLowerSlider = DeviceModel.GetParameter<Ssc1SetPoint2FloatParameter>(),
             ParameterUpperSlider = DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>(),
-            VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.DistanceWindow)
+            VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.WindowMonitoring)
         };
 
         var switchPointSliderConfig = new ChartSliderConfig
@@ -115,7 +115,7 @@ public class ParametrizationDocViewModel : DeviceDocBaseViewModel<OMxxDeviceMode
             Orientation = SliderOrientation.Horizontal,
             Title = "Switch point",
             Parameter = DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>(),
-            VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.HaltGoValueComparison)
+            VisibilityCondition = new StateVisibilityCondition(DeviceModel.GetParameter<Ssc1SwitchModeParameter>(), SscSwitchModeParameterBase.States.DistanceMeasurement)
         };
 
         var lowerSlider = _distanceChart.AddSlider(switchPointSliderConfig);

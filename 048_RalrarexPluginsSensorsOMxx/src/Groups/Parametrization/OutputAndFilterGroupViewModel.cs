@@ -117,15 +117,16 @@ namespace Ralrarex.Plugins.Sensors.OMxx.Groups.Parametrization
             var nearPointTextTextBoxVm = new DeviceGroupTextAndTextBoxViewModel("Near point", DeviceModel.GetParameter<Ssc1SetPoint2FloatParameter>());
             var farPointTextTextBoxVm = new DeviceGroupTextAndTextBoxViewModel("Far point", DeviceModel.GetParameter<Ssc1SetPoint1FloatParameter>());
 
-            // The single switch point box is tied to the Invalid state of the switch mode.
+            // The single switch point box is tied to the distance measurement state of the switch
+            // mode.
             var visibilityCondition2 = new StateVisibilityCondition(
                 DeviceModel.GetParameter<Ssc1SwitchModeParameter>(),
-                Ssc1SwitchModeParameter.States.Invalid);
+                Ssc1SwitchModeParameter.States.DistanceMeasurement);
             // Near and far point boxes share one condition and appear together, only in
-            // OuterWindow mode.
+            // window monitoring mode.
             var visibilityCondition3 = new StateVisibilityCondition(
                 DeviceModel.GetParameter<Ssc1SwitchModeParameter>(),
-                Ssc1SwitchModeParameter.States.OuterWindow);
+                Ssc1SwitchModeParameter.States.WindowMonitoring);
             // The switch point box and the near and far boxes use different conditions; with one
             // mode active, only one set of boxes is visible.
             switchPointTextTextBoxVm.AddVisibilityCondition(visibilityCondition2);
