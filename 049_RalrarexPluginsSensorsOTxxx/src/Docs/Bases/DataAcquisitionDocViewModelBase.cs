@@ -8,6 +8,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementa
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc1.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc2.SetPoints;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc3.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.SSC.Ssc4.SetPoints;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals;
@@ -211,8 +212,8 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases
                 // channel's own. In the channel's own state, the live measurement signal is
                 // plotted instead.
                 var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc1);
-                // SSC 1 and SSC 2 graphs are mutually exclusive here, matching the build order in
-                // InitializeDeviceDocComponents.
+                // SSC 1, SSC 2 and SSC 3 graphs are mutually exclusive here, matching the build
+                // order in InitializeDeviceDocComponents.
                 SetSscXBarLineGraphToCountChart(_ssc1SwitchCountChart, sscXCountParameter, remainingMdcStates, MdcSourceParameter.States.Ssc1, "SSC 1", measurementValueSignal);
             }
             else if (Ssc2SwitchCountChartIsActive)
@@ -220,6 +221,12 @@ namespace Ralrarex.Plugins.Sensors.OTxxx.Docs.Bases
                 var sscXCountParameter = DeviceModel.GetParameter<Ssc2SwitchCountParameter>();
                 var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc2);
                 SetSscXBarLineGraphToCountChart(_ssc2SwitchCountChart, sscXCountParameter, remainingMdcStates, MdcSourceParameter.States.Ssc2, "SSC 2", measurementValueSignal);
+            }
+            else if (Ssc3SwitchCountChartIsActive)
+            {
+                var sscXCountParameter = DeviceModel.GetParameter<Ssc3SwitchCountParameter>();
+                var remainingMdcStates = _mdcSourceParameter.GetAssignedStateFlagsExcept(MdcSourceParameter.States.Ssc3SwitchCounter);
+                SetSscXBarLineGraphToCountChart(_ssc3SwitchCountChart, sscXCountParameter, remainingMdcStates, MdcSourceParameter.States.Ssc3SwitchCounter, "SSC 3", measurementValueSignal);
             }
 
             if (Ssc4SwitchCountChartIsActive)
