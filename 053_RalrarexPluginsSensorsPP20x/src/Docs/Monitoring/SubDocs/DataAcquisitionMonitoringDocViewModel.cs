@@ -20,6 +20,7 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.SubDocs
     /// </summary>
     public class DataAcquisitionMonitoringDocViewModel
         : ProcessValueChartDocViewModelBase,
+            IDependOnItemAndModel,
             IGroupAware<IHaveDeviceAccessRestriction>
     {
         public DataAcquisitionMonitoringDocViewModel(
