@@ -7,6 +7,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Plugins.Sensors.PP20x.Parameters.Interfaces;
 using Ralrarex.Plugins.Sensors.PP20x.Utils;
 using System;
+using System.Globalization;
 
 namespace Ralrarex.Plugins.Sensors.PP20x.Parameters
 {
@@ -55,14 +56,13 @@ namespace Ralrarex.Plugins.Sensors.PP20x.Parameters
 
         public double MapFromDisplay(string input)
         {
-            // Parsing uses the current culture, so a decimal separator that does not match the
-            // culture fails to parse.
-            if (double.TryParse(input, out var uiValue))
+            // The input box hands the entry over in the invariant culture, so it is parsed in that
+            // culture, whatever the decimal separator of the current one.
+            if (double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out var uiValue))
             {
                 return Pp20InterpreterFunctions.MapValueFromUiLimiterRange((NumericLimiter)UiLimiter, uiValue, InvertLimiter);
             }
-            // Text that does not parse maps to 0 rather than throwing, so a typo becomes a raw
-            // value of 0.
+            // Text that does not parse maps to 0 rather than throwing.
             return 0;
         }
     }

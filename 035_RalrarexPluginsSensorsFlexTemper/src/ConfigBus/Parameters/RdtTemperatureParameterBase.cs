@@ -5,6 +5,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.PropertyInterfaces;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Utils;
 using System;
+using System.Globalization;
 
 namespace Ralrarex.Plugins.Sensors.Flex.Temperature.ConfigBus.Parameters;
 
@@ -53,9 +54,9 @@ public class RdtTemperatureParameterBase : LongParameterDecoratorBase, IHaveDisp
 
     public double MapFromDisplay(string input)
     {
-        // Parsing follows the current culture. Input that cannot be parsed maps to 0 rather than
-        // throwing.
-        if (double.TryParse(input, out var output))
+        // The input box hands the entry over in the invariant culture, so it is parsed in that
+        // culture. Input that cannot be parsed maps to 0 rather than throwing.
+        if (double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out var output))
         {
             var mapped = FlexTop2212RdtTemperatureInterpreterFunctions.MapValueFromUiLimiterRange((NumericLimiter)UiLimiter, output, InvertLimiter);
             return mapped;
