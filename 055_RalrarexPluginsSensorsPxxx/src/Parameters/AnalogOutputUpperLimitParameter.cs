@@ -35,7 +35,7 @@ namespace Ralrarex.Plugins.Sensors.Pxxx.Parameters
         .WithVariableId(VariableNames.AnalogOutputScale)
         .WithTitle("Upper current limit")
         .WithSubIndex(9)
-        .WithUnit(Unit.Ampere)
+        .WithUnit(Unit.Milliampere)
         .WithFactor(0.001)
         .WithNumberFormat(NumberFormat.TwoDecimal);
   }
