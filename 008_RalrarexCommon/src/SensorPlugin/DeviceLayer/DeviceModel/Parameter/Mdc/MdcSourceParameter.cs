@@ -120,7 +120,8 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
         /// <summary>
         /// Every check below asks whether one enum entry is the active state, so each source maps
-        /// to exactly one method.
+        /// to exactly one method; an SSC switch counter is either its counter entry or the SSC entry
+        /// (Ssc1, Ssc2, Ssc4) that the OTxxx and RR30 models give it.
         /// </summary>
         public bool IsLevelActive() { return IsStateActive(States.Level); }
 
@@ -146,13 +147,13 @@ namespace Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implem
 
         public bool IsFrequencyActive() { return IsStateActive(States.Frequency); }
 
-        public bool IsSsc1Active() { return IsStateActive(States.Ssc1SwitchCounter); }
+        public bool IsSsc1Active() { return IsStateActive(States.Ssc1SwitchCounter) || IsStateActive(States.Ssc1); }
 
-        public bool IsSsc2Active() { return IsStateActive(States.Ssc2SwitchCounter); }
+        public bool IsSsc2Active() { return IsStateActive(States.Ssc2SwitchCounter) || IsStateActive(States.Ssc2); }
 
         public bool IsSsc3Active() { return IsStateActive(States.Ssc3SwitchCounter); }
 
-        public bool IsSsc4Active() { return IsStateActive(States.Ssc4SwitchCounter); }
+        public bool IsSsc4Active() { return IsStateActive(States.Ssc4SwitchCounter) || IsStateActive(States.Ssc4); }
 
         public bool IsQualityValueActive() { return IsStateActive(States.QualityValue); }
 
