@@ -89,7 +89,7 @@ namespace Ralrarex.Plugins.Sensors.RR30.Docs.Bases.SwitchingSignalChannels
             var mdcParameter = DeviceModel.GetParameter<MdcSourceParameter>();
             var measurementSignal = DeviceModel.GetSignal<MeasurementValueSignal>();
 
-            var ssc2MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc1 : MdcSourceParameter.States.Distance1;
+            var ssc2MdcValue = DeviceModel.HasAddition<DoublePeakMDCAddition>() ? MdcSourceParameter.States.Ssc2 : MdcSourceParameter.States.Distance1;
             var distanceParameter = DeviceModel.GetParameter<DistanceParameter>();
 
             // Every assigned MDC state except the chosen one. In those states the chart shows the
