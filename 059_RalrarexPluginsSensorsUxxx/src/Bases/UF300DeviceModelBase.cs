@@ -162,7 +162,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Bases
 																							TitleSource.StateFlag,
 																							"PI_SSP_PDI48_MSDC48_SubIndex1",
 																							1f,
-																							Unit.Celsius,
+																							Unit.Volt,
 																							NumberFormat.Integer,
 																							null,
 																							100,
