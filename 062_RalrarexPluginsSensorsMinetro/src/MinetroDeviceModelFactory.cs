@@ -33,6 +33,8 @@ namespace Ralrarex.Plugins.Sensors.Minetro
 			{
 				case 511:
 					return typeof(MinetroDeviceModel511);
+				case 519:
+					return typeof(MinetroDeviceModel519);
 				case 311:
 					return typeof(MinetroDeviceModel311);
 				case 363:
