@@ -102,7 +102,7 @@ namespace ElvaRo.WPF.SignalProcessing
             // reported twice.
             this.inputDelayTimer.Stop();
             if (TextBoxUpdated != null) {
-                TextBoxUpdated(lastInput);
+                TextBoxUpdated(textBox.Text);
                 lastInput = textBox.Text;
             }
         }
