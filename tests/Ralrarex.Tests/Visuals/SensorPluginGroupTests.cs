@@ -14,6 +14,7 @@ using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Misc;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Builders.Extensions;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.ProcessValueAdjustment.Customer;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.Implementations.Reflector.Ssc1;
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.Implementations.Pdo;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
 using Ralrarex.Tests.SensorPlugin;
@@ -144,6 +145,19 @@ namespace Ralrarex.Tests.Visuals
             await Assert.ThrowsAsync<InvalidOperationException>(button.ButtonPressed);
 
             Assert.Equal((false, 1), (button.IsReadOnly, finished));
+        }
+
+        [Fact]
+        public void A_negated_signal_switch_shows_the_same_state_however_often_it_is_refreshed()
+        {
+            var signal = (ITransmitterSignal)TransmitterPdoSignal.GetBuilder().Build(null);
+            var toggle = new DeviceGroupTextAndToggleSwitchViewModel("Transmitter", signal, true);
+
+            toggle.UpdateDisplayedValues();
+            var first = toggle.IsToggleChecked;
+            toggle.UpdateDisplayedValues();
+
+            Assert.Equal((true, true), (first, toggle.IsToggleChecked));
         }
 
         [Fact]

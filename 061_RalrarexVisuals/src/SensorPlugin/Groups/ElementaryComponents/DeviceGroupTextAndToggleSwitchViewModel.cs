@@ -225,14 +225,8 @@ public class DeviceGroupTextAndToggleSwitchViewModel : DeviceGroupComponentBase
         }
         else if (_signal != null)
         {
-            // This inverts the stored value itself, so each call toggles it again; it is correct
-            // only once per Signaled event.
-            if (_negateSignaledValue)
-            {
-                _signaledValue = !_signaledValue;
-            }
-
-            _isToggleChecked = _signaledValue;
+            // The stored value stays as the device sent it, so each call shows the same state.
+            _isToggleChecked = _negateSignaledValue ? !_signaledValue : _signaledValue;
         }
         else if (_adapter != null)
         {
