@@ -87,7 +87,9 @@ public abstract class DynamicTeachViewModelBase : TeachBaseViewModel
             .Ignore(TeachEvents.Canceled)
             .Ignore(TeachEvents.Failed)
             .Ignore(TeachEvents.Applied)
-            .Ignore(TeachEvents.Stopped);
+            .Ignore(TeachEvents.Stopped)
+            .Ignore(TeachEvents.Succeeded)
+            .Ignore(TeachEvents.SucceededConfigureApply);
 
         // The Stopped target is chosen once, here. A later change in ApplyTeachIsSupported does
         // not reroute it unless the machine is built again.
@@ -96,11 +98,15 @@ public abstract class DynamicTeachViewModelBase : TeachBaseViewModel
             .Permit(TeachEvents.Stopped, ApplyTeachIsSupported ? ApplyTeachState : SucceededState)
             .Permit(TeachEvents.Canceled, StartTeachState)
             .Permit(TeachEvents.Failed, FailedState)
+            .Permit(TeachEvents.Succeeded, SucceededState)
+            .Permit(TeachEvents.SucceededConfigureApply, ApplyTeachState)
             .Ignore(TeachEvents.Started);
 
         StateMachine.Configure(SucceededState)
             .Permit(TeachEvents.Restarted, StartTeachState)
-            .Ignore(TeachEvents.Failed);
+            .Ignore(TeachEvents.Failed)
+            .Ignore(TeachEvents.Succeeded)
+            .Ignore(TeachEvents.SucceededConfigureApply);
 
         StateMachine.Configure(FailedState)
             .Permit(TeachEvents.Restarted, StartTeachState)
@@ -114,7 +120,8 @@ public abstract class DynamicTeachViewModelBase : TeachBaseViewModel
                 .Permit(TeachEvents.Applied, SucceededState)
                 .Permit(TeachEvents.Failed, FailedState)
                 .Ignore(TeachEvents.Started)
-                .Ignore(TeachEvents.Stopped);
+                .Ignore(TeachEvents.Stopped)
+                .Ignore(TeachEvents.SucceededConfigureApply);
         }
     }
 
