@@ -102,7 +102,10 @@ namespace Ralrarex.Visuals.SensorPlugin.UserControls
                 }
                 else
                 {
+                    // The new item instance is a rebuild, not a user choice, so it is not written.
+                    _updatingFromParameter = true;
                     SelectedItem = nextSelectedItem;
+                    _updatingFromParameter = false;
                 }
             });
         }

@@ -16,7 +16,7 @@ public class ComboBoxParameterViewModel : ComboBoxViewModel
     /// Set while the selection is being synced from the parameter so that sync does not trigger
     /// another write.
     /// </summary>
-    private bool _updatingFromParameter;
+    protected bool _updatingFromParameter;
 
     public ComboBoxParameterViewModel(IParameterWithDeviceStates parameter)
         : base(parameter.EnumDeviceStates().Select(deviceState => new DeviceStateItem(deviceState)))
