@@ -11,8 +11,8 @@ using Ralrarex.Common.Utils;
 namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology;
 
 /// <summary>
-/// Topology item for an SDL interface; the state colour is set once, since no state event is
-/// subscribed.
+/// Topology item for an SDL interface; the state colour follows its state changes, and the
+/// topology is rebuilt when it connects or drops.
 /// </summary>
 public class SdlInterfaceViewModel : TopologyItemViewModel, IChangeTopology
 {
@@ -36,9 +36,9 @@ public class SdlInterfaceViewModel : TopologyItemViewModel, IChangeTopology
         ImageSource = GenerateImageSource();
         ConnectionTypeSymbol = GenerateConnectionSymbol();
         SetAdditionalConnectionInfo();
-        // Set only at construction; later state changes do not recolour this item.
         SetStateBrush(sdlInterface.State);
         SetName();
+        _sdlInterface.StateChanged += SdlInterface_StateChanged;
         _nameService.RenameEvent += NameService_RenameEvent;
     }
 
@@ -46,6 +46,7 @@ public class SdlInterfaceViewModel : TopologyItemViewModel, IChangeTopology
 
     public override void Dispose()
     {
+        _sdlInterface.StateChanged -= SdlInterface_StateChanged;
         _nameService.RenameEvent -= NameService_RenameEvent;
         base.Dispose();
     }
@@ -71,6 +72,15 @@ public class SdlInterfaceViewModel : TopologyItemViewModel, IChangeTopology
     }
 
     #region Event handler
+
+    private void SdlInterface_StateChanged(object? sender, DeviceStateChangedEventArgs e)
+    {
+        SetStateBrush(e.NewState);
+        if (e.NewState is DeviceState.Online or DeviceState.Offline)
+        {
+            TopologyChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
 
     /// <summary>
     /// Only renames for this interface's UniqueId update the name.
