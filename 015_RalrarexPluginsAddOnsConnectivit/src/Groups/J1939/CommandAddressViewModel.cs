@@ -93,13 +93,18 @@ public class CommandAddressViewModel(
 
     /// <summary>
     /// If the item is not a J1939 device, the previously selected device stays in use; with no
-    /// earlier device, _device is null and the next line throws.
+    /// earlier device, only the current item is taken and the address fields stay as they are.
     /// </summary>
     public override void UpdateCurrentItem(IItemModelContainer item)
     {
         if (item.ItemModel is IJ1939Device sensor)
         {
             _device = sensor;
+        }
+        else if (_device == null)
+        {
+            base.UpdateCurrentItem(item);
+            return;
         }
 
         // X2 pads to two hex digits, so address 5 reads "0x05" and 250 reads "0xFA".
