@@ -174,6 +174,10 @@ public abstract class ConnectionManagerViewModelBase : GroupContentViewModelBase
         if (Device == null)
         {
             CreationParametersVisible = false;
+            ReconnectVisibility = Visibility.Collapsed;
+            IsReconnectEnabled = false;
+            IsDisconnectEnabled = false;
+            ConnectionParameters = null;
             return;
         }
 

@@ -149,7 +149,7 @@ public class MasterInfoViewModel : MasterInfoViewModelBase
 
         IsAuthenticationVisible = CanConfigureUserAuthentication;
         // IP settings are editable only for Profinet connections.
-        IpSettingsEnabled = Device.ConnectionParameters.ConnectionType == ConnectionType.Ethernet;
+        IpSettingsEnabled = Device?.ConnectionParameters.ConnectionType == ConnectionType.Ethernet;
 
         //Close the dialog after we reconnected.
         _dialogAuthenticationVm?.TryCloseAsync(true);

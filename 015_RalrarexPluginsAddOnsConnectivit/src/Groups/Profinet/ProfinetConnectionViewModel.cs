@@ -237,6 +237,11 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Groups.Profinet
             if (Device == null)
             {
                 CreationParametersVisible = false;
+                DisconnectVisibility = Visibility.Collapsed;
+                IpSettingVisibility = Visibility.Collapsed;
+                IsDisconnectEnabled = false;
+                IsProfinetDeviceEnabled = false;
+                ConnectionParameters = null;
                 return;
             }
 
