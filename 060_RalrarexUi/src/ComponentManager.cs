@@ -69,9 +69,13 @@ public class ComponentManager : IPageManager, IDocumentManager
         return _groups.Where(g => g.IsGroupAssociatedWith(item, doc));
     }
 
+    /// <summary>
+    /// A document that depends on item and model says by that alone where it belongs; any other
+    /// says it by the item.
+    /// </summary>
     private IEnumerable<IDocViewModel> DocsOf(IAssociableItem owner, object itemModel)
     {
-        return _docs.Where(d => !ReferenceEquals(d, owner) && d.IsAssociatedWithItem(owner) &&
-                                (d is not IDependOnItemAndModel dependent || dependent.IsAssociatedWithItemAndModel(owner, itemModel)));
+        return _docs.Where(d => !ReferenceEquals(d, owner) &&
+                                (d is IDependOnItemAndModel dependent ? dependent.IsAssociatedWithItemAndModel(owner, itemModel) : d.IsAssociatedWithItem(owner)));
     }
 }

@@ -191,6 +191,20 @@ namespace Ralrarex.Tests.SensorPlugins
             Assert.Equal(79.5, doublePeak.Cut(79.5));
         }
 
+        /// <summary>
+        /// The main screen offers a sub document that depends on item and model on the tab its own
+        /// rule names: the PP20x data acquisition document on the PP20x monitoring tab.
+        /// </summary>
+        [Fact]
+        public void The_PP20x_monitoring_tab_offers_its_data_acquisition_document()
+        {
+            var monitoring = new Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.MonitoringTabbedDocViewModel(null);
+            var dataAcquisition = new Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.SubDocs.DataAcquisitionMonitoringDocViewModel(null, null);
+            var documents = new Ralrarex.Ui.ComponentManager([], [], [monitoring, dataAcquisition], [], null);
+
+            Assert.Equal([dataAcquisition], documents.GetSubDocsOnTabbedDoc(monitoring, new object()));
+        }
+
         private sealed class SinglePeakRange(long min, long max) : SinglePeakMDCAddition(min, max)
         {
             public double Cut(double scaledDistance) => SetScaledDistanceValueToNaNFunc(scaledDistance);
