@@ -326,8 +326,9 @@ public class DeviceGroupTextAndToggleSwitchViewModel : DeviceGroupComponentBase
     private void ValidateStateValue()
     {
         _stateParameter.UpdateIfErrorOrUnread();
-        // Any state other than the true state reads back as off.
-        IsToggleChecked = _stateParameter.IsStateActive(_trueState);
+        // Any state other than the true state reads back as off. The field is set past the setter,
+        // so reading back a third state does not write the false state to the device.
+        Set(ref _isToggleChecked, _stateParameter.IsStateActive(_trueState), nameof(IsToggleChecked));
     }
 
     private void ValidateBoolValue()
