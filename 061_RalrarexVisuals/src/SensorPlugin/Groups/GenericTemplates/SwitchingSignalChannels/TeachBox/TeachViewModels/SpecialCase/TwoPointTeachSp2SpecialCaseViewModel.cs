@@ -151,13 +151,13 @@ namespace Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalC
 
         private void SetFlagForUiUpdates()
         {
-            var teachFlagSp1Tp1 = TeachFlagSp1Tp1Parameter.Value;
-            var teachFlagSp1Tp2 = TeachFlagSp1Tp2Parameter.Value;
+            var teachFlagSp2Tp1 = TeachFlagSp2Tp1Parameter.Value;
+            var teachFlagSp2Tp2 = TeachFlagSp2Tp2Parameter.Value;
 
-            // If either point of switching point 1 is flagged, the first flag change of each point
+            // If either point of switching point 2 is flagged, the first flag change of each point
             // of switching point 2 after activation is ignored.
-            _skipFirstTeachFlagTp1ParameterChanged = teachFlagSp1Tp1 || teachFlagSp1Tp2;
-            _skipFirstTeachFlagTp2ParameterChanged = teachFlagSp1Tp1 || teachFlagSp1Tp2;
+            _skipFirstTeachFlagTp1ParameterChanged = teachFlagSp2Tp1 || teachFlagSp2Tp2;
+            _skipFirstTeachFlagTp2ParameterChanged = teachFlagSp2Tp1 || teachFlagSp2Tp2;
         }
     }
 }
