@@ -22,6 +22,14 @@ namespace Ralrarex.Tests.FlexSensors
         }
 
         [Fact]
+        public void Kgf_per_square_metre_inches_of_mercury_and_inches_of_water_take_their_own_factors_to_bar()
+        {
+            Assert.Equal(10197.1621, UnitFactors.GetConversionFactor(Unit.kgf_m2), 3);
+            Assert.Equal(29.53, UnitFactors.GetConversionFactor(Unit.MercuryInHg), 3);
+            Assert.Equal(401.463079, UnitFactors.GetConversionFactor(Unit.InchOfWater), 3);
+        }
+
+        [Fact]
         public void Packed_ascii_is_upper_case_space_to_underscore_and_pads_with_nul_beyond_the_usable_characters()
         {
             Assert.Equal("TAG_1 A ", PackedAsciiHelper.ToPackedAscii("tag_1{a}", 8));

@@ -31,7 +31,7 @@ public class UnitFactors
                 conversionFactor = 1.01972;
                 break;
             case Unit.kgf_m2:
-                conversionFactor = 10.1972;
+                conversionFactor = 10197.1621;
                 break;
             case Unit.Atmosphere:
                 conversionFactor = 0.98692;
@@ -43,13 +43,13 @@ public class UnitFactors
                 conversionFactor = 29.53;
                 break;
             case Unit.MercuryInHg:
-                conversionFactor = 401.463079;
+                conversionFactor = 29.53;
                 break;
             case Unit.MillimetersOfWaterColumn:
                 conversionFactor = 10197.1621;
                 break;
             case Unit.InchOfWater:
-                conversionFactor = 33.455257;
+                conversionFactor = 401.463079;
                 break;
             // These units have no factor and fall through to return 0, the same as any unlisted
             // unit, which makes later scaling collapse or divide by zero.
