@@ -1,3 +1,6 @@
+using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Signals.BaseTypes.Numeric;
+using Ralrarex.Common.Utils;
+using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.FlexTop2203;
 using Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels.Parameters.FlexTop2203.Tables;
 using Xunit;
@@ -6,7 +9,8 @@ namespace Ralrarex.Tests.FlexSensors
 {
     /// <summary>
     /// The Flex temperature plugin's thermocouple tables: a sensor type's table (IEC 60584-1) read
-    /// back as its data file, and the linearisation and cold-junction tables the transmitter is sent.
+    /// back as its data file, and the linearisation and cold-junction tables the transmitter is sent;
+    /// the units of its measurement signals.
     /// </summary>
     public class FlexTemperatureRulesTests
     {
@@ -43,6 +47,12 @@ namespace Ralrarex.Tests.FlexSensors
             Assert.Equal(new ushort[] { 8000, 19622 }, new[] { coldJunction.Input[0], coldJunction.Output[0] });
             Assert.Equal(new ushort[] { 20000, 30000 }, millivolts.Input);
             Assert.Equal(new ushort[] { 0, 65535 }, millivolts.Output);
+        }
+
+        [Fact]
+        public void The_2203_voltage_signal_is_in_millivolts_as_its_range_values()
+        {
+            Assert.Equal(Unit.Millivolt, ((INumericSignal)VoltageMeasurementValueSignal.GetBuilder().Build(null)).Unit);
         }
     }
 }

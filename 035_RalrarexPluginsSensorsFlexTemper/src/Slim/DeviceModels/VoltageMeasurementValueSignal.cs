@@ -16,13 +16,13 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
         {
         }
         /// <summary>
-        /// The builder fixes the title and reports the value in microvolts.
+        /// The builder fixes the title and reports the value in millivolts.
         /// </summary>
         public static IDeviceSignalBuilder GetBuilder()
         {
             return new NumericSignalBuilder<VoltageMeasurementValueSignal>()
                 .WithTitle("Measurement value")
-                .WithUnit(Unit.Microvolt);
+                .WithUnit(Unit.Millivolt);
         }
     }
 }
