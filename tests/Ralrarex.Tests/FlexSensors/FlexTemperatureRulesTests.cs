@@ -54,5 +54,11 @@ namespace Ralrarex.Tests.FlexSensors
         {
             Assert.Equal(Unit.Millivolt, ((INumericSignal)VoltageMeasurementValueSignal.GetBuilder().Build(null)).Unit);
         }
+
+        [Fact]
+        public void The_output_current_signal_is_in_milliamperes()
+        {
+            Assert.Equal(Unit.Milliampere, ((INumericSignal)OutputCurrentMeasurementValueSignal.GetBuilder().Build(null)).Unit);
+        }
     }
 }

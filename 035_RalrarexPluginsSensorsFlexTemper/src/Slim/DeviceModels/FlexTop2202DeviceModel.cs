@@ -80,7 +80,7 @@ public class FlexTop2202DeviceModel : FlexTopExcept2203DeviceModelBase {
         AttachSignal<OutputCurrentMeasurementValueSignal>()
             .WithId("Measurement")
             .WithTitle("Output current")
-            .WithUnit(Common.Utils.Unit.Percentage)
+            .WithUnit(Common.Utils.Unit.Milliampere)
             .WithParameterBasedConverter(new OutputCurrentConverter(
                 SpecificValues.ResistanceOffset,
                 SpecificValues.ResistanceFactor));

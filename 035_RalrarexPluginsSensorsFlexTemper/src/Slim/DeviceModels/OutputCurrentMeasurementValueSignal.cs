@@ -17,7 +17,7 @@ namespace Ralrarex.Plugins.Sensors.Flex.Temperature.Slim.DeviceModels
             // The title and unit set here are what this builder declares.
             return new NumericSignalBuilder<OutputCurrentMeasurementValueSignal>()
                 .WithTitle("Measurement value")
-                .WithUnit(Unit.Ohm);
+                .WithUnit(Unit.Milliampere);
         }
     }
 }
