@@ -30,6 +30,13 @@ namespace Ralrarex.Tests.FlexSensors
         }
 
         [Fact]
+        public void Metres_and_feet_of_water_which_the_pfmh_and_pbmx_units_name_have_a_factor_to_bar()
+        {
+            Assert.Equal(20.3944, PScaleHandler.PScaleToUnit(50000, 2, 0, Unit.MeterOfWater), 3);
+            Assert.Equal(33.455257, UnitFactors.GetConversionFactor(Unit.FeetOfWater), 3);
+        }
+
+        [Fact]
         public void Packed_ascii_is_upper_case_space_to_underscore_and_pads_with_nul_beyond_the_usable_characters()
         {
             Assert.Equal("TAG_1 A ", PackedAsciiHelper.ToPackedAscii("tag_1{a}", 8));

@@ -51,12 +51,17 @@ public class UnitFactors
             case Unit.InchOfWater:
                 conversionFactor = 401.463079;
                 break;
+            case Unit.MeterOfWater:
+                conversionFactor = 10.1972;
+                break;
+            case Unit.FeetOfWater:
+                conversionFactor = 33.455257;
+                break;
             // These units have no factor and fall through to return 0, the same as any unlisted
             // unit, which makes later scaling collapse or divide by zero.
             case Unit.cmH2O70:
             case Unit.cmH20_70:
             case Unit.mlH2O:
-            case Unit.FeetOfWater:
             case Unit.pH2O:
             case Unit.inmlc:
             case Unit.kg_cm:
