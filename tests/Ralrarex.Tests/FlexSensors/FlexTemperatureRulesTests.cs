@@ -50,14 +50,9 @@ namespace Ralrarex.Tests.FlexSensors
         }
 
         [Fact]
-        public void The_2203_voltage_signal_is_in_millivolts_as_its_range_values()
+        public void The_voltage_and_output_current_signals_are_in_the_millivolts_and_milliamperes_their_values_have()
         {
             Assert.Equal(Unit.Millivolt, ((INumericSignal)VoltageMeasurementValueSignal.GetBuilder().Build(null)).Unit);
-        }
-
-        [Fact]
-        public void The_output_current_signal_is_in_milliamperes()
-        {
             Assert.Equal(Unit.Milliampere, ((INumericSignal)OutputCurrentMeasurementValueSignal.GetBuilder().Build(null)).Unit);
         }
     }
