@@ -69,7 +69,9 @@ namespace Lorsavo.Smi.SmiClientLibrary.Protocol
             //wait for answer
             if (_resetEvent.WaitOne(timeout))
             {
-                _cmdResponseQueue.TryDequeue(out answerBytes);
+                // The newest reply is the answer: a late one that came in after the queue was
+                // drained above stays queued ahead of it.
+                while (_cmdResponseQueue.TryDequeue(out var reply)) answerBytes = reply;
             }
             else
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Lorsavo.Common.Utils.Endianness;
 using Lorsavo.Smi.SmiClientLibrary.Application;
@@ -90,6 +91,14 @@ public class SmiClientTests
         Assert.Equal(0, idle.ReadTimeout); // set on every pass of the loop
     }
 
+    [Fact]
+    public void AReplyToAnEarlierRequestQueuedAheadOfTheAnswerIsNotTakenForIt()
+    {
+        var response = new SmiProtocol(new LateReplyTransport(), new BigEndianConverter()).RequestSmiService(1, 0, 0x0001, timeout: 2000);
+
+        Assert.Equal(new byte[] { 0xBB }, response.ArgBlock);
+    }
+
     /// <summary>
     /// A line that delivers what a test pushes and drops what is written.
     /// </summary>
@@ -97,5 +106,23 @@ public class SmiClientTests
     {
         public void Push(byte[] bytes) => Send(bytes);
         protected override void OnReceived(byte[] bytes) { }
+    }
+
+    /// <summary>
+    /// Answers each request after the late reply to an earlier one (0xAA), both in before the
+    /// caller wakes.
+    /// </summary>
+    private class LateReplyTransport : ITransport
+    {
+        public event EventHandler<byte[]> PacketReceived;
+        public bool IsOpen => true;
+        public void Open() { }
+        public void Close() { }
+
+        public void Send(byte[] request)
+        {
+            PacketReceived?.Invoke(this, new byte[] { 1, 0, 0xFF, 0xF0, 0x00, 0x01, 0xAA });
+            PacketReceived?.Invoke(this, new byte[] { 1, 0, 0xFF, 0xF0, 0x00, 0x01, 0xBB });
+        }
     }
 }
