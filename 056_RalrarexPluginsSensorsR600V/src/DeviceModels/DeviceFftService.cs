@@ -32,7 +32,7 @@ public class DeviceFftService : IDeviceFftService
     public string? TitleToolTip { get; set; }
     public bool IsDeviceAssigned { get; private set; }
     public IEnumerable<ISignal<Point[]>>? Signals { get; private set; }
-    public bool TraceRunning => _fftTraceHandler.TraceRunning;
+    public bool TraceRunning => _fftTraceHandler?.TraceRunning == true;
 
     /// <summary>
     /// Only the flag is cleared. The handlers and Signals are kept.

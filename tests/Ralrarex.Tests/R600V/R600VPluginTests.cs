@@ -5,6 +5,7 @@ using Autofac;
 using LorsavoDevice;
 using Ralrarex.Common.J1939.Device.Interfaces;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
+using Ralrarex.Plugins.Sensors.R600V.DeviceModels;
 using Ralrarex.Plugins.Sensors.R600V.DeviceModels.GroundCanopy;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.J1939;
@@ -37,6 +38,12 @@ namespace Ralrarex.Tests.R600V
             Assert.True(device.HasVariables && device.HasSignals);
             Assert.True(models.ExistsDeviceModelFor<DeviceModelR600V_MOF_01_25_00>(device));
             Assert.False(models.ExistsDeviceModelFor<DeviceModelR600V_MOF_01_16_00>(device));
+        }
+
+        [Fact]
+        public void The_fft_service_reports_no_trace_running_before_a_J1939_device_is_assigned()
+        {
+            Assert.False(new DeviceFftService(null, null, null).TraceRunning);
         }
 
         private static J1939Node R600V(string firmware)
