@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels.Dialogs;
@@ -42,7 +43,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
 
         public async Task AddNewDashboard()
         {
-            var selectionVm = new NewDashboardSelectionViewModel("Please choose a template for the new dashboard:", CurrentRepository?.DashboardTemplates);
+            var selectionVm = new NewDashboardSelectionViewModel("Please choose a template for the new dashboard:", CurrentRepository?.DashboardTemplates ?? new List<DashboardData>());
             var dialogVm = new DialogViewModel("Add new dashboard", selectionVm,
                                                DialogSize.Medium, DefaultButtons.OkAndCancel);
             await WindowManager.ShowSelfClosingDialogAsync(this, dialogVm);
@@ -53,7 +54,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Dashboard.GroupPanels
 
             // A template is cloned so the new dashboard never shares state with it. The name comes
             // from the dialog's edit box.
-            if (selectionVm.SelectedItem.Clone() is DashboardData dashboard)
+            if (selectionVm.SelectedItem?.Clone() is DashboardData dashboard)
             {
                 dashboard.Name = selectionVm.NewDashboardName;
                 CurrentRepository?.AddNewDashboard(dashboard);
