@@ -188,14 +188,14 @@ public sealed class IoddDataViewModel : GroupContentViewModelBase
         
         IoddDevice? latestIoddDevice = null;
         
-        // Every found entry whose version differs from the installed one overwrites the previous
-        // pick, so the last differing entry in the response wins, not necessarily the highest
-        // version.
+        // A found entry newer than the installed version and than the previous pick overwrites
+        // it, so the highest newer version wins wherever it is listed, and none when the
+        // installed one is the newest.
         foreach (var ioddDevice in ioddSearchResponse.FoundDevices)
         {
             // Reached only when the button is enabled through CanUpdateIodd, which requires
             // HasIodd, so IoddExt.Iodd is expected to be present.
-            if (ioLinkSensor.IoddExt.Iodd.DocumentVersion != ioddDevice.IoddVersion)
+            if (Iodd.CompareVersions(ioddDevice.IoddVersion, latestIoddDevice?.IoddVersion ?? ioLinkSensor.IoddExt.Iodd.DocumentVersion) > 0)
             {
                 latestIoddDevice = ioddDevice;
             }
