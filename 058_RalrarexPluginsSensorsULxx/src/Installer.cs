@@ -34,11 +34,10 @@ namespace Ralrarex.Plugins.Sensors.ULxx
                 "associatedDocTypes", new[] { typeof(DeviceDocBaseViewModel<ULxxDeviceModel101015>) });
 
             // Registered directly rather than through the group helper because it needs extra
-            // parameters; associating it with DocViewModelBase ties it to every document type, not
-            // only this device.
+            // parameters; like the groups around it, it belongs to this device's documents only.
             builder.RegisterType<SscConfigurationGroupViewModel>().As<IGroupContentViewModel>()
                 .WithParameter("sscType", SscType.Ssc1)
-                .WithParameter("associatedDocTypes", new[] { typeof(DocViewModelBase) })
+                .WithParameter("associatedDocTypes", new[] { typeof(DeviceDocBaseViewModel<ULxxDeviceModel101015>) })
                 .WithParameter("sscHelpIdSet", SscHelpIdSet)
                 .WithParameter("hintTextCollections",
                                ULxxDeviceModel101015.CreateHintTextCollectionsForTeachBox());

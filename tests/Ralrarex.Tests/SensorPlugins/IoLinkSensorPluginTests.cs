@@ -5,6 +5,7 @@ using Autofac;
 using Ralrarex.Common.App;
 using Ralrarex.Common.Devices;
 using Ralrarex.Common.PluginInterfaces.Texts;
+using Ralrarex.Common.SensorPlugin.SscConfiguration;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel;
 using Ralrarex.Common.SensorPlugin.DeviceLayer.DeviceModel.Parameters.BaseTypes.Float;
 using Ralrarex.Common.Utils;
@@ -36,6 +37,7 @@ using Ralrarex.Plugins.Sensors.Selrivan;
 using Ralrarex.Tests.Common;
 using Ralrarex.Tests.Devices;
 using Ralrarex.Tests.Ui;
+using Ralrarex.Visuals.SensorPlugin.Groups.GenericTemplates.SwitchingSignalChannels;
 using Xunit;
 
 namespace Ralrarex.Tests.SensorPlugins
@@ -203,6 +205,25 @@ namespace Ralrarex.Tests.SensorPlugins
             var documents = new Ralrarex.Ui.ComponentManager([], [], [monitoring, dataAcquisition], [], null);
 
             Assert.Equal([dataAcquisition], documents.GetSubDocsOnTabbedDoc(monitoring, new object()));
+        }
+
+        /// <summary>
+        /// The ULxx switching signal channel group, built with the values its installer hands in,
+        /// shows beside the ULxx documents and not beside another device's (the PP20x data acquisition
+        /// document).
+        /// </summary>
+        [Fact]
+        public void The_ULxx_switching_channel_group_stays_off_another_devices_document()
+        {
+            using var container = StartTests.BuildContainer();
+            var handedIn = container.ComponentRegistry.Registrations.Select(r => r.Activator)
+                .OfType<Autofac.Core.Activators.Reflection.ReflectionActivator>()
+                .Select(a => StartTests.HandedIn(a).ToDictionary(p => p.Name, p => p.Value))
+                .Single(values => values.TryGetValue("sscHelpIdSet", out var set) && set is SscHelpIdSet { SwitchModes: "ULxx.SwitchingModes" });
+            var group = new SscConfigurationGroupViewModel(null, (IEnumerable<Type>)handedIn["associatedDocTypes"], null, null, null, (SscType)handedIn["sscType"]);
+
+            Assert.True(group.IsGroupAssociatedWith(null, new Ralrarex.Plugins.Sensors.ULxx.Docs.MonitoringDocViewModel(null)));
+            Assert.False(group.IsGroupAssociatedWith(null, new Ralrarex.Plugins.Sensors.PP20x.Docs.Monitoring.SubDocs.DataAcquisitionMonitoringDocViewModel(null, null)));
         }
 
         private sealed class SinglePeakRange(long min, long max) : SinglePeakMDCAddition(min, max)
