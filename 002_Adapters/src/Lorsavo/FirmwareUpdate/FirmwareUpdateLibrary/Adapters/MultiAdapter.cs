@@ -68,7 +68,7 @@ public class MultiAdapter : IPowerCycle
         _multiAdapterClient.DisableCommunication();
 
         // Next do the configuration
-        _multiAdapterClient.ConfigureSerialPort(UartBaudrate.Uart115200, UartParity.None, UartStopbits.One);
+        _multiAdapterClient.ConfigureSerialPort(UartBaudrate.Baudrate_115200, UartParity.None, UartStopbits.One);
 
         // PowerOnly gets only the serial settings and power. Of the other layers, only Rs485Multi
         // selects a communication mode here.
@@ -76,7 +76,7 @@ public class MultiAdapter : IPowerCycle
         {
             if (physicalLayer == PhysicalLayer.Uart)
             {
-                _multiAdapterClient.SetCommunicationMode(CommunicationMode.SingleWire);
+                _multiAdapterClient.SetCommunicationMode(CommunicationMode.SWIO);
                 _multiAdapterClient.ConfigureSingleWire(SingleWireOutputPin.NotInverted, SingleWirePullResistor.None, true);
             }
             else if (physicalLayer == PhysicalLayer.Rs485Multi)
