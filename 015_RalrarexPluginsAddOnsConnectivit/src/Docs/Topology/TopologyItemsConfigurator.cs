@@ -136,7 +136,7 @@ namespace Ralrarex.Plugins.AddOns.Connectivity.Docs.Topology
                 return false;
             }
 
-            child.ParentId = parent.Id;
+            child.Parent = parent;
             itemsToRemove.Add(portVm);
 
             return true;
