@@ -109,8 +109,8 @@ public class DeviceTemperatureTableService : IDeviceService
                      _slimSensor.GetVariable<IUIntegerSensorVariable>($"TC_Table_In[{i}]");
                  var ouputVariable =
                     _slimSensor.GetVariable<IUIntegerSensorVariable>($"TC_Table_Out[{i}]");
-                    // Variables that are already busy are skipped instead of being read twice;
-                    // such an entry is not re-read on this call.
+                    // Entries changed locally and not yet written to the device are skipped, so the
+                    // read does not overwrite them; such an entry is not re-read on this call.
                     if (inputVariable.State.Type != VariableState.LocallyChanged)
                     {
                         inputVariable.ReadFromDevice();
