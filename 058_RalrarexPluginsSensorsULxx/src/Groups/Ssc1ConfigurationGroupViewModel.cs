@@ -21,7 +21,7 @@ namespace Ralrarex.Plugins.Sensors.ULxx.Groups
 
         public override string DisplayName => GroupTitles.SwitchingSignalChannel1;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Docs.ParametrizationDocViewModel || doc is Docs.MonitoringDocViewModel;
         }

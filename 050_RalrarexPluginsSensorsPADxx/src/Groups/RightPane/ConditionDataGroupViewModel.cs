@@ -26,7 +26,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane
         public override int SortingIndex => 2;
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // Shown only for documents of a PADxx device model, regardless of the selected item.
             return doc is DeviceDocBaseViewModel<IPADxxDeviceModel>;

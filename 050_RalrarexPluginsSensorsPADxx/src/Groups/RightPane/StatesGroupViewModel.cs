@@ -29,7 +29,7 @@ namespace Ralrarex.Plugins.Sensors.PADxx.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is DeviceDocBaseViewModel<IPADxxDeviceModel>;
         }

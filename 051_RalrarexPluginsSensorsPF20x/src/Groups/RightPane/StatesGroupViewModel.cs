@@ -41,7 +41,7 @@ namespace Ralrarex.Plugins.Sensors.PF20x.Groups.RightPane
         /// The group is shown only alongside the flow/temperature, output 1, output 2 and
         /// save/restore documents.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is FlowSpeedAndTemperatureDocViewModelBase
                 || doc is Output1DocViewModelBase

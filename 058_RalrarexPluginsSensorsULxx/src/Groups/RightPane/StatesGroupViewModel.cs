@@ -36,7 +36,7 @@ namespace Ralrarex.Plugins.Sensors.ULxx.Groups.RightPane
             get { return true; }
         }
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Docs.MonitoringDocViewModel || doc is Docs.ParametrizationDocViewModel;
         }

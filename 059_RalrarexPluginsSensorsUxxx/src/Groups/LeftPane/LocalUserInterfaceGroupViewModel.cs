@@ -71,7 +71,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane
         /// Association depends on the document type alone, so the item argument is ignored here and
         /// may be null.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Docs.Bases.LocalUserInterfaceDocViewModelBase;
         }

@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             // This list of doc types is the same in every right-pane group, so a new doc type has
             // to be added to each group to show them all.

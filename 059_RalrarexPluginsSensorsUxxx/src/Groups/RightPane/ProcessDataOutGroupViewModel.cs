@@ -33,7 +33,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.RightPane
         /// </summary>
         public override int SortingIndex => 100;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Ssc1DocViewModelBase ||
                 doc is Ssc2DocViewModelBase ||

@@ -30,7 +30,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.RightPane
 
         public override bool IsOnAlternativePane => true;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Ssc1DocViewModelBase ||
                 doc is Ssc2DocViewModelBase ||

@@ -46,7 +46,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.ConditionMonitoring
 
         public override int SortingIndex => 2;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is CmDocViewModel;
 
         protected override void InitializeDeviceGroupComponents()

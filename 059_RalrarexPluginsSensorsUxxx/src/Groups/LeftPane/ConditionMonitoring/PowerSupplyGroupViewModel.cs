@@ -40,7 +40,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.ConditionMonitoring
         /// </summary>
         public override int SortingIndex => 3;
 
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
             => doc is CmDocViewModel;
 
         protected override void InitializeDeviceGroupComponents()

@@ -65,7 +65,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.InputOutput
         /// True only for the first input/output document of a sensor whose device model has the
         /// DigitalOutput2Addition; a null item, a non IO-Link item or an unknown model gives false.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             if (!(doc is Docs.Bases.InputOutput.InputOutputDoc1ViewModelBase) || item == null)
                 return false;

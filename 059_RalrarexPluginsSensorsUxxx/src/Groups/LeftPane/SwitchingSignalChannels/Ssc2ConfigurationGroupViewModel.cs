@@ -55,7 +55,7 @@ namespace Ralrarex.Plugins.Sensors.Uxxx.Groups.LeftPane.SwitchingSignalChannels
         /// <summary>
         /// Shown only for channel 2 documents, whatever item is selected.
         /// </summary>
-        public override bool IsGroupAssociatedWith(IItemSelectorItemViewModel item, IDocViewModel doc)
+        public override bool IsGroupAssociatedWith(IItemModelContainer item, IDocViewModel doc)
         {
             return doc is Docs.Bases.SwitchingSignalChannels.Ssc2DocViewModelBase;
         }
